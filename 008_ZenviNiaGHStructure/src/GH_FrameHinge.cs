@@ -1,0 +1,11 @@
+using Grasshopper.Kernel.Types;
+using Rhino;
+using Rhino.Geometry;
+using Rhino.DocObjects;
+using GH_IO.Serialization;
+using Grasshopper.Kernel;
+using Grasshopper.Kernel.Geometry;
+
+namespace ZenviNia.GH.Structure
+{
+}
