@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using ZenviNia;
 using ZenviNia.Structure;
+using ZenviNia.Structure.SAP;
 using ZenviNia.TorraRen;
 using Rhino.Geometry;
 using SAP2000v1;

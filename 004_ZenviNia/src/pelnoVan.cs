@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ggRhinoSAP.Modules;
 using Rhino;
 using Rhino.Geometry;
 using ZenviNia.Ifc;

@@ -10,6 +10,7 @@ using ZenviNia.Properties;
 using ZenviNia.DBObj;
 using ZenviNia.GH.Structure;
 
+using SAP = ZenviNia.Structure.SAP;
 namespace ZenviNia.GH.Structure
 {
     using GH = Grasshopper;

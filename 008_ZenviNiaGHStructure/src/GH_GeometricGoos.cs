@@ -17,7 +17,6 @@ using ZenviNia.Structure;
 using KSA = KarambaCommon;
 using ZenviNia.Structure.Elements;
 using ZenviNia.Structure.StructLoads;
-using ZenviNia.Structure.StructArea;
 
 namespace ZenviNia.GH.Structure
 {

@@ -19,6 +19,7 @@ using ZenviNia.Structure;
 
 using GH_IO.Serialization;
 
+using SAP = ZenviNia.Structure.SAP;
 namespace ZenviNia.GH.Structure
 {
 	public class ggAreaType : ggEnumParam<ZenviNia.Structure.SAP.ShellType>

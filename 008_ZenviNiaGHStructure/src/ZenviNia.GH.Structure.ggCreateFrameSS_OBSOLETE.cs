@@ -11,6 +11,7 @@ using Rhino.Geometry;
 using ZenviNia.Structure;
 using ZenviNia.Structure.Elements;
 
+using SAP = ZenviNia.Structure.SAP;
 namespace ZenviNia.GH.Structure
 {
     /// <summary>

@@ -11,6 +11,7 @@ using ZenviNia.Structure;
 using ZenviNia.Structure.Panels;
 using ZenviNia.Structure.Elements;
 
+using SAP = ZenviNia.Structure.SAP;
 namespace ZenviNia.GH.Structure
 {
     /// <summary>

@@ -11,10 +11,10 @@ namespace ZenviNia.GH.Structure
     /// Grasshopper component that builds one moving load pattern from vehicle data and keeps its
     /// load case registered until the component's data is cleared.
     /// </summary>
-    public class fensaNoLoadPatternMoving : valroLixComp
+    public class fensaNoLoadPatternMoving : ggGHComp
     {
         public fensaNoLoadPatternMoving()
-          : base(valroLix.mPref + "LoadPatternMoving", "ggLPM", "Create Moving Load Pattern", valroLix.mGHCat, valroLix.mGHSubCat + "Loads" )
+          : base(ggGH.mPref + "LoadPatternMoving", "ggLPM", "Create Moving Load Pattern", ggGH.mGHCat, ggGH.mGHSubCat + "Loads" )
         {            
         }
 

@@ -4,15 +4,16 @@ using Grasshopper.Kernel;
 using Rhino.Geometry;
 using System.Drawing;
 using ZenviNia.Structure;
+using SAP = ZenviNia.Structure.SAP;
 namespace ZenviNia.GH.Structure
 {
     /// <summary>
     /// Component that builds a material standing for one already defined in the existing model,
     /// matched only by the name given.
     /// </summary>
-    public class fensaNoMaterialByRef : valroLixCompReference
+    public class fensaNoMaterialByRef : ggGHCompReference
     {
-        public fensaNoMaterialByRef() : base(valroLix.mPref + "MaterialByRef", "ggMR", "Reference a Material in an Existing Model by name") { }
+        public fensaNoMaterialByRef() : base(ggGH.mPref + "MaterialByRef", "ggMR", "Reference a Material in an Existing Model by name") { }
         public override GH_Exposure Exposure => GH_Exposure.secondary | GH_Exposure.obscure;
         protected override void RegisterInputParams(GH_Component.GH_InputParamManager pManager)
         {
@@ -65,9 +66,9 @@ namespace ZenviNia.GH.Structure
     /// <summary>
     /// Component that references a frame section property already in the existing model, by name.
     /// </summary>
-    public class fensaNoPropFrameByRef : valroLixCompReference
+    public class fensaNoPropFrameByRef : ggGHCompReference
     {
-        public fensaNoPropFrameByRef() : base(valroLix.mPref + "FramePropByRef", "ggFPR", "Reference a Frame Property in an Existing Model by name") { }
+        public fensaNoPropFrameByRef() : base(ggGH.mPref + "FramePropByRef", "ggFPR", "Reference a Frame Property in an Existing Model by name") { }
         public override GH_Exposure Exposure => GH_Exposure.secondary;
         protected override void RegisterInputParams(GH_Component.GH_InputParamManager pManager)
         {
@@ -115,9 +116,9 @@ namespace ZenviNia.GH.Structure
     /// Component that references a link property in the existing model, by name. It follows the
     /// same allocate, track and release pattern as the frame property.
     /// </summary>
-    public class fensaNoPropLinkByRef : valroLixCompReference
+    public class fensaNoPropLinkByRef : ggGHCompReference
     {
-        public fensaNoPropLinkByRef() : base(valroLix.mPref + "LinkPropByRef", "ggLPR", "Reference a Link Property in an Existing Model by name") { }
+        public fensaNoPropLinkByRef() : base(ggGH.mPref + "LinkPropByRef", "ggLPR", "Reference a Link Property in an Existing Model by name") { }
         public override GH_Exposure Exposure => GH_Exposure.secondary;
         protected override void RegisterInputParams(GH_Component.GH_InputParamManager pManager)
         {
@@ -162,9 +163,9 @@ namespace ZenviNia.GH.Structure
     /// Component that references a hinge property by name. Unlike the frame and link references,
     /// the material is left as it is.
     /// </summary>
-    public class fensaNoPropHingeByRef : valroLixCompReference
+    public class fensaNoPropHingeByRef : ggGHCompReference
     {
-        public fensaNoPropHingeByRef() : base(valroLix.mPref + "PropHingeByRef", "ggHPR", "Reference a Hinge Property in an Existing Model by name") { }
+        public fensaNoPropHingeByRef() : base(ggGH.mPref + "PropHingeByRef", "ggHPR", "Reference a Hinge Property in an Existing Model by name") { }
         protected override void RegisterInputParams(GH_Component.GH_InputParamManager pManager)
         {
             pManager.AddTextParameter("Name Ref", "N", "Name Ref", GH_ParamAccess.item);
@@ -201,9 +202,9 @@ namespace ZenviNia.GH.Structure
     /// <summary>
     /// Component that references a shell (2D) property in the existing model, by name.
     /// </summary>
-    public class fensaNoPropShellByRef : valroLixCompReference
+    public class fensaNoPropShellByRef : ggGHCompReference
     {
-        public fensaNoPropShellByRef() : base(valroLix.mPref + "PropShellByRef", "ggSPR", "Reference a Shell Property in an Existing Model by a String") { }
+        public fensaNoPropShellByRef() : base(ggGH.mPref + "PropShellByRef", "ggSPR", "Reference a Shell Property in an Existing Model by a String") { }
         public override GH_Exposure Exposure => GH_Exposure.secondary;
         protected override void RegisterInputParams(GH_Component.GH_InputParamManager pManager)
         {
@@ -242,15 +243,15 @@ namespace ZenviNia.GH.Structure
         public override bool Write(GH_IO.Serialization.GH_IWriter writer)
         { return base.Write(writer); }
         public override Guid ComponentGuid => new Guid("{84CCBD46-5AB5-4ED2-960C-C7A0079F356B}");
-        protected override System.Drawing.Bitmap Icon => valroLix.mAddFE;
+        protected override System.Drawing.Bitmap Icon => ggGH.mAddFE;
     }
     /// <summary>
     /// Component that names a design code in the existing model. The code's preset values from the
     /// file are kept as they are.
     /// </summary>
-    public class fensaNoDesignCodeByRef : valroLixCompReference
+    public class fensaNoDesignCodeByRef : ggGHCompReference
     {
-        public fensaNoDesignCodeByRef() : base(valroLix.mPref + "DesignCodeByRef", "ggDCR", "Reference a Design Code in an Existing Model by name. Use already preset default values as per the file") { }
+        public fensaNoDesignCodeByRef() : base(ggGH.mPref + "DesignCodeByRef", "ggDCR", "Reference a Design Code in an Existing Model by name. Use already preset default values as per the file") { }
         public override GH_Exposure Exposure => GH_Exposure.septenary;
         protected override void RegisterInputParams(GH_Component.GH_InputParamManager pManager)
         {
@@ -258,8 +259,8 @@ namespace ZenviNia.GH.Structure
             // The integer input is tied to the names of the material enum, so index 0 maps to the
             // first member.
             string[] vals = Enum.GetNames(typeof(Structure.Design.SAPDesignCode.Material));
-            pManager.AddIntegerParameter("Code Design Type", "T", "Design Code Search Type: " + valroLixBasic.summarizeEnum(vals), GH_ParamAccess.item, 0);
-            valroLixBasic.setIntParameterWithEnum(pManager[1] as Grasshopper.Kernel.Parameters.Param_Integer, vals);
+            pManager.AddIntegerParameter("Code Design Type", "T", "Design Code Search Type: " + ggGHBasic.summarizeEnum(vals), GH_ParamAccess.item, 0);
+            ggGHBasic.setIntParameterWithEnum(pManager[1] as Grasshopper.Kernel.Parameters.Param_Integer, vals);
         }
         protected override void RegisterOutputParams(GH_Component.GH_OutputParamManager pManager)
         {

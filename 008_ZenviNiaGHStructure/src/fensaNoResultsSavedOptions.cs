@@ -14,7 +14,7 @@ namespace ZenviNia.GH.Structure
     public class fensaNoResultsSavedOptions : GH_Component
     {
         public fensaNoResultsSavedOptions() 
-            : base(valroLix.mPref + "ResultsSavedOptions", "ggRSO", "Results Saved Options", valroLix.mGHCat, valroLix.mGHSubCat + "Loads")
+            : base(ggGH.mPref + "ResultsSavedOptions", "ggRSO", "Results Saved Options", ggGH.mGHCat, ggGH.mGHSubCat + "Loads")
         {
         }
 
@@ -60,7 +60,7 @@ namespace ZenviNia.GH.Structure
         {
             get
             {
-                return valroLix.mBeamAtt;
+                return ggGH.mBeamAtt;
             }
         }
     }

@@ -8,15 +8,16 @@ using Rhino.Geometry;
 using Rhino.DocObjects;
 using System.Drawing;
 using ZenviNia.Structure;
+using SAP = ZenviNia.Structure.SAP;
 namespace ZenviNia.GH.Structure
 {
     /// <summary>
     /// Button component that runs the structural analysis on a baked model and gathers the queried
     /// results. Analysis runs only when the button is pressed or Active is true.
     /// </summary>
-    public class fensaNoSolve : valroLixButtonComponentNonSolve
+    public class fensaNoSolve : ggGHButtonComponentNonSolve
     {
-        public fensaNoSolve() : base(valroLix.mPref + "Solver", "ggS", "This component will execute Structural Analysis solution process and query results.  Advisable to have only one solver component per model and manage result extraction using list access in Grasshopper.", valroLix.mGHCat, valroLix.mGHSubCat  + "Solver") { }
+        public fensaNoSolve() : base(ggGH.mPref + "Solver", "ggS", "This component will execute Structural Analysis solution process and query results.  Advisable to have only one solver component per model and manage result extraction using list access in Grasshopper.", ggGH.mGHCat, ggGH.mGHSubCat  + "Solver") { }
         public override GH_Exposure Exposure => GH_Exposure.primary;
         public override string getButtonText() { return "Solve " + ggPluginBasic.mStrModelType; }
         protected override void RegisterInputParams(GH_Component.GH_InputParamManager pManager)
@@ -67,7 +68,7 @@ namespace ZenviNia.GH.Structure
                     DA.GetData(0, ref bActive);
                 // The model's document path is resolved with the Grasshopper document as the
                 // fallback, so the solve has a file location even when none was set.
-                mod.Value.mBakeOptions.DocumentPath = valroLixBasic.filePathWithGhDefault(mod.Value.mBakeOptions.DocumentPath, OnPingDocument(), ggPluginBasic.mExt, true);
+                mod.Value.mBakeOptions.DocumentPath = ggGHBasic.filePathWithGhDefault(mod.Value.mBakeOptions.DocumentPath, OnPingDocument(), ggPluginBasic.mExt, true);
             }
             else
             {
@@ -103,7 +104,7 @@ namespace ZenviNia.GH.Structure
                     DA.GetDataList(3, queries);
                     // The capacity is preset to the number of queries, and their order is kept so
                     // the results line up with the queries.
-                    List<Structure.Results.ResultsExtract> res = new List<Structure.Results.ResultsExtract>(queries.Count);
+                    List<ZenviNia.Structure.Results.ResultsExtract> res = new List<ZenviNia.Structure.Results.ResultsExtract>(queries.Count);
                     for (int i = 0; i < queries.Count; i++)
                         res.Add(queries[i].Value);
                     GH_NodeRestraint res2 = new GH_NodeRestraint();
@@ -111,7 +112,7 @@ namespace ZenviNia.GH.Structure
                     GH_SolverOptions opts = new GH_SolverOptions();
                     DA.GetData(5, ref opts);
                     List<IGH_StructureModification> mods = new List<IGH_StructureModification>();
-                    List<Structure.ModifyModel> modify = new List<Structure.ModifyModel>();
+                    List<ZenviNia.Structure.ModifyModel> modify = new List<ZenviNia.Structure.ModifyModel>();
                     if (DA.GetDataList(6, mods))
                         modify.AddRange(mods.Select(x => x.GetModification()));
                     // The solve options are stored on the model so that later design components
@@ -130,7 +131,7 @@ namespace ZenviNia.GH.Structure
                 {
                     // Any exception inside the solve or the result extraction is reported as an
                     // error message, and the outputs are left unset.
-                    AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Error in conducting analysis or extracting result.  If you have closed" + valroLix.mApplication + "application, please restart Rhino/Grasshoper and retry.  Else please contact support@vendor.example for assistance " + e.Message);
+                    AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Error in conducting analysis or extracting result.  If you have closed" + ggGH.mApplication + "application, please restart Rhino/Grasshoper and retry.  Else please contact support@vendor.example for assistance " + e.Message);
                 }
             }
             else
@@ -139,6 +140,6 @@ namespace ZenviNia.GH.Structure
         public override bool Write(GH_IO.Serialization.GH_IWriter writer)
         { return base.Write(writer); }
         public override Guid ComponentGuid => new Guid("3505075e-595b-4e21-b6b2-81c3cbad32c5"); 
-        protected override System.Drawing.Bitmap Icon => valroLix.mBeamAtt;
+        protected override System.Drawing.Bitmap Icon => ggGH.mBeamAtt;
     }
 }

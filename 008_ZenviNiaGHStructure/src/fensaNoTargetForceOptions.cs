@@ -14,7 +14,7 @@ namespace ZenviNia.GH.Structure
     public class fensaNoTargetForceOptions : GH_Component
     {
         public fensaNoTargetForceOptions() 
-            : base(valroLix.mPref + "TargetForceOptions", "ggTFO", "Target Force Options", valroLix.mGHCat, valroLix.mGHSubCat + "Loads")
+            : base(ggGH.mPref + "TargetForceOptions", "ggTFO", "Target Force Options", ggGH.mGHCat, ggGH.mGHSubCat + "Loads")
         {
         }
 
@@ -63,7 +63,7 @@ namespace ZenviNia.GH.Structure
         {
             get
             {
-                return valroLix.mBeamAtt;
+                return ggGH.mBeamAtt;
             }
         }
     }

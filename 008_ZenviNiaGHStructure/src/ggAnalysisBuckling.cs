@@ -47,7 +47,7 @@ namespace ZenviNia.GH.Structure {
                         DA.SetData(0, new GH_AnalysisCase(lc));
                         // Every solve registers a new case; the IDs pile up in mExistData until
                         // ClearData releases them all.
-                        ZenviNia.GH.pelnoVan.allocateAnalysisCase(lc);mExistData.Add(lc.ID);
+                        ZenviNia.pelnoVan.allocateAnalysisCase(lc);mExistData.Add(lc.ID);
                     }
                 }
             }
@@ -59,7 +59,7 @@ namespace ZenviNia.GH.Structure {
         /// registrations do not outlive the component's data.
         /// </summary>
         public override void ClearData() {
-            for(int i=0;i<mExistData.Count;i++)ZenviNia.GH.pelnoVan.releaseAnalysisCase(mExistData[i]);
+            for(int i=0;i<mExistData.Count;i++)ZenviNia.pelnoVan.releaseAnalysisCase(mExistData[i]);
             mExistData.Clear();
             base.ClearData();
         }

@@ -8,6 +8,7 @@ using Grasshopper.Kernel.Data;
 using ZenviNia.Structure;
 using Grasshopper.Kernel.Types;
 
+using SAP = ZenviNia.Structure.SAP;
 namespace ZenviNia.GH.Structure
 {
     /// <summary>

@@ -7,6 +7,7 @@ using Rhino.Geometry;
 using Grasshopper.Kernel.Data;
 using ZenviNia.Structure;
 
+using SAP = ZenviNia.Structure.SAP;
 namespace ZenviNia.GH.Structure
 {
     /// <summary>

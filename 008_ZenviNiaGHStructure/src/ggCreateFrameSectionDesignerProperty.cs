@@ -21,9 +21,9 @@ namespace ZenviNia.GH.Structure
     /// Component that builds one frame section property from a list of section designer shapes, a
     /// name, a base material, a design type and optional frame parameters.
     /// </summary>
-    public class ggCreateFrameSectionDesignerProperty : valroLixCompStructureAttributeFrame
+    public class ggCreateFrameSectionDesignerProperty : ggGHCompStructureAttributeFrame
     {
-        public ggCreateFrameSectionDesignerProperty() : base(valroLix.mPref + "CreateFramePropSectionDesigner", "ggSDFP", "Creates Section Designer Frame Property from a list of Profile Shapes")
+        public ggCreateFrameSectionDesignerProperty() : base(ggGH.mPref + "CreateFramePropSectionDesigner", "ggSDFP", "Creates Section Designer Frame Property from a list of Profile Shapes")
         {
         }
 
@@ -56,8 +56,8 @@ namespace ZenviNia.GH.Structure
             string[] sDesign = Enum.GetNames(typeof(SAPSectDesignerProp.DesignType));
             // Design type is an integer index into the DesignType enum names, defaulting to 0, the
             // first name.
-            pManager.AddIntegerParameter("Design Type", "D", "Section Design Type: " + valroLixBasic.summarizeEnum(sDesign), GH_ParamAccess.item, 0);
-            valroLixBasic.setIntParameterWithEnum(pManager[3] as Param_Integer, sDesign);
+            pManager.AddIntegerParameter("Design Type", "D", "Section Design Type: " + ggGHBasic.summarizeEnum(sDesign), GH_ParamAccess.item, 0);
+            ggGHBasic.setIntParameterWithEnum(pManager[3] as Param_Integer, sDesign);
             pManager.AddGenericParameter("Frame Prop Params", "P", "Frame Section Property Parameters", GH_ParamAccess.item);
             // Only design type and frame parameters are optional; shapes, name and material must
             // be wired.

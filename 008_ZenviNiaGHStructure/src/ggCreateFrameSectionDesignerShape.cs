@@ -16,9 +16,9 @@ namespace ZenviNia.GH.Structure
     /// Component that builds a single section designer shape from a profile, placed by a centre
     /// point and rotation in the section designer coordinate system.
     /// </summary>
-    public class ggCreateFrameSectionDesignerShape : valroLixCompStructureAttributeFrame
+    public class ggCreateFrameSectionDesignerShape : ggGHCompStructureAttributeFrame
     {
-        public ggCreateFrameSectionDesignerShape() : base(valroLix.mPref + "FrameSectionDesignerShape", "ggSDS", "Create a Section Designer Shape Profile")
+        public ggCreateFrameSectionDesignerShape() : base(ggGH.mPref + "FrameSectionDesignerShape", "ggSDS", "Create a Section Designer Shape Profile")
         {
         }
 

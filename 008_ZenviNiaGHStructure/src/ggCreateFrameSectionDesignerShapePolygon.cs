@@ -18,9 +18,9 @@ namespace ZenviNia.GH.Structure
     /// Component that builds a section designer polygon shape from a closed polyline lying on the
     /// world XY plane, with optional corner radii.
     /// </summary>
-    public class ggCreateFrameSectionDesignerShapePolygon : valroLixCompStructureAttributeFrame
+    public class ggCreateFrameSectionDesignerShapePolygon : ggGHCompStructureAttributeFrame
     {
-        public ggCreateFrameSectionDesignerShapePolygon() : base(valroLix.mPref + "FrameSectionDesignerShapePolygon", "ggSDS", "Create a Section Designer Polygon Shape from a Polyline")
+        public ggCreateFrameSectionDesignerShapePolygon() : base(ggGH.mPref + "FrameSectionDesignerShapePolygon", "ggSDS", "Create a Section Designer Polygon Shape from a Polyline")
         {
         }
 

@@ -15,9 +15,9 @@ namespace ZenviNia.GH.Structure
     /// Hidden component that creates a frame section property from a profile shape or catalogue
     /// name, with optional section parameters and catalogue file.
     /// </summary>
-    public class ggCreateSectionProperty4SS_OBSOLETE : valroLixCompStructureAttributeFrame
+    public class ggCreateSectionProperty4SS_OBSOLETE : ggGHCompStructureAttributeFrame
     {
-        public ggCreateSectionProperty4SS_OBSOLETE() : base(valroLix.mPref + "CreateFrameProp", "ggFP", "Create Frame Property")
+        public ggCreateSectionProperty4SS_OBSOLETE() : base(ggGH.mPref + "CreateFrameProp", "ggFP", "Create Frame Property")
         {
         }
 
@@ -162,9 +162,9 @@ namespace ZenviNia.GH.Structure
     /// Hidden component with the same three-route profile resolution as the one above but no
     /// catalogue file input, so an empty file name is always passed.
     /// </summary>
-    public class ggCreateSectionPropertySS3_OBSOLETE : valroLixCompStructureAttributeFrame
+    public class ggCreateSectionPropertySS3_OBSOLETE : ggGHCompStructureAttributeFrame
     {
-        public ggCreateSectionPropertySS3_OBSOLETE() : base(valroLix.mPref + "CreateFrameProp", "ggFP", "Create Frame Property")
+        public ggCreateSectionPropertySS3_OBSOLETE() : base(ggGH.mPref + "CreateFrameProp", "ggFP", "Create Frame Property")
         {
         }
 

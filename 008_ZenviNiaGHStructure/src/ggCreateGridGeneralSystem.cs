@@ -5,6 +5,7 @@ using System;
 using System.Linq;
 using ZenviNia.Structure;
 
+using SAP = ZenviNia.Structure.SAP;
 namespace ZenviNia.GH.Structure
 {
   public class ggCreateGridGeneralSystem : ggGHCompStructureElement

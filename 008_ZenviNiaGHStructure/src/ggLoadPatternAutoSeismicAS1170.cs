@@ -12,10 +12,10 @@ namespace ZenviNia.GH.Structure
     /// Grasshopper component that builds an AS1170.5 automatic seismic load pattern and registers
     /// its load case until the component's data is cleared.
     /// </summary>
-    public class ggLoadPatternAutoSeismicAS1170 : valroLixComp
+    public class ggLoadPatternAutoSeismicAS1170 : ggGHComp
     {
         public ggLoadPatternAutoSeismicAS1170()
-          : base(valroLix.mPref + "LoadPatternAutoSeismicAS1170", "ggLPSAS", "Create Load Pattern AutoSeismic AS1170.5", valroLix.mGHCat, valroLix.mGHSubCat + "Loads" )
+          : base(ggGH.mPref + "LoadPatternAutoSeismicAS1170", "ggLPSAS", "Create Load Pattern AutoSeismic AS1170.5", ggGH.mGHCat, ggGH.mGHSubCat + "Loads" )
         {            
         }
 
@@ -25,13 +25,13 @@ namespace ZenviNia.GH.Structure
         {
             pManager.AddTextParameter("Name", "N", "Name", GH_ParamAccess.item);
             string[] names = Enum.GetNames(typeof(SAPLoadPatternAutoSeismicNZ1170.SiteClass));
-            pManager.AddIntegerParameter("Site Class", "C", "SiteClass " + valroLixBasic.summarizeEnum(names), GH_ParamAccess.item, 0);
+            pManager.AddIntegerParameter("Site Class", "C", "SiteClass " + ggGHBasic.summarizeEnum(names), GH_ParamAccess.item, 0);
             // The integer input is tied to the enum names, so the default 0 refers to the first
             // name in that list.
-            valroLixBasic.setIntParameterWithEnum(pManager[1] as Param_Integer, names);
+            ggGHBasic.setIntParameterWithEnum(pManager[1] as Param_Integer, names);
             names = Enum.GetNames(typeof(SAPLoadPatternAutoSeismicNZ1170.PeriodFlag));
-            pManager.AddIntegerParameter("Period Flag", "P", "Type" + valroLixBasic.summarizeEnum(names), GH_ParamAccess.item, 1);
-            valroLixBasic.setIntParameterWithEnum(pManager[2] as Param_Integer, names);
+            pManager.AddIntegerParameter("Period Flag", "P", "Type" + ggGHBasic.summarizeEnum(names), GH_ParamAccess.item, 1);
+            ggGHBasic.setIntParameterWithEnum(pManager[2] as Param_Integer, names);
             pManager.AddNumberParameter("kt", "k", "The code-specified kt factor. This item applies when the PeriodFlag is approximate", GH_ParamAccess.item);
             pManager.AddNumberParameter("UserT", "T", "The user specified time period. This item applies when the PeriodFlag is UserDefined", GH_ParamAccess.item);
             pManager.AddNumberParameter("Eccentricity", "E", "The eccentricity ratio that applies to all diaphragms.", GH_ParamAccess.item, 0.1);
@@ -75,7 +75,7 @@ namespace ZenviNia.GH.Structure
                 }
 
                 SAPLoadPatternAutoSeismicAS1170 lp = new SAPLoadPatternAutoSeismicAS1170(0, name, sc, pf);
-                double scale = ZenviNia.SolviFen.SolviFen.mScaleFromCAD;
+                double scale = ZenviNia.GGRhino.GGRhino.mScaleFromCAD;
                 double val = 0;
                 // Only one period input is read: kt for Approximate, UserT for UserDefined. Any
                 // other flag reads neither.

@@ -70,13 +70,13 @@ namespace ZenviNia.GH.Structure
                 GH_LoadCase gh_lc = new GH_LoadCase(lp);
                 DA.SetData(0, gh_lc);
                 // Registered each solve and tracked by ID so ClearData can release it.
-                ZenviNia.GH.pelnoVan.allocateLoadCase(lp);mExistData.Add(lp.ID);
+                ZenviNia.pelnoVan.allocateLoadCase(lp);mExistData.Add(lp.ID);
             }
         }
         public override Guid ComponentGuid => new Guid("9c31cb3a-0172-4b96-9c17-b89107243919");
         protected override System.Drawing.Bitmap Icon => Properties.Resources.TributoryLoad;
         public override void ClearData() {
-            for (int i = 0; i < mExistData.Count; i++) ZenviNia.GH.pelnoVan.releaseLoadCase(mExistData[i]);
+            for (int i = 0; i < mExistData.Count; i++) ZenviNia.pelnoVan.releaseLoadCase(mExistData[i]);
             mExistData.Clear();
             base.ClearData();
         }

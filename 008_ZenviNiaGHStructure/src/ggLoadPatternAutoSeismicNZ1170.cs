@@ -12,10 +12,10 @@ namespace ZenviNia.GH.Structure
     /// Grasshopper component that builds an NZS1170.5 automatic seismic load pattern and registers
     /// its load case until the component's data is cleared.
     /// </summary>
-    public class ggLoadPatternAutoSeismicNZ1170 : valroLixComp
+    public class ggLoadPatternAutoSeismicNZ1170 : ggGHComp
     {
         public ggLoadPatternAutoSeismicNZ1170()
-          : base(valroLix.mPref + "LoadPatternAutoSeismicNZ1170", "ggLPASNZ", "Create Load Pattern AutoSeismic NZ1170.5", valroLix.mGHCat, valroLix.mGHSubCat + "Loads" )
+          : base(ggGH.mPref + "LoadPatternAutoSeismicNZ1170", "ggLPASNZ", "Create Load Pattern AutoSeismic NZ1170.5", ggGH.mGHCat, ggGH.mGHSubCat + "Loads" )
         {            
         }
 
@@ -28,13 +28,13 @@ namespace ZenviNia.GH.Structure
             pManager.AddIntegerParameter("Version", "V", "Code Version. Only One Version Currently Available", GH_ParamAccess.item, 0);
             // Each integer input is bound to its enum's names, so the defaults 0 and 1 select by
             // position in those lists.
-            valroLixBasic.setIntParameterWithEnum(pManager[1] as Param_Integer, names);
+            ggGHBasic.setIntParameterWithEnum(pManager[1] as Param_Integer, names);
             names = Enum.GetNames(typeof(SAPLoadPatternAutoSeismicNZ1170.SiteClass));
-            pManager.AddIntegerParameter("Site Class", "C", "SiteClass " + valroLixBasic.summarizeEnum(names), GH_ParamAccess.item, 0);
-            valroLixBasic.setIntParameterWithEnum(pManager[2] as Param_Integer, names);
+            pManager.AddIntegerParameter("Site Class", "C", "SiteClass " + ggGHBasic.summarizeEnum(names), GH_ParamAccess.item, 0);
+            ggGHBasic.setIntParameterWithEnum(pManager[2] as Param_Integer, names);
             names = Enum.GetNames(typeof(SAPLoadPatternAutoSeismicNZ1170.PeriodFlag));
-            pManager.AddIntegerParameter("Period Flag", "P", "Type" + valroLixBasic.summarizeEnum(names), GH_ParamAccess.item, 1);
-            valroLixBasic.setIntParameterWithEnum(pManager[3] as Param_Integer, names);
+            pManager.AddIntegerParameter("Period Flag", "P", "Type" + ggGHBasic.summarizeEnum(names), GH_ParamAccess.item, 1);
+            ggGHBasic.setIntParameterWithEnum(pManager[3] as Param_Integer, names);
             pManager.AddNumberParameter("Eccentricity", "E", "The eccentricity ratio that applies to all diaphragms.", GH_ParamAccess.item, 0.1);
             pManager.AddNumberParameter("UserT", "T", "The user specified time period. This item applies when the PeriodFlag is UserDefined", GH_ParamAccess.item);
             pManager.AddNumberParameter("Hazard Factor", "Z", "The hazard factor, Z.", GH_ParamAccess.item, 0.09);
@@ -84,7 +84,7 @@ namespace ZenviNia.GH.Structure
                 }
 
                 SAPLoadPatternAutoSeismicNZ1170 lp = new SAPLoadPatternAutoSeismicNZ1170(0, name, version, sc, pf);
-                double scale = ZenviNia.SolviFen.SolviFen.mScaleFromCAD;
+                double scale = ZenviNia.GGRhino.GGRhino.mScaleFromCAD;
                 double val = 0;
                 // GetData writes into the field only on success, so unread optional inputs leave
                 // the constructor's values untouched.

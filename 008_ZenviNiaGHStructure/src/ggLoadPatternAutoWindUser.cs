@@ -36,7 +36,7 @@ namespace ZenviNia.GH.Structure
                     GH_LoadCase gh = new GH_LoadCase(pattern);
                     DA.SetData(0, gh);
                     // Each solve adds one registration; ClearData releases all collected IDs.
-                    ZenviNia.GH.pelnoVan.allocateLoadCase(pattern);mExistData.Add(pattern.ID);
+                    ZenviNia.pelnoVan.allocateLoadCase(pattern);mExistData.Add(pattern.ID);
                 }
             }
         }
@@ -47,7 +47,7 @@ namespace ZenviNia.GH.Structure
         /// freed when outputs reset.
         /// </summary>
         public override void ClearData() {
-            for (int i = 0; i < mExistData.Count; i++) ZenviNia.GH.pelnoVan.releaseLoadCase(mExistData[i]);
+            for (int i = 0; i < mExistData.Count; i++) ZenviNia.pelnoVan.releaseLoadCase(mExistData[i]);
             mExistData.Clear();
             base.ClearData();
         }

@@ -10,6 +10,7 @@ using Grasshopper.Kernel.Types;
 using ZenviNia.Structure.Elements;
 using ZenviNia.Structure.StructLoads;
 
+using SAP = ZenviNia.Structure.SAP;
 namespace ZenviNia.GH.Structure
 {
     

@@ -4,6 +4,7 @@ using Grasshopper.Kernel;
 using Rhino.Geometry;
 using System.Drawing;
 using ZenviNia.Structure;
+using SAP = ZenviNia.Structure.SAP;
 namespace ZenviNia.GH.Structure
 {
     /// <summary>
@@ -12,16 +13,16 @@ namespace ZenviNia.GH.Structure
     /// </summary>
     public class fensaNoSolverOptions : GH_Component 
     {
-        public fensaNoSolverOptions() : base(valroLix.mPref + "Solver Options", "ggSO", "Solver Options", valroLix.mGHCat, valroLix.mGHSubCat + "Solver") { }
+        public fensaNoSolverOptions() : base(ggGH.mPref + "Solver Options", "ggSO", "Solver Options", ggGH.mGHCat, ggGH.mGHSubCat + "Solver") { }
         public override GH_Exposure Exposure => GH_Exposure.secondary;
         protected override void RegisterInputParams(GH_Component.GH_InputParamManager pManager)
         {
             string[] vals = Enum.GetNames(typeof(SAP.SAPSolverOptions.Nature));
-            pManager.AddIntegerParameter("Solver Nature", "N", "Solver Nature " + valroLixBasic.summarizeEnum(vals), GH_ParamAccess.item, 0);
-            valroLixBasic.setIntParameterWithEnum((pManager[0] as Grasshopper.Kernel.Parameters.Param_Integer), vals);
+            pManager.AddIntegerParameter("Solver Nature", "N", "Solver Nature " + ggGHBasic.summarizeEnum(vals), GH_ParamAccess.item, 0);
+            ggGHBasic.setIntParameterWithEnum((pManager[0] as Grasshopper.Kernel.Parameters.Param_Integer), vals);
             vals = Enum.GetNames(typeof(SAP.SAPSolverOptions.Process));
-            pManager.AddIntegerParameter("Solver Process", "P", "Solver Process " + valroLixBasic.summarizeEnum(vals), GH_ParamAccess.item, 0);
-            valroLixBasic.setIntParameterWithEnum((pManager[1] as Grasshopper.Kernel.Parameters.Param_Integer), vals);
+            pManager.AddIntegerParameter("Solver Process", "P", "Solver Process " + ggGHBasic.summarizeEnum(vals), GH_ParamAccess.item, 0);
+            ggGHBasic.setIntParameterWithEnum((pManager[1] as Grasshopper.Kernel.Parameters.Param_Integer), vals);
             pManager.AddIntegerParameter("Runs", "R", "Number of Parallel Runs, 0 to 8", GH_ParamAccess.item);
             pManager.AddIntegerParameter("File", "F", "Maximum Response File", GH_ParamAccess.item);
             pManager.AddIntegerParameter("Threads", "T", "NumberParallelRuns", GH_ParamAccess.item);
@@ -89,7 +90,7 @@ namespace ZenviNia.GH.Structure
         public override bool Write(GH_IO.Serialization.GH_IWriter writer)
         { return base.Write(writer); }
         public override Guid ComponentGuid => new Guid("d53fd4d3-f942-463e-be13-64a348e86c1e"); 
-        protected override System.Drawing.Bitmap Icon => valroLix.mBeamAtt;
+        protected override System.Drawing.Bitmap Icon => ggGH.mBeamAtt;
     }
     /// <summary>
     /// Older form of the solver options component, kept hidden. It takes a force-32-bit flag
@@ -97,16 +98,16 @@ namespace ZenviNia.GH.Structure
     /// </summary>
     public class fensaNoSolverOptions2_OBSOLETE : GH_Component
     {
-        public fensaNoSolverOptions2_OBSOLETE() : base(valroLix.mPref + "Solver Options", "ggSO", "Solver Options", valroLix.mGHCat, valroLix.mGHSubCat + "Solver") { }
+        public fensaNoSolverOptions2_OBSOLETE() : base(ggGH.mPref + "Solver Options", "ggSO", "Solver Options", ggGH.mGHCat, ggGH.mGHSubCat + "Solver") { }
         public override GH_Exposure Exposure => GH_Exposure.hidden;
         protected override void RegisterInputParams(GH_Component.GH_InputParamManager pManager)
         {
             string[] vals = Enum.GetNames(typeof(SAP.SAPSolverOptions.Nature));
-            pManager.AddIntegerParameter("Solver Nature", "N", "Solver Nature " + valroLixBasic.summarizeEnum(vals), GH_ParamAccess.item, 0);
-            valroLixBasic.setIntParameterWithEnum((pManager[0] as Grasshopper.Kernel.Parameters.Param_Integer), vals);
+            pManager.AddIntegerParameter("Solver Nature", "N", "Solver Nature " + ggGHBasic.summarizeEnum(vals), GH_ParamAccess.item, 0);
+            ggGHBasic.setIntParameterWithEnum((pManager[0] as Grasshopper.Kernel.Parameters.Param_Integer), vals);
             vals = Enum.GetNames(typeof(SAP.SAPSolverOptions.Process));
-            pManager.AddIntegerParameter("Solver Process", "P", "Solver Process " + valroLixBasic.summarizeEnum(vals), GH_ParamAccess.item, 0);
-            valroLixBasic.setIntParameterWithEnum((pManager[1] as Grasshopper.Kernel.Parameters.Param_Integer), vals);
+            pManager.AddIntegerParameter("Solver Process", "P", "Solver Process " + ggGHBasic.summarizeEnum(vals), GH_ParamAccess.item, 0);
+            ggGHBasic.setIntParameterWithEnum((pManager[1] as Grasshopper.Kernel.Parameters.Param_Integer), vals);
             pManager.AddBooleanParameter("Force 32 Bit Solver", "F", "Force 32 Bit Solver", GH_ParamAccess.item, false);
             pManager.AddGenericParameter("Stiffness Load Cases", "L", "Stiffness Load Case", GH_ParamAccess.item);
             pManager[3].Optional = true;
@@ -155,6 +156,6 @@ namespace ZenviNia.GH.Structure
         public override bool Write(GH_IO.Serialization.GH_IWriter writer)
         { return base.Write(writer); }
         public override Guid ComponentGuid => new Guid("908f046a-8bf6-4073-a98c-d7c18cc7d4b3");
-        protected override System.Drawing.Bitmap Icon => valroLix.mBeamAtt;
+        protected override System.Drawing.Bitmap Icon => ggGH.mBeamAtt;
     }
 }

@@ -8,6 +8,7 @@ using ZenviNia.Structure;
 using System;
 using System.Collections.Generic;
 
+using SAP = ZenviNia.Structure.SAP;
 namespace ZenviNia.GH.Structure
 {
     /// <summary>

@@ -84,7 +84,7 @@ namespace ZenviNia.Structure
                     }
                     // The new list takes its ID from cun.chz(1) and keeps the SAP2000 group name
                     // unchanged.
-                    StructureLists.StructList sl1 = new StructureLists.StructList(AnalysisData.cun.chz(1), name, indexNodes
+                    StructLists.StructList sl1 = new StructLists.StructList(AnalysisData.cun.chz(1), name, indexNodes
                       , indexLines, indexAreas);
                     AnalysisData.cun.Add(sl1);
                 }

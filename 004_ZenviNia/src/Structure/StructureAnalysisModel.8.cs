@@ -277,7 +277,7 @@ namespace ZenviNia.Structure
             }
 
         }
-        internal ZenviNia.Ifc.DatabaseIfc ConvertToIfc(ModelView mv, ConvertToIfcOptions options)
+        internal ZenviNia.Ifc.DatabaseIfc ConvertToIFC(ModelView mv, ConvertToIfcOptions options)
         {
             PrimaryResults = concretePolyprops(options.StructuralModelName, true);
             SecondaryResults = concretePolyprops(options.ProjectDescription, true);

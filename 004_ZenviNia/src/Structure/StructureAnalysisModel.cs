@@ -318,7 +318,7 @@ namespace ZenviNia.Structure
             // first.
             for (int j = 50; j > 0; j--)
             {
-                string subKey = "SOFTWARE\\CSI\\SAP2000\\" + j.ToString();
+                string subKey = "HKEY_LOCAL_MACHINE\\SOFTWARE\\CSI\\SAP2000\\" + j.ToString();
                 // Registry.GetValue returns null when the key is missing and "" when the key
                 // exists but the value does not. Only null moves on to the next version.
                 object kv = Registry.GetValue(subKey, "InstallationDirectory", "");

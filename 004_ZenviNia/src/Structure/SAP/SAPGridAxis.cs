@@ -2,7 +2,6 @@ using System;
 using Rhino.Geometry;
 using SAP2000v1;
 using ZenviNia.Geometry;
-using ZenviNia.SAP;
 
 namespace ZenviNia.Structure.SAP
 {

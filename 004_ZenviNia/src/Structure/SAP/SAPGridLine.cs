@@ -1,7 +1,6 @@
 using SAP2000v1;
 using Rhino.Geometry;
 using ZenviNia.Geometry;
-using ZenviNia.SAP;
 using System.Windows.Forms;
 
 namespace ZenviNia.Structure.SAP

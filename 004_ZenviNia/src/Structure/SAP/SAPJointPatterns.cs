@@ -1,6 +1,5 @@
 using SAP2000v1;
 using Rhino.Geometry;
-using ZenviNia.SAP;
 using ZenviNia.Structure;
 
 namespace ZenviNia.Structure.SAP

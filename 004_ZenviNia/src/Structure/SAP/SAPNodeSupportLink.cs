@@ -1,6 +1,5 @@
 using SAP2000v1;
 using Rhino.Geometry;
-using ZenviNia.SAP;
 
 namespace ZenviNia.Structure.SAP
 {

@@ -11,7 +11,7 @@ using ZenviNia.Ifc;
 using Rhino.Geometry;
 
 using static System.Math;
-using static ZenviNia.Structure.ggBasic;
+using static ZenviNia.ggBasic;
 using static ElementParser;
 using static ZenviNia.StringTable;
 using ZenviNia.Structure;

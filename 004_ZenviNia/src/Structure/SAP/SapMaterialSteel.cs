@@ -1,6 +1,5 @@
 using System;
 using Rhino.Geometry;
-using ZenviNia.SAP;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using SAP2000v1;

@@ -1,0 +1,341 @@
+using System;
+using System.Collections.Generic;
+using Rhino;
+using Rhino.Geometry;
+using ZenviNia.Structure.Elements;
+using ZenviNia.Structure.SAP;
+using ZenviNia.Structure.StructLists;
+using ZenviNia.Structure.StructLoads;
+
+namespace ZenviNia.Structure
+{
+    /// <summary>
+    /// The tables of a model: nodes, points, elements, properties, materials, loads, patterns,
+    /// cases, lists and layout objects, each indexed by id. Several callers reach the same table
+    /// under different names; each name below is only another way in.
+    /// </summary>
+    public class AnalysisData
+    {
+        internal StructureAnalysisModel mModel;
+        internal double ctc = 5e-4;
+        internal double DistanceScale = 1;
+        internal List<string> LogLines = new List<string>();
+        internal List<ep> cuc = new List<ep>();
+
+        internal StructureArrayAdvanced<SapNode> ctf;
+        internal StructureArrayAdvanced<StructNode> cth;
+        internal StructureArrayAdvanced<SapNode> mFaces;
+        internal StructureArrayAdvanced<SAPFrame> ctb;
+        internal StructureArrayAdvanced<SAPArea> ctz;
+        internal StructureArrayAdvanced<SAPSolid> mSolids;
+        internal StructureArrayAdvanced<SAPSect> csw;
+        internal StructureArrayAdvanced<SAPAreaProp> csx;
+        internal StructureArrayAdvanced<Solid3dProperty> cue;
+        internal StructureArrayAdvanced<StructObj> mStructProps;
+        internal StructureArrayAdvanced<StructMaterial> ctm;
+        internal StructureArrayAdvanced<StructLoad> mStructLoads;
+        internal StructureArrayAdvanced<SAPLoadPattern> ctr;
+        internal StructureArrayAdvanced<SAPLoadCase> loadCases;
+        internal StructureArrayAdvanced<StructAnalysisCase> ctu;
+        internal StructureArrayAdvanced<StructLoadCaseCombination> mLoadCombos;
+        internal StructureArrayAdvanced<ResponseSpectra> mStructResponseSpectrums;
+        internal StructureArrayAdvanced<SAPMassSource> MassSources;
+        internal StructureArrayAdvanced<StructList> cun;
+        internal StructureArrayAdvanced<StructConstraint> constraints;
+        internal StructureArrayAdvanced<JointPattern> JointPatterns;
+        internal StructureArrayAdvanced<JointPatternByXYZ> JointPatternsByXYZ;
+        internal StructureArrayAdvanced<SAPSectionCut> cui;
+        internal StructureArrayAdvanced<SAPVehicle> Vehicles;
+        internal StructureArrayAdvanced<SAPMovingLoadPath> MovingLoadPaths;
+        internal StructureArrayAdvanced<StructLine> ctg;
+        internal StructureArrayAdvanced<StructArea> ctl;
+        internal StructureArrayAdvanced<StructPolyLine> ctp;
+        internal StructureArrayAdvanced<StructGridLine> ctd;
+        internal StructureArrayAdvanced<StructAxis> ctj;
+        internal StructureArrayAdvanced<StructGridPlane> mGrids;
+        internal StructureArrayAdvanced<BuildingStory> mStories;
+
+        public AnalysisData(StructureAnalysisModel model)
+        {
+            mModel = model;
+            cuq(true);
+        }
+        /// <summary>
+        /// Copy bound to another model: every table holds the same objects as the source's.
+        /// </summary>
+        public AnalysisData(StructureAnalysisModel model, AnalysisData source) : this(model)
+        {
+            ctc = source.ctc;
+            DistanceScale = source.DistanceScale;
+            LogLines.AddRange(source.LogLines);
+            cuc.AddRange(source.cuc);
+            foreach (System.Reflection.FieldInfo f in typeof(AnalysisData).GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic))
+            {
+                if (!f.FieldType.IsGenericType || f.FieldType.GetGenericTypeDefinition() != typeof(StructureArrayAdvanced<>))
+                    continue;
+                System.Collections.IEnumerable from = (System.Collections.IEnumerable)f.GetValue(source);
+                object to = f.GetValue(this);
+                System.Reflection.PropertyInfo item = f.FieldType.GetProperty("Item", new Type[] { typeof(int) });
+                foreach (object o in from)
+                    item.SetValue(to, o, new object[] { ((StructObj)o).cyc });
+            }
+        }
+
+        /// <summary>
+        /// Empties every table. The layout tables (grid lines, axes, grid planes, stories) are
+        /// emptied only when bLayout is set, or when they do not exist yet.
+        /// </summary>
+        internal void cuq(bool bLayout)
+        {
+            StructureAnalysisModel m = mModel;
+            ctf = new StructureArrayAdvanced<SapNode>(m); cth = new StructureArrayAdvanced<StructNode>(m);
+            mFaces = new StructureArrayAdvanced<SapNode>(m); ctb = new StructureArrayAdvanced<SAPFrame>(m);
+            ctz = new StructureArrayAdvanced<SAPArea>(m); mSolids = new StructureArrayAdvanced<SAPSolid>(m);
+            csw = new StructureArrayAdvanced<SAPSect>(m); csx = new StructureArrayAdvanced<SAPAreaProp>(m);
+            cue = new StructureArrayAdvanced<Solid3dProperty>(m); mStructProps = new StructureArrayAdvanced<StructObj>(m);
+            ctm = new StructureArrayAdvanced<StructMaterial>(m); mStructLoads = new StructureArrayAdvanced<StructLoad>(m);
+            ctr = new StructureArrayAdvanced<SAPLoadPattern>(m); loadCases = new StructureArrayAdvanced<SAPLoadCase>(m);
+            ctu = new StructureArrayAdvanced<StructAnalysisCase>(m); mLoadCombos = new StructureArrayAdvanced<StructLoadCaseCombination>(m);
+            mStructResponseSpectrums = new StructureArrayAdvanced<ResponseSpectra>(m); MassSources = new StructureArrayAdvanced<SAPMassSource>(m);
+            cun = new StructureArrayAdvanced<StructList>(m); constraints = new StructureArrayAdvanced<StructConstraint>(m);
+            JointPatterns = new StructureArrayAdvanced<JointPattern>(m); JointPatternsByXYZ = new StructureArrayAdvanced<JointPatternByXYZ>(m);
+            cui = new StructureArrayAdvanced<SAPSectionCut>(m); Vehicles = new StructureArrayAdvanced<SAPVehicle>(m);
+            MovingLoadPaths = new StructureArrayAdvanced<SAPMovingLoadPath>(m); ctg = new StructureArrayAdvanced<StructLine>(m);
+            ctl = new StructureArrayAdvanced<StructArea>(m); ctp = new StructureArrayAdvanced<StructPolyLine>(m);
+            cuc.Clear();
+            LogLines.Clear();
+            if (bLayout || ctd == null)
+            {
+                ctd = new StructureArrayAdvanced<StructGridLine>(m); ctj = new StructureArrayAdvanced<StructAxis>(m);
+                mGrids = new StructureArrayAdvanced<StructGridPlane>(m); mStories = new StructureArrayAdvanced<BuildingStory>(m);
+            }
+        }
+
+        internal double ModelTolerance { get { return ctc; } }
+
+        // Other names of the same tables.
+        internal StructureArrayAdvanced<SapNode> mNodes { get { return ctf; } }
+        internal StructureArrayAdvanced<SapNode> Nodes { get { return ctf; } }
+        internal StructureArrayAdvanced<SapNode> allNodes { get { return ctf; } }
+        internal StructureArrayAdvanced<SapNode> joints { get { return ctf; } }
+        internal StructureArrayAdvanced<SapNode> structNodes { get { return ctf; } }
+        internal StructureArrayAdvanced<StructNode> allPoints { get { return cth; } }
+        internal StructureArrayAdvanced<SAPFrame> frames { get { return ctb; } }
+        internal StructureArrayAdvanced<SAPFrame> Frames { get { return ctb; } }
+        internal StructureArrayAdvanced<SAPFrame> mStructFrames { get { return ctb; } }
+        internal StructureArrayAdvanced<SAPFrame> Elements { get { return ctb; } }
+        internal StructureArrayAdvanced<SAPFrame> elements1D { get { return ctb; } }
+        internal StructureArrayAdvanced<SAPFrame> structBeams { get { return ctb; } }
+        internal StructureArrayAdvanced<SAPArea> Areas { get { return ctz; } }
+        internal StructureArrayAdvanced<SAPArea> mAreas { get { return ctz; } }
+        internal StructureArrayAdvanced<SAPArea> Shells { get { return ctz; } }
+        internal StructureArrayAdvanced<SAPArea> mStructPlates { get { return ctz; } }
+        internal StructureArrayAdvanced<SAPArea> structPanels { get { return ctz; } }
+        internal StructureArrayAdvanced<SAPArea> finiteElements { get { return ctz; } }
+        internal StructureArrayAdvanced<SAPSolid> Solids { get { return mSolids; } }
+        internal StructureArrayAdvanced<SAPSect> mSections { get { return csw; } }
+        internal StructureArrayAdvanced<SAPSect> Sections { get { return csw; } }
+        internal StructureArrayAdvanced<SAPSect> ProfileSAP { get { return csw; } }
+        internal StructureArrayAdvanced<SAPAreaProp> mProp2Ds { get { return csx; } }
+        internal StructureArrayAdvanced<SAPAreaProp> mAreaSections { get { return csx; } }
+        internal StructureArrayAdvanced<SAPAreaProp> AreaProperties { get { return csx; } }
+        internal StructureArrayAdvanced<Solid3dProperty> mProp3Ds { get { return cue; } }
+        internal StructureArrayAdvanced<StructMaterial> materials { get { return ctm; } }
+        internal StructureArrayAdvanced<StructMaterial> mMaterials { get { return ctm; } }
+        internal StructureArrayAdvanced<StructMaterial> Materials { get { return ctm; } }
+        internal StructureArrayAdvanced<StructLoad> structLoads { get { return mStructLoads; } }
+        internal StructureArrayAdvanced<StructLoad> mLoads { get { return mStructLoads; } }
+        internal StructureArrayAdvanced<StructLoad> Loads { get { return mStructLoads; } }
+        internal StructureArrayAdvanced<SAPLoadPattern> LoadPatterns { get { return ctr; } }
+        internal StructureArrayAdvanced<SAPLoadPattern> loadPatterns { get { return ctr; } }
+        internal StructureArrayAdvanced<SAPLoadPattern> mAppMaterialLoadCases { get { return ctr; } }
+        internal StructureArrayAdvanced<SAPLoadCase> LoadCases { get { return loadCases; } }
+        internal StructureArrayAdvanced<StructLoadCaseCombination> LoadCombinations { get { return mLoadCombos; } }
+        internal StructureArrayAdvanced<StructLoadCaseCombination> structLoadCombinationsByName { get { return mLoadCombos; } }
+        internal StructureArrayAdvanced<ResponseSpectra> ResponseSpectra { get { return mStructResponseSpectrums; } }
+        internal StructureArrayAdvanced<ResponseSpectra> responseSpectra { get { return mStructResponseSpectrums; } }
+        internal StructureArrayAdvanced<StructList> mLists { get { return cun; } }
+        internal StructureArrayAdvanced<StructList> StructLists { get { return cun; } }
+        internal StructureArrayAdvanced<StructConstraint> Constraints { get { return constraints; } }
+        internal StructureArrayAdvanced<SAPSectionCut> SectionCuts { get { return cui; } }
+        internal StructureArrayAdvanced<StructLine> Lines { get { return ctg; } }
+        internal StructureArrayAdvanced<StructArea> StructAreas { get { return ctl; } }
+        internal StructureArrayAdvanced<StructGridLine> gridLines { get { return ctd; } }
+        internal StructureArrayAdvanced<StructGridLine> GridLines { get { return ctd; } }
+        internal StructureArrayAdvanced<StructAxis> GridAxes { get { return ctj; } }
+
+        #region nodes and points
+        /// <summary>
+        /// The node within tol of pt (tol below zero: never an existing one), or a new node under
+        /// the first free id from level, which level then holds. isRhinoNode tells whether an
+        /// existing node was found.
+        /// </summary>
+        internal SapNode allocateNode(Point3d pt, ref int level, double tol, out bool isRhinoNode)
+        {
+            SapNode sn = tol < 0 ? null : findNear(ctf, pt, tol);
+            isRhinoNode = sn != null;
+            if (sn == null)
+            {
+                level = ctf.getFreeCyc(level);
+                sn = new SapNode(level, pt);
+                addNode(sn);
+            }
+            else
+                level = sn.cyc;
+            return sn;
+        }
+        internal StructNode allocatePoint(Point3d pt, ref int level, double tol, out bool isRhinoNode)
+        {
+            StructNode sn = tol < 0 ? null : findNear(cth, pt, tol);
+            isRhinoNode = sn != null;
+            if (sn == null)
+            {
+                level = cth.getFreeCyc(level);
+                sn = new StructNode(level, pt);
+                addPoint(sn);
+            }
+            else
+                level = sn.cyc;
+            return sn;
+        }
+        /// <summary>
+        /// The node at pt within the collapse tolerance, or a new one under the first free id
+        /// from nNode.
+        /// </summary>
+        internal SapNode cus(Point3d pt, ref int nNode, out bool added)
+        {
+            bool found;
+            SapNode sn = allocateNode(pt, ref nNode, ctc, out found);
+            added = !found;
+            return sn;
+        }
+        internal SapNode doesHotSpotExist(Point3d pt, ref int index, double tol, out bool vis)
+        {
+            return allocateNode(pt, ref index, tol, out vis);
+        }
+        private static T findNear<T>(StructureArray<T> nodes, Point3d pt, double tol) where T : StructNode
+        {
+            foreach (T n in nodes)
+                if (n.m_Location.DistanceTo(pt) <= tol)
+                    return n;
+            return null;
+        }
+        internal void addNode(SapNode node)
+        {
+            ctf.Add(node);
+        }
+        internal void addPoint(StructNode node)
+        {
+            cth.Add(node);
+        }
+        internal void releaseNode(StructNode node)
+        {
+            cvk(node.cyc, false);
+        }
+        internal void cvk(int id, bool deleteDrawn)
+        {
+            SapNode sn = ctf[id];
+            if (sn == null)
+                return;
+            removeDrawn(sn.Guid, deleteDrawn);
+            ctf[id] = null;
+        }
+        internal void releasePoint(StructNode node, bool deleteDrawn)
+        {
+            if (cth[node.cyc] != node)
+                return;
+            removeDrawn(node.Guid, deleteDrawn);
+            cth[node.cyc] = null;
+        }
+        internal void deAllocateFace(SapNode face)
+        {
+            if (mFaces[face.cyc] == face)
+                mFaces[face.cyc] = null;
+        }
+        private static void removeDrawn(Guid guid, bool delete)
+        {
+            if (delete && guid != Guid.Empty && RhinoDoc.ActiveDoc != null)
+                RhinoDoc.ActiveDoc.Objects.Delete(guid, true);
+        }
+        #endregion
+
+        #region elements
+        /// <summary>
+        /// Adds the frame and records it on its end nodes (links apart from frames).
+        /// </summary>
+        internal void addFrame(SAPFrame frame)
+        {
+            ctb.Add(frame);
+            foreach (int id in frame.die)
+            {
+                SapNode n = ctf[id];
+                List<int> to = n == null ? null : frame is SAPLink ? n.cou : n.cor;
+                if (to != null && !to.Contains(frame.cyc))
+                    to.Add(frame.cyc);
+            }
+        }
+        internal void add(SAPFrame frame) { addFrame(frame); }
+        internal void cvg(SAPFrame frame) { addFrame(frame); }
+        internal void addArea(SAPArea area)
+        {
+            ctz.Add(area);
+            foreach (int id in area.die)
+            {
+                SapNode n = ctf[id];
+                if (n != null && !n.cot.Contains(area.cyc))
+                    n.cot.Add(area.cyc);
+            }
+        }
+        /// <summary>
+        /// Removes the frame and its record on its nodes; deleteDrawn also removes its drawing.
+        /// </summary>
+        internal void cwa(SAPFrame frame, bool deleteDrawn)
+        {
+            if (ctb[frame.cyc] != frame)
+                return;
+            ctb[frame.cyc] = null;
+            foreach (int id in frame.die)
+            {
+                SapNode n = ctf[id];
+                if (n != null) { n.cor.Remove(frame.cyc); n.cou.Remove(frame.cyc); }
+            }
+            removeDrawn(frame.Guid, deleteDrawn);
+        }
+        internal void cvw(SAPArea area, bool deleteDrawn)
+        {
+            if (ctz[area.cyc] != area)
+                return;
+            ctz[area.cyc] = null;
+            foreach (int id in area.die)
+            {
+                SapNode n = ctf[id];
+                if (n != null) n.cot.Remove(area.cyc);
+            }
+            removeDrawn(area.Guid, deleteDrawn);
+        }
+        internal void deAllocateSolid(SAPSolid solid, bool deleteDrawn)
+        {
+            if (mSolids[solid.cyc] == solid)
+                mSolids[solid.cyc] = null;
+            removeDrawn(solid.Guid, deleteDrawn);
+        }
+        /// <summary>
+        /// Called when the user deletes a drawn object: the node, point, frame or area drawn as
+        /// that object is released.
+        /// </summary>
+        internal void deleteRhinoStructureElement(RhinoDoc doc, Guid uuid)
+        {
+            if (uuid == Guid.Empty)
+                return;
+            foreach (SapNode n in ctf)
+                if (n.Guid == uuid) { cvk(n.cyc, false); return; }
+            foreach (StructNode n in cth)
+                if (n.Guid == uuid) { releasePoint(n, false); return; }
+            foreach (SAPFrame f in ctb)
+                if (f.Guid == uuid) { cwa(f, false); return; }
+            foreach (SAPArea a in ctz)
+                if (a.Guid == uuid) { cvw(a, false); return; }
+        }
+        #endregion
+    }
+}

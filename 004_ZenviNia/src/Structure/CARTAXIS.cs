@@ -1,0 +1,10 @@
+namespace ZenviNia.Structure
+{
+    public enum CARTAXIS
+    {
+        X,
+        Y,
+        Z,
+        x = X
+    }
+}

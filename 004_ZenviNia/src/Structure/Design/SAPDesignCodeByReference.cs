@@ -1,0 +1,10 @@
+namespace ZenviNia.Structure.Design
+{
+    /// <summary>
+    /// A design code named as the program names it, used with the program's own preferences.
+    /// </summary>
+    public class SAPDesignCodeByReference : SAPDesignCode
+    {
+        public SAPDesignCodeByReference(string codeName, Material material) : base(material, codeName) { }
+    }
+}

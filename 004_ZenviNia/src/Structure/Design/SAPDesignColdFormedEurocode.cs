@@ -1,0 +1,6 @@
+namespace ZenviNia.Structure.Design
+{
+    public class SAPDesignColdFormedEurocode : SAPDesignCode
+    {
+    }
+}

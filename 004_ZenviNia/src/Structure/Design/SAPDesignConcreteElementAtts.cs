@@ -1,0 +1,17 @@
+namespace ZenviNia.Structure.Design
+{
+    /// <summary>
+    /// Base of the concrete design settings a frame section carries (rebar materials).
+    /// </summary>
+    public class SAPDesignConcreteElementAtts
+    {
+        internal string mLongitudinalRebarMaterial = "";
+        internal string mConfinementRebarMaterial = "";
+        public SAPDesignConcreteElementAtts() { }
+        public SAPDesignConcreteElementAtts(string longitudinalRebarMaterial, string confinementRebarMaterial)
+        {
+            mLongitudinalRebarMaterial = longitudinalRebarMaterial;
+            mConfinementRebarMaterial = confinementRebarMaterial;
+        }
+    }
+}

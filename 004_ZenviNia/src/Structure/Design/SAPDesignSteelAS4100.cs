@@ -1,0 +1,6 @@
+namespace ZenviNia.Structure.Design
+{
+    public class SAPDesignSteelAS4100 : SAPDesignCode
+    {
+    }
+}

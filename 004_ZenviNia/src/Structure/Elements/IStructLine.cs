@@ -1,0 +1,9 @@
+using Rhino.Geometry;
+
+namespace ZenviNia.Structure.Elements
+{
+    public interface IStructLine
+    {
+        Curve CentLine { get; }
+    }
+}

@@ -1,0 +1,304 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using Rhino;
+using Rhino.DocObjects;
+using Rhino.Geometry;
+using ZenviNia.Structure.Props;
+
+namespace ZenviNia.Structure.Elements
+{
+    /// <summary>
+    /// Element of the model joining nodes: a frame (two nodes) or an area (three or more). It
+    /// holds the ids of its nodes (die) and of its property (dic), its rotation and its drawing.
+    /// </summary>
+    public class StructElem : StructObj
+    {
+        public enum ELEMTYPE
+        {
+            FRAME,
+            AREA
+        }
+
+        /// <summary>
+        /// Attributes given to a curve element when it is created: lowest ids, name, colour,
+        /// end releases, end offsets and the detection tolerance for its nodes.
+        /// </summary>
+        public class StructCurveElemAtts
+        {
+            internal int mLoElem = 1;
+            internal int mLoNode = 1;
+            internal string mName = "";
+            internal Color mColor = Color.Empty;
+            internal bool mForceNewNodes;
+            internal StructElementRelease mReleaseA;
+            internal StructElementRelease mReleaseB;
+            internal double mOffsetA;
+            internal double mOffsetB;
+            internal double mTol;
+
+            public StructCurveElemAtts() { }
+            public StructCurveElemAtts(int loElem, string name, Color col, bool forceNewNodes, int loNode, double tol)
+                : this(loElem, name, col, forceNewNodes, loNode, null, null, 0, 0, tol) { }
+            public StructCurveElemAtts(int loElem, string name, Color col, bool forceNewNodes, int loNode, StructElementRelease relA, StructElementRelease relB, double offsetA, double offsetB, double tol)
+            {
+                mLoElem = loElem;
+                mName = name;
+                mColor = col;
+                mForceNewNodes = forceNewNodes;
+                mLoNode = loNode;
+                mReleaseA = relA;
+                mReleaseB = relB;
+                mOffsetA = offsetA;
+                mOffsetB = offsetB;
+                mTol = tol;
+            }
+            public StructCurveElemAtts(StructCurveElemAtts a)
+                : this(a.mLoElem, a.mName, a.mColor, a.mForceNewNodes, a.mLoNode, a.mReleaseA, a.mReleaseB, a.mOffsetA, a.mOffsetB, a.mTol) { }
+        }
+
+        /// <summary>
+        /// Attributes given to finite (area) elements when a surface is meshed into them.
+        /// </summary>
+        public class StructFiniteElemAtts
+        {
+            internal int mLoElem = 1;
+            internal string mName = "";
+            internal int mGroup;
+            internal Color mColor = Color.Empty;
+            internal bool mDummy;
+            internal int mLoNode = 1;
+            internal double mTol;
+            internal double mOffset;
+
+            public StructFiniteElemAtts() { }
+            public StructFiniteElemAtts(int loElem, string name, int group, Color col, bool dummy, int loNode, StructElementRelease relA, StructElementRelease relB, double tol, double offset)
+            {
+                mLoElem = loElem;
+                mName = name;
+                mGroup = group;
+                mColor = col;
+                mDummy = dummy;
+                mLoNode = loNode;
+                mTol = tol;
+                mOffset = offset;
+            }
+        }
+
+        internal ELEMTYPE det = ELEMTYPE.FRAME;
+        internal int[] die = new int[2];
+        internal int deu = 2;
+        internal int dic;
+        internal int did;
+        internal double slr;
+        internal Vector3d slm = Vector3d.Unset;
+        internal Curve mAxisCurve;
+        internal bool cyh;
+        internal Guid cyk = Guid.Empty;
+        internal StructElementRelease[] mEndRelease;
+        internal double mOffsetA;
+        internal double mOffsetB;
+
+        public StructElem() { }
+        public StructElem(int id, int prop, int[] nodes) : base(id, "")
+        {
+            dic = prop;
+            die = nodes;
+            deu = nodes.Length;
+        }
+
+        internal StructElementRelease[] dii { get { return mEndRelease; } set { mEndRelease = value; } }
+        internal int[] joints { get { return die; } set { die = value; deu = value.Length; } }
+        public int NodeA { get { return die.Length > 0 ? die[0] : -1; } }
+        public int NodeB { get { return die.Length > 1 ? die[1] : -1; } }
+        public int PropID { get { return dic; } }
+
+        /// <summary>
+        /// True for a curve element.
+        /// </summary>
+        internal bool dfg() { return det == ELEMTYPE.FRAME; }
+        /// <summary>
+        /// True for an element drawn as a surface (its extrusion is optional).
+        /// </summary>
+        internal bool dfh() { return det == ELEMTYPE.AREA; }
+
+        internal virtual void setAtts(StructCurveElemAtts atts)
+        {
+            if (!string.IsNullOrEmpty(atts.mName))
+                cye = atts.mName;
+            if (!atts.mColor.IsEmpty)
+                cyi = atts.mColor;
+            if (atts.mReleaseA != null || atts.mReleaseB != null)
+                mEndRelease = new StructElementRelease[] { atts.mReleaseA ?? new StructElementRelease(), atts.mReleaseB ?? new StructElementRelease() };
+            mOffsetA = atts.mOffsetA;
+            mOffsetB = atts.mOffsetB;
+        }
+
+        /// <summary>
+        /// Reverses the element: its nodes, end releases and offsets swap ends.
+        /// </summary>
+        internal void flipElem()
+        {
+            Array.Reverse(die);
+            // The stored axis no longer matches the reversed nodes; the line between them is used.
+            mAxisCurve = null;
+            if (mEndRelease != null)
+                Array.Reverse(mEndRelease);
+            double o = mOffsetA; mOffsetA = mOffsetB; mOffsetB = o;
+        }
+
+        private Point3d nodePoint(int id)
+        {
+            StructNode n = sll == null ? null : sll.AnalysisData.ctf[id];
+            return n == null ? Point3d.Unset : n.m_Location;
+        }
+        /// <summary>
+        /// Centre line in model units: the stored axis curve, else the line between the end nodes.
+        /// A copy, so callers may transform it.
+        /// </summary>
+        internal Curve slq
+        {
+            get
+            {
+                if (mAxisCurve != null)
+                    return mAxisCurve.DuplicateCurve();
+                Point3d a = nodePoint(NodeA), b = nodePoint(NodeB);
+                if (!a.IsValid || !b.IsValid)
+                    return null;
+                return new LineCurve(a, b);
+            }
+        }
+        /// <summary>
+        /// Centre line in drawing units.
+        /// </summary>
+        public Curve Curve
+        {
+            get
+            {
+                Curve c = slq;
+                if (c != null)
+                    c.Transform(GGRhino.GGRhino.mXformToCAD);
+                return c;
+            }
+        }
+
+        /// <summary>
+        /// Local axes at the start: X along the element, Y the local 2 axis and Z the local 3 axis.
+        /// Local 2 lies in the vertical plane through the element pointing up (global X for a
+        /// vertical element), or follows the orientation vector slm when set, and is then turned
+        /// by slr degrees about the element.
+        /// </summary>
+        public Plane OrientationPlane()
+        {
+            Curve c = slq;
+            if (c == null)
+                return Plane.Unset;
+            Vector3d x = c.PointAtEnd - c.PointAtStart;
+            if (!x.Unitize())
+                return Plane.Unset;
+            Vector3d up = slm.IsValid && slm.Length > 0 ? slm : (Math.Abs(x.Z) > 0.999 ? Vector3d.XAxis : Vector3d.ZAxis);
+            Vector3d y = up - (up * x) * x;
+            y.Unitize();
+            Vector3d z = Vector3d.CrossProduct(x, y);
+            double r = slr * Math.PI / 180.0;
+            return new Plane(c.PointAtStart, x, y * Math.Cos(r) + z * Math.Sin(r));
+        }
+
+        private StructPropSec section { get { return sll == null ? null : sll.AnalysisData.csw[dic]; } }
+
+        /// <summary>
+        /// Solid of the element in drawing units: its section profile, placed on the local axes,
+        /// swept along the straight centre line.
+        /// </summary>
+        public Brep GetBrep(bool fillets)
+        {
+            StructPropSec s = section;
+            Plane p = OrientationPlane();
+            Curve c = slq;
+            if (s == null || s.drf == null || !p.IsValid)
+                return null;
+            Curve prof = s.drf.Profile(s.mTol, s.IP, fillets);
+            Polyline pl;
+            if (prof == null || !prof.TryGetPolyline(out pl) || pl.Count < 3)
+                return null;
+            Vector3d along = c.PointAtEnd - c.PointAtStart;
+            List<Curve> start = new List<Curve>(), ends = new List<Curve>();
+            Polyline a = new Polyline(), b = new Polyline();
+            foreach (Point3d q in pl)
+            {
+                Point3d w = p.Origin + p.YAxis * q.X + p.ZAxis * q.Y;
+                a.Add(w);
+                b.Add(w + along);
+            }
+            List<Brep> faces = new List<Brep>();
+            faces.AddRange(Brep.CreatePlanarBreps(new PolylineCurve(a), 1e-6));
+            faces.AddRange(Brep.CreatePlanarBreps(new PolylineCurve(b), 1e-6));
+            for (int i = 0; i < a.Count - 1; i++)
+                faces.AddRange(Brep.CreatePlanarBreps(new PolylineCurve(new Point3d[] { a[i], a[i + 1], b[i + 1], b[i], a[i] }), 1e-6));
+            Brep[] joined = Brep.JoinBreps(faces, 1e-6);
+            if (joined == null || joined.Length == 0)
+                return null;
+            joined[0].Transform(GGRhino.GGRhino.mXformToCAD);
+            return joined[0];
+        }
+        public Mesh MeshRep
+        {
+            get
+            {
+                Brep b = GetBrep(false);
+                Mesh[] m = b == null ? null : Mesh.CreateFromBrep(b, MeshingParameters.Minimal);
+                if (m == null || m.Length == 0)
+                    return null;
+                Mesh all = new Mesh();
+                foreach (Mesh x in m)
+                {
+                    int n = all.Vertices.Count;
+                    foreach (Point3d v in x.Vertices.ToPoint3dArray())
+                        all.Vertices.Add(v);
+                    for (int i = 0; i < x.Faces.Count; i++)
+                    {
+                        MeshFace f = x.Faces[i];
+                        all.Faces.AddFace(n + f.A, n + f.B, n + f.C);
+                        if (f.IsQuad)
+                            all.Faces.AddFace(n + f.A, n + f.C, n + f.D);
+                    }
+                }
+                return all;
+            }
+        }
+
+        /// <summary>
+        /// Draws the centre line on the given layer and keeps its id in Guid. Returns true when a
+        /// line was drawn; the caller then deletes the one drawn before.
+        /// </summary>
+        internal bool __nd569f65ac7be64108c26cf33(RhinoDoc doc, int layerIndex)
+        {
+            Curve c = Curve;
+            if (doc == null || c == null)
+                return false;
+            ObjectAttributes attr = doc.CreateDefaultAttributes();
+            attr.Name = cye;
+            attr.LayerIndex = layerIndex;
+            attr.SetUserString(StructureAnalysisModel.can, ToString());
+            Guid = doc.Objects.AddCurve(c, attr);
+            return Guid != Guid.Empty;
+        }
+        /// <summary>
+        /// Draws the element's solid (replacing the one drawn before, kept in cyk). Returns the
+        /// element's id.
+        /// </summary>
+        internal int __n63af4b98098c7671d356ce63(RhinoDoc doc)
+        {
+            Brep b = GetBrep(true);
+            if (doc != null && b != null)
+            {
+                if (cyk != Guid.Empty)
+                    doc.Objects.Delete(cyk, true);
+                ObjectAttributes attr = doc.CreateDefaultAttributes();
+                attr.Name = cye;
+                cyk = doc.Objects.AddBrep(b, attr);
+            }
+            return cyc;
+        }
+    }
+}

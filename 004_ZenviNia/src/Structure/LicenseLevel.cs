@@ -1,0 +1,8 @@
+namespace ZenviNia.Structure
+{
+    public enum LicenseLevel
+    {
+        NOTDEFINED,
+        Basic
+    }
+}

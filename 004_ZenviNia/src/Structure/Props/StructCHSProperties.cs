@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using Rhino.Geometry;
+
+namespace ZenviNia.Structure.Props
+{
+    public class StructCHSProperties : StructBaseProperties
+    {
+        internal double tw;
+        public StructCHSProperties(string name, double diameter, double thickness)
+        {
+            mName = name;
+            mh = mb = diameter;
+            tw = thickness;
+        }
+        internal override double[] Dims { get { return new double[] { mh, tw }; } }
+        protected override Curve getCurve(bool fillets) { return ring(mh / 2, fillets, false); }
+        protected override void genGeomXSectWorker(bool forceSecCentroid, double tol)
+        {
+            mGeom = calcXSectFromCurve(new List<Curve> { ring(mh / 2, true, false), ring(mh / 2 - tw, true, true) },
+                new List<Curve> { ring(mh / 2, false, false), ring(mh / 2 - tw, false, true) }, forceSecCentroid, tol);
+        }
+        internal override bool CreateSapSection(SAP2000v1.cSapModel model, string name, string notes, int color, string GUID, string modifiers, StructureAnalysisModel.BakeOptions opt, StructureAnalysisModel.BakeFactory factory)
+        {
+            double scale = opt.ScaleFactor;
+            return model.PropFrame.SetPipe(name, notes, mh * scale, tw * scale, color, modifiers, GUID) == 0;
+        }
+    }
+}

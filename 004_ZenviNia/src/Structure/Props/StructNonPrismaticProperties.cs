@@ -1,0 +1,6 @@
+namespace ZenviNia.Structure.Props
+{
+    public class StructNonPrismaticProperties : StructBaseProperties
+    {
+    }
+}

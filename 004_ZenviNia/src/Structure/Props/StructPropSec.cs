@@ -1,0 +1,167 @@
+using System;
+using System.Drawing;
+using Rhino;
+using ZenviNia.Ifc;
+using ZenviNia.Structure.Design;
+using ZenviNia.Structure.SAP;
+
+namespace ZenviNia.Structure.Props
+{
+    /// <summary>
+    /// A frame section property: a name, a material, a profile shape and the analysis modifiers.
+    /// </summary>
+    public class StructPropSec : StructObj
+    {
+        /// <summary>
+        /// No insertion point set: the section keeps the program's default.
+        /// </summary>
+        public static class CardinalPoint
+        {
+            public const IfcCardinalPointReference NONE = IfcCardinalPointReference.DEFAULT;
+        }
+        /// <summary>
+        /// Property modifiers, in the order the program takes them: axial area, shear 2, shear 3,
+        /// torsion, inertia 2, inertia 3, mass, weight. Each defaults to 1.
+        /// </summary>
+        public class Section_Analysis
+        {
+            internal double dtk = 1, dto = 1, dtp = 1, dtn = 1, dtl = 1, dtm = 1, dtq = 1, dts = 1;
+            public double ModAreaAxial { get { return dtk; } set { dtk = value; } }
+            public double ModShear2 { get { return dto; } set { dto = value; } }
+            public double ModShear3 { get { return dtp; } set { dtp = value; } }
+            public double ModSTorsion { get { return dtn; } set { dtn = value; } }
+            public double ModInertia2 { get { return dtl; } set { dtl = value; } }
+            public double ModInertia3 { get { return dtm; } set { dtm = value; } }
+            public double ModMass { get { return dtq; } set { dtq = value; } }
+            public double ModWeight { get { return dts; } set { dts = value; } }
+            public Section_Analysis() { }
+            public Section_Analysis(double area, double shear2, double shear3, double torsion, double inertia2, double inertia3, double mass, double weight)
+            {
+                dtk = area; dto = shear2; dtp = shear3; dtn = torsion; dtl = inertia2; dtm = inertia3; dtq = mass; dts = weight;
+            }
+            public override string ToString()
+            {
+                return string.Join(" ", new double[] { dtk, dto, dtp, dtn, dtl, dtm, dtq, dts });
+            }
+        }
+        /// <summary>
+        /// The optional settings a section is created with.
+        /// </summary>
+        public class Parameters
+        {
+            internal Section_Analysis mSectionAnalysis = null;
+            internal string mNotes = "";
+            internal Guid mGuid = Guid.Empty;
+            internal double mTol = 0.01;
+            internal Color mColor = Color.Empty;
+            internal SAPSect.Cardinal mCardinal = SAPSect.Cardinal.CENTROID;
+            internal SAPDesignConcreteElementAtts mConcreteDesignAtts = null;
+            internal bool mIncAutomaticRigidZoneOverCol = false;
+            internal TimeDependentNotionalSize mNotionalSize = null;
+            public Parameters() { }
+            public Parameters(Section_Analysis sectionMod, string notes, Guid guid, double tol, Color color, SAPSect.Cardinal cardinal = SAPSect.Cardinal.CENTROID, SAPDesignConcreteElementAtts concreteAtts = null)
+            {
+                mSectionAnalysis = sectionMod;
+                mNotes = notes;
+                mGuid = guid;
+                mTol = tol;
+                mColor = color;
+                mCardinal = cardinal;
+                mConcreteDesignAtts = concreteAtts;
+            }
+        }
+
+        internal string mStrMaterial = "";
+        internal int mMatIndex = 0;
+        internal string mStructType = "";
+        internal StructBaseProperties drf = null;
+        internal Section_Analysis SectionAnalysis = null;
+        internal IfcCardinalPointReference IP = IfcCardinalPointReference.DEFAULT;
+        internal Guid Guid = Guid.Empty;
+        internal Color mColor = Color.Empty;
+        internal Color replaceColour = Color.Empty;
+        internal string drn = "";
+        internal bool drm = true;
+        internal bool mTransformsAppliedToStructuralProperties = true;
+        internal bool mSapMaterial = true;
+        internal bool mIsLinkProperty = false;
+        internal bool mIsExplicit = false;
+        internal bool IsImported = false;
+        internal double mTol = 0.01;
+
+        public StructBaseProperties StructProperties { get { return drf; } set { drf = value; } }
+        public StructBaseProperties SectionProperties { get { return drf; } set { drf = value; } }
+        public StructBaseProperties StructProperty { get { return drf; } set { drf = value; } }
+        public string Material { get { return mStrMaterial; } set { mStrMaterial = value; } }
+        public Color Color { get { return mColor; } set { mColor = value; } }
+        public Color DisplayColor { get { return replaceColour.IsEmpty ? mColor : replaceColour; } }
+        internal int mCyc { get { return cyc; } set { cyc = value; } }
+        internal string m_AnalyticalName { get { return mName; } }
+        internal string SapName { get { return mName; } }
+        internal string Usage { get { return string.IsNullOrEmpty(drn) ? mStructType : drn; } }
+
+        public StructPropSec() { }
+        public StructPropSec(int id) : base(id, "") { }
+        public StructPropSec(int id, string name) : base(id, name) { }
+        public StructPropSec(int id, string name, string material) : base(id, name)
+        {
+            mStrMaterial = material ?? "";
+        }
+        public StructPropSec(int id, string name, StructMaterial material, Parameters parameters) : base(id, name)
+        {
+            if (material != null)
+                mStrMaterial = material.Name;
+            if (parameters != null)
+            {
+                SectionAnalysis = parameters.mSectionAnalysis;
+                mColor = parameters.mColor;
+                mTol = parameters.mTol;
+            }
+        }
+        public StructPropSec(StructPropSec s) : base(s.cyc, s.mName)
+        {
+            Status = s.Status;
+            mStrMaterial = s.mStrMaterial;
+            mMatIndex = s.mMatIndex;
+            mStructType = s.mStructType;
+            drf = s.drf;
+            SectionAnalysis = s.SectionAnalysis;
+            IP = s.IP;
+            Guid = s.Guid;
+            mColor = s.mColor;
+            replaceColour = s.replaceColour;
+            drn = s.drn;
+            drm = s.drm;
+            mTol = s.mTol;
+        }
+
+        /// <summary>
+        /// Takes the colour the program reports (0x00BBGGRR); a negative value leaves it unset.
+        /// </summary>
+        internal void cyv(int color)
+        {
+            mColor = color < 0 ? Color.Empty : Color.FromArgb(color & 0xFF, (color >> 8) & 0xFF, (color >> 16) & 0xFF);
+        }
+        /// <summary>
+        /// Builds the outline of the profile, centred on its centroid.
+        /// </summary>
+        public virtual void initSection(bool genGeometry)
+        {
+            if (drf == null) return;
+            if (genGeometry || drf.mGeom == null)
+                drf.genGeomXSect(true, mTol);
+            mTransformsAppliedToStructuralProperties = true;
+        }
+        /// <summary>
+        /// The layer the extruded frames of this section are drawn on, one per section name,
+        /// added when missing.
+        /// </summary>
+        internal int get3DLayer(RhinoDoc doc)
+        {
+            Rhino.DocObjects.Layer layer = doc.Layers.FindName(mName);
+            if (layer != null)
+                return layer.Index;
+            return doc.Layers.Add(new Rhino.DocObjects.Layer() { Name = mName, Color = DisplayColor.IsEmpty ? Color.Black : DisplayColor });
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using Rhino.Geometry;
+
+namespace ZenviNia.Structure.Props
+{
+    public class StructRectProperties : StructBaseProperties
+    {
+        public StructRectProperties(string name, double depth, double width)
+        {
+            mName = name;
+            mh = depth;
+            mb = width;
+        }
+        protected override Curve getCurve(bool fillets)
+        {
+            return poly(-mb / 2, -mh / 2, mb / 2, -mh / 2, mb / 2, mh / 2, -mb / 2, mh / 2);
+        }
+        internal override bool CreateSapSection(SAP2000v1.cSapModel model, string name, string notes, int color, string GUID, string modifiers, StructureAnalysisModel.BakeOptions opt, StructureAnalysisModel.BakeFactory factory)
+        {
+            double scale = opt.ScaleFactor;
+            return model.PropFrame.SetRectangle(name, notes, mh * scale, mb * scale, color, modifiers, GUID) == 0;
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace ZenviNia.Structure.SAP
+{
+    /// <summary>
+    /// How a cable's shape is defined; the program's code is the value plus one.
+    /// </summary>
+    public enum SAPCableType
+    {
+        MinTensionI,
+        MinTensionJ,
+        TensionI,
+        ForceDensity,
+        ModulusArea,
+        EquivalentArea
+    }
+}

@@ -1,0 +1,16 @@
+namespace ZenviNia.Structure.SAP
+{
+    /// <summary>
+    /// Base of the frame hinge properties. Hinges are written in batches by the bake, not one by
+    /// one.
+    /// </summary>
+    public class SAPHinge : SAPSect
+    {
+        public SAPHinge() { }
+        public SAPHinge(string name) : base(0, name) { }
+        public override string ToString()
+        {
+            return "Hinge " + Name;
+        }
+    }
+}

@@ -1,0 +1,37 @@
+using SAP2000v1;
+using ZenviNia.Structure.StructLoads;
+
+namespace ZenviNia.Structure.SAP
+{
+    /// <summary>
+    /// Uniform pressure on an area element, along a direction in global or local axes, optionally
+    /// projected.
+    /// </summary>
+    public class SAPLoadAreaUniform : StructLoad
+    {
+        internal double mLoad;
+        internal AxisReference mAxisRef;
+        internal bool mProjected;
+        internal DIRECTION mDir;
+
+        public SAPLoadAreaUniform(int area, int loadCase, double load, AxisReference axis, bool projected, CARTAXIS dir) : base(loadCase, area)
+        {
+            mLoad = load;
+            mAxisRef = axis;
+            mProjected = projected;
+            mDir = (DIRECTION)(int)dir;
+        }
+        internal double getLoad(double factor) { return mLoad * factor; }
+        /// <summary>
+        /// The pressure is scaled by the unit factor over the length scale squared.
+        /// </summary>
+        internal override bool ApplyToModel(cSapModel model, double scale, double unitFactor)
+        {
+            SAPArea area = Model == null ? null : Model.AnalysisData.Areas[mAppliedTo];
+            if (area == null)
+                return false;
+            FrameDirection(mAxisRef, mProjected, mDir, out int myType, out int code, out string csys);
+            return model.AreaObj.SetLoadUniform(area.Name, LoadCaseName, mLoad * unitFactor / scale / scale, code, true, csys, StructObj.cym) == 0;
+        }
+    }
+}

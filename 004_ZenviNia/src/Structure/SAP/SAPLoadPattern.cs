@@ -1,0 +1,69 @@
+using System.Collections.Generic;
+using SAP2000v1;
+using ZenviNia.Ifc;
+using ZenviNia.Structure.StructLoads;
+
+namespace ZenviNia.Structure.SAP
+{
+    /// <summary>
+    /// Load pattern: its type and self weight multiplier. The loads that refer to it are held
+    /// by the model.
+    /// </summary>
+    public class SAPLoadPattern : StructLoadCase
+    {
+        public enum LOADTYPE { DEAD = 1, QUAKE = 5, WIND = 6, OTHER = 8, WAVE = 14 }
+        internal LOADTYPE mLoadType = LOADTYPE.DEAD;
+        internal double mSelfWeightMltpr = 0;
+        internal bool IsGenerated = false;
+
+        public SAPLoadPattern(int id, string name, LOADTYPE type, double selfWeightMultiplier)
+        {
+            cyc = id;
+            Name = name;
+            mLoadType = type;
+            mSelfWeightMltpr = selfWeightMultiplier;
+        }
+        internal static LOADTYPE convertLoadType(eLoadPatternType type)
+        {
+            return (LOADTYPE)(int)type;
+        }
+        /// <summary>
+        /// The loads of the model in this pattern, with their descriptions added to keywords.
+        /// </summary>
+        internal List<StructLoad> getLoads(List<string> keywords)
+        {
+            List<StructLoad> ans = new List<StructLoad>();
+            if (sll == null)
+                return ans;
+            int n = sll.AnalysisData.mLoads.Last;
+            for (int i = 1; i <= n; i++)
+            {
+                StructLoad l = sll.AnalysisData.mLoads[i];
+                if (l != null && l.LoadCaseIndex == cyc)
+                {
+                    ans.Add(l);
+                    keywords.Add(l.ToString());
+                }
+            }
+            return ans;
+        }
+        internal void CreateIfcLoadGroup(IfcStructuralAnalysisModel sam)
+        {
+            IfcLoadGroup = new IfcStructuralLoadCase(sam, Name);
+        }
+        /// <summary>
+        /// Adds the pattern with its type and self weight multiplier.
+        /// </summary>
+        internal virtual bool ApplyToModel(cSapModel model, double scale)
+        {
+            int ret = model.LoadPatterns.Add(Name, (eLoadPatternType)(int)mLoadType, mSelfWeightMltpr, true);
+            if (ret != 0)
+                ggBasic.printMessage("Failed to add load pattern " + Name);
+            return ret == 0;
+        }
+        public override string ToString()
+        {
+            return "LP (" + Name + ") " + mLoadType.ToString() + " " + mSelfWeightMltpr.ToString(ggBasic.niDOT);
+        }
+    }
+}

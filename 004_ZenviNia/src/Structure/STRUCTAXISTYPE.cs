@@ -1,0 +1,9 @@
+namespace ZenviNia.Structure
+{
+    public enum STRUCTAXISTYPE
+    {
+        GRID,
+        CART,
+        Local
+    }
+}

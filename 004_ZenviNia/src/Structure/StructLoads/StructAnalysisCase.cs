@@ -1,0 +1,13 @@
+namespace ZenviNia.Structure.StructLoads
+{
+    /// <summary>
+    /// Base of everything the program can be asked to solve or combine: analysis cases and
+    /// combinations.
+    /// </summary>
+    public class StructAnalysisCase : StructObj
+    {
+        public int Index { get { return cyc; } set { cyc = value; } }
+        public StructAnalysisCase() { }
+        public StructAnalysisCase(int id, string name) : base(id, name) { }
+    }
+}

@@ -1,0 +1,24 @@
+using System.Collections.Generic;
+using ZenviNia.Structure.SAP;
+
+namespace ZenviNia.Structure.StructLoads
+{
+    /// <summary>
+    /// A case or a combination of cases whose results can be asked for.
+    /// </summary>
+    public class StructLoadAggregate : StructAnalysisCase
+    {
+        public StructLoadAggregate() { }
+        public StructLoadAggregate(int id, string name) : base(id, name) { }
+        /// <summary>
+        /// The analysis cases this stands for: an analysis case is its own case.
+        /// </summary>
+        internal virtual List<SAPLoadCase> Cases()
+        {
+            List<SAPLoadCase> ret = new List<SAPLoadCase>();
+            if (this is SAPLoadCase lc)
+                ret.Add(lc);
+            return ret;
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using ZenviNia.Ifc;
+
+namespace ZenviNia.Structure.StructLoads
+{
+    /// <summary>
+    /// Base of the load patterns: the loads of one kind applied together.
+    /// </summary>
+    public class StructLoadCase : StructObj
+    {
+        public enum TYPE { DEAD, SUPERDEAD, LIVE, REDUCELIVE, QUAKE, WIND, SNOW, OTHER, MOVE, TEMPERATURE, ROOFLIVE, NOTIONAL, PATTERNLIVE, WAVE }
+        internal IfcStructuralLoadGroup IfcLoadGroup = null;
+        public int Index { get { return cyc; } set { cyc = value; } }
+        public StructLoadCase() { }
+        public StructLoadCase(int id, string name) : base(id, name) { }
+    }
+}

@@ -1,0 +1,83 @@
+using System;
+using System.Collections.Generic;
+using ZenviNia.Ifc;
+
+namespace ZenviNia.Structure
+{
+    /// <summary>
+    /// Isotropic material: type, elastic modulus E (cqa), Poisson's ratio ν (cqb), mass density
+    /// ρ (cqd), thermal coefficient (cqe), shear modulus G and yield stress Fy, in SI units.
+    /// </summary>
+    public class StructMaterial : StructObj
+    {
+        public enum MaterialTypes
+        {
+            UNDEF,
+            STEEL,
+            CONCRETE,
+            ALUMINIUM
+        }
+        internal MaterialTypes cqk = MaterialTypes.UNDEF;
+        internal double cqa;
+        internal double cqb;
+        internal double cqd;
+        internal double cqe;
+        internal double mG;
+        internal double mFy;
+
+        public StructMaterial() { }
+        public StructMaterial(int id, string name) : base(id, name) { }
+
+        public MaterialTypes Type { get { return cqk; } set { cqk = value; } }
+        public double E { get { return cqa; } set { cqa = value; } }
+        public double ν { get { return cqb; } set { cqb = value; } }
+        internal double mν { get { return cqb; } set { cqb = value; } }
+        public double ρ { get { return cqd; } set { cqd = value; } }
+        public double G { get { return mG; } set { mG = value; } }
+        public double Fy { get { return mFy; } set { mFy = value; } }
+
+        /// <summary>
+        /// Reads a material record: "MAT", id, name, type, then E, ν, ρ, G, thermal coefficient and
+        /// Fy as far as given. Null for any other record.
+        /// </summary>
+        internal static StructMaterial parseFields(List<string> f)
+        {
+            int id;
+            if (f == null || f.Count < 3 || string.Compare(f[0], "MAT", true) != 0 || !int.TryParse(f[1], out id))
+                return null;
+            StructMaterial m = new StructMaterial(id, f[2]);
+            if (f.Count > 3)
+                Enum.TryParse(f[3], true, out m.cqk);
+            double[] v = new double[6];
+            for (int i = 0; i < 6 && i + 4 < f.Count; i++)
+                double.TryParse(f[i + 4], System.Globalization.NumberStyles.Float, ggBasic.ni, out v[i]);
+            m.cqa = v[0]; m.cqb = v[1]; m.cqd = v[2]; m.mG = v[3]; m.cqe = v[4]; m.mFy = v[5];
+            return m;
+        }
+
+        /// <summary>
+        /// The IFC material of this name in the registry, made and registered when missing: a
+        /// steel material when a yield stress is set, else a mechanical one.
+        /// </summary>
+        internal IfcMaterial createIfcMaterial(DatabaseIfc db, StructureModel.IfcObjectRegistry reg)
+        {
+            IfcMaterial m;
+            if (reg.MaterialsByName.TryGetValue(Name, out m))
+                return m;
+            m = new IfcMaterial(db, Name);
+            m.Category = cqk.ToString();
+            double g = mG < 1e-5 && cqb > -1 ? cqa / (2 * (1 + cqb)) : mG;
+            if (mFy > 0)
+                m.SetSteel(0, cqa, g, cqb, cqe, cqd, mFy, 0, 0, 0, 0, 0, new List<int>());
+            else
+                m.SetMechanical(0, cqa, g, cqb, cqe, cqd, new List<int>());
+            reg.MaterialsByName[Name] = m;
+            return m;
+        }
+
+        public override string ToString()
+        {
+            return "MAT " + cyc.ToString() + " " + cye + " " + cqk.ToString() + " " + cqa.ToString(ggBasic.ni) + " " + cqb.ToString(ggBasic.ni) + " " + cqd.ToString(ggBasic.ni) + " " + mG.ToString(ggBasic.ni) + " " + cqe.ToString(ggBasic.ni) + " " + mFy.ToString(ggBasic.ni);
+        }
+    }
+}

@@ -1,0 +1,112 @@
+using System;
+using System.Collections.Generic;
+using Rhino;
+using Rhino.DocObjects;
+using Rhino.Geometry;
+
+namespace ZenviNia.Structure
+{
+    /// <summary>
+    /// Node of the model: a location with an optional local axis, restraint and spring support,
+    /// and the ids of the elements connected to it. Its name in the analysis program is cye
+    /// ("PT_" + id by default).
+    /// </summary>
+    public class StructNode : StructObj, IStructNode
+    {
+        internal Point3d m_Location = Point3d.Origin;
+        internal Plane cox = Plane.Unset;
+        internal StructNodeRestraint com;
+        internal StructNodeSupport con;
+        internal bool cop;
+        internal int ReferenceCount;
+        internal List<int> StructuralFEs = new List<int>();
+        internal List<int> associatedStructElems = new List<int>();
+        // Ids of the frames, links and areas that use this node.
+        internal List<int> cor = new List<int>();
+        internal List<int> cou = new List<int>();
+        internal List<int> cot = new List<int>();
+
+        public StructNode() { }
+        public StructNode(int id, Point3d pt) : this(id, "PT_" + id.ToString(), pt) { }
+        public StructNode(int id, string name, Point3d pt) : base(id, name)
+        {
+            m_Location = pt;
+        }
+        public StructNode(IStructNode nd) : this(nd.ID, nd.Point) { }
+        public StructNode(StructNode sn) : base(sn.cyc, sn.cye)
+        {
+            m_Location = sn.m_Location;
+            cox = sn.cox;
+            com = sn.com;
+            con = sn.con;
+            cop = sn.cop;
+            Status = sn.Status;
+            sll = sn.sll;
+        }
+
+        public Point3d Point { get { return m_Location; } set { m_Location = value; } }
+        internal Point3d slf { get { return m_Location; } set { m_Location = value; } }
+        internal Plane local { get { return cox; } set { cox = value; } }
+        internal StructNodeRestraint structRestraint { get { return com; } set { com = value; } }
+        internal StructNodeSupport structSupport { get { return con; } set { con = value; } }
+        internal int Identifier { get { return cyc; } }
+
+        internal void setAttributes(StructNodeAttributes atts)
+        {
+            if (atts.Restraint != null)
+                com = atts.Restraint;
+            if (atts.SupportStiffness != null)
+                con = atts.SupportStiffness;
+            cop = atts.mLocalAxisSupport;
+            if (atts.mPlane.IsValid)
+                cox = atts.mPlane;
+            SapNode sn = this as SapNode;
+            if (sn != null)
+            {
+                sn.MergeNumber = atts.mMerge;
+                if (atts.PointMass != null)
+                    sn.PointMass = atts.PointMass;
+            }
+        }
+
+        /// <summary>
+        /// The node of the model with the given id when it lies at this node's elevation, else
+        /// null.
+        /// </summary>
+        internal StructNode hasMatchingElevation(int id)
+        {
+            StructNode other = sll == null ? null : sll.AnalysisData.ctf[id];
+            if (other == null || other == this)
+                return null;
+            return Math.Abs(other.m_Location.Z - m_Location.Z) <= sll.AnalysisData.ctc ? other : null;
+        }
+
+        /// <summary>
+        /// Adds the node as a point object to the document (replacing the one drawn before),
+        /// named after the node and carrying its text form.
+        /// </summary>
+        internal bool CreateRhinoNode(RhinoDoc doc)
+        {
+            if (doc == null)
+                return false;
+            if (Guid != Guid.Empty)
+                doc.Objects.Delete(Guid, true);
+            Point3d pt = m_Location;
+            pt.Transform(GGRhino.GGRhino.mXformToCAD);
+            ObjectAttributes attr = doc.CreateDefaultAttributes();
+            attr.Name = cye;
+            attr.SetUserString(StructureAnalysisModel.can, ToString());
+            Guid = doc.Objects.AddPoint(pt, attr);
+            return Guid != Guid.Empty;
+        }
+        internal bool __nffdd50dda2e596e1a951fe52(RhinoDoc doc)
+        {
+            return CreateRhinoNode(doc);
+        }
+
+        public override string ToString()
+        {
+            return "Node_" + cyc.ToString() + " " + cye + " x=" + m_Location.X.ToString(ggBasic.ni) + " y=" + m_Location.Y.ToString(ggBasic.ni) + " z=" + m_Location.Z.ToString(ggBasic.ni);
+        }
+    }
+}

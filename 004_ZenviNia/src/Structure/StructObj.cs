@@ -1,0 +1,79 @@
+using System.Collections.Generic;
+using System.Drawing;
+using SAP2000v1;
+
+namespace ZenviNia.Structure
+{
+    /// <summary>
+    /// Base of every object held by a model: an id, a name (the name the analysis program knows
+    /// it by), a status and the model it belongs to.
+    /// </summary>
+    public class StructObj
+    {
+        public enum STATUS
+        {
+            UNDEFINED,
+            NEW,
+            ACTIVE,
+            EXTERNAL,
+            DELETED,
+            Created
+        }
+        internal static eItemType cym = eItemType.Objects;
+        internal static eItemType cyn = eItemType.Group;
+        internal static eItemType GG_RESERVED = eItemType.Objects;
+        internal static eItemType DefaultItemType = eItemType.Objects;
+        internal static eItemType ObjectItemType = eItemType.Objects;
+        internal static string SAP_RGRID = "ALL";
+
+        internal int cyc;
+        internal string cye = "";
+        internal string cyo = "";
+        internal STATUS Status = STATUS.NEW;
+        internal Color cyi = Color.Empty;
+        internal StructureAnalysisModel sll;
+        private System.Guid mGuid = System.Guid.Empty;
+
+        public StructObj() { }
+        public StructObj(int id, string name)
+        {
+            cyc = id;
+            cye = name;
+        }
+
+        public int ID { get { return cyc; } set { cyc = value; } }
+        public int Id { get { return cyc; } set { cyc = value; } }
+        public int Index { get { return cyc; } set { cyc = value; } }
+        internal int mCyc { get { return cyc; } set { cyc = value; } }
+        /// <summary>
+        /// Id of the object drawn for this one in the document.
+        /// </summary>
+        public System.Guid Guid { get { return mGuid; } set { mGuid = value; } }
+        public string Name { get { return cye; } set { cye = value; } }
+        internal string mName { get { return cye; } set { cye = value; } }
+        internal string m_AnalyticalName { get { return cye; } set { cye = value; } }
+        /// <summary>
+        /// The name the analysis program holds the object under. Setting a name other than this
+        /// object's own leaves it in cyo, so the next bake renames it there.
+        /// </summary>
+        internal string SapName
+        {
+            get { return string.IsNullOrEmpty(cyo) ? cye : cyo; }
+            set { cyo = value == cye ? "" : value; }
+        }
+        internal StructureAnalysisModel mStructureModel { get { return sll; } set { sll = value; } }
+
+        /// <summary>
+        /// Splits a record of the model text into its fields.
+        /// </summary>
+        internal static List<string> getFields(string str)
+        {
+            return ElementParser.cky(str);
+        }
+
+        public override string ToString()
+        {
+            return cye;
+        }
+    }
+}

@@ -1,0 +1,112 @@
+using System;
+using System.Collections.Generic;
+
+namespace ZenviNia.Structure
+{
+    /// <summary>
+    /// Table that also finds objects by name and hands out free ids. An id is free when its slot
+    /// is empty; released ids become free again.
+    /// </summary>
+    public class StructureArrayAdvanced<T> : StructureArray<T> where T : class
+    {
+        private List<T> mEstablished = new List<T>();
+
+        public StructureArrayAdvanced(StructureAnalysisModel model) : base(model, 1) { }
+        public StructureArrayAdvanced(StructureAnalysisModel model, int lowestID) : base(model, lowestID) { }
+
+        public T getByName(string name)
+        {
+            if (string.IsNullOrEmpty(name))
+                return null;
+            foreach (T t in this)
+                if ((t as StructObj).mName == name)
+                    return t;
+            return null;
+        }
+
+        /// <summary>
+        /// First free id at or above start (and never below the table's lowest id).
+        /// </summary>
+        public int getFreeCyc(int start)
+        {
+            int id = Math.Max(start, mLow);
+            while (this[id] != null)
+                id++;
+            return id;
+        }
+        public int chz(int start) { return getFreeCyc(start); }
+        public int getFreeIndex(int start) { return getFreeCyc(start); }
+        public int allocateID(int start) { return getFreeCyc(start); }
+        public int nextIndex(int start) { return getFreeCyc(start); }
+
+        /// <summary>
+        /// With alloc false the object at id is released and its slot freed; with alloc true the
+        /// slot is taken by a new empty object when it is free.
+        /// </summary>
+        public void allocate(int id, bool alloc)
+        {
+            if (!alloc)
+                this[id] = null;
+            else if (this[id] == null)
+                establishByID(id);
+        }
+        public void cib(int id, bool alloc) { allocate(id, alloc); }
+        public void deAllocateID(int id, bool alloc) { allocate(id, alloc); }
+
+        /// <summary>
+        /// The object at id; when the slot is empty, item (or a new object) is stored there.
+        /// </summary>
+        public T establishByID(int id, T item = null)
+        {
+            T t = this[id];
+            if (t != null)
+                return t;
+            if (item == null)
+                item = (T)Activator.CreateInstance(typeof(T), true);
+            (item as StructObj).cyc = id;
+            Add(item);
+            return item;
+        }
+
+        /// <summary>
+        /// The object of that name; when there is none, a new one is made under a free id and
+        /// kept as established until finalizeEstablished.
+        /// </summary>
+        public T establishByName(string name)
+        {
+            T t = getByName(name);
+            if (t != null)
+                return t;
+            t = (T)Activator.CreateInstance(typeof(T), true);
+            StructObj so = t as StructObj;
+            so.cyc = getFreeCyc(1);
+            so.mName = name;
+            so.Status = StructObj.STATUS.UNDEFINED;
+            Add(t);
+            mEstablished.Add(t);
+            return t;
+        }
+        /// <summary>
+        /// Objects established by name whose definition was never read (status still undefined)
+        /// are removed again.
+        /// </summary>
+        public void finalizeEstablished()
+        {
+            foreach (T t in mEstablished)
+            {
+                StructObj so = t as StructObj;
+                if (so.Status == StructObj.STATUS.UNDEFINED && this[so.cyc] == t)
+                    this[so.cyc] = null;
+            }
+            mEstablished.Clear();
+        }
+
+        /// <summary>
+        /// Drops the empty slots at the end of the table.
+        /// </summary>
+        public void compact()
+        {
+            mItems.TrimExcess();
+        }
+    }
+}
