@@ -24,6 +24,7 @@
 //   set A.Location = {0,0,0}; {5,0,0}
 //   component B fensaNoCreateFrame
 //   wire B.Node/CL = A.Point
+//   (example/points.def is a runnable definition.)
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -53,7 +54,7 @@ static class Program
         default: Console.WriteLine("usage: ZenviNia.Example.exe [--dll PATH] [list | run FILE | rhino COMMAND [ANSWER...] | open FILE]"); return 2;
       }
     }
-    catch (Exception e) { Console.WriteLine("error: " + Inner(e)); return 1; }
+    catch (Exception e) { Console.WriteLine("error: " + Msg(e)); return 1; }
   }
 
   static Exception Inner(Exception e) => e is TargetInvocationException && e.InnerException != null ? Inner(e.InnerException) : e;
@@ -88,7 +89,7 @@ static class Program
     foreach (var p in comps)
     {
       if (p.Error != null) { Console.WriteLine("  " + p.Type.FullName + ": cannot construct: " + Msg(p.Error)); continue; }
-      Console.WriteLine("  " + p.Name + " (" + p.NickName + ") " + p.Category + "/" + p.SubCategory + " [" + Instances.ComponentServer.GetCategoryShortName(p.Category) + "] " + p.Exposure + " " + p.Type.FullName);
+      Console.WriteLine("  " + p.Name + " (" + p.NickName + ") " + p.Category + "/" + p.SubCategory + " [" + (Instances.ComponentServer.GetCategoryShortName(p.Category) + " " + Instances.ComponentServer.GetCategorySymbol(p.Category)).Trim('\0', ' ') + "] " + p.Exposure + " " + p.Type.FullName);
       try
       {
         if (p.CreateInstance() is IGH_Component c)

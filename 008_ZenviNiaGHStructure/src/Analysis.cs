@@ -3,11 +3,9 @@ using GH_IO = GH_IO;
 using ZenviNia.Structure;
 using System.Collections.Generic;
 using System.Linq;
-using ZenviNia.GH.Types;
 using system = System;
 using System.Windows.Forms;
 using ZenviNia.Properties;
-using ZenviNia.DBObj;
 using ZenviNia.GH.Structure;
 
 using SAP = ZenviNia.Structure.SAP;

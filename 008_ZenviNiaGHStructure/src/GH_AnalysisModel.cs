@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Grasshopper.Kernel;
 using ZenviNia.Structure.SAP;
-using ZenviNia.SAPLib;
 using ZenviNia.Structure;
 using Grasshopper.Kernel.Types;
 using Rhino.Geometry;

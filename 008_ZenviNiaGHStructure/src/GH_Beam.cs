@@ -12,7 +12,6 @@ using ZenviNia.Structure;
 using ZenviNia.GH.Structure;
 using System.Reflection;
 using Grasshopper.Kernel.Geometry.Voronoi;
-using ZenviNia.Structure.SAP2000;
 using ZenviNia.GGRhino;
 using System.Runtime.CompilerServices;
 

@@ -13,7 +13,6 @@ using ZenviNia.Structure.StructLists;
 using ZenviNia.Structure.SAP;
 using System.Windows.Forms;
 using Grasshopper;
-using ggKarambaSAP;
 
 namespace ZenviNia.GH.Structure
 {

@@ -10,7 +10,6 @@ using Rhino;
 using Rhino.Geometry;
 
 using ZenviNia.Structure;
-using ZenviNia.Structure.GH;
 
 using ZenviNia.Structure.SAP;
 using Rhino.Geometry.Intersect;

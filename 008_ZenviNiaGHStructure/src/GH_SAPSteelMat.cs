@@ -6,7 +6,6 @@ using ZenviNia.Structure.SAP;
 
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Types;
-using ZenviNia.Structure.GH;
 using Grasshopper.Kernel.Parameters;
 using Grasshopper.Documentation;
 

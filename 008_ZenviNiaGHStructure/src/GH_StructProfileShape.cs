@@ -2,7 +2,6 @@ using System;
 using Grasshopper.Kernel.Types;
 using Grasshopper.Kernel;
 using GH_IO.Serialization;
-using ggGHSAP2000;
 using Rhino.Geometry;
 using Rhino.DocObjects;
 using ZenviNia.Structure.Props;

@@ -8,7 +8,6 @@ using System.Drawing;
 using ZenviNia.Structure;
 
 using ZenviNia.Structure.SAP;
-using ZenviNia.Structure.SAPGUI;
 using ZenviNia.Structure.StructLoads;
 
 namespace ZenviNia.GH.Structure

@@ -3,7 +3,6 @@ using Grasshopper.Kernel;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System;
-using ZenviNia.GH.Types;
 
 namespace ZenviNia.GH.Structure
 {

@@ -22,11 +22,7 @@ using ZenviNia.Structure.SAP;
 
 using Rhino.Geometry;
 
-using ggKarambaSAP.extractor;
 
-using ggKarambaSAPAntepenultimate.extractor;
-using ggKarambaSAPPenultimate.extractor;
-using ggKarambaSAPPreantepenultimate.extractor;
 
 
 

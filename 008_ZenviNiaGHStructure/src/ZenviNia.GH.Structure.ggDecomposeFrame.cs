@@ -8,7 +8,6 @@ using Rhino.Geometry;
 using Rhino.Display;
 
 using ZenviNia.Structure;
-using ZenviNia.Structure.Panels;
 using ZenviNia.Structure.Elements;
 
 using SAP = ZenviNia.Structure.SAP;

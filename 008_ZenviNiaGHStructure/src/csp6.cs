@@ -1,7 +1,6 @@
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Data;
 using Grasshopper.Kernel.Types;
-using ZenviNia.Structure.Grasshopper;
 using ZenviNia.Structure;
 using System.Collections.Generic;
 using System;

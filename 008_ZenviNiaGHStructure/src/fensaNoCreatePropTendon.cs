@@ -12,7 +12,6 @@ using System.Drawing;
 
 using ZenviNia.Structure;
 using ZenviNia.Structure.Props;
-using ZenviNia.Gsa.GsaDataObjects;
 using ZenviNia.GGRhino;
 
 namespace ZenviNia.GH.Structure

@@ -6,7 +6,6 @@ using Grasshopper.Kernel;
 using System.Windows.Forms;
 using Rhino.Geometry;
 using ZenviNia.GH;
-using ZenviNia.Structure.GhSAP;
 using ZenviNia.Structure;
 using ZenviNia.Structure.Elements;
 using ZenviNia.Structure.SAP;

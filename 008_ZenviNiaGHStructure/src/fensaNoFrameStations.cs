@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Rhino.Geometry;
 using ZenviNia.GH;
 using ZenviNia.Structure;
-using ZenviNia.Structure.GhSAP;
 using ZenviNia.Structure.SAP;
 using Grasshopper.GUI;
 using Grasshopper.GUI.Canvas;

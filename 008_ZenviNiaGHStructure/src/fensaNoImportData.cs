@@ -7,6 +7,7 @@ using GH_IO.Serialization;
 using Grasshopper.Kernel.Special;
 using System.IO;
 
+using StructLoads = ZenviNia.Structure.StructLoads;
 namespace ZenviNia.GH.Structure
 {
     /// <summary>

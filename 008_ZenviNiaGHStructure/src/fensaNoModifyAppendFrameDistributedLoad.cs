@@ -18,6 +18,7 @@ using ZenviNia.GGRhino;
 using Grasshopper.Kernel.Types;
 using GH_IO.Serialization;
 
+using StructLoads = ZenviNia.Structure.StructLoads;
 namespace ZenviNia.GH.Structure
 {
     /// <summary>

@@ -5,6 +5,7 @@ using Grasshopper.Kernel.Parameters;
 using ZenviNia.GGRhino;
 using ZenviNia.Structure;
 
+using StructLoads = ZenviNia.Structure.StructLoads;
 namespace ZenviNia.GH.Structure
 {
     /// <summary>

@@ -8,7 +8,6 @@ using Grasshopper.Kernel.Types;
 
 using Rhino.Geometry;
 
-using ZenviNia.Utilities;
 using ZenviNia.Structure.Results;
 
 namespace ZenviNia.GH.Structure

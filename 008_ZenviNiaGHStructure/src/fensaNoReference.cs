@@ -258,7 +258,7 @@ namespace ZenviNia.GH.Structure
             pManager.AddTextParameter("Name Ref", "N", "Reference Name", GH_ParamAccess.item);
             // The integer input is tied to the names of the material enum, so index 0 maps to the
             // first member.
-            string[] vals = Enum.GetNames(typeof(Structure.Design.SAPDesignCode.Material));
+            string[] vals = Enum.GetNames(typeof(ZenviNia.Structure.Design.SAPDesignCode.Material));
             pManager.AddIntegerParameter("Code Design Type", "T", "Design Code Search Type: " + ggGHBasic.summarizeEnum(vals), GH_ParamAccess.item, 0);
             ggGHBasic.setIntParameterWithEnum(pManager[1] as Grasshopper.Kernel.Parameters.Param_Integer, vals);
         }
@@ -275,7 +275,7 @@ namespace ZenviNia.GH.Structure
             if (DA.GetData(0, ref strName))
             {
                 int mat = 0;
-                Structure.Design.SAPDesignCode.Material material = 0;
+                ZenviNia.Structure.Design.SAPDesignCode.Material material = 0;
                 // If the type input yields nothing, material stays at 0, the enum's zero value.
                 if (DA.GetData(1, ref mat))
                 {
@@ -283,11 +283,11 @@ namespace ZenviNia.GH.Structure
                     {
                         // A C# cast to an enum does not throw on out-of-range integers, so an
                         // unlisted number passes through as an undefined enum value.
-                        material = (Structure.Design.SAPDesignCode.Material)mat;
+                        material = (ZenviNia.Structure.Design.SAPDesignCode.Material)mat;
                     }
                     catch (Exception) { }
                 }
-                GH_DesignCode ghdes = new GH_DesignCode(new Structure.Design.SAPDesignCodeByReference(strName, material));
+                GH_DesignCode ghdes = new GH_DesignCode(new ZenviNia.Structure.Design.SAPDesignCodeByReference(strName, material));
                 DA.SetData(0, ghdes);
             }
         }

@@ -5,12 +5,9 @@ using Grasshopper;
 using Rhino;
 using Rhino.Geometry;
 using System.Drawing;
-using ZenviNia.Utilities;
 using Grasshopper.Kernel.Parameters;
 using ZenviNia.Structure;
 using ZenviNia.GGRhino;
-using ZenviNia.Structure.Kark;
-using ZenviNia.GH.GraphicalComponent;
 using Rhino.NodeInCode;
 
 namespace ZenviNia.GH.Structure

@@ -94,7 +94,7 @@ namespace ZenviNia.GH.Structure
                                 cases.Add((SAP.SAPLoadCase)gha.Value);
                             else
                             {
-                                Structure.StructLoads.StructLoadCaseCombination comb = (loadCases[i] as GH_LoadCaseCombo).Value as Structure.StructLoads.StructLoadCaseCombination;
+                                ZenviNia.Structure.StructLoads.StructLoadCaseCombination comb = (loadCases[i] as GH_LoadCaseCombo).Value as ZenviNia.Structure.StructLoads.StructLoadCaseCombination;
                                 List<SAP.SAPLoadCase> combcases = comb.Cases();
                                 cases.AddRange(combcases);
                             }

@@ -5,7 +5,6 @@ using Grasshopper.Kernel.Types;
 
 using Rhino.Geometry;
 
-using ZenviNia.Utilities;
 using ZenviNia.Structure.SAP;
 
 namespace ZenviNia.GH.Structure

@@ -13,10 +13,8 @@ using Karamba.GHopper.Geometry;
 using System.Drawing;
 
 using ZenviNia.Structure;
-using ZenviNia.Gsa.GsaDataObjects;
 using ZenviNia.Structure.SAP;
 using Rhino.Display;
-using daltaRex;
 using Grasshopper.Kernel.Geometry;
 using ZenviNia.GGRhino;
 

@@ -13,10 +13,9 @@ using GH_IO.Serialization;
 using Grasshopper.Kernel.Special;
 using Grasshopper.Kernel.Parameters;
 
-using ZenviNia.Utilities;
 using ZenviNia.Structure;
 using Grasshopper.Kernel.Data;
-using ZenviNia.Structure.Design.SAPDesignCode;
+using static ZenviNia.Structure.Design.SAPDesignCode;
 
 namespace ZenviNia.GH.Structure
 {

@@ -9,6 +9,7 @@ using ZenviNia.Structure;
 using Grasshopper.Kernel.Types;
 
 using SAP = ZenviNia.Structure.SAP;
+using StructLoads = ZenviNia.Structure.StructLoads;
 namespace ZenviNia.GH.Structure
 {
     /// <summary>

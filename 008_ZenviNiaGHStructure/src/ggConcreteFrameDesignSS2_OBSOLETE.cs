@@ -8,6 +8,7 @@ using Grasshopper.Kernel.Data;
 using ZenviNia.Structure;
 
 using SAP = ZenviNia.Structure.SAP;
+using StructLoads = ZenviNia.Structure.StructLoads;
 namespace ZenviNia.GH.Structure
 {
     /// <summary>

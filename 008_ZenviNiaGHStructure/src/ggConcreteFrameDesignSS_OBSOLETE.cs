@@ -7,7 +7,6 @@ using Grasshopper.Kernel.Types;
 
 using ZenviNia.Structure;
 using ZenviNia.Structure.SAP;
-using ZenviNia.Structure.SAP.Concrete;
 using ZenviNia.Structure.Elements;
 using ZenviNia.Structure.Results;
 

@@ -6,7 +6,6 @@ using Grasshopper.GUI;
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Types;
 using ZenviNia.Structure;
-using ZenviNia.GH.Types;
 using ZenviNia.Structure.StructLists;
 using ZenviNia.Structure.SAP;
 

@@ -10,6 +10,7 @@ using System.Windows.Forms;
 using ZenviNia.Structure.Design;
 using ZenviNia.Structure.Results;
 
+using StructLoads = ZenviNia.Structure.StructLoads;
 namespace ZenviNia.GH.Structure
 {
     /// <summary>

@@ -9,7 +9,6 @@ using ZenviNia.Structure.SAP;
 using ZenviNia.Structure.Elements;
 using ZenviNia.Structure.Props;
 using ZenviNia.GGRhino;
-using ZenviNia.Structure.Loading;
 using System.Linq;
 
 namespace ZenviNia.GH.Structure

@@ -13,7 +13,6 @@ using Rhino.Geometry.Intersect;
 
 using ZenviNia.GGRhino;
 using ZenviNia.Structure;
-using ZenviNia.Structure.StructUtil;
 using ZenviNia.Structure.Props;
 using ZenviNia.Structure.Elements;
 

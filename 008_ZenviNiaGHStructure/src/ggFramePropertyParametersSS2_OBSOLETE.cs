@@ -3,14 +3,10 @@ using System.Drawing;
 
 using ZenviNia.GGRhino;
 using static ZenviNia.Structure.GG;
-using ZenviNia.GH.Forms;
 using ZenviNia.Structure;
 using ZenviNia.Structure.Design;
-using ZenviNia.Structure.Load;
-using ZenviNia.Structure.Mass;
 using ZenviNia.Structure.Props;
 using ZenviNia.Structure.SAP;
-using ZenviNia.Structure.SAP.Design;
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Parameters;
 using Grasshopper.Kernel.Types;

@@ -5,6 +5,7 @@ using ZenviNia.Structure;
 using ZenviNia.Structure.StructLists;
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Types;
+using StructLoads = ZenviNia.Structure.StructLoads;
 namespace ZenviNia.GH.Structure
 {
     /// <summary>

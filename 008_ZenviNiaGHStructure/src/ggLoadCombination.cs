@@ -77,7 +77,7 @@ namespace ZenviNia.GH.Structure
                         GH_LoadCaseCombo ghLCC = gkl[i] as GH_LoadCaseCombo;
                         if (ghLCC != null)
                         {
-                            combos.Add(ghLCC.Value);
+                            combos.Add((StructLoadCaseCombination)ghLCC.Value);
                             // Factors are indexed against the mixed input list, not per kind, so
                             // with inputs [case, combo] and factors [1.2, 1.6], the case gets 1.2
                             // and the combo gets 1.6. A list shorter than the inputs leaves fc or

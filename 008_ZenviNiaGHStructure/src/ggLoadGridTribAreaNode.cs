@@ -87,7 +87,7 @@ namespace ZenviNia.GH.Structure
           GH_Boolean ghProjectedArea = new GH_Boolean(false);
           DA.GetData(8, ref ghProjectedArea);
 
-          List<Structure.Elements.IStructBeam> beams = new List<Structure.Elements.IStructBeam>(gb.Count);
+          List<ZenviNia.Structure.Elements.IStructBeam> beams = new List<ZenviNia.Structure.Elements.IStructBeam>(gb.Count);
           for (int i = 0; i < gb.Count; i++)
             if (gb[i].Value != null)
               beams.Add(gb[i].Value);

@@ -1,4 +1,3 @@
-using ggKarambaSAP;
 using Grasshopper.GUI;
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Attributes;

@@ -11,6 +11,7 @@ using ZenviNia.Structure.Elements;
 using ZenviNia.Structure.StructLoads;
 
 using SAP = ZenviNia.Structure.SAP;
+using StructLoads = ZenviNia.Structure.StructLoads;
 namespace ZenviNia.GH.Structure
 {
     

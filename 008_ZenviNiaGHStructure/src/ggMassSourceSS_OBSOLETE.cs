@@ -9,13 +9,10 @@ using Grasshopper.Kernel.Parameters;
 using Rhino.Geometry;
 using Grasshopper.Kernel.Types;
 using Rhino;
-using ZenviNia.Structure.UI;
 using ZenviNia.Structure;
 using ZenviNia.Structure.SAP;
 using ZenviNia.Structure.StructLoads;
 using static ZenviNia.Structure.Checking;
-using ZenviNia.Structure.Eto;
-using ZenviNia.Structure.SAPGUI;
 
 namespace ZenviNia.GH.Structure
 {

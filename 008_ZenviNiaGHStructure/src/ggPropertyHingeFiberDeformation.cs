@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Grasshopper.Kernel;
 using GH_IO.Serialization;
-using ZenviNia.Utilities;
 using Rhino.Geometry;
 using ZenviNia.Structure.SAP;
 
@@ -68,7 +67,7 @@ namespace ZenviNia.GH.Structure
                 // Only absolute lengths are converted from Rhino units; a relative length is a
                 // ratio and is passed unscaled. For example, with a scale of 0.001 an absolute 500
                 // becomes 0.5, while a relative 0.5 stays 0.5.
-                Structure.Props.StructPropSec sec = pelnoVan.allocationPropertyHingeFiberDeformation(name, hingeType, isRelative, hingeLength * (isRelative ? 1 : scale), fiberData);
+                ZenviNia.Structure.Props.StructPropSec sec = pelnoVan.allocationPropertyHingeFiberDeformation(name, hingeType, isRelative, hingeLength * (isRelative ? 1 : scale), fiberData);
                 if (sec != null)
                 {
                     // Every allocated ID is recorded so that ClearData can release it; without
@@ -127,7 +126,7 @@ namespace ZenviNia.GH.Structure
                 double scale = GGRhino.GGRhino.mScaleFromCAD;
                 // Same length rule as the deformation variant: a relative length is passed
                 // unscaled, and an absolute length is scaled from Rhino units.
-                Structure.Props.StructPropSec sec = pelnoVan.allocationPropertyHingeFiber(name, isRelative, hingeLength * (isRelative ? 1 : scale), fiberData);
+                ZenviNia.Structure.Props.StructPropSec sec = pelnoVan.allocationPropertyHingeFiber(name, isRelative, hingeLength * (isRelative ? 1 : scale), fiberData);
                 if (sec != null)
                 {
                     mExistData.Add(sec.ID);

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using Grasshopper.Kernel;
 using GH_IO.Serialization;
-using ZenviNia.Utilities;
 using Rhino.Geometry;
 using ZenviNia.Structure.SAP;
 
@@ -71,7 +70,7 @@ namespace ZenviNia.GH.Structure
                     }
                     // The integer is cast without a range check, so undefined DOF values can reach
                     // the allocation.
-                    Structure.Props.StructPropSec sec = pelnoVan.allocationPropertyHingeUserNonIterating(name, hingeControl, (SAPHingeNonInteracting.DOFTYPE)ty);
+                    ZenviNia.Structure.Props.StructPropSec sec = pelnoVan.allocationPropertyHingeUserNonIterating(name, hingeControl, (SAPHingeNonInteracting.DOFTYPE)ty);
                     if (sec != null)
                     {
                         // Recorded for release in ClearData, in the same way as the fiber hinge

@@ -7,7 +7,6 @@ using Grasshopper.Kernel;
 using Grasshopper.Kernel.Types;
 
 using ZenviNia.Structure.Results;
-using ZenviNia.Structure.SAP.Concrete;
 using ZenviNia.Structure.Elements;
 
 namespace ZenviNia.GH.Structure

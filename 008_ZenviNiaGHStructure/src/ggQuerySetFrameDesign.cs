@@ -2,7 +2,7 @@ using Grasshopper.Kernel;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using static ZenviNia.Structure.Results.ResultColdFormedUtilisationSummary.Row;
+using static ZenviNia.Structure.Results.SAPResultsSetColdFormedUtilisationSummary.Row;
 using static ZenviNia.Structure.Results.SAPResultsSetFrameUtilisationSummary;
 using static ZenviNia.Structure.Results.SAPResultsSetFrameUtilisationSummary.Row;
 using static ZenviNia.Structure.Results.SAPResultsSetSectionUtilisationSummary.Row;

@@ -1,4 +1,3 @@
-using ggKarambaSAP;
 using ZenviNia.Structure;
 using ZenviNia.Structure.Results;
 using Grasshopper.Kernel;

@@ -9,6 +9,7 @@ using System;
 using System.Collections.Generic;
 
 using SAP = ZenviNia.Structure.SAP;
+using StructLoads = ZenviNia.Structure.StructLoads;
 namespace ZenviNia.GH.Structure
 {
     /// <summary>

@@ -44,8 +44,7 @@ namespace Grasshopper.GUI.Canvas
 
   public class GH_CanvasDocumentChangedEventArgs : EventArgs
   {
-    internal GH_CanvasDocumentChangedEventArgs(GH_Document oldDocument, GH_Document newDocument) { OldDocument = oldDocument; NewDocument = newDocument; }
-    public GH_Document OldDocument { get; }
+    internal GH_CanvasDocumentChangedEventArgs(GH_Document newDocument) { NewDocument = newDocument; }
     public GH_Document NewDocument { get; }
   }
 
@@ -67,9 +66,8 @@ namespace Grasshopper.GUI.Canvas
       set
       {
         if (value == m_doc) return;
-        var old = m_doc;
         m_doc = value;
-        DocumentChanged?.Invoke(this, new GH_CanvasDocumentChangedEventArgs(old, value));
+        DocumentChanged?.Invoke(this, new GH_CanvasDocumentChangedEventArgs(value));
       }
     }
     public GH_Viewport Viewport { get; } = new GH_Viewport();
@@ -97,8 +95,6 @@ namespace Grasshopper.Kernel
   public interface IGH_Attributes
   {
     bool Selected { get; set; }
-    RectangleF Bounds { get; set; }
-    PointF Pivot { get; set; }
   }
 
   public abstract class GH_Attributes<T> : IGH_Attributes where T : IGH_DocumentObject

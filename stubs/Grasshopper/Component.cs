@@ -51,7 +51,6 @@ namespace Grasshopper.Kernel
     protected abstract void RegisterOutputParams(GH_OutputParamManager pManager);
     protected abstract void SolveInstance(IGH_DataAccess DA);
     protected virtual void BeforeSolveInstance() { }
-    protected virtual void AfterSolveInstance() { }
     public override void CreateAttributes() => m_attributes = new GH_ComponentAttributes(this);
     public virtual bool IsBakeCapable => Params.Output.Any(p => typeof(IGH_GeometricGoo).IsAssignableFrom(p.Type) || typeof(IGH_BakeAwareData).IsAssignableFrom(p.Type));
 
@@ -122,7 +121,6 @@ namespace Grasshopper.Kernel
             SolveInstance(da);
           }
         }
-        AfterSolveInstance();
       }
       catch (Exception e)
       {

@@ -179,7 +179,7 @@ namespace Grasshopper.Kernel
       }
       else if (typeof(Curve).IsAssignableFrom(t))
       {
-        Curve c = v is Line ln ? new LineCurve(ln.From, ln.To) : v is Polyline pl ? new PolylineCurve(pl) : v is Arc a ? new ArcCurve(a) : v is Circle ci ? new ArcCurve(ci) : (Curve)null;
+        Curve c = v is Line ln ? new LineCurve(ln.From, ln.To) : v is Polyline pl ? new PolylineCurve(pl) : v is Arc a ? new ArcCurve(a) : (Curve)null;
         if (c != null && t.IsInstanceOfType(c)) r = c;
       }
       else if (typeof(Surface).IsAssignableFrom(t))

@@ -109,7 +109,6 @@ namespace Grasshopper.Kernel
     public delegate void DocumentRemovedEventHandler(GH_DocumentServer sender, GH_Document doc);
     public event DocumentAddedEventHandler DocumentAdded;
     public event DocumentRemovedEventHandler DocumentRemoved;
-    public int DocumentCount => m_docs.Count;
     public void AddDocument(GH_Document doc)
     {
       if (doc == null || m_docs.Contains(doc)) return;
@@ -147,7 +146,6 @@ namespace Grasshopper.Kernel
     public Guid Guid { get; internal set; }
     public string Name { get; internal set; }
     public string NickName { get; internal set; }
-    public string Description { get; internal set; }
     public string Category { get; internal set; }
     public string SubCategory { get; internal set; }
     public GH_Exposure Exposure { get; internal set; }
@@ -178,7 +176,6 @@ namespace Grasshopper.Kernel
     public void AddCategorySymbolName(string name, char symbol) => m_symbol[name] = symbol;
     public string GetCategoryShortName(string name) => m_short.TryGetValue(name, out var s) ? s : name;
     public char GetCategorySymbol(string name) => m_symbol.TryGetValue(name, out var c) ? c : '\0';
-    public IGH_DocumentObject EmitObject(Guid id) => ObjectProxies.FirstOrDefault(p => p.Guid == id && p.Error == null)?.CreateInstance();
 
     // Loads a plug-in assembly as Grasshopper does: its priorities' PriorityLoad, its assembly info,
     // then one instance of every public document object type to register it.
@@ -219,7 +216,7 @@ namespace Grasshopper.Kernel
         try
         {
           var o = proxy.CreateInstance();
-          proxy.Guid = o.ComponentGuid; proxy.Name = o.Name; proxy.NickName = o.NickName; proxy.Description = o.Description;
+          proxy.Guid = o.ComponentGuid; proxy.Name = o.Name; proxy.NickName = o.NickName;
           proxy.Category = o.Category; proxy.SubCategory = o.SubCategory; proxy.Exposure = o.Exposure;
         }
         catch (Exception e) { proxy.Error = e is TargetInvocationException && e.InnerException != null ? e.InnerException : e; }

@@ -86,7 +86,7 @@ namespace Grasshopper.Kernel.Types
     public virtual bool CastTo<Q>(out Q target)
     {
       target = default;
-      return base.CastTo(ref target);
+      return CastTo(ref target);
     }
     bool IGH_Goo.CastTo<Q>(out Q target) => CastTo(out target);
   }

@@ -17,8 +17,6 @@ namespace Grasshopper.Kernel
     GH_DataMapping DataMapping { get; set; }
     Type Type { get; }
     string TypeName { get; }
-    IList<IGH_Param> Sources { get; }
-    IList<IGH_Param> Recipients { get; }
     void AddSource(IGH_Param source);
     IGH_Structure VolatileData { get; }
   }
@@ -34,9 +32,7 @@ namespace Grasshopper.Kernel
 
   public abstract class GH_Param<T> : GH_ActiveObject, IGH_Param, IParamCore where T : class, IGH_Goo
   {
-    protected GH_Param(GH_InstanceDescription tag) : this(tag, GH_ParamAccess.item) { }
-    protected GH_Param(GH_InstanceDescription tag, GH_ParamAccess access)
-      : base(tag.Name, tag.NickName, tag.Description, tag.Category, tag.SubCategory) { Access = access; }
+    protected GH_Param(GH_InstanceDescription tag) : base(tag.Name, tag.NickName, tag.Description, tag.Category, tag.SubCategory) { }
     protected GH_Structure<T> m_data = new GH_Structure<T>();
     internal GH_Component m_owner;
     readonly List<IGH_Param> m_sources = new List<IGH_Param>(), m_recipients = new List<IGH_Param>();
@@ -49,8 +45,6 @@ namespace Grasshopper.Kernel
     public virtual GH_ParamKind Kind => m_owner == null ? GH_ParamKind.floating : m_owner.Params.Input.Contains(this) ? GH_ParamKind.input : GH_ParamKind.output;
     public virtual GH_ParamData DataType => m_sources.Count > 0 ? GH_ParamData.remote : GH_ParamData.local;
     public virtual bool IconCapableUI => true;
-    public IList<IGH_Param> Sources => m_sources.AsReadOnly();
-    public IList<IGH_Param> Recipients => m_recipients.AsReadOnly();
     public IGH_Structure VolatileData => m_data;
     public override GH_Document OnPingDocument() => m_owner != null ? m_owner.OnPingDocument() : base.OnPingDocument();
     public override void CreateAttributes() => m_attributes = new GH_FloatingParamAttributes(this);
@@ -89,7 +83,6 @@ namespace Grasshopper.Kernel
 
     protected virtual void CollectVolatileData_Custom() { }
 
-    // Gathers the data of the sources (or the parameter's own data), then applies the data mapping.
     void IParamCore.CollectData() => CollectData();
     void IParamCore.Ensure(GH_Path path) => m_data.EnsurePath(path);
     bool IParamCore.Put(GH_Path path, object data)
@@ -98,6 +91,7 @@ namespace Grasshopper.Kernel
       if (!failed) m_data.Append(v, path);
       return !failed;
     }
+    // Gathers the data of the sources (or the parameter's own data), then applies the data mapping.
     internal void CollectData()
     {
       m_data.Clear();

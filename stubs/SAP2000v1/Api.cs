@@ -9,18 +9,19 @@ namespace SAP2000v1
     public enum eItemTypeElm { ObjectElm, Element, GroupElm }
     public enum eMatType { Steel = 1, Concrete, NoDesign, Aluminum, ColdFormed, Rebar, Tendon }
     public enum eLoadPatternType { Other = 8 }
-    public enum eLoadCaseType { LinearStatic = 1, NonlinearStatic, Modal, ResponseSpectrum, Buckling = 7, MovingLoad = 12 }
-    public enum eCNameType { LoadCase }
+    public enum eLoadCaseType { LinearStatic = 1, NonlinearStatic, Modal, ResponseSpectrum, LinearModalHistory = 5, Buckling = 7, SteadyState = 10, PowerSpectralDensity = 11, MovingLoad = 12, HyperStatic = 14, LinearStaticMultiStep = 16 }
+    public enum eCNameType { LoadCase, LoadCombo }
     public enum eConstraintAxis { }
     public enum eFramePropType { I = 1, Channel, T, Angle, DblAngle, Box, Pipe, Rectangular, Circle, General, DbChannel, Auto, SD, Variable, Joist, Cold_C = 21, Cold_Z = 23, Cold_L, HybridI = 39, HybridU = 40 }
     public enum eLinkPropType { Hook = 6 }
     public enum eSDShapeType { SolidRect = 1, Plate = 3 }
-    public enum eSectionCutDesign { Analysis_Section_Cut }
+    // Constants rather than an enum: the code compares its own section-cut type with this value (analysis cuts are result type 1, i.e. its value 0).
+    public static class eSectionCutDesign { public const int Analysis_Section_Cut = 0; }
     public enum eObject { JOINT = 1, FRAME = 2, SHELL = 5 }
 
     public interface cHelper { cOAPI CreateObject(string FullPath); cOAPI CreateObjectProgID(string ProgID); cOAPI GetObject(string TypeName); }
     public interface cOAPI { cSapModel SapModel { get; } int ApplicationStart(eUnits Units, bool Visible, string FileName); int ApplicationExit(bool FileSave); int Hide(); int Unhide(); }
-    public interface cSapModel
+    public partial interface cSapModel
     {
         cAnalyze Analyze { get; } cAreaObj AreaObj { get; } cCableObj CableObj { get; } cConstraint ConstraintDef { get; } cCoordSys CoordSys { get; }
         cDatabaseTables DatabaseTables { get; } cDesignColdFormed DesignColdFormed { get; } cDesignConcrete DesignConcrete { get; } cDesignSteel DesignSteel { get; }
@@ -32,7 +33,7 @@ namespace SAP2000v1
         eUnits GetDatabaseUnits(); string GetModelFilename(bool IncludePath = true); string GetModelFilepath(); bool GetModelIsLocked(); string GetPresentCoordSystem();
         eUnits GetPresentUnits(); int GetVersion(ref string Version, ref double MyVersionNumber); int InitializeNewModel(eUnits Units); int SetModelIsLocked(bool LockIt); int SetPresentUnits(eUnits Units);
     }
-    public interface cPointObj
+    public partial interface cPointObj
     {
         int AddCartesian(double X, double Y, double Z, ref string Name, string UserName, string CSys, bool MergeOff, int MergeNumber);
         int ChangeName(string Name, string NewName);
@@ -57,7 +58,7 @@ namespace SAP2000v1
         int SetSpecialPoint(string Name, bool SpecialPoint, eItemType ItemType);
         int SetSpring(string Name, ref double[] K, eItemType ItemType, bool IsLocalCSys, bool Replace);
     }
-    public interface cFrameObj
+    public partial interface cFrameObj
     {
         int AddByPoint(string Point1, string Point2, ref string Name, string PropName, string UserName);
         int ChangeName(string Name, string NewName);
@@ -102,7 +103,7 @@ namespace SAP2000v1
         int SetCableData(string Name, int CableType, int NumSegs, double Weight, double ProjectedLoad, double Value, bool UseDeformedGeom, bool ModelUsingFrames);
         int SetGroupAssign(string Name, string GroupName, bool Remove, eItemType ItemType);
     }
-    public interface cTendonObj
+    public partial interface cTendonObj
     {
         int AddByPoint(string Point1, string Point2, ref string Name, string PropName, string UserName);
         int SetDiscretization(string Name, double Value, eItemType ItemType);
@@ -111,7 +112,7 @@ namespace SAP2000v1
         int SetLocalAxes(string Name, double Ang, eItemType ItemType);
         int SetTendonData(string Name, int NumberPoints, ref int[] MyType, ref double[] X, ref double[] Y, ref double[] Z, string CSys);
     }
-    public interface cAreaObj
+    public partial interface cAreaObj
     {
         int AddByPoint(int NumberPoints, ref string[] Point, ref string Name, string PropName, string UserName);
         int Delete(string Name, eItemType ItemType);
@@ -159,7 +160,7 @@ namespace SAP2000v1
     public interface cView { int RefreshView(int Window, bool Zoom); int RefreshWindow(); }
     public interface cCoordSys { int Delete(string Name); int GetNameList(ref int NumberNames, ref string[] MyName); }
     public interface cFile { int GetFilePath(ref string FilePath); int NewBlank(); int OpenFile(string FileName); int Save(string FileName); }
-    public interface cPropMaterial
+    public partial interface cPropMaterial
     {
         int Count(eMatType MatType);
         int GetMPIsotropic(string Name, ref double E, ref double U, ref double A, ref double G, double Temp);
@@ -171,12 +172,12 @@ namespace SAP2000v1
         int SetMPIsotropic(string Name, double E, double U, double A, double Temp);
         int SetWeightAndMass(string Name, int MyOption, double Value, double Temp);
     }
-    public interface cPropFrameSDShape
+    public partial interface cPropFrameSDShape
     {
         int GetPlate(string Name, string ShapeName, ref string MatProp, ref int Color, ref double XCenter, ref double YCenter, ref double Thickness, ref double W, ref double Rotation);
         int GetSolidRect(string Name, string ShapeName, ref string MatProp, ref string PSSOverwrite, ref int Color, ref double XCenter, ref double YCenter, ref double H, ref double W, ref double Rotation, ref bool Reinf, ref string MatRebar);
     }
-    public interface cPropFrame
+    public partial interface cPropFrame
     {
         cPropFrameSDShape SDShape { get; }
         int ChangeName(string Name, string NewName);
@@ -210,14 +211,14 @@ namespace SAP2000v1
         int SetRebarBeam(string Name, string MatPropLong, string MatPropConfine, double CoverTop, double CoverBot, double TopLeftArea, double TopRightArea, double BotLeftArea, double BotRightArea);
         int SetRebarColumn(string Name, string MatPropLong, string MatPropConfine, int Pattern, int ConfineType, double Cover, int NumberCBars, int NumberR3Bars, int NumberR2Bars, string RebarSize, string TieSize, double TieSpacingLongit, int Number2DirTieBars, int Number3DirTieBars, bool ToBeDesigned);
     }
-    public interface cPropArea
+    public partial interface cPropArea
     {
         int GetNameList(ref int NumberNames, ref string[] MyName, int PropType = 0);
         int GetPlane(string Name, ref int MyType, ref string MatProp, ref double MatAng, ref double Thickness, ref bool Incompatible, ref int Color, ref string Notes, ref string GUID);
         int GetShell_1(string Name, ref int ShellType, ref bool IncludeDrillingDOF, ref string MatProp, ref double MatAng, ref double Thickness, ref double Bending, ref int Color, ref string Notes, ref string GUID);
     }
-    public interface cPropLink { int GetNameList(ref int NumberNames, ref string[] MyName, eLinkPropType PropType); }
-    public interface cLoadPatterns
+    public partial interface cPropLink { int GetNameList(ref int NumberNames, ref string[] MyName, eLinkPropType PropType); }
+    public partial interface cLoadPatterns
     {
         int GetLoadType(string Name, ref eLoadPatternType MyType);
         int GetNameList(ref int NumberNames, ref string[] MyName);
@@ -225,15 +226,15 @@ namespace SAP2000v1
         int SetSelfWTMultiplier(string Name, double SelfWTMultiplier);
     }
     public interface cPatternDef { int GetNameList(ref int NumberNames, ref string[] MyName); int SetPattern(string Name); }
-    public interface cLoadCases
+    public partial interface cLoadCases
     {
         cCaseBuckling Buckling { get; } cCaseModalEigen ModalEigen { get; } cCaseModalRitz ModalRitz { get; } cCaseMovingLoad Moving { get; }
         cCaseResponseSpectrum ResponseSpectrum { get; } cCaseStaticLinear StaticLinear { get; } cCaseStaticNonlinear StaticNonlinear { get; } cCaseStaticNonlinearStaged StaticNonlinearStaged { get; }
         int GetNameList(ref int NumberNames, ref string[] MyName);
         int GetTypeOAPI(string Name, ref eLoadCaseType CaseType, ref int SubType);
     }
-    public interface cCaseStaticLinear { int GetLoads(string Name, ref int NumberLoads, ref string[] LoadType, ref string[] LoadName, ref double[] SF); }
-    public interface cCaseStaticNonlinear
+    public partial interface cCaseStaticLinear { int GetLoads(string Name, ref int NumberLoads, ref string[] LoadType, ref string[] LoadName, ref double[] SF); }
+    public partial interface cCaseStaticNonlinear
     {
         int GetGeometricNonlinearity(string Name, ref int NLGeomType);
         int GetHingeUnloading(string Name, ref int UnloadType);
@@ -243,8 +244,8 @@ namespace SAP2000v1
         int GetSolControlParameters(string Name, ref int MaxTotalSteps, ref int MaxFailedSubSteps, ref int MaxIterCS, ref int MaxIterNR, ref double TolConvD, ref bool UseEventStepping, ref double TolEventD, ref int MaxLineSearchPerIter, ref double TolLineSearch, ref double LineSearchStepFact);
         int GetTargetForceParameters(string Name, ref double TolConvF, ref int MaxIter, ref double AccelFact, ref bool NoStop);
     }
-    public interface cCaseStaticNonlinearStaged { int SetStageData_2(string Name, int Stage, int NumberOperations, ref int[] Operation, ref string[] ObjectType, ref string[] ObjectName, ref double[] Age, ref string[] MyType, ref string[] MyName, ref double[] SF); }
-    public interface cCaseBuckling
+    public partial interface cCaseStaticNonlinearStaged { int SetStageData_2(string Name, int Stage, int NumberOperations, ref int[] Operation, ref string[] ObjectType, ref string[] ObjectName, ref double[] Age, ref string[] MyType, ref string[] MyName, ref double[] SF); }
+    public partial interface cCaseBuckling
     {
         int GetInitialCase(string Name, ref string InitialCase);
         int GetLoads(string Name, ref int NumberLoads, ref string[] LoadType, ref string[] LoadName, ref double[] SF);
@@ -295,15 +296,15 @@ namespace SAP2000v1
         int SetLoads(string Name, int NumberLoads, ref string[] LoadName, ref double[] SF, ref double[] Min, ref double[] Max);
         int SetMultiLaneSF(string Name, int NumberItems, ref double[] SF);
     }
-    public interface cCombo
+    public partial interface cCombo
     {
         int GetCaseList(string Name, ref int NumberItems, ref eCNameType[] CType, ref string[] CName, ref double[] SF);
         int GetNameList(ref int NumberNames, ref string[] MyName);
         int GetNote(string Name, ref string Note);
         int GetTypeOAPI(string Name, ref int ComboType);
     }
-    public interface cMassSource { int GetNameList(ref int NumberNames, ref string[] MyName); }
-    public interface cGroup { int GetAssignments(string Name, ref int NumberItems, ref int[] ObjectType, ref string[] ObjectName); int GetNameList(ref int NumberNames, ref string[] MyName); }
+    public partial interface cMassSource { int GetNameList(ref int NumberNames, ref string[] MyName); }
+    public partial interface cGroup { int GetAssignments(string Name, ref int NumberItems, ref int[] ObjectType, ref string[] ObjectName); int GetNameList(ref int NumberNames, ref string[] MyName); }
     public interface cConstraint
     {
         int Delete(string Name);
@@ -318,7 +319,7 @@ namespace SAP2000v1
         int SetRod(string Name, eConstraintAxis Axis, string CSys);
         int SetWeld(string Name, ref bool[] Value, double Tolerance, string CSys);
     }
-    public interface cFunction
+    public partial interface cFunction
     {
         int GetNameList(ref int NumberNames, ref string[] MyName, int FuncType);
         int GetTypeOAPI(string Name, ref int FuncType, ref int AddType);
@@ -343,9 +344,9 @@ namespace SAP2000v1
         int SetSolverOption_1(int SolverType, int SolverProcessType, bool Force32BitSolver, string StiffCase);
         int SetSolverOption_3(int SolverType, int SolverProcessType, int NumberParallelRuns, int ResponseFileSizeMaxMB, int NumberAnalysisThreads, string StiffCase);
     }
-    public interface cDesignSteel { int SetDesignSection(string Name, string PropName, bool LastAnalysis); int StartDesign(); }
-    public interface cDesignConcrete { int SetDesignSection(string Name, string PropName, bool LastAnalysis); int StartDesign(); }
-    public interface cDesignColdFormed { int StartDesign(); }
+    public partial interface cDesignSteel { int SetDesignSection(string Name, string PropName, bool LastAnalysis); int StartDesign(); }
+    public partial interface cDesignConcrete { int SetDesignSection(string Name, string PropName, bool LastAnalysis); int StartDesign(); }
+    public partial interface cDesignColdFormed { int StartDesign(); }
     public interface cAnalysisResultsSetup
     {
         int DeselectAllCasesAndCombosForOutput();
@@ -354,7 +355,7 @@ namespace SAP2000v1
         int SetComboSelectedForOutput(string Name, bool Selected = true);
         int SetSectionCutSelectedForOutput(string Name, bool Selected);
     }
-    public interface cAnalysisResults
+    public partial interface cAnalysisResults
     {
         cAnalysisResultsSetup Setup { get; }
         int AreaForceShell(string Name, eItemTypeElm ItemTypeElm, ref int NumberResults, ref string[] Obj, ref string[] Elm, ref string[] PointElm, ref string[] LoadCase, ref string[] StepType, ref double[] StepNum, ref double[] F11, ref double[] F22, ref double[] F12, ref double[] FMax, ref double[] FMin, ref double[] FAngle, ref double[] FVM, ref double[] M11, ref double[] M22, ref double[] M12, ref double[] MMax, ref double[] MMin, ref double[] MAngle, ref double[] V13, ref double[] V23, ref double[] VMax, ref double[] VAngle);
@@ -363,7 +364,7 @@ namespace SAP2000v1
         int SectionCutAnalysis(ref int NumberResults, ref string[] SCut, ref string[] LoadCase, ref string[] StepType, ref double[] StepNum, ref double[] F1, ref double[] F2, ref double[] F3, ref double[] M1, ref double[] M2, ref double[] M3);
         int SectionCutDesign(ref int NumberResults, ref string[] SCut, ref string[] LoadCase, ref string[] StepType, ref double[] StepNum, ref double[] F1, ref double[] F2, ref double[] F3, ref double[] M1, ref double[] M2, ref double[] M3);
     }
-    public interface cDatabaseTables
+    public partial interface cDatabaseTables
     {
         int ApplyEditedTables(bool FillImportLog, ref int NumFatalErrors, ref int NumErrorMsgs, ref int NumWarnMsgs, ref int NumInfoMsgs, ref string ImportLog);
         int GetTableForEditingArray(string TableKey, string GroupName, ref int TableVersion, ref string[] FieldsKeysIncluded, ref int NumberRecords, ref string[] TableData);

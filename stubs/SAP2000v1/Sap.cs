@@ -95,7 +95,7 @@ namespace SAP2000v1
         List<Rec> Items(string kind, string name, eItemType it) =>
             it == eItemType.Group ? T(kind).Where(r => InGroup(r, name)).ToList()
             : it == eItemType.SelectedObjects ? T(kind).Where(r => r.Sel).ToList()
-            : T(kind).Where(r => Same(r.Name, name)).ToList();
+            : T(kind).Find(name) is Rec r ? new List<Rec> { r } : new List<Rec>();
 
         // Applies an assignment to the named object, the members of a group or the selection; 1 when the name is unknown.
         int Set(string kind, string name, eItemType it, Action<Rec> a)

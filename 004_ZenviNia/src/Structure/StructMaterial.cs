@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using SAP2000v1;
 using ZenviNia.Ifc;
+using ZenviNia.Structure.SAP;
 
 namespace ZenviNia.Structure
 {
@@ -24,17 +26,47 @@ namespace ZenviNia.Structure
         internal double cqe;
         internal double mG;
         internal double mFy;
+        /// <summary>
+        /// True for a material of the analysis program's library, which need not be defined there.
+        /// </summary>
+        internal bool IsCatalouge;
 
         public StructMaterial() { }
         public StructMaterial(int id, string name) : base(id, name) { }
 
-        public MaterialTypes Type { get { return cqk; } set { cqk = value; } }
         public double E { get { return cqa; } set { cqa = value; } }
         public double ν { get { return cqb; } set { cqb = value; } }
         internal double mν { get { return cqb; } set { cqb = value; } }
         public double ρ { get { return cqd; } set { cqd = value; } }
         public double G { get { return mG; } set { mG = value; } }
         public double Fy { get { return mFy; } set { mFy = value; } }
+        public double α { get { return cqe; } set { cqe = value; } }
+
+        /// <summary>
+        /// A new material of undefined type and no properties.
+        /// </summary>
+        public static StructMaterial Default()
+        {
+            return new StructMaterial(0, "");
+        }
+
+        /// <summary>
+        /// Defines the material in the analysis program: type, isotropic properties (moduli scaled
+        /// as stresses by unitFactor / scaleFactor²) and mass density. A material of the program's
+        /// own kind bakes itself.
+        /// </summary>
+        internal bool AddToModel(cSapModel model, double scaleFactor, double unitFactor, StructureAnalysisModel.BakeFactory factory)
+        {
+            SapMaterial sm = this as SapMaterial;
+            if (sm != null)
+                return sm.BakeToModel(model, scaleFactor, unitFactor, factory);
+            eMatType t = cqk == MaterialTypes.STEEL ? eMatType.Steel : cqk == MaterialTypes.CONCRETE ? eMatType.Concrete : cqk == MaterialTypes.ALUMINIUM ? eMatType.Aluminum : eMatType.NoDesign;
+            double stress = unitFactor / scaleFactor / scaleFactor;
+            int ret = model.PropMaterial.SetMaterial(cye, t, cyi.IsEmpty ? -1 : ggBasic.ToRGB(cyi), "", Guid == System.Guid.Empty ? "" : Guid.ToString());
+            model.PropMaterial.SetMPIsotropic(cye, cqa * stress, cqb, cqe, 0);
+            model.PropMaterial.SetWeightAndMass(cye, 2, cqd, 0);
+            return ret == 0;
+        }
 
         /// <summary>
         /// Reads a material record: "MAT", id, name, type, then E, ν, ρ, G, thermal coefficient and

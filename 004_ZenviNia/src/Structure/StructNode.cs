@@ -48,6 +48,7 @@ namespace ZenviNia.Structure
         internal Point3d slf { get { return m_Location; } set { m_Location = value; } }
         internal Plane local { get { return cox; } set { cox = value; } }
         internal StructNodeRestraint structRestraint { get { return com; } set { com = value; } }
+        internal StructNodeRestraint Restraint { get { return com; } set { com = value; } }
         internal StructNodeSupport structSupport { get { return con; } set { con = value; } }
         internal int Identifier { get { return cyc; } }
 

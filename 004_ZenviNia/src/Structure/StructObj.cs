@@ -29,6 +29,10 @@ namespace ZenviNia.Structure
         internal int cyc;
         internal string cye = "";
         internal string cyo = "";
+        /// <summary>
+        /// Name the analysis program holds the object under, once known.
+        /// </summary>
+        internal string m_AnalyticalName = "";
         internal STATUS Status = STATUS.NEW;
         internal Color cyi = Color.Empty;
         internal StructureAnalysisModel sll;
@@ -51,15 +55,20 @@ namespace ZenviNia.Structure
         public System.Guid Guid { get { return mGuid; } set { mGuid = value; } }
         public string Name { get { return cye; } set { cye = value; } }
         internal string mName { get { return cye; } set { cye = value; } }
-        internal string m_AnalyticalName { get { return cye; } set { cye = value; } }
+        internal string Label { get { return cye; } }
         /// <summary>
-        /// The name the analysis program holds the object under. Setting a name other than this
-        /// object's own leaves it in cyo, so the next bake renames it there.
+        /// The name the analysis program holds the object under (its own name while none is
+        /// known). A name other than the object's own is also left in cyo, so the next bake
+        /// renames it there.
         /// </summary>
         internal string SapName
         {
-            get { return string.IsNullOrEmpty(cyo) ? cye : cyo; }
-            set { cyo = value == cye ? "" : value; }
+            get { return string.IsNullOrEmpty(m_AnalyticalName) ? cye : m_AnalyticalName; }
+            set
+            {
+                m_AnalyticalName = value;
+                cyo = value == cye ? "" : value;
+            }
         }
         internal StructureAnalysisModel mStructureModel { get { return sll; } set { sll = value; } }
 

@@ -677,7 +677,7 @@ namespace ZenviNia.Structure
                         options.LogBuilder.Append(area.ToString() + StringTable.Get(54860));
                     area.Bake(SapObject.SapModel, options, factory);
                     MeshedArea meshedArea = area as MeshedArea;
-                    if (meshedArea != null && meshedArea.MeshDefinition != null)
+                    if (meshedArea != null && meshedArea.meshOptions != null)
                         meshedAreas.Add(meshedArea);
                 }
             }
@@ -686,7 +686,7 @@ namespace ZenviNia.Structure
             BakeStructLists(options);
             // Mesh definitions are assigned after every area has been baked.
             foreach (MeshedArea meshedArea in meshedAreas)
-                meshedArea.MeshDefinition.AssignToModel(this, SapObject.SapModel, meshedArea.SapName, options.ScaleFactor);
+                meshedArea.meshOptions.ApplyAutoMesh(this, SapObject.SapModel, meshedArea.SapName, options.ScaleFactor);
         }
 
         /// <summary>

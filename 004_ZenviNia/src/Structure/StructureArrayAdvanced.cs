@@ -14,6 +14,8 @@ namespace ZenviNia.Structure
         public StructureArrayAdvanced(StructureAnalysisModel model) : base(model, 1) { }
         public StructureArrayAdvanced(StructureAnalysisModel model, int lowestID) : base(model, lowestID) { }
 
+        public T this[string name] { get { return getByName(name); } }
+
         public T getByName(string name)
         {
             if (string.IsNullOrEmpty(name))
@@ -102,11 +104,25 @@ namespace ZenviNia.Structure
         }
 
         /// <summary>
-        /// Drops the empty slots at the end of the table.
+        /// Drops the empty slots at the end of the table once loading is done.
         /// </summary>
         public void compact()
         {
             mItems.TrimExcess();
+        }
+        public void cic() { compact(); }
+        public void cin() { compact(); }
+
+        /// <summary>
+        /// Colour code (0xBBGGRR) for the next item loaded after one coloured c: the hue turns on
+        /// by the golden angle, so neighbouring items get distinct colours.
+        /// </summary>
+        public int cim(int c)
+        {
+            System.Drawing.Color col = System.Drawing.Color.FromArgb(c & 0xFF, (c >> 8) & 0xFF, (c >> 16) & 0xFF);
+            double h = (col.GetHue() + 137.508) % 360, x = 1 - Math.Abs(h / 60 % 2 - 1);
+            double[] rgb = h < 60 ? new[] { 1, x, 0 } : h < 120 ? new[] { x, 1, 0 } : h < 180 ? new[] { 0, 1, x } : h < 240 ? new[] { 0, x, 1 } : h < 300 ? new[] { x, 0, 1 } : new[] { 1, 0, x };
+            return (int)(rgb[0] * 255) | ((int)(rgb[1] * 255) << 8) | ((int)(rgb[2] * 255) << 16);
         }
     }
 }

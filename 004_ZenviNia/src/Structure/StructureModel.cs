@@ -14,7 +14,7 @@ namespace ZenviNia.Structure
     /// <summary>
     /// Main logic class that contains all StructModel components.
     /// </summary>
-    public class StructureModel
+    public partial class StructureModel
     {
         /// <summary>
         /// Shared by every model in the process and only incremented, so each instance gets a
@@ -76,7 +76,7 @@ namespace ZenviNia.Structure
         /// <summary>
         /// Class containing scale factor settings for plotting.
         /// </summary>
-        public class ScaleFactors
+        public partial class ScaleFactors
         {
             internal double ScaleLength { get { return scaleLength; } set { scaleLength = value; } }
             internal double ScaleForce { get { return scaleForce; } set { scaleForce = value; } }

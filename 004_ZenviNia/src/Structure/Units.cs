@@ -1,3 +1,5 @@
+// Callers outside ZenviNia.Structure name the unit class without a using of that namespace.
+global using Units = ZenviNia.Structure.Units;
 using System;
 
 namespace ZenviNia.Structure

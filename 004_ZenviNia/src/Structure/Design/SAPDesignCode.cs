@@ -5,16 +5,12 @@ using ZenviNia.Structure.StructLoads;
 
 namespace ZenviNia.Structure.Design
 {
-    /// <summary>
-    /// Base of the design codes: which design the code is for and the code's name in the analysis
-    /// program. Subclasses carry the code's preferences and overwrites.
-    /// </summary>
+    // Base of the design codes: which design the code is for and the code's name in the analysis
+    // program. Subclasses carry the code's preferences and overwrites.
     public class SAPDesignCode
     {
         public enum Material { Steel, ConcreteFrame, Concrete, ColdFormed }
-        /// <summary>
-        /// What a design run works on: the groups designed and the combinations checked.
-        /// </summary>
+        // What a design run works on: the groups designed and the combinations checked.
         public class SAPDesignInputs
         {
             public List<StructList> DesignGroups = new List<StructList>();
@@ -31,9 +27,7 @@ namespace ZenviNia.Structure.Design
             ekp = material;
             mCodeName = codeName;
         }
-        /// <summary>
-        /// Selects the code in the program; subclasses then send their preferences and overwrites.
-        /// </summary>
+        // Selects the code in the program; subclasses then send their preferences and overwrites.
         internal virtual bool ApplyToModel(cSapModel model)
         {
             switch (ekp)
@@ -43,10 +37,8 @@ namespace ZenviNia.Structure.Design
                 default: return model.DesignConcrete.SetCode(mCodeName) == 0;
             }
         }
-        /// <summary>
-        /// Selects the groups to design and the strength and deflection combinations; null
-        /// entries are skipped.
-        /// </summary>
+        // Selects the groups to design and the strength and deflection combinations; null
+        // entries are skipped.
         internal bool ApplyInputs(cSapModel model, SAPDesignInputs inputs)
         {
             int ret = 0;

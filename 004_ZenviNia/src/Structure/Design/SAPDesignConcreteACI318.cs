@@ -1,6 +1,77 @@
+using System.Collections.Generic;
+using SAP2000v1;
+
 namespace ZenviNia.Structure.Design
 {
+    // Concrete frame design to ACI 318.
     public class SAPDesignConcreteACI318 : SAPDesignCode
     {
+        public enum Version { year2008, year2011, year2014, year2019 }
+        public enum SeismicCategory { CategoryA, CategoryB, CategoryC, CategoryD, CategoryE, CategoryF }
+        public enum MultiResponse { Envelopes, StepByStep, LastStep, EnvelopesAll, StepByStepAll, SRSS }
+        // A value set for one frame, or for every frame of a group, instead of the code's preference.
+        public class DesignOverWrite
+        {
+            public enum OverWriteNature { AVTrans, FramingType, LiveLoadReductionFactor, UnbracedLengthRatioMajor, UnbracedLengthRatioMinor, KMajor, KMinor, CmMajor, CmMinor, DnsMajor, DnsMinor, DsMajor, DsMinor }
+            internal string mName = "";
+            internal OverWriteNature mNature;
+            internal double mValue;
+            internal bool mIsGroup;
+            public DesignOverWrite() { }
+            public DesignOverWrite(string name, OverWriteNature nature, double value, bool isGroup)
+            {
+                mName = name;
+                mNature = nature;
+                mValue = value;
+                mIsGroup = isGroup;
+            }
+            public override string ToString()
+            {
+                return mName + " " + mNature.ToString() + " " + mValue.ToString();
+            }
+        }
+        private static readonly string[] Codes = { "ACI 318-08", "ACI 318-11", "ACI 318-14", "ACI 318-19" };
+        internal Version mVersion;
+        internal bool mMinimumEccentricity = true;
+        internal bool mDesignForBCCapacityRatio = false;
+        internal SeismicCategory mSeismicCategory = SeismicCategory.CategoryF;
+        internal double mDesignSystemOmega0 = 2;
+        internal double mDesignSystemRho = 1;
+        internal double mDesignSytemSds = 0.5;
+        internal bool mConsiderICC_ESR2017 = false;
+        internal double mPhiTensionControlled = 0.9;
+        internal double mPhiCompressionControlledTied = 0.65;
+        internal double mPhiCompressionControlledSpiral = 0.75;
+        internal double mPhiShearTorsion = 0.75;
+        internal double mPhiShearSeismic = 0.6;
+        internal double mPhiJointShear = 0.85;
+        internal double mPatternLiveLoadFactor = 0.75;
+        internal double mUtilizationFactor = 0.95;
+        internal MultiResponse mMultiResponse = MultiResponse.SRSS;
+        internal List<DesignOverWrite> mOverWrites;
+        public SAPDesignConcreteACI318(Version version, List<DesignOverWrite> overWrites) : base(Material.ConcreteFrame, Codes[(int)version])
+        {
+            mVersion = version;
+            mOverWrites = overWrites ?? new List<DesignOverWrite>();
+        }
+        // Sends the preferences, numbered in the order the program lists them, then the overwrites.
+        internal override bool ApplyToModel(cSapModel model)
+        {
+            if (!base.ApplyToModel(model))
+                return false;
+            var code = model.DesignConcrete.ACI318_14;
+            double[] values = {
+                mMinimumEccentricity ? 1 : 0, mDesignForBCCapacityRatio ? 1 : 0, (int)mSeismicCategory + 1, mDesignSystemOmega0, mDesignSystemRho,
+                mDesignSytemSds, mConsiderICC_ESR2017 ? 1 : 0, mPhiTensionControlled, mPhiCompressionControlledTied, mPhiCompressionControlledSpiral,
+                mPhiShearTorsion, mPhiShearSeismic, mPhiJointShear, mPatternLiveLoadFactor, mUtilizationFactor, (int)mMultiResponse + 1
+            };
+            int ret = 0;
+            for (int i = 0; i < values.Length; i++)
+                ret |= code.SetPreference(i + 1, values[i]);
+            foreach (DesignOverWrite ow in mOverWrites)
+                if (ow != null && (int)ow.mNature + 1 > 0)
+                    ret |= code.SetOverwrite(ow.mName, (int)ow.mNature + 1, ow.mValue, ow.mIsGroup ? eItemType.Group : eItemType.Objects);
+            return ret == 0;
+        }
     }
 }

@@ -1,8 +1,6 @@
 namespace ZenviNia.Structure.Design
 {
-    /// <summary>
-    /// Concrete beam design settings: covers and the rebar areas at the four corners.
-    /// </summary>
+    // Concrete beam design settings: covers and the rebar areas at the four corners.
     public class SAPDesignConcreteBeamAtts : SAPDesignConcreteElementAtts
     {
         internal double mCoverTop, mCoverBottom;

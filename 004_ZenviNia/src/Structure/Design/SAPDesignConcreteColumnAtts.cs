@@ -1,8 +1,6 @@
 namespace ZenviNia.Structure.Design
 {
-    /// <summary>
-    /// Concrete column design settings: confinement, cover, bar counts and sizes.
-    /// </summary>
+    // Concrete column design settings: confinement, cover, bar counts and sizes.
     public class SAPDesignConcreteColumnAtts : SAPDesignConcreteElementAtts
     {
         public enum ConfineType { Ties, Spiral }

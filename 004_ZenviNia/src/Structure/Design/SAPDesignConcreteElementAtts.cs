@@ -1,8 +1,6 @@
 namespace ZenviNia.Structure.Design
 {
-    /// <summary>
-    /// Base of the concrete design settings a frame section carries (rebar materials).
-    /// </summary>
+    // Base of the concrete design settings a frame section carries (rebar materials).
     public class SAPDesignConcreteElementAtts
     {
         internal string mLongitudinalRebarMaterial = "";

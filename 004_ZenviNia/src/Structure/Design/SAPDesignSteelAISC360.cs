@@ -3,9 +3,7 @@ using SAP2000v1;
 
 namespace ZenviNia.Structure.Design
 {
-    /// <summary>
-    /// Steel frame design to AISC 360.
-    /// </summary>
+    // Steel frame design to AISC 360.
     public class SAPDesignSteelAISC360 : SAPDesignCode
     {
         public enum Version { AISC_360_05, AISC_360_10, AISC_360_16 }
@@ -17,9 +15,7 @@ namespace ZenviNia.Structure.Design
         public enum SecondOrderMethod { General2ndOrder, Amplified1stOrder }
         public enum StiffnessReductionMethod { TauBVariable, TauBFixed, NoModification }
         public enum HSSWeldingType { ERW, SAW }
-        /// <summary>
-        /// A value set for one frame, or for every frame of a group, instead of the code's preference.
-        /// </summary>
+        // A value set for one frame, or for every frame of a group, instead of the code's preference.
         public class DesignOverWrite
         {
             public enum OverWriteNature { FramingType, Omega0, ResistancePhiBending, ResistancePhiCompression, ResistancePhiTensionYield, ResistancePhiTensionFracture, ResistancePhiShear, ResistancePhiTorsion, LiveLoadReductionFactor, UnbracedLengthRatioMajor, UnbracedLengthRatioMinor, UnbracedLengthRatioLTB, KMajor, KMinor, KLTB, Cm, Cb, B1, B2, Yield, DemandCapacityRatioLimit }
@@ -82,9 +78,7 @@ namespace ZenviNia.Structure.Design
             mVersion = version;
             mOverWrites = overWrites ?? new List<DesignOverWrite>();
         }
-        /// <summary>
-        /// Sends the preferences, numbered in the order the program lists them, then the overwrites.
-        /// </summary>
+        // Sends the preferences, numbered in the order the program lists them, then the overwrites.
         internal override bool ApplyToModel(cSapModel model)
         {
             if (!base.ApplyToModel(model))

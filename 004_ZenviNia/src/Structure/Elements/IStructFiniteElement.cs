@@ -5,6 +5,6 @@ namespace ZenviNia.Structure.Elements
     public interface IStructFiniteElement
     {
         int ID { get; }
-        Brep Face { get; }
+        Mesh Face { get; }
     }
 }

@@ -5,6 +5,7 @@ using Rhino;
 using Rhino.DocObjects;
 using Rhino.Geometry;
 using ZenviNia.Structure.Props;
+using ZenviNia.Structure.SAP;
 
 namespace ZenviNia.Structure.Elements
 {
@@ -36,6 +37,23 @@ namespace ZenviNia.Structure.Elements
             internal double mOffsetA;
             internal double mOffsetB;
             internal double mTol;
+            internal Guid mGlobalID = Guid.Empty;
+            internal SAPSect.Cardinal mCardinal = SAPSect.Cardinal.CENTROID;
+            internal double TensionLimit = double.NaN;
+            internal double CompressionLimit = double.NaN;
+            // Frame options, taken over by the analysis frames (SAPFrame.setAtts).
+            internal SAPFrame.AutoMesh mAutoMesh;
+            internal bool mTransformFrameStiff;
+            internal bool mTransformAreaLoads = true;
+            internal SAPLineSpring mLineSpring;
+            internal SAPElem.DESIGNPROCEDURE mDesignProcedure = SAPElem.DESIGNPROCEDURE.NONE;
+            internal StationsFrame mFrameStations;
+            internal StructPropSec.Section_Analysis mPropertyModifier;
+            internal SAPFrameEndLengthOffsets mEndOffsets;
+            internal List<SAPFrameLateralBracing> mBracing = new List<SAPFrameLateralBracing>();
+            internal List<SAPHingeAssign> mHingeAssignments = new List<SAPHingeAssign>();
+
+            public string Name { get { return mName; } set { mName = value; } }
 
             public StructCurveElemAtts() { }
             public StructCurveElemAtts(int loElem, string name, Color col, bool forceNewNodes, int loNode, double tol)
@@ -54,7 +72,14 @@ namespace ZenviNia.Structure.Elements
                 mTol = tol;
             }
             public StructCurveElemAtts(StructCurveElemAtts a)
-                : this(a.mLoElem, a.mName, a.mColor, a.mForceNewNodes, a.mLoNode, a.mReleaseA, a.mReleaseB, a.mOffsetA, a.mOffsetB, a.mTol) { }
+                : this(a.mLoElem, a.mName, a.mColor, a.mForceNewNodes, a.mLoNode, a.mReleaseA, a.mReleaseB, a.mOffsetA, a.mOffsetB, a.mTol)
+            {
+                mGlobalID = a.mGlobalID; mCardinal = a.mCardinal; TensionLimit = a.TensionLimit; CompressionLimit = a.CompressionLimit;
+                mAutoMesh = a.mAutoMesh; mTransformFrameStiff = a.mTransformFrameStiff; mTransformAreaLoads = a.mTransformAreaLoads;
+                mLineSpring = a.mLineSpring; mDesignProcedure = a.mDesignProcedure; mFrameStations = a.mFrameStations;
+                mPropertyModifier = a.mPropertyModifier; mEndOffsets = a.mEndOffsets;
+                mBracing.AddRange(a.mBracing); mHingeAssignments.AddRange(a.mHingeAssignments);
+            }
         }
 
         /// <summary>
@@ -113,6 +138,18 @@ namespace ZenviNia.Structure.Elements
         public int NodeB { get { return die.Length > 1 ? die[1] : -1; } }
         public int PropID { get { return dic; } }
 
+        internal bool isTendon { get { return this is SAP.SAPTendon; } }
+
+        /// <summary>
+        /// Sends the element to the analysis program; only elements of the program's own kinds
+        /// (SAPElem) can be sent.
+        /// </summary>
+        internal bool BakeToModel(SAP2000v1.cSapModel model, StructureAnalysisModel.BakeOptions options, StructureAnalysisModel.BakeFactory factory)
+        {
+            SAP.SAPElem e = this as SAP.SAPElem;
+            return e != null && e.BakeToModel(model, options, factory);
+        }
+
         /// <summary>
         /// True for a curve element.
         /// </summary>
@@ -132,6 +169,17 @@ namespace ZenviNia.Structure.Elements
                 mEndRelease = new StructElementRelease[] { atts.mReleaseA ?? new StructElementRelease(), atts.mReleaseB ?? new StructElementRelease() };
             mOffsetA = atts.mOffsetA;
             mOffsetB = atts.mOffsetB;
+            if (atts.mGlobalID != Guid.Empty)
+                Guid = atts.mGlobalID;
+            // Options SAPFrame.setAtts leaves to its base.
+            SAPFrame f = this as SAPFrame;
+            if (f != null)
+            {
+                f.TensionLimit = atts.TensionLimit;
+                f.CompressionLimit = atts.CompressionLimit;
+                f.CardinalPoint = atts.mCardinal;
+                f.HingeAssignments.AddRange(atts.mHingeAssignments);
+            }
         }
 
         /// <summary>
@@ -226,7 +274,7 @@ namespace ZenviNia.Structure.Elements
             Polyline a = new Polyline(), b = new Polyline();
             foreach (Point3d q in pl)
             {
-                Point3d w = p.Origin + p.YAxis * q.X + p.ZAxis * q.Y;
+                Point3d w = p.Origin + p.YAxis * q.Y + p.ZAxis * q.Z;
                 a.Add(w);
                 b.Add(w + along);
             }

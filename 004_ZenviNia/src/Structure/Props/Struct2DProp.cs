@@ -1,13 +1,9 @@
 namespace ZenviNia.Structure.Props
 {
-    /// <summary>
-    /// Base of the area (shell, plane, membrane) section properties: a material and a thickness.
-    /// </summary>
+    // Base of the area (shell, plane, membrane) section properties: a material and a thickness.
     public class Struct2DProp : StructObj
     {
-        /// <summary>
-        /// The optional settings an area property is made with.
-        /// </summary>
+        // The optional settings an area property is made with.
         public class Parameters
         {
         }

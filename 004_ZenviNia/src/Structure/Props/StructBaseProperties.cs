@@ -7,11 +7,10 @@ using ZenviNia.Ifc;
 
 namespace ZenviNia.Structure.Props
 {
-    /// <summary>
-    /// Base of the profile shapes a frame section is made of. The outline lies in the YZ plane
-    /// (Y across, Z up), and dimensions are kept in model units.
-    /// </summary>
-    public abstract class StructBaseProperties
+    // Base of the profile shapes a frame section is made of; on its own it is a general section
+    // known only by its properties. Outlines lie in the YZ plane (Y across, Z up), and
+    // dimensions are kept in model units.
+    public class StructBaseProperties
     {
         internal string mName = "";
         internal bool mIsCatalogue = false;
@@ -23,7 +22,27 @@ namespace ZenviNia.Structure.Props
         public double h { get { return mh; } set { mh = value; } }
         public double b { get { return mb; } set { mb = value; } }
 
-        internal virtual bool CreateSapSection(SAP2000v1.cSapModel model, string name, string notes, int color, string GUID, string modifiers, StructureAnalysisModel.BakeOptions opt, StructureAnalysisModel.BakeFactory factory) { return false; }
+        public StructBaseProperties() { }
+        public StructBaseProperties(string name, double area, double iyy, double izz, double torsion, double shearAreaZ, double shearAreaY)
+        {
+            mName = name;
+            A = area;
+            Iyy = iyy;
+            Izz = izz;
+            It = torsion;
+            Asz = shearAreaZ;
+            Asy = shearAreaY;
+        }
+
+        // A general section: areas scale with the square of the length factor, inertias with its
+        // fourth power; moduli and radii of gyration follow from them.
+        internal virtual bool CreateSapSection(SAP2000v1.cSapModel model, string name, string notes, int color, string GUID, string modifiers, StructureAnalysisModel.BakeOptions opt, StructureAnalysisModel.BakeFactory factory)
+        {
+            double s = opt.ScaleFactor, s2 = s * s, s4 = s2 * s2, a = A * s2, i33 = Iyy * s4, i22 = Izz * s4, t3 = mh * s, t2 = mb * s;
+            double s33 = t3 > 0 ? i33 / (t3 / 2) : 0, s22 = t2 > 0 ? i22 / (t2 / 2) : 0;
+            double r33 = a > 0 ? Math.Sqrt(i33 / a) : 0, r22 = a > 0 ? Math.Sqrt(i22 / a) : 0;
+            return model.PropFrame.SetGeneral(name, notes, t3, t2, a, Asz * s2, Asy * s2, It * s4, i22, i33, s22, s33, s22, s33, r22, r33, color, modifiers, GUID) == 0;
+        }
         internal virtual bool UpdateSapSection(SAP2000v1.cSapModel model, string name, string concreteMat, string steelMat, string rebarMat, int color, double cover, double topBarSize, double botBarSize, double numBars) { return false; }
 
         // The second argument of CreateSapSection is the material, the fifth the notes.
@@ -37,9 +56,7 @@ namespace ZenviNia.Structure.Props
         }
 
         protected virtual Curve getCurve(bool fillets) { return null; }
-        /// <summary>
-        /// A closed outline through the (y, z) pairs given, in the section plane.
-        /// </summary>
+        // A closed outline through the (y, z) pairs given, in the section plane.
         protected static Curve poly(params double[] yz)
         {
             Polyline pl = new Polyline();
@@ -48,10 +65,8 @@ namespace ZenviNia.Structure.Props
             pl.Add(pl[0]);
             return new PolylineCurve(pl);
         }
-        /// <summary>
-        /// A circle of radius r about the origin; the sharp form is a 64-sided polygon used for the
-        /// section properties. A reversed ring is a hole.
-        /// </summary>
+        // A circle of radius r about the origin; the sharp form is a 64-sided polygon used for the
+        // section properties. A reversed ring is a hole.
         protected static Curve ring(double r, bool fillets, bool reverse)
         {
             if (fillets)
@@ -61,10 +76,18 @@ namespace ZenviNia.Structure.Props
             for (int i = 0; i < 64; i++) { yz[2 * i] = r * Math.Cos(i * step); yz[2 * i + 1] = r * Math.Sin(i * step); }
             return poly(yz);
         }
-        internal virtual double[] Dims { get { return new double[] { mh, mb }; } }
+        internal virtual double[] Dims { get { return new double[] { A, Iyy, Izz, It, Asz, Asy }; } }
 
         public virtual StructBaseProperties scale(double scale) { return extrapSect2d(scale); }
-        public virtual StructBaseProperties extrapSect2d(double scale) { return Create(GetType().Name, mName, Dims.Select(x => x * scale).ToArray()); }
+        public virtual StructBaseProperties extrapSect2d(double scale)
+        {
+            if (GetType() == typeof(StructBaseProperties))
+            {
+                double s2 = scale * scale, s4 = s2 * s2;
+                return new StructBaseProperties(mName, A * s2, Iyy * s4, Izz * s4, It * s4, Asz * s2, Asy * s2);
+            }
+            return Create(GetType().Name, mName, Dims.Select(x => x * scale).ToArray());
+        }
         public virtual StructBaseProperties extrapSect2d(StructBaseProperties sect2, double scale)
         {
             double[] d1 = Dims, d2 = sect2.Dims;
@@ -78,11 +101,9 @@ namespace ZenviNia.Structure.Props
             mGeom = calcXSectFromCurve(new List<Curve> { c }, new List<Curve> { s }, forceSecCentroid, tol);
         }
         internal void genGeomXSect(bool forceSecCentroid, double tol) { genGeomXSectWorker(forceSecCentroid, tol); }
-        /// <summary>
-        /// Area, centroid and second moments come from the sharp outlines (polylines); the
-        /// filleted outlines are what is drawn. With forceSecCentroid the drawn curves are moved
-        /// so the centroid sits on the origin.
-        /// </summary>
+        // Area, centroid and second moments come from the sharp outlines (polylines); the
+        // filleted outlines are what is drawn. With forceSecCentroid the drawn curves are moved
+        // so the centroid sits on the origin.
         protected Curve[] calcXSectFromCurve(List<Curve> polylinesIn, List<Curve> polylinesOut, bool forceSecCentroid, double tol)
         {
             double a = 0, sy = 0, sz = 0, iy = 0, iz = 0;
@@ -125,14 +146,13 @@ namespace ZenviNia.Structure.Props
             foreach (Curve c in mGeom) c.Transform(xform);
             mCentroid.Transform(xform);
         }
-        /// <summary>
-        /// The copy of the outline moved so that the requested reference point lies on the origin.
-        /// </summary>
+        // The copy of the outline moved so that the requested reference point lies on the origin.
         private List<Curve> placedGeometry(double tol, IfcCardinalPointReference cardinal, bool fillets)
         {
             if (mGeom == null) genGeomXSectWorker(true, tol);
             if (mGeom == null) return null;
-            List<Curve> curves = (fillets ? mGeom : (getCurve(false) == null ? mGeom : new Curve[] { getCurve(false) })).Select(x => x.DuplicateCurve()).ToList();
+            // The drawn outlines are the filleted ones made with the geometry.
+            List<Curve> curves = mGeom.Select(x => x.DuplicateCurve()).ToList();
             BoundingBox bb = BoundingBox.Empty;
             foreach (Curve c in curves) bb.Union(c.GetBoundingBox(true));
             double y = (bb.Min.Y + bb.Max.Y) / 2, z = (bb.Min.Z + bb.Max.Z) / 2;
@@ -185,9 +205,7 @@ namespace ZenviNia.Structure.Props
             return mIsCatalogue ? mName : __nbc07fdc0d074166add6118ab();
         }
 
-        /// <summary>
-        /// Reads the text written by the default ToString: the class name and then the dimensions.
-        /// </summary>
+        // Reads the text written by the default ToString: the class name and then the dimensions.
         public static StructBaseProperties Parse(string str)
         {
             if (string.IsNullOrWhiteSpace(str)) return null;
@@ -207,6 +225,7 @@ namespace ZenviNia.Structure.Props
             {
                 switch (type)
                 {
+                    case nameof(StructBaseProperties): return new StructBaseProperties(name, d[0], d[1], d[2], d[3], d[4], d[5]);
                     case nameof(StructRectProperties): return new StructRectProperties(name, d[0], d[1]);
                     case nameof(StructCircProperties): return new StructCircProperties(name, d[0]);
                     case nameof(StructCHSProperties): return new StructCHSProperties(name, d[0], d[1]);

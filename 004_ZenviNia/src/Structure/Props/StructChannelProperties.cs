@@ -33,10 +33,8 @@ namespace ZenviNia.Structure.Props
             dlz = toeRadius;
         }
         internal override double[] Dims { get { return new double[] { mh, mb, dpq, dpr, dly, dlz }; } }
-        /// <summary>
-        /// The back of the channel is on the left (negative Y) and the flanges point to the right.
-        /// Fillets are not drawn for the plain channel.
-        /// </summary>
+        // The back of the channel is on the left (negative Y) and the flanges point to the right.
+        // Fillets are not drawn for the plain channel.
         protected override Curve getCurve(bool fillets)
         {
             double y = mb / 2, z = mh / 2, yi = -y + dpq, zi = z - dpr;

@@ -7,22 +7,16 @@ using ZenviNia.Structure.SAP;
 
 namespace ZenviNia.Structure.Props
 {
-    /// <summary>
-    /// A frame section property: a name, a material, a profile shape and the analysis modifiers.
-    /// </summary>
+    // A frame section property: a name, a material, a profile shape and the analysis modifiers.
     public class StructPropSec : StructObj
     {
-        /// <summary>
-        /// No insertion point set: the section keeps the program's default.
-        /// </summary>
+        // No insertion point set: the section keeps the program's default.
         public static class CardinalPoint
         {
             public const IfcCardinalPointReference NONE = IfcCardinalPointReference.DEFAULT;
         }
-        /// <summary>
-        /// Property modifiers, in the order the program takes them: axial area, shear 2, shear 3,
-        /// torsion, inertia 2, inertia 3, mass, weight. Each defaults to 1.
-        /// </summary>
+        // Property modifiers, in the order the program takes them: axial area, shear 2, shear 3,
+        // torsion, inertia 2, inertia 3, mass, weight. Each defaults to 1.
         public class Section_Analysis
         {
             internal double dtk = 1, dto = 1, dtp = 1, dtn = 1, dtl = 1, dtm = 1, dtq = 1, dts = 1;
@@ -44,9 +38,7 @@ namespace ZenviNia.Structure.Props
                 return string.Join(" ", new double[] { dtk, dto, dtp, dtn, dtl, dtm, dtq, dts });
             }
         }
-        /// <summary>
-        /// The optional settings a section is created with.
-        /// </summary>
+        // The optional settings a section is created with.
         public class Parameters
         {
             internal Section_Analysis mSectionAnalysis = null;
@@ -135,16 +127,12 @@ namespace ZenviNia.Structure.Props
             mTol = s.mTol;
         }
 
-        /// <summary>
-        /// Takes the colour the program reports (0x00BBGGRR); a negative value leaves it unset.
-        /// </summary>
+        // Takes the colour the program reports (0x00BBGGRR); a negative value leaves it unset.
         internal void cyv(int color)
         {
             mColor = color < 0 ? Color.Empty : Color.FromArgb(color & 0xFF, (color >> 8) & 0xFF, (color >> 16) & 0xFF);
         }
-        /// <summary>
-        /// Builds the outline of the profile, centred on its centroid.
-        /// </summary>
+        // Builds the outline of the profile, centred on its centroid.
         public virtual void initSection(bool genGeometry)
         {
             if (drf == null) return;
@@ -152,10 +140,8 @@ namespace ZenviNia.Structure.Props
                 drf.genGeomXSect(true, mTol);
             mTransformsAppliedToStructuralProperties = true;
         }
-        /// <summary>
-        /// The layer the extruded frames of this section are drawn on, one per section name,
-        /// added when missing.
-        /// </summary>
+        // The layer the extruded frames of this section are drawn on, one per section name,
+        // added when missing.
         internal int get3DLayer(RhinoDoc doc)
         {
             Rhino.DocObjects.Layer layer = doc.Layers.FindName(mName);

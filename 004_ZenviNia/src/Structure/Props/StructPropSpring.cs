@@ -2,10 +2,8 @@ using System.Drawing;
 
 namespace ZenviNia.Structure.Props
 {
-    /// <summary>
-    /// Spring support property: a stiffness and a companion damping for each of the six
-    /// directions, the axis system they refer to and how the axial spring acts.
-    /// </summary>
+    // Spring support property: a stiffness and a companion damping for each of the six
+    // directions, the axis system they refer to and how the axial spring acts.
     public class StructPropSpring : StructObj
     {
         public enum TYPE { TENSION_COMPRESSION, COMPRESSION_ONLY, TENSION_ONLY, GENERAL }
@@ -18,9 +16,7 @@ namespace ZenviNia.Structure.Props
         internal double mDamping = 0;
 
         public StructPropSpring() { }
-        /// <summary>
-        /// An axial spring: the stiffness acts along the spring's own axis (X).
-        /// </summary>
+        // An axial spring: the stiffness acts along the spring's own axis (X).
         public StructPropSpring(int id, string name, Color col, int axis, TYPE type, double stiffness, double damping) : base(id, name)
         {
             cyi = col;
@@ -29,9 +25,7 @@ namespace ZenviNia.Structure.Props
             mStiffX = stiffness;
             mDamping = damping;
         }
-        /// <summary>
-        /// Three stiffnesses, each after its damping, acting on the translations or on the rotations.
-        /// </summary>
+        // Three stiffnesses, each after its damping, acting on the translations or on the rotations.
         public StructPropSpring(int id, string name, Color col, int axis, bool translational, double c1, double k1, double c2, double k2, double c3, double k3, double damping) : base(id, name)
         {
             cyi = col;
@@ -48,9 +42,7 @@ namespace ZenviNia.Structure.Props
                 mDampXX = c1; mDampYY = c2; mDampZZ = c3;
             }
         }
-        /// <summary>
-        /// Six stiffnesses, each followed by its damping, in the order X, Y, Z, XX, YY, ZZ.
-        /// </summary>
+        // Six stiffnesses, each followed by its damping, in the order X, Y, Z, XX, YY, ZZ.
         public StructPropSpring(int id, string name, Color col, int axis, TYPE type, double x, double cx, double y, double cy, double z, double cz, double xx, double cxx, double yy, double cyy, double zz, double czz, double damping) : base(id, name)
         {
             cyi = col;

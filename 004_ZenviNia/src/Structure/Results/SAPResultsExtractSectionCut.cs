@@ -148,7 +148,7 @@ namespace ZenviNia.Structure.Results
         }
     }
     /// <summary>Abstract class to manage section utilisation summaries</summary>
-    public abstract class SAPResultsSetSectionUtilisationSummary : ResultSet
+    public abstract partial class SAPResultsSetSectionUtilisationSummary : ResultSet
     {
         /// <summary>The list of corresponding design sections</summary>
         public List<string> mDesignSections = new List<string>();
@@ -167,7 +167,7 @@ namespace ZenviNia.Structure.Results
         }
     }
     /// <summary>Abstract class to manage frame utilisation summaries</summary>
-    public abstract class SAPResultsSetFrameUtilisationSummary : SAPResultsSetSectionUtilisationSummary
+    public abstract partial class SAPResultsSetFrameUtilisationSummary : SAPResultsSetSectionUtilisationSummary
     {
         /// <summary>Enumeration Ratio type</summary>
         public enum RatioType { PMM, Major_shear, Minor_shear, Major_beam_column_capacity_ratio, Minor_beam_column_capacity_ratio, Other };

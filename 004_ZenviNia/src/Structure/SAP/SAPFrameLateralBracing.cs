@@ -10,7 +10,7 @@ namespace ZenviNia.Structure.SAP
         {
             TOP,
             BOTTOM,
-            TOP_BOTTOM,
+            TOP_BOTTOM, Top = TOP,
         }
         internal bool uniformBracing;
         internal SAPFrameLateralBracing.BraceLocation location;

@@ -21,7 +21,7 @@ namespace ZenviNia.Structure.SAP
         public int mAxisID = 0;
         internal int SortOrder = 0;
         internal double Ordinate = 0;
-        public enum GRIDLINETYPE { X = 0, Y = 1, Z =2, General = 3 };
+        public enum GRIDLINETYPE { X = 0, Y = 1, Z =2, General = 3, XGRID = X, YGRID = Y, ZGRID = Z, GENERAL = General };
         public const string mTableKeyGridId = "GridID";
         public const string mTableKeyGridAxis = "CoordSys";
 

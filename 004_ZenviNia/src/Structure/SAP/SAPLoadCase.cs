@@ -42,6 +42,21 @@ namespace ZenviNia.Structure.SAP
             factors = env.Select(x => x.mFactor).ToArray();
             return env.Count;
         }
+        /// <summary>
+        /// Arrays of the applied loads of a response analysis: a load type, the pattern or the
+        /// acceleration direction, the function, the factor (translational accelerations
+        /// multiplied by m), the coordinate system and the angle of each load.
+        /// </summary>
+        internal static int AppliedArrays(List<SAPResponseAnalysisAppliedLoad> loads, double m, out string[] types, out string[] names, out string[] funcs, out double[] sf, out string[] csys, out double[] ang)
+        {
+            types = loads.Select(x => x.mLoadType.ToString()).ToArray();
+            names = loads.Select(x => x.mLoadType == SAPResponseAnalysisAppliedLoad.SAPAPPLIEDLOADTYPE.Load ? x.mLoadPattern : x.mDirection.ToString()).ToArray();
+            funcs = loads.Select(x => string.IsNullOrEmpty(x.mFunction) ? "NONE" : x.mFunction).ToArray();
+            sf = loads.Select(x => x.mScaleFactor * (x.mLoadType == SAPResponseAnalysisAppliedLoad.SAPAPPLIEDLOADTYPE.Accel && (int)x.mDirection < 3 ? m : 1)).ToArray();
+            csys = loads.Select(x => x.mCoordsytem).ToArray();
+            ang = loads.Select(x => x.mAngle).ToArray();
+            return loads.Count;
+        }
         internal virtual bool ApplyToModel(cSapModel Model, double m)
         {
             return false;

@@ -9,7 +9,7 @@ namespace ZenviNia.Structure.SAP
         }
         public enum SAPAPPLIEDLOADTYPE : int
         {
-            Load = 0, Accel = 1, Link = 2
+            Load = 0, Accel = 1, Link = 2, LOAD = Load, ACCEL = Accel, LINK = Link
         }
 
         public string mFunction = "", mCoordsytem = "GLOBAL", mLoadPattern = "";

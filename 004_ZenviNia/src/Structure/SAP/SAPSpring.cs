@@ -14,7 +14,7 @@ namespace ZenviNia.Structure.SAP
         {
             TENSION_COMPRESSION = 0,
             COMPRESSION_ONLY = 1,
-            TENSION_ONLY = 2
+            TENSION_ONLY = 2, Compression = COMPRESSION_ONLY
         }
         public enum SPRINGTYPE
         {

@@ -13,18 +13,18 @@ namespace ZenviNia.Structure.SAP
         public enum LoadType
         {
             Load,
-            Accel,
+            Accel, LOAD = Load, LoadPattern = Load,
         }
         public enum ObjectType
         {
-            Group,
+            Group, GROUP = Group,
             Frame,
             Cable,
             Tendon,
             Area,
             Solid,
             Link,
-            Point,
+            Point, FrameProperty = Frame,
         }
         internal string objectName;
         internal string typeName;

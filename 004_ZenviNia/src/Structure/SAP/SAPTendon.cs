@@ -134,7 +134,7 @@ namespace ZenviNia.Structure.SAP
             END_OF_PARABOLA = 2,
             INTERMEDIATE_OF_PARABOLA = 3,
             END_OF_CIRCLE = 4,
-            INTERMEDIATE_OF_CIRCLE = 5,
+            INTERMEDIATE_OF_CIRCLE = 5, INVALID = -1,
         }
 
         /// <summary>

@@ -1,9 +1,7 @@
 namespace ZenviNia.Structure.StructLists
 {
-    /// <summary>
-    /// What a group is specified for in the analysis program, in the order the program takes the
-    /// flags.
-    /// </summary>
+    // What a group is specified for in the analysis program, in the order the program takes the
+    // flags.
     public class SAPListOptions
     {
         internal bool mSelection = true, mSectionCut = true, mSteelDesign = true, mConcreteDesign = true, mAluminumDesign = true, mColdFormedDesign = true;

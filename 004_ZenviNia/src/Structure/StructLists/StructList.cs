@@ -6,10 +6,8 @@ using ZenviNia.Structure.SAP;
 
 namespace ZenviNia.Structure.StructLists
 {
-    /// <summary>
-    /// A named group of nodes, frames and areas, held by their IDs; it becomes a group in the
-    /// analysis program.
-    /// </summary>
+    // A named group of nodes, frames and areas, held by their IDs; it becomes a group in the
+    // analysis program.
     public class StructList : StructObj
     {
         internal List<int> mPointIds = new List<int>();
@@ -26,9 +24,7 @@ namespace ZenviNia.Structure.StructLists
         }
         private StructureAnalysisModel Model { get { return sll ?? pelnoVan.ActiveModel; } }
 
-        /// <summary>
-        /// Finds the listed objects in the model; IDs no longer in use are skipped.
-        /// </summary>
+        // Finds the listed objects in the model; IDs no longer in use are skipped.
         internal void GetObjects(List<StructNode> nodes, List<SAPFrame> frames, List<IStructFiniteElement> areas)
         {
             AnalysisData data = Model.AnalysisData;
@@ -36,9 +32,7 @@ namespace ZenviNia.Structure.StructLists
             foreach (int i in mFrameIds) { SAPFrame f = data.ctb[i]; if (f != null) frames.Add(f); }
             foreach (int i in mAreaIds) { SAPArea a = data.ctz[i]; if (a != null) areas.Add(a); }
         }
-        /// <summary>
-        /// Defines the group with its options and colour, then assigns the listed objects to it.
-        /// </summary>
+        // Defines the group with its options and colour, then assigns the listed objects to it.
         internal bool AddToModel(cSapModel model)
         {
             SAPListOptions o = mOptions ?? new SAPListOptions();
@@ -56,9 +50,7 @@ namespace ZenviNia.Structure.StructLists
             return true;
         }
         internal bool deo(cSapModel model) { return AddToModel(model); }
-        /// <summary>
-        /// Groups the IFC members made for the listed frames and areas under this list's name.
-        /// </summary>
+        // Groups the IFC members made for the listed frames and areas under this list's name.
         internal IfcGroup CreateIfcGroup(IfcStructuralAnalysisModel sam)
         {
             List<StructNode> nodes = new List<StructNode>();

@@ -1,8 +1,6 @@
 namespace ZenviNia.Structure.StructLoads
 {
-    /// <summary>
-    /// Directions within the plane of an area element: the two in-plane axes and the normal.
-    /// </summary>
+    // Directions within the plane of an area element: the two in-plane axes and the normal.
     public enum DIRECTION2d
     {
         X,

@@ -1,9 +1,7 @@
 namespace ZenviNia.Structure.StructLoads
 {
-    /// <summary>
-    /// Base of the functions (response spectra, time histories and others) load cases refer to by
-    /// name.
-    /// </summary>
+    // Base of the functions (response spectra, time histories and others) load cases refer to by
+    // name.
     public class ResponseSpectra : StructObj
     {
         public ResponseSpectra() { }

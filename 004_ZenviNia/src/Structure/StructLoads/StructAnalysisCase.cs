@@ -1,9 +1,7 @@
 namespace ZenviNia.Structure.StructLoads
 {
-    /// <summary>
-    /// Base of everything the program can be asked to solve or combine: analysis cases and
-    /// combinations.
-    /// </summary>
+    // Base of everything the program can be asked to solve or combine: analysis cases and
+    // combinations.
     public class StructAnalysisCase : StructObj
     {
         public int Index { get { return cyc; } set { cyc = value; } }

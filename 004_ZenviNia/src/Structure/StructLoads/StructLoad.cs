@@ -4,10 +4,8 @@ using ZenviNia.Structure.SAP;
 
 namespace ZenviNia.Structure.StructLoads
 {
-    /// <summary>
-    /// Base of the loads: the load pattern (by ID) it belongs to and the object (by ID) it is
-    /// applied to.
-    /// </summary>
+    // Base of the loads: the load pattern (by ID) it belongs to and the object (by ID) it is
+    // applied to.
     public class StructLoad : StructObj
     {
         internal int LoadCaseIndex;
@@ -27,9 +25,7 @@ namespace ZenviNia.Structure.StructLoads
             return Model == null ? null : Model.AnalysisData.LoadPatterns[LoadCaseIndex];
         }
         internal string LoadCaseName { get { StructLoadCase lc = getLoadCase(); return lc == null ? "" : lc.Name; } }
-        /// <summary>
-        /// The frame this load acts on, or null when it is not in the model.
-        /// </summary>
+        // The frame this load acts on, or null when it is not in the model.
         internal SAPFrame Frame { get { return Model == null ? null : Model.AnalysisData.ctb[mAppliedTo]; } }
         internal SAPArea Area { get { return Model == null ? null : Model.AnalysisData.ctz[mAppliedTo]; } }
         internal string NodeName
@@ -41,10 +37,8 @@ namespace ZenviNia.Structure.StructLoads
                 return n == null ? "" : n.Name;
             }
         }
-        /// <summary>
-        /// The program's frame load codes: type 1 force or 2 moment, and the direction 1-3 local,
-        /// 4-6 global, 7-9 projected or 10/11 gravity (downwards).
-        /// </summary>
+        // The program's frame load codes: type 1 force or 2 moment, and the direction 1-3 local,
+        // 4-6 global, 7-9 projected or 10/11 gravity (downwards).
         internal static void FrameDirection(AxisReference axis, bool projected, DIRECTION dir, out int myType, out int code, out string csys)
         {
             int i = (int)dir % 3;
@@ -58,9 +52,7 @@ namespace ZenviNia.Structure.StructLoads
                 code = (projected || axis == AxisReference.PROJECTED ? 7 : 4) + i;
         }
         internal virtual bool ApplyToModel(cSapModel model, double scale, double unitFactor) { return false; }
-        /// <summary>
-        /// Loads without an IFC form give null.
-        /// </summary>
+        // Loads without an IFC form give null.
         internal virtual IfcStructuralActivity CreateIfcLoad(IfcStructuralAnalysisModel sam, IfcStructuralLoadGroup group) { return null; }
         public override string ToString()
         {

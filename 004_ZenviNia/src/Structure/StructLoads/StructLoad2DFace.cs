@@ -2,9 +2,7 @@ using ZenviNia.Structure.SAP;
 
 namespace ZenviNia.Structure.StructLoads
 {
-    /// <summary>
-    /// A pressure on a face of an area element, optionally scaled by a joint pattern.
-    /// </summary>
+    // A pressure on a face of an area element, optionally scaled by a joint pattern.
     public class StructLoad2DFace : StructLoad
     {
         internal AreaFace mFace;

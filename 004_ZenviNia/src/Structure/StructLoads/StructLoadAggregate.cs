@@ -3,16 +3,12 @@ using ZenviNia.Structure.SAP;
 
 namespace ZenviNia.Structure.StructLoads
 {
-    /// <summary>
-    /// A case or a combination of cases whose results can be asked for.
-    /// </summary>
+    // A case or a combination of cases whose results can be asked for.
     public class StructLoadAggregate : StructAnalysisCase
     {
         public StructLoadAggregate() { }
         public StructLoadAggregate(int id, string name) : base(id, name) { }
-        /// <summary>
-        /// The analysis cases this stands for: an analysis case is its own case.
-        /// </summary>
+        // The analysis cases this stands for: an analysis case is its own case.
         internal virtual List<SAPLoadCase> Cases()
         {
             List<SAPLoadCase> ret = new List<SAPLoadCase>();

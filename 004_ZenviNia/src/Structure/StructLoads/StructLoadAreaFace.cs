@@ -3,9 +3,7 @@ using ZenviNia.Structure.SAP;
 
 namespace ZenviNia.Structure.StructLoads
 {
-    /// <summary>
-    /// A surface pressure on the top or bottom face of an area object.
-    /// </summary>
+    // A surface pressure on the top or bottom face of an area object.
     public class StructLoadAreaFace : StructLoad2DFace
     {
         public StructLoadAreaFace(int areaId, int loadCase, double value, AreaFace face, string jointPattern) : base(areaId, loadCase, value, face, jointPattern) { }

@@ -3,9 +3,7 @@ using ZenviNia.Structure.SAP;
 
 namespace ZenviNia.Structure.StructLoads
 {
-    /// <summary>
-    /// A temperature load on an area: a uniform change or a gradient through the thickness.
-    /// </summary>
+    // A temperature load on an area: a uniform change or a gradient through the thickness.
     public class StructLoadAreaThermal : StructLoad
     {
         internal double mLoad;

@@ -2,10 +2,8 @@ using SAP2000v1;
 
 namespace ZenviNia.Structure.StructLoads
 {
-    /// <summary>
-    /// A load varying linearly between two points of a frame. A negative position is a ratio of
-    /// the length (-0.5 is mid-span); others are distances.
-    /// </summary>
+    // A load varying linearly between two points of a frame. A negative position is a ratio of
+    // the length (-0.5 is mid-span); others are distances.
     public class StructLoadBeamPatch : StructLoad
     {
         internal AxisReference mAxisRef;

@@ -2,10 +2,8 @@ using SAP2000v1;
 
 namespace ZenviNia.Structure.StructLoads
 {
-    /// <summary>
-    /// A concentrated load on a frame. A negative position is a ratio of the length; others are
-    /// distances.
-    /// </summary>
+    // A concentrated load on a frame. A negative position is a ratio of the length; others are
+    // distances.
     public class StructLoadBeamPoint : StructLoad
     {
         internal AxisReference mAxisRef;

@@ -1,8 +1,6 @@
 namespace ZenviNia.Structure.StructLoads
 {
-    /// <summary>
-    /// Base of the prestress loads carried by frames and tendons.
-    /// </summary>
+    // Base of the prestress loads carried by frames and tendons.
     public class StructLoadBeamPrestress : StructLoad
     {
         public StructLoadBeamPrestress() { }

@@ -2,9 +2,7 @@ using SAP2000v1;
 
 namespace ZenviNia.Structure.StructLoads
 {
-    /// <summary>
-    /// An imposed strain on a frame in one of its six degrees of freedom.
-    /// </summary>
+    // An imposed strain on a frame in one of its six degrees of freedom.
     public class StructLoadBeamStrain : StructLoad
     {
         internal double mLoad;

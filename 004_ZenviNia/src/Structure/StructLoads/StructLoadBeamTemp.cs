@@ -2,9 +2,7 @@ using SAP2000v1;
 
 namespace ZenviNia.Structure.StructLoads
 {
-    /// <summary>
-    /// A temperature load on a frame: a uniform change, or a gradient across the section.
-    /// </summary>
+    // A temperature load on a frame: a uniform change, or a gradient across the section.
     public class StructLoadBeamTemp : StructLoad
     {
         public enum TYPE { UNIFORM, AXIAL, LENGTH, bar, BENDINGMINOR, BENDINGMAJOR }

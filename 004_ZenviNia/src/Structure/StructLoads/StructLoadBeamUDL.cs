@@ -2,9 +2,7 @@ using SAP2000v1;
 
 namespace ZenviNia.Structure.StructLoads
 {
-    /// <summary>
-    /// A uniform load over the whole length of a frame.
-    /// </summary>
+    // A uniform load over the whole length of a frame.
     public class StructLoadBeamUDL : StructLoad
     {
         internal AxisReference mAxisRef;

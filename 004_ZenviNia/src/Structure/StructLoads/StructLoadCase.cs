@@ -2,9 +2,7 @@ using ZenviNia.Ifc;
 
 namespace ZenviNia.Structure.StructLoads
 {
-    /// <summary>
-    /// Base of the load patterns: the loads of one kind applied together.
-    /// </summary>
+    // Base of the load patterns: the loads of one kind applied together.
     public class StructLoadCase : StructObj
     {
         public enum TYPE { DEAD, SUPERDEAD, LIVE, REDUCELIVE, QUAKE, WIND, SNOW, OTHER, MOVE, TEMPERATURE, ROOFLIVE, NOTIONAL, PATTERNLIVE, WAVE }

@@ -5,14 +5,10 @@ using ZenviNia.Structure.SAP;
 
 namespace ZenviNia.Structure.StructLoads
 {
-    /// <summary>
-    /// A load combination: analysis cases and other combinations (held by ID), each with a factor.
-    /// </summary>
+    // A load combination: analysis cases and other combinations (held by ID), each with a factor.
     public class StructLoadCaseCombination : StructLoadAggregate
     {
-        /// <summary>
-        /// Combination types, numbered as the program numbers them.
-        /// </summary>
+        // Combination types, numbered as the program numbers them.
         public enum Type { NONE = -1, Linear = 0, Envelope = 1, AbsoluteAdditive = 2, SRSS = 3, RangeAdditive = 4 }
 
         internal Type mType = Type.Linear;
@@ -54,10 +50,8 @@ namespace ZenviNia.Structure.StructLoads
             }
             return ret;
         }
-        /// <summary>
-        /// Defines the combination and adds its cases and combinations with their factors. A
-        /// combination referred to must already be in the model.
-        /// </summary>
+        // Defines the combination and adds its cases and combinations with their factors. A
+        // combination referred to must already be in the model.
         internal bool AddToModel(cSapModel model)
         {
             if (model.RespCombo.Add(mName, mType == Type.NONE ? 0 : (int)mType) != 0)
@@ -82,10 +76,8 @@ namespace ZenviNia.Structure.StructLoads
             Status = STATUS.ACTIVE;
             return ok;
         }
-        /// <summary>
-        /// The IFC load combination groups the load groups of its patterns. ids collects the step
-        /// ids of what is made.
-        /// </summary>
+        // The IFC load combination groups the load groups of its patterns. ids collects the step
+        // ids of what is made.
         internal IfcStructuralLoadGroup CreateIfcLoadCombination(IfcStructuralAnalysisModel sam, List<int> ids)
         {
             IfcStructuralLoadGroup group = new IfcStructuralLoadGroup(sam, mName, IfcLoadGroupTypeEnum.LOAD_COMBINATION);

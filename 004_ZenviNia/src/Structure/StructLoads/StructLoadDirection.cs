@@ -1,8 +1,6 @@
 namespace ZenviNia.Structure.StructLoads
 {
-    /// <summary>
-    /// A load direction together with the axes it is measured in.
-    /// </summary>
+    // A load direction together with the axes it is measured in.
     public class StructLoadDirection
     {
         internal AxisReference mAxis;

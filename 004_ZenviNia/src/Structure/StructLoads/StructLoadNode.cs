@@ -3,9 +3,7 @@ using SAP2000v1;
 
 namespace ZenviNia.Structure.StructLoads
 {
-    /// <summary>
-    /// A force and a moment on a node, in global axes unless mGlobal is cleared.
-    /// </summary>
+    // A force and a moment on a node, in global axes unless mGlobal is cleared.
     public class StructLoadNode : StructLoad
     {
         internal Vector3d mForce, mMoment;

@@ -3,9 +3,7 @@ using SAP2000v1;
 
 namespace ZenviNia.Structure.StructLoads
 {
-    /// <summary>
-    /// An imposed displacement and rotation of a node, in global axes.
-    /// </summary>
+    // An imposed displacement and rotation of a node, in global axes.
     public class StructLoadNodeDisp : StructLoad
     {
         internal Vector3d mDisplacement, mRotation;

@@ -8,7 +8,6 @@ using Rhino.Display;
 using System.Windows.Forms;
 using Grasshopper.Kernel.Data;
 using System.Security.Cryptography;
-using daltaRex;
 using daltaRexPenultimate;
 using daltaRexAntepenultimate;
 using welraDor.Classes.Model;

@@ -15,7 +15,6 @@ using Grasshopper.Kernel.Data;
 using Rhino.PlugIns;
 using Grasshopper.Kernel.Parameters;
 using System.Windows.Forms;
-using ZenviNia.Basic;
 using GH_IO.Serialization;
 using GH_IO.Types;
 
@@ -648,7 +647,7 @@ namespace ZenviNia.GH
 		public GH_AreaUnit() : base(Units.Area.SquareMeter) { }
 		public GH_AreaUnit(Units.Area a) : base(a) { }
 	}
-	public class ParameterInsertPoint : ggEnumParam<Structure.Props.InsertPoint>
+	public class ParameterInsertPoint : ggEnumParam<ZenviNia.Structure.Props.InsertPoint>
 	{
 		public ParameterInsertPoint() { }
 

@@ -1,6 +1,6 @@
 using Rhino.Geometry;
 
-namespace ZenviNia.Structure.Elements
+namespace ZenviNia.Structure
 {
     public interface IStructArea
     {

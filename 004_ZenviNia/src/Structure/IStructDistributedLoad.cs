@@ -1,4 +1,4 @@
-namespace ZenviNia.Structure.Elements
+namespace ZenviNia.Structure
 {
     public interface IStructDistributedLoad
     {

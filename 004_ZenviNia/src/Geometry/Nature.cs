@@ -1,0 +1,4 @@
+namespace ZenviNia.Geometry
+{
+	public enum Nature { General, NorthSouthFocus, EastWestFocus }
+}

@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+namespace ZenviNia.Geometry
+{
+	public class VertexLoop : List<LoopVertex> { }
+}

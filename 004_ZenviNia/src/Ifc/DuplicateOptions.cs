@@ -1,0 +1,13 @@
+using System;
+using System.Collections.Generic;
+
+namespace ZenviNia.Ifc
+{
+	public class DuplicateOptions
+	{
+		public bool CommonGeometry = true;
+		internal DatabaseIfc originalDataModel;
+		internal Dictionary<int, BaseClassIfc> mDuplicated = new Dictionary<int, BaseClassIfc>();
+		public DuplicateOptions(DatabaseIfc original) { originalDataModel = original; }
+	}
+}

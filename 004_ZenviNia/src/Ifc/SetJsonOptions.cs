@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace ZenviNia.Ifc
+{
+	public class SetJsonOptions
+	{
+		internal HashSet<int> mEncountered = new HashSet<int>();
+	}
+}

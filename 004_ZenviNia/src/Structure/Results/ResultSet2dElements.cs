@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+
+namespace ZenviNia.Structure.Results
+{
+    /// <summary>
+    /// One result per node of each area element, with the largest and smallest value.
+    /// </summary>
+    public class ResultSet2dElements : ResultSet
+    {
+        public List<List<int>> mNodes = new List<List<int>>();
+        public List<List<double>> mResults = new List<List<double>>();
+        public double mMax = 0, mMin = 0;
+
+        public ResultSet2dElements() { }
+        public ResultSet2dElements(List<int> ids, string resultcase, string result, string unit) : base(ids, resultcase, result, unit) { }
+    }
+}

@@ -1,0 +1,56 @@
+using System.Collections.Generic;
+using Rhino.Geometry;
+using SAP2000v1;
+using ZenviNia.Structure.SAP;
+
+namespace ZenviNia.Structure.Results
+{
+    /// <summary>
+    /// Query of the principal stresses at the nodes of area elements, on their top face, with
+    /// the principal directions in each element's plane.
+    /// </summary>
+    public class ResultsExtract2dPrincipalStress : ResultsExtract
+    {
+        internal Results2DOption Options = new Results2DOption();
+
+        public ResultsExtract2dPrincipalStress(List<int> elements, int resultcase, Results2DOption opt, bool combo, StructureAnalysisModel mb) : base(elements, resultcase, combo, mb)
+        {
+            Options = opt ?? new Results2DOption();
+        }
+        internal ResultSet2dElementsPrincipalStress ebc(cSapModel model)
+        {
+            string combo = "";
+            GetResultCombo(model, ref combo);
+            ResultSet2dElementsPrincipalStress r = new ResultSet2dElementsPrincipalStress(mElements, combo, "Principal Stress", "N/m2");
+            foreach (int id in mElements)
+            {
+                SAPArea a = mSAP == null ? null : mSAP.AnalysisData.Shells[id];
+                if (a == null)
+                    continue;
+                int n = 0;
+                string[] obj = new string[0], elm = new string[0], pe = new string[0], lc = new string[0], st = new string[0];
+                double[] sn = new double[0], s11 = new double[0], s22 = new double[0], s12 = new double[0], smax = new double[0], smin = new double[0], ang = new double[0], svm = new double[0];
+                double[] b11 = new double[0], b22 = new double[0], b12 = new double[0], bmax = new double[0], bmin = new double[0], bang = new double[0], bvm = new double[0];
+                double[] s13 = new double[0], s23 = new double[0], smaxv = new double[0], angv = new double[0];
+                if (model.Results.AreaStressShell(a.cye, eItemTypeElm.ObjectElm, ref n, ref obj, ref elm, ref pe, ref lc, ref st, ref sn, ref s11, ref s22, ref s12, ref smax, ref smin, ref ang, ref svm,
+                    ref b11, ref b22, ref b12, ref bmax, ref bmin, ref bang, ref bvm, ref s13, ref s23, ref smaxv, ref angv) != 0)
+                    continue;
+                Plane pl = a.OrientationPlane();
+                for (int i = 0; i < n; i++)
+                {
+                    StructNode node = mSAP.AnalysisData.ctf.getByName(pe[i]);
+                    r.mLocations.Add(node == null ? pl.Origin : node.slf);
+                    r.mStressMax.Add(Options.mSI ? System.Math.Abs(smax[i]) : smax[i]);
+                    r.mStressMin.Add(Options.mSI ? System.Math.Abs(smin[i]) : smin[i]);
+                    Vector3d d = pl.XAxis;
+                    d.Rotate(ang[i] * System.Math.PI / 180.0, pl.ZAxis);
+                    r.mDirMax.Add(d);
+                    Vector3d e = d;
+                    e.Rotate(System.Math.PI / 2, pl.ZAxis);
+                    r.mDirMin.Add(e);
+                }
+            }
+            return r;
+        }
+    }
+}

@@ -1,0 +1,134 @@
+using System.Collections.Generic;
+using Rhino;
+using Rhino.Geometry;
+using SAP2000v1;
+using ZenviNia.Ifc;
+using ZenviNia.Structure.Elements;
+
+namespace ZenviNia.Structure.SAP
+{
+    /// <summary>
+    /// Base of the elements sent to the analysis program: frames, links, tendons, cables, areas
+    /// and solids. Adds whether the element already exists there, its end offsets and design
+    /// procedure, and the bake each kind performs.
+    /// </summary>
+    public class SAPElem : StructElem
+    {
+        public enum DESIGNPROCEDURE { NONE = 0, Default = 1, DEFAULT = 1, FromMaterial = 1 }
+        /// <summary>
+        /// Program design procedure code of each DESIGNPROCEDURE value.
+        /// </summary>
+        internal static int[] ete = { 0, 1 };
+        internal static string atrUniqueName = "UniqueName";
+        internal bool etf = false;
+        internal Vector3d[] dih = null;
+        internal List<int> mFaceIds = new List<int>();
+
+        public SAPElem() { }
+        internal SAPElem(int id, int prop, int[] nodes) : base(id, prop, nodes) { }
+        internal SAPElem(IStructElement st)
+        {
+            CopyFrom(st as StructElem);
+        }
+        internal SAPElem(IStructBeam st) : base(st.ID, st.PropID, new int[] { st.NodeA, st.NodeB })
+        {
+            Name = st.Name;
+            Guid = st.Guid;
+            CopyFrom(st as StructElem);
+        }
+        internal SAPElem(IStructFiniteElement st) : this(st as IStructElement)
+        {
+            cyc = st.ID;
+        }
+        private void CopyFrom(StructElem e)
+        {
+            if (e == null)
+                return;
+            cyc = e.cyc; cye = e.cye; cyo = e.cyo; Status = e.Status; cyi = e.cyi; sll = e.sll; Guid = e.Guid;
+            det = e.det; die = (int[])e.die.Clone(); deu = e.deu; dic = e.dic; did = e.did;
+            slr = e.slr; slm = e.slm; mAxisCurve = e.mAxisCurve; mEndRelease = e.mEndRelease; mOffsetA = e.mOffsetA; mOffsetB = e.mOffsetB;
+            SAPElem s = e as SAPElem;
+            if (s != null)
+            {
+                etf = s.etf;
+                dih = s.dih;
+            }
+        }
+        /// <summary>
+        /// True when the element is already in the analysis program, so a bake updates it.
+        /// </summary>
+        internal bool SapExists { get { return etf; } set { etf = value; } }
+        internal int[] mPIndex { get { return die; } set { die = value; } }
+        internal int[] mNodes { get { return die; } }
+        internal int num_dims { get { return deu; } set { deu = value; } }
+        internal int mSectionIndex { get { return dic; } set { dic = value; } }
+        internal double mBetaAngle { get { return slr; } set { slr = value; } }
+        internal Vector3d[] mEccentricityVectors { get { return dih; } set { dih = value; } }
+        /// <summary>
+        /// The straight line from the first to the second node.
+        /// </summary>
+        internal Line axisLine()
+        {
+            StructNode a = sll == null ? null : sll.AnalysisData.ctf[NodeA], b = sll == null ? null : sll.AnalysisData.ctf[NodeB];
+            return a == null || b == null ? new Line(Point3d.Unset, Point3d.Unset) : new Line(a.slf, b.slf);
+        }
+        /// <summary>
+        /// Orients the local axes by a vector, then turns them by angle degrees about the element.
+        /// </summary>
+        internal void setOrientation(Vector3d normal, double angle)
+        {
+            slm = normal;
+            slr = angle;
+        }
+        /// <summary>
+        /// A name for the element: its own, else one made from its kind and id.
+        /// </summary>
+        internal string genName()
+        {
+            return string.IsNullOrEmpty(cye) ? GetType().Name.ToUpper() + cyc.ToString() : cye;
+        }
+        /// <summary>
+        /// The face of an area element as a mesh: a fan of triangles over its nodes.
+        /// </summary>
+        public Mesh Face
+        {
+            get
+            {
+                if (sll == null || die.Length < 3)
+                    return null;
+                Mesh m = new Mesh();
+                foreach (int id in die)
+                {
+                    StructNode n = sll.AnalysisData.ctf[id];
+                    if (n == null)
+                        return null;
+                    m.Vertices.Add(n.slf);
+                }
+                for (int i = 1; i < die.Length - 1; i++)
+                    m.Faces.AddFace(0, i, i + 1);
+                return m;
+            }
+        }
+        internal virtual IfcCardinalPointReference CardinalPointReference { get { return IfcCardinalPointReference.DEFAULT; } }
+        internal virtual IfcStructuralCurveMemberTypeEnum __nb50c70715eb4c08cb9cacfe3(ref string predType)
+        {
+            predType = "";
+            return IfcStructuralCurveMemberTypeEnum.RIGID_JOINED_MEMBER;
+        }
+        /// <summary>
+        /// Draws the element's solid and gives its id.
+        /// </summary>
+        internal virtual int GetObjectId(RhinoDoc doc)
+        {
+            return __n63af4b98098c7671d356ce63(doc);
+        }
+        internal virtual bool BakeToModel(cSapModel sapModel, StructureAnalysisModel.BakeOptions options, StructureAnalysisModel.BakeFactory factory)
+        {
+            return false;
+        }
+        internal virtual bool Bake(cSapModel model, StructureAnalysisModel.BakeOptions opt, StructureAnalysisModel.BakeFactory factory)
+        {
+            return BakeToModel(model, opt, factory);
+        }
+    }
+}

@@ -1,0 +1,93 @@
+using System.Collections.Generic;
+using System.Linq;
+using SAP2000v1;
+
+namespace ZenviNia.Structure.SAP
+{
+    /// <summary>
+    /// Isotropic material sent to the analysis program, with its damping ratio, description and
+    /// the type-specific data that make it steel, concrete or rebar there.
+    /// </summary>
+    public class SapMaterial : StructMaterial
+    {
+        public enum SapMaterialStdSteel { A992Fy50 = 1, EN10025GradeS355 }
+        public enum SapMaterialStdConcrete { Fc5000CustomARI523 = 1, _3000Psi }
+        public enum SapMaterialStdRebar { GradeBars40 = 1, A615GR60_Bar }
+        public enum SapMaterialStdTendon { Gr250270LRelaxation = 1, FREYSSINET }
+        public enum SapMaterialStdAluminium { PureAluminium = 1, _6061 }
+        public enum SapMaterialStdColdFormed { ColdFormedA500GR = 1, STEEL }
+        internal static string SAP_NDELIMITER = "|";
+        internal static double cdDefaultE = 2.05e11;
+        internal string cpz = "";
+        internal double mDampingRatio = 0;
+        internal SapMaterialParams mParams = null;
+
+        public SapMaterial() { }
+        public SapMaterial(int id, string Name, double E, double ν, double G, double ρ, double α, double DampingRatio) : base(id, Name)
+        {
+            cqa = E; cqb = ν; mG = G; cqd = ρ; cqe = α;
+            mDampingRatio = DampingRatio;
+        }
+        public SapMaterial(int id, string Name, double E, double ν, double G, double ρ, double α, double DampingRatio, SapMaterialParams parameters)
+            : this(id, Name, E, ν, G, ρ, α, DampingRatio)
+        {
+            mParams = parameters;
+        }
+        public string Description { get { return cpz; } set { cpz = value ?? ""; } }
+        /// <summary>
+        /// Type in the analysis program: that of the type-specific data, else from the material type.
+        /// </summary>
+        internal SAPMaterialType mSAPMaterialType
+        {
+            get
+            {
+                if (mParams != null && mParams.mSAPMaterialType != SAPMaterialType.NoDesign)
+                    return mParams.mSAPMaterialType;
+                return cqk == MaterialTypes.STEEL ? SAPMaterialType.Steel : cqk == MaterialTypes.CONCRETE ? SAPMaterialType.Concrete : SAPMaterialType.NoDesign;
+            }
+        }
+        /// <summary>
+        /// Reads the form ToString writes: the material record fields, then the damping ratio and
+        /// the description.
+        /// </summary>
+        public static SapMaterial Parse(string str)
+        {
+            List<string> f = str.Split(SAP_NDELIMITER.ToCharArray()).ToList();
+            StructMaterial m = parseFields(f);
+            if (m == null)
+                return null;
+            SapMaterial s = new SapMaterial(m.cyc, m.Name, m.cqa, m.cqb, m.mG, m.cqd, m.cqe, 0) { cqk = m.cqk, mFy = m.mFy };
+            if (f.Count > 10)
+                double.TryParse(f[10], System.Globalization.NumberStyles.Float, ggBasic.ni, out s.mDampingRatio);
+            if (f.Count > 11)
+                s.cpz = f[11];
+            return s;
+        }
+        public override string ToString()
+        {
+            return string.Join(SAP_NDELIMITER, "MAT", cyc.ToString(), cye, cqk.ToString(), cqa.ToString(ggBasic.ni), cqb.ToString(ggBasic.ni), cqd.ToString(ggBasic.ni),
+                mG.ToString(ggBasic.ni), cqe.ToString(ggBasic.ni), mFy.ToString(ggBasic.ni), mDampingRatio.ToString(ggBasic.ni), cpz);
+        }
+        /// <summary>
+        /// Defines the material: type, isotropic properties (the modulus multiplied by
+        /// LengthFactor and divided twice by ForceFactor), mass per volume or weight, damping and
+        /// type-specific data.
+        /// </summary>
+        internal virtual bool BakeToModel(cSapModel model, double ForceFactor, double LengthFactor, StructureAnalysisModel.BakeFactory bf)
+        {
+            cPropMaterial pm = model.PropMaterial;
+            double stress = LengthFactor / ForceFactor / ForceFactor;
+            int ret = pm.SetMaterial(cye, (eMatType)(int)mSAPMaterialType, cyi.IsEmpty ? -1 : ggBasic.ToRGB(cyi), cpz, Guid == System.Guid.Empty ? "" : Guid.ToString());
+            pm.SetMPIsotropic(cye, cqa * stress, cqb, cqe, 0);
+            if (mParams != null && mParams.mSetByWeight)
+                pm.SetWeightAndMass(cye, 1, mParams.mWeight * stress / ForceFactor, 0);
+            else
+                pm.SetWeightAndMass(cye, 2, cqd, 0);
+            if (mDampingRatio != 0)
+                pm.SetDamping(cye, mDampingRatio, 0, 0, 0);
+            if (mParams != null)
+                mParams.Apply(model, cye, stress);
+            return ret == 0;
+        }
+    }
+}

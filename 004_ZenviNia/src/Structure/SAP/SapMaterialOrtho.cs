@@ -1,0 +1,33 @@
+using System.Drawing;
+using SAP2000v1;
+
+namespace ZenviNia.Structure.SAP
+{
+    /// <summary>
+    /// Orthotropic material: moduli, Poisson's ratios, thermal coefficients and shear moduli per
+    /// axis.
+    /// </summary>
+    public class SapMaterialOrtho : SapMaterial
+    {
+        internal double[] mE, mU, mA, mGs;
+
+        public SapMaterialOrtho(int id, string name, double e1, double e2, double e3, double u12, double u13, double u23, double ρ, double a1, double a2, double a3, double g12, double g13, double g23)
+            : base(id, name, e1, u12, g12, ρ, a1, 0)
+        {
+            mE = new double[] { e1, e2, e3 };
+            mU = new double[] { u12, u13, u23 };
+            mA = new double[] { a1, a2, a3 };
+            mGs = new double[] { g12, g13, g23 };
+        }
+        public Color Color { get { return cyi; } set { cyi = value; } }
+        internal override bool BakeToModel(cSapModel model, double ForceFactor, double LengthFactor, StructureAnalysisModel.BakeFactory bf)
+        {
+            double stress = LengthFactor / ForceFactor / ForceFactor;
+            int ret = model.PropMaterial.SetMaterial(cye, eMatType.NoDesign, cyi.IsEmpty ? -1 : ggBasic.ToRGB(cyi), cpz, "");
+            double[] e = { mE[0] * stress, mE[1] * stress, mE[2] * stress }, u = (double[])mU.Clone(), a = (double[])mA.Clone(), g = { mGs[0] * stress, mGs[1] * stress, mGs[2] * stress };
+            model.PropMaterial.SetMPOrthotropic(cye, ref e, ref u, ref a, ref g, 0);
+            model.PropMaterial.SetWeightAndMass(cye, 2, cqd, 0);
+            return ret == 0;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace ZenviNia.Structure
+{
+    /// <summary>
+    /// Attributes given to areas when they are created.
+    /// </summary>
+    public class StructAreaAtts
+    {
+        public StructAreaAtts() { }
+    }
+}
