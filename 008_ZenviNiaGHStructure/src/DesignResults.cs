@@ -7,6 +7,7 @@ using Grasshopper.Kernel.Types;
 using ZenviNia.Structure;
 using Grasshopper.Kernel.Data;
 
+using Results = ZenviNia.Structure.Results;
 namespace ZenviNia.GH.Structure
 {
     /// <summary>

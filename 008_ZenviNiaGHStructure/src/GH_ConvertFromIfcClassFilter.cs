@@ -1,5 +1,5 @@
 using Grasshopper.Kernel.Types;
-using ZenviNia.Ifc.IfcStructuralAnalysisModel;
+using static ZenviNia.Ifc.IfcStructuralAnalysisModel;
 
 namespace ZenviNia.GH.Structure
 {

@@ -1,7 +1,7 @@
 using Rhino.Geometry;
 using Grasshopper.Kernel.Geometry;
 using Grasshopper.Kernel.Types;
-using ZenviNia.Ifc.IfcStructuralAnalysisModel;
+using static ZenviNia.Ifc.IfcStructuralAnalysisModel;
 
 namespace ZenviNia.GH.Structure
 {

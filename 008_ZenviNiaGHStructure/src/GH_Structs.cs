@@ -4,7 +4,6 @@ using Grasshopper.Kernel.Types;
 using Grasshopper.Kernel;
 using Rhino.DocObjects;
 
-using ggUtil = ZenviNia.Utilities;
 using GS = ZenviNia.Structure;
 
 namespace ZenviNia.GH.Structure

@@ -51,7 +51,7 @@ namespace ZenviNia.GH.Structure
       // output stays empty and nothing is registered.
       if (DA.GetData(0, ref caseID) && DA.GetData(1, ref modalGH))
       {
-        SAP.SAPLoadCase modalOrigin = modalGH.Value;
+        SAP.SAPLoadCase modalOrigin = (SAP.SAPLoadCase)modalGH.Value;
         if (modalOrigin is SAP.SAPLoadCaseModalEigen)
         {
           modal = modalOrigin as SAP.SAPLoadCaseModalEigen;

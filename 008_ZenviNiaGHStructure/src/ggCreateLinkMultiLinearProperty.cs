@@ -12,8 +12,6 @@ using Grasshopper.Kernel.Types;
 using Grasshopper.Kernel.Parameters;
 using Rhino.Geometry;
 
-using static ZenviNia.Structure.Props.StructPropCurve;
-using static ZenviNia.GGHybrid.GGSystemGH;
 
 namespace ZenviNia.GH.Structure
 {

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 
 using ZenviNia.GGRhino;
-using static ZenviNia.Structure.GG;
 using ZenviNia.Structure;
 using ZenviNia.Structure.Design;
 using ZenviNia.Structure.Props;

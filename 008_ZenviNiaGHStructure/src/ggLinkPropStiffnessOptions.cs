@@ -11,8 +11,6 @@ using Grasshopper.Kernel.Parameters;
 using Grasshopper.Kernel.Types;
 using Rhino.Geometry;
 
-using static ZenviNia.Structure.Props.StructPropCurve;
-using static ZenviNia.GGHybrid.GGSystemGH;
 using System.Drawing;
 
 namespace ZenviNia.GH.Structure

@@ -6,6 +6,7 @@ using Grasshopper.Kernel.Types;
 using Rhino.Geometry;
 
 using ZenviNia.Structure;
+using ZenviNia.Structure.StructLoads;
 
 namespace ZenviNia.GH.Structure
 {

@@ -12,7 +12,6 @@ using Rhino;
 using ZenviNia.Structure;
 using ZenviNia.Structure.SAP;
 using ZenviNia.Structure.StructLoads;
-using static ZenviNia.Structure.Checking;
 
 namespace ZenviNia.GH.Structure
 {

@@ -8,6 +8,7 @@ using static ZenviNia.Structure.Results.SAPResultsSetFrameUtilisationSummary.Row
 using static ZenviNia.Structure.Results.SAPResultsSetSectionUtilisationSummary.Row;
 using static ZenviNia.Structure.Results.SAPResultsSetSteelUtilisationSummary;
 
+using Results = ZenviNia.Structure.Results;
 namespace ZenviNia.GH.Structure
 {
     /// <summary>

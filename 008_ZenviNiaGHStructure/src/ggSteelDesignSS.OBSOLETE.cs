@@ -10,6 +10,7 @@ using System.Collections.Generic;
 
 using SAP = ZenviNia.Structure.SAP;
 using StructLoads = ZenviNia.Structure.StructLoads;
+using Results = ZenviNia.Structure.Results;
 namespace ZenviNia.GH.Structure
 {
     /// <summary>

@@ -40,8 +40,15 @@ namespace Grasshopper.Kernel
     public bool Optional { get; set; }
     public GH_DataMapping DataMapping { get; set; }
     public Type Type => typeof(T);
-    public string TypeName => typeof(T) == typeof(IGH_Goo) ? "Generic Data" : typeof(T) == typeof(IGH_GeometricGoo) ? "Geometry"
-      : typeof(T).GetConstructor(Type.EmptyTypes) != null ? ((T)Activator.CreateInstance(typeof(T))).TypeName : typeof(T).Name;
+    public string TypeName
+    {
+      get
+      {
+        if (typeof(T) == typeof(IGH_Goo)) return "Generic Data";
+        try { return ((T)Activator.CreateInstance(typeof(T))).TypeName; }
+        catch (Exception) { return typeof(T) == typeof(IGH_GeometricGoo) ? "Geometry" : typeof(T).Name; }
+      }
+    }
     public virtual GH_ParamKind Kind => m_owner == null ? GH_ParamKind.floating : m_owner.Params.Input.Contains(this) ? GH_ParamKind.input : GH_ParamKind.output;
     public virtual GH_ParamData DataType => m_sources.Count > 0 ? GH_ParamData.remote : GH_ParamData.local;
     public virtual bool IconCapableUI => true;

@@ -215,4 +215,35 @@ namespace SAP2000v1
         int ModalPeriod(ref int NumberResults, ref string[] LoadCase, ref string[] StepType, ref double[] StepNum, ref double[] Period, ref double[] Frequency, ref double[] CircFreq, ref double[] EigenValue);
         int ModeShape(string Name, eItemTypeElm ItemTypeElm, ref int NumberResults, ref string[] Obj, ref string[] Elm, ref string[] LoadCase, ref string[] StepType, ref double[] StepNum, ref double[] U1, ref double[] U2, ref double[] U3, ref double[] R1, ref double[] R2, ref double[] R3);
     }
+    public partial interface cAnalysisResults
+    {
+        int BaseReact(ref int NumberResults, ref string[] LoadCase, ref string[] StepType, ref double[] StepNum, ref double[] Fx, ref double[] Fy, ref double[] Fz, ref double[] Mx, ref double[] ParamMy, ref double[] Mz, ref double gx, ref double gy, ref double gz);
+        int JointAcc(string Name, eItemTypeElm ItemTypeElm, ref int NumberResults, ref string[] Obj, ref string[] Elm, ref string[] LoadCase, ref string[] StepType, ref double[] StepNum, ref double[] U1, ref double[] U2, ref double[] U3, ref double[] R1, ref double[] R2, ref double[] R3);
+        int JointDispl(string Name, eItemTypeElm ItemTypeElm, ref int NumberResults, ref string[] Obj, ref string[] Elm, ref string[] LoadCase, ref string[] StepType, ref double[] StepNum, ref double[] U1, ref double[] U2, ref double[] U3, ref double[] R1, ref double[] R2, ref double[] R3);
+        int JointReact(string Name, eItemTypeElm ItemTypeElm, ref int NumberResults, ref string[] Obj, ref string[] Elm, ref string[] LoadCase, ref string[] StepType, ref double[] StepNum, ref double[] F1, ref double[] F2, ref double[] F3, ref double[] M1, ref double[] M2, ref double[] M3);
+        int JointVel(string Name, eItemTypeElm ItemTypeElm, ref int NumberResults, ref string[] Obj, ref string[] Elm, ref string[] LoadCase, ref string[] StepType, ref double[] StepNum, ref double[] U1, ref double[] U2, ref double[] U3, ref double[] R1, ref double[] R2, ref double[] R3);
+    }
+    public partial interface cDesignSteel { int GetSummaryResults(string Name, ref int NumberItems, ref string[] FrameName, ref double[] Ratio, ref int[] RatioType, ref double[] Location, ref string[] ComboName, ref string[] ErrorSummary, ref string[] WarningSummary, eItemType ItemType); }
+    public partial interface cDesignColdFormed { int GetSummaryResults(string Name, ref int NumberItems, ref string[] FrameName, ref double[] Ratio, ref int[] RatioType, ref double[] Location, ref string[] ComboName, ref string[] ErrorSummary, ref string[] WarningSummary, eItemType ItemType); }
+    public partial interface cDesignConcrete
+    {
+        int GetSummaryResultsBeam(string Name, ref int NumberItems, ref string[] FrameName, ref double[] Location, ref string[] TopCombo, ref double[] TopArea, ref string[] BotCombo, ref double[] BotArea, ref string[] VmajorCombo, ref double[] VmajorArea, ref string[] TLCombo, ref double[] TLArea, ref string[] TTCombo, ref double[] TTArea, ref string[] ErrorSummary, ref string[] WarningSummary, eItemType ItemType);
+        int GetSummaryResultsColumn(string Name, ref int NumberItems, ref string[] FrameName, ref int[] MyOption, ref double[] Location, ref string[] PMMCombo, ref double[] PMMArea, ref double[] PMMRatio, ref string[] VmajorCombo, ref double[] AVmajor, ref string[] VminorCombo, ref double[] AVminor, ref string[] ErrorSummary, ref string[] WarningSummary, eItemType ItemType);
+    }
+    public partial interface cDatabaseTables
+    {
+        int GetTableForDisplayArray(string TableKey, ref string[] FieldKeyList, string GroupName, ref int TableVersion, ref string[] FieldsKeysIncluded, ref int NumberRecords, ref string[] TableData);
+        int SetLoadCasesSelectedForDisplay(ref string[] LoadCaseList);
+        int SetLoadCombinationsSelectedForDisplay(ref string[] LoadCombinationList);
+    }
+    public partial interface cPropMaterial { int AddMaterial(ref string Name, eMatType MatType, string Region, string Standard, string Grade, string UserName); }
+    public partial interface cAreaObj
+    {
+        int SetLoadUniformToFrame(string Name, string LoadPat, double Value, int Dir, int DistType, bool Replace, string CSys, eItemType ItemType);
+        int SetLoadWindPressure(string Name, string LoadPat, int MyType, double Cp, eItemType ItemType);
+    }
+    public partial interface cFrameObj { int SetLoadTargetForce(string Name, string LoadPat, ref bool[] DOF, ref double[] f, ref double[] RD, eItemType ItemType); }
+    public partial interface cSapModel { cPropCable PropCable { get; } cPropTendon PropTendon { get; } }
+    public interface cPropCable { int SetModifiers(string Name, ref double[] Value); int SetProp(string Name, string MatProp, double Area, int Color, string Notes, string GUID); }
+    public interface cPropTendon { int SetProp(string Name, string MatProp, int ModelingOption, double Area, int Color, string Notes, string GUID); }
 }

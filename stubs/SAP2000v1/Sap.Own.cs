@@ -1,6 +1,7 @@
 // Stand-in for the analysis program's API (SAP2000v1): setters called by the project's own classes written beside the first commit,
 // keeping loads, patterns, cases, combinations, groups and properties in the same store the getters answer from.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 
 namespace SAP2000v1
@@ -482,5 +483,136 @@ namespace SAP2000v1
             U1 = new double[n]; U2 = new double[n]; U3 = new double[n]; R1 = new double[n]; R2 = new double[n]; R3 = new double[n];
             return 0;
         }
+    }
+    internal sealed partial class Sap : cPropCable, cPropTendon
+    {
+        // Joint results: one row per requested point (or point of the group) and per output case, all values zero;
+        // reactions only at points with a restraint.
+        int Joint(string name, eItemTypeElm it, bool react, ref int n, ref string[] obj, ref string[] elm, ref string[] lc, ref string[] st, ref double[] sn, ref double[] a, ref double[] b, ref double[] c, ref double[] d, ref double[] e, ref double[] f)
+        {
+            var pts = it == eItemTypeElm.GroupElm ? T(Pt).Where(r => InGroup(r, name)).ToList() : T(Pt).Where(r => Same(r.Name, name)).ToList();
+            if (!HasResults || (it == eItemTypeElm.GroupElm ? !IsGroup(name) : pts.Count == 0)) return 1;
+            var rows = (from p in pts where !react || p.A<bool>("Restraint").Any(x => x) from k in OutCases() select new[] { p.Name, k }).ToList();
+            int m = n = rows.Count;
+            obj = rows.Select(x => x[0]).ToArray(); elm = obj.ToArray(); lc = rows.Select(x => x[1]).ToArray(); st = rows.Select(x => "").ToArray(); sn = new double[m];
+            a = new double[m]; b = new double[m]; c = new double[m]; d = new double[m]; e = new double[m]; f = new double[m];
+            return 0;
+        }
+        int cAnalysisResults.JointAcc(string Name, eItemTypeElm ItemTypeElm, ref int NumberResults, ref string[] Obj, ref string[] Elm, ref string[] LoadCase, ref string[] StepType, ref double[] StepNum, ref double[] U1, ref double[] U2, ref double[] U3, ref double[] R1, ref double[] R2, ref double[] R3) =>
+            Joint(Name, ItemTypeElm, false, ref NumberResults, ref Obj, ref Elm, ref LoadCase, ref StepType, ref StepNum, ref U1, ref U2, ref U3, ref R1, ref R2, ref R3);
+        int cAnalysisResults.JointDispl(string Name, eItemTypeElm ItemTypeElm, ref int NumberResults, ref string[] Obj, ref string[] Elm, ref string[] LoadCase, ref string[] StepType, ref double[] StepNum, ref double[] U1, ref double[] U2, ref double[] U3, ref double[] R1, ref double[] R2, ref double[] R3) =>
+            Joint(Name, ItemTypeElm, false, ref NumberResults, ref Obj, ref Elm, ref LoadCase, ref StepType, ref StepNum, ref U1, ref U2, ref U3, ref R1, ref R2, ref R3);
+        int cAnalysisResults.JointVel(string Name, eItemTypeElm ItemTypeElm, ref int NumberResults, ref string[] Obj, ref string[] Elm, ref string[] LoadCase, ref string[] StepType, ref double[] StepNum, ref double[] U1, ref double[] U2, ref double[] U3, ref double[] R1, ref double[] R2, ref double[] R3) =>
+            Joint(Name, ItemTypeElm, false, ref NumberResults, ref Obj, ref Elm, ref LoadCase, ref StepType, ref StepNum, ref U1, ref U2, ref U3, ref R1, ref R2, ref R3);
+        int cAnalysisResults.JointReact(string Name, eItemTypeElm ItemTypeElm, ref int NumberResults, ref string[] Obj, ref string[] Elm, ref string[] LoadCase, ref string[] StepType, ref double[] StepNum, ref double[] F1, ref double[] F2, ref double[] F3, ref double[] M1, ref double[] M2, ref double[] M3) =>
+            Joint(Name, ItemTypeElm, true, ref NumberResults, ref Obj, ref Elm, ref LoadCase, ref StepType, ref StepNum, ref F1, ref F2, ref F3, ref M1, ref M2, ref M3);
+        // Base reactions: one row per output case, about the global origin.
+        int cAnalysisResults.BaseReact(ref int NumberResults, ref string[] LoadCase, ref string[] StepType, ref double[] StepNum, ref double[] Fx, ref double[] Fy, ref double[] Fz, ref double[] Mx, ref double[] ParamMy, ref double[] Mz, ref double gx, ref double gy, ref double gz)
+        {
+            if (!HasResults) return 1;
+            LoadCase = OutCases().ToArray(); int n = NumberResults = LoadCase.Length;
+            StepType = LoadCase.Select(x => "").ToArray(); StepNum = new double[n];
+            Fx = new double[n]; Fy = new double[n]; Fz = new double[n]; Mx = new double[n]; ParamMy = new double[n]; Mz = new double[n]; gx = gy = gz = 0;
+            return 0;
+        }
+
+        // Design summaries: one row per requested frame once the design of that kind has run; ratios and areas zero,
+        // the first strength combination selected for the design as the governing one.
+        List<Rec> Designed(string kind, string name, eItemType it, out string combo)
+        {
+            combo = (Get("Design", kind)?.A<string>("ComboStrength") ?? new string[0]).FirstOrDefault() ?? "";
+            return M.B("Designed." + kind) ? Items(Fr, name, it) : null;
+        }
+        int Summary(string kind, string Name, ref int NumberItems, ref string[] FrameName, ref double[] Ratio, ref int[] RatioType, ref double[] Location, ref string[] ComboName, ref string[] ErrorSummary, ref string[] WarningSummary, eItemType ItemType)
+        {
+            var l = Designed(kind, Name, ItemType, out string combo);
+            if (l == null || l.Count == 0) return 1;
+            int n = NumberItems = l.Count;
+            FrameName = l.Select(r => r.Name).ToArray(); Ratio = new double[n]; RatioType = Enumerable.Repeat(1, n).ToArray(); Location = new double[n];
+            ComboName = Enumerable.Repeat(combo, n).ToArray(); ErrorSummary = Enumerable.Repeat("", n).ToArray(); WarningSummary = ErrorSummary.ToArray();
+            return 0;
+        }
+        int cDesignSteel.GetSummaryResults(string Name, ref int NumberItems, ref string[] FrameName, ref double[] Ratio, ref int[] RatioType, ref double[] Location, ref string[] ComboName, ref string[] ErrorSummary, ref string[] WarningSummary, eItemType ItemType) =>
+            Summary("Steel", Name, ref NumberItems, ref FrameName, ref Ratio, ref RatioType, ref Location, ref ComboName, ref ErrorSummary, ref WarningSummary, ItemType);
+        int cDesignColdFormed.GetSummaryResults(string Name, ref int NumberItems, ref string[] FrameName, ref double[] Ratio, ref int[] RatioType, ref double[] Location, ref string[] ComboName, ref string[] ErrorSummary, ref string[] WarningSummary, eItemType ItemType) =>
+            Summary("ColdFormed", Name, ref NumberItems, ref FrameName, ref Ratio, ref RatioType, ref Location, ref ComboName, ref ErrorSummary, ref WarningSummary, ItemType);
+        int cDesignConcrete.GetSummaryResultsBeam(string Name, ref int NumberItems, ref string[] FrameName, ref double[] Location, ref string[] TopCombo, ref double[] TopArea, ref string[] BotCombo, ref double[] BotArea, ref string[] VmajorCombo, ref double[] VmajorArea, ref string[] TLCombo, ref double[] TLArea, ref string[] TTCombo, ref double[] TTArea, ref string[] ErrorSummary, ref string[] WarningSummary, eItemType ItemType)
+        {
+            var l = Designed("Concrete", Name, ItemType, out string combo);
+            if (l == null || l.Count == 0) return 1;
+            int n = NumberItems = l.Count;
+            FrameName = l.Select(r => r.Name).ToArray(); Location = new double[n];
+            TopCombo = Enumerable.Repeat(combo, n).ToArray(); BotCombo = TopCombo.ToArray(); VmajorCombo = TopCombo.ToArray(); TLCombo = TopCombo.ToArray(); TTCombo = TopCombo.ToArray();
+            TopArea = new double[n]; BotArea = new double[n]; VmajorArea = new double[n]; TLArea = new double[n]; TTArea = new double[n];
+            ErrorSummary = Enumerable.Repeat("", n).ToArray(); WarningSummary = ErrorSummary.ToArray();
+            return 0;
+        }
+        int cDesignConcrete.GetSummaryResultsColumn(string Name, ref int NumberItems, ref string[] FrameName, ref int[] MyOption, ref double[] Location, ref string[] PMMCombo, ref double[] PMMArea, ref double[] PMMRatio, ref string[] VmajorCombo, ref double[] AVmajor, ref string[] VminorCombo, ref double[] AVminor, ref string[] ErrorSummary, ref string[] WarningSummary, eItemType ItemType)
+        {
+            var l = Designed("Concrete", Name, ItemType, out string combo);
+            if (l == null || l.Count == 0) return 1;
+            int n = NumberItems = l.Count;
+            FrameName = l.Select(r => r.Name).ToArray(); MyOption = Enumerable.Repeat(1, n).ToArray(); Location = new double[n];
+            PMMCombo = Enumerable.Repeat(combo, n).ToArray(); VmajorCombo = PMMCombo.ToArray(); VminorCombo = PMMCombo.ToArray();
+            PMMArea = new double[n]; PMMRatio = new double[n]; AVmajor = new double[n]; AVminor = new double[n];
+            ErrorSummary = Enumerable.Repeat("", n).ToArray(); WarningSummary = ErrorSummary.ToArray();
+            return 0;
+        }
+
+        // Tables for display: the model's tables (those applied after editing), with the fields asked for (all when none).
+        int cDatabaseTables.GetTableForDisplayArray(string TableKey, ref string[] FieldKeyList, string GroupName, ref int TableVersion, ref string[] FieldsKeysIncluded, ref int NumberRecords, ref string[] TableData)
+        {
+            if (!(Get("Table", TableKey) is Rec r)) return 1;
+            string[] f = r.A<string>("Fields"), d = r.A<string>("Data"), want = FieldKeyList ?? new string[0];
+            int[] keep = Enumerable.Range(0, f.Length).Where(i => want.Length == 0 || want.Any(w => Same(w, f[i]))).ToArray();
+            int n = NumberRecords = r.I("Records");
+            TableVersion = r.I("Version"); FieldsKeysIncluded = keep.Select(i => f[i]).ToArray();
+            TableData = Enumerable.Range(0, n).SelectMany(j => keep.Select(i => d[j * f.Length + i])).ToArray();
+            return 0;
+        }
+        int DisplaySel(string kind, string key, string[] names)
+        {
+            if (names.Any(x => Get(kind, x) == null)) return 1;
+            M.P[key] = names.Clone();
+            return 0;
+        }
+        int cDatabaseTables.SetLoadCasesSelectedForDisplay(ref string[] LoadCaseList) => DisplaySel(Ca, "DisplayCases", LoadCaseList);
+        int cDatabaseTables.SetLoadCombinationsSelectedForDisplay(ref string[] LoadCombinationList) => DisplaySel(Co, "DisplayCombos", LoadCombinationList);
+
+        // A material of the given type from the library by region, standard and grade; named UserName, else by its grade.
+        int cPropMaterial.AddMaterial(ref string Name, eMatType MatType, string Region, string Standard, string Grade, string UserName)
+        {
+            if (string.IsNullOrEmpty(Grade) || !Enum.IsDefined(typeof(eMatType), MatType)) return 1;
+            var r = Add("Mat", string.IsNullOrEmpty(UserName) ? Grade : UserName);
+            Put(r, new object[] { "Type", (int)MatType, "Region", Region, "Standard", Standard, "Grade", Grade, "Color", -1 });
+            Name = r.Name;
+            return 0;
+        }
+
+        int cAreaObj.SetLoadUniformToFrame(string Name, string LoadPat, double Value, int Dir, int DistType, bool Replace, string CSys, eItemType ItemType) =>
+            DistType < 1 || DistType > 2 ? 1 : AddLoad("LoadAreaUniformToFrame", Ar, Name, LoadPat, Replace, ItemType, o => new object[] { "Value", Value, "Dir", Dir, "DistType", DistType, "CSys", CSys });
+        int cAreaObj.SetLoadWindPressure(string Name, string LoadPat, int MyType, double Cp, eItemType ItemType) =>
+            MyType < 1 || MyType > 2 ? 1 : AddLoad("LoadAreaWindPressure", Ar, Name, LoadPat, true, ItemType, o => new object[] { "MyType", MyType, "Cp", Cp });
+        int cFrameObj.SetLoadTargetForce(string Name, string LoadPat, ref bool[] DOF, ref double[] f, ref double[] RD, eItemType ItemType)
+        {
+            bool[] dof = DOF.Concat(new bool[6]).Take(6).ToArray(); double[] v = f.Concat(new double[6]).Take(6).ToArray(), rd = RD.Concat(new double[6]).Take(6).ToArray();
+            return rd.Any(x => x < 0 || x > 1) ? 1 : AddLoad("LoadFrameTargetForce", Fr, Name, LoadPat, true, ItemType, o => new object[] { "DOF", dof, "F", v, "RD", rd });
+        }
+
+        // Cable and tendon properties ("PropCable", "PropTendon" records, referred to by the cable and tendon objects).
+        public cPropCable PropCable => this;
+        public cPropTendon PropTendon => this;
+        int CTProp(string kind, string name, string mat, double area, int color, string notes, string guid, params object[] kv)
+        {
+            if (string.IsNullOrEmpty(name) || area < 0 || Get("Mat", mat) == null) return 1;
+            var r = Get(kind, name) ?? Add(kind, name);
+            Put(r, new object[] { "@Mat", Get("Mat", mat).Name, "Area", area, "Color", color, "Notes", notes, "GUID", guid });
+            Put(r, kv);
+            return 0;
+        }
+        int cPropCable.SetProp(string Name, string MatProp, double Area, int Color, string Notes, string GUID) => CTProp("PropCable", Name, MatProp, Area, Color, Notes, GUID);
+        int cPropCable.SetModifiers(string Name, ref double[] Value) => Value.Length < 3 ? 1 : SetP("PropCable", Name, eItemType.Objects, "Modifiers", Value);
+        int cPropTendon.SetProp(string Name, string MatProp, int ModelingOption, double Area, int Color, string Notes, string GUID) =>
+            ModelingOption < 1 || ModelingOption > 2 ? 1 : CTProp("PropTendon", Name, MatProp, Area, Color, Notes, GUID, "ModelingOption", ModelingOption);
     }
 }

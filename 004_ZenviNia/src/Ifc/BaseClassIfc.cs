@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
 using Newtonsoft.Json.Linq;
+using ZenviNia.STEP;
 
 namespace ZenviNia.Ifc
 {
@@ -14,7 +15,7 @@ namespace ZenviNia.Ifc
 		internal DatabaseIfc mDatabase = null;
 		public int StepId { get { return mStepId; } }
 		public DatabaseIfc Database { get { return mDatabase; } }
-		internal string StepClassName { get { return GetType().Name.ToUpper(); } }
+		internal virtual string StepClassName(ReleaseVersion release) { return GetType().Name.ToUpper(); }
 		protected BaseClassIfc() { }
 		protected BaseClassIfc(DatabaseIfc db) { if (db != null) db.appendObject(this); }
 		protected BaseClassIfc(DatabaseIfc db, BaseClassIfc e, DuplicateOptions options) : this(db) { options.mDuplicated[e.mStepId] = this; }
@@ -68,9 +69,12 @@ namespace ZenviNia.Ifc
 		internal virtual void ReadXmlFaces(XmlElement node) { }
 		internal virtual void WriteXmlFaces(XmlElement node, BaseClassIfc host, Dictionary<string, XmlElement> dict) { }
 
-		internal string StringSTEP(ReleaseVersion release) { return "#" + mStepId + "=" + StepClassName + "(" + BuildStringSTEP(release) + ");"; }
+		internal string StringSTEP(ReleaseVersion release) { return "#" + mStepId + "=" + StepClassName(release) + "(" + BuildStringSTEP(release) + ");"; }
 		protected virtual string BuildStringSTEP(ReleaseVersion release) { return ""; }
 		internal virtual void ParseStepFaces(string strDef, ref int ipos, ReleaseVersion schema, int len, ConcurrentDictionary<int, BaseClassIfc> dictionary) { }
+		internal T ParseLink<T>(string s, ref int pos, int len) where T : BaseClassIfc { return mDatabase[ParserSTEP.StripLink(s, ref pos, len)] as T; }
+		internal List<T> ParseLinks<T>(string s, ref int pos, int len) where T : BaseClassIfc { return ParserSTEP.StripListLink(s, ref pos, len).Select(x => mDatabase[x] as T).Where(x => x != null).ToList(); }
+		internal static E ParseEnum<E>(string s, ref int pos, int len) where E : struct { Enum.TryParse(ParserSTEP.StripField(s, ref pos, len), out E e); return e; }
 
 		internal virtual bool IsGeometricallyEqual(BaseClassIfc o, double tol) { return o != null && o.GetType() == GetType(); }
 		internal virtual BaseClassIfc DuplicateWithCache(DatabaseIfc db, DuplicateOptions options) { return null; }

@@ -18,11 +18,10 @@ namespace ZenviNia.Ifc
 		internal string mXmlNamespace = "http://www.buildingsmart-tech.org/ifcXML/IFC4/final";
 		internal ModelView mModelView = ModelView.Ifc4;
 		internal ReleaseVersion mRelease = ReleaseVersion.IFC4;
-		internal double mScaleSI = 1;
 		internal IfcContext mContext = null;
 		public ReleaseVersion Release { get { return mRelease; } }
-		public double ScaleSI { get { return mScaleSI; } }
-		public double Tolerance { get { return 0.0001 / mScaleSI; } }
+		public double ScaleSI { get { return mContext?.mUnitsInContext?.LengthScale ?? 1; } }
+		public double Tolerance { get { return 0.0001 / ScaleSI; } }
 		public double ToleranceAngleRadians { get { return Math.PI / 1800; } }
 		public FactoryIfc Factory { get; }
 		public IfcContext Context { get { return mContext; } }
@@ -101,6 +100,7 @@ namespace ZenviNia.Ifc
 					sb.Append(c);
 			}
 		}
+		internal int NextStepId { get { return mItems.Count; } }
 		internal void appendObject(BaseClassIfc entity) { this[mItems.Count] = entity; }
 
 		public bool WriteFile(string path)

@@ -7,7 +7,21 @@ namespace ZenviNia.Ifc
 	{
 		internal DatabaseIfc mDatabase;
 		public FactoryOptions Options { get; } = new FactoryOptions();
+		private IfcOwnerHistory mOwnerHistory = null;
 		internal FactoryIfc(DatabaseIfc db) { mDatabase = db; }
+		// The owner history of new objects: this user and application, made once when first asked.
+		internal IfcOwnerHistory OwnerHistory
+		{
+			get
+			{
+				if (mOwnerHistory == null && Options.GenerateOwnerHistory)
+				{
+					IfcOrganization org = new IfcOrganization(mDatabase, "ZenviNia");
+					mOwnerHistory = new IfcOwnerHistory(new IfcPersonAndOrganization(new IfcPerson(mDatabase, Environment.UserName), org), new IfcApplication(org, typeof(FactoryIfc).Assembly.GetName().Version.ToString(), "ZenviNia"));
+				}
+				return Options.GenerateOwnerHistory ? mOwnerHistory : null;
+			}
+		}
 
 		public T Duplicate<T>(T entity, DuplicateOptions options) where T : BaseClassIfc
 		{

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Rhino.Geometry;
+using ZenviNia.Geometry;
 
 namespace ZenviNia.Ifc
 {
@@ -27,10 +28,14 @@ namespace ZenviNia.Ifc
 		public Mesh getMesh(MeshingParameters mp) { return getMeshWorker(new GeometryGenerateOptions(mp.Tolerance, mDatabase.Tolerance, mDatabase.ToleranceAngleRadians), null); }
 		protected virtual Mesh getMeshWorker(GeometryGenerateOptions options, IfcProduct.GeometryCache cache) { return null; }
 
+		// How curves become IFC curves: within Tolerance, simple ones (polylines) when IsSimple, and
+		// closed ones turned anticlockwise in their plane when AutoOrient.
 		public class ConvertCurveOptions
 		{
-			public double Tolerance;
-			public ConvertCurveOptions(DatabaseIfc db) { Tolerance = db.Tolerance; }
+			public double Tolerance, AngleTolerance;
+			public bool IsSimple = false, AutoOrient = true;
+			public ConvertCurveOptions(DatabaseIfc db) { Tolerance = db.Tolerance; AngleTolerance = db.ToleranceAngleRadians; }
+			public ConvertCurveOptions(GeometryToIfcOptions options) { Tolerance = options.Tolerance; AngleTolerance = options.AngleTolerance; }
 		}
 	}
 }

@@ -11,12 +11,17 @@ namespace ZenviNia.Ifc
 		public enum RepresentationOptions { Default, Tessellated }
 		private const string mBase64 = "0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz_$";
 		internal string mGlobalId = "";
+		internal IfcOwnerHistory mOwnerHistory = null;
 		internal string mName = null, mDescription = null;
 		public string GlobalId { get { return mGlobalId; } }
 		public string Name { get { return mName; } set { mName = value; } }
 		public string Description { get { return mDescription; } set { mDescription = value; } }
 		protected IfcRoot() : base() { }
-		protected IfcRoot(DatabaseIfc db) : base(db) { mGlobalId = EncodeGuid(Guid.NewGuid()); }
+		protected IfcRoot(DatabaseIfc db) : base(db)
+		{
+			mGlobalId = EncodeGuid(Guid.NewGuid());
+			mOwnerHistory = db.Factory.OwnerHistory;
+		}
 
 		// 128 bits as 22 characters: the first byte in 2, then five groups of 3 bytes in 4 each.
 		internal static string EncodeGuid(Guid guid)
@@ -37,12 +42,12 @@ namespace ZenviNia.Ifc
 		}
 		protected override string BuildStringSTEP(ReleaseVersion release)
 		{
-			return "'" + mGlobalId + "',$," + ParserSTEP.StringToString(mName) + "," + ParserSTEP.StringToString(mDescription);
+			return "'" + mGlobalId + "'," + ParserSTEP.LinkToString(mOwnerHistory) + "," + ParserSTEP.StringToString(mName) + "," + ParserSTEP.StringToString(mDescription);
 		}
 		internal override void ParseStepFaces(string strDef, ref int ipos, ReleaseVersion schema, int len, ConcurrentDictionary<int, BaseClassIfc> dictionary)
 		{
 			mGlobalId = ParserSTEP.StripString(strDef, ref ipos, len);
-			ParserSTEP.StripLink(strDef, ref ipos, len);
+			mOwnerHistory = ParseLink<IfcOwnerHistory>(strDef, ref ipos, len);
 			mName = ParserSTEP.StripString(strDef, ref ipos, len);
 			mDescription = ParserSTEP.StripString(strDef, ref ipos, len);
 		}

@@ -5,6 +5,6 @@ namespace ZenviNia.Structure
     public interface IStructNode
     {
         int ID { get; }
-        Point3d Point { get; }
+        Point3d Point { get; set; }
     }
 }

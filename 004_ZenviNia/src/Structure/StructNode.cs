@@ -8,8 +8,7 @@ namespace ZenviNia.Structure
 {
     /// <summary>
     /// Node of the model: a location with an optional local axis, restraint and spring support,
-    /// and the ids of the elements connected to it. Its name in the analysis program is cye
-    /// ("PT_" + id by default).
+    /// and the ids of the elements connected to it. Its name in the analysis program is cye.
     /// </summary>
     public class StructNode : StructObj, IStructNode
     {
@@ -27,19 +26,32 @@ namespace ZenviNia.Structure
         internal List<int> cot = new List<int>();
 
         public StructNode() { }
-        public StructNode(int id, Point3d pt) : this(id, "PT_" + id.ToString(), pt) { }
+        public StructNode(int id, Point3d pt) : this(id, "", pt) { }
         public StructNode(int id, string name, Point3d pt) : base(id, name)
         {
             m_Location = pt;
         }
-        public StructNode(IStructNode nd) : this(nd.ID, nd.Point) { }
-        public StructNode(StructNode sn) : base(sn.cyc, sn.cye)
+        public StructNode(IStructNode nd) : this(nd.ID, nd.Point)
         {
+            StructNode sn = nd as StructNode;
+            if (sn != null)
+                copyFrom(sn);
+        }
+        public StructNode(StructNode sn)
+        {
+            copyFrom(sn);
+        }
+        private void copyFrom(StructNode sn)
+        {
+            cyc = sn.cyc;
+            cye = sn.cye;
+            m_AnalyticalName = sn.m_AnalyticalName;
             m_Location = sn.m_Location;
             cox = sn.cox;
             com = sn.com;
             con = sn.con;
             cop = sn.cop;
+            cyi = sn.cyi;
             Status = sn.Status;
             sll = sn.sll;
         }

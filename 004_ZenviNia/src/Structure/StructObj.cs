@@ -54,6 +54,7 @@ namespace ZenviNia.Structure
         /// </summary>
         public System.Guid Guid { get { return mGuid; } set { mGuid = value; } }
         public string Name { get { return cye; } set { cye = value; } }
+        public Color Color { get { return cyi; } set { cyi = value; } }
         internal string mName { get { return cye; } set { cye = value; } }
         internal string Label { get { return cye; } }
         /// <summary>

@@ -69,7 +69,8 @@ namespace Rhino.Geometry
     internal double M00, M01, M02, M03, M10, M11, M12, M13, M20, M21, M22, M23, M30, M31, M32, M33;
     internal Transform(double diagonal) : this() { M00 = M11 = M22 = diagonal; M33 = 1; }
     public static Transform Identity => new Transform(1);
-    public bool IsValid => new[] { M00, M01, M02, M03, M10, M11, M12, M13, M20, M21, M22, M23, M30, M31, M32, M33 }.All(RhinoMath.IsValidDouble);
+    double[] Cells() => new[] { M00, M01, M02, M03, M10, M11, M12, M13, M20, M21, M22, M23, M30, M31, M32, M33 };
+    public bool IsValid => Cells().All(RhinoMath.IsValidDouble);
     public static Transform Translation(Vector3d v) { var t = Identity; t.M03 = v.X; t.M13 = v.Y; t.M23 = v.Z; return t; }
     public static Transform Scale(Point3d anchor, double factor)
     {
@@ -101,6 +102,23 @@ namespace Rhino.Geometry
       if (w == 0) w = 1;
       return new Point3d((t.M00 * p.X + t.M01 * p.Y + t.M02 * p.Z + t.M03) / w,
         (t.M10 * p.X + t.M11 * p.Y + t.M12 * p.Z + t.M13) / w, (t.M20 * p.X + t.M21 * p.Y + t.M22 * p.Z + t.M23) / w);
+    }
+    // Maps plane0's coordinates onto plane1's.
+    public static Transform PlaneToPlane(Plane plane0, Plane plane1)
+    {
+      var r = Identity; Vector3d a0 = plane0.XAxis, a1 = plane0.YAxis, a2 = plane0.ZAxis, b0 = plane1.XAxis, b1 = plane1.YAxis, b2 = plane1.ZAxis;
+      double M(double x0, double y0, double z0, double x1, double y1, double z1) => x1 * x0 + y1 * y0 + z1 * z0;
+      r.M00 = M(a0.X, a1.X, a2.X, b0.X, b1.X, b2.X); r.M01 = M(a0.Y, a1.Y, a2.Y, b0.X, b1.X, b2.X); r.M02 = M(a0.Z, a1.Z, a2.Z, b0.X, b1.X, b2.X);
+      r.M10 = M(a0.X, a1.X, a2.X, b0.Y, b1.Y, b2.Y); r.M11 = M(a0.Y, a1.Y, a2.Y, b0.Y, b1.Y, b2.Y); r.M12 = M(a0.Z, a1.Z, a2.Z, b0.Y, b1.Y, b2.Y);
+      r.M20 = M(a0.X, a1.X, a2.X, b0.Z, b1.Z, b2.Z); r.M21 = M(a0.Y, a1.Y, a2.Y, b0.Z, b1.Z, b2.Z); r.M22 = M(a0.Z, a1.Z, a2.Z, b0.Z, b1.Z, b2.Z);
+      var t = plane1.Origin - r.Apply(plane0.Origin); r.M03 = t.X; r.M13 = t.Y; r.M23 = t.Z;
+      return r;
+    }
+    public static Transform operator *(Transform a, Transform b)
+    {
+      double[] x = a.Cells(), y = b.Cells(), z = new double[16];
+      for (int i = 0; i < 16; i++) z[i] = x[i / 4 * 4] * y[i % 4] + x[i / 4 * 4 + 1] * y[4 + i % 4] + x[i / 4 * 4 + 2] * y[8 + i % 4] + x[i / 4 * 4 + 3] * y[12 + i % 4];
+      return new Transform { M00 = z[0], M01 = z[1], M02 = z[2], M03 = z[3], M10 = z[4], M11 = z[5], M12 = z[6], M13 = z[7], M20 = z[8], M21 = z[9], M22 = z[10], M23 = z[11], M30 = z[12], M31 = z[13], M32 = z[14], M33 = z[15] };
     }
     public static Point3d operator *(Transform t, Point3d p) => t.Apply(p);
     public static Vector3d operator *(Transform t, Vector3d v) => t.Apply(v);

@@ -120,10 +120,11 @@ namespace ZenviNia.STEP
 			if (double.IsNaN(d))
 				return "$";
 			string s = d.ToString("R", CultureInfo.InvariantCulture);
-			if (s.Contains(".") || s.Contains("E") == false)
-				return s.Contains(".") ? s : s + ".";
-			return s.Insert(s.IndexOf('E'), ".");
+			int e = s.IndexOf('E');
+			return s.Contains(".") ? s : e < 0 ? s + "." : s.Insert(e, ".");
 		}
+		internal static string EnumToString(Enum e) { return "." + e + "."; }
+		internal static string BoolToString(bool b) { return b ? ".T." : ".F."; }
 		internal static string LinkToString(Ifc.BaseClassIfc e) { return e == null ? "$" : "#" + e.StepId; }
 		internal static string ListLinkToString(IEnumerable<Ifc.BaseClassIfc> list) { return "(" + string.Join(",", list.Select(LinkToString)) + ")"; }
 	}

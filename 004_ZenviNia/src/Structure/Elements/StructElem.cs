@@ -34,8 +34,8 @@ namespace ZenviNia.Structure.Elements
             internal bool mForceNewNodes;
             internal StructElementRelease mReleaseA;
             internal StructElementRelease mReleaseB;
-            internal double mOffsetA;
-            internal double mOffsetB;
+            internal Vector3d mOffsetA;
+            internal Vector3d mOffsetB;
             internal double mTol;
             internal Guid mGlobalID = Guid.Empty;
             internal SAPSect.Cardinal mCardinal = SAPSect.Cardinal.CENTROID;
@@ -57,8 +57,8 @@ namespace ZenviNia.Structure.Elements
 
             public StructCurveElemAtts() { }
             public StructCurveElemAtts(int loElem, string name, Color col, bool forceNewNodes, int loNode, double tol)
-                : this(loElem, name, col, forceNewNodes, loNode, null, null, 0, 0, tol) { }
-            public StructCurveElemAtts(int loElem, string name, Color col, bool forceNewNodes, int loNode, StructElementRelease relA, StructElementRelease relB, double offsetA, double offsetB, double tol)
+                : this(loElem, name, col, forceNewNodes, loNode, null, null, Vector3d.Zero, Vector3d.Zero, tol) { }
+            public StructCurveElemAtts(int loElem, string name, Color col, bool forceNewNodes, int loNode, StructElementRelease relA, StructElementRelease relB, Vector3d offsetA, Vector3d offsetB, double tol)
             {
                 mLoElem = loElem;
                 mName = name;
@@ -121,8 +121,8 @@ namespace ZenviNia.Structure.Elements
         internal bool cyh;
         internal Guid cyk = Guid.Empty;
         internal StructElementRelease[] mEndRelease;
-        internal double mOffsetA;
-        internal double mOffsetB;
+        internal Vector3d mOffsetA;
+        internal Vector3d mOffsetB;
 
         public StructElem() { }
         public StructElem(int id, int prop, int[] nodes) : base(id, "")
@@ -192,7 +192,7 @@ namespace ZenviNia.Structure.Elements
             mAxisCurve = null;
             if (mEndRelease != null)
                 Array.Reverse(mEndRelease);
-            double o = mOffsetA; mOffsetA = mOffsetB; mOffsetB = o;
+            Vector3d o = mOffsetA; mOffsetA = mOffsetB; mOffsetB = o;
         }
 
         private Point3d nodePoint(int id)

@@ -9,8 +9,6 @@ namespace ZenviNia.Structure.SAP
     public class SAPAreaProp : Struct2DProp
     {
         internal int mMatIndex = 0;
-        internal string mMaterial = "";
-        internal double mThickness = 0;
         internal double mMaterialAngle = 0;
 
         public SAPAreaProp() { }

@@ -14,11 +14,11 @@ namespace ZenviNia.Structure.SAP
     /// </summary>
     public class SAPElem : StructElem
     {
-        public enum DESIGNPROCEDURE { NONE = 0, Default = 1, DEFAULT = 1, FromMaterial = 1 }
+        public enum DESIGNPROCEDURE { NONE, Default, DEFAULT, FromMaterial }
         /// <summary>
         /// Program design procedure code of each DESIGNPROCEDURE value.
         /// </summary>
-        internal static int[] ete = { 0, 1 };
+        internal static int[] ete = { 0, 1, 1, 1 };
         internal static string atrUniqueName = "UniqueName";
         internal bool etf = false;
         internal Vector3d[] dih = null;

@@ -8,7 +8,7 @@ namespace ZenviNia.Structure.SAP
     /// </summary>
     public class SAPLoadAreaStrain : StructLoad
     {
-        public enum Component { Strain11 = 1, Strain22, Strain12, Curvature11, Curvature22, Curvature12, Strain13, Strain23 }
+        public enum Component { Strain11, Strain22, Strain12, Curvature11, Curvature22, Curvature12, Strain13, Strain23 }
         internal Component mComponent;
         internal double mValue;
         internal string mJointPattern;
@@ -25,7 +25,7 @@ namespace ZenviNia.Structure.SAP
             if (area == null)
                 return false;
             bool curvature = mComponent == Component.Curvature11 || mComponent == Component.Curvature22 || mComponent == Component.Curvature12;
-            return model.AreaObj.SetLoadStrain(area.Name, LoadCaseName, (int)mComponent, mValue / (curvature ? scale : 1), true, mJointPattern, StructObj.cym) == 0;
+            return model.AreaObj.SetLoadStrain(area.Name, LoadCaseName, (int)mComponent + 1, mValue / (curvature ? scale : 1), true, mJointPattern, StructObj.cym) == 0;
         }
     }
 }

@@ -10,7 +10,7 @@ namespace ZenviNia.Structure.SAP
     /// </summary>
     public class SAPLoadCaseModalTimeHistoryLinear : SAPLoadCase
     {
-        public enum MOTIONTYPE { Transient = 1, Periodic = 2 }
+        public enum MOTIONTYPE { Transient, Periodic }
         internal double DampConstant = 0.05, StepSize = 0.1;
         internal string ModalCase = "";
         internal MOTIONTYPE Motion = MOTIONTYPE.Transient;
@@ -36,7 +36,7 @@ namespace ZenviNia.Structure.SAP
             cCaseModalHistoryLinear c = Model.LoadCases.ModHistLinear;
             c.SetCase(Name);
             c.SetModalCase(Name, ModalCase);
-            c.SetMotionType(Name, (int)Motion);
+            c.SetMotionType(Name, (int)Motion + 1);
             c.SetTimeStep(Name, NumberSteps, StepSize);
             c.SetDampConstant(Name, DampConstant);
             if (Overrides != null && Overrides.Modes.Count > 0)
@@ -48,12 +48,12 @@ namespace ZenviNia.Structure.SAP
             if (Interpolated != null)
             {
                 double[] t = Interpolated.Abscissa.ToArray(), d = Interpolated.Damping.ToArray();
-                c.SetDampInterpolated(Name, (int)Interpolated.Type, t.Length, ref t, ref d);
+                c.SetDampInterpolated(Name, (int)Interpolated.Type + 1, t.Length, ref t, ref d);
             }
             if (Proportional != null)
             {
                 SAPTimeHistoryDampProportional p = Proportional;
-                c.SetDampProportional(Name, (int)p.Type, p.A, p.B, p.F1, p.F2, p.D1, p.D2);
+                c.SetDampProportional(Name, (int)p.Type + 1, p.A, p.B, p.F1, p.F2, p.D1, p.D2);
             }
             int n = AppliedArrays(AppliedLoads, m, out string[] types, out string[] names, out string[] funcs, out double[] sf, out string[] csys, out double[] ang);
             double[] tf = AppliedLoads.Select(x => x.mTimeScaleFactor).ToArray(), at = AppliedLoads.Select(x => x.mArrivalTime).ToArray();

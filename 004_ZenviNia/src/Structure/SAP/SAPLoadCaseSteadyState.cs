@@ -37,7 +37,7 @@ namespace ZenviNia.Structure.SAP
             else if (id != null)
             {
                 double[] f = id.Frequencies.ToArray(), mc = id.MassCoeffs.ToArray(), sc = id.StiffCoeffs.ToArray();
-                c.SetDampInterpolated(Name, (int)id.Units, f.Length, ref f, ref mc, ref sc);
+                c.SetDampInterpolated(Name, (int)id.Units + 1, f.Length, ref f, ref mc, ref sc);
             }
             if (FrequencyData != null)
             {

@@ -11,7 +11,11 @@ namespace ZenviNia.Structure.SAP
     /// </summary>
     public class SAPLoadPattern : StructLoadCase
     {
-        public enum LOADTYPE { DEAD = 1, QUAKE = 5, WIND = 6, OTHER = 8, WAVE = 14 }
+        public enum LOADTYPE { DEAD, QUAKE, WIND, OTHER, WAVE }
+        /// <summary>
+        /// Program load pattern type code of each LOADTYPE value.
+        /// </summary>
+        internal static int[] LoadTypeCodes = { 1, 5, 6, 8, 14 };
         internal LOADTYPE mLoadType = LOADTYPE.DEAD;
         internal double mSelfWeightMltpr = 0;
         internal bool IsGenerated = false;
@@ -25,7 +29,8 @@ namespace ZenviNia.Structure.SAP
         }
         internal static LOADTYPE convertLoadType(eLoadPatternType type)
         {
-            return (LOADTYPE)(int)type;
+            int i = System.Array.IndexOf(LoadTypeCodes, (int)type);
+            return i < 0 ? LOADTYPE.OTHER : (LOADTYPE)i;
         }
         /// <summary>
         /// The loads of the model in this pattern, with their descriptions added to keywords.
@@ -56,7 +61,7 @@ namespace ZenviNia.Structure.SAP
         /// </summary>
         internal virtual bool ApplyToModel(cSapModel model, double scale)
         {
-            int ret = model.LoadPatterns.Add(Name, (eLoadPatternType)(int)mLoadType, mSelfWeightMltpr, true);
+            int ret = model.LoadPatterns.Add(Name, (eLoadPatternType)LoadTypeCodes[(int)mLoadType], mSelfWeightMltpr, true);
             if (ret != 0)
                 ggBasic.printMessage("Failed to add load pattern " + Name);
             return ret == 0;

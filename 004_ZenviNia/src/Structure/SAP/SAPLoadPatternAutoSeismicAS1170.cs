@@ -7,8 +7,8 @@ namespace ZenviNia.Structure.SAP
     /// </summary>
     public class SAPLoadPatternAutoSeismicAS1170 : SAPLoadPattern
     {
-        public enum SiteClass { A = 1, B, C, D, E }
-        public enum PeriodFlag { Approximate = 1, User = 2, ProgramCalculated = 2, UserDefined = 3 }
+        public enum SiteClass { A, B, C, D, E }
+        public enum PeriodFlag { Approximate, User, UserDefined }
         internal SiteClass mSiteClass;
         internal PeriodFlag mPeriodFlag;
         public double kt = 0.075, mUserT = 0, mEccentricity = 0.05, Z = 0.08, kp = 1, Sp = 0.77, DuctilityFactor = 2;
@@ -24,7 +24,7 @@ namespace ZenviNia.Structure.SAP
         {
             if (!base.ApplyToModel(model, scale))
                 return false;
-            return model.LoadPatterns.AutoSeismic.SetAS11702007(Name, mXDir ? 1 : 2, mEccentricity, (int)mPeriodFlag, kt, mUserT, mUserZ, mUserZ ? mTopZ * scale : 0, mUserZ ? mBottomZ * scale : 0, kp, (int)mSiteClass, Z, Sp, DuctilityFactor) == 0;
+            return model.LoadPatterns.AutoSeismic.SetAS11702007(Name, mXDir ? 1 : 2, mEccentricity, (int)mPeriodFlag + 1, kt, mUserT, mUserZ, mUserZ ? mTopZ * scale : 0, mUserZ ? mBottomZ * scale : 0, kp, (int)mSiteClass + 1, Z, Sp, DuctilityFactor) == 0;
         }
     }
 }

@@ -8,8 +8,8 @@ namespace ZenviNia.Structure.SAP
     public class SAPLoadPatternAutoSeismicASCE716 : SAPLoadPattern
     {
         public enum CtType { Steel, Concrete, EccentricBracedSteel, Other }
-        public enum PeriodFlag { Approximate = 1, ProgramCalculated = 2, Direct = 3 }
-        public enum SiteClass { A = 1, B, C, D, E }
+        public enum PeriodFlag { Approximate, User, Direct }
+        public enum SiteClass { A, B, C, D, E }
         internal bool XDir;
         internal double Eccentricity, UserT, TopZ, BottomZ, R, Omega, Cd, I, Ss, S1, TL, Fa, Fv;
         internal PeriodFlag Period;
@@ -27,7 +27,7 @@ namespace ZenviNia.Structure.SAP
             if (!base.ApplyToModel(model, scale))
                 return false;
             bool userZ = !double.IsNaN(TopZ) && !double.IsNaN(BottomZ);
-            return model.LoadPatterns.AutoSeismic.SetASCE716(Name, XDir ? 1 : 2, Eccentricity, (int)Period, (int)Ct + 1, UserT, userZ, userZ ? TopZ * scale : 0, userZ ? BottomZ * scale : 0, R, Omega, Cd, I, Ss, S1, TL, (int)Site, Fa, Fv) == 0;
+            return model.LoadPatterns.AutoSeismic.SetASCE716(Name, XDir ? 1 : 2, Eccentricity, (int)Period + 1, (int)Ct, UserT, userZ, userZ ? TopZ * scale : 0, userZ ? BottomZ * scale : 0, R, Omega, Cd, I, Ss, S1, TL, (int)Site + 1, Fa, Fv) == 0;
         }
     }
 }

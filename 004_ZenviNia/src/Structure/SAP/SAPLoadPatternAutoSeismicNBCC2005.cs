@@ -8,8 +8,8 @@ namespace ZenviNia.Structure.SAP
     public class SAPLoadPatternAutoSeismicNBCC2005 : SAPLoadPattern
     {
         public enum NBCC2005CtType { SteelMomentFrame, ConcreteMomentFrame, OtherMomentFrame, BracedFrame, ShearWall }
-        public enum PeriodFlag { Approximate = 1, ProgramCalculated = 2, UserDefined = 3 }
-        public enum SiteClass { A = 1, B, C, D, E }
+        public enum PeriodFlag { Approximate, User, UserDefined }
+        public enum SiteClass { A, B, C, D, E }
         internal bool XDir;
         internal double Eccentricity, UserT, TopZ, BottomZ, PGA, S02, S05, S1, S2, Fa, Fv, I, Mv, Rd, Ro;
         internal NBCC2005CtType CtType;
@@ -27,7 +27,7 @@ namespace ZenviNia.Structure.SAP
             if (!base.ApplyToModel(model, scale))
                 return false;
             bool userZ = !double.IsNaN(TopZ) && !double.IsNaN(BottomZ);
-            return model.LoadPatterns.AutoSeismic.SetNBCC2005(Name, XDir ? 1 : 2, Eccentricity, (int)Period, (int)CtType + 1, UserT, userZ, userZ ? TopZ * scale : 0, userZ ? BottomZ * scale : 0, PGA, S02, S05, S1, S2, (int)Site, Fa, Fv, I, Mv, Rd, Ro) == 0;
+            return model.LoadPatterns.AutoSeismic.SetNBCC2005(Name, XDir ? 1 : 2, Eccentricity, (int)Period + 1, (int)CtType, UserT, userZ, userZ ? TopZ * scale : 0, userZ ? BottomZ * scale : 0, PGA, S02, S05, S1, S2, (int)Site + 1, Fa, Fv, I, Mv, Rd, Ro) == 0;
         }
     }
 }

@@ -8,8 +8,8 @@ namespace ZenviNia.Structure.SAP
     public class SAPLoadPatternAutoSeismicNZ1170 : SAPLoadPattern
     {
         public enum Version { NZS1170_5_2004_with_Amdt_3__2017_ }
-        public enum SiteClass { A = 1, B, C, D, E }
-        public enum PeriodFlag { Approximate = 1, User = 2, ProgramCalculated = 2, UserDefined = 3 }
+        public enum SiteClass { A, B, C, D, E }
+        public enum PeriodFlag { Approximate, User, UserDefined }
         internal Version mVersion;
         internal SiteClass mSiteClass;
         internal PeriodFlag mPeriodFlag;
@@ -27,7 +27,7 @@ namespace ZenviNia.Structure.SAP
         {
             if (!base.ApplyToModel(model, scale))
                 return false;
-            return model.LoadPatterns.AutoSeismic.SetNZS11705(Name, mXDir ? 1 : 2, mEccentricity, (int)mPeriodFlag, mUserT, mUserZ, mUserZ ? mTopZ * scale : 0, mUserZ ? mBottomZ * scale : 0, (int)mSiteClass, mZ, mR, mDistance, mSp, mDuctilityFactor) == 0;
+            return model.LoadPatterns.AutoSeismic.SetNZS11705(Name, mXDir ? 1 : 2, mEccentricity, (int)mPeriodFlag + 1, mUserT, mUserZ, mUserZ ? mTopZ * scale : 0, mUserZ ? mBottomZ * scale : 0, (int)mSiteClass + 1, mZ, mR, mDistance, mSp, mDuctilityFactor) == 0;
         }
     }
 }

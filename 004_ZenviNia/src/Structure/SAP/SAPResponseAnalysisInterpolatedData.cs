@@ -8,7 +8,7 @@ namespace ZenviNia.Structure.SAP
     /// </summary>
     public class SAPResponseAnalysisInterpolatedData : SAPResponseAnalysisDamping
     {
-        public enum FREQUENCYUNITS { Frequency = 1, Period = 2 }
+        public enum FREQUENCYUNITS { Frequency, Period }
         internal FREQUENCYUNITS Units = FREQUENCYUNITS.Frequency;
         internal List<double> Frequencies = new List<double>(), MassCoeffs = new List<double>(), StiffCoeffs = new List<double>();
 

@@ -6,7 +6,7 @@ namespace ZenviNia.Structure.SAP
     /// </summary>
     public class SAPTimeHistoryDampProportional
     {
-        public enum PROPORTIONALDAMPTYPE { Coefficients = 1, Period = 2, Frequency = 3 }
+        public enum PROPORTIONALDAMPTYPE { Coefficients, Period, Frequency }
         internal PROPORTIONALDAMPTYPE Type = PROPORTIONALDAMPTYPE.Coefficients;
         internal double A, B, F1, F2, D1, D2;
 

@@ -7,7 +7,7 @@ namespace ZenviNia.Structure.SAP
     /// </summary>
     public class SAPTimeHistoryInterpolatedData
     {
-        public enum DAMPTYPE { Period = 1, Frequency = 2 }
+        public enum DAMPTYPE { Period, Frequency }
         internal DAMPTYPE Type = DAMPTYPE.Period;
         internal List<double> Abscissa = new List<double>(), Damping = new List<double>();
 

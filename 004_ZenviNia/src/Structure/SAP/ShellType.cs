@@ -5,7 +5,7 @@ namespace ZenviNia.Structure.SAP
     /// </summary>
     public enum ShellType
     {
-        Shell = 1,
+        Shell = 0,
         ShellLayered = 6
     }
 }

@@ -1,0 +1,4 @@
+namespace ZenviNia.Ifc
+{
+	public enum IfcGlobalOrLocalEnum { GLOBAL_COORDS, LOCAL_COORDS }
+}

@@ -1,0 +1,7 @@
+using System;
+
+namespace ZenviNia.Ifc
+{
+	[Serializable]
+	public class IfcPresentationLayerAssignment : BaseClassIfc { }
+}

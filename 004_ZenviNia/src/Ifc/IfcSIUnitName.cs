@@ -1,0 +1,4 @@
+namespace ZenviNia.Ifc
+{
+	public enum IfcSIUnitName { METRE, SQUARE_METRE, CUBIC_METRE, RADIAN, GRAM, SECOND, NEWTON, PASCAL, DEGREE_CELSIUS }
+}

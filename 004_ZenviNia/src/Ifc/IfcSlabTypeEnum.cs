@@ -1,0 +1,4 @@
+namespace ZenviNia.Ifc
+{
+	public enum IfcSlabTypeEnum { FLOOR, ROOF, LANDING, BASESLAB, USERDEFINED, NOTDEFINED }
+}

@@ -1,0 +1,4 @@
+namespace ZenviNia.Ifc
+{
+	public enum IfcStructuralSurfaceMemberTypeEnum { BENDING_ELEMENT, MEMBRANE_ELEMENT, SHELL, USERDEFINED, NOTDEFINED }
+}

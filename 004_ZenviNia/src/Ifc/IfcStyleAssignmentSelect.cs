@@ -1,0 +1,7 @@
+namespace ZenviNia.Ifc
+{
+	public interface IfcStyleAssignmentSelect
+	{
+		int StepId { get; }
+	}
+}
