@@ -297,7 +297,7 @@ internal class VehicleLoadWriter : ExportContext
 			record["Vehicle"] = vehicle.Name;
 			switch (load.VehicleLoadType)
 			{
-			case SAPVehicleLoad.LoadType.Uniform:
+			case SAPVehicleLoad.LoadType.FixedLength:
 				{
 					record["LoadLeadType"] = "Uniform";
 					// For a uniform load, MinDistance is reported as the lead length.

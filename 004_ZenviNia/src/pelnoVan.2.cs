@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Rhino.Geometry;
 using ZenviNia.Structure;
+using ZenviNia.Structure.StructLoads;
 
 namespace ZenviNia
 {
@@ -170,7 +171,7 @@ namespace ZenviNia
         /// Creates one node load in load case lc and returns it in a list, so the return type
         /// matches the overload that takes a node list. The name argument is not used.
         /// </summary>
-        public static List<Structure.StructLoads.StructLoadNode> allocateLoadNode(ZenviNia.Structure.IStructNode node, ZenviNia.Structure.StructLoads.StructLoadCase lc, Vector3d dir, Vector3d moment, string name = "")
+        public static List<Structure.StructLoads.StructLoadNode> allocateLoadNode(ZenviNia.Structure.IStructNode node, ZenviNia.Structure.StructLoads.StructLoadCase lc, Vector3d dir, Vector3d moment = default(Vector3d), string name = "")
         {
             ValidateLicense();
             
@@ -183,7 +184,7 @@ namespace ZenviNia
             ActiveModel.AnalysisData.mStructLoads.Add(sN);
             return ret;
         }
-        public static List<Structure.StructLoads.StructLoadNode> allocateLoadNode(ZenviNia.Structure.StructLists.StructList nodes, ZenviNia.Structure.StructLoads.StructLoadCase lc, Vector3d dir, Vector3d moment, string name = "")
+        public static List<Structure.StructLoads.StructLoadNode> allocateLoadNode(ZenviNia.Structure.StructLists.StructList nodes, ZenviNia.Structure.StructLoads.StructLoadCase lc, Vector3d dir, Vector3d moment = default(Vector3d), string name = "")
         {
             ValidateLicense();
             

@@ -62,6 +62,7 @@ namespace ZenviNia
         public static void releaseList(int id) { release(ActiveModel.AnalysisData.cun, id, "releaseList"); }
         public static void releaseSectionCut(int id) { release(ActiveModel.AnalysisData.cui, id, "releaseSectionCut"); }
         public static void releaseSectionProperty(int id) { release(ActiveModel.AnalysisData.csw, id, "releaseSectionProperty"); }
+        public static void releaseSectionProperty(List<int> ids) { foreach (int id in ids) releaseSectionProperty(id); }
         public static void releaseAxis(int id) { release(ActiveModel.AnalysisData.ctj, id, "releaseAxis"); }
         public static void releaseGridLine(int id) { release(ActiveModel.AnalysisData.ctd, id, "releaseGridLine"); }
         /// <summary>
@@ -219,7 +220,7 @@ namespace ZenviNia
         private static T allocateSection<T>(T section) where T : SAPSect
         {
             ValidateLicense();
-            return allocate(ActiveModel.AnalysisData.csw, section);
+            return (T)allocate(ActiveModel.AnalysisData.csw, section);
         }
         // A section that exists in the analysis program's model under this name.
         private static T allocateByRef<T>(T section) where T : SAPSect
@@ -479,7 +480,7 @@ namespace ZenviNia
         /// A cable between two nodes (IDs that exist, else nodes at the points or the curve's ends,
         /// in CAD units) with the cable property.
         /// </summary>
-        public static SAPFrame allocateCable(StructPropSec prop, int nodeIDOne, int nodeIDTwo, Point3d pt1, Point3d pt2, Curve curve, SAPCableType type, int numSegs, double weight, double load, double value, bool deform, bool frame, int loNode, int loElem, double tol)
+        public static SAPFrame allocateCable(StructObj prop, int nodeIDOne, int nodeIDTwo, Point3d pt1, Point3d pt2, Curve curve, SAPCableType type, int numSegs, double weight, double load, double value, bool deform, bool frame, int loNode, int loElem, double tol)
         {
             if (curve != null)
             {

@@ -369,7 +369,7 @@ namespace ZenviNia
 		{
 			return allocateNode(pt, atts, Plane.Unset, loID, 0, tol, scaleToSI);
 		}
-		public static StructNode allocateNode(Point3d pt, StructNodeAttributes atts, Plane localAxis, int loID, int merge, double tol, bool scaleToSI)
+		public static StructNode allocateNode(Point3d pt, StructNodeAttributes atts, Plane localAxis, int loID, int merge = 0, double tol = 0, bool scaleToSI = true)
 		{
 			StructureAnalysisModel model = ActiveModel;
 			// An invalid input point becomes the origin. A valid one is scaled into model units

@@ -6,6 +6,7 @@ using Grasshopper.Kernel.Parameters;
 using ZenviNia.Structure;
 using ZenviNia.Structure.Design;
 
+using static ZenviNia.GH.ggGH;
 namespace ZenviNia.GH.Structure
 {
     /// <summary>

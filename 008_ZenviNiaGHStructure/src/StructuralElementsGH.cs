@@ -20,6 +20,7 @@ using ZenviNia.Structure;
 using GH_IO.Serialization;
 
 using SAP = ZenviNia.Structure.SAP;
+using static ZenviNia.GH.ggGH;
 namespace ZenviNia.GH.Structure
 {
 	public class ggAreaType : ggEnumParam<ZenviNia.Structure.SAP.ShellType>

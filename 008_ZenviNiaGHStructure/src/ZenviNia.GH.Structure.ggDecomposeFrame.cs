@@ -11,6 +11,7 @@ using ZenviNia.Structure;
 using ZenviNia.Structure.Elements;
 
 using SAP = ZenviNia.Structure.SAP;
+using Elements = ZenviNia.Structure.Elements;
 namespace ZenviNia.GH.Structure
 {
     /// <summary>

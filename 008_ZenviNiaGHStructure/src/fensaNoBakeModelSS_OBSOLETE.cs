@@ -71,7 +71,7 @@ namespace ZenviNia.GH.Structure
             string apPath = "";
             int iU = 0;
             DA.GetData(0, ref iU);
-            StructureAnalysisModel.UNITS units = StructureAnalysisModel.UNITS.mm_N_C;
+            StructureAnalysisModel.UNITS units = StructureAnalysisModel.UNITS.N_mm_C;
             try { units = (StructureAnalysisModel.UNITS)iU; } catch (Exception) { }
             // Units and UpdateTag are written to shared static state on pelnoVan before the bake
             // runs. Any other code that reads pelnoVan sees the last values set here.

@@ -86,7 +86,7 @@ namespace ZenviNia.GH.Structure
                 if (DA.GetData(3, ref vect))
                     normal = vect.Value;
                 // Moves the perimeter from CAD space before allocation.
-                pl.Transform(GGRhino.mXformFromCAD);
+                pl.Transform(GGRhino.GGRhino.mXformFromCAD);
                 List<StructNode> nodes = new List<StructNode>();
                 SAPMeshOptions opts = null;
                 GH_SAPMeshOptions opts2 = null;

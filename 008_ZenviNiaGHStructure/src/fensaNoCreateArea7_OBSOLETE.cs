@@ -94,7 +94,7 @@ namespace ZenviNia.GH.Structure
                     normal = vect.Value;
                 // The polyline is moved from CAD space before allocation; the offsets below are
                 // scaled with the matching factor so both are in the same units.
-                pl.Transform(GGRhino.mXformFromCAD);
+                pl.Transform(GGRhino.GGRhino.mXformFromCAD);
                 List<StructNode> nodes = new List<StructNode>();
                 SAPMeshOptions opts = null;
                 GH_SAPMeshOptions opts2 = null;
@@ -114,7 +114,7 @@ namespace ZenviNia.GH.Structure
                 List<double> offsets = new List<double>();
                 if(DA.GetDataList(7, offsets))
                 {
-                    double scale = GGRhino.mScaleFromCAD;
+                    double scale = GGRhino.GGRhino.mScaleFromCAD;
                     var vn = area.Nodes();
                     // Offsets are matched to joints one to one, so a count mismatch only warns and
                     // adds no offsets at all, e.g. 4 joints with 3 offsets gives none.

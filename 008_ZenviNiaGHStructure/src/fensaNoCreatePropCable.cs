@@ -63,7 +63,7 @@ namespace ZenviNia.GH.Structure
                         DA.GetData(7, ref color);
                         // Diameter is a length, so it is scaled once from document units to
                         // analysis units. For example, 20 with a scale of 0.001 gives 0.02.
-                        StructPropSec section = pelnoVan.allocatePropertyCable(name.Value, diameter.Value * GGRhino.mScaleFromCAD, material.Value, modA.Value, modM.Value, modW.Value, color.Value, notes.Value);
+                        StructPropSec section = pelnoVan.allocatePropertyCable(name.Value, diameter.Value * GGRhino.GGRhino.mScaleFromCAD, material.Value, modA.Value, modM.Value, modW.Value, color.Value, notes.Value);
                         GH_StructPropSecCable gh = new GH_StructPropSecCable(section);
                         DA.SetData(0, gh);
                         // The section ID is recorded so that the base component can release the

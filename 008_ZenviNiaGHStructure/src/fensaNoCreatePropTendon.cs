@@ -60,7 +60,7 @@ namespace ZenviNia.GH.Structure
                         DA.GetData(4, ref notes);
                         GH_Colour color = new GH_Colour(Color.Empty);
                         DA.GetData(5, ref color);
-                        double scale = GGRhino.mScaleFromCAD;
+                        double scale = GGRhino.GGRhino.mScaleFromCAD;
                         // Area has units of length squared, so the length scale is applied twice.
                         // For example, 100 with a scale of 0.01 gives 0.01.
                         StructPropSec section = pelnoVan.allocatePropertyTendon(name, area * scale * scale, material.Value, modelLoads, color.Value, notes);

@@ -6,6 +6,7 @@ using Grasshopper.Kernel.Types;
 using ZenviNia.Structure;
 using ZenviNia.GGRhino;
 
+using Grasshopper.Kernel.Parameters;
 namespace ZenviNia.GH.Structure
 {
     public class fensaNoFrameAtts : ggGHCompStructureAttributeFrame

@@ -8,6 +8,9 @@ using Grasshopper.Kernel.Special;
 using System.IO;
 
 using StructLoads = ZenviNia.Structure.StructLoads;
+using Elements = ZenviNia.Structure.Elements;
+using Props = ZenviNia.Structure.Props;
+using StructLists = ZenviNia.Structure.StructLists;
 namespace ZenviNia.GH.Structure
 {
     /// <summary>

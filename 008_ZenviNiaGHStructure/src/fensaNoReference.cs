@@ -5,6 +5,7 @@ using Rhino.Geometry;
 using System.Drawing;
 using ZenviNia.Structure;
 using SAP = ZenviNia.Structure.SAP;
+using Props = ZenviNia.Structure.Props;
 namespace ZenviNia.GH.Structure
 {
     /// <summary>

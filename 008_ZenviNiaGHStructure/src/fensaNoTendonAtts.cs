@@ -93,7 +93,7 @@ namespace ZenviNia.GH.Structure
 
             // Only the discretization length is converted with the document scale. The force
             // limits are divided by the force-unit factor instead.
-            double scale = GGRhino.mScaleFromCAD;
+            double scale = GGRhino.GGRhino.mScaleFromCAD;
             // A negative tolerance forces node creation, and zero uses the plugin default. Both
             // are passed through unchanged here.
             SAPTendonAtts sapatts = new SAPTendonAtts(name, ten / force_scale, comp / force_scale, grpName, discret * scale, Color.Empty, idNodeFrom, idTendonFrom, tol);

@@ -10,6 +10,8 @@ using Grasshopper.Kernel.Types;
 
 using SAP = ZenviNia.Structure.SAP;
 using StructLoads = ZenviNia.Structure.StructLoads;
+using StructLists = ZenviNia.Structure.StructLists;
+using Design = ZenviNia.Structure.Design;
 namespace ZenviNia.GH.Structure
 {
     /// <summary>

@@ -9,6 +9,8 @@ using ZenviNia.Structure;
 
 using SAP = ZenviNia.Structure.SAP;
 using StructLoads = ZenviNia.Structure.StructLoads;
+using StructLists = ZenviNia.Structure.StructLists;
+using Design = ZenviNia.Structure.Design;
 namespace ZenviNia.GH.Structure
 {
     /// <summary>

@@ -16,6 +16,8 @@ using Rhino.Geometry.Intersect;
 
 using ZenviNia.Structure;
 
+using StructLists = ZenviNia.Structure.StructLists;
+using static ZenviNia.GH.ggGH;
 namespace ZenviNia.GH.Structure
 {
 	public class ggCreateList : ggGHCompStructureElement

@@ -7,6 +7,7 @@ using Rhino.Geometry;
 
 using ZenviNia.Structure;
 
+using ZenviNia.Structure.StructLoads;
 namespace ZenviNia.GH.Structure
 {
     /// <summary>

@@ -14,6 +14,7 @@ using ZenviNia.Structure;
 using ZenviNia.Structure.Elements;
 using ZenviNia.Structure.SAP;
 
+using StructLists = ZenviNia.Structure.StructLists;
 namespace ZenviNia.GH.Structure
 {
     /// <summary>

@@ -11,6 +11,8 @@ using ZenviNia.Structure.Design;
 using ZenviNia.Structure.Results;
 
 using StructLoads = ZenviNia.Structure.StructLoads;
+using StructLists = ZenviNia.Structure.StructLists;
+using static ZenviNia.GH.ggGH;
 namespace ZenviNia.GH.Structure
 {
     /// <summary>

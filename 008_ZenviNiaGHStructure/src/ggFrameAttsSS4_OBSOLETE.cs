@@ -87,7 +87,7 @@ namespace ZenviNia.GH.Structure
             GH_AutoMesh auto = null;
             // Force factor comes from the plugin-wide unit setting rather than a component input;
             // factorLength is obtained but not used.
-            ZenviNia.Structure.StructureAnalysisModel.setFactors(pelnoVan.Units, ref factorForce, ref factorLength);
+            ZenviNia.Structure.StructureAnalysisModel.setFactors(pelnoVan.Units, out factorForce, out factorLength);
             // Limits are divided by the global force factor and only set when the input has data.
             if (DA.GetData(index++, ref compressionLimit))
                 val.CompressionLimit = compressionLimit / factorForce;

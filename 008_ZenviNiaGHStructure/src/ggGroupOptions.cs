@@ -11,6 +11,7 @@ using Grasshopper.Kernel.Parameters;
 using ZenviNia.Structure;
 using ZenviNia.Structure.SAP;
 
+using StructLists = ZenviNia.Structure.StructLists;
 namespace ZenviNia.GH.Structure
 {
     /// <summary>

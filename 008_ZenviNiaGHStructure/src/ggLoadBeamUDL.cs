@@ -8,6 +8,7 @@ using Rhino.Geometry;
 using ZenviNia.Structure;
 using ZenviNia.Structure.StructLoads;
 
+using StructLists = ZenviNia.Structure.StructLists;
 namespace ZenviNia.GH.Structure
 {
   /// <summary>

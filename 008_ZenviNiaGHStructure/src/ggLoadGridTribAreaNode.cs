@@ -8,6 +8,7 @@ using Rhino.Geometry;
 using ZenviNia.Structure;
 using ZenviNia.Structure.StructLoads;
 
+using Models = ZenviNia.Structure.Models;
 namespace ZenviNia.GH.Structure
 {
   /// <summary>

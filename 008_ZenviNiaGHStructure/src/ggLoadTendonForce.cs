@@ -12,6 +12,7 @@ using ZenviNia.Structure.StructLoads;
 
 using SAP = ZenviNia.Structure.SAP;
 using StructLoads = ZenviNia.Structure.StructLoads;
+using StructLists = ZenviNia.Structure.StructLists;
 namespace ZenviNia.GH.Structure
 {
     

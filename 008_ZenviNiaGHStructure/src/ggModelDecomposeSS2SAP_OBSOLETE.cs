@@ -18,6 +18,7 @@ using System.Security.Cryptography;
 using Grasshopper.Kernel.Parameters.Hints;
 using ZenviNia.GH;
 
+using static ZenviNia.GH.ggGH;
 namespace ZenviNia.GH.Structure
 {
 	/// <summary>

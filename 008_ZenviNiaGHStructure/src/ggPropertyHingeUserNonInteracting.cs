@@ -5,6 +5,7 @@ using GH_IO.Serialization;
 using Rhino.Geometry;
 using ZenviNia.Structure.SAP;
 
+using Grasshopper.Kernel.Types;
 namespace ZenviNia.GH.Structure
 {
     /// <summary>

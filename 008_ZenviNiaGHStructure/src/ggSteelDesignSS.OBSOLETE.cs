@@ -11,6 +11,8 @@ using System.Collections.Generic;
 using SAP = ZenviNia.Structure.SAP;
 using StructLoads = ZenviNia.Structure.StructLoads;
 using Results = ZenviNia.Structure.Results;
+using StructLists = ZenviNia.Structure.StructLists;
+using Design = ZenviNia.Structure.Design;
 namespace ZenviNia.GH.Structure
 {
     /// <summary>

@@ -10,6 +10,5 @@ namespace ZenviNia.Ifc
 	{
 		internal List<string> mClassNames = new List<string>();
 		public ApplicableFilter(string classNames) { mClassNames = classNames.Split(',').Select(x => x.Trim()).Where(x => x.Length > 0).ToList(); }
-		public override string ToString() { return string.Join(",", mClassNames); }
 	}
 }

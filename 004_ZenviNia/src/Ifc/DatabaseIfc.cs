@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Xml;
 using Newtonsoft.Json.Linq;
@@ -11,7 +12,18 @@ namespace ZenviNia.Ifc
 {
 	public class DatabaseIfc
 	{
-		private static Dictionary<string, Type> mTypes = typeof(DatabaseIfc).Assembly.GetTypes().Where(x => x.Namespace == "ZenviNia.Ifc" && !x.IsAbstract && typeof(BaseClassIfc).IsAssignableFrom(x)).ToDictionary(x => x.Name.ToUpper());
+		private static Dictionary<string, Type> mTypes = loadableTypes().Where(x => x.Namespace == "ZenviNia.Ifc" && !x.IsAbstract && typeof(BaseClassIfc).IsAssignableFrom(x)).ToDictionary(x => x.Name.ToUpper());
+		private static IEnumerable<Type> loadableTypes()
+		{
+			try
+			{
+				return typeof(DatabaseIfc).Assembly.GetTypes();
+			}
+			catch (ReflectionTypeLoadException e)
+			{
+				return e.Types.Where(x => x != null);
+			}
+		}
 		private List<BaseClassIfc> mItems = new List<BaseClassIfc>() { null };
 		private Dictionary<int, BaseClassIfc> mJsonIds = new Dictionary<int, BaseClassIfc>();
 		internal Dictionary<string, IfcConnectedFaceSet> equivalentItems = new Dictionary<string, IfcConnectedFaceSet>();
@@ -72,7 +84,14 @@ namespace ZenviNia.Ifc
 			foreach (Tuple<BaseClassIfc, string> t in parsed)
 			{
 				int pos = 0;
-				t.Item1.ParseStepFaces(t.Item2, ref pos, mRelease, t.Item2.Length, dictionary);
+				try
+				{
+					t.Item1.ParseStepFaces(t.Item2, ref pos, mRelease, t.Item2.Length, dictionary);
+				}
+				catch (Exception)
+				{
+					// A record not in the form written for its type keeps what was read before.
+				}
 			}
 		}
 		// The statements of a STEP file, split at semicolons outside strings, comments removed.

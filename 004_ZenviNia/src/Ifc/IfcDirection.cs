@@ -12,7 +12,6 @@ namespace ZenviNia.Ifc
 		internal double mX = 0, mY = 0, mZ = double.NaN;
 		public Vector3d Vector { get { return new Vector3d(mX, mY, double.IsNaN(mZ) ? 0 : mZ); } }
 		internal IfcDirection() : base() { }
-		public IfcDirection(DatabaseIfc db, double x, double y) : base(db) { mX = x; mY = y; }
 		public IfcDirection(DatabaseIfc db, Vector3d v) : base(db) { mX = v.X; mY = v.Y; mZ = v.Z; }
 		protected override string BuildStringSTEP(ReleaseVersion release)
 		{

@@ -10,7 +10,6 @@ namespace ZenviNia.Ifc
 	{
 		internal IfcMaterialProfileSet mForProfileSet = null;
 		internal IfcCardinalPointReference mCardinalPoint = IfcCardinalPointReference.DEFAULT;
-		public IfcCardinalPointReference CardinalPoint { get { return mCardinalPoint; } }
 		internal IfcMaterialProfileSetUsage() : base() { }
 		public IfcMaterialProfileSetUsage(IfcMaterialProfileSet profileSet, IfcCardinalPointReference cardinalPoint) : base(profileSet.Database)
 		{

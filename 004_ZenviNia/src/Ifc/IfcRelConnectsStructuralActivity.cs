@@ -9,7 +9,6 @@ namespace ZenviNia.Ifc
 	{
 		internal IfcStructuralItem mRelatingElement = null;
 		internal IfcStructuralActivity mRelatedStructuralActivity = null;
-		public IfcStructuralItem RelatingElement { get { return mRelatingElement; } }
 		internal IfcRelConnectsStructuralActivity() : base() { }
 		internal IfcRelConnectsStructuralActivity(IfcStructuralItem item, IfcStructuralActivity activity) : base(item.Database)
 		{

@@ -10,9 +10,6 @@ namespace ZenviNia.Ifc
 		internal BaseClassIfc mAppliedLoad = null;
 		internal IfcGlobalOrLocalEnum mGlobalOrLocal = IfcGlobalOrLocalEnum.GLOBAL_COORDS;
 		internal IfcRelConnectsStructuralActivity mAssignedToStructuralItem = null;
-		public BaseClassIfc AppliedLoad { get { return mAppliedLoad; } }
-		public IfcGlobalOrLocalEnum GlobalOrLocal { get { return mGlobalOrLocal; } }
-		public IfcRelConnectsStructuralActivity AssignedToStructuralItem { get { return mAssignedToStructuralItem; } }
 		protected IfcStructuralActivity() : base() { }
 		// The load on item, grouped in the load group.
 		protected IfcStructuralActivity(IfcStructuralLoadGroup group, IfcStructuralItem item, BaseClassIfc load, bool global) : base(item.Database)

@@ -14,7 +14,6 @@ namespace ZenviNia.Ifc
 		internal IfcAnalysisModelTypeEnum mPredefinedType = IfcAnalysisModelTypeEnum.LOADING_3D;
 		internal List<IfcStructuralLoadGroup> mLoadedBy = new List<IfcStructuralLoadGroup>();
 		internal IfcLocalPlacement mSharedPlacement = null;
-		public List<IfcStructuralLoadGroup> LoadedBy { get { return mLoadedBy; } }
 		public IfcLocalPlacement SharedPlacement { get { return mSharedPlacement; } }
 		internal IfcStructuralAnalysisModel() : base() { }
 		public IfcStructuralAnalysisModel(IfcSpatialElement spatial, string name, IfcAnalysisModelTypeEnum type) : base(spatial.Database)
@@ -43,7 +42,7 @@ namespace ZenviNia.Ifc
 		[Serializable]
 		public class ConvertFromIfcOptions
 		{
-			public bool AnalysisMembersOnly = true, GenerateFiniteElements = false;
+			public bool AnalysisMembersOnly = true;
 			public DetectOptions mDetect = null;
 			public List<ClassFilter> includedFilterList = new List<ClassFilter>(), excludedFilterList = new List<ClassFilter>();
 			public string MappingMaterialsFilename = "", MappingProfilesFilename = "";

@@ -9,7 +9,6 @@ namespace ZenviNia.Ifc
 	{
 		internal bool mProjected = false;
 		internal IfcStructuralCurveActivityTypeEnum mPredefinedType = IfcStructuralCurveActivityTypeEnum.CONST;
-		public IfcStructuralCurveActivityTypeEnum PredefinedType { get { return mPredefinedType; } }
 		internal IfcStructuralCurveAction() : base() { }
 		// A distributed load (a linear force, or a configuration of them for LINEAR) along member.
 		public IfcStructuralCurveAction(IfcStructuralLoadGroup group, IfcStructuralMember member, BaseClassIfc load, bool global, bool projected, IfcStructuralCurveActivityTypeEnum type) : base(group, member, load, global)

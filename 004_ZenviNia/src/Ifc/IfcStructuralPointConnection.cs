@@ -10,7 +10,6 @@ namespace ZenviNia.Ifc
 	public class IfcStructuralPointConnection : IfcStructuralConnection
 	{
 		internal IfcAxis2Placement3D mConditionCoordinateSystem = null;
-		public IfcAxis2Placement3D ConditionCoordinateSystem { get { return mConditionCoordinateSystem; } set { mConditionCoordinateSystem = value; } }
 		public IfcVertexPoint Vertex { get { return mRepresentation?.Extract<IfcVertexPoint>().FirstOrDefault(); } }
 		internal IfcStructuralPointConnection() : base() { }
 		public IfcStructuralPointConnection(IfcStructuralAnalysisModel sam, Point3d point, int id) : base(sam, id)

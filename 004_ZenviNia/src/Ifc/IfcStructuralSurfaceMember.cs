@@ -10,8 +10,6 @@ namespace ZenviNia.Ifc
 	{
 		internal IfcStructuralSurfaceMemberTypeEnum mPredefinedType = IfcStructuralSurfaceMemberTypeEnum.SHELL;
 		internal double mThickness = double.NaN;
-		public IfcStructuralSurfaceMemberTypeEnum PredefinedType { get { return mPredefinedType; } set { mPredefinedType = value; } }
-		public double Thickness { get { return mThickness; } set { mThickness = value; } }
 		internal IfcStructuralSurfaceMember() : base() { }
 		// A member over a face (or other surface item) with the thickness and material of layer.
 		public IfcStructuralSurfaceMember(IfcStructuralAnalysisModel sam, IfcRepresentationItem item, IfcStructuralSurfaceMemberTypeEnum type, IfcMaterialLayer layer, int id) : base(sam, id)

@@ -5,6 +5,6 @@ namespace ZenviNia.Structure
         X,
         Y,
         Z,
-        x = X
+        x
     }
 }

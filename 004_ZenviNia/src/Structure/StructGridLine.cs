@@ -1,6 +1,7 @@
 using Rhino;
 using Rhino.DocObjects;
 using Rhino.Geometry;
+using ZenviNia.Ifc;
 
 namespace ZenviNia.Structure
 {
@@ -49,6 +50,16 @@ namespace ZenviNia.Structure
             attr.Name = cye;
             Guid = doc.Objects.AddCurve(c, attr);
             return true;
+        }
+
+        /// <summary>
+        /// The line as an IFC grid axis tagged with its name; null without a curve.
+        /// </summary>
+        internal IfcGridAxis gridAxis(DatabaseIfc db)
+        {
+            if (mCurve == null)
+                return null;
+            return new IfcGridAxis(db, cye, new Line(mCurve.PointAtStart, mCurve.PointAtEnd));
         }
 
         public override string ToString()

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Rhino;
 using Rhino.DocObjects;
 using Rhino.Geometry;
+using ZenviNia.Ifc;
 
 namespace ZenviNia.Structure
 {
@@ -24,6 +25,8 @@ namespace ZenviNia.Structure
         internal List<int> cor = new List<int>();
         internal List<int> cou = new List<int>();
         internal List<int> cot = new List<int>();
+        // The structural connection made for this node by the last IFC export.
+        internal IfcStructuralPointConnection coy;
 
         public StructNode() { }
         public StructNode(int id, Point3d pt) : this(id, "", pt) { }
@@ -115,6 +118,31 @@ namespace ZenviNia.Structure
         internal bool __nffdd50dda2e596e1a951fe52(RhinoDoc doc)
         {
             return CreateRhinoNode(doc);
+        }
+
+        /// <summary>
+        /// Makes the node's structural point connection in the IFC analysis model, with a
+        /// boundary condition when the node is restrained or sprung; ids takes its step id.
+        /// </summary>
+        internal IfcStructuralPointConnection createIfcStructuralPointConnection(IfcStructuralAnalysisModel sam, StructureAnalysisModel.ConvertToIfcOptions options, List<int> ids)
+        {
+            coy = new IfcStructuralPointConnection(sam, m_Location, cyc);
+            if (com != null || con != null)
+            {
+                StructNodeRestraint r = com ?? new StructNodeRestraint();
+                StructNodeSupport k = con ?? new StructNodeSupport();
+                coy.AppliedCondition = new IfcBoundaryNodeCondition(sam.Database, cye, tr(r.X, k.X), tr(r.Y, k.Y), tr(r.Z, k.Z), rot(r.XX, k.XX), rot(r.YY, k.YY), rot(r.ZZ, k.ZZ));
+            }
+            ids.Add(coy.StepId);
+            return coy;
+        }
+        private static IfcTranslationalStiffnessSelect tr(bool fixedDof, double k)
+        {
+            return fixedDof || k <= 0 ? new IfcTranslationalStiffnessSelect(fixedDof) : new IfcTranslationalStiffnessSelect(k);
+        }
+        private static IfcRotationalStiffnessSelect rot(bool fixedDof, double k)
+        {
+            return fixedDof || k <= 0 ? new IfcRotationalStiffnessSelect(fixedDof) : new IfcRotationalStiffnessSelect(k);
         }
 
         public override string ToString()

@@ -549,7 +549,7 @@ namespace ZenviNia.Structure
 				}
 			}
 			foreach (ModifyModel m in reg)
-				m.__n5af0acca57065538ce20fc86(SapObject.SapModel, dimFac, forceFac, ref success);
+				m.Apply(SapObject.SapModel, dimFac, forceFac, ref success);
 
 			if (sh.Count > 0)
 			{
@@ -580,7 +580,7 @@ namespace ZenviNia.Structure
 			// DesignSectionAssignment, and only after the window refresh.
 			foreach (ModifyModel m in modify)
 			{
-				m.__n5af0acca57065538ce20fc86(SapObject.SapModel, dimFac, forceFac, ref success);
+				m.Apply(SapObject.SapModel, dimFac, forceFac, ref success);
 				if (m is DesignSectionAssignment dsa)
 				{
 					if (dsa.DesignType == SAPDesignCode.Material.Steel)

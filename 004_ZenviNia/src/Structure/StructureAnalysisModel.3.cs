@@ -34,7 +34,7 @@ namespace ZenviNia.Structure
             return false;
         }
         /// <summary>
-        /// Reads the attached model in a fixed order: materials, sections, then ccz, nodes, cdc,
+        /// Reads the attached model in a fixed order: materials, sections, scale checks, nodes, springs,
         /// elements, definitions, loads and groups. Later steps can depend on what earlier steps
         /// put into AnalysisData, so keep this order. Each step's failure is logged and the import
         /// keeps going, so the result is always true.
@@ -73,7 +73,7 @@ namespace ZenviNia.Structure
             // it.
             try
             {
-                ccz(scales, status);
+                RunScaleChecks(scales, status);
             }
             catch (Exception ex)
             {
@@ -82,7 +82,7 @@ namespace ZenviNia.Structure
             ImportNodes(scales, status, messages);
             try
             {
-                cdc(scales, status);
+                CheckSpringProperties(scales, status);
             }
             catch (Exception ex)
             {
@@ -335,18 +335,18 @@ namespace ZenviNia.Structure
             return true;
         }
         /// <summary>
-        /// Imports section properties in two steps. ccu and ccv report their own errors through
-        /// messages. An exception in ccw stops ccx and ccy from running, and one in ccx stops ccy.
+        /// Imports section properties in two steps. Frame and area sections report their own errors
+        /// through messages. An exception in one of the solid, tendon and cable steps stops the ones after it.
         /// </summary>
         private bool ImportSectionProperties(StructureModel.ScaleFactors scales, StructObj.STATUS status, List<string> messages)
         {
-            ccu(scales, status, messages);
-            ccv(scales, status, messages);
+            LoadFrameSections(scales, status, messages);
+            LoadAreaSections(scales, status, messages);
             try
             {
-                ccw(scales, status);
-                ccx(scales, status);
-                ccy(scales, status);
+                CheckSolidProperties(scales, status);
+                CheckTendonProperties(scales, status);
+                CheckCableProperties(scales, status);
             }
             catch (Exception ex)
             {

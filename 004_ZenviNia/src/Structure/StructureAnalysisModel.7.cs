@@ -104,7 +104,7 @@ namespace ZenviNia.Structure
             SAP2000v1.eForce a = eForce.kN;
             SAP2000v1.eLength b = eLength.mm;
             SAP2000v1.eTemperature c = eTemperature.C;
-            ScaleFactors cs = this.GetScaleFactors(a, b, c);
+            ScaleFactors cs = GetScaleFactors(a, b, c);
             double num;
             // m and force convert file lengths and forces into model units.
             double m = 1 / cs.ScaleLength;
@@ -126,7 +126,7 @@ namespace ZenviNia.Structure
                     Enum.TryParse<SAP2000v1.eForce>(ary2[1], out a);
                     Enum.TryParse<SAP2000v1.eLength>(ary2[2], out b);
                     Enum.TryParse<SAP2000v1.eTemperature>(ary2[3], out c);
-                    cs = this.GetScaleFactors(a, b, c);
+                    cs = GetScaleFactors(a, b, c);
                     m = 1 / cs.ScaleLength;
                     force = 1 / cs.ScaleMoment;
                     masScaler = force / 9.8061 / m / m / m;
@@ -897,10 +897,10 @@ namespace ZenviNia.Structure
             if (Validation.bqb.brj() != Validation.VALIDATE.VALID)
                 return false;
             ggBasic.printMessage(StringTable.sgk(645));
-            cek(doc);
+            RemovePriorObjects(doc);
             // Stops before opening the file if this check fails for the given 3D layer and 2D
             // options.
-            if (!this.ceh(b3DLayer, b2DOnly))
+            if (!ShowDisplayOptions(b3DLayer, b2DOnly))
                 return false;
 
             List<string> strArray49 = new List<string>();

@@ -80,7 +80,7 @@ namespace ZenviNia.Structure
         /// positions therefore need not match element IDs. The passed-in lists are filled as a side
         /// output alongside the string tables.
         /// </summary>
-        internal List<List<string>> BuildModelTables(List<StructNode> nodes, List<IStructBeam> beams, List<SAPArea> areas, List<StructMaterial> mats, List<StructPropSec> props
+        internal List<List<string>> Decompose(List<StructNode> nodes, List<IStructBeam> beams, List<SAPArea> areas, List<StructMaterial> mats, List<StructPropSec> props
             , List<Struct2DProp> props2d, List<StructList> lists, List<SAPLoadPattern> loadPatterns, List<SAPLoadCase> loadcases, List<StructLoadCaseCombination> loadCombos)
         {
             int count = AnalysisData.joints.Last;

@@ -1,3 +1,4 @@
+using ZenviNia;
 using ZenviNia.Ifc;
 using ZenviNia.Structure.SAP;
 using ZenviNia.Structure.Elements;

@@ -4,6 +4,7 @@ using System.Drawing;
 using Rhino;
 using Rhino.DocObjects;
 using Rhino.Geometry;
+using ZenviNia.Ifc;
 using ZenviNia.Structure.Props;
 using ZenviNia.Structure.SAP;
 
@@ -123,6 +124,9 @@ namespace ZenviNia.Structure.Elements
         internal StructElementRelease[] mEndRelease;
         internal Vector3d mOffsetA;
         internal Vector3d mOffsetB;
+        // What the last IFC export made for the element: its analysis member and its face.
+        internal IfcStructuralMember dfe;
+        internal BaseClassIfc dfd;
 
         public StructElem() { }
         public StructElem(int id, int prop, int[] nodes) : base(id, "")
@@ -348,5 +352,113 @@ namespace ZenviNia.Structure.Elements
             }
             return cyc;
         }
+            #region IFC
+        private IfcStructuralPointConnection connection(IfcStructuralAnalysisModel sam, StructureAnalysisModel.ConvertToIfcOptions opt, int id)
+        {
+            StructNode n = sll == null ? null : sll.AnalysisData.ctf[id];
+            if (n == null)
+                return null;
+            return n.coy ?? n.createIfcStructuralPointConnection(sam, opt, new List<int>());
+        }
+
+        /// <summary>
+        /// Makes the element's curve member in the IFC analysis model, between the connections
+        /// of its end nodes, with its local z axis and its section's material and profile.
+        /// Dummy elements are left out when the options say so.
+        /// </summary>
+        internal virtual IfcStructuralMember ToIfcMember(IfcStructuralAnalysisModel sam, StructureAnalysisModel.ConvertToIfcOptions opt, StructureModel.IfcObjectRegistry reg)
+        {
+            if (cyh && opt.IgnoreDummyElements)
+                return null;
+            IfcStructuralPointConnection a = connection(sam, opt, NodeA), b = connection(sam, opt, NodeB);
+            Plane p = OrientationPlane();
+            if (a == null || b == null || !p.IsValid)
+                return null;
+            IfcStructuralCurveMember m = new IfcStructuralCurveMember(sam, a, b, new IfcDirection(sam.Database, p.ZAxis), cyc);
+            SAPElem se = this as SAPElem;
+            if (se != null)
+            {
+                string predType = "";
+                m.PredefinedType = se.__nb50c70715eb4c08cb9cacfe3(ref predType);
+                if (!string.IsNullOrEmpty(predType))
+                    m.ObjectType = predType;
+            }
+            IfcMaterialProfileSet set;
+            if (!reg.MaterialProfileSets.TryGetValue(dic, out set))
+            {
+                StructPropSec sec = section;
+                StructMaterial mat = sec == null ? null : sll.AnalysisData.ctm[sec.mMatIndex];
+                IfcProfileDef prof = sec == null || sec.drf == null ? null : sec.drf.GetIFC(sam.Database, 1);
+                if (mat != null && prof != null)
+                {
+                    IfcMaterialProfile mp = new IfcMaterialProfile(sec.Name, mat.createIfcMaterial(sam.Database, reg), prof);
+                    reg.MaterialProfiles[dic] = mp;
+                    set = new IfcMaterialProfileSet(sec.Name, mp);
+                }
+                reg.MaterialProfileSets[dic] = set;
+            }
+            if (set != null)
+                m.MaterialSelect = set;
+            dfe = m;
+            return m;
+        }
+
+        /// <summary>
+        /// Makes the element's surface member in the IFC analysis model over the face through
+        /// the given vertices, with its area section's thickness and material.
+        /// </summary>
+        internal IfcStructuralMember dgv(IfcStructuralAnalysisModel sam, List<IfcVertexPoint> nodes, StructureModel.IfcObjectRegistry reg)
+        {
+            nodes.RemoveAll(x => x == null);
+            if (nodes.Count < 3)
+                return null;
+            List<IfcOrientedEdge> edges = new List<IfcOrientedEdge>();
+            for (int i = 0; i < nodes.Count; i++)
+                edges.Add(new IfcOrientedEdge(new IfcEdge(nodes[i], nodes[(i + 1) % nodes.Count]), true));
+            IfcFace face = new IfcFace(new IfcFaceOuterBound(new IfcEdgeLoop(edges), true));
+            SAPAreaProp prop = sll.AnalysisData.csx[dic];
+            StructMaterial mat = prop == null ? null : sll.AnalysisData.ctm[prop.mMatIndex];
+            IfcMaterialLayer layer = mat == null ? null : new IfcMaterialLayer(mat.createIfcMaterial(sam.Database, reg), prop.mThickness, prop.Name);
+            dfe = new IfcStructuralSurfaceMember(sam, face, IfcStructuralSurfaceMemberTypeEnum.SHELL, layer, cyc);
+            return dfe;
+        }
+
+        /// <summary>
+        /// Adds an area's face to the slab faces of its storey (the highest storey at or below
+        /// it), grouped by area section; the slabs are made from them afterwards.
+        /// </summary>
+        internal void createIFC(IfcSpatialElement project, StructureAnalysisModel.ConvertToIfcOptions options, StructureModel.IfcObjectRegistry reg, List<IfcStructuralSurfaceMember.HolderSurface> holders)
+        {
+            if (det != ELEMTYPE.AREA || holders.Count == 0 || (cyh && options.IgnoreDummyElements))
+                return;
+            List<Point3d> pts = new List<Point3d>();
+            foreach (int id in die)
+            {
+                StructNode n = sll.AnalysisData.ctf[id];
+                if (n != null)
+                    pts.Add(n.m_Location);
+            }
+            if (pts.Count < 3)
+                return;
+            double z = double.MaxValue;
+            foreach (Point3d q in pts)
+                z = Math.Min(z, q.Z);
+            IfcStructuralSurfaceMember.HolderSurface holder = holders[0];
+            foreach (IfcStructuralSurfaceMember.HolderSurface h in holders)
+            {
+                IfcBuildingStorey st = h.mStorey as IfcBuildingStorey;
+                if (st != null && st.Elevation <= z + sll.AnalysisData.ctc)
+                    holder = h;
+            }
+            DatabaseIfc db = project.Database;
+            IfcFace face = new IfcFace(new IfcFaceOuterBound(new IfcPolyLoop(pts.ConvertAll(q => new IfcCartesianPoint(db, q))), true));
+            IfcConnectedFaceSet cfs;
+            if (holder.mSlabsInternal.TryGetValue(dic, out cfs))
+                cfs.CfsFaces.Add(face);
+            else
+                holder.mSlabsInternal[dic] = new IfcConnectedFaceSet(new IfcFace[] { face });
+            dfd = face;
+        }
+        #endregion
     }
 }

@@ -22,7 +22,7 @@ namespace ZenviNia.Structure.SAP
 {
     public class SAPSect : StructPropSec
     {
-        public enum Cardinal { BOTLEFT, BOTMID, BOTRIGHT, MIDLEFT, MID, MIDRIGHT, TOPLEFT, TOPMID, TOPRIGHT, CENTROID, SHEARCENT, Centroid = CENTROID, LeftCenter = MIDLEFT, MIDCENTER = MID, TopRight = TOPRIGHT }
+        public enum Cardinal { BOTLEFT, BOTMID, BOTRIGHT, MIDLEFT, MID, MIDRIGHT, TOPLEFT, TOPMID, TOPRIGHT, CENTROID, SHEARCENT, Centroid = CENTROID, LeftCenter = MIDLEFT, MIDCENTER = MID, TopRight = TOPRIGHT, NA = -1 }
         internal static string DefaultCategory = sgk(7163), DefaultDescription = sgk(6688); 
         /// <summary>
         /// Maps the local insertion point onto the IFC enum. A value outside Cardinal gives

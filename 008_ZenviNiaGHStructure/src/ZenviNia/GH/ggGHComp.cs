@@ -151,6 +151,8 @@ namespace ZenviNia.GH
     public abstract class ggGHSolveBase : ggGHComp
     {
         internal bool mPreviouslySolved = false;
+        // The analysis program's model file extension, without its dot, as source inputs name it.
+        internal static string mStrFileExt = ggPluginBasic.mExt.TrimStart('.');
         /// <summary>
         /// The first call always returns true, so a freshly loaded or placed component solves once
         /// even when disabled.

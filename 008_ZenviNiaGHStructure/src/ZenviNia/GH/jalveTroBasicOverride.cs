@@ -30,6 +30,7 @@ namespace ZenviNia.GH
 		{
 			return "XXX New Feature. Please contact support@structure-tools.example if experiencing unexcepected behaviour";
 		}
+		internal static string summarizeEnum(Type enumType) { return summarizeEnum(Enum.GetNames(enumType)); }
 		/// <summary>
 		/// Example: {"Pin","Fix"} gives "(0=Pin 1=Fix)". Needs at least one entry; an empty array
 		/// throws.
@@ -45,7 +46,7 @@ namespace ZenviNia.GH
 		{
 			setIntParameterWithEnum(p, enumStrings);
 		}
-		internal static void setIntParameterWithEnum(Param_Integer p, string[] enumStrings)
+		internal static void setIntParameterWithEnum(this Param_Integer p, string[] enumStrings)
 		{
 			// Each name is bound to its array index, matching summarizeEnum's numbering.
 			for (int i = 0; i < enumStrings.Length; i++)
@@ -78,7 +79,7 @@ namespace ZenviNia.GH
 		/// and ".s2k", it gives C:\m\a.s2k. A bare name is placed beside the document. Both cases
 		/// throw if the document was never saved.
 		/// </summary>
-		internal static string filePathWithGhDefault(string path, GH_Document doc, string extension, bool forceExtension)
+		internal static string filePathWithGhDefault(string path, GH_Document doc, string extension, bool forceExtension = true)
 		{
 			string fn = doc.FilePath;
 			if(string.IsNullOrEmpty(path))

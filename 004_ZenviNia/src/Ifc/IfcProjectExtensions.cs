@@ -1,0 +1,166 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Rhino.Geometry;
+using ZenviNia.Structure;
+using ZenviNia.Structure.Props;
+using ZenviNia.Structure.SAP;
+
+namespace ZenviNia.Ifc
+{
+	// The conversion of an IFC project's structural analysis models into the own model.
+	public static class IfcProjectExtensions
+	{
+		// Adds the nodes, supports, materials, sections and frames of the project's structural
+		// analysis models to model, lengths in metres. Nodes are first moved onto the option's
+		// planes and storeys within their tolerances (in the file's units), then merged within
+		// NodeSeekTolerance. Names found in the mapping files (lines "ifc name,model name") refer
+		// to materials and sections of the analysis program's libraries.
+		public static void extractStructureAnalysis(this IfcProject project, StructureAnalysisModel model, IfcStructuralAnalysisModel.ConvertFromIfcOptions options)
+		{
+			AnalysisData ad = model.AnalysisData;
+			double scale = project.Database.ScaleSI;
+			IfcStructuralAnalysisModel.DetectOptions detect = options.mDetect ?? new IfcStructuralAnalysisModel.DetectOptions(scale);
+			Dictionary<string, string> materialMap = readMap(options.MappingMaterialsFilename), profileMap = readMap(options.MappingProfilesFilename);
+			List<Line> gridLines = !detect.ProjectNodesToGrids ? new List<Line>() : project.Extract<IfcGrid>().SelectMany(g => g.mUAxes.Concat(g.mVAxes).Select(a => a.mAxisCurve).OfType<IfcPolyline>().Where(x => x.mPoints.Count > 1).Select(x =>
+			{
+				Point3d a = x.mPoints[0].Location, b = x.mPoints[x.mPoints.Count - 1].Location;
+				if (g.ObjectPlacement != null)
+				{
+					a.Transform(g.ObjectPlacement.Transform);
+					b.Transform(g.ObjectPlacement.Transform);
+				}
+				return new Line(a, b);
+			})).ToList();
+			List<double> elevations = detect.ProjectNodesToStories ? project.Extract<IfcBuildingStorey>().Select(x => x.Elevation).ToList() : new List<double>();
+			Dictionary<IfcStructuralPointConnection, SapNode> nodes = new Dictionary<IfcStructuralPointConnection, SapNode>();
+			Dictionary<IfcMaterial, StructMaterial> materials = new Dictionary<IfcMaterial, StructMaterial>();
+			Dictionary<string, SAPSect> sections = new Dictionary<string, SAPSect>();
+
+			SapNode node(IfcStructuralPointConnection c)
+			{
+				if (nodes.TryGetValue(c, out SapNode found))
+					return found;
+				Point3d pt = c.Vertex.VertexGeometry.Location;
+				if (c.ObjectPlacement != null)
+					pt.Transform(c.ObjectPlacement.Transform);
+				foreach (IfcStructuralAnalysisModel.ProjectionPlaneCurve p in detect.HorizontalPlanes.Concat(detect.ProjectionPlanes))
+					p.Project(ref pt);
+				double z = pt.Z;
+				if (elevations.Any(x => Math.Abs(x - z) <= detect.VerticalTolerance))
+					pt.Z = elevations.OrderBy(x => Math.Abs(x - z)).First();
+				foreach (Line l in gridLines)
+				{
+					Point3d onLine = new Line(new Point3d(l.From.X, l.From.Y, pt.Z), new Point3d(l.To.X, l.To.Y, pt.Z)).ClosestPoint(pt, false);
+					if (onLine.DistanceTo(pt) <= detect.NodeSeekTolerance)
+						pt = onLine;
+				}
+				bool supported = detect.RestraintPlanes.Any(x => x.Project(ref pt));
+				int level = Math.Max(1, c.ID);
+				SapNode sn = ad.allocateNode(pt * scale, ref level, detect.NodeSeekTolerance * scale, out bool _);
+				IfcBoundaryNodeCondition bc = c.AppliedCondition;
+				bool[] fixity = bc == null ? new bool[6] : new bool[] { rigid(bc.TranslationalStiffnessX), rigid(bc.TranslationalStiffnessY), rigid(bc.TranslationalStiffnessZ),
+					bc.RotationalStiffnessX?.Rigid ?? false, bc.RotationalStiffnessY?.Rigid ?? false, bc.RotationalStiffnessZ?.Rigid ?? false };
+				if (supported)
+					fixity[0] = fixity[1] = fixity[2] = true;
+				if (fixity.Any(x => x))
+					sn.structRestraint = new StructNodeRestraint(fixity[0], fixity[1], fixity[2], fixity[3], fixity[4], fixity[5]);
+				return nodes[c] = sn;
+			}
+			StructMaterial material(IfcMaterial m)
+			{
+				if (m == null)
+					return null;
+				if (materials.TryGetValue(m, out StructMaterial found))
+					return found;
+				StructMaterial sm;
+				if (materialMap.TryGetValue(m.Name, out string mapped))
+					sm = new StructMaterial(ad.ctm.allocateID(1), mapped) { Status = StructObj.STATUS.EXTERNAL };
+				else
+				{
+					double e = m.Property("YoungModulus"), nu = m.Property("PoissonRatio"), g = m.Property("ShearModulus");
+					sm = new SapMaterial(ad.ctm.allocateID(1), m.Name, e, double.IsNaN(nu) ? 0 : nu, double.IsNaN(g) ? 0 : g, value(m.Property("MassDensity")), value(m.Property("ThermalExpansionCoefficient")), 0) { mFy = value(m.Property("YieldStress")) };
+					Enum.TryParse(m.Category ?? "", true, out sm.cqk);
+				}
+				ad.ctm.Add(sm);
+				return materials[m] = sm;
+			}
+			SAPSect section(IfcProfileDef p, StructMaterial sm)
+			{
+				string key = p.Name + "\n" + sm?.Name;
+				if (sections.TryGetValue(key, out SAPSect found))
+					return found;
+				StructBaseProperties properties = null;
+				if (profileMap.TryGetValue(p.Name ?? "", out string mapped) || (properties = profile(p, scale)) == null)
+					found = new SAPSect(ad.csw.allocateID(1), mapped ?? p.Name, sm) { Status = StructObj.STATUS.EXTERNAL };
+				else
+					found = new SAPSect(ad.csw.allocateID(1), p.Name, sm) { StructProperty = properties };
+				ad.csw.Add(found);
+				return sections[key] = found;
+			}
+
+			foreach (IfcStructuralAnalysisModel sam in project.Extract<IfcStructuralAnalysisModel>())
+			{
+				List<IfcObjectDefinition> items = sam.IsGroupedBy.SelectMany(x => x.RelatedObjects).ToList();
+				foreach (IfcStructuralPointConnection c in items.OfType<IfcStructuralPointConnection>())
+					node(c);
+				foreach (IfcStructuralCurveMember m in items.OfType<IfcStructuralCurveMember>())
+				{
+					List<SapNode> ends = m.ConnectedBy.Select(x => x.RelatedStructuralConnection).OfType<IfcStructuralPointConnection>().Take(2).Select(node).ToList();
+					if (ends.Count < 2 || ends[0] == ends[1])
+						continue;
+					IfcMaterial mat = null;
+					IfcProfileDef prof = null;
+					m.MaterialProfile(ref mat, ref prof);
+					StructMaterial sm = material(mat);
+					SAPSect sect = prof == null ? null : section(prof, sm);
+					Vector3d axis = m.Axis == null ? Vector3d.Unset : m.Axis.Vector;
+					if (m.Axis != null && m.ObjectPlacement != null)
+						axis.Transform(m.ObjectPlacement.Transform);
+					// Split at the nodes on the member between its ends when asked.
+					Line line = new Line(ends[0].m_Location, ends[1].m_Location);
+					if (detect.SplitMembersToElements)
+					{
+						Vector3d dir = line.To - line.From;
+						Func<SapNode, double> at = n => (n.m_Location - line.From) * dir / (dir * dir);
+						ends.InsertRange(1, nodes.Values.Distinct().Where(n => !ends.Contains(n) && at(n) > 0 && at(n) < 1 && line.DistanceTo(n.m_Location, true) <= detect.NodeSeekTolerance * scale).OrderBy(at).ToList());
+					}
+					for (int i = 1; i < ends.Count; i++)
+					{
+						SAPFrame f = new SAPFrame(ad.ctb.allocateID(Math.Max(1, m.ID)), sect == null ? 0 : sect.cyc, ends[i - 1].cyc, ends[i].cyc);
+						if (axis.IsValid)
+							f.slm = axis;
+						ad.addFrame(f);
+					}
+				}
+			}
+		}
+		private static bool rigid(IfcTranslationalStiffnessSelect s) { return s != null && s.Rigid; }
+		private static double value(double d) { return double.IsNaN(d) ? 0 : d; }
+		private static Dictionary<string, string> readMap(string path)
+		{
+			Dictionary<string, string> map = new Dictionary<string, string>();
+			if (string.IsNullOrEmpty(path) || !File.Exists(path))
+				return map;
+			foreach (string[] fields in File.ReadAllLines(path).Select(x => x.Split(',')).Where(x => x.Length > 1 && x[0].Trim().Length > 0))
+				map[fields[0].Trim()] = fields[1].Trim();
+			return map;
+		}
+		// The model's profile for the IFC profile's shape, lengths scaled, or null for other shapes.
+		private static StructBaseProperties profile(IfcProfileDef p, double scale)
+		{
+			Func<IfcParameterizedProfileDef, int, double> d = (x, i) => double.IsNaN(x.mValues[i]) ? 0 : x.mValues[i] * scale;
+			if (p is IfcCShapeProfileDef c)
+				return new StructCProperties(p.Name, d(c, 0), d(c, 1), d(c, 3), d(c, 2), d(c, 4));
+			if (p is IfcUShapeProfileDef u)
+				return new StructChannelProperties(p.Name, d(u, 0), d(u, 1), d(u, 2), d(u, 3), d(u, 4), d(u, 5));
+			if (p is IfcCompositeProfileDef composite && composite.mProfiles.Count == 2 && composite.mProfiles[0] is IfcUShapeProfileDef pu && composite.mProfiles[1] is IfcMirroredProfileDef)
+			{
+				double x = pu.Position == null ? d(pu, 1) : pu.Position.mLocation.mX * scale;
+				return new StructChannelDoubleProperties(p.Name, d(pu, 0), d(pu, 1), d(pu, 2), d(pu, 3), d(pu, 4), d(pu, 5), 2 * x - d(pu, 1));
+			}
+			return null;
+		}
+	}
+}
