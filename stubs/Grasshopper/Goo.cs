@@ -37,6 +37,7 @@ namespace Grasshopper.Kernel.Types
     T m_value;
     protected GH_Goo() { }
     protected GH_Goo(T internal_data) { m_value = internal_data; }
+    protected GH_Goo(GH_Goo<T> other) { m_value = other.m_value; }
     public virtual T Value { get => m_value; set => m_value = value; }
     object IGooValue.RawValue => Value;
     public abstract bool IsValid { get; }
@@ -72,6 +73,7 @@ namespace Grasshopper.Kernel.Types
   {
     protected GH_GeometricGoo() { }
     protected GH_GeometricGoo(T internal_data) : base(internal_data) { }
+    protected GH_GeometricGoo(GH_GeometricGoo<T> other) : base(other) { ReferenceID = other.ReferenceID; }
     public abstract BoundingBox Boundingbox { get; }
     public abstract BoundingBox GetBoundingBox(Rhino.Geometry.Transform xform);
     public abstract IGH_GeometricGoo DuplicateGeometry();

@@ -118,7 +118,7 @@ namespace Rhino.Geometry
     static List<Point3d> Ring(Curve c)
     {
       var p = c.Sample().ToList();
-      if (p.Count > 1 && p[0].DistanceTo(p[p.Count - 1]) <= 1e-12) p.RemoveAt(p.Count - 1);
+      if (p.Count > 1 && p[0].DistanceTo(p[p.Count - 1]) <= RhinoMath.ZeroTolerance) p.RemoveAt(p.Count - 1);
       return p;
     }
 

@@ -10,7 +10,6 @@ namespace Rhino.Geometry
     public Polyline() { }
     public Polyline(IEnumerable<Point3d> points) : base(points) { }
     public bool IsClosed => Count > 3 && this[0].DistanceTo(this[Count - 1]) <= RhinoMath.ZeroTolerance;
-    internal int SegmentCount => Math.Max(0, Count - 1);
     public double Length { get { double l = 0; for (int i = 1; i < Count; i++) l += this[i - 1].DistanceTo(this[i]); return l; } }
     internal Line SegmentAt(int i) => new Line(this[i], this[i + 1]);
     public Polyline Duplicate() => new Polyline(this);
