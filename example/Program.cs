@@ -12,7 +12,8 @@
 //   --dll PATH     ZenviNia.dll to load (default: the one beside this program).
 //
 // Definition file format (one statement per line; '#' starts a comment outside quotes and braces):
-//   component ID NAME         add a component: ID is your label, NAME its Name, NickName or class name
+//   component ID NAME         add a component: ID is your label, NAME its class name, Name or NickName
+//                             (in that order; a visible one before a hidden, obsolete one)
 //   set ID.INPUT = VALUES     persistent data of an input (by Name, NickName or index); VALUES separated
 //                             by ';' make a list. Values are text converted by the stand-in's rules:
 //                             numbers "2.5", integers "3", booleans "true"/"false", points and vectors
@@ -58,7 +59,13 @@ static class Program
   }
 
   static Exception Inner(Exception e) => e is TargetInvocationException && e.InnerException != null ? Inner(e.InnerException) : e;
-  static string Msg(Exception e) { e = Inner(e); return e.GetType().Name + ": " + e.Message; }
+  static string Msg(Exception e)
+  {
+    e = Inner(e);
+    string s = e.GetType().Name + ": " + e.Message;
+    for (var i = e.InnerException; i != null; i = i.InnerException) s += " <- " + i.GetType().Name + ": " + i.Message;
+    return s;
+  }
 
   static GH_LoadedAssembly Load(string dll)
   {
@@ -66,7 +73,7 @@ static class Program
     foreach (var p in r.Priorities)
       Console.WriteLine("priority " + p.Key.FullName + ": " + (p.Value is Exception e ? Msg(e) : p.Value ?? "not constructed"));
     foreach (var e in r.Errors) Console.WriteLine("load error " + e.Key + ": " + Msg(e.Value));
-    if (r.Instruction == GH_LoadingInstruction.Abort) Console.WriteLine("loading aborted by its priority");
+    if (r.Instruction == GH_LoadingInstruction.Abort) Console.WriteLine("loading aborted by its priority: its components are not registered");
     return r;
   }
 
@@ -181,10 +188,10 @@ static class Program
           case "component":
             var w = rest.Split(new[] { ' ', '\t' }, 2, StringSplitOptions.RemoveEmptyEntries);
             if (w.Length < 2) throw new Exception("expected: component ID NAME");
-            var ok = r.Objects.Where(o => o.Error == null && !o.IsParameter).ToList();
-            var proxy = ok.FirstOrDefault(o => string.Equals(o.Name, w[1], StringComparison.OrdinalIgnoreCase))
-              ?? ok.Where(o => string.Equals(o.NickName, w[1], StringComparison.OrdinalIgnoreCase)).OrderBy(o => o.Exposure == GH_Exposure.hidden).FirstOrDefault()
-              ?? ok.FirstOrDefault(o => string.Equals(o.Type.Name, w[1], StringComparison.OrdinalIgnoreCase))
+            var ok = Instances.ComponentServer.ObjectProxies.Where(o => o.Error == null && !o.IsParameter).ToList();
+            bool Is(string x) => string.Equals(x, w[1], StringComparison.OrdinalIgnoreCase);
+            var proxy = ok.Select(o => (o, rank: Is(o.Type.Name) ? 0 : Is(o.Name) ? 1 : Is(o.NickName) ? 2 : 3)).Where(t => t.rank < 3)
+              .OrderBy(t => t.rank).ThenBy(t => t.o.Exposure == GH_Exposure.hidden).Select(t => t.o).FirstOrDefault()
               ?? throw new Exception("no component named '" + w[1] + "'" + (r.Objects.Any(o => o.Error != null && o.Type.Name == w[1]) ? " (it failed to construct)" : ""));
             var comp = (GH_Component)proxy.CreateInstance();
             doc.AddObject(comp, false, int.MaxValue);
@@ -233,7 +240,7 @@ static class Program
     var asm = Assembly.LoadFrom(dll);
     var type = Types(asm).FirstOrDefault(t => !t.IsAbstract && typeof(global::Rhino.PlugIns.PlugIn).IsAssignableFrom(t)) ?? throw new Exception("no Rhino plug-in class in " + dll);
     var plugIn = global::Rhino.PlugIns.PlugIn.LoadPlugIn(type, out string error);
-    Console.WriteLine("plug-in " + type.FullName + (plugIn != null ? " loaded" : " failed to load: " + error));
+    Console.WriteLine("plug-in " + type.FullName + (plugIn != null ? " loaded" : " failed to load: " + (error ?? "").Split('\n')[0].Trim()));
     return plugIn;
   }
 

@@ -256,7 +256,7 @@ namespace ZenviNia
                         crossSections[profileDef.Name] = crosec;
                 }
                 else
-                    crosec = crossSections[profileDef.Name];
+                    crosec = crossSections[profileDef.Name] as CroSec_Beam;
             }
             if (crosec != null)
                 crosec.AddElemId(elemid);
@@ -649,7 +649,7 @@ namespace ZenviNia
                 {
                     // In metric models the length unit is always the metre, so cm and mm lengths
                     // are scaled to metres.
-                    ifcContext = new IfcProject(building, "KarambaProject", IfcUnitAssignment.Length.METRE);
+                    ifcContext = new IfcProject(building, "KarambaProject", IfcUnitAssignment.Length.Metre);
                     ifcContext.SetStructuralUnits();
                     if (string.Compare(unitName, "cm", true) == 0)
                         scale = 0.01;
@@ -903,7 +903,7 @@ namespace ZenviNia
                         }
                         // Shells are exported from the triangulated finite-element mesh, not from
                         // their input geometry.
-                        ggg.ShellMesh sm = model.febmodel.triMesh(elem.fe_id);
+                        ggg.ShellMesh sm = bar.febmodel.triMesh(elem.fe_id);
                         IfcMaterial imat = materials[guidMat];
                         // In compliant mode each triangle becomes its own surface member, built on
                         // shared point connections.

@@ -154,7 +154,7 @@ namespace Grasshopper.Kernel
     public IGH_DocumentObject CreateInstance() => (IGH_DocumentObject)Activator.CreateInstance(Type);
   }
 
-  // What loading an assembly gave: its info, the priorities' answers, the objects and the types that failed.
+  // What loading an assembly gave: its info, the priorities' answers, the objects it holds and the types that failed.
   public class GH_LoadedAssembly
   {
     internal GH_LoadedAssembly(Assembly a) { Assembly = a; }
@@ -178,7 +178,7 @@ namespace Grasshopper.Kernel
     public char GetCategorySymbol(string name) => m_symbol.TryGetValue(name, out var c) ? c : '\0';
 
     // Loads a plug-in assembly as Grasshopper does: its priorities' PriorityLoad, its assembly info,
-    // then one instance of every public document object type to register it.
+    // then one instance of every public document object type; they are registered unless a priority aborted.
     public GH_LoadedAssembly LoadAssembly(string path)
     {
       var asm = Assembly.LoadFrom(path);
@@ -209,7 +209,6 @@ namespace Grasshopper.Kernel
       }
       foreach (var t in types.Where(t => Concrete(t, typeof(GH_AssemblyInfo))))
         r.Info = r.Info ?? Make<GH_AssemblyInfo>(t);
-      if (r.Instruction == GH_LoadingInstruction.Abort) return r;
       foreach (var t in types.Where(t => t.IsPublic && Concrete(t, typeof(IGH_DocumentObject))))
       {
         var proxy = new GH_ObjectProxy(t) { IsParameter = typeof(IGH_Param).IsAssignableFrom(t) };
@@ -221,7 +220,7 @@ namespace Grasshopper.Kernel
         }
         catch (Exception e) { proxy.Error = e is TargetInvocationException && e.InnerException != null ? e.InnerException : e; }
         r.Objects.Add(proxy);
-        ObjectProxies.Add(proxy);
+        if (r.Instruction == GH_LoadingInstruction.Proceed) ObjectProxies.Add(proxy);
       }
       return r;
     }

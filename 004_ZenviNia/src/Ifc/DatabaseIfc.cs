@@ -33,7 +33,8 @@ namespace ZenviNia.Ifc
 		internal IfcContext mContext = null;
 		public ReleaseVersion Release { get { return mRelease; } }
 		public double ScaleSI { get { return mContext?.mUnitsInContext?.LengthScale ?? 1; } }
-		public double Tolerance { get { return 0.0001 / ScaleSI; } }
+		private double mTolerance = double.NaN;
+		public double Tolerance { get { return double.IsNaN(mTolerance) ? 0.0001 / ScaleSI : mTolerance; } set { mTolerance = value; } }
 		public double ToleranceAngleRadians { get { return Math.PI / 1800; } }
 		public FactoryIfc Factory { get; }
 		public IfcContext Context { get { return mContext; } }
@@ -58,6 +59,12 @@ namespace ZenviNia.Ifc
 			mModelView = view;
 			mRelease = view >= ModelView.Ifc2x3Coordination ? ReleaseVersion.IFC2x3 : ReleaseVersion.IFC4;
 			Factory = new FactoryIfc(this);
+		}
+		// An empty model of the release, making owner histories for its objects when generate is set.
+		public DatabaseIfc(bool generate, ReleaseVersion release) : this(release == ReleaseVersion.IFC2x3 ? ModelView.Ifc2x3NotAssigned : ModelView.Ifc4NotAssigned)
+		{
+			mRelease = release;
+			Factory.Options.GenerateOwnerHistory = generate;
 		}
 		public DatabaseIfc(string path) : this(ModelView.Ifc4)
 		{

@@ -15,6 +15,12 @@ namespace ZenviNia.Ifc
 			Name = name;
 			mObjectPlacement = new IfcLocalPlacement(new IfcAxis2Placement3D(db, Plane.WorldXY));
 		}
+		// The analysis model serving this building, made when there is none.
+		public IfcStructuralAnalysisModel CreateOrFindStructAnalysisModel()
+		{
+			IfcStructuralAnalysisModel sam = mServicedBySystems.Select(x => x.mRelatingSystem).OfType<IfcStructuralAnalysisModel>().FirstOrDefault();
+			return sam ?? new IfcStructuralAnalysisModel(this, Name, IfcAnalysisModelTypeEnum.LOADING_3D);
+		}
 		protected override List<T> Extract<T>(Type type)
 		{
 			List<T> list = base.Extract<T>(type);

@@ -7,6 +7,7 @@ namespace ZenviNia.Ifc
 	[Serializable]
 	public class IfcConversionBasedUnit : IfcNamedUnit
 	{
+		public enum CommonUnitName { DEGREE, FOOT, INCH }
 		internal string mName = "";
 		internal IfcMeasureWithUnit mConversionFactor = null;
 		public string Name { get { return mName; } }

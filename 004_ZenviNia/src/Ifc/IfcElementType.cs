@@ -10,6 +10,7 @@ namespace ZenviNia.Ifc
 		internal string mTag = null, mElementType = null;
 		protected IfcElementType() : base() { }
 		protected IfcElementType(DatabaseIfc db, string name) : base(db) { Name = name; }
+		public IfcMaterialProfileSet getMaterialProfileSet() { return MaterialSelect as IfcMaterialProfileSet; }
 		protected override string BuildStringSTEP(ReleaseVersion release) { return base.BuildStringSTEP(release) + ",$,$,$," + ParserSTEP.StringToString(mTag) + "," + ParserSTEP.StringToString(mElementType); }
 		internal override void ParseStepFaces(string strDef, ref int ipos, ReleaseVersion schema, int len, ConcurrentDictionary<int, BaseClassIfc> dictionary)
 		{

@@ -3,6 +3,8 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using ZenviNia.STEP;
+using ZenviNia.Structure;
+using ZenviNia.Structure.SAP;
 
 namespace ZenviNia.Ifc
 {
@@ -46,7 +48,13 @@ namespace ZenviNia.Ifc
 		internal double Property(string name)
 		{
 			IfcPropertySingleValue p = mHasProperties.SelectMany(x => x.mProperties).FirstOrDefault(x => x.mName == name);
-			return p == null ? double.NaN : p.mValue;
+			return p == null || p.mNominalValue == null ? double.NaN : p.mNominalValue.mMeasure;
+		}
+		// An analysis material with the mechanical properties of this one; those not given are 0.
+		public StructMaterial convert()
+		{
+			Func<string, double> value = name => { double d = Property(name); return double.IsNaN(d) ? 0 : d; };
+			return new SapMaterial(0, mName, value("YoungModulus"), value("PoissonRatio"), value("ShearModulus"), value("MassDensity"), value("ThermalExpansionCoefficient"), 0) { Fy = value("YieldStress") };
 		}
 		protected override string BuildStringSTEP(ReleaseVersion release)
 		{

@@ -10,6 +10,7 @@ namespace ZenviNia.Ifc
 	{
 		internal string mName = null;
 		internal List<IfcMaterialProfile> mMaterialProfiles = new List<IfcMaterialProfile>();
+		public List<IfcMaterialProfile> MaterialProfiles { get { return mMaterialProfiles; } }
 		internal IfcMaterialProfileSet() : base() { }
 		public IfcMaterialProfileSet(string name, IfcMaterialProfile profile) : base(profile.Database)
 		{

@@ -11,6 +11,7 @@ namespace ZenviNia.Ifc
 		internal double mValue = 0;
 		internal BaseClassIfc mUnitComponent = null;
 		internal IfcMeasureWithUnit() : base() { }
+		public IfcMeasureWithUnit(IfcValue value, IfcNamedUnit unit) : this(value.mType, value.mMeasure, unit) { }
 		internal IfcMeasureWithUnit(string valueType, double value, IfcNamedUnit unit) : base(unit.Database)
 		{
 			mValueType = valueType;

@@ -5,7 +5,7 @@ using ZenviNia.STEP;
 namespace ZenviNia.Ifc
 {
 	[Serializable]
-	public abstract class IfcNamedUnit : BaseClassIfc
+	public abstract class IfcNamedUnit : BaseClassIfc, IfcUnit
 	{
 		internal IfcDimensionalExponents mDimensions = null;
 		internal IfcUnitEnum mUnitType = IfcUnitEnum.USERDEFINED;

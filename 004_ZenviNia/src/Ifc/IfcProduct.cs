@@ -12,6 +12,7 @@ namespace ZenviNia.Ifc
 		internal IfcLocalPlacement mObjectPlacement = null;
 		internal IfcProductDefinitionShape mRepresentation = null;
 		public IfcLocalPlacement ObjectPlacement { get { return mObjectPlacement; } set { mObjectPlacement = value; } }
+		public IfcProductDefinitionShape Representation { get { return mRepresentation; } }
 		protected IfcProduct() : base() { }
 		protected IfcProduct(DatabaseIfc db) : base(db) { }
 		protected override string BuildStringSTEP(ReleaseVersion release)

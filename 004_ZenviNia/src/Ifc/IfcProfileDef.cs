@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
 using ZenviNia.STEP;
 
@@ -9,6 +10,8 @@ namespace ZenviNia.Ifc
 	public class IfcProfileDef : BaseClassIfc
 	{
 		internal string mProfileName = null;
+		internal List<IfcProfileProperties> mHasProperties = new List<IfcProfileProperties>();
+		public List<IfcProfileProperties> HasProperties { get { return mHasProperties; } }
 		public string Name { get { return mProfileName; } set { mProfileName = value; } }
 		internal IfcProfileDef() : base() { }
 		public IfcProfileDef(DatabaseIfc db, string name) : base(db) { mProfileName = name; }

@@ -9,6 +9,7 @@ namespace ZenviNia.Ifc
 	{
 		internal IfcStructuralItem mRelatingElement = null;
 		internal IfcStructuralActivity mRelatedStructuralActivity = null;
+		public IfcStructuralActivityAssignmentSelect RelatingElement { get { return mRelatingElement; } }
 		internal IfcRelConnectsStructuralActivity() : base() { }
 		internal IfcRelConnectsStructuralActivity(IfcStructuralItem item, IfcStructuralActivity activity) : base(item.Database)
 		{

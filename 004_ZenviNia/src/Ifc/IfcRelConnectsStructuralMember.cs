@@ -11,6 +11,7 @@ namespace ZenviNia.Ifc
 		internal IfcStructuralConnection mRelatedStructuralConnection = null;
 		internal IfcBoundaryNodeCondition mAppliedCondition = null;
 		public IfcStructuralConnection RelatedStructuralConnection { get { return mRelatedStructuralConnection; } }
+		public IfcBoundaryNodeCondition AppliedCondition { get { return mAppliedCondition; } }
 		internal IfcRelConnectsStructuralMember() : base() { }
 		internal IfcRelConnectsStructuralMember(IfcStructuralMember member, IfcStructuralConnection connection, IfcBoundaryNodeCondition condition) : base(member.Database)
 		{

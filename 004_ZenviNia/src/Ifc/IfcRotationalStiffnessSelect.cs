@@ -8,10 +8,10 @@ namespace ZenviNia.Ifc
 	public class IfcRotationalStiffnessSelect
 	{
 		public bool Rigid = false;
-		public double Stiffness = double.NaN;
+		public IfcRotationalStiffnessMeasure Stiffness = null;
 		public IfcRotationalStiffnessSelect(bool rigid) { Rigid = rigid; }
-		public IfcRotationalStiffnessSelect(double stiffness) { Stiffness = stiffness; }
-		public override string ToString() { return double.IsNaN(Stiffness) ? "IFCBOOLEAN(" + ParserSTEP.BoolToString(Rigid) + ")" : "IFCROTATIONALSTIFFNESSMEASURE(" + ParserSTEP.DoubleToString(Stiffness) + ")"; }
+		public IfcRotationalStiffnessSelect(double stiffness) { Stiffness = new IfcRotationalStiffnessMeasure(stiffness); }
+		public override string ToString() { return Stiffness == null ? "IFCBOOLEAN(" + ParserSTEP.BoolToString(Rigid) + ")" : Stiffness.ToString(); }
 		internal static IfcRotationalStiffnessSelect Parse(string token)
 		{
 			return token.StartsWith("IFCBOOLEAN") ? new IfcRotationalStiffnessSelect(token.Contains(".T.")) : token == "$" ? null : new IfcRotationalStiffnessSelect(ParserSTEP.ParseDouble(token));

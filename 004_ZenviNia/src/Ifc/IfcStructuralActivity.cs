@@ -10,6 +10,9 @@ namespace ZenviNia.Ifc
 		internal BaseClassIfc mAppliedLoad = null;
 		internal IfcGlobalOrLocalEnum mGlobalOrLocal = IfcGlobalOrLocalEnum.GLOBAL_COORDS;
 		internal IfcRelConnectsStructuralActivity mAssignedToStructuralItem = null;
+		public IfcStructuralLoad AppliedLoad { get { return mAppliedLoad as IfcStructuralLoad; } }
+		public IfcGlobalOrLocalEnum GlobalOrLocal { get { return mGlobalOrLocal; } }
+		public IfcRelConnectsStructuralActivity AssignedToStructuralItem { get { return mAssignedToStructuralItem; } }
 		protected IfcStructuralActivity() : base() { }
 		// The load on item, grouped in the load group.
 		protected IfcStructuralActivity(IfcStructuralLoadGroup group, IfcStructuralItem item, BaseClassIfc load, bool global) : base(item.Database)

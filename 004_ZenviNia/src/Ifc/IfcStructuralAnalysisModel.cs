@@ -15,6 +15,7 @@ namespace ZenviNia.Ifc
 		internal List<IfcStructuralLoadGroup> mLoadedBy = new List<IfcStructuralLoadGroup>();
 		internal IfcLocalPlacement mSharedPlacement = null;
 		public IfcLocalPlacement SharedPlacement { get { return mSharedPlacement; } }
+		public List<IfcStructuralLoadGroup> LoadedBy { get { return mLoadedBy; } }
 		internal IfcStructuralAnalysisModel() : base() { }
 		public IfcStructuralAnalysisModel(IfcSpatialElement spatial, string name, IfcAnalysisModelTypeEnum type) : base(spatial.Database)
 		{
@@ -23,6 +24,14 @@ namespace ZenviNia.Ifc
 			mSharedPlacement = new IfcLocalPlacement(spatial.ObjectPlacement, new IfcAxis2Placement3D(spatial.Database, Plane.WorldXY));
 			if (spatial is IfcBuilding building)
 				new IfcRelServicesBuildings(this, building);
+		}
+		// The model's point connection within tolerance of point, or a new one numbered id with condition.
+		public IfcStructuralPointConnection FindOrCreatePoint(Point3d point, IfcBoundaryNodeCondition condition, double tolerance, int id)
+		{
+			IfcStructuralPointConnection found = mIsGroupedBy.SelectMany(x => x.mRelatedObjects).OfType<IfcStructuralPointConnection>().FirstOrDefault(x => x.Coordinates.DistanceTo(point) < tolerance);
+			if (found == null)
+				found = new IfcStructuralPointConnection(this, point, id) { AppliedCondition = condition };
+			return found;
 		}
 		protected override string BuildStringSTEP(ReleaseVersion release)
 		{
@@ -42,7 +51,7 @@ namespace ZenviNia.Ifc
 		[Serializable]
 		public class ConvertFromIfcOptions
 		{
-			public bool AnalysisMembersOnly = true;
+			public bool AnalysisMembersOnly = true, GenerateFiniteElements = false;
 			public DetectOptions mDetect = null;
 			public List<ClassFilter> includedFilterList = new List<ClassFilter>(), excludedFilterList = new List<ClassFilter>();
 			public string MappingMaterialsFilename = "", MappingProfilesFilename = "";

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using Rhino.Geometry;
 using ZenviNia.STEP;
 
 namespace ZenviNia.Ifc
@@ -19,6 +20,23 @@ namespace ZenviNia.Ifc
 			mRepresentation = new IfcProductDefinitionShape(new IfcTopologyRepresentation("Edge", new IfcEdge(start.Vertex, end.Vertex)));
 			new IfcRelConnectsStructuralMember(this, start, null);
 			new IfcRelConnectsStructuralMember(this, end, null);
+		}
+		// A member as above of material profile, its ends with the conditions and eccentricities of their attributes.
+		public IfcStructuralCurveMember(IfcStructuralAnalysisModel sam, IfcStructuralPointConnection start, ExtremityAttributes startAttributes, IfcStructuralPointConnection end, ExtremityAttributes endAttributes, IfcMaterialProfile profile, Vector3d axis, int id) : base(sam, id)
+		{
+			mAxis = new IfcDirection(sam.Database, axis);
+			mRepresentation = new IfcProductDefinitionShape(new IfcTopologyRepresentation("Edge", new IfcEdge(start.Vertex, end.Vertex)));
+			connect(start, startAttributes);
+			connect(end, endAttributes);
+			if (profile != null)
+				MaterialSelect = profile;
+		}
+		private void connect(IfcStructuralPointConnection connection, ExtremityAttributes attributes)
+		{
+			if (attributes?.Eccentricity != null)
+				new IfcRelConnectsWithEccentricity(this, connection, attributes.BoundaryCondition, attributes.Eccentricity);
+			else
+				new IfcRelConnectsStructuralMember(this, connection, attributes?.BoundaryCondition);
 		}
 		// The material and profile of the member's material profile set, if it has one.
 		public void MaterialProfile(ref IfcMaterial material, ref IfcProfileDef profile)
@@ -43,6 +61,13 @@ namespace ZenviNia.Ifc
 			base.ParseStepFaces(strDef, ref ipos, schema, len, dictionary);
 			mPredefinedType = ParseEnum<IfcStructuralCurveMemberTypeEnum>(strDef, ref ipos, len);
 			mAxis = ipos < len ? ParseLink<IfcDirection>(strDef, ref ipos, len) : null;
+		}
+
+		// The end condition of a member and the offset (x, y, z) of the member's end from its connection.
+		public class ExtremityAttributes
+		{
+			public IfcBoundaryNodeCondition BoundaryCondition = null;
+			public Tuple<double, double, double> Eccentricity = null;
 		}
 	}
 }

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace ZenviNia.Ifc
 {
 	[Serializable]
-	public abstract class IfcStructuralItem : IfcProduct
+	public abstract class IfcStructuralItem : IfcProduct, IfcStructuralActivityAssignmentSelect
 	{
 		internal List<IfcRelConnectsStructuralActivity> mAssignedStructuralActivity = new List<IfcRelConnectsStructuralActivity>();
 		// The number of the item in the model it came from, kept as its name.

@@ -8,6 +8,7 @@ namespace ZenviNia.Ifc
 	public class IfcStructuralLoadGroup : IfcGroup
 	{
 		internal IfcLoadGroupTypeEnum mPredefinedType = IfcLoadGroupTypeEnum.LOAD_GROUP;
+		public IfcLoadGroupTypeEnum PredefinedType { get { return mPredefinedType; } }
 		internal IfcStructuralLoadGroup() : base() { }
 		public IfcStructuralLoadGroup(IfcStructuralAnalysisModel sam, string name, IfcLoadGroupTypeEnum type) : base(sam.Database)
 		{

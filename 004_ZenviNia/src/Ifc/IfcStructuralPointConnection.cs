@@ -11,6 +11,8 @@ namespace ZenviNia.Ifc
 	{
 		internal IfcAxis2Placement3D mConditionCoordinateSystem = null;
 		public IfcVertexPoint Vertex { get { return mRepresentation?.Extract<IfcVertexPoint>().FirstOrDefault(); } }
+		public Point3d Coordinates { get { return Vertex?.VertexGeometry?.Location ?? Point3d.Unset; } }
+		public IfcAxis2Placement3D ConditionCoordinateSystem { get { return mConditionCoordinateSystem; } set { mConditionCoordinateSystem = value; } }
 		internal IfcStructuralPointConnection() : base() { }
 		public IfcStructuralPointConnection(IfcStructuralAnalysisModel sam, Point3d point, int id) : base(sam, id)
 		{

@@ -10,6 +10,7 @@ namespace ZenviNia.Ifc
 	{
 		internal IfcStructuralSurfaceMemberTypeEnum mPredefinedType = IfcStructuralSurfaceMemberTypeEnum.SHELL;
 		internal double mThickness = double.NaN;
+		public double Thickness { get { return mThickness; } }
 		internal IfcStructuralSurfaceMember() : base() { }
 		// A member over a face (or other surface item) with the thickness and material of layer.
 		public IfcStructuralSurfaceMember(IfcStructuralAnalysisModel sam, IfcRepresentationItem item, IfcStructuralSurfaceMemberTypeEnum type, IfcMaterialLayer layer, int id) : base(sam, id)
@@ -21,6 +22,11 @@ namespace ZenviNia.Ifc
 				mThickness = layer.mLayerThickness;
 				MaterialSelect = layer.mMaterial;
 			}
+		}
+		// As above, placed at placement.
+		public IfcStructuralSurfaceMember(IfcStructuralAnalysisModel sam, IfcLocalPlacement placement, IfcRepresentationItem item, IfcStructuralSurfaceMemberTypeEnum type, IfcMaterialLayer layer, int id) : this(sam, item, type, layer, id)
+		{
+			mObjectPlacement = placement;
 		}
 		protected override string BuildStringSTEP(ReleaseVersion release) { return base.BuildStringSTEP(release) + "," + ParserSTEP.EnumToString(mPredefinedType) + "," + ParserSTEP.DoubleToString(mThickness); }
 		internal override void ParseStepFaces(string strDef, ref int ipos, ReleaseVersion schema, int len, ConcurrentDictionary<int, BaseClassIfc> dictionary)

@@ -8,10 +8,10 @@ namespace ZenviNia.Ifc
 	public class IfcTranslationalStiffnessSelect
 	{
 		public bool Rigid = false;
-		public double Stiffness = double.NaN;
+		public IfcLinearStiffnessMeasure Stiffness = null;
 		public IfcTranslationalStiffnessSelect(bool rigid) { Rigid = rigid; }
-		public IfcTranslationalStiffnessSelect(double stiffness) { Stiffness = stiffness; }
-		public override string ToString() { return double.IsNaN(Stiffness) ? "IFCBOOLEAN(" + ParserSTEP.BoolToString(Rigid) + ")" : "IFCLINEARSTIFFNESSMEASURE(" + ParserSTEP.DoubleToString(Stiffness) + ")"; }
+		public IfcTranslationalStiffnessSelect(double stiffness) { Stiffness = new IfcLinearStiffnessMeasure(stiffness); }
+		public override string ToString() { return Stiffness == null ? "IFCBOOLEAN(" + ParserSTEP.BoolToString(Rigid) + ")" : Stiffness.ToString(); }
 		internal static IfcTranslationalStiffnessSelect Parse(string token)
 		{
 			return token.StartsWith("IFCBOOLEAN") ? new IfcTranslationalStiffnessSelect(token.Contains(".T.")) : token == "$" ? null : new IfcTranslationalStiffnessSelect(ParserSTEP.ParseDouble(token));

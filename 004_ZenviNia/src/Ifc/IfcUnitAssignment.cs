@@ -10,11 +10,12 @@ namespace ZenviNia.Ifc
 	public class IfcUnitAssignment : BaseClassIfc
 	{
 		public enum Length { Millimetre, Metre, Foot }
-		internal List<IfcNamedUnit> mUnits = new List<IfcNamedUnit>();
-		public IfcNamedUnit this[IfcUnitEnum unitType] { get { return mUnits.FirstOrDefault(x => x.mUnitType == unitType); } }
+		internal List<IfcUnit> mUnits = new List<IfcUnit>();
+		public IfcNamedUnit this[IfcUnitEnum unitType] { get { return mUnits.OfType<IfcNamedUnit>().FirstOrDefault(x => x.mUnitType == unitType); } }
 		// Metres per length unit of the model.
 		internal double LengthScale { get { return this[IfcUnitEnum.LENGTHUNIT]?.SIFactor ?? 1; } }
 		internal IfcUnitAssignment() : base() { }
+		public IfcUnitAssignment(List<IfcUnit> units) : base((units[0] as BaseClassIfc).Database) { mUnits.AddRange(units); }
 		internal IfcUnitAssignment(DatabaseIfc db, Length length) : base(db)
 		{
 			if (length == Length.Foot)
@@ -35,10 +36,10 @@ namespace ZenviNia.Ifc
 					mUnits.Add(new IfcSIUnit(mDatabase, t.Item1, t.Item2, t.Item3));
 			}
 		}
-		protected override string BuildStringSTEP(ReleaseVersion release) { return ParserSTEP.ListLinkToString(mUnits); }
+		protected override string BuildStringSTEP(ReleaseVersion release) { return ParserSTEP.ListLinkToString(mUnits.OfType<BaseClassIfc>()); }
 		internal override void ParseStepFaces(string strDef, ref int ipos, ReleaseVersion schema, int len, ConcurrentDictionary<int, BaseClassIfc> dictionary)
 		{
-			mUnits = ParseLinks<IfcNamedUnit>(strDef, ref ipos, len);
+			mUnits = ParseLinks<BaseClassIfc>(strDef, ref ipos, len).OfType<IfcUnit>().ToList();
 		}
 	}
 }

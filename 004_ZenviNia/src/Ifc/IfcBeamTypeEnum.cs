@@ -1,0 +1,4 @@
+namespace ZenviNia.Ifc
+{
+	public enum IfcBeamTypeEnum { BEAM, NOTDEFINED }
+}

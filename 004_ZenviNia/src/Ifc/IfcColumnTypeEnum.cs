@@ -1,0 +1,4 @@
+namespace ZenviNia.Ifc
+{
+	public enum IfcColumnTypeEnum { COLUMN, NOTDEFINED }
+}
