@@ -1,0 +1,62 @@
+using System.Linq;
+using Grasshopper;
+using Grasshopper.Kernel;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ZenviNia.Tests
+{
+	/// <summary>
+	/// Does the hosts' part as Grasshopper does it: loads ZenviNia.dll through the component server
+	/// (its priority runs the headless start), adds documents, wires and solves components.
+	/// </summary>
+	internal static class Host
+	{
+		static GH_LoadedAssembly sLoaded;
+
+		internal static GH_LoadedAssembly Load()
+		{
+			if (sLoaded == null)
+				sLoaded = Instances.ComponentServer.LoadAssembly(typeof(pelnoVan).Assembly.Location);
+			return sLoaded;
+		}
+
+		internal static GH_Document NewDocument()
+		{
+			Load();
+			var doc = new GH_Document();
+			Instances.DocumentServer.AddDocument(doc);
+			return doc;
+		}
+
+		internal static T Add<T>(GH_Document doc) where T : GH_Component, new()
+		{
+			var c = new T();
+			doc.AddObject(c, false);
+			return c;
+		}
+
+		internal static IGH_Param Input(GH_Component c, string name)
+		{
+			return c.Params.Input.First(p => p.Name == name);
+		}
+
+		internal static void Set(GH_Component c, string input, params object[] values)
+		{
+			var p = Input(c, input);
+			p.GetType().GetMethod("SetPersistentData").Invoke(p, new object[] { values });
+		}
+
+		internal static void Wire(GH_Component to, string input, GH_Component from, string output)
+		{
+			Input(to, input).AddSource(from.Params.Output.First(p => p.Name == output));
+		}
+
+		internal static object[] Output(GH_Component c, string output)
+		{
+			var tree = c.Params.Output.First(p => p.Name == output).VolatileData;
+			return tree.Paths.SelectMany(path => tree.get_Branch(path).Cast<object>()).ToArray();
+		}
+	}
+}
