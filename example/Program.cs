@@ -1,6 +1,6 @@
 // The example host: does what Grasshopper and Rhino do with ZenviNia.dll, through the stand-ins' own loading members.
 //
-// Usage:  mono ZenviNia.Example.exe [--dll PATH] [list | run FILE | rhino COMMAND [ANSWER...] | open FILE]
+// Usage:  mono ZenviNia.Example.exe [--dll PATH] [--plugin NAME] [list | run FILE | rhino COMMAND [ANSWER...] | open FILE]
 //   list           (default) load ZenviNia.dll as Grasshopper does (its GH_AssemblyPriority.PriorityLoad runs)
 //                  and print its assembly info, components (with inputs/outputs), parameters, Rhino
 //                  plug-in classes and Rhino commands; types that fail to construct are listed with the error.
@@ -10,6 +10,8 @@
 //                  its English name (the further words answer its prompts) and print its result.
 //   open FILE      load the Rhino plug-in as above and open FILE through it (its ReadFile).
 //   --dll PATH     ZenviNia.dll to load (default: the one beside this program).
+//   --plugin NAME  with rhino/open: the Rhino plug-in class to load (default ggPlugin, part 004's; part
+//                  005 ships its own, ggPluginAssembly, with the commands).
 //
 // Definition file format (one statement per line; '#' starts a comment outside quotes and braces):
 //   component ID NAME         add a component: ID is your label, NAME its class name, Name or NickName
@@ -25,7 +27,7 @@
 //   set A.Location = {0,0,0}; {5,0,0}
 //   component B fensaNoCreateFrame
 //   wire B.Node/CL = A.Point
-//   (example/points.def is a runnable definition.)
+//   (example/frame.def is a runnable definition.)
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -37,12 +39,16 @@ using Grasshopper.Kernel.Data;
 
 static class Program
 {
+  static string plugInName = "ggPlugin";
+
   static int Main(string[] args)
   {
     var a = args.ToList();
     string dll = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ZenviNia.dll");
     int d = a.IndexOf("--dll");
     if (d >= 0 && d + 1 < a.Count) { dll = Path.GetFullPath(a[d + 1]); a.RemoveRange(d, 2); }
+    int pi = a.IndexOf("--plugin");
+    if (pi >= 0 && pi + 1 < a.Count) { plugInName = a[pi + 1]; a.RemoveRange(pi, 2); }
     string mode = a.Count > 0 ? a[0] : "list";
     try
     {
@@ -52,7 +58,7 @@ static class Program
         case "run" when a.Count > 1: return Run(dll, a[1]);
         case "rhino" when a.Count > 1: return Rhino(dll, string.Join(" ", a.Skip(1)));
         case "open" when a.Count > 1: return Open(dll, a[1]);
-        default: Console.WriteLine("usage: ZenviNia.Example.exe [--dll PATH] [list | run FILE | rhino COMMAND [ANSWER...] | open FILE]"); return 2;
+        default: Console.WriteLine("usage: ZenviNia.Example.exe [--dll PATH] [--plugin NAME] [list | run FILE | rhino COMMAND [ANSWER...] | open FILE]"); return 2;
       }
     }
     catch (Exception e) { Console.WriteLine("error: " + Msg(e)); return 1; }
@@ -238,7 +244,7 @@ static class Program
   static global::Rhino.PlugIns.PlugIn LoadRhino(string dll)
   {
     var asm = Assembly.LoadFrom(dll);
-    var type = Types(asm).FirstOrDefault(t => !t.IsAbstract && typeof(global::Rhino.PlugIns.PlugIn).IsAssignableFrom(t)) ?? throw new Exception("no Rhino plug-in class in " + dll);
+    var type = Types(asm).FirstOrDefault(t => !t.IsAbstract && typeof(global::Rhino.PlugIns.PlugIn).IsAssignableFrom(t) && t.Name == plugInName) ?? throw new Exception("no Rhino plug-in class " + plugInName + " in " + dll);
     var plugIn = global::Rhino.PlugIns.PlugIn.LoadPlugIn(type, out string error);
     Console.WriteLine("plug-in " + type.FullName + (plugIn != null ? " loaded" : " failed to load: " + (error ?? "").Split('\n')[0].Trim()));
     return plugIn;

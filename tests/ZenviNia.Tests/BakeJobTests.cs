@@ -1,0 +1,37 @@
+using System.Linq;
+using Grasshopper.Kernel.Types;
+using Rhino.Geometry;
+using SAP2000v1;
+using Xunit;
+using ZenviNia.GH.Structure;
+
+namespace ZenviNia.Tests
+{
+	public class BakeJobTests
+	{
+		[Fact]
+		public void BakesPointsAndFramesIntoTheAnalysisProgram()
+		{
+			var doc = Host.NewDocument();
+			var points = Host.Add<ggCreateOrFindPoint>(doc);
+			Host.Set(points, "Location", new Point3d(0, 0, 0), new Point3d(5000, 0, 0), new Point3d(5000, 0, 3000));
+			var frame = Host.Add<ggCreateFrame>(doc);
+			Host.Set(frame, "Frame Prop", 1);
+			Host.Set(frame, "Node/CL", new Point3d(0, 0, 0), new Point3d(5000, 0, 0));
+			Host.Set(frame, "Node 2", new Point3d(5000, 0, 0), new Point3d(5000, 0, 3000));
+			var bake = Host.Add<fensaNoBakeModel>(doc);
+			Host.Set(bake, "Enabled", true);
+			doc.NewSolution(false);
+
+			Assert.Equal(new object[] { true }, Host.Output(bake, "Succeeded").Select(g => (object)((GH_Boolean)g).Value));
+			Assert.Single(Host.Output(bake, "Model"));
+			cSapModel sap = ZenviNia.Structure.StructureAnalysisModel.SapObject.SapModel;
+			int count = 0;
+			string[] names = null;
+			sap.FrameObj.GetNameList(ref count, ref names);
+			Assert.Equal(2, count);
+			sap.PointObj.GetNameList(ref count, ref names);
+			Assert.Equal(3, count);
+		}
+	}
+}
