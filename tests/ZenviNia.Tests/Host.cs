@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using Grasshopper;
 using Grasshopper.Kernel;
@@ -51,6 +52,20 @@ namespace ZenviNia.Tests
 		internal static void Wire(GH_Component to, string input, GH_Component from, string output)
 		{
 			Input(to, input).AddSource(from.Params.Output.First(p => p.Name == output));
+		}
+
+		/// <summary>
+		/// Holds a lease, granted through the project's own lease-changed handler, until disposed.
+		/// </summary>
+		internal static IDisposable Licensed()
+		{
+			Validation.Instance.OnLeaseChanged(new Rhino.PlugIns.LicenseLeaseChangedEventArgs(new Rhino.PlugIns.LicenseLease("test", DateTime.UtcNow.AddDays(1))), null);
+			return new Revoke();
+		}
+
+		sealed class Revoke : IDisposable
+		{
+			public void Dispose() { Validation.Instance.OnLeaseChanged(null, null); }
 		}
 
 		internal static object[] Output(GH_Component c, string output)
