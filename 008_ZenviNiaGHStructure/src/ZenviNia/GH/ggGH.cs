@@ -394,9 +394,9 @@ namespace ZenviNia.GH
             var b123 = Menu_AppendItem(menu, "SAP Units");
             string[] names = Enum.GetNames(typeof(ZenviNia.Structure.StructureAnalysisModel.UNITS));
             EventHandler clicked = new EventHandler(UpdateUnits);
-            // The menu checks entry i when Units equals i + 1, so enum values are taken to start
-            // at 1 and follow the order of names.
-            int index = (int)pelnoVan.Units - 1;
+            // The menu checks entry i when Units equals i: the enum values start at 0 and follow
+            // the order of names.
+            int index = (int)pelnoVan.Units;
             for (int i = 0; i < names.Length; i++)
                 Menu_AppendItem(b123.DropDown, names[i], clicked, true, index == i);
             Menu_AppendItem(menu, "New Model Each Bake", new EventHandler(NewModelToggle), true, options.BakeOptions.NewFile);
