@@ -38,6 +38,9 @@ namespace ZenviNia
         public GGRhinoUtil(PlugIn plugin)
         {
             mPlugin = plugin;
+            // The instance replaced stops watching, or its handlers would keep answering events.
+            if (Instance != null)
+                Instance.EventWatcher.aqx();
             Instance = this;
         }
 

@@ -317,7 +317,9 @@ namespace ZenviNia
                 axis.Transform(ggRhino.mXformFromCAD);
             }
             int n1 = frameNode(nodeIDOne, nPt1, atts), n2 = frameNode(nodeIDTwo, nPt2, atts);
-            SAPFrame f = new SAPFrame(ad.ctb.allocateID(Math.Max(1, atts.mLoElem)), prop, n1, n2);
+            int id = ad.ctb.allocateID(Math.Max(1, atts.mLoElem));
+            // A link property makes a link.
+            SAPFrame f = ad.csw[prop] is SAPSectLink ? new SAPLink(id, prop, n1, n2) : new SAPFrame(id, prop, n1, n2);
             f.setAtts(atts);
             f.mAxisCurve = axis;
             SapNode orient = ad.ctf[nodeIDOrient];

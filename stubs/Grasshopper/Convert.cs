@@ -176,6 +176,7 @@ namespace Grasshopper.Kernel
       {
         if (sec && v is Curve c && c.TryGetPlane(out Plane p)) r = p;
         else if (sec && v is Point3d o) r = new Plane(o, Vector3d.ZAxis);
+        else if (sec && v is Brep b && b.Faces.Count == 1 && b.Faces[0].IsPlanar(1e-9)) { var f = b.Faces[0]; r = new Plane(f.PointAt(f.Domain(0).Min, f.Domain(1).Min), f.NormalAt(f.Domain(0).Min, f.Domain(1).Min)); }
       }
       else if (typeof(Curve).IsAssignableFrom(t))
       {

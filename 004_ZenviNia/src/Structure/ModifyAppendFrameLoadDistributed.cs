@@ -28,7 +28,8 @@ namespace ZenviNia.Structure
                 int myType, code;
                 string csys;
                 StructLoad.FrameDirection(Axis, Projected, Direction, out myType, out code, out csys);
-                double f = myType == 2 ? m_ForceFactor : m_ForceFactor / m_LengthFactor;
+                // The load comes in kN/m (kNm/m); the factors take newtons and metres to the model's units.
+                double f = 1000 * (myType == 2 ? m_ForceFactor : m_ForceFactor / m_LengthFactor);
                 bool rel = Pos1 < 0;
                 double d1 = rel ? -Pos1 : Pos1 * m_LengthFactor, d2 = rel ? Math.Abs(Pos2) : Pos2 * m_LengthFactor;
                 if (SapModel.FrameObj.SetLoadDistributed(Name, Pattern, myType, code, d1, d2, Load1 * f, Load2 * f, csys, rel, false, IsGroup ? eItemType.Group : eItemType.Objects) != 0)

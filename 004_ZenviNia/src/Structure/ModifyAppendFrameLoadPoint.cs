@@ -28,7 +28,8 @@ namespace ZenviNia.Structure
                 int myType, code;
                 string csys;
                 StructLoad.FrameDirection(Axis, Projected, Direction, out myType, out code, out csys);
-                double f = myType == 2 ? m_ForceFactor * m_LengthFactor : m_ForceFactor;
+                // The load comes in kN (kNm); the factors take newtons and metres to the model's units.
+                double f = 1000 * (myType == 2 ? m_ForceFactor * m_LengthFactor : m_ForceFactor);
                 bool rel = Pos < 0;
                 if (SapModel.FrameObj.SetLoadPoint(Name, Pattern, myType, code, rel ? -Pos : Pos * m_LengthFactor, Load * f, csys, rel, false, IsGroup ? eItemType.Group : eItemType.Objects) != 0)
                     output = output + "Failed to add point load to " + Name + valleBex.GG_LINE_TERM;

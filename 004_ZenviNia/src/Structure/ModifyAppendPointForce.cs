@@ -21,7 +21,9 @@ namespace ZenviNia.Structure
         {
             try
             {
-                double[] v = { Force.X * m_ForceFactor, Force.Y * m_ForceFactor, Force.Z * m_ForceFactor, 0, 0, 0 };
+                // The force comes in kN; the factor takes newtons to the model's force unit.
+                double f = 1000 * m_ForceFactor;
+                double[] v = { Force.X * f, Force.Y * f, Force.Z * f, 0, 0, 0 };
                 if (SapModel.PointObj.SetLoadForce(Name, Pattern, ref v, false, "Global", IsGroup ? eItemType.Group : eItemType.Objects) != 0)
                     output = output + "Failed to add force to " + Name + valleBex.GG_LINE_TERM;
             }

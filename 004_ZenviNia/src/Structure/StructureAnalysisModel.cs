@@ -783,7 +783,7 @@ namespace ZenviNia.Structure
             // 32-bit solver flag instead of the parallel settings.
             if (version >= 23)
                 SapObject.SapModel.Analyze.SetSolverOption_3((int)o.MatrixSolver, (int)o.ProcessOrdering, o.NumberParallelRuns, o.MaximumSizeResponseFile,
-                    o.NumberParallelRuns, o.UseProfileSolver);
+                    o.NumberAnalysisThreads, o.UseProfileSolver);
             else
                 SapObject.SapModel.Analyze.SetSolverOption_1((int)o.MatrixSolver, (int)o.ProcessOrdering, o.m32BitSolver, o.UseProfileSolver);
             StructNodeRestraint sns = so.GlobalRestraint;

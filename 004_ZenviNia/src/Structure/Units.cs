@@ -42,15 +42,19 @@ namespace ZenviNia.Structure
                 default: return 1;
             }
         }
+        /// <summary>
+        /// Line loads go the other way: the callers keep them in kN/m (= N/mm) and multiply a value
+        /// by this factor, the number of kN/m in one of that unit.
+        /// </summary>
         public static double getForcePerLengthUnitFactor(ForcePerLength f)
         {
             switch (f)
             {
-                case ForcePerLength.kN_m: case ForcePerLength.KiloNewtonPerMeter: case ForcePerLength.N_mm: return 1e-3;
-                case ForcePerLength.klf: return Foot / (1000 * LbF);
-                case ForcePerLength.kip_in: return Inch / (1000 * LbF);
-                case ForcePerLength.ton_ft: return Foot / TonF;
-                case ForcePerLength.PoundForcePerFoot: return Foot / LbF;
+                case ForcePerLength.NewtonPerMeter: return 1e-3;
+                case ForcePerLength.klf: return LbF / Foot;
+                case ForcePerLength.kip_in: return LbF / Inch;
+                case ForcePerLength.ton_ft: return TonF / Foot / 1000;
+                case ForcePerLength.PoundForcePerFoot: return LbF / Foot / 1000;
                 default: return 1;
             }
         }

@@ -12,9 +12,13 @@ namespace ZenviNia.Structure.Analysis
         private LoadCase(SAPLoadCase c) { mCase = c; }
         public static implicit operator LoadCase(SAPLoadCase c) { return c == null ? null : new LoadCase(c); }
 
+        /// <summary>
+        /// Called before the patterns are baked: the case is applied with the load definitions,
+        /// after its patterns, since a case already in the model is not applied again.
+        /// </summary>
         internal bool DefineInModel(cSapModel model)
         {
-            return mCase.ApplyToModel(model, 1.0);
+            return mCase != null;
         }
     }
 }

@@ -6,7 +6,7 @@ namespace ZenviNia.Structure.Design
     // Steel frame design to Eurocode 3.
     public class SAPDesignSteelEurocode : SAPDesignCode
     {
-        public enum Version { EN1993_1_1_1993, EN1993_1_1_2005 }
+        public enum Version { EN1993_1_1_2005, EN1993_1_1_1993 }
         public enum Country { CEN, UK, Norway, Portugal, Singapore, Slovenia, Sweden, Bulgaria, Denmark, Finland, Germany, Greece, Ireland, Italy, Netherlands, Poland }
         public enum CombosEquation { Equation6_10, Equation6_10a_b }
         public enum KFactorMethod { Unlimited, Method1, Method2 }
@@ -34,7 +34,7 @@ namespace ZenviNia.Structure.Design
                 return mName + " " + mNature.ToString() + " " + mValue.ToString();
             }
         }
-        private static readonly string[] Codes = { "Eurocode 3-1993", "Eurocode 3-2005" };
+        private static readonly string[] Codes = { "Eurocode 3-2005", "Eurocode 3-1993" };
         internal Version mVersion;
         internal Country mCountry = Country.CEN;
         internal CombosEquation mComboEquation = CombosEquation.Equation6_10;

@@ -11,6 +11,8 @@ namespace ZenviNia.Structure.SAP
     public class SAPLoadCase : StructLoadAggregate
     {
         internal List<PatternAndFactor> env = new List<PatternAndFactor>();
+        // A case is applied to the analysis program under its own name.
+        internal new string m_AnalyticalName { get { return Name; } }
 
         public SAPLoadCase() { }
         public SAPLoadCase(string name)

@@ -14,7 +14,8 @@ namespace ZenviNia.Structure.SAP
         /// </summary>
         public class MultiLinearDirParameters
         {
-            public enum MyType { Kinematic = 1, Takeda, Pivot, Concrete, BRBHardening, Isotropic, Degrading }
+            // Numbered as the component lists them (from 0); the analysis program counts from 1.
+            public enum MyType { Kinematic, Takeda, Pivot, Concrete, BRBHardening, Isotropic, Degrading }
             public double Ke, Ce, A1, A2, B1, B2, Eta;
             public bool NonLinear;
             public SAPForceDeformationDefinition forceDeformationDefinition;
@@ -66,7 +67,7 @@ namespace ZenviNia.Structure.SAP
                     f[j] = p.forceDeformationDefinition.Force[j] * unit;
                     d[j] = p.forceDeformationDefinition.Deformation[j] * (mCurveDOFs[i] <= 3 ? scale : 1);
                 }
-                sap.PropLink.SetMultiLinearPoints(Name, mCurveDOFs[i], n, ref f, ref d, (int)p.Type, p.A1, p.A2, p.B1, p.B2, p.Eta);
+                sap.PropLink.SetMultiLinearPoints(Name, mCurveDOFs[i], n, ref f, ref d, (int)p.Type + 1, p.A1, p.A2, p.B1, p.B2, p.Eta);
             }
             return ret;
         }

@@ -7,7 +7,8 @@ namespace ZenviNia.Structure.SAP
     public class SAPSolverOptions
     {
         public enum Nature { Linear = 0, StaticLinear = 1, MultiThreaded = 2 }
-        public enum Process { Main = 1, MultiThreaded = 2 }
+        // Numbered from 0 without gaps: the pickers and integer inputs take a value as its row.
+        public enum Process { Auto = 0, Main = 1, MultiThreaded = 2 }
         internal Nature MatrixSolver = Nature.MultiThreaded;
         internal Process ProcessOrdering = Process.MultiThreaded;
         public int NumberParallelRuns = 0;

@@ -27,6 +27,8 @@ namespace ZenviNia.Structure.SAP
             mMatType = type;
         }
         static bool same(string a, string b) { return string.Compare(a.TrimStart('_'), b.TrimStart('_'), true) == 0; }
+        // A grade named by its standard answers to its short name too (EN10025GradeS355 to S355).
+        static bool named(string name, string g) { return same(name, g) || name.EndsWith("Grade" + g, StringComparison.OrdinalIgnoreCase); }
         internal static IEnumerable<string> Regions { get { return kinds.Select(k => k.region); } }
         // The grades of a region, of all regions when none is given.
         internal static IEnumerable<string> Keys(string region)
@@ -37,7 +39,7 @@ namespace ZenviNia.Structure.SAP
         internal static SapMaterialLibrary Find(string region, string grade)
         {
             foreach (var k in kinds.Where(x => string.IsNullOrEmpty(region) || same(x.region, region)))
-                foreach (string g in Enum.GetNames(k.grades).Where(x => !string.IsNullOrEmpty(grade) && same(x, grade)))
+                foreach (string g in Enum.GetNames(k.grades).Where(x => !string.IsNullOrEmpty(grade) && named(x, grade)))
                     return new SapMaterialLibrary(k.region, g.TrimStart('_'), k.type) { cqk = k.kind };
             return null;
         }

@@ -10,7 +10,8 @@ namespace ZenviNia.Structure.SAP
     /// </summary>
     public class SapSectNonPrismatic : SAPSect
     {
-        public enum Variation { Linear = 0, Uniform = 0, Parabolic = 1, Cubic = 2 }
+        // One name per value: the picker shows the names and takes a value as its row.
+        public enum Variation { Uniform = 0, Parabolic = 1, Cubic = 2 }
         internal List<SAPSect> mStart = new List<SAPSect>(), mEnd = new List<SAPSect>();
         internal List<double> mLengths = new List<double>();
         internal List<bool> mRelative = new List<bool>();

@@ -27,7 +27,8 @@ namespace ZenviNia.Structure.StructLoads
             int myType, code;
             string csys;
             FrameDirection(mAxisRef, mProjected, mDir, out myType, out code, out csys);
-            double f = unitFactor / scale * (myType == 2 ? scale : 1);
+            // Line loads are held in kN/m (N/mm); unitFactor scales newtons.
+            double f = 1000 * unitFactor / scale * (myType == 2 ? scale : 1);
             // Both ends must be given the same way; a relative start makes both relative.
             bool rel = mPos1 < 0;
             double d1 = rel ? -mPos1 : mPos1 * scale, d2 = rel ? System.Math.Abs(mPos2) : mPos2 * scale;

@@ -25,7 +25,8 @@ namespace ZenviNia.Structure.StructLoads
             int myType, code;
             string csys;
             FrameDirection(mAxisRef, mProjected, mDir, out myType, out code, out csys);
-            double v = mLoad * unitFactor / scale * (myType == 2 ? scale : 1);
+            // Line loads are held in kN/m (N/mm); unitFactor scales newtons.
+            double v = mLoad * 1000 * unitFactor / scale * (myType == 2 ? scale : 1);
             return model.FrameObj.SetLoadDistributed(Frame.Name, LoadCaseName, myType, code, 0, 1, v, v, csys, true, false, eItemType.Objects) == 0;
         }
     }

@@ -1,0 +1,381 @@
+using System.IO;
+using System.Linq;
+using Grasshopper.Kernel;
+using Grasshopper.Kernel.Types;
+using Rhino.Geometry;
+using SAP2000v1;
+using Xunit;
+using ZenviNia.GH;
+using ZenviNia.GH.Structure;
+using ZenviNia.Structure;
+
+namespace ZenviNia.Tests
+{
+	/// <summary>IFC conversion, Karamba exchange, and taking model objects apart.</summary>
+	public class ExchangeJobTests
+	{
+		readonly GH_Document doc = Host.NewDocument();
+		T Add<T>() where T : GH_Component, new() => Host.Add<T>(doc);
+		static string Temp(string name) => Path.Combine(Path.GetTempPath(), "zenvinia-" + name);
+
+		// Two frames, 5 m and 3 m, in the document's model.
+		ggCreateFrame Frames()
+		{
+			var frame = Add<ggCreateFrame>();
+			Host.Set(frame, "Frame Prop", 1);
+			Host.Set(frame, "Node/CL", new Point3d(0, 0, 0), new Point3d(5000, 0, 0));
+			Host.Set(frame, "Node 2", new Point3d(5000, 0, 0), new Point3d(5000, 0, 3000));
+			return frame;
+		}
+
+		// Structural curve members in an IFC file (its STEP text).
+		static int Members(string ifc) => System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(ifc), "IFCSTRUCTURALCURVEMEMBER\\(").Count;
+
+		static int SapCount(bool frames)
+		{
+			int n = 0; string[] names = null;
+			cSapModel sap = StructureAnalysisModel.SapObject.SapModel;
+			if (frames) sap.FrameObj.GetNameList(ref n, ref names); else sap.PointObj.GetNameList(ref n, ref names);
+			return n;
+		}
+
+		[Fact]
+		public void StreamBakeWritesTheModelToIfcAndConvertFromIfcBakesItIntoTheAnalysisProgram()
+		{
+			Frames();
+			string ifc = Temp("stream.ifc");
+			File.Delete(ifc);
+			var stream = Add<ggStreamBakeIfc>();
+			Host.Set(stream, "Enabled", true);
+			Host.Set(stream, "Path", ifc);
+			var convert = Add<ggConvertFromIfc>();
+			Host.Set(convert, "Enabled", true);
+			Host.Wire(convert, "Ifc", stream, "Path");
+			using (Host.Licensed())
+				doc.NewSolution(false);
+
+			Assert.Equal(new[] { ifc }, Host.Output(stream, "Path").Select(g => g.ToString()));
+			Assert.Equal(2, Members(ifc));
+			Assert.Equal(new[] { "Succeeded" }, Host.Output(convert, "Log").Select(g => g.ToString()));
+			Assert.Equal((2, 3), (SapCount(true), SapCount(false)));
+		}
+
+		[Fact]
+		public void IfcExportIsRefusedWithoutALicence()
+		{
+			Frames();
+			var stream = Add<ggStreamBakeIfc>();
+			Host.Set(stream, "Enabled", true);
+			Host.Set(stream, "Path", Temp("refused.ifc"));
+			doc.NewSolution(false);
+
+			Assert.Empty(Host.Output(stream, "Path"));
+			Assert.NotEmpty(stream.RuntimeMessages(GH_RuntimeMessageLevel.Error));
+		}
+
+		[Fact]
+		public void ConvertToIfcConvertsAModelFile()
+		{
+			Frames();
+			var bake = Add<fensaNoBakeModel>();
+			Host.Set(bake, "Enabled", true);
+			Host.Set(bake, "Save Path", Temp("source.sdb"));
+			Host.Set(bake, "Save File", true);
+			var convert = Add<ggConvertToIfc>();
+			Host.Set(convert, "Enabled", true);
+			Host.Set(convert, "Source", Temp("source.sdb"));
+			Host.Set(convert, "Path", Temp("converted.ifc"));
+			using (Host.Licensed())
+				doc.NewSolution(false);
+
+			Assert.Equal(new[] { Temp("converted.ifc") }, Host.Output(convert, "Path").Select(g => g.ToString()));
+			Assert.Equal(2, Members(Temp("converted.ifc")));
+		}
+
+		[Fact]
+		public void ConvertOptionsCarryToleranceInModelUnitsAndTheClassFilter()
+		{
+			var filter = Add<ggConvertIfcFilter>();
+			Host.Set(filter, "Ifc Class", "IfcBeam");
+			Host.Set(filter, "Name Contains", "B1");
+			var options = Add<ggConvertIfcOptions>();
+			Host.Set(options, "Plan Node Seek", 300.0);
+			Host.Wire(options, "Include Ifc Class Filter", filter, "Ifc Filter");
+			doc.NewSolution(false);
+
+			var o = Host.Output(options, "Options").Cast<GH_ConvertFromIfcOptions>().Single().Value;
+			Assert.Equal(300.0, o.mDetect.NodeSeekTolerance, 9);
+			var f = o.includedFilterList.Single();
+			Assert.Equal(new[] { "B1" }, f.nameContains);
+		}
+
+		[Fact]
+		public void AMappingFileThatDoesNotExistGivesNoOptions()
+		{
+			var options = Add<ggConvertIfcOptions>();
+			Host.Set(options, "MatMapPath", Temp("missing.map"));
+			doc.NewSolution(false);
+
+			Assert.Empty(Host.Output(options, "Options"));
+			Assert.NotEmpty(options.RuntimeMessages(GH_RuntimeMessageLevel.Error));
+		}
+
+		[Fact]
+		public void FramePropToIfcSerialisesTheProfile()
+		{
+			var c = Add<ggGenerateColdFormedC>();
+			Host.Set(c, "Depth", 100.0); Host.Set(c, "Breadth", 50.0); Host.Set(c, "LipDepth", 15.0); Host.Set(c, "Thickness", 2.0); Host.Set(c, "RootRadius", 3.0);
+			var toIfc = Add<ggSectionProfileToIFC>();
+			Host.Wire(toIfc, "FrameProp", c, "C Profile");
+			Host.Set(toIfc, "Scale", 1000.0);
+			doc.NewSolution(false);
+
+			string json = Host.Output(toIfc, "IFC").Single().ToString();
+			Assert.Contains("IfcCShapeProfileDef", json);
+			Assert.Contains("100", json);
+		}
+
+		// Karamba's stand-in carries no detection marks, so no Karamba is found.
+		[Fact]
+		public void KarambaExchangeReportsThatNoKarambaIsFound()
+		{
+			var import = Add<ggGHImportKaramba>();
+			Host.Set(import, "Enabled", true);
+			var file = Add<ggGHImportKarambaFile>();
+			Host.Set(file, "FilePath", Temp("karamba.sdb"));
+			var export = Add<ggGHExportKaramba>();
+			Host.Set(export, "Enabled", true);
+			Host.Set(export, "Model", "not a Karamba model");
+			doc.NewSolution(false);
+
+			Assert.Contains("Can't locate Karamba", Host.Output(export, "Log").Single().ToString());
+			foreach (var c in new GH_Component[] { import, file })
+			{
+				Assert.Contains(c.RuntimeMessages(GH_RuntimeMessageLevel.Warning), m => m.Contains("Can't locate Karamba"));
+				Assert.Empty(Host.Output(c, "Points").Concat(Host.Output(c, "Elements")));
+			}
+		}
+
+		[Fact]
+		public void DecomposeFrameGivesItsPropertyEndsAndName()
+		{
+			var frame = Frames();
+			Host.Set(frame, "Name", "B1", "B2");
+			var dec = Add<ggDecomposeFrame>();
+			Host.Wire(dec, "Frame Element", frame, "Frame Element");
+			doc.NewSolution(false);
+
+			var ids = Host.Output(frame, "Frame Element").Cast<GH_Beam>().Select(b => b.Value).ToArray();
+			Assert.Equal(ids.Select(b => b.NodeA), Host.Output(dec, "Node A").Cast<GH_Node>().Select(n => n.Value.ID));
+			Assert.Equal(ids.Select(b => b.NodeB), Host.Output(dec, "Node B").Cast<GH_Node>().Select(n => n.Value.ID));
+			Assert.Equal(new[] { 5000.0, 3000.0 }, Host.Output(dec, "Axis").Cast<GH_Curve>().Select(c => System.Math.Round(c.Value.GetLength(), 6)));
+			Assert.Equal(ids.Select(b => b.Name), Host.Output(dec, "Name").Select(g => g.ToString()));
+		}
+
+		[Fact]
+		public void DecomposeFrameReleaseGivesTheReleasedDirections()
+		{
+			var rel = Add<ggBeamRelease>();
+			Host.Set(rel, "Release yy", true);
+			Host.Set(rel, "Release zz", true);
+			var dec = Add<ggDecomposeFrameRelease>();
+			Host.Wire(dec, "Frame Release", rel, "Release");
+			doc.NewSolution(false);
+
+			Assert.Equal(new[] { false, false, false, false, true, true }, new[] { "x", "y", "z", "xx", "yy", "zz" }.Select(o => ((GH_Boolean)Host.Output(dec, o).Single()).Value));
+		}
+
+		[Fact]
+		public void DeconstructPointAndRestraintGiveLocationAndFixity()
+		{
+			var restraint = Add<ggNodeRestraint>();
+			Host.Set(restraint, "Restraint X", true);
+			Host.Set(restraint, "Restraint ZZ", true);
+			var atts = Add<ggPointAtts>();
+			Host.Wire(atts, "Restraint", restraint, "Restraint");
+			var point = Add<ggCreateOrFindPoint>();
+			Host.Set(point, "Location", new Point3d(1000, 2000, 3000));
+			Host.Wire(point, "Point Atts", atts, "Point Atts");
+			var dec = Add<ggDeconstructPoint>();
+			Host.Wire(dec, "Point", point, "Point");
+			var decR = Add<ggDeconstructRestraint>();
+			Host.Wire(decR, "Restraint", dec, "Restraint");
+			doc.NewSolution(false);
+
+			// The point as the model keeps it, in metres.
+			Assert.Equal(new Point3d(1, 2, 3), ((GH_Point)Host.Output(dec, "Point").Single()).Value);
+			Assert.Equal(new[] { true, false, false, false, false, true }, new[] { "X", "Y", "Z", "XX", "YY", "ZZ" }.Select(o => ((GH_Boolean)Host.Output(decR, o).Single()).Value));
+		}
+
+		[Fact]
+		public void DecomposeComboAndLoadPatternGiveTheirPartsAndFactors()
+		{
+			var lp = Add<fensaNoLoadPattern>();
+			Host.Set(lp, "Name", "LL");
+			Host.Set(lp, "Self Weight Multiplier", 0.5);
+			var lc = Add<fensaNoLoadCaseStatic>();
+			Host.Set(lc, "Name", "LL");
+			Host.Wire(lc, "Struct Load Patterns", lp, "LoadPattern");
+			var combo = Add<ggLoadCombination>();
+			Host.Set(combo, "Name", "ULS");
+			Host.Wire(combo, "Cases or Combinations", lc, "Static Load Case");
+			Host.Set(combo, "Factors", 1.5);
+			var decC = Add<ggDecomposeCombo>();
+			Host.Wire(decC, "LoadCombo", combo, "CaseCombination");
+			var decP = Add<ggDecomposeLoadPattern>();
+			Host.Wire(decP, "Load Pattern", lp, "LoadPattern");
+			doc.NewSolution(false);
+
+			Assert.Equal("ULS", Host.Output(decC, "Name").Single().ToString());
+			Assert.Equal(new[] { 1.5 }, Host.Output(decC, "Case Factors").Cast<GH_Number>().Select(n => n.Value));
+			Assert.Equal(new[] { "LL" }, Host.Output(decC, "Load Cases").Cast<GH_AnalysisCase>().Select(c => c.Value.Name));
+			Assert.Equal("LL", Host.Output(decP, "Name").Single().ToString());
+			Assert.Equal(0.5, ((GH_Number)Host.Output(decP, "Self Weight Multiplier").Single()).Value);
+		}
+
+		[Fact]
+		public void DecomposeGroupGivesItsFrames()
+		{
+			var frame = Frames();
+			var group = Add<ggCreateList>();
+			Host.Wire(group, "StructObj", frame, "Frame Element");
+			Host.Set(group, "Name", "G1");
+			var dec = Add<ggDecomposeGroup>();
+			Host.Wire(dec, "Group", group, "Group");
+			doc.NewSolution(false);
+
+			Assert.Equal("G1", Host.Output(dec, "Name").Single().ToString());
+			Assert.Equal(Host.Output(frame, "Frame Element").Cast<GH_Beam>().Select(b => b.Value.ID), Host.Output(dec, "Frames").Cast<GH_Beam>().Select(b => b.Value.ID));
+		}
+
+		[Fact]
+		public void DecomposeGridSystemGivesItsLabelledGrids()
+		{
+			var grid = Add<ggCreateGridCartesianSystem>();
+			Host.Set(grid, "Name", "Grid A");
+			Host.Set(grid, "Axis Plane", Plane.WorldXY);
+			Host.Set(grid, "Lables X", "1", "2", "3");
+			Host.Set(grid, "Grids X Ords", 0.0, 6000.0, 12000.0);
+			Host.Set(grid, "Lables Y", "A", "B");
+			Host.Set(grid, "Grids Y Ords", 0.0, 8000.0);
+			var dec = Add<ggDecomposeGridSystem>();
+			Host.Wire(dec, "Grid Axis System", grid, "Grid Axis");
+			doc.NewSolution(false);
+
+			Assert.Equal("Grid A", Host.Output(dec, "Name").Single().ToString());
+			Assert.Equal(new[] { "1", "2", "3" }, Host.Output(dec, "Lables X").Select(g => g.ToString()));
+			Assert.Equal(new[] { "A", "B" }, Host.Output(dec, "Lables Y").Select(g => g.ToString()));
+		}
+
+		[Fact]
+		public void TransformStructureMovesAFrameToNewPoints()
+		{
+			var frame = Frames();
+			var move = Add<ggTransformStructure>();
+			Host.Set(move, "Transform", Transform.Translation(new Vector3d(0, 0, 1000)));
+			Host.Wire(move, "Structure", frame, "Frame Element");
+			doc.NewSolution(false);
+
+			var ad = pelnoVan.ActiveModel.AnalysisData;
+			var before = Host.Output(frame, "Frame Element").Cast<GH_Beam>().Select(b => b.Value).ToArray();
+			var after = Host.Output(move, "Transformed Structure").Cast<GH_Beam>().Select(b => b.Value).ToArray();
+			Assert.Equal(2, after.Length);
+			Assert.All(after.Zip(before, (a, b) => ad.mNodes[a.NodeA].Point - ad.mNodes[b.NodeA].Point), v => Assert.Equal(new Vector3d(0, 0, 1), v));
+		}
+
+		GH_Component Steel()
+		{
+			var mat = Add<ggCreateEIMaterial>();
+			Host.Set(mat, "Name", "S355"); Host.Set(mat, "Desc", "steel"); Host.Set(mat, "Elastic Modulus", 2e11); Host.Set(mat, "Poisson's Ratio", 0.3);
+			Host.Set(mat, "Shear Modulus", 8e10); Host.Set(mat, "Density", 7850.0); Host.Set(mat, "Coefficient of Thermal expansion", 1.2e-5); Host.Set(mat, "Damping Ratio", 0.0);
+			return mat;
+		}
+
+		[Fact]
+		public void DeconstructFramePropGivesNameProfileAndMaterial()
+		{
+			var c = Add<ggGenerateColdFormedC>();
+			Host.Set(c, "Depth", 100.0); Host.Set(c, "Breadth", 50.0); Host.Set(c, "LipDepth", 15.0); Host.Set(c, "Thickness", 2.0); Host.Set(c, "RootRadius", 3.0);
+			var prop = Add<ggCreatePropFrame>();
+			Host.Wire(prop, "Profile", c, "C Profile");
+			Host.Set(prop, "Name", "C100");
+			Host.Wire(prop, "Material", Steel(), "Material");
+			var dec = Add<ggDeconstructFrameProp>();
+			Host.Wire(dec, "Frame Prop", prop, "Frame Prop");
+			using (Host.Licensed())
+				doc.NewSolution(false);
+
+			Assert.Equal("C100", Host.Output(dec, "Name").Single().ToString());
+			Assert.Equal("S355", ((GH_StructMaterial)Host.Output(dec, "Material").Single()).Value.Name);
+			Assert.Equal(0.1, ((ZenviNia.Structure.Props.StructCProperties)((GH_StructProfileShape)Host.Output(dec, "Profile").Single()).Value).h, 9);
+		}
+
+		// A 4 m by 3 m shell with its property, a uniform pressure of 2.5 on it and a uniform load of 4 on two frames.
+		(GH_Component shell, GH_Component area, ggCreateFrame frame, GH_Component pressure, GH_Component udl) Loaded()
+		{
+			var shell = Add<ggCreatePropShell>();
+			Host.Set(shell, "Name", "Slab200");
+			Host.Set(shell, "Thickness", 200.0);
+			Host.Wire(shell, "Material", Steel(), "Material");
+			var area = Add<fensaNoCreateArea>();
+			Host.Wire(area, "Prop", shell, "Shell Property");
+			Host.Set(area, "Perimeter", new PolylineCurve(new[] { new Point3d(0, 0, 0), new Point3d(4000, 0, 0), new Point3d(4000, 3000, 0), new Point3d(0, 3000, 0), new Point3d(0, 0, 0) }));
+			Host.Set(area, "Name", "S1");
+			var frame = Frames();
+			var lp = Add<fensaNoLoadPattern>();
+			Host.Set(lp, "Name", "SDL");
+			var pressure = Add<ggLoadAreaUniform>();
+			Host.Wire(pressure, "LoadPattern", lp, "LoadPattern");
+			Host.Wire(pressure, "Loaded Elements", area, "Structure Area");
+			Host.Set(pressure, "Load Pressure", 2.5);
+			var udl = Add<ggLoadBeamUDL>();
+			Host.Wire(udl, "LoadPattern", lp, "LoadPattern");
+			Host.Wire(udl, "Loaded Elements", frame, "Frame Element");
+			Host.Set(udl, "Load Intensity", 4.0);
+			return (shell, area, frame, pressure, udl);
+		}
+
+		[Fact]
+		public void DecomposeAreaAreaPropAndUniformLoadsGiveWhatMadeThem()
+		{
+			var (shell, area, frame, pressure, udl) = Loaded();
+			var decA = Add<fensaNoDecomposeArea>();
+			Host.Wire(decA, "Area Element", area, "Structure Area");
+			var decP = Add<ggDeconstructAreaProp>();
+			Host.Wire(decP, "Area Prop", shell, "Shell Property");
+			var decL = Add<ggDecomposeLoadAreaUniform>();
+			Host.Wire(decL, "Load", pressure, "Face Loads");
+			var decU = Add<ggDecomposeLoadFrameUniform>();
+			Host.Wire(decU, "Load", udl, "Curve Element Uniform Loads");
+			using (Host.Licensed())
+				doc.NewSolution(false);
+
+			Assert.Equal("Slab200", Host.Output(decA, "Prop").Single().ToString());
+			Assert.Equal(14000.0, ((GH_Curve)Host.Output(decA, "Perimeter").Single()).Value.GetLength(), 6);
+			Assert.Equal(200.0, ((GH_Number)Host.Output(decP, "Thickness").Single()).Value, 9);
+			Assert.Equal("S355", ((GH_StructMaterial)Host.Output(decP, "Material").Single()).Value.Name);
+			Assert.Equal("SDL", ((GH_LoadCase)Host.Output(decL, "Load Pattern").Single()).Value.Name);
+			Assert.Equal(2.5, ((GH_Number)Host.Output(decL, "Load Pressure").Single()).Value, 9);
+			Assert.Single(Host.Output(decL, "Loaded Elements"));
+			Assert.Equal(new[] { 4.0, 4.0 }, Host.Output(decU, "Load").Cast<GH_Number>().Select(n => n.Value));
+			Assert.Equal(Host.Output(frame, "Frame Element").Cast<GH_Beam>().Select(b => b.Value.ID), Host.Output(decU, "Loaded Frame").Cast<GH_Beam>().Select(b => b.Value.ID));
+		}
+
+		[Fact]
+		public void DecomposedUniformLoadsAreGivenInTheUnitsAskedFor()
+		{
+			var (_, _, _, pressure, udl) = Loaded();
+			var decL = Add<ggDecomposeLoadAreaUniform>();
+			Host.Wire(decL, "Load", pressure, "Face Loads");
+			Host.Set(decL, "Output Units", (int)Units.Stress.Pa);
+			var decU = Add<ggDecomposeLoadFrameUniform>();
+			Host.Wire(decU, "Load", udl, "Curve Element Uniform Loads");
+			Host.Set(decU, "Output Units", (int)Units.ForcePerLength.NewtonPerMeter);
+			using (Host.Licensed())
+				doc.NewSolution(false);
+
+			Assert.Equal(2500.0, ((GH_Number)Host.Output(decL, "Load Pressure").Single()).Value, 6);
+			Assert.Equal(new[] { 4000.0, 4000.0 }, Host.Output(decU, "Load").Cast<GH_Number>().Select(n => System.Math.Round(n.Value, 6)));
+		}
+	}
+}

@@ -1,0 +1,125 @@
+using System;
+using System.IO;
+using System.Linq;
+using Rhino;
+using Rhino.PlugIns;
+using SAP2000v1;
+using Xunit;
+using ZenviNia.Structure;
+
+namespace ZenviNia.Tests
+{
+	/// <summary>
+	/// The remaining commands and hooks of part 005's plug-in, run by name and through documents as Rhino does.
+	/// </summary>
+	public class RhinoCommandTests
+	{
+		static PlugIn sPlugIn;
+
+		static PlugIn Load()
+		{
+			if (sPlugIn == null)
+			{
+				sPlugIn = PlugIn.LoadPlugIn(typeof(ggPluginAssembly), out string error);
+				Assert.True(sPlugIn != null, error);
+			}
+			return sPlugIn;
+		}
+
+		// A model file in the analysis program's (stand-in) form: one frame between two points.
+		static string ModelFile(string name)
+		{
+			cOAPI sap = new Helper().CreateObject("");
+			sap.ApplicationStart(eUnits.N_m_C, false, "");
+			sap.SapModel.File.NewBlank();
+			string p1 = "", p2 = "";
+			sap.SapModel.PointObj.AddCartesian(0, 0, 0, ref p1, "", "Global", false, 0);
+			sap.SapModel.PointObj.AddCartesian(5, 0, 3, ref p2, "", "Global", false, 0);
+			string frame = "";
+			sap.SapModel.FrameObj.AddByPoint(p1, p2, ref frame, "", "");
+			string path = Path.Combine(Path.GetTempPath(), name);
+			Assert.Equal(0, sap.SapModel.File.Save(path));
+			sap.ApplicationExit(false);
+			return path;
+		}
+
+		[Fact]
+		public void DisableEventWatcherStopsFollowingTheDocumentUnits()
+		{
+			Load();
+			var doc = RhinoDoc.ActiveDoc;
+			try
+			{
+				GGRhinoUtil.Instance.EventWatcher.aqw(true);
+				doc.ModelUnitSystem = UnitSystem.Inches;
+				Assert.Equal(0.0254, GGRhino.GGRhino.mScaleFromCAD);
+				Assert.True(RhinoApp.RunScript("fensaNoDisableEventWatcher", false));
+				doc.ModelUnitSystem = UnitSystem.Feet;
+				Assert.Equal(0.0254, GGRhino.GGRhino.mScaleFromCAD);
+			}
+			finally
+			{
+				GGRhinoUtil.Instance.EventWatcher.aqw(true);
+				doc.ModelUnitSystem = UnitSystem.Millimeters;
+			}
+		}
+
+		[Fact]
+		public void InterpretSapDrawsTheModelTheDocumentNamesOnceLicensed()
+		{
+			Load();
+			pelnoVan.changeDatabase(0);
+			GGRhinoUtil.Instance.ReadDocument(new System.Xml.Linq.XElement("ggRhino", new System.Xml.Linq.XAttribute("ModelPath", ModelFile("zenvinia-interpret.s2k"))).ToString());
+			var doc = RhinoDoc.ActiveDoc;
+			int before = doc.Objects.Count();
+			Assert.False(RhinoApp.RunScript("ggInterpretSAP Enter", false));
+			Assert.Equal(before, doc.Objects.Count());
+			using (Host.Licensed())
+				Assert.True(RhinoApp.RunScript("ggInterpretSAP Enter", false));
+			var nodes = pelnoVan.ActiveModel.AnalysisData.mNodes.Cast<SapNode>().ToList();
+			Assert.Equal(2, nodes.Count);
+			Assert.Contains(nodes, n => n.m_Location.DistanceTo(new Rhino.Geometry.Point3d(5, 0, 3)) < 1e-9);
+			Assert.All(nodes, n => Assert.NotNull(doc.Objects.Find(n.Guid)));
+		}
+
+		[Fact]
+		public void OpeningAModelFileReachesTheImportOnlyForTheRegisteredExtension()
+		{
+			Load();
+			string s2k = ModelFile("zenvinia-open.s2k"), sdb = Path.ChangeExtension(s2k, ".sdb");
+			File.Copy(s2k, sdb, true);
+			var output = new StringWriter();
+			var console = Console.Out;
+			Console.SetOut(output);
+			try
+			{
+				using (Host.Licensed())
+				{
+					Assert.Null(RhinoDoc.Open(sdb));
+					Assert.DoesNotContain("Settings:", output.ToString());
+					// Headless nobody answers the import's drawing options, so the import stops there.
+					Assert.Null(RhinoDoc.Open(s2k));
+					Assert.Contains("Settings:", output.ToString());
+				}
+			}
+			finally { Console.SetOut(console); }
+		}
+
+		[Fact]
+		public void IfcCommandsHaveNoWindowToPickAFileHere()
+		{
+			Load();
+			using (Host.Licensed())
+			{
+				Assert.False(RhinoApp.RunScript("fensaNoConvertToIFC", false));
+				Assert.False(RhinoApp.RunScript("fensaNoConvertFromIFC", false));
+			}
+		}
+
+		[Fact]
+		public void ScriptsReachTheRunningUtilityThroughThePlugInObject()
+		{
+			Assert.Same(GGRhinoUtil.Instance, Load().GetPlugInObject());
+		}
+	}
+}
