@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using SAP2000v1;
 using ZenviNia.Structure.StructLists;
@@ -17,6 +18,38 @@ namespace ZenviNia.Structure.Design
             public List<StructLoadCaseCombination> DeflectionCombinations = new List<StructLoadCaseCombination>();
             public List<StructLoadCaseCombination> StrengthCombinations = new List<StructLoadCaseCombination>();
             public SAPDesignInputs() { }
+        }
+        // A value set for one frame, or for every frame of a group, instead of the code's preference.
+        public class OverWrite<TNature> where TNature : struct
+        {
+            internal string mName = "";
+            internal TNature mNature;
+            internal double mValue;
+            internal bool mIsGroup;
+            public OverWrite() { }
+            public OverWrite(string name, TNature nature, double value, bool isGroup)
+            {
+                mName = name;
+                mNature = nature;
+                mValue = value;
+                mIsGroup = isGroup;
+            }
+            public override string ToString()
+            {
+                return mName + " " + mNature.ToString() + " " + mValue.ToString();
+            }
+        }
+        // Sends the preferences, numbered in the order the program lists them, then the overwrites,
+        // whose items are their nature's number plus first.
+        internal static bool Send<TNature>(Func<int, double, int> setPreference, Func<string, int, double, eItemType, int> setOverwrite, double[] values, IEnumerable<OverWrite<TNature>> overWrites, int first = 1) where TNature : struct
+        {
+            int ret = 0;
+            for (int i = 0; i < values.Length; i++)
+                ret |= setPreference(i + 1, values[i]);
+            foreach (OverWrite<TNature> ow in overWrites)
+                if (ow != null && Convert.ToInt32(ow.mNature) + first > 0)
+                    ret |= setOverwrite(ow.mName, Convert.ToInt32(ow.mNature) + first, ow.mValue, ow.mIsGroup ? eItemType.Group : eItemType.Objects);
+            return ret == 0;
         }
         internal Material ekp;
         internal string mCodeName;

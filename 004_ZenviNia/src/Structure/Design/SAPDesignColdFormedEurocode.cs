@@ -13,25 +13,11 @@ namespace ZenviNia.Structure.Design
         public enum KFactorMethod { Unlimited, Method1, Method2 }
         public enum BucklingEquation { Equation6_49, Equation6_50 }
         // A value set for one frame, or for every frame of a group, instead of the code's preference.
-        public class DesignOverWrite
+        public class DesignOverWrite : OverWrite<DesignOverWrite.OverWriteNature>
         {
             public enum OverWriteNature { FramingType, Beta, Omega, ResistanceGammaM0, ResistanceGammaM1, ResistanceGammaM2, UnbracedLengthRatioMajor, UnbracedLengthRatioMinor, UnbracedLengthRatioLTB, KMajor, KMinor, KLTB, C1, Yield, DemandCapacityRatioLimit }
-            internal string mName = "";
-            internal OverWriteNature mNature;
-            internal double mValue;
-            internal bool mIsGroup;
             public DesignOverWrite() { }
-            public DesignOverWrite(string name, OverWriteNature nature, double value, bool isGroup)
-            {
-                mName = name;
-                mNature = nature;
-                mValue = value;
-                mIsGroup = isGroup;
-            }
-            public override string ToString()
-            {
-                return mName + " " + mNature.ToString() + " " + mValue.ToString();
-            }
+            public DesignOverWrite(string name, OverWriteNature nature, double value, bool isGroup) : base(name, nature, value, isGroup) { }
         }
         internal Country mCountry = Country.CEN;
         internal MultiResponse mMultiResponse = MultiResponse.Envelopes;
@@ -60,13 +46,7 @@ namespace ZenviNia.Structure.Design
                 (int)mCountry + 1, (int)mMultiResponse + 1, DemandCapacityRatio, (int)mComboEquation + 1, (int)mReliabilityClass + 1,
                 (int)mKFactorMethod + 1, ConsiderPDelta ? 1 : 0, mGammaM0, mGammaM1, mGammaM2, mPatternLiveLoadFactor, (int)mBucklingEquation + 1
             };
-            int ret = 0;
-            for (int i = 0; i < values.Length; i++)
-                ret |= code.SetPreference(i + 1, values[i]);
-            foreach (DesignOverWrite ow in mOverWrites)
-                if (ow != null && (int)ow.mNature + 1 > 0)
-                    ret |= code.SetOverwrite(ow.mName, (int)ow.mNature + 1, ow.mValue, ow.mIsGroup ? eItemType.Group : eItemType.Objects);
-            return ret == 0;
+            return Send(code.SetPreference, code.SetOverwrite, values, mOverWrites);
         }
     }
 }

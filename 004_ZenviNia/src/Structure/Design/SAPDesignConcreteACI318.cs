@@ -10,25 +10,11 @@ namespace ZenviNia.Structure.Design
         public enum SeismicCategory { CategoryA, CategoryB, CategoryC, CategoryD, CategoryE, CategoryF }
         public enum MultiResponse { Envelopes, StepByStep, LastStep, EnvelopesAll, StepByStepAll, SRSS }
         // A value set for one frame, or for every frame of a group, instead of the code's preference.
-        public class DesignOverWrite
+        public class DesignOverWrite : OverWrite<DesignOverWrite.OverWriteNature>
         {
             public enum OverWriteNature { AVTrans, FramingType, LiveLoadReductionFactor, UnbracedLengthRatioMajor, UnbracedLengthRatioMinor, KMajor, KMinor, CmMajor, CmMinor, DnsMajor, DnsMinor, DsMajor, DsMinor }
-            internal string mName = "";
-            internal OverWriteNature mNature;
-            internal double mValue;
-            internal bool mIsGroup;
             public DesignOverWrite() { }
-            public DesignOverWrite(string name, OverWriteNature nature, double value, bool isGroup)
-            {
-                mName = name;
-                mNature = nature;
-                mValue = value;
-                mIsGroup = isGroup;
-            }
-            public override string ToString()
-            {
-                return mName + " " + mNature.ToString() + " " + mValue.ToString();
-            }
+            public DesignOverWrite(string name, OverWriteNature nature, double value, bool isGroup) : base(name, nature, value, isGroup) { }
         }
         private static readonly string[] Codes = { "ACI 318-08", "ACI 318-11", "ACI 318-14", "ACI 318-19" };
         internal Version mVersion;
@@ -65,13 +51,7 @@ namespace ZenviNia.Structure.Design
                 mDesignSytemSds, mConsiderICC_ESR2017 ? 1 : 0, mPhiTensionControlled, mPhiCompressionControlledTied, mPhiCompressionControlledSpiral,
                 mPhiShearTorsion, mPhiShearSeismic, mPhiJointShear, mPatternLiveLoadFactor, mUtilizationFactor, (int)mMultiResponse + 1
             };
-            int ret = 0;
-            for (int i = 0; i < values.Length; i++)
-                ret |= code.SetPreference(i + 1, values[i]);
-            foreach (DesignOverWrite ow in mOverWrites)
-                if (ow != null && (int)ow.mNature + 1 > 0)
-                    ret |= code.SetOverwrite(ow.mName, (int)ow.mNature + 1, ow.mValue, ow.mIsGroup ? eItemType.Group : eItemType.Objects);
-            return ret == 0;
+            return Send(code.SetPreference, code.SetOverwrite, values, mOverWrites);
         }
     }
 }

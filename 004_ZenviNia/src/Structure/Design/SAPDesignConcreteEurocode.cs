@@ -13,25 +13,11 @@ namespace ZenviNia.Structure.Design
         public enum MultiResponse { Envelopes, StepByStep, LastStep, EnvelopesAll, WorstResponse }
         public enum ReliabilityClass { RC1, RC2, RC3 }
         // A value set for one frame, or for every frame of a group, instead of the code's preference.
-        public class DesignOverWrite
+        public class DesignOverWrite : OverWrite<DesignOverWrite.OverWriteNature>
         {
             public enum OverWriteNature { AreaBot, AreaTop, FramingType, LiveLoadReductionFactor, UnbracedLengthRatioMajor, UnbracedLengthRatioMinor, EffectiveLengthFactorMajor, EffectiveLengthFactorMinor }
-            internal string mName = "";
-            internal OverWriteNature mNature;
-            internal double mValue;
-            internal bool mIsGroup;
             public DesignOverWrite() { }
-            public DesignOverWrite(string name, OverWriteNature nature, double value, bool isGroup)
-            {
-                mName = name;
-                mNature = nature;
-                mValue = value;
-                mIsGroup = isGroup;
-            }
-            public override string ToString()
-            {
-                return mName + " " + mNature.ToString() + " " + mValue.ToString();
-            }
+            public DesignOverWrite(string name, OverWriteNature nature, double value, bool isGroup) : base(name, nature, value, isGroup) { }
         }
         private static readonly string[] Codes = { "Eurocode 2-2004" };
         internal Version mVersion;
@@ -67,13 +53,7 @@ namespace ZenviNia.Structure.Design
                 mAlphaCC, mAlphaCT, mAlphaLCC, mAlphaLCT, mPatternLiveLoadFactor, mUtilizationFactor, (int)mMultiResponse + 1,
                 (int)mReliabilityClass + 1
             };
-            int ret = 0;
-            for (int i = 0; i < values.Length; i++)
-                ret |= code.SetPreference(i + 1, values[i]);
-            foreach (DesignOverWrite ow in mOverWrites)
-                if (ow != null && (int)ow.mNature + 1 > 0)
-                    ret |= code.SetOverwrite(ow.mName, (int)ow.mNature + 1, ow.mValue, ow.mIsGroup ? eItemType.Group : eItemType.Objects);
-            return ret == 0;
+            return Send(code.SetPreference, code.SetOverwrite, values, mOverWrites);
         }
     }
 }

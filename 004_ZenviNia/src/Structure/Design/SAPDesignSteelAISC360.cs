@@ -16,25 +16,11 @@ namespace ZenviNia.Structure.Design
         public enum StiffnessReductionMethod { TauBVariable, TauBFixed, NoModification }
         public enum HSSWeldingType { ERW, SAW }
         // A value set for one frame, or for every frame of a group, instead of the code's preference.
-        public class DesignOverWrite
+        public class DesignOverWrite : OverWrite<DesignOverWrite.OverWriteNature>
         {
             public enum OverWriteNature { FramingType, Omega0, ResistancePhiBending, ResistancePhiCompression, ResistancePhiTensionYield, ResistancePhiTensionFracture, ResistancePhiShear, ResistancePhiTorsion, LiveLoadReductionFactor, UnbracedLengthRatioMajor, UnbracedLengthRatioMinor, UnbracedLengthRatioLTB, KMajor, KMinor, KLTB, Cm, Cb, B1, B2, Yield, DemandCapacityRatioLimit }
-            internal string mName = "";
-            internal OverWriteNature mNature;
-            internal double mValue;
-            internal bool mIsGroup;
             public DesignOverWrite() { }
-            public DesignOverWrite(string name, OverWriteNature nature, double value, bool isGroup)
-            {
-                mName = name;
-                mNature = nature;
-                mValue = value;
-                mIsGroup = isGroup;
-            }
-            public override string ToString()
-            {
-                return mName + " " + mNature.ToString() + " " + mValue.ToString();
-            }
+            public DesignOverWrite(string name, OverWriteNature nature, double value, bool isGroup) : base(name, nature, value, isGroup) { }
         }
         private static readonly string[] Codes = { "AISC 360-05", "AISC 360-10", "AISC 360-16" };
         internal Version mVersion;
@@ -92,13 +78,7 @@ namespace ZenviNia.Structure.Design
                 mDoublePlatePlugWelded ? 1 : 0, (int)mHSSWeldingType + 1, mReduceHSSThick ? 1 : 0, mConsiderDeflection ? 1 : 0, mDeflectionDLLimit,
                 mDeflectionSDLLLLimit, mDeflectionLLLimit, mDeflectionLimit, mCamberLimit, mPatternLiveLoadFactor, mDemandCapacityFactor
             };
-            int ret = 0;
-            for (int i = 0; i < values.Length; i++)
-                ret |= code.SetPreference(i + 1, values[i]);
-            foreach (DesignOverWrite ow in mOverWrites)
-                if (ow != null && (int)ow.mNature + 1 > 0)
-                    ret |= code.SetOverwrite(ow.mName, (int)ow.mNature + 1, ow.mValue, ow.mIsGroup ? eItemType.Group : eItemType.Objects);
-            return ret == 0;
+            return Send(code.SetPreference, code.SetOverwrite, values, mOverWrites);
         }
     }
 }

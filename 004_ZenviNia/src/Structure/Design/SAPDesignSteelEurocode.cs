@@ -14,25 +14,11 @@ namespace ZenviNia.Structure.Design
         public enum MultiResponse { Envelopes, StepByStep, LastStep, EnvelopesAll, StepByStepAll, CalculatedStability }
         public enum ReliabilityClass { Class1, Class2, Class3 }
         // A value set for one frame, or for every frame of a group, instead of the code's preference.
-        public class DesignOverWrite
+        public class DesignOverWrite : OverWrite<DesignOverWrite.OverWriteNature>
         {
             public enum OverWriteNature { Undefined, FramingType, ConsiderDeflection, ResistanceGammaM0, ResistanceGammaM1, ResistanceGammaM2, LiveLoadReductionFactor, UnbracedLengthRatioMajor, UnbracedLengthRatioMinor, UnbracedLengthRatioLTB, KMajor, KMinor, KLTB, C1, Kyy, Kzz, Yield, DemandCapacityRatioLimit }
-            internal string mName = "";
-            internal OverWriteNature mNature;
-            internal double mValue;
-            internal bool mIsGroup;
             public DesignOverWrite() { }
-            public DesignOverWrite(string name, OverWriteNature nature, double value, bool isGroup)
-            {
-                mName = name;
-                mNature = nature;
-                mValue = value;
-                mIsGroup = isGroup;
-            }
-            public override string ToString()
-            {
-                return mName + " " + mNature.ToString() + " " + mValue.ToString();
-            }
+            public DesignOverWrite(string name, OverWriteNature nature, double value, bool isGroup) : base(name, nature, value, isGroup) { }
         }
         private static readonly string[] Codes = { "Eurocode 3-2005", "Eurocode 3-1993" };
         internal Version mVersion;
@@ -79,13 +65,7 @@ namespace ZenviNia.Structure.Design
                 mConsiderPDelta ? 1 : 0, mConsiderTorsion ? 1 : 0, mIgnoreSeismic ? 1 : 0, mIgnoreSpecialSeismic ? 1 : 0,
                 mDoublePlatePlugWelded ? 1 : 0
             };
-            int ret = 0;
-            for (int i = 0; i < values.Length; i++)
-                ret |= code.SetPreference(i + 1, values[i]);
-            foreach (DesignOverWrite ow in mOverWrites)
-                if (ow != null && (int)ow.mNature + 0 > 0)
-                    ret |= code.SetOverwrite(ow.mName, (int)ow.mNature + 0, ow.mValue, ow.mIsGroup ? eItemType.Group : eItemType.Objects);
-            return ret == 0;
+            return Send(code.SetPreference, code.SetOverwrite, values, mOverWrites, 0);
         }
     }
 }

@@ -11,25 +11,11 @@ namespace ZenviNia.Structure.Design
         public enum AnalysisMethod { Elastic, Plastic }
         public enum SteelType { HotRolled, Welded_320to450MPa, Welded_Under320MPa, ColdFormed }
         // A value set for one frame, or for every frame of a group, instead of the code's preference.
-        public class DesignOverWrite
+        public class DesignOverWrite : OverWrite<DesignOverWrite.OverWriteNature>
         {
             public enum OverWriteNature { FramingType, ConsiderDeflection, RUCP, ResistancePhiBending, ResistancePhiCompression, ResistancePhiTension, ResistancePhiShear, LiveLoadReductionFactor, UnbracedLengthRatioMajor, UnbracedLengthRatioMinor, UnbracedLengthRatioLTB, KeMajor, KeMinor, Alpha_m, Kt, Kl, Kr, Yield, DemandCapacityRatioLimit }
-            internal string mName = "";
-            internal OverWriteNature mNature;
-            internal double mValue;
-            internal bool mIsGroup;
             public DesignOverWrite() { }
-            public DesignOverWrite(string name, OverWriteNature nature, double value, bool isGroup)
-            {
-                mName = name;
-                mNature = nature;
-                mValue = value;
-                mIsGroup = isGroup;
-            }
-            public override string ToString()
-            {
-                return mName + " " + mNature.ToString() + " " + mValue.ToString();
-            }
+            public DesignOverWrite(string name, OverWriteNature nature, double value, bool isGroup) : base(name, nature, value, isGroup) { }
         }
         internal MultiResponse mMultiResponse = MultiResponse.Envelope;
         internal FramingType mFramingType = FramingType.ARM;
@@ -64,13 +50,7 @@ namespace ZenviNia.Structure.Design
                 mPhiTension, mPhiTensionFracture, mPhiShear, mConsiderDeflection ? 1 : 0, mDeflectionDLLimit, mDeflectionSDLLLLimit,
                 mDeflectionLLLimit, mDeflectionLimit, mCamberLimit, mPatternLiveLoadFactor, mDemandCapacityFactor
             };
-            int ret = 0;
-            for (int i = 0; i < values.Length; i++)
-                ret |= code.SetPreference(i + 1, values[i]);
-            foreach (DesignOverWrite ow in mOverWrites)
-                if (ow != null && (int)ow.mNature + 1 > 0)
-                    ret |= code.SetOverwrite(ow.mName, (int)ow.mNature + 1, ow.mValue, ow.mIsGroup ? eItemType.Group : eItemType.Objects);
-            return ret == 0;
+            return Send(code.SetPreference, code.SetOverwrite, values, mOverWrites);
         }
     }
 }
