@@ -585,7 +585,7 @@ namespace ZenviNia.Structure
 				{
 					if (dsa.DesignType == SAPDesignCode.Material.Steel)
 						moddedSteel = true;
-					else if (dsa.DesignType == SAPDesignCode.Material.ConcreteFrame)
+					else if (dsa.DesignType == SAPDesignCode.Material.Concrete)
 						moddedConcrete = true;
 				}
 			}
