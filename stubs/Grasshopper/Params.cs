@@ -119,10 +119,11 @@ namespace Grasshopper.Kernel
           }
         }
       if (DataMapping == GH_DataMapping.None) return;
-      var all = m_data.Paths.Select(p => (IEnumerable<T>)((IGH_Structure)m_data).get_Branch(p)).SelectMany(b => b.Cast<T>()).ToList();
+      // Flatten puts every item in {0}; graft puts item i of branch {p} in its own branch {p;i}.
+      var all = m_data.Paths.SelectMany(p => ((IGH_Structure)m_data).get_Branch(p).Cast<T>().Select((v, i) => (v, path: p.AppendElement(i)))).ToList();
       m_data.Clear();
-      if (DataMapping == GH_DataMapping.Flatten) m_data.AppendRange(all, new GH_Path(0));
-      else for (int i = 0; i < all.Count; i++) m_data.Append(all[i], new GH_Path(0, i));
+      if (DataMapping == GH_DataMapping.Flatten) m_data.AppendRange(all.Select(x => x.v), new GH_Path(0));
+      else foreach (var x in all) m_data.Append(x.v, x.path);
     }
 
     static GH_ActiveObject Holder(IGH_Param p) => (GH_ActiveObject)(p as IParamCore)?.Owner ?? p as GH_ActiveObject;
@@ -224,10 +225,9 @@ namespace Grasshopper.Kernel.Parameters
   public class Param_Integer : GH_PersistentParam<GH_Integer>
   {
     public Param_Integer() : base(new GH_InstanceDescription("Integer", "Int", "Contains a collection of integer numbers", "Params", "Primitive")) { }
-    readonly List<KeyValuePair<string, int>> m_named = new List<KeyValuePair<string, int>>();
     public override Guid ComponentGuid => new Guid("{b49e26bb-c622-4b0a-a17e-34dcdfd2b21d}");
-    public void AddNamedValue(string name, int value) => m_named.Add(new KeyValuePair<string, int>(name, value));
-    internal IList<KeyValuePair<string, int>> NamedValues => m_named;
+    // Named values only label the parameter's menu; there is no canvas to show it.
+    public void AddNamedValue(string name, int value) { }
     protected override GH_GetterResult Prompt_Singular(ref GH_Integer value) => GH_GetterResult.cancel;
     protected override GH_GetterResult Prompt_Plural(ref List<GH_Integer> values) => GH_GetterResult.cancel;
   }

@@ -17,8 +17,7 @@ namespace Rhino.PlugIns
   public class LicenseData { }
   public class LicenseLease
   {
-    public LicenseLease(string productId, DateTime expiration) { ProductId = productId; Expiration = expiration; }
-    public string ProductId { get; }
+    public LicenseLease(string productId, DateTime expiration) { Expiration = expiration; }
     public DateTime Expiration { get; }
   }
   public class LicenseLeaseChangedEventArgs : EventArgs
@@ -93,14 +92,6 @@ namespace Rhino.PlugIns
         errorMessage = (e is TargetInvocationException && e.InnerException != null ? e.InnerException : e).ToString();
         return null;
       }
-    }
-
-    // Rhino's part at close: calls OnShutdown and forgets the plug-in and its commands.
-    public static void UnloadPlugIn(PlugIn plugIn)
-    {
-      if (!Loaded.Remove(plugIn)) return;
-      Command.Registered.RemoveAll(c => c.GetType().Assembly == plugIn.GetType().Assembly);
-      plugIn.OnShutdown();
     }
   }
 

@@ -36,8 +36,11 @@ namespace ZenviNia.Ifc
 		}
 		private void addProperties(string name, List<int> ids, params Tuple<string, string, double>[] values)
 		{
+			// IFC2x3 has no material property sets: make no values that nothing would refer to.
+			if (mDatabase.Release == ReleaseVersion.IFC2x3)
+				return;
 			List<IfcPropertySingleValue> properties = values.Where(x => x.Item3 != 0 && !double.IsNaN(x.Item3)).Select(x => new IfcPropertySingleValue(mDatabase, x.Item1, x.Item2, x.Item3)).ToList();
-			if (properties.Count == 0 || mDatabase.Release == ReleaseVersion.IFC2x3)
+			if (properties.Count == 0)
 				return;
 			IfcMaterialProperties pset = new IfcMaterialProperties(name, this);
 			pset.mProperties.AddRange(properties);

@@ -8,7 +8,6 @@ namespace ZenviNia.Ifc
 	public abstract class IfcObjectDefinition : IfcRoot
 	{
 		internal List<IfcRelAggregates> mIsDecomposedBy = new List<IfcRelAggregates>();
-		internal List<IfcRelAssignsToGroup> mHasAssignments = new List<IfcRelAssignsToGroup>();
 		internal IfcRelAssociatesMaterial mMaterialAssociation = null;
 		public BaseClassIfc MaterialSelect
 		{

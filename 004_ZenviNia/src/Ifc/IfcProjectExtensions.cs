@@ -15,8 +15,9 @@ namespace ZenviNia.Ifc
 		// Adds the nodes, supports, materials, sections and frames of the project's structural
 		// analysis models to model, lengths in metres. Nodes are first moved onto the option's
 		// planes and storeys within their tolerances (in the file's units), then merged within
-		// NodeSeekTolerance. Names found in the mapping files (lines "ifc name,model name") refer
-		// to materials and sections of the analysis program's libraries.
+		// NodeSeekTolerance. Names found in the mapping files (lines "ifc name,model name", or with
+		// ';' as the Karamba export's mapping lines have it) refer to materials and sections of the
+		// analysis program's libraries.
 		public static void extractStructureAnalysis(this IfcProject project, StructureAnalysisModel model, IfcStructuralAnalysisModel.ConvertFromIfcOptions options)
 		{
 			AnalysisData ad = model.AnalysisData;
@@ -79,8 +80,8 @@ namespace ZenviNia.Ifc
 					sm = new StructMaterial(ad.ctm.allocateID(1), mapped) { Status = StructObj.STATUS.EXTERNAL };
 				else
 				{
-					double e = m.Property("YoungModulus"), nu = m.Property("PoissonRatio"), g = m.Property("ShearModulus");
-					sm = new SapMaterial(ad.ctm.allocateID(1), m.Name, e, double.IsNaN(nu) ? 0 : nu, double.IsNaN(g) ? 0 : g, value(m.Property("MassDensity")), value(m.Property("ThermalExpansionCoefficient")), 0) { mFy = value(m.Property("YieldStress")) };
+					sm = m.convert();
+					sm.cyc = ad.ctm.allocateID(1);
 					Enum.TryParse(m.Category ?? "", true, out sm.cqk);
 				}
 				ad.ctm.Add(sm);
@@ -138,13 +139,12 @@ namespace ZenviNia.Ifc
 			}
 		}
 		private static bool rigid(IfcTranslationalStiffnessSelect s) { return s != null && s.Rigid; }
-		private static double value(double d) { return double.IsNaN(d) ? 0 : d; }
 		private static Dictionary<string, string> readMap(string path)
 		{
 			Dictionary<string, string> map = new Dictionary<string, string>();
 			if (string.IsNullOrEmpty(path) || !File.Exists(path))
 				return map;
-			foreach (string[] fields in File.ReadAllLines(path).Select(x => x.Split(',')).Where(x => x.Length > 1 && x[0].Trim().Length > 0))
+			foreach (string[] fields in File.ReadAllLines(path).Select(x => x.Split(',', ';')).Where(x => x.Length > 1 && x[0].Trim().Length > 0))
 				map[fields[0].Trim()] = fields[1].Trim();
 			return map;
 		}

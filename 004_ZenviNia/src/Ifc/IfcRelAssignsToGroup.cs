@@ -19,11 +19,7 @@ namespace ZenviNia.Ifc
 			foreach (IfcObjectDefinition o in related)
 				Add(o);
 		}
-		internal void Add(IfcObjectDefinition related)
-		{
-			mRelatedObjects.Add(related);
-			related.mHasAssignments.Add(this);
-		}
+		internal void Add(IfcObjectDefinition related) { mRelatedObjects.Add(related); }
 		protected override string BuildStringSTEP(ReleaseVersion release) { return base.BuildStringSTEP(release) + "," + ParserSTEP.ListLinkToString(mRelatedObjects) + ",$," + ParserSTEP.LinkToString(mRelatingGroup); }
 		internal override void ParseStepFaces(string strDef, ref int ipos, ReleaseVersion schema, int len, ConcurrentDictionary<int, BaseClassIfc> dictionary)
 		{

@@ -13,7 +13,6 @@ namespace ZenviNia.Ifc
 		internal string mGlobalId = "";
 		internal IfcOwnerHistory mOwnerHistory = null;
 		internal string mName = null, mDescription = null;
-		public string GlobalId { get { return mGlobalId; } }
 		public string Name { get { return mName; } set { mName = value; } }
 		public string Description { get { return mDescription; } set { mDescription = value; } }
 		protected IfcRoot() : base() { }

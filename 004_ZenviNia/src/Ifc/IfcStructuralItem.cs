@@ -1,12 +1,10 @@
 using System;
-using System.Collections.Generic;
 
 namespace ZenviNia.Ifc
 {
 	[Serializable]
 	public abstract class IfcStructuralItem : IfcProduct, IfcStructuralActivityAssignmentSelect
 	{
-		internal List<IfcRelConnectsStructuralActivity> mAssignedStructuralActivity = new List<IfcRelConnectsStructuralActivity>();
 		// The number of the item in the model it came from, kept as its name.
 		public int ID { get { int.TryParse(Name, out int id); return id; } }
 		protected IfcStructuralItem() : base() { }

@@ -22,7 +22,7 @@ namespace ZenviNia.Structure.Props
         internal override bool CreateSapSection(SAP2000v1.cSapModel model, string name, string notes, int color, string GUID, string modifiers, StructureAnalysisModel.BakeOptions opt, StructureAnalysisModel.BakeFactory factory)
         {
             double scale = opt.ScaleFactor;
-            return model.PropFrame.SetDblAngle(name, notes, mh * scale, (2 * mb + Spacing) * scale, tf * scale, tw * scale, Spacing * scale, color, modifiers, GUID) == 0;
+            return model.PropFrame.SetDblAngle(name, notes, mh * scale, (2 * mb + Spacing) * scale, tf * scale, tw * scale, Spacing * scale, color, GUID, modifiers) == 0;
         }
     }
 }

@@ -41,14 +41,15 @@ namespace ZenviNia.Structure.Props
             double s = opt.ScaleFactor, s2 = s * s, s4 = s2 * s2, a = A * s2, i33 = Iyy * s4, i22 = Izz * s4, t3 = mh * s, t2 = mb * s;
             double s33 = t3 > 0 ? i33 / (t3 / 2) : 0, s22 = t2 > 0 ? i22 / (t2 / 2) : 0;
             double r33 = a > 0 ? Math.Sqrt(i33 / a) : 0, r22 = a > 0 ? Math.Sqrt(i22 / a) : 0;
-            return model.PropFrame.SetGeneral(name, notes, t3, t2, a, Asz * s2, Asy * s2, It * s4, i22, i33, s22, s33, s22, s33, r22, r33, color, modifiers, GUID) == 0;
+            return model.PropFrame.SetGeneral(name, notes, t3, t2, a, Asz * s2, Asy * s2, It * s4, i22, i33, s22, s33, s22, s33, r22, r33, color, GUID, modifiers) == 0;
         }
         internal virtual bool UpdateSapSection(SAP2000v1.cSapModel model, string name, string concreteMat, string steelMat, string rebarMat, int color, double cover, double topBarSize, double botBarSize, double numBars) { return false; }
 
-        // The second argument of CreateSapSection is the material, the fifth the notes.
+        // CreateSapSection's parameters are named otherwise than they are used: "notes" takes the
+        // material, "GUID" the notes and "modifiers" the GUID, in the order the program takes them.
         internal bool Import(SAP2000v1.cSapModel model, string name, string material, int color, string notes, string guid, StructureAnalysisModel.BakeOptions opt, StructureAnalysisModel.BakeFactory factory)
         {
-            return CreateSapSection(model, name, material, color, guid, notes, opt, factory);
+            return CreateSapSection(model, name, material, color, notes, guid, opt, factory);
         }
         internal bool CreateBakeableSAPSection(SAP2000v1.cSapModel model, string name, string material, int color, string notes, string guid, StructureAnalysisModel.BakeOptions opt, StructureAnalysisModel.BakeFactory factory)
         {

@@ -13,7 +13,7 @@ namespace ZenviNia.Structure.Props
         protected override Curve getCurve(bool fillets) { return ring(mh / 2, fillets, false); }
         internal override bool CreateSapSection(SAP2000v1.cSapModel model, string name, string notes, int color, string GUID, string modifiers, StructureAnalysisModel.BakeOptions opt, StructureAnalysisModel.BakeFactory factory)
         {
-            return model.PropFrame.SetCircle(name, notes, mh * opt.ScaleFactor, color, modifiers, GUID) == 0;
+            return model.PropFrame.SetCircle(name, notes, mh * opt.ScaleFactor, color, GUID, modifiers) == 0;
         }
     }
 }

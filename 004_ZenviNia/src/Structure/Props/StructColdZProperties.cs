@@ -13,7 +13,7 @@ namespace ZenviNia.Structure.Props
         internal override bool CreateSapSection(SAP2000v1.cSapModel model, string name, string notes, int color, string GUID, string modifiers, StructureAnalysisModel.BakeOptions opt, StructureAnalysisModel.BakeFactory factory)
         {
             double scale = opt.ScaleFactor;
-            return model.PropFrame.SetColdZ(name, notes, mh * scale, mb * scale, t * scale, RootRadius * scale, Lip * scale, LipAngle, color, modifiers, GUID) == 0;
+            return model.PropFrame.SetColdZ(name, notes, mh * scale, mb * scale, t * scale, RootRadius * scale, Lip * scale, LipAngle, color, GUID, modifiers) == 0;
         }
     }
 }

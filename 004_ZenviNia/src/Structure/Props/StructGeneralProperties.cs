@@ -17,7 +17,7 @@ namespace ZenviNia.Structure.Props
         internal override bool CreateSapSection(SAP2000v1.cSapModel model, string name, string notes, int color, string GUID, string modifiers, StructureAnalysisModel.BakeOptions opt, StructureAnalysisModel.BakeFactory factory)
         {
             double s = opt.ScaleFactor, s2 = s * s, s3 = s2 * s, s4 = s2 * s2;
-            return model.PropFrame.SetGeneral(name, notes, mh * s, mb * s, A * s2, Asz * s2, Asy * s2, It * s4, Izz * s4, Iyy * s4, S22 * s3, S33 * s3, Z22 * s3, Z33 * s3, R22 * s, R33 * s, color, modifiers, GUID) == 0;
+            return model.PropFrame.SetGeneral(name, notes, mh * s, mb * s, A * s2, Asz * s2, Asy * s2, It * s4, Izz * s4, Iyy * s4, S22 * s3, S33 * s3, Z22 * s3, Z33 * s3, R22 * s, R33 * s, color, GUID, modifiers) == 0;
         }
     }
 }

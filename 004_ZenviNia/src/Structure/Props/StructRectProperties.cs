@@ -10,6 +10,7 @@ namespace ZenviNia.Structure.Props
             mh = depth;
             mb = width;
         }
+        internal override double[] Dims { get { return new double[] { mh, mb }; } }
         protected override Curve getCurve(bool fillets)
         {
             return poly(-mb / 2, -mh / 2, mb / 2, -mh / 2, mb / 2, mh / 2, -mb / 2, mh / 2);
@@ -17,7 +18,7 @@ namespace ZenviNia.Structure.Props
         internal override bool CreateSapSection(SAP2000v1.cSapModel model, string name, string notes, int color, string GUID, string modifiers, StructureAnalysisModel.BakeOptions opt, StructureAnalysisModel.BakeFactory factory)
         {
             double scale = opt.ScaleFactor;
-            return model.PropFrame.SetRectangle(name, notes, mh * scale, mb * scale, color, modifiers, GUID) == 0;
+            return model.PropFrame.SetRectangle(name, notes, mh * scale, mb * scale, color, GUID, modifiers) == 0;
         }
     }
 }

@@ -25,7 +25,7 @@ namespace ZenviNia.Structure.Props
         internal override bool CreateSapSection(SAP2000v1.cSapModel model, string name, string notes, int color, string GUID, string modifiers, StructureAnalysisModel.BakeOptions opt, StructureAnalysisModel.BakeFactory factory)
         {
             double scale = opt.ScaleFactor;
-            return model.PropFrame.SetISection(name, notes, mh * scale, mb * scale, tfTop * scale, twTop * scale, bBottom * scale, tfBottom * scale, color, modifiers, GUID) == 0;
+            return model.PropFrame.SetISection(name, notes, mh * scale, mb * scale, tfTop * scale, twTop * scale, bBottom * scale, tfBottom * scale, color, GUID, modifiers) == 0;
         }
     }
 }

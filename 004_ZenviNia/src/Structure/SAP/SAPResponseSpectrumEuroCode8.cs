@@ -32,7 +32,7 @@ namespace ZenviNia.Structure.SAP
         internal override bool ApplyToModel(cSapModel model, double scale)
         {
             if (mCode == CODE.EC8_1994)
-                return model.Func.FuncRS.SetEurocode8(Name, mAg, (int)mSoil + 1, mBeta, mDampRatio) == 0;
+                return model.Func.FuncRS.SetEurocode8(Name, mAg, (int)mSoil + 1, mDampingCorrection, mDampRatio) == 0;
             return model.Func.FuncRS.SetEurocode82004_1(Name, (int)mCountry, mVertical ? 2 : 1, mAg, (int)mSpectrumType, (int)mSoil + 1, mS, mAvgOverAg, mTB, mTC, mTD, mBeta, mBehaviourFactor, mDampRatio) == 0;
         }
     }

@@ -1,0 +1,31 @@
+using System.IO;
+using System.Text.RegularExpressions;
+using Xunit;
+using ZenviNia.GH.Structure;
+using ZenviNia.Structure;
+using static ZenviNia.Tests.LoadPatternJobTests;
+
+namespace ZenviNia.Tests
+{
+	/// <summary>Review of the analysis model's own classes: mends that no job test catches.</summary>
+	public class AnalysisModelReviewTests
+	{
+		[Fact]
+		public void Eurocode8Of1994TakesTheDampingCorrectionFactor()
+		{
+			var doc = Host.NewDocument();
+			var ec = Host.Add<ggResponseSpectraEuroCode8>(doc);
+			Host.Set(ec, "Name", "EC94");
+			Host.Set(ec, "Code", 0);
+			Host.Set(ec, "Beta", 0.3);
+			Host.Set(ec, "Damping Correction Factor", 0.8);
+			Bake(doc);
+
+			string path = Path.Combine(Path.GetTempPath(), "zenvinia-review-ec8.sdb");
+			Assert.Equal(0, StructureAnalysisModel.SapObject.SapModel.File.Save(path));
+			string func = Regex.Match(File.ReadAllText(path), "Func\tEC94\n(\t[^\n]*\n)*").Value;
+			Assert.Contains("0.8", func);
+			Assert.DoesNotContain("0.3", func);
+		}
+	}
+}
