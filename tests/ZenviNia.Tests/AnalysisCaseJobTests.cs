@@ -8,6 +8,7 @@ using ZenviNia.GH.Structure;
 using ZenviNia.Structure.Props;
 using ZenviNia.Structure.SAP;
 using ZenviNia.Structure.StructLists;
+using static ZenviNia.Tests.Host;
 using static ZenviNia.Tests.LoadPatternJobTests;
 
 namespace ZenviNia.Tests
@@ -58,7 +59,7 @@ namespace ZenviNia.Tests
 			Host.Set(c, "Load Factors", 1.2);
 			var sap = Bake(doc);
 
-			Kept(One<SAPLoadCaseStatic>(c, "Static Load Case"));
+			Kept(Value<SAPLoadCaseStatic>(c, "Static Load Case"));
 			int n = 0; string[] types = null, names = null; double[] sf = null;
 			Assert.Equal(0, sap.LoadCases.StaticLinear.GetLoads("GQ", ref n, ref types, ref names, ref sf));
 			Assert.Equal(new[] { "G", "Q" }, names);
@@ -80,7 +81,7 @@ namespace ZenviNia.Tests
 			Host.Wire(c, "Applied Loads", lastOnly, "AppliedLoad");
 			var sap = Bake(doc);
 
-			var loads = Kept(One<SAPLoadCaseMultiStepStatic>(c, "MultiStepStaticLoadCase")).Loads;
+			var loads = Kept(Value<SAPLoadCaseMultiStepStatic>(c, "MultiStepStaticLoadCase")).Loads;
 			Assert.Equal(new[] { 2.0, 1 }, loads.Select(l => l.mFactor));
 			Assert.Equal((1, 5), (loads[0].mFirstStep, loads[0].mLastStep));
 			// A last step without a first step means all steps.
@@ -99,7 +100,7 @@ namespace ZenviNia.Tests
 			Host.Wire(wrong, "Base Case", Eigen(doc, "MOD"), "Modal Load Case");
 			var sap = Bake(doc);
 
-			Assert.Equal("BASE", Kept(One<SAPLoadCaseHyperStatic>(hyper, "Load Case")).BaseCase);
+			Assert.Equal("BASE", Kept(Value<SAPLoadCaseHyperStatic>(hyper, "Load Case")).BaseCase);
 			Assert.Equal(eLoadCaseType.HyperStatic, TypeOf(sap, "HY"));
 			Assert.Empty(Host.Output(wrong, "Load Case"));
 			Assert.NotEmpty(wrong.RuntimeMessages(GH_RuntimeMessageLevel.Error));
@@ -126,13 +127,13 @@ namespace ZenviNia.Tests
 			Host.Wire(c, "Results Saved Options", saved, "Results Saved Opts");
 			var sap = Bake(doc);
 
-			var lc = Kept(One<SAPLoadCaseNonLinear>(c, "Non Linear Static Load Case"));
+			var lc = Kept(Value<SAPLoadCaseNonLinear>(c, "Non Linear Static Load Case"));
 			Assert.Equal(40, lc.mResultsSaved.mMaxSavedStates);
 			Assert.Equal("MSNL", lc.MassSource.Name);
 			var nl = sap.LoadCases.StaticNonlinear;
 			int lcType = 0, dispType = 0, monitor = 0, dof = 0, steps = 0, i1 = 0, i2 = 0, i3 = 0, i4 = 0, iter = 0; double d = 0, tol = 0, acc = 0; string point = null, gd = null; bool b = false;
 			nl.GetLoadApplication("NL", ref lcType, ref dispType, ref d, ref monitor, ref dof, ref point, ref gd);
-			Assert.Equal((1, One<ZenviNia.Structure.StructNode>(node, "Point").Name), (lcType, point));
+			Assert.Equal((1, Value<ZenviNia.Structure.StructNode>(node, "Point").Name), (lcType, point));
 			nl.GetSolControlParameters("NL", ref steps, ref i1, ref i2, ref i3, ref tol, ref b, ref d, ref i4, ref d, ref d);
 			Assert.Equal(300, steps);
 			nl.GetTargetForceParameters("NL", ref tol, ref iter, ref acc, ref b);
@@ -172,7 +173,7 @@ namespace ZenviNia.Tests
 			int lcType = 0, dispType = 0, monitor = 0, dof = 0; double d = 0; string point = null, gd = null;
 			sap.LoadCases.StaticNonlinear.GetLoadApplication("NLD", ref lcType, ref dispType, ref d, ref monitor, ref dof, ref point, ref gd);
 			Assert.Equal((2, 2, 0.05), (lcType, dispType, d));
-			Assert.Equal(One<ZenviNia.Structure.StructNode>(node, "Point").Name, point);
+			Assert.Equal(Value<ZenviNia.Structure.StructNode>(node, "Point").Name, point);
 		}
 
 		[Fact]
@@ -193,7 +194,7 @@ namespace ZenviNia.Tests
 			Host.Wire(c, "Stages", stage, "Stage");
 			var sap = Bake(doc);
 
-			var s = Kept(One<SAPLoadCaseStagedConstruction>(c, "Non Linear Static Load Case")).Stages.Single();
+			var s = Kept(Value<SAPLoadCaseStagedConstruction>(c, "Non Linear Static Load Case")).Stages.Single();
 			Assert.Equal(14.0, s.duration);
 			Assert.Equal(new[] { SAPStageOperationType.ADD, SAPStageOperationType.LOAD_ADD, SAPStageOperationType.RemoveObjects, SAPStageOperationType.LoadUniform, SAPStageOperationType.ChangeFramePropertyWithAge }.Select(t => (int)t),
 				s.operations.Select(o => (int)o.mOperationType));
@@ -212,7 +213,7 @@ namespace ZenviNia.Tests
 			Host.Wire(c, "Initial Load Case", Static(doc, "PRE", g), "Static Load Case");
 			var sap = Bake(doc);
 
-			Kept(One<SAPLoadCaseBuckling>(c, "Buckling Load Case"));
+			Kept(Value<SAPLoadCaseBuckling>(c, "Buckling Load Case"));
 			int modes = 0, n = 0; double tol = 0; string init = null; string[] types = null, names = null; double[] sf = null;
 			sap.LoadCases.Buckling.GetParameters("BK", ref modes, ref tol);
 			sap.LoadCases.Buckling.GetInitialCase("BK", ref init);
@@ -234,7 +235,7 @@ namespace ZenviNia.Tests
 			Host.Wire(c, "Loads Applied", byPattern, "Modal Applied Load");
 			var sap = Bake(doc);
 
-			Kept(One<SAPLoadCaseModalEigen>(c, "Modal Load Case"));
+			Kept(Value<SAPLoadCaseModalEigen>(c, "Modal Load Case"));
 			var e = sap.LoadCases.ModalEigen;
 			int max = 0, min = 0, n = 0; string[] types = null, names = null; double[] target = null; bool[] corr = null;
 			e.GetNumberModes("EIG", ref max, ref min);
@@ -256,7 +257,7 @@ namespace ZenviNia.Tests
 			Host.Wire(c, "Loads Applied", accel, "Modal Applied Load");
 			var sap = Bake(doc);
 
-			Kept(One<SAPLoadCaseModalRitz>(c, "Modal Load Case"));
+			Kept(Value<SAPLoadCaseModalRitz>(c, "Modal Load Case"));
 			int max = 0, min = 0, n = 0; string[] types = null, names = null; int[] cyc = null; double[] target = null;
 			sap.LoadCases.ModalRitz.GetNumberModes("RITZ", ref max, ref min);
 			sap.LoadCases.ModalRitz.GetLoads("RITZ", ref n, ref types, ref names, ref cyc, ref target);
@@ -278,7 +279,7 @@ namespace ZenviNia.Tests
 			Host.Wire(c, "Options", opts, "Analysis Options");
 			var sap = Bake(doc);
 
-			Kept(One<SAPLoadCaseResponseSpectrum>(c, "Load Case"));
+			Kept(Value<SAPLoadCaseResponseSpectrum>(c, "Load Case"));
 			var rs = sap.LoadCases.ResponseSpectrum;
 			string modal = null; int n = 0, comb = 0; double ecc = 0, f = 0; string[] names = null, funcs = null, csys = null; double[] sf = null, ang = null;
 			rs.GetModalCase("RSX", ref modal);
@@ -329,7 +330,7 @@ namespace ZenviNia.Tests
 			Host.Wire(c, "Interpolated or Proportional Damp", interp, "TH Interpolated Damp");
 			var sap = Bake(doc);
 
-			var lc = Kept(One<SAPLoadCaseModalTimeHistoryLinear>(c, "Load Case"));
+			var lc = Kept(Value<SAPLoadCaseModalTimeHistoryLinear>(c, "Load Case"));
 			Assert.Equal(("MODTH", 50), (lc.ModalCase, lc.NumberSteps));
 			var l = lc.AppliedLoads.Single();
 			// A pattern load keeps its scale factor as given.
@@ -353,7 +354,7 @@ namespace ZenviNia.Tests
 			Host.Wire(c, "Interpolated or Proportional Damp", prop, "TH Proportional Damp");
 			doc.NewSolution(false);
 
-			var lc = Kept(One<SAPLoadCaseModalTimeHistoryLinear>(c, "Load Case"));
+			var lc = Kept(Value<SAPLoadCaseModalTimeHistoryLinear>(c, "Load Case"));
 			Assert.Equal((0.1, 0.002), (lc.Proportional.A, lc.Proportional.B));
 			Assert.Null(lc.Interpolated);
 		}
@@ -373,7 +374,7 @@ namespace ZenviNia.Tests
 			Host.Wire(c, "Damping", damp, "Damping");
 			var sap = Bake(doc);
 
-			var lc = Kept(One<SAPLoadCasePSD>(c, "Load Case"));
+			var lc = Kept(Value<SAPLoadCasePSD>(c, "Load Case"));
 			Assert.Equal((0.5, 20.0, 40, "MODP", true), (lc.FrequencyData.FirstFreq, lc.FrequencyData.LastFreq, lc.FrequencyData.NumIncs, lc.FrequencyData.ModalCase, lc.FrequencyData.AddModal));
 			Assert.Equal(new[] { 0.04, 0.06 }, ((SAPResponseAnalysisInterpolatedData)lc.Damping).StiffCoeffs);
 			// A translational acceleration is converted from mm to m.
@@ -394,7 +395,7 @@ namespace ZenviNia.Tests
 			Host.Wire(c, "Applied Loads", load, "Applied Load");
 			var sap = Bake(doc);
 
-			var lc = Kept(One<SAPLoadCaseSteadyState>(c, "Load Case"));
+			var lc = Kept(Value<SAPLoadCaseSteadyState>(c, "Load Case"));
 			var d = (SAPResponseAnalysisConstantDamping)lc.Damping;
 			Assert.Equal((0.01, 0.02), (d.MassCoeff, d.StiffCoeff));
 			Assert.Equal(("PRE", 30.0), (lc.InitialCase, lc.AppliedLoads.Single().mPhaseAngle));
@@ -435,7 +436,7 @@ namespace ZenviNia.Tests
 			Host.Wire(c, "Applied Loads", applied, "AppliedLoad");
 			var sap = Bake(doc);
 
-			var lc = Kept(One<SAPLoadCaseMoving>(c, "MovingLoadCase"));
+			var lc = Kept(Value<SAPLoadCaseMoving>(c, "MovingLoadCase"));
 			var a = lc.AppliedLoads.Single();
 			Assert.Same(vehicle, a.Vehicle);
 			Assert.Equal((0.9, 1, 2), (a.ScaleFactor, a.MinPaths, a.MaxPaths));

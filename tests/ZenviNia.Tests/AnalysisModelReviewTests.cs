@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 using ZenviNia.GH.Structure;
 using ZenviNia.Structure;
-using static ZenviNia.Tests.LoadPatternJobTests;
+using static ZenviNia.Tests.Host;
 
 namespace ZenviNia.Tests
 {

@@ -5,7 +5,7 @@ using Xunit;
 using ZenviNia.GH.Structure;
 using ZenviNia.Structure;
 using ZenviNia.Structure.SAP;
-using static ZenviNia.Tests.ElementJobTests;
+using static ZenviNia.Tests.Host;
 
 namespace ZenviNia.Tests
 {

@@ -5,15 +5,13 @@ using Xunit;
 using ZenviNia.GH.Structure;
 using ZenviNia.Structure;
 using ZenviNia.Structure.SAP;
+using static ZenviNia.Tests.Host;
 
 namespace ZenviNia.Tests
 {
 	/// <summary>Jobs that create points, frame-type elements, areas and solids, with their point, mesh and spring attributes.</summary>
 	public class ElementJobTests
 	{
-		internal static object[] Values(GH_Component c, string output) => Host.Output(c, output).Select(g => g.GetType().GetProperty("Value").GetValue(g)).ToArray();
-		internal static T Value<T>(GH_Component c, string output) => (T)Values(c, output).Single();
-
 		static GH_Component Material(GH_Document doc, string name)
 		{
 			var m = Host.Add<fensaNoMaterialByRef>(doc);
@@ -96,9 +94,7 @@ namespace ZenviNia.Tests
 				Host.Set(link, "Point 1/CL", new Point3d(0, 0, 0));
 				Host.Set(link, "Point 2", new Point3d(0, 0, 500));
 				Host.Set(link, "Orientation", new Vector3d(0, 5, 0));
-				var bake = Host.Add<fensaNoBakeModel>(doc);
-				Host.Set(bake, "Enabled", true);
-				doc.NewSolution(false);
+				var sap = Bake(doc);
 
 				var l = Assert.IsType<SAPLink>(Value<SAPFrame>(link, "Link"));
 				Assert.Equal(Value<StructObj>(prop, "Prop").ID, l.PropID);
@@ -108,7 +104,7 @@ namespace ZenviNia.Tests
 				Assert.Equal(new Vector3d(0, 1, 0.25), l.slm);
 				int count = 0;
 				string[] names = null;
-				StructureAnalysisModel.SapObject.SapModel.LinkObj.GetNameList(ref count, ref names);
+				sap.LinkObj.GetNameList(ref count, ref names);
 				Assert.Equal(new[] { l.Name }, names);
 			}
 		}

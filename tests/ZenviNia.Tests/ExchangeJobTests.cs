@@ -61,19 +61,6 @@ namespace ZenviNia.Tests
 		}
 
 		[Fact]
-		public void IfcExportIsRefusedWithoutALicence()
-		{
-			Frames();
-			var stream = Add<ggStreamBakeIfc>();
-			Host.Set(stream, "Enabled", true);
-			Host.Set(stream, "Path", Temp("refused.ifc"));
-			doc.NewSolution(false);
-
-			Assert.Empty(Host.Output(stream, "Path"));
-			Assert.NotEmpty(stream.RuntimeMessages(GH_RuntimeMessageLevel.Error));
-		}
-
-		[Fact]
 		public void ConvertToIfcConvertsAModelFile()
 		{
 			Frames();

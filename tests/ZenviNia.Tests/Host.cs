@@ -3,6 +3,7 @@ using System.Linq;
 using Grasshopper;
 using Grasshopper.Kernel;
 using Xunit;
+using ZenviNia.GH.Structure;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -72,6 +73,33 @@ namespace ZenviNia.Tests
 		{
 			var tree = c.Params.Output.First(p => p.Name == output).VolatileData;
 			return tree.Paths.SelectMany(path => tree.get_Branch(path).Cast<object>()).ToArray();
+		}
+
+		/// <summary>The values an output's goos wrap; the single one.</summary>
+		internal static object[] Values(GH_Component c, string output) => Output(c, output).Select(g => g.GetType().GetProperties().First(p => p.Name == "Value").GetValue(g)).ToArray();
+		internal static T Value<T>(GH_Component c, string output) => (T)Values(c, output).Single();
+
+		/// <summary>Bakes the document's model into the analysis program (the caller holds any lease) and gives the program's model.</summary>
+		internal static SAP2000v1.cSapModel Bake(GH_Document doc)
+		{
+			var bake = Add<fensaNoBakeModel>(doc);
+			Set(bake, "Enabled", true);
+			doc.NewSolution(false);
+			Assert.Equal(new object[] { true }, Values(bake, "Succeeded"));
+			return ZenviNia.Structure.StructureAnalysisModel.SapObject.SapModel;
+		}
+
+		static Rhino.PlugIns.PlugIn sPlugIn;
+
+		/// <summary>Loads part 005's Rhino plug-in as Rhino does (004's ggPlugin cannot load: its id is a hidden string).</summary>
+		internal static Rhino.PlugIns.PlugIn PlugIn()
+		{
+			if (sPlugIn == null)
+			{
+				sPlugIn = Rhino.PlugIns.PlugIn.LoadPlugIn(typeof(ggPluginAssembly), out string error);
+				Assert.True(sPlugIn != null, error);
+			}
+			return sPlugIn;
 		}
 	}
 }

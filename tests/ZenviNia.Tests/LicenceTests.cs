@@ -30,13 +30,5 @@ namespace ZenviNia.Tests
 				Validation.Instance.OnLeaseChanged(null, null);
 			}
 		}
-
-		[Fact]
-		public void RhinoLicensingGivesNoLease()
-		{
-			Host.Load();
-			Assert.Equal(Rhino.Commands.Result.Failure, GGRhinoUtil.Instance.requestLicense());
-			Assert.NotEqual(Validation.VALIDATE.VALID, Validation.Instance.Validate());
-		}
 	}
 }

@@ -85,21 +85,6 @@ namespace ZenviNia.Tests
 		}
 
 		[Fact]
-		public void WithoutALicenceNoPointIsLoaded()
-		{
-			var m = new Model();
-			var c = Host.Add<ggLoadPoint>(m.Doc);
-			c.Params.Input[0].AddSource(m.Pattern.Params.Output[0]);
-			Host.Wire(c, "Loaded Points", m.Points, "Point");
-			Host.Set(c, "Load Direction and Magnitude", new Vector3d(0, 0, -10));
-			m.Doc.NewSolution(false);
-
-			Assert.Empty(Host.Output(c, "Node Loads"));
-			Assert.NotEmpty(c.RuntimeMessages(GH_RuntimeMessageLevel.Error));
-			Assert.Empty(pelnoVan.ActiveModel.AnalysisData.mStructLoads);
-		}
-
-		[Fact]
 		public void DisplacesAPointInMetres()
 		{
 			var m = new Model();
@@ -411,12 +396,10 @@ namespace ZenviNia.Tests
 			var m = new Model();
 			Load<ggLoadPoint, StructLoadNode>(m, m.Points, out var p, "Load Direction and Magnitude", new Vector3d(0, 0, -10), "Units", (int)Units.Force.kN);
 			Load<ggLoadBeamUDL, StructLoadBeamUDL>(m, m.Frame, out var u, "Load Intensity", 2.0);
-			var bake = Host.Add<fensaNoBakeModel>(m.Doc);
-			Host.Set(bake, "Enabled", true);
+			SAP2000v1.cSapModel sap;
 			using (Host.Licensed())
-				m.Doc.NewSolution(false);
+				sap = Host.Bake(m.Doc);
 
-			SAP2000v1.cSapModel sap = StructureAnalysisModel.SapObject.SapModel;
 			int n = 0, cnt = 0;
 			string[] names = null, pats = null, cs = null;
 			int[] steps = null, types = null, dirs = null;

@@ -7,22 +7,13 @@ using ZenviNia.GH.Structure;
 using ZenviNia.Structure;
 using ZenviNia.Structure.SAP;
 using ZenviNia.Structure.StructLoads;
+using static ZenviNia.Tests.Host;
 
 namespace ZenviNia.Tests
 {
 	/// <summary>Load patterns, combinations and mass source; functions.</summary>
 	public class LoadPatternJobTests
 	{
-		internal static cSapModel Bake(GH_Document doc)
-		{
-			var bake = Host.Add<fensaNoBakeModel>(doc);
-			Host.Set(bake, "Enabled", true);
-			doc.NewSolution(false);
-			return StructureAnalysisModel.SapObject.SapModel;
-		}
-
-		internal static T One<T>(GH_Component c, string output) => Host.Output(c, output).Select(g => (T)g.GetType().GetProperty("Value").GetValue(g)).Single();
-
 		internal static GH_Component Pattern(GH_Document doc, string name, int type = 3, double selfWeight = 0)
 		{
 			var p = Host.Add<fensaNoLoadPattern>(doc);
@@ -41,7 +32,7 @@ namespace ZenviNia.Tests
 			var p = Pattern(doc, "LIVE1", (int)SAPLoadPattern.LOADTYPE.WIND, 0.5);
 			var sap = Bake(doc);
 
-			var lp = One<SAPLoadPattern>(p, "LoadPattern");
+			var lp = Value<SAPLoadPattern>(p, "LoadPattern");
 			Assert.Same(lp, Kept(lp));
 			Assert.Equal(SAPLoadPattern.LOADTYPE.WIND, lp.mLoadType);
 			eLoadPatternType t = 0; double sw = 0;
@@ -57,9 +48,9 @@ namespace ZenviNia.Tests
 			var doc = Host.NewDocument();
 			var p = Pattern(doc, "P");
 			doc.NewSolution(false);
-			var first = One<SAPLoadPattern>(p, "LoadPattern");
+			var first = Value<SAPLoadPattern>(p, "LoadPattern");
 			doc.NewSolution(true);
-			Assert.NotSame(first, One<SAPLoadPattern>(p, "LoadPattern"));
+			Assert.NotSame(first, Value<SAPLoadPattern>(p, "LoadPattern"));
 			Assert.Single(pelnoVan.ActiveModel.AnalysisData.LoadPatterns.Where(x => x != null && x.Name == "P"));
 		}
 
@@ -78,7 +69,7 @@ namespace ZenviNia.Tests
 			int v = 0, n = 0; string[] fields = null, rows = null;
 			sap.DatabaseTables.GetTableForEditingArray("Load Pattern Definitions - Moving Load Basic", "", ref v, ref fields, ref n, ref rows);
 
-			var lp = One<SAPLoadPatternMoving>(p, "MovingLoadPattern");
+			var lp = Value<SAPLoadPatternMoving>(p, "MovingLoadPattern");
 			Assert.Same(lp, Kept(lp));
 			Assert.Same(data, lp.VehicleData.Single());
 			// A moving pattern goes to the program through its table.
@@ -97,7 +88,7 @@ namespace ZenviNia.Tests
 			Host.Set(p, "TopZ", 9000.0);
 			var sap = Bake(doc);
 
-			var lp = One<SAPLoadPatternAutoSeismicAS1170>(p, "LoadPattern");
+			var lp = Value<SAPLoadPatternAutoSeismicAS1170>(p, "LoadPattern");
 			Assert.Same(lp, Kept(lp));
 			Assert.Equal(0.8, lp.mUserT);
 			Assert.Equal(9.0, lp.mTopZ, 9);
@@ -137,7 +128,7 @@ namespace ZenviNia.Tests
 			Host.Set(p, "BottomZ", 3000.0);
 			doc.NewSolution(false);
 
-			var lp = One<SAPLoadPatternAutoSeismicASCE716>(p, "LoadPattern");
+			var lp = Value<SAPLoadPatternAutoSeismicASCE716>(p, "LoadPattern");
 			Assert.Same(lp, Kept(lp));
 			Assert.False(lp.XDir);
 			Assert.Equal(new[] { 8.0, 3.0, 5.5, 1.25 }, new[] { lp.R, lp.Omega, lp.Cd, lp.I });
@@ -158,7 +149,7 @@ namespace ZenviNia.Tests
 			Host.Set(p, "TopZ", 12000.0);
 			doc.NewSolution(false);
 
-			var lp = One<SAPLoadPatternAutoSeismicNBCC2005>(p, "LoadPattern");
+			var lp = Value<SAPLoadPatternAutoSeismicNBCC2005>(p, "LoadPattern");
 			Assert.Same(lp, Kept(lp));
 			Assert.Equal(new[] { 0.3, 0.6, 0.4, 0.2, 0.1 }, new[] { lp.PGA, lp.S02, lp.S05, lp.S1, lp.S2 });
 			Assert.Equal(12.0, lp.TopZ, 9);
@@ -175,7 +166,7 @@ namespace ZenviNia.Tests
 			Host.Set(p, "BottomZ", 1500.0);
 			doc.NewSolution(false);
 
-			var lp = One<SAPLoadPatternAutoSeismicNZ1170>(p, "LoadPattern");
+			var lp = Value<SAPLoadPatternAutoSeismicNZ1170>(p, "LoadPattern");
 			Assert.Same(lp, Kept(lp));
 			Assert.Equal(new[] { 0.4, 1.3 }, new[] { lp.mZ, lp.mR });
 			Assert.Equal(1.5, lp.mBottomZ, 9);
@@ -192,7 +183,7 @@ namespace ZenviNia.Tests
 			Host.Set(p, "TopZ", 6000.0);
 			doc.NewSolution(false);
 
-			var lp = One<SAPLoadPatternAutoWindEurocode>(p, "LoadPattern");
+			var lp = Value<SAPLoadPatternAutoWindEurocode>(p, "LoadPattern");
 			Assert.Same(lp, Kept(lp));
 			Assert.Equal(SAPLoadPatternAutoWindEurocode.SourceWindExposure.ExposureFromRigidDiaphragms, lp.ExposureFrom);
 			Assert.Equal(45.0, lp.WindSpeed);
@@ -209,7 +200,7 @@ namespace ZenviNia.Tests
 			Host.Set(p, "q", 0.55);
 			doc.NewSolution(false);
 
-			var lp = One<SAPLoadPatternAutoWindNBCC>(p, "LoadPattern");
+			var lp = Value<SAPLoadPatternAutoWindNBCC>(p, "LoadPattern");
 			Assert.Same(lp, Kept(lp));
 			Assert.Equal(SAPLoadPatternAutoWindNBCC.Version.NBCC2010, lp.mVersion);
 			Assert.Equal(0.55, lp.q);
@@ -234,7 +225,7 @@ namespace ZenviNia.Tests
 			// The user wind pattern goes to the program through its table.
 			Assert.Equal(new[] { "WU" }, data.Where((x, i) => fields[i % fields.Length] == "name"));
 
-			var lp = One<SAPLoadPatternAutoWindUser>(p, "LoadPattern");
+			var lp = Value<SAPLoadPatternAutoWindUser>(p, "LoadPattern");
 			Assert.Same(lp, Kept(lp));
 			var l = lp.Loads.Single();
 			// kN in, N kept; millimetres in, metres kept.
@@ -260,7 +251,7 @@ namespace ZenviNia.Tests
 			Host.Wire(outer, "Cases or Combinations", combo, "CaseCombination");
 			var sap = Bake(doc);
 
-			var slcc = One<StructLoadCaseCombination>(combo, "CaseCombination");
+			var slcc = Value<StructLoadCaseCombination>(combo, "CaseCombination");
 			Assert.Same(slcc, pelnoVan.ActiveModel.AnalysisData.mLoadCombos[slcc.ID]);
 			int n = 0, type = 0; eCNameType[] ct = null; string[] names = null; double[] sf = null;
 			sap.RespCombo.GetCaseList("ULS", ref n, ref ct, ref names, ref sf);
@@ -299,7 +290,7 @@ namespace ZenviNia.Tests
 			Host.Set(ms, "Load Factors", 0.3);
 			var sap = Bake(doc);
 
-			var src = One<SAPMassSource>(ms, "MassSource");
+			var src = Value<SAPMassSource>(ms, "MassSource");
 			Assert.Same(src, pelnoVan.ActiveModel.AnalysisData.MassSources[src.ID]);
 			Assert.True(src.FromLoads && !src.FromElements);
 			Assert.Equal(0.3, src.Loads.Single().mFactor);
@@ -337,7 +328,7 @@ namespace ZenviNia.Tests
 			UserFunction<fensaNoFunctionSteadyStateUser>(doc, "SS", "Frequencies", 1, 5);
 			var sap = Bake(doc);
 
-			var f = One<ResponseSpectra>(rs, "Response Spectra");
+			var f = Value<ResponseSpectra>(rs, "Response Spectra");
 			Assert.Same(f, pelnoVan.ActiveModel.AnalysisData.ResponseSpectra[f.ID]);
 			Function(sap, "RS", 1, new[] { 0, 0.5, 2 });
 			Function(sap, "PSD", 3, new[] { 1.0, 2 });
@@ -369,8 +360,8 @@ namespace ZenviNia.Tests
 			Host.Set(nz, "Hazard Factor", 0.3);
 			var sap = Bake(doc);
 
-			Assert.Equal(0.25, One<SAPResponseSpectrumEuroCode8>(ec, "Response Spectra").mAg);
-			Assert.Equal(0.3, One<SAPResponseSpectrumNZ1170>(nz, "Response Spectra").mZ);
+			Assert.Equal(0.25, Value<SAPResponseSpectrumEuroCode8>(ec, "Response Spectra").mAg);
+			Assert.Equal(0.3, Value<SAPResponseSpectrumNZ1170>(nz, "Response Spectra").mZ);
 			int n = 0; string[] names = null;
 			sap.Func.GetNameList(ref n, ref names, 1);
 			Assert.Contains("EC8", names);

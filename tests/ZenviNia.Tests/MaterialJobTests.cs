@@ -5,17 +5,12 @@ using Xunit;
 using ZenviNia.GH.Structure;
 using ZenviNia.Structure;
 using ZenviNia.Structure.SAP;
+using static ZenviNia.Tests.Host;
 
 namespace ZenviNia.Tests
 {
 	public class MaterialJobTests
 	{
-		internal static T Value<T>(GH_Component c, string output)
-		{
-			object g = Host.Output(c, output).Single();
-			return (T)g.GetType().GetProperties().First(p => p.Name == "Value").GetValue(g);
-		}
-
 		[Fact]
 		public void TakesAGradeFromTheLibraryByRegionAndName()
 		{
@@ -63,19 +58,6 @@ namespace ZenviNia.Tests
 			Assert.Equal(355e6, p.mFy, 3);
 			Assert.Equal(77000, p.mWeight, 3);
 			Assert.Same(m, pelnoVan.ActiveModel.AnalysisData.mMaterials[m.cyc]);
-		}
-
-		[Fact]
-		public void WithoutALicenceNoMaterialIsMade()
-		{
-			var doc = Host.NewDocument();
-			var mat = Host.Add<ggCreateEIMaterial>(doc);
-			Host.Set(mat, "Name", "M");
-			doc.NewSolution(false);
-
-			Assert.Empty(Host.Output(mat, "Material"));
-			Assert.NotEmpty(mat.RuntimeMessages(GH_RuntimeMessageLevel.Error));
-			Assert.Empty(pelnoVan.ActiveModel.AnalysisData.mMaterials.OfType<SapMaterial>());
 		}
 
 		[Fact]

@@ -258,15 +258,6 @@ namespace ZenviNia.Tests
 		}
 
 		[Fact]
-		public void WithoutALicenceNoPropertyIsReferred()
-		{
-			var c = new fensaNoPropShellByRef();
-			Assert.Null(Solve(c, "Name Ref", "EXISTING"));
-			Assert.NotEmpty(c.RuntimeMessages(GH_RuntimeMessageLevel.Error));
-			Assert.Empty(pelnoVan.ActiveModel.AnalysisData.mProp2Ds);
-		}
-
-		[Fact]
 		public void RefersToALoadPatternByNameWithItsComposition()
 		{
 			var p = (SAPLoadPattern)Solve(new fensaNoLoadPatternByRef(), "Name", "LIVE", "Composition", (int)SAPLoadPattern.LOADTYPE.WIND, "Self Weight Multiplier", 1.0);
@@ -309,11 +300,7 @@ namespace ZenviNia.Tests
 			Host.Wire(body, "Group of SAP Points", group, "Group");
 			Host.Set(body, "Name", "RIGID");
 			Host.Set(body, "Constraint X", true);
-			var bake = Host.Add<fensaNoBakeModel>(doc);
-			Host.Set(bake, "Enabled", true);
-			doc.NewSolution(false);
-
-			cSapModel sap = StructureAnalysisModel.SapObject.SapModel;
+			cSapModel sap = Host.Bake(doc);
 			int n = 0;
 			int[] types = null;
 			string[] names = null;

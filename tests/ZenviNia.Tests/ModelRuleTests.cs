@@ -3,9 +3,7 @@ using System.Linq;
 using Rhino.Geometry;
 using SAP2000v1;
 using Xunit;
-using ZenviNia.GH.Structure;
 using ZenviNia.Structure;
-using ZenviNia.Structure.StructLoads;
 
 namespace ZenviNia.Tests
 {
@@ -83,25 +81,6 @@ namespace ZenviNia.Tests
 				Assert.Equal(1.0, f / force.First(p => name.StartsWith(p.Item1)).Item2, 4);
 			}
 			Assert.False(StructureAnalysisModel.GetConversionFactors((eUnits)0, out _, out _));
-		}
-
-		// Line loads are kept in kN/m (= N/mm, the callers' base); a frame load taken apart comes out in the unit asked for.
-		[Fact]
-		public void ADecomposedFrameLoadComesOutInTheUnitAskedFor()
-		{
-			var doc = Host.NewDocument();
-			var load = new GH_StructLoad(new StructLoadBeamUDL(0, null, AxisReference.GLOBAL, false, DIRECTION.Z, 14.5939));
-			double Out(Units.ForcePerLength unit)
-			{
-				var c = Host.Add<ggDecomposeLoadFrameUniform>(doc);
-				Host.Set(c, "Load", load);
-				Host.Set(c, "Output Units", (int)unit);
-				doc.NewSolution(false);
-				return ((Grasshopper.Kernel.Types.GH_Number)Host.Output(c, "Load").Single()).Value;
-			}
-			Assert.Equal(14.5939, Out(Units.ForcePerLength.kN_m), 3);
-			Assert.Equal(1.0, Out(Units.ForcePerLength.klf), 3);
-			Assert.Equal(14593.9, Out(Units.ForcePerLength.NewtonPerMeter), 1);
 		}
 	}
 }

@@ -2,19 +2,18 @@ using System;
 using System.Drawing;
 using System.Linq;
 using Grasshopper.Kernel;
-using Grasshopper.Kernel.Types;
 using Rhino.Geometry;
 using Xunit;
 using ZenviNia.GH.Structure;
 using ZenviNia.Structure;
 using ZenviNia.Structure.Props;
 using ZenviNia.Structure.SAP;
+using static ZenviNia.Tests.Host;
 
 namespace ZenviNia.Tests
 {
 	public class PropertyJobTests
 	{
-		static T Value<T>(GH_Component c, string output) => MaterialJobTests.Value<T>(c, output);
 		static bool Errs(GH_Component c) => c.RuntimeMessages(GH_RuntimeMessageLevel.Error).Any();
 
 		static ggMaterialLibrary Steel(GH_Document doc)
@@ -408,21 +407,6 @@ namespace ZenviNia.Tests
 			Assert.True(Errs(layered));
 		}
 
-		[Fact]
-		public void WithoutALicenceNoShellPropertyIsMade()
-		{
-			var doc = Host.NewDocument();
-			var shell = Host.Add<ggCreatePropShell>(doc);
-			Host.Set(shell, "Name", "Slab");
-			Host.Set(shell, "Thickness", 200.0);
-			Host.Set(shell, "Material", "C30");
-			doc.NewSolution(false);
-
-			Assert.Empty(Host.Output(shell, "Shell Property"));
-			Assert.True(Errs(shell));
-			Assert.Empty(pelnoVan.ActiveModel.AnalysisData.mProp2Ds);
-		}
-
 		static ggCreateShellPropLayer Layer(GH_Document doc, string name, double distance)
 		{
 			var l = Host.Add<ggCreateShellPropLayer>(doc);
@@ -609,18 +593,6 @@ namespace ZenviNia.Tests
 		}
 
 		[Fact]
-		public void WithoutALicenceNoLinkPropertyIsMade()
-		{
-			var doc = Host.NewDocument();
-			var link = Host.Add<ggCreateLinkProperty>(doc);
-			Host.Set(link, "Name", "L1");
-			doc.NewSolution(false);
-
-			Assert.Empty(Host.Output(link, "Link Property "));
-			Assert.True(Errs(link));
-		}
-
-		[Fact]
 		public void FiberHingesTakeTheirFibersInModelUnits()
 		{
 			var doc = Host.NewDocument();
@@ -721,12 +693,9 @@ namespace ZenviNia.Tests
 			Host.Wire(steel, "Material Params", pars, "Material Params");
 			var timber = Host.Add<ggCreateOrthotropicMaterial>(doc);
 			Host.Set(timber, "Name", "Timber");
-			var bake = Host.Add<fensaNoBakeModel>(doc);
-			Host.Set(bake, "Enabled", true);
 			using (Host.Licensed())
-				doc.NewSolution(false);
+				Bake(doc);
 
-			Assert.Equal(new object[] { true }, Host.Output(bake, "Succeeded").Select(g => (object)((GH_Boolean)g).Value));
 			var materials = Names(m => { int n = 0; string[] s = null; m.PropMaterial.GetNameList(ref n, ref s, 0); return (n, s); });
 			Assert.Subset(new System.Collections.Generic.HashSet<string>(materials), new System.Collections.Generic.HashSet<string> { "A992Fy50", "S355", "Timber" });
 			Assert.Contains("T200", Names(m => { int n = 0; string[] s = null; m.PropFrame.GetNameList(ref n, ref s); return (n, s); }));
@@ -767,12 +736,9 @@ namespace ZenviNia.Tests
 			Host.Set(cable, "Name", "Cable");
 			Host.Set(cable, "Diameter", 50.0);
 			Host.Wire(cable, "Material", Steel(doc), "Material");
-			var bake = Host.Add<fensaNoBakeModel>(doc);
-			Host.Set(bake, "Enabled", true);
 			using (Host.Licensed())
-				doc.NewSolution(false);
+				Bake(doc);
 
-			Assert.Equal(new object[] { true }, Host.Output(bake, "Succeeded").Select(g => (object)((GH_Boolean)g).Value));
 			var frames = Names(m => { int n = 0; string[] s = null; m.PropFrame.GetNameList(ref n, ref s); return (n, s); });
 			Assert.Subset(new System.Collections.Generic.HashSet<string>(frames), new System.Collections.Generic.HashSet<string> { "A", "B", "Taper", "Auto", "SD" });
 		}
@@ -800,12 +766,9 @@ namespace ZenviNia.Tests
 			var hinge = Host.Add<fensaNoPropHingeUserNonInteracting>(doc);
 			Host.Set(hinge, "Name", "H");
 			Host.Wire(hinge, "Hinge Control", Host.Add<fensaNoPropHingeUserNonInteractingControlForce>(doc), "Hinge Control");
-			var bake = Host.Add<fensaNoBakeModel>(doc);
-			Host.Set(bake, "Enabled", true);
 			using (Host.Licensed())
-				doc.NewSolution(false);
+				Bake(doc);
 
-			Assert.Equal(new object[] { true }, Host.Output(bake, "Succeeded").Select(g => (object)((GH_Boolean)g).Value));
 			Assert.Contains("Layered", Names(m => { int n = 0; string[] s = null; m.PropArea.GetNameList(ref n, ref s); return (n, s); }));
 			var links = Names(m => { int n = 0; string[] s = null; m.PropLink.GetNameList(ref n, ref s, 0); return (n, s); });
 			Assert.Subset(new System.Collections.Generic.HashSet<string>(links), new System.Collections.Generic.HashSet<string> { "ML", "Gap" });

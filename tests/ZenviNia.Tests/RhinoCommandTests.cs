@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using Rhino;
+using Rhino.FileIO;
 using Rhino.PlugIns;
 using SAP2000v1;
 using Xunit;
@@ -10,22 +11,10 @@ using ZenviNia.Structure;
 namespace ZenviNia.Tests
 {
 	/// <summary>
-	/// The remaining commands and hooks of part 005's plug-in, run by name and through documents as Rhino does.
+	/// The commands and hooks of part 005's plug-in, run by name and through documents as Rhino does.
 	/// </summary>
 	public class RhinoCommandTests
 	{
-		static PlugIn sPlugIn;
-
-		static PlugIn Load()
-		{
-			if (sPlugIn == null)
-			{
-				sPlugIn = PlugIn.LoadPlugIn(typeof(ggPluginAssembly), out string error);
-				Assert.True(sPlugIn != null, error);
-			}
-			return sPlugIn;
-		}
-
 		// A model file in the analysis program's (stand-in) form: one frame between two points.
 		static string ModelFile(string name)
 		{
@@ -44,9 +33,46 @@ namespace ZenviNia.Tests
 		}
 
 		[Fact]
+		public void ThePluginWithTheHiddenIdCannotLoad()
+		{
+			Assert.Null(PlugIn.LoadPlugIn(typeof(ggPlugin), out string error));
+			Assert.Contains("TypeInitialization", error);
+		}
+
+		[Fact]
+		public void VersionAndSaveSettingsCommandsRunByName()
+		{
+			Host.PlugIn();
+			Assert.True(RhinoApp.RunScript("fensaNoVersion", false));
+			File.Delete(GGRhinoUtil.SettingsPath);
+			Assert.True(RhinoApp.RunScript("fensaNoSaveSettings", false));
+			Assert.True(File.Exists(GGRhinoUtil.SettingsPath));
+		}
+
+		[Fact]
+		public void LicenceCommandsAskRhinoAndGetNothing()
+		{
+			Host.PlugIn();
+			Assert.False(RhinoApp.RunScript("fensaNoZZLicenseRequest", false));
+			Assert.False(RhinoApp.RunScript("fensaNoZZLicenseUpdate", false));
+		}
+
+		[Fact]
+		public void TheDocumentKeepsTheOpenedModelPath()
+		{
+			Host.PlugIn();
+			GGRhinoUtil.Instance.ReadDocument("<ggRhino ModelPath=\"frame.s2k\" />");
+			var path = Path.Combine(Path.GetTempPath(), "zenvinia-hooks.3dm");
+			RhinoDoc.ActiveDoc.Write3dmFile(path, new FileWriteOptions());
+			GGRhinoUtil.Instance.ReadDocument("<ggRhino />");
+			RhinoDoc.Open(path);
+			Assert.Contains("frame.s2k", GGRhinoUtil.Instance.writeDoc());
+		}
+
+		[Fact]
 		public void DisableEventWatcherStopsFollowingTheDocumentUnits()
 		{
-			Load();
+			Host.PlugIn();
 			var doc = RhinoDoc.ActiveDoc;
 			try
 			{
@@ -67,7 +93,7 @@ namespace ZenviNia.Tests
 		[Fact]
 		public void InterpretSapDrawsTheModelTheDocumentNamesOnceLicensed()
 		{
-			Load();
+			Host.PlugIn();
 			pelnoVan.changeDatabase(0);
 			GGRhinoUtil.Instance.ReadDocument(new System.Xml.Linq.XElement("ggRhino", new System.Xml.Linq.XAttribute("ModelPath", ModelFile("zenvinia-interpret.s2k"))).ToString());
 			var doc = RhinoDoc.ActiveDoc;
@@ -85,7 +111,7 @@ namespace ZenviNia.Tests
 		[Fact]
 		public void OpeningAModelFileReachesTheImportOnlyForTheRegisteredExtension()
 		{
-			Load();
+			Host.PlugIn();
 			string s2k = ModelFile("zenvinia-open.s2k"), sdb = Path.ChangeExtension(s2k, ".sdb");
 			File.Copy(s2k, sdb, true);
 			var output = new StringWriter();
@@ -108,7 +134,7 @@ namespace ZenviNia.Tests
 		[Fact]
 		public void IfcCommandsHaveNoWindowToPickAFileHere()
 		{
-			Load();
+			Host.PlugIn();
 			using (Host.Licensed())
 			{
 				Assert.False(RhinoApp.RunScript("fensaNoConvertToIFC", false));
@@ -119,7 +145,7 @@ namespace ZenviNia.Tests
 		[Fact]
 		public void ScriptsReachTheRunningUtilityThroughThePlugInObject()
 		{
-			Assert.Same(GGRhinoUtil.Instance, Load().GetPlugInObject());
+			Assert.Same(GGRhinoUtil.Instance, Host.PlugIn().GetPlugInObject());
 		}
 	}
 }

@@ -17,7 +17,10 @@ namespace ZenviNia.Ifc
 		// planes and storeys within their tolerances (in the file's units), then merged within
 		// NodeSeekTolerance. Names found in the mapping files (lines "ifc name,model name", or with
 		// ';' as the Karamba export's mapping lines have it) refer to materials and sections of the
-		// analysis program's libraries.
+		// analysis program's libraries. A member is taken in when an included filter for its class
+		// matches it or when no included filter is for its class (the components' default
+		// IfcBuiltElement filter is for physical elements), and left out when an excluded filter
+		// matches it; a connection of left-out members only is left out with them.
 		public static void extractStructureAnalysis(this IfcProject project, StructureAnalysisModel model, IfcStructuralAnalysisModel.ConvertFromIfcOptions options)
 		{
 			AnalysisData ad = model.AnalysisData;
@@ -104,9 +107,13 @@ namespace ZenviNia.Ifc
 			foreach (IfcStructuralAnalysisModel sam in project.Extract<IfcStructuralAnalysisModel>())
 			{
 				List<IfcObjectDefinition> items = sam.IsGroupedBy.SelectMany(x => x.RelatedObjects).ToList();
-				foreach (IfcStructuralPointConnection c in items.OfType<IfcStructuralPointConnection>())
+				List<IfcStructuralMember> members = items.OfType<IfcStructuralMember>().ToList(), taken = members.Where(m => (!options.includedFilterList.Any(f => f.filterClass != null && f.filterClass.Applies(m)) ||
+					options.includedFilterList.Any(f => f.Matches(m))) && !options.excludedFilterList.Any(f => f.Matches(m))).ToList();
+				Func<IEnumerable<IfcStructuralMember>, IEnumerable<IfcStructuralConnection>> connections = x => x.SelectMany(m => m.ConnectedBy).Select(r => r.RelatedStructuralConnection);
+				HashSet<IfcStructuralConnection> leftOut = new HashSet<IfcStructuralConnection>(connections(members.Except(taken)).Except(connections(taken)));
+				foreach (IfcStructuralPointConnection c in items.OfType<IfcStructuralPointConnection>().Where(x => !leftOut.Contains(x)))
 					node(c);
-				foreach (IfcStructuralCurveMember m in items.OfType<IfcStructuralCurveMember>())
+				foreach (IfcStructuralCurveMember m in taken.OfType<IfcStructuralCurveMember>())
 				{
 					List<SapNode> ends = m.ConnectedBy.Select(x => x.RelatedStructuralConnection).OfType<IfcStructuralPointConnection>().Take(2).Select(node).ToList();
 					if (ends.Count < 2 || ends[0] == ends[1])

@@ -73,6 +73,13 @@ namespace ZenviNia.Ifc
 					tagContains = tags;
 					descContains = descriptions;
 				}
+				// Whether obj is of the filter's classes and, for each list given, its object type, name, tag or
+				// description contains one of the list's strings (without case).
+				internal bool Matches(IfcObject obj)
+				{
+					Func<List<string>, string, bool> has = (list, value) => list == null || list.Count == 0 || (value != null && list.Any(x => value.IndexOf(x, StringComparison.OrdinalIgnoreCase) >= 0));
+					return filterClass != null && filterClass.Applies(obj) && has(typeContains, obj.ObjectType) && has(nameContains, obj.Name) && has(tagContains, (obj as IfcElement)?.mTag) && has(descContains, obj.Description);
+				}
 			}
 		}
 		// Tolerances are in model length units; the defaults are set in metres and scaled.
