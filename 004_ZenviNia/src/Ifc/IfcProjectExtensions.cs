@@ -6,6 +6,7 @@ using Rhino.Geometry;
 using ZenviNia.Structure;
 using ZenviNia.Structure.Props;
 using ZenviNia.Structure.SAP;
+using ZenviNia.Structure.StructLoads;
 
 namespace ZenviNia.Ifc
 {
@@ -21,6 +22,12 @@ namespace ZenviNia.Ifc
 		// matches it or when no included filter is for its class (the components' default
 		// IfcBuiltElement filter is for physical elements), and left out when an excluded filter
 		// matches it; a connection of left-out members only is left out with them.
+		// Surface members become areas on the nodes of their face's outer bound, with a shell
+		// section of their thickness and material. Load cases become load patterns (by name, the
+		// type from the action source, the self weight multiplier from the factor along -Z) and
+		// their actions loads in SI units: single forces on connections node loads, constant
+		// linear forces on curve members uniform loads on the member's frames (in kN/m), and
+		// planar forces on surface members uniform area loads, one load per non-zero component.
 		public static void extractStructureAnalysis(this IfcProject project, StructureAnalysisModel model, IfcStructuralAnalysisModel.ConvertFromIfcOptions options)
 		{
 			AnalysisData ad = model.AnalysisData;
@@ -41,6 +48,7 @@ namespace ZenviNia.Ifc
 			Dictionary<IfcStructuralPointConnection, SapNode> nodes = new Dictionary<IfcStructuralPointConnection, SapNode>();
 			Dictionary<IfcMaterial, StructMaterial> materials = new Dictionary<IfcMaterial, StructMaterial>();
 			Dictionary<string, SAPSect> sections = new Dictionary<string, SAPSect>();
+			Dictionary<IfcStructuralMember, List<int>> frameIds = new Dictionary<IfcStructuralMember, List<int>>(), areaIds = new Dictionary<IfcStructuralMember, List<int>>();
 
 			SapNode node(IfcStructuralPointConnection c)
 			{
@@ -103,6 +111,36 @@ namespace ZenviNia.Ifc
 				ad.csw.Add(found);
 				return sections[key] = found;
 			}
+			SAPAreaProp shell(double thickness, StructMaterial sm)
+			{
+				if (thickness <= 0 && sm == null)
+					return null;
+				string name = (sm == null ? "" : sm.Name + " ") + "Th" + Math.Round(thickness, 6).ToString(System.Globalization.CultureInfo.InvariantCulture);
+				SAPAreaProp found = ad.csx.getByName(name);
+				if (found == null)
+				{
+					found = new SAPShell(ad.csx.allocateID(1), name, ShellType.Shell, false, sm == null ? "" : sm.Name, 0, thickness, thickness, System.Drawing.Color.Empty, null) { mMatIndex = sm == null ? 0 : sm.cyc };
+					ad.csx.Add(found);
+				}
+				return found;
+			}
+			SAPLoadPattern pattern(IfcStructuralLoadGroup g)
+			{
+				SAPLoadPattern found = ad.ctr.getByName(g.Name ?? "");
+				if (found == null)
+				{
+					Vector3d sw = g is IfcStructuralLoadCase lc ? lc.SelfWeightVector : Vector3d.Unset;
+					int type = Array.IndexOf(SAPLoadPattern.IfcActionSources, g.ActionSource);
+					found = new SAPLoadPattern(ad.ctr.allocateID(1), g.Name ?? "", type < 0 ? SAPLoadPattern.LOADTYPE.DEAD : (SAPLoadPattern.LOADTYPE)type, sw.IsValid ? -sw.Z : 0);
+					ad.ctr.Add(found);
+				}
+				return found;
+			}
+			void addLoad(StructLoad load)
+			{
+				load.cyc = ad.mStructLoads.allocateID(1);
+				ad.mStructLoads.Add(load);
+			}
 
 			foreach (IfcStructuralAnalysisModel sam in project.Extract<IfcStructuralAnalysisModel>())
 			{
@@ -134,6 +172,7 @@ namespace ZenviNia.Ifc
 						Func<SapNode, double> at = n => (n.m_Location - line.From) * dir / (dir * dir);
 						ends.InsertRange(1, nodes.Values.Distinct().Where(n => !ends.Contains(n) && at(n) > 0 && at(n) < 1 && line.DistanceTo(n.m_Location, true) <= detect.NodeSeekTolerance * scale).OrderBy(at).ToList());
 					}
+					frameIds[m] = new List<int>();
 					for (int i = 1; i < ends.Count; i++)
 					{
 						SAPFrame f = new SAPFrame(ad.ctb.allocateID(Math.Max(1, m.ID)), sect == null ? 0 : sect.cyc, ends[i - 1].cyc, ends[i].cyc);
@@ -141,6 +180,57 @@ namespace ZenviNia.Ifc
 						if (axis.IsValid)
 							f.slm = Vector3d.CrossProduct(axis, ends[i].m_Location - ends[i - 1].m_Location);
 						ad.addFrame(f);
+						frameIds[m].Add(f.cyc);
+					}
+				}
+				Dictionary<IfcVertexPoint, IfcStructuralPointConnection> vertices = new Dictionary<IfcVertexPoint, IfcStructuralPointConnection>();
+				foreach (IfcStructuralPointConnection c in items.OfType<IfcStructuralPointConnection>().Where(x => !leftOut.Contains(x) && x.Vertex != null))
+					vertices[c.Vertex] = c;
+				foreach (IfcStructuralSurfaceMember m in taken.OfType<IfcStructuralSurfaceMember>())
+				{
+					Func<Point3d, SapNode> at = pt =>
+					{
+						if (m.ObjectPlacement != null)
+							pt.Transform(m.ObjectPlacement.Transform);
+						int level = 1;
+						return ad.allocateNode(pt * scale, ref level, detect.NodeSeekTolerance * scale, out bool _);
+					};
+					IfcLoop loop = m.Representation == null ? null : m.Representation.Extract<IfcFace>().Select(x => x.getBounds().FirstOrDefault()).Where(x => x != null).Select(x => x.Bound).FirstOrDefault();
+					List<SapNode> corners = loop is IfcEdgeLoop edges ? edges.mEdgeList.Select(e => vertices.TryGetValue(e.mEdgeStart, out IfcStructuralPointConnection c) ? node(c) : at(e.mEdgeStart.VertexGeometry.Location)).ToList() :
+						loop is IfcPolyLoop poly ? poly.Polygon.Select(x => at(x.Location)).ToList() : new List<SapNode>();
+					corners = corners.Distinct().ToList();
+					if (corners.Count < 3)
+						continue;
+					SAPAreaProp prop = shell(double.IsNaN(m.Thickness) ? 0 : m.Thickness * scale, material(m.MaterialSelect as IfcMaterial));
+					SAPArea area = new SAPArea(ad.ctz.allocateID(Math.Max(1, m.ID)), prop == null ? 0 : prop.cyc, corners.Select(x => x.cyc).ToArray());
+					ad.addArea(area);
+					areaIds[m] = new List<int> { area.cyc };
+				}
+				foreach (IfcStructuralLoadGroup g in sam.LoadedBy.Where(x => x.PredefinedType == IfcLoadGroupTypeEnum.LOAD_CASE))
+				{
+					SAPLoadPattern lp = pattern(g);
+					foreach (IfcStructuralAction action in g.IsGroupedBy.SelectMany(x => x.RelatedObjects).OfType<IfcStructuralAction>())
+					{
+						IfcStructuralItem item = action.AssignedToStructuralItem == null ? null : action.AssignedToStructuralItem.RelatingElement as IfcStructuralItem;
+						IfcStructuralLoad load = action.AppliedLoad;
+						AxisReference axis = action.GlobalOrLocal == IfcGlobalOrLocalEnum.GLOBAL_COORDS ? AxisReference.GLOBAL : AxisReference.LOCAL;
+						// The non-zero components as (direction, value), each value times factor.
+						Func<int, double, IEnumerable<Tuple<DIRECTION, double>>> components = (n, factor) => Enumerable.Range(0, n).Where(i => load.Value(i) != 0).Select(i => Tuple.Create((DIRECTION)i, load.Value(i) * factor));
+						List<int> ids;
+						if (item is IfcStructuralPointConnection c && load is IfcStructuralLoadSingleForce f && !leftOut.Contains(c))
+							addLoad(new StructLoadNode(lp.cyc, node(c).cyc, f.Force, f.Moment * scale) { mGlobal = axis == AxisReference.GLOBAL });
+						else if (action is IfcStructuralCurveAction ca && ca.mPredefinedType == IfcStructuralCurveActivityTypeEnum.CONST && load is IfcStructuralLoadLinearForce && item is IfcStructuralMember cm && frameIds.TryGetValue(cm, out ids))
+						{
+							foreach (Tuple<DIRECTION, double> t in components(6, 1.0))
+								foreach (int id in ids)
+									addLoad(new StructLoadBeamUDL(id, lp, axis, ca.mProjected, t.Item1, t.Item2 / (t.Item1 < DIRECTION.XX ? scale : 1) / 1000));
+						}
+						else if (action is IfcStructuralPlanarAction pa && load is IfcStructuralLoadPlanarForce && item is IfcStructuralMember sm && areaIds.TryGetValue(sm, out ids))
+						{
+							foreach (Tuple<DIRECTION, double> t in components(3, 1 / (scale * scale)))
+								foreach (int id in ids)
+									addLoad(new SAPLoadAreaUniform(id, lp.cyc, t.Item2, axis, pa.mProjected, (CARTAXIS)(int)t.Item1));
+						}
 					}
 				}
 			}

@@ -22,7 +22,7 @@ namespace ZenviNia.Ifc
 		internal override void ParseStepFaces(string strDef, ref int ipos, ReleaseVersion schema, int len, ConcurrentDictionary<int, BaseClassIfc> dictionary)
 		{
 			base.ParseStepFaces(strDef, ref ipos, schema, len, dictionary);
-			for (int i = 0; i < 4; i++)
+			for (int i = 0; i < 2; i++)
 				ParserSTEP.NextToken(strDef, ref ipos, len);
 			List<double> factors = ipos < len ? ParserSTEP.StripListDouble(strDef, ref ipos, len) : new List<double>();
 			if (factors.Count == 3)

@@ -1,4 +1,6 @@
+using Rhino.Geometry;
 using SAP2000v1;
+using ZenviNia.Ifc;
 using ZenviNia.Structure.StructLoads;
 
 namespace ZenviNia.Structure.SAP
@@ -32,6 +34,19 @@ namespace ZenviNia.Structure.SAP
                 return false;
             FrameDirection(mAxisRef, mProjected, mDir, out int myType, out int code, out string csys);
             return model.AreaObj.SetLoadUniform(area.Name, LoadCaseName, mLoad * unitFactor / scale / scale, code, true, csys, StructObj.cym) == 0;
+        }
+        /// <summary>
+        /// A planar action with the pressure (Pa) along its direction on the area's surface
+        /// member; moment directions have no planar form.
+        /// </summary>
+        internal override IfcStructuralActivity CreateIfcLoad(IfcStructuralAnalysisModel sam, IfcStructuralLoadGroup group)
+        {
+            SAPArea area = Model == null ? null : Model.AnalysisData.Areas[mAppliedTo];
+            IfcStructuralSurfaceMember member = area == null ? null : area.dfe as IfcStructuralSurfaceMember;
+            if (member == null || member.Database != sam.Database || (mDir >= DIRECTION.XX && mDir <= DIRECTION.ZZ))
+                return null;
+            double[] c = IfcComponents(mDir, mLoad);
+            return new IfcStructuralPlanarAction(group, member, new IfcStructuralLoadPlanarForce(sam.Database) { PlanarForce = new Vector3d(c[0], c[1], c[2]) }, IfcGlobal(mAxisRef, mDir), mProjected || mAxisRef == AxisReference.PROJECTED);
         }
     }
 }

@@ -16,6 +16,10 @@ namespace ZenviNia.Structure.SAP
         /// Program load pattern type code of each LOADTYPE value.
         /// </summary>
         internal static int[] LoadTypeCodes = { 1, 5, 6, 8, 14 };
+        /// <summary>
+        /// IFC action source of each LOADTYPE value.
+        /// </summary>
+        internal static IfcActionSourceTypeEnum[] IfcActionSources = { IfcActionSourceTypeEnum.DEAD_LOAD_G, IfcActionSourceTypeEnum.EARTHQUAKE_E, IfcActionSourceTypeEnum.WIND_W, IfcActionSourceTypeEnum.USERDEFINED, IfcActionSourceTypeEnum.WAVE };
         internal LOADTYPE mLoadType = LOADTYPE.DEAD;
         internal double mSelfWeightMltpr = 0;
         internal bool IsGenerated = false;
@@ -52,9 +56,13 @@ namespace ZenviNia.Structure.SAP
             }
             return ans;
         }
+        /// <summary>
+        /// The pattern as a load case with the action source of its type; its self weight
+        /// multiplier as the factor of self weight along global -Z.
+        /// </summary>
         internal void CreateIfcLoadGroup(IfcStructuralAnalysisModel sam)
         {
-            IfcLoadGroup = new IfcStructuralLoadCase(sam, Name);
+            IfcLoadGroup = new IfcStructuralLoadCase(sam, Name) { ActionSource = IfcActionSources[(int)mLoadType], SelfWeightVector = mSelfWeightMltpr == 0 ? Rhino.Geometry.Vector3d.Unset : new Rhino.Geometry.Vector3d(0, 0, -mSelfWeightMltpr) };
         }
         /// <summary>
         /// Adds the pattern with its type and self weight multiplier.

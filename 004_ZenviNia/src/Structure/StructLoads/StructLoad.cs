@@ -54,6 +54,21 @@ namespace ZenviNia.Structure.StructLoads
         internal virtual bool ApplyToModel(cSapModel model, double scale, double unitFactor) { return false; }
         // Loads without an IFC form give null.
         internal virtual IfcStructuralActivity CreateIfcLoad(IfcStructuralAnalysisModel sam, IfcStructuralLoadGroup group) { return null; }
+        // The IFC components (forces x-z, then moments) of value along dir; the gravity
+        // directions point down global Z.
+        internal static double[] IfcComponents(DIRECTION dir, double value)
+        {
+            double[] v = new double[6];
+            if (dir == DIRECTION.DirZ || dir == DIRECTION.GLOBAL_Z)
+                v[2] = -value;
+            else
+                v[(int)dir] = value;
+            return v;
+        }
+        internal static bool IfcGlobal(AxisReference axis, DIRECTION dir)
+        {
+            return (axis != AxisReference.LOCAL && axis != AxisReference.LOCAL_1) || dir == DIRECTION.DirZ || dir == DIRECTION.GLOBAL_Z;
+        }
         public override string ToString()
         {
             return GetType().Name + " " + cyc + " (" + LoadCaseName + ")";

@@ -1,5 +1,6 @@
 using Rhino.Geometry;
 using SAP2000v1;
+using ZenviNia.Ifc;
 
 namespace ZenviNia.Structure.StructLoads
 {
@@ -21,6 +22,14 @@ namespace ZenviNia.Structure.StructLoads
             double m = unitFactor * scale;
             double[] v = { mForce.X * unitFactor, mForce.Y * unitFactor, mForce.Z * unitFactor, mMoment.X * m, mMoment.Y * m, mMoment.Z * m };
             return model.PointObj.SetLoadForce(name, LoadCaseName, ref v, false, mGlobal ? "Global" : "Local", eItemType.Objects) == 0;
+        }
+        // A point action with the force (N) and moment (N m) on the node's point connection.
+        internal override IfcStructuralActivity CreateIfcLoad(IfcStructuralAnalysisModel sam, IfcStructuralLoadGroup group)
+        {
+            SapNode n = Model == null ? null : Model.AnalysisData.ctf[mAppliedTo];
+            if (n == null || n.coy == null || n.coy.Database != sam.Database)
+                return null;
+            return new IfcStructuralPointAction(group, n.coy, new IfcStructuralLoadSingleForce(sam.Database) { Force = mForce, Moment = mMoment }, mGlobal);
         }
     }
 }
