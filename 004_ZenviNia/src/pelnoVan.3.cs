@@ -324,8 +324,10 @@ namespace ZenviNia
             f.mAxisCurve = axis;
             SapNode orient = ad.ctf[nodeIDOrient];
             Point3d o = orient != null ? orient.m_Location : ptOrient.IsValid ? ptOrient * ggRhino.mScaleFromCAD : Point3d.Unset;
+            // An orientation point comes measured from the middle of ends given as points or curve,
+            // else from the origin.
             if (o.IsValid)
-                f.slm = o - ad.ctf[n1].m_Location;
+                f.slm = o - (orient == null && !(nPt1.IsValid && nPt2.IsValid) ? Point3d.Origin : ad.ctf[n1].m_Location);
             f.slr = angle;
             ad.addFrame(f);
             return f;

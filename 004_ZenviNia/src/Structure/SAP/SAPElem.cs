@@ -21,7 +21,8 @@ namespace ZenviNia.Structure.SAP
         internal static int[] ete = { 0, 1, 1, 1 };
         internal static string atrUniqueName = "UniqueName";
         internal bool etf = false;
-        internal Vector3d[] dih = null;
+        // The end offsets, as the bake reads them.
+        internal Vector3d[] dih { get { return new[] { mOffsetA, mOffsetB }; } set { mOffsetA = value[0]; mOffsetB = value[1]; } }
         internal List<int> mFaceIds = new List<int>();
 
         public SAPElem() { }
@@ -49,10 +50,7 @@ namespace ZenviNia.Structure.SAP
             slr = e.slr; slm = e.slm; mAxisCurve = e.mAxisCurve; mEndRelease = e.mEndRelease; mOffsetA = e.mOffsetA; mOffsetB = e.mOffsetB;
             SAPElem s = e as SAPElem;
             if (s != null)
-            {
                 etf = s.etf;
-                dih = s.dih;
-            }
         }
         /// <summary>
         /// True when the element is already in the analysis program, so a bake updates it.

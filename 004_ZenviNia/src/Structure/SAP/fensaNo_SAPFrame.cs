@@ -418,7 +418,7 @@ namespace ZenviNia.Structure.SAP
             // A limit of NaN means no limit. Each flag enables only its own value.
             bool bci = !double.IsNaN(TensionLimit), bcj = !double.IsNaN(CompressionLimit);
             if (bci || bcj)
-                frame.SetTCLimits(Name, bci, TensionLimit * distScale, bcj, CompressionLimit * distScale, StructObj.cym);
+                frame.SetTCLimits(Name, bcj, CompressionLimit * distScale, bci, TensionLimit * distScale, StructObj.cym);
             double[] cardinalOffset = new double[3] { 0, 0, 0 };
             double[] cardinalOffsetEnd = new double[3] { 0, 0, 0 };
             if (dih != null)

@@ -1,0 +1,92 @@
+using System.IO;
+using System.Linq;
+using Grasshopper.Kernel;
+using Rhino.Geometry;
+using SAP2000v1;
+using Xunit;
+using ZenviNia.GH.Structure;
+
+namespace ZenviNia.Tests
+{
+	public class FrameBakeTests
+	{
+		static GH_Component Points(GH_Document doc, params Point3d[] at)
+		{
+			var p = Host.Add<ggCreateOrFindPoint>(doc);
+			Host.Set(p, "Location", at.Cast<object>().ToArray());
+			return p;
+		}
+
+		static ggCreateFrame Frame(GH_Document doc, object a, object b, GH_Component atts = null)
+		{
+			var f = Host.Add<ggCreateFrame>(doc);
+			Host.Set(f, "Frame Prop", 1);
+			if (a is GH_Component pa) Host.Wire(f, "Node/CL", pa, "Point"); else Host.Set(f, "Node/CL", a);
+			if (b is GH_Component pb) Host.Wire(f, "Node 2", pb, "Point"); else if (b != null) Host.Set(f, "Node 2", b);
+			if (atts != null) Host.Wire(f, "Frame Atts", atts, "Frame Atts");
+			return f;
+		}
+
+		static string Saved(cSapModel sap)
+		{
+			string path = Path.Combine(Path.GetTempPath(), "t15state.sdb");
+			Assert.Equal(0, sap.File.Save(path));
+			return File.ReadAllText(path);
+		}
+
+		// The coordinates of each baked frame's end points.
+		static double[][] Ends(cSapModel sap)
+		{
+			int n = 0; string[] names = null;
+			sap.FrameObj.GetNameList(ref n, ref names);
+			return names.Select(f =>
+			{
+				string a = "", b = "";
+				sap.FrameObj.GetPoints(f, ref a, ref b);
+				return new[] { a, b }.SelectMany(p => { double x = 0, y = 0, z = 0; sap.PointObj.GetCoordCartesian(p, ref x, ref y, ref z, "Global"); return new[] { x, y, z }; }).ToArray();
+			}).ToArray();
+		}
+
+		[Fact]
+		public void FrameLimitsAndEndOffsetsReachTheProgram()
+		{
+			var doc = Host.NewDocument();
+			var atts = Host.Add<fensaNoFrameAtts>(doc);
+			Host.Set(atts, "Compression", 100.0);
+			Host.Set(atts, "Tension", 200.0);
+			Host.Set(atts, "Offset A", new Vector3d(0, 0, 100));
+			Host.Set(atts, "Offset B", new Vector3d(0, 0, 200));
+			Frame(doc, new Point3d(0, 0, 0), new Point3d(5000, 0, 0), atts);
+			var sap = Host.Bake(doc);
+
+			Assert.Matches(@"\tTCValues\tD\t2\t0.1\t0.2\n", Saved(sap));
+			int cp = 0; bool mirror = false, stiff = false; double[] a = null, b = null; string cs = "";
+			string[] names = null; int n = 0;
+			sap.FrameObj.GetNameList(ref n, ref names);
+			sap.FrameObj.GetInsertionPoint(names.Single(), ref cp, ref mirror, ref stiff, ref a, ref b, ref cs);
+			Assert.Equal(new[] { 0, 0, 0.1, 0, 0, 0.2 }, a.Concat(b));
+		}
+
+		[Fact]
+		public void FramesAndLinksOnNodesTakeTheOrientationVector()
+		{
+			using (Host.Licensed())
+			{
+				var doc = Host.NewDocument();
+				var frame = Frame(doc, Points(doc, new Point3d(2000, 0, 0)), Points(doc, new Point3d(2000, 0, 3000)));
+				Host.Set(frame, "Orientation", new Vector3d(0, 1, 0));
+				Assert.Matches(@"\tAdvPlVect\tD\t3\t0\t1\t0\n", Saved(Host.Bake(doc)));
+
+				doc = Host.NewDocument();
+				var prop = Host.Add<fensaNoPropLinkByRef>(doc);
+				Host.Set(prop, "Name Ref", "Gap");
+				var link = Host.Add<fensaNoCreateLink>(doc);
+				Host.Wire(link, "Link Prop", prop, "Prop");
+				Host.Wire(link, "Point 1/CL", Points(doc, new Point3d(2000, 0, 0)), "Point");
+				Host.Wire(link, "Point 2", Points(doc, new Point3d(2000, 0, 3000)), "Point");
+				Host.Set(link, "Orientation", new Vector3d(1, 0, 0));
+				Assert.Matches(@"\tAdvAxVect\tD\t3\t1\t0\t0\n", Saved(Host.Bake(doc)));
+			}
+		}
+	}
+}
