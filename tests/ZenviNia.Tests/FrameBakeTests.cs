@@ -88,5 +88,23 @@ namespace ZenviNia.Tests
 				Assert.Matches(@"\tAdvAxVect\tD\t3\t1\t0\t0\n", Saved(Host.Bake(doc)));
 			}
 		}
+
+		[Fact]
+		public void AFrameOnAFoundAttributedPointKeepsItsEnds()
+		{
+			var doc = Host.NewDocument();
+			var atts = Host.Add<ggPointAtts>(doc);
+			Host.Set(atts, "Name", "Sup");
+			Host.Set(atts, "Low Node ID", 100);
+			var p = Points(doc, new Point3d(0, 0, 0), new Point3d(4000, 0, 0));
+			Host.Wire(p, "Point Atts", atts, "Point Atts");
+			var frame = Frame(doc, Points(doc, new Point3d(4000, 0, 0)), Points(doc, new Point3d(4000, 0, 3000)));
+			var d = Host.Add<ggDecomposeFrame>(doc);
+			Host.Wire(d, "Frame Element", frame, "Frame Element");
+			var sap = Host.Bake(doc);
+
+			Assert.Equal(3000, Host.Value<Curve>(d, "Axis").GetLength(), 6);
+			Assert.Equal(new[] { 4, 0, 0, 4, 0, 3.0 }, Ends(sap).Single());
+		}
 	}
 }

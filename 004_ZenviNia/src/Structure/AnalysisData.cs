@@ -230,6 +230,9 @@ namespace ZenviNia.Structure
         }
         internal void releaseNode(StructNode node)
         {
+            // A node found again by another caller stays until each caller has released it.
+            if (--node.ReferenceCount > 0)
+                return;
             cvk(node.cyc, false);
         }
         internal void cvk(int id, bool deleteDrawn)
