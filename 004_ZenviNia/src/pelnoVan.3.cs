@@ -336,7 +336,8 @@ namespace ZenviNia
         {
             if (ActiveModel.AnalysisData.ctf[id] != null)
                 return id;
-            return allocateNode(pt, null, atts.mLoNode, atts.mForceNewNodes ? -1 : atts.mTol, true).ID;
+            // The tolerance comes in model units; allocateNode takes it in CAD units, as the point.
+            return allocateNode(pt, null, atts.mLoNode, atts.mForceNewNodes ? -1 : atts.mTol * ggRhino.mScaleToCAD, true).ID;
         }
         // The node with this ID, or else a node at the point (none when the point is unset too).
         private static int elementNode(int id, Point3d pt, int loNode, double tol, bool scaleToSI)
@@ -395,15 +396,16 @@ namespace ZenviNia
         }
         /// <summary>
         /// One finite element per mesh face (quads split in two unless quads is set), on nodes
-        /// made or found at the mesh vertices (CAD units) and added to nodes. The property, local
-        /// axis vector, angle and name of face i are item i of their lists, or the last item. A
-        /// face with repeated nodes gives a null entry and is added to highlight.
+        /// made or found at the mesh vertices (CAD units; the tolerance in model units) and added
+        /// to nodes. The property, local axis vector, angle and name of face i are item i of their
+        /// lists, or the last item. A face with repeated nodes gives a null entry and is added to
+        /// highlight.
         /// </summary>
         public static List<SAPArea> MeshGenFE(List<int> props, Mesh mesh, StructElem.StructFiniteElemAtts atts, ref List<StructNode> nodes, bool quads, List<Vector3d> orients, List<double> angles, List<string> names, ref Mesh highlight)
         {
             AnalysisData ad = ActiveModel.AnalysisData;
             Point3d[] v = mesh.Vertices.ToPoint3dArray();
-            int[] ids = v.Select(p => allocateNode(p, null, atts.mLoNode, atts.mTol, true).ID).ToArray();
+            int[] ids = v.Select(p => allocateNode(p, null, atts.mLoNode, atts.mTol * ggRhino.mScaleToCAD, true).ID).ToArray();
             if (nodes == null)
                 nodes = new List<StructNode>();
             nodes.AddRange(ids.Distinct().Select(id => (StructNode)ad.ctf[id]));

@@ -176,6 +176,8 @@ namespace ZenviNia
                 int a = mesh.Vertices.Add(t[0]), b = mesh.Vertices.Add(t[1]), c = mesh.Vertices.Add(t[2]);
                 mesh.Faces.AddFace(a, b, c);
             }
+            // The tolerance comes in CAD units, as the Brep; MeshGenFE takes it in model units.
+            atts.mTol *= ggRhino.mScaleFromCAD;
             return MeshGenFE(new List<int> { prop }, mesh, atts, ref nodes, quads, null, null, null, ref highlight);
         }
         // Whether p lies in the triangle's plane (within tol) and inside it.

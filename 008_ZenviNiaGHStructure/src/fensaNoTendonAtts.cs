@@ -91,12 +91,12 @@ namespace ZenviNia.GH.Structure
 
 
 
-            // Only the discretization length is converted with the document scale. The force
-            // limits are divided by the force-unit factor instead.
+            // The discretization length and the tolerance are converted with the document scale.
+            // The force limits are divided by the force-unit factor instead.
             double scale = GGRhino.GGRhino.mScaleFromCAD;
             // A negative tolerance forces node creation, and zero uses the plugin default. Both
-            // are passed through unchanged here.
-            SAPTendonAtts sapatts = new SAPTendonAtts(name, ten / force_scale, comp / force_scale, grpName, discret * scale, Color.Empty, idNodeFrom, idTendonFrom, tol);
+            // stay so when scaled.
+            SAPTendonAtts sapatts = new SAPTendonAtts(name, ten / force_scale, comp / force_scale, grpName, discret * scale, Color.Empty, idNodeFrom, idTendonFrom, tol * scale);
 
             DA.SetData(0, new GH_TendonAtts(sapatts));
         }

@@ -227,8 +227,9 @@ namespace ZenviNia.GH.Structure
             DA.GetData(5, ref loC);
             DA.GetData(6, ref loE);
             DA.GetData(7, ref tol);
-            // The colour is empty and the flag false, so links get no explicit colour.
-            StructElem.StructCurveElemAtts atts = new StructElem.StructCurveElemAtts(loE, name, gcol.Value, false, loC, tol);
+            // The colour is empty and the flag false, so links get no explicit colour. The tolerance
+            // goes in model units.
+            StructElem.StructCurveElemAtts atts = new StructElem.StructCurveElemAtts(loE, name, gcol.Value, false, loC, tol * GGRhino.GGRhino.mScaleFromCAD);
 
             int i = 0;
             IGH_Goo goo = null, goo2 = null, goo3 = null;

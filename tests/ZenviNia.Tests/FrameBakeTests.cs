@@ -106,5 +106,35 @@ namespace ZenviNia.Tests
 			Assert.Equal(3000, Host.Value<Curve>(d, "Axis").GetLength(), 6);
 			Assert.Equal(new[] { 4, 0, 0, 4, 0, 3.0 }, Ends(sap).Single());
 		}
+
+		[Fact]
+		public void DetectTolerancesSnapFrameEndsAndMergeMeshNodes()
+		{
+			using (Host.Licensed())
+			{
+				var doc = Host.NewDocument();
+				var atts = Host.Add<fensaNoFrameAtts>(doc);
+				Host.Set(atts, "Detect Tol", 5.0);
+				Points(doc, new Point3d(0, 0, 0));
+				Frame(doc, new Point3d(2, 0, 0), new Point3d(0, 0, 3000), atts);
+				var shell = Host.Add<fensaNoPropShellByRef>(doc);
+				Host.Set(shell, "Name Ref", "Wall");
+				var m = new Mesh();
+				foreach (var p in new[] { new Point3d(0, 0, -10), new Point3d(1000, 0, -10), new Point3d(0, 1000, -10), new Point3d(1000.5, 0, -10), new Point3d(1000, 1000, -10) })
+					m.Vertices.Add(p);
+				m.Faces.AddFace(0, 1, 2); m.Faces.AddFace(3, 4, 2);
+				var conv = Host.Add<ggFEConvMesh>(doc);
+				Host.Wire(conv, "Prop", shell, "Prop");
+				Host.Set(conv, "Mesh", m);
+				Host.Set(conv, "Tolerance", 1.0);
+				var sap = Host.Bake(doc);
+
+				// The frame's foot snaps to the point 2 mm away, two mesh nodes 0.5 mm apart merge.
+				Assert.Equal(new[] { 0, 0, 0, 0, 0, 3.0 }, Ends(sap).Single());
+				int n = 0; string[] names = null;
+				sap.PointObj.GetNameList(ref n, ref names);
+				Assert.Equal(2 + 4, n);
+			}
+		}
 	}
 }
