@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Grasshopper.Kernel;
 using Rhino.Geometry;
 using SAP2000v1;
@@ -134,6 +135,40 @@ namespace ZenviNia.Tests
 				int n = 0; string[] names = null;
 				sap.PointObj.GetNameList(ref n, ref names);
 				Assert.Equal(2 + 4, n);
+			}
+		}
+
+		[Fact]
+		public void AnUnnamedTendonGetsItsSettings()
+		{
+			using (Host.Licensed())
+			{
+				var doc = Host.NewDocument();
+				var mat = Host.Add<fensaNoMaterialByRef>(doc);
+				Host.Set(mat, "Name Ref", "Strand");
+				var prop = Host.Add<fensaNoCreatePropTendon>(doc);
+				Host.Set(prop, "Name", "T1");
+				Host.Set(prop, "Area", 100.0);
+				Host.Wire(prop, "Material", mat, "Material");
+				var group = Host.Add<ggCreateList>(doc);
+				Host.Wire(group, "StructObj", Points(doc, new Point3d(0, 0, 0)), "Point");
+				Host.Set(group, "Name", "G");
+				var atts = Host.Add<fensaNoTendonAtts>(doc);
+				Host.Set(atts, "Discretization", 500.0);
+				Host.Wire(atts, "Group Loaded", group, "Group");
+				var tendon = Host.Add<fensaNoCreateTendon>(doc);
+				Host.Wire(tendon, "Tendon Prop", prop, "Prop");
+				Host.Set(tendon, "Node/CL", new Point3d(0, 0, 0));
+				Host.Set(tendon, "Node 2", new Point3d(6000, 0, 0));
+				Host.Set(tendon, "Angle", 30.0);
+				Host.Wire(tendon, "Tendon Atts", atts, "Tendon Atts");
+				string saved = Saved(Host.Bake(doc));
+
+				string t = Regex.Match(saved, @"\nTendon\t.*\n(\t.*\n)*").Value;
+				Assert.Contains("\tAng\td\t30\n", t);
+				Assert.Contains("\tDiscretization\td\t0.5\n", t);
+				Assert.Contains("\t@Group\ts\tG\n", t);
+				Assert.Contains("\tGUID\ts\t", t);
 			}
 		}
 	}

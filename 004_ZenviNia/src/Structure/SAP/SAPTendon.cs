@@ -50,13 +50,13 @@ namespace ZenviNia.Structure.SAP
             // differ from loc01.
             model.TendonObj.AddByPoint(en.Name, en2.Name, ref cye, sectionName, loc01);
             if (slr != 0)
-                model.TendonObj.SetLocalAxes(loc01, slr, StructObj.cym);
+                model.TendonObj.SetLocalAxes(cye, slr, StructObj.cym);
             if (Guid != System.Guid.Empty)
-                model.TendonObj.SetGUID(loc01, Guid.ToString());
+                model.TendonObj.SetGUID(cye, Guid.ToString());
             if (mDiscretization > 0)
-                model.TendonObj.SetDiscretization(loc01, mDiscretization, eItemType.Objects);
+                model.TendonObj.SetDiscretization(cye, mDiscretization, eItemType.Objects);
             if (!string.IsNullOrEmpty(mGroupLoadedByTendon))
-                model.TendonObj.SetLoadedGroup(loc01, mGroupLoadedByTendon, StructObj.cym);
+                model.TendonObj.SetLoadedGroup(cye, mGroupLoadedByTendon, StructObj.cym);
 
             // Without layout points the tendon becomes a straight run from the start node to the
             // end node.
