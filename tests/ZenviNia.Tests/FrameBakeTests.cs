@@ -23,7 +23,7 @@ namespace ZenviNia.Tests
 			var f = Host.Add<ggCreateFrame>(doc);
 			Host.Set(f, "Frame Prop", 1);
 			if (a is GH_Component pa) Host.Wire(f, "Node/CL", pa, "Point"); else Host.Set(f, "Node/CL", a);
-			if (b is GH_Component pb) Host.Wire(f, "Node 2", pb, "Point"); else if (b != null) Host.Set(f, "Node 2", b);
+			if (b is GH_Component pb) Host.Wire(f, "Node 2", pb, "Point"); else Host.Set(f, "Node 2", b);
 			if (atts != null) Host.Wire(f, "Frame Atts", atts, "Frame Atts");
 			return f;
 		}
@@ -61,8 +61,7 @@ namespace ZenviNia.Tests
 			var sap = Host.Bake(doc);
 
 			Assert.Matches(@"\tTCValues\tD\t2\t0.1\t0.2\n", Saved(sap));
-			int cp = 0; bool mirror = false, stiff = false; double[] a = null, b = null; string cs = "";
-			string[] names = null; int n = 0;
+			int cp = 0, n = 0; bool mirror = false, stiff = false; double[] a = null, b = null; string cs = ""; string[] names = null;
 			sap.FrameObj.GetNameList(ref n, ref names);
 			sap.FrameObj.GetInsertionPoint(names.Single(), ref cp, ref mirror, ref stiff, ref a, ref b, ref cs);
 			Assert.Equal(new[] { 0, 0, 0.1, 0, 0, 0.2 }, a.Concat(b));
