@@ -228,6 +228,15 @@ namespace SAP2000v1
             TableKey = T("Table").Select(t => t.Name).ToArray(); TableName = TableKey.ToArray(); ImportType = TableKey.Select(t => 3).ToArray(); NumberTables = TableKey.Length;
             return 0;
         }
+        // The tables the program offers (those of them this project checks for), and any other it holds; IsEmpty when it holds no rows of one.
+        static readonly string[] Offered = { "Coordinate Systems", "Grid Lines", "Grid Lines - General", "Joint Constraint Definitions - Diaphragm", "Definitions - Vehicles",
+            "Definitions - Vehicles - Vehicle Loads", "Load Pattern CMM - Definitions - Specified Path Load Assignments - Frame Loads" };
+        int cDatabaseTables.GetAllTables(ref int NumberTables, ref string[] TableKey, ref string[] TableName, ref int[] ImportType, ref bool[] IsEmpty)
+        {
+            TableKey = Offered.Union(T("Table").Select(t => t.Name), StringComparer.OrdinalIgnoreCase).ToArray(); TableName = TableKey.ToArray(); ImportType = TableKey.Select(t => 3).ToArray();
+            IsEmpty = TableKey.Select(t => !(Get("Table", t) is Rec r) || r.I("Records") == 0).ToArray(); NumberTables = TableKey.Length;
+            return 0;
+        }
 
         // Materials: the Set calls of a type refuse materials of another type.
         int MatSet(string name, eMatType t, params object[] kv) => t != 0 && Mat(name, t) == null ? 1 : SetP("Mat", name, eItemType.Objects, kv);

@@ -4,8 +4,8 @@ using SAP2000v1;
 namespace ZenviNia.Structure
 {
     /// <summary>
-    /// Reads which database tables already hold data in the analysis program's model, by key and
-    /// by name, so baking clears a table before it writes one that exists.
+    /// Reads which database tables the analysis program has, holding data or not, by key and by
+    /// name, so baking writes only tables the program has and loads their rows first.
     /// </summary>
     internal static class ExistingNameLoader
     {
@@ -16,7 +16,8 @@ namespace ZenviNia.Structure
             int n = 0;
             string[] keys = new string[0], tableNames = new string[0];
             int[] importTypes = new int[0];
-            if (version < 23 || model.DatabaseTables.GetAvailableTables(ref n, ref keys, ref tableNames, ref importTypes) != 0)
+            bool[] empty = new bool[0];
+            if (version < 23 || model.DatabaseTables.GetAllTables(ref n, ref keys, ref tableNames, ref importTypes, ref empty) != 0)
                 return false;
             for (int i = 0; i < n; i++)
             {
