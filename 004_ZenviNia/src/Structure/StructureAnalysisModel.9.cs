@@ -612,7 +612,7 @@ namespace ZenviNia.Structure
             // Points are assigned only after Apply, once the diaphragm definitions exist in the
             // model.
             foreach (SAPConstraintDiaphragm constraintDiaphragm in sapConstraintDiaphragmList)
-                constraintDiaphragm.AssignPoints(SapObject.SapModel);
+                constraintDiaphragm.AssignPoints(SapObject.SapModel, constraintDiaphragm.Name);
         }
 
         /// <summary>

@@ -30,7 +30,7 @@ namespace ZenviNia.Structure.SAP
         /// Only the last SetConstraint result decides success, so earlier failures are hidden. An
         /// empty list returns true.
         /// </summary>
-        internal bool AssignPoints(cSapModel model)
+        internal bool AssignPoints(cSapModel model, string name)
         {
             StructList sel = sll.crl.cun[listId];
             if (sel != null)
@@ -41,7 +41,7 @@ namespace ZenviNia.Structure.SAP
                 {
                     NodeRecord node = sll.crl.ctf[id];
                     if (node != null)
-                        i = model.PointObj.SetConstraint(node.cye, ref cye, cym, replaceExisting);
+                        i = model.PointObj.SetConstraint(node.cye, ref name, cym, replaceExisting);
                 }
                 return i == 0;
             }
@@ -98,7 +98,7 @@ namespace ZenviNia.Structure.SAP
                 model.ConstraintDef.SetRod(name, ax, coordSysName);
             // The result of the definition call is ignored; success depends only on assigning the
             // points.
-            return AssignPoints(model);
+            return AssignPoints(model, name);
         }
     }
     public class SAPConstraintDiaphragm : SAPConstraintAxis
@@ -173,7 +173,7 @@ namespace ZenviNia.Structure.SAP
             // Points are assigned only when the definition succeeded, yet true is returned in
             // every case.
             if (i == 0)
-                AssignPoints(model);
+                AssignPoints(model, name);
             return true;
         }
     }
