@@ -34,5 +34,33 @@ namespace ZenviNia.Tests
 			string name = Saved("Constraint").Single().Split('\t', '\n')[1];
 			Assert.Equal(2, Saved("Point").Count(p => p.Split('\n').Contains("\t@Constraint\tS\t1\t" + name)));
 		}
+
+		[Fact]
+		public void SolidsReachTheProgramWithTheirPropertyAndSpring()
+		{
+			var doc = Host.NewDocument();
+			var prop = Host.Add<ggCreateProp3d>(doc);
+			Host.Set(prop, "Prop", "Block");
+			Host.Wire(prop, "Material", Host.Add<ggMaterialLibrary>(doc), "Material");
+			var spring = Host.Add<ggSolidSpringSimple>(doc);
+			Host.Set(spring, "Stiffness", 5.0);
+			var solid = Host.Add<ggCreateSolid>(doc);
+			Host.Wire(solid, "Prop", prop, "Structure Solid Property");
+			string[] inputs = { "Node", "Node 2", "Node 3", "Node 4", "Node 5", "Node 6", "Node 7", "Node 8" };
+			for (int i = 0; i < 8; i++)
+			{
+				var p = new Point3d(i % 4 == 1 || i % 4 == 2 ? 1000 : 0, i % 4 >= 2 ? 1000 : 0, i < 4 ? 0 : 1000);
+				Host.Set(solid, inputs[i], p, p + new Vector3d(0, 0, 1000));
+			}
+			Host.Wire(solid, "Spring", spring, "Solid Spring");
+			using (Host.Licensed())
+				Host.Bake(doc);
+
+			Assert.Single(Saved("PropSolid"), p => p.StartsWith("PropSolid\tBlock\n"));
+			var solids = Saved("Solid");
+			Assert.Equal(2, solids.Length);
+			Assert.All(solids, s => Assert.Contains("\t@PropSolid\ts\tBlock\n", s));
+			Assert.All(solids, s => Assert.Contains("\tSprings\tS\t1\t", s));
+		}
 	}
 }

@@ -397,6 +397,10 @@ namespace ZenviNia.Structure
                 }
                 if (num1 > 0)
                     options.ReportBuilder.Append(StringTable.Get(60026) + num1.ToString());
+                // Solid properties are defined before the solids that use them.
+                foreach (Solid3dProperty solidProp in AnalysisData.cue)
+                    if (solidProp != null && (options.BakeAll || solidProp.Status == StructObj.STATUS.NEW))
+                        solidProp.AddToModel(SapObject.SapModel);
                 num1 = 0;
                 count1 = AnalysisData.AreaProperties.Last + 1;
                 for (int index = 1; index < count1; ++index)

@@ -459,7 +459,7 @@ namespace ZenviNia.Structure.SAP
                     SAPSolidSpring ss = mSolidSpring;
                     double[] d = new double[] { 1, 0, 0 };
                     // Same scaling and direction coding as for area springs.
-                    int ret = model.SolidObj.SetSpring(Name, (int)ss.springKind, ss.stiffness * (ss.useSiScale ? scaleFactor * scaleFactor * scaleFactor * unitFactor : 1), (int)ss.springType + 1,
+                    int ret = model.SolidObj.SetSpring(loc01, (int)ss.springKind, ss.stiffness * (ss.useSiScale ? scaleFactor * scaleFactor * scaleFactor * unitFactor : 1), (int)ss.springType + 1,
                                 ss.linkName, ss.faceIndex, (int)ss.localAxisType + 1, ((int)ss.direction + 1) * (ss.directionNegative ? -1 : 1),
                                 ss.outwardFacing, ref d, ss.angle, ss.replace, ss.label, StructObj.cym);
                 }
