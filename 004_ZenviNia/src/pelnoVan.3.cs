@@ -159,7 +159,8 @@ namespace ZenviNia
         }
         public static IStructAxis allocateAxis(int loID, string name, Plane plane, STRUCTAXISTYPE type)
         {
-            StructAxis axis = new StructAxis(ActiveModel.AnalysisData.ctj.allocateID(Math.Max(1, loID)), name, type, plane);
+            // An axis of the analysis program's model: baked as a coordinate system, like a grid axis.
+            StructAxis axis = new SAPGridAxis(ActiveModel.AnalysisData.ctj.allocateID(Math.Max(1, loID)), name, type, plane, null, null);
             ActiveModel.AnalysisData.ctj.Add(axis);
             return axis as IStructAxis;
         }

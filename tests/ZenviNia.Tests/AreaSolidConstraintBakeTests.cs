@@ -62,5 +62,22 @@ namespace ZenviNia.Tests
 			Assert.All(solids, s => Assert.Contains("\t@PropSolid\ts\tBlock\n", s));
 			Assert.All(solids, s => Assert.Contains("\tSprings\tS\t1\t", s));
 		}
+
+		[Fact]
+		public void AnAxisReachesTheProgramAsACoordinateSystem()
+		{
+			var doc = Host.NewDocument();
+			var axis = Host.Add<ggCreateAxis>(doc);
+			Host.Set(axis, "Plane Axis", new Plane(new Point3d(1000, 2000, 0), new Vector3d(System.Math.Sqrt(3), 1, 0), new Vector3d(-1, System.Math.Sqrt(3), 0)));
+			Host.Set(axis, "Name", "LOCAL30");
+			Host.Set(axis, "Low ID", 5);
+			var sap = Host.Bake(doc);
+
+			int version = 0, n = 0; string[] fields = null, data = null;
+			sap.DatabaseTables.GetTableForEditingArray("Coordinate Systems", "", ref version, ref fields, ref n, ref data);
+			var row = Enumerable.Range(0, n).Select(r => data.Skip(r * fields.Length).Take(fields.Length).ToList()).Single();
+			Assert.Equal("LOCAL30", row[System.Array.IndexOf(fields, "CoordSys")]);
+			Assert.Equal(30, double.Parse(row[System.Array.IndexOf(fields, "Angle")], System.Globalization.CultureInfo.InvariantCulture), 6);
+		}
 	}
 }
