@@ -175,14 +175,12 @@ namespace ZenviNia
             return ActiveModel.AnalysisData.ctd.OfType<SAPGridLine>().Where(g => g.mAxisID == axisID).ToList();
         }
         /// <summary>
-        /// A cut through a four-point polyline, or else through a plane; null when neither is valid.
+        /// A cut through a four-point polyline, or else through a plane, or else by its group alone.
         /// A valid direction sets the cut's angle about the plane's normal.
         /// </summary>
         public static SAPSectionCut allocateSectionCut(string name, string groupName, Polyline boundary, Plane plane, Vector3d direction, SAPSectionCutType type)
         {
             bool quad = boundary != null && boundary.Count == 4;
-            if (!quad && !plane.IsValid)
-                return null;
             if (quad && !plane.IsValid)
                 plane = new Plane(boundary[0], boundary[1], boundary[3]);
             SAPSectionCut cut = new SAPSectionCut(ActiveModel.AnalysisData.cui.allocateID(1), name, groupName, quad ? boundary : null, plane);

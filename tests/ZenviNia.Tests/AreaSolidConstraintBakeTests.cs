@@ -79,5 +79,22 @@ namespace ZenviNia.Tests
 			Assert.Equal("LOCAL30", row[System.Array.IndexOf(fields, "CoordSys")]);
 			Assert.Equal(30, double.Parse(row[System.Array.IndexOf(fields, "Angle")], System.Globalization.CultureInfo.InvariantCulture), 6);
 		}
+
+		[Fact]
+		public void ASectionCutByGroupAloneReachesTheProgram()
+		{
+			var doc = Host.NewDocument();
+			var points = Host.Add<ggCreateOrFindPoint>(doc);
+			Host.Set(points, "Location", new Point3d(0, 0, 0), new Point3d(5000, 0, 0));
+			var group = Host.Add<ggCreateList>(doc);
+			Host.Wire(group, "StructObj", points, "Point");
+			Host.Set(group, "Name", "G");
+			var cut = Host.Add<ggCreateSectionCut>(doc);
+			Host.Set(cut, "Name", "CUT1");
+			Host.Wire(cut, "Group", group, "Group");
+			Host.Bake(doc);
+
+			Assert.Contains("\t@Group\ts\tG\n", Assert.Single(Saved("SectCut"), c => c.StartsWith("SectCut\tCUT1\n")));
+		}
 	}
 }
