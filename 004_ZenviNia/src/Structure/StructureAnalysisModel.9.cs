@@ -541,7 +541,7 @@ namespace ZenviNia.Structure
                 generalBatch.RemoveRows(generalBatch.GetField(StringTable.Get(53402)), generalNames);
                 generalBatch.Apply(true);
             }
-            else if (stringSet2.Count > 0)
+            if (stringSet2.Count > 0)
             {
                 radialBatch.RemoveRows(radialBatch.GetField(StringTable.Get(53402)), stringSet2);
                 radialBatch.Apply(true);
