@@ -96,5 +96,23 @@ namespace ZenviNia.Tests
 
 			Assert.Contains("\t@Group\ts\tG\n", Assert.Single(Saved("SectCut"), c => c.StartsWith("SectCut\tCUT1\n")));
 		}
+
+		[Fact]
+		public void AnAreaAngleTurnsItsLocalOneAxisAboutItsNormal()
+		{
+			var doc = Host.NewDocument();
+			var area = Host.Add<ggCreateFE>(doc);
+			Host.Set(area, "Prop", "Default");
+			Host.Set(area, "Node", new Point3d(0, 0, 0), new Point3d(0, 0, 1000));
+			Host.Set(area, "Node 2", new Point3d(1000, 0, 0), new Point3d(1000, 0, 1000));
+			Host.Set(area, "Node 3", new Point3d(1000, 1000, 0), new Point3d(1000, 1000, 1000));
+			Host.Set(area, "Node 4", new Point3d(0, 1000, 0), new Point3d(0, 1000, 1000));
+			Host.Set(area, "Angle", 0.0, 30.0);
+			Host.Bake(doc);
+
+			var axes = Saved("Area").Select(a => a.Split('\n').Single(l => l.StartsWith("\tAdvPlVect\t")).Split('\t').Skip(4).Select(v => double.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray()).ToArray();
+			Assert.Equal(new[] { 1.0, 0, 0 }, axes[0]);
+			Assert.Equal(new[] { System.Math.Round(System.Math.Sqrt(3) / 2, 9), 0.5, 0 }, axes[1].Select(v => System.Math.Round(v, 9)));
+		}
 	}
 }

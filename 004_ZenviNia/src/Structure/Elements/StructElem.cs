@@ -238,7 +238,8 @@ namespace ZenviNia.Structure.Elements
         /// Local axes at the start: X along the element, Y the local 2 axis and Z the local 3 axis.
         /// Local 2 lies in the vertical plane through the element pointing up (global X for a
         /// vertical element), or follows the orientation vector slm when set, and is then turned
-        /// by slr degrees about the element.
+        /// by slr degrees about the element. For an area, X is its local 1 axis: the first edge
+        /// turned by slr degrees about the normal, which is Z.
         /// </summary>
         public Plane OrientationPlane()
         {
@@ -248,6 +249,12 @@ namespace ZenviNia.Structure.Elements
             Vector3d x = c.PointAtEnd - c.PointAtStart;
             if (!x.Unitize())
                 return Plane.Unset;
+            if (dfh() && die.Length > 2)
+            {
+                Vector3d n = Vector3d.CrossProduct(x, nodePoint(die[2]) - c.PointAtStart);
+                x.Rotate(slr * Math.PI / 180.0, n);
+                return new Plane(c.PointAtStart, x, Vector3d.CrossProduct(n, x));
+            }
             Vector3d up = slm.IsValid && slm.Length > 0 ? slm : (Math.Abs(x.Z) > 0.999 ? Vector3d.XAxis : Vector3d.ZAxis);
             Vector3d y = up - (up * x) * x;
             y.Unitize();
