@@ -397,6 +397,10 @@ namespace ZenviNia.Structure
                 }
                 if (num1 > 0)
                     options.ReportBuilder.Append(StringTable.Get(60026) + num1.ToString());
+                // Solid properties are defined before the solids that use them.
+                foreach (Solid3dProperty solidProp in AnalysisData.cue)
+                    if (solidProp != null && (options.BakeAll || solidProp.Status == StructObj.STATUS.NEW))
+                        solidProp.AddToModel(SapObject.SapModel);
                 num1 = 0;
                 count1 = AnalysisData.AreaProperties.Last + 1;
                 for (int index = 1; index < count1; ++index)
@@ -537,7 +541,7 @@ namespace ZenviNia.Structure
                 generalBatch.RemoveRows(generalBatch.GetField(StringTable.Get(53402)), generalNames);
                 generalBatch.Apply(true);
             }
-            else if (stringSet2.Count > 0)
+            if (stringSet2.Count > 0)
             {
                 radialBatch.RemoveRows(radialBatch.GetField(StringTable.Get(53402)), stringSet2);
                 radialBatch.Apply(true);
@@ -612,7 +616,7 @@ namespace ZenviNia.Structure
             // Points are assigned only after Apply, once the diaphragm definitions exist in the
             // model.
             foreach (SAPConstraintDiaphragm constraintDiaphragm in sapConstraintDiaphragmList)
-                constraintDiaphragm.AssignPoints(SapObject.SapModel);
+                constraintDiaphragm.AssignPoints(SapObject.SapModel, constraintDiaphragm.Name);
         }
 
         /// <summary>
