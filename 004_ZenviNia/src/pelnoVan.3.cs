@@ -217,10 +217,14 @@ namespace ZenviNia
         public static StructMaterial findMaterial(string name) { return ActiveModel.AnalysisData.ctm.getByName(name); }
         public static StructPropSec findSection(string name) { return ActiveModel.AnalysisData.csw.getByName(name); }
         // Every section kind shares the section table; properties are licensed like allocate2dProp.
+        // An unnamed section is named, as an unnamed element is, from its kind and ID.
         private static T allocateSection<T>(T section) where T : SAPSect
         {
             ValidateLicense();
-            return (T)allocate(ActiveModel.AnalysisData.csw, section);
+            allocate(ActiveModel.AnalysisData.csw, section);
+            if (string.IsNullOrEmpty(section.Name))
+                section.Name = section.GetType().Name.ToUpper() + section.ID.ToString();
+            return section;
         }
         // A section that exists in the analysis program's model under this name.
         private static T allocateByRef<T>(T section) where T : SAPSect
@@ -240,9 +244,10 @@ namespace ZenviNia
         {
             return allocateSection(new SAPSect(0, name, material, parameters) { OriginalName = profile, ImportFile = importFile ?? "" });
         }
-        // Shapes for section designer sections are sections of their own.
-        public static SAPSect allocateSDShape(StructBaseProperties profile, string name, StructMaterial material, string importFile) { return allocateSection(profile, name, material, importFile, null); }
-        public static SAPSect allocateSDShape(string profile, string name, StructMaterial material, string importFile) { return allocateSection(profile, name, material, importFile, null); }
+        // Shapes of section designer sections belong to their section alone: they are not added to
+        // the model's sections, which would bake each as a frame property of its own.
+        public static SAPSect allocateSDShape(StructBaseProperties profile, string name, StructMaterial material, string importFile) { ValidateLicense(); return new SAPSect(0, name, material, null) { StructProperty = profile, ImportFile = importFile ?? "" }; }
+        public static SAPSect allocateSDShape(string profile, string name, StructMaterial material, string importFile) { ValidateLicense(); return new SAPSect(0, name, material, null) { OriginalName = profile, ImportFile = importFile ?? "" }; }
         public static StructPropSec allocateSDSection(List<SAPSectDesignerShape> shapes, string name, StructMaterial material, int design, StructPropSec.Parameters parameters)
         {
             return allocateSection(new SAPSectDesignerProp(0, name, material, (SAPSectDesignerProp.DesignType)design, parameters, shapes));
@@ -250,13 +255,7 @@ namespace ZenviNia
         // A section varying along the frame: segments from start to end sections over the lengths.
         public static StructPropSec allocateTaperedSection(string name, List<SAPSect> start, List<SAPSect> end, List<double> lengths, List<bool> relative, List<SapSectNonPrismatic.Variation> ei33, List<SapSectNonPrismatic.Variation> ei22, StructPropSec.Parameters parameters)
         {
-            SapSectNonPrismatic s = new SapSectNonPrismatic(0, name, null, start, end, lengths, relative, ei33, ei22);
-            if (parameters != null)
-            {
-                s.mColor = parameters.mColor;
-                s.SectionAnalysis = parameters.mSectionAnalysis;
-            }
-            return allocateSection(s);
+            return allocateSection(new SapSectNonPrismatic(0, name, null, start, end, lengths, relative, ei33, ei22, parameters));
         }
         public static StructObj allocateAutoSelect(string name, List<StructPropSec> sections, int startIndex, string notes, SAPAutoSelect.Type type)
         {

@@ -226,8 +226,13 @@ namespace Grasshopper.Kernel.Parameters
   {
     public Param_Integer() : base(new GH_InstanceDescription("Integer", "Int", "Contains a collection of integer numbers", "Params", "Primitive")) { }
     public override Guid ComponentGuid => new Guid("{b49e26bb-c622-4b0a-a17e-34dcdfd2b21d}");
-    // Named values only label the parameter's menu; there is no canvas to show it.
-    public void AddNamedValue(string name, int value) { }
+    // Named values are the entries of the parameter's menu: picking one makes its value the persistent data.
+    readonly List<KeyValuePair<string, int>> m_named = new List<KeyValuePair<string, int>>();
+    public void AddNamedValue(string name, int value) => m_named.Add(new KeyValuePair<string, int>(name, value));
+    public override void AppendAdditionalMenuItems(ToolStripDropDown menu)
+    {
+      foreach (var n in m_named) Menu_AppendItem(menu, n.Key, (s, e) => SetPersistentData(n.Value));
+    }
     protected override GH_GetterResult Prompt_Singular(ref GH_Integer value) => GH_GetterResult.cancel;
     protected override GH_GetterResult Prompt_Plural(ref List<GH_Integer> values) => GH_GetterResult.cancel;
   }

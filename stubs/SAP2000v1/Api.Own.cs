@@ -206,6 +206,7 @@ namespace SAP2000v1
     {
         int SetPlate(string Name, ref string ShapeName, string MatProp, int Color, double XCenter, double YCenter, double Thickness, double W, double Rotation);
         int SetSolidRect(string Name, ref string ShapeName, string MatProp, string PSSOverwrite, int Color, double XCenter, double YCenter, double H, double W, double Rotation, bool Reinf, string MatRebar);
+        int SetPolygon(string Name, ref string ShapeName, string MatProp, string SSOverwrite, int NumberPoints, ref double[] X, ref double[] Y, ref double[] Radius, int Color, bool Reinf, string MatRebar);
     }
     public partial interface cAnalysisResults
     {

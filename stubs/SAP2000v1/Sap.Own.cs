@@ -428,6 +428,9 @@ namespace SAP2000v1
             SDAdd(Name, ref ShapeName, eSDShapeType.Plate, "Mat", MatProp, "Color", Color, "Dims", new[] { XCenter, YCenter, Thickness, W, Rotation });
         int cPropFrameSDShape.SetSolidRect(string Name, ref string ShapeName, string MatProp, string PSSOverwrite, int Color, double XCenter, double YCenter, double H, double W, double Rotation, bool Reinf, string MatRebar) =>
             SDAdd(Name, ref ShapeName, eSDShapeType.SolidRect, "Mat", MatProp, "SSOverwrite", PSSOverwrite, "Color", Color, "Dims", new[] { XCenter, YCenter, H, W, Rotation }, "Reinf", Reinf, "MatRebar", MatRebar);
+        int cPropFrameSDShape.SetPolygon(string Name, ref string ShapeName, string MatProp, string SSOverwrite, int NumberPoints, ref double[] X, ref double[] Y, ref double[] Radius, int Color, bool Reinf, string MatRebar) =>
+            NumberPoints < 3 || Short(NumberPoints, X, Y, Radius) ? 1 : SDAdd(Name, ref ShapeName, eSDShapeType.Polygon, "Mat", MatProp, "SSOverwrite", SSOverwrite, "Color", Color,
+                "X", Tk(X, NumberPoints), "Y", Tk(Y, NumberPoints), "Radius", Tk(Radius, NumberPoints), "Reinf", Reinf, "MatRebar", MatRebar);
 
         // Frame forces: one row per output station of each requested frame and per output case. Stations follow the frame's
         // output-station settings (by maximum spacing, or by minimum number of segments, 2 when unset).

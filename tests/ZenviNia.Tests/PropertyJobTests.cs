@@ -476,12 +476,12 @@ namespace ZenviNia.Tests
 			var doc = Host.NewDocument();
 			var design = Host.Add<ggShellDesign>(doc);
 			Host.Wire(design, "Material", Steel(doc), "Material");
-			Host.Set(design, "Layout", 2);
+			Host.Set(design, "Layout", 1);
 			foreach (var (n, v) in new[] { ("CoverTop1", 30.0), ("CoverTop2", 40.0), ("CoverBot1", 35.0), ("CoverBot2", 45.0) })
 				Host.Set(design, n, v);
 			var partial = Host.Add<ggShellDesign>(doc);
 			Host.Wire(partial, "Material", Steel(doc), "Material");
-			Host.Set(partial, "Layout", 2);
+			Host.Set(partial, "Layout", 1);
 			Host.Set(partial, "CoverTop1", 30.0);
 			var d = Solve<SAPShell.ShellDesign>(doc, design, "Shell Design");
 

@@ -52,8 +52,8 @@ namespace ZenviNia.Structure
 
         /// <summary>
         /// Defines the material in the analysis program: type, isotropic properties (moduli scaled
-        /// as stresses by unitFactor / scaleFactor²) and mass density. A material of the program's
-        /// own kind bakes itself.
+        /// as stresses by unitFactor / scaleFactor²) and mass density (unitFactor / scaleFactor⁴). A
+        /// material of the program's own kind bakes itself.
         /// </summary>
         internal bool AddToModel(cSapModel model, double scaleFactor, double unitFactor, StructureAnalysisModel.BakeFactory factory)
         {
@@ -64,7 +64,7 @@ namespace ZenviNia.Structure
             double stress = unitFactor / scaleFactor / scaleFactor;
             int ret = model.PropMaterial.SetMaterial(cye, t, cyi.IsEmpty ? -1 : ggBasic.ToRGB(cyi), "", Guid == System.Guid.Empty ? "" : Guid.ToString());
             model.PropMaterial.SetMPIsotropic(cye, cqa * stress, cqb, cqe, 0);
-            model.PropMaterial.SetWeightAndMass(cye, 2, cqd, 0);
+            model.PropMaterial.SetWeightAndMass(cye, 2, cqd * stress / scaleFactor / scaleFactor, 0);
             return ret == 0;
         }
 

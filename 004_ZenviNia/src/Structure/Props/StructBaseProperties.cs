@@ -57,6 +57,8 @@ namespace ZenviNia.Structure.Props
         }
 
         protected virtual Curve getCurve(bool fillets) { return null; }
+        // The outline without fillets about the profile's own origin; null when the profile has none.
+        internal Curve SharpOutline() { return getCurve(false); }
         // A closed outline through the (y, z) pairs given, in the section plane.
         protected static Curve poly(params double[] yz)
         {

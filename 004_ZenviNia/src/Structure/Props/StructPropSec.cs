@@ -106,7 +106,8 @@ namespace ZenviNia.Structure.Props
             if (parameters != null)
             {
                 SectionAnalysis = parameters.mSectionAnalysis;
-                mColor = parameters.mColor;
+                // The colour given is also the one the bake sends (replaceColour).
+                mColor = replaceColour = parameters.mColor;
                 mTol = parameters.mTol;
             }
         }

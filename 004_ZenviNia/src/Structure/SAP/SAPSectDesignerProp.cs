@@ -1,11 +1,14 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
+using Rhino.Geometry;
 using SAP2000v1;
 using ZenviNia.Structure.Props;
 
 namespace ZenviNia.Structure.SAP
 {
     /// <summary>
-    /// Section designer section: its shapes (solid rectangles and plates) and how it is designed.
+    /// Section designer section: its shapes (solid rectangles, polygons and plates) and how it is designed.
     /// </summary>
     public class SAPSectDesignerProp : SAPSect
     {
@@ -21,8 +24,10 @@ namespace ZenviNia.Structure.SAP
                 mShapes.AddRange(shapes);
         }
         /// <summary>
-        /// Defines the section, then each shape: a plate by its thickness and width, any other
-        /// shape as a solid rectangle of its depth and width; all lengths scaled to model units.
+        /// Defines the section, then each shape: a plate by its thickness and width, a profile with an
+        /// outline as a polygon of its sharp outline turned by the shape's rotation and moved to its
+        /// centre (a drawn polygon keeps its corner radii), any other shape as a solid rectangle of its
+        /// depth and width; all lengths scaled to model units.
         /// </summary>
         internal override bool ImportToSap2000(cSapModel sap, StructureAnalysisModel.BakeOptions options, StructureAnalysisModel.BakeFactory factory)
         {
@@ -42,9 +47,20 @@ namespace ZenviNia.Structure.SAP
                     sap.PropFrame.SDShape.SetPlate(Name, ref shapeName, plate.Material, -1, plate.XCentre * s, plate.YCentre * s, plate.Thickness * s, plate.Width * s, plate.Rotation);
                 else
                 {
-                    StructRectProperties r = shape.drf as StructRectProperties;
-                    double h = r == null ? 0 : r.h, w = r == null ? 0 : r.b;
-                    sap.PropFrame.SDShape.SetSolidRect(Name, ref shapeName, shape.Material, "", -1, shape.XCentre * s, shape.YCentre * s, h * s, w * s, shape.Rotation, false, "");
+                    StructBaseProperties p = shape.drf;
+                    Curve c = p == null || p is StructRectProperties ? null : p.SharpOutline();
+                    Polyline pl;
+                    if (c != null && c.TryGetPolyline(out pl))
+                    {
+                        pl.Transform(Transform.Translation(new Vector3d(0, shape.XCentre, shape.YCentre)) * Transform.Rotation(shape.Rotation * Math.PI / 180, Vector3d.XAxis, Point3d.Origin));
+                        int n = pl.Count - 1;
+                        StructGeoPerim g = p as StructGeoPerim;
+                        double[] x = pl.Take(n).Select(q => q.Y * s).ToArray(), y = pl.Take(n).Select(q => q.Z * s).ToArray();
+                        double[] r = Enumerable.Range(0, n).Select(k => g != null && k < g.mPointRadi.Count ? g.mPointRadi[k] * s : 0).ToArray();
+                        sap.PropFrame.SDShape.SetPolygon(Name, ref shapeName, shape.Material, "", n, ref x, ref y, ref r, -1, false, "");
+                    }
+                    else
+                        sap.PropFrame.SDShape.SetSolidRect(Name, ref shapeName, shape.Material, "", -1, shape.XCentre * s, shape.YCentre * s, (p == null ? 0 : p.h) * s, (p == null ? 0 : p.b) * s, shape.Rotation, false, "");
                 }
             }
             ApplyAnalysisProperties(sap, options.ScaleFactor, options.UnitFactor);

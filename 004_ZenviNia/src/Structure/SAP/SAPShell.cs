@@ -41,7 +41,8 @@ namespace ZenviNia.Structure.SAP
         /// </summary>
         public class ShellDesign
         {
-            public enum LayoutOptions { Default = 0, CoveredInTwoDirections = 2 }
+            // Numbered as the component's menu lists them; the program numbers the two-direction layout 2.
+            public enum LayoutOptions { Default = 0, CoveredInTwoDirections = 1 }
             public string Material = "";
             public LayoutOptions Layout = LayoutOptions.Default;
             public double CoverTop1, CoverTop2, CoverBot1, CoverBot2;
@@ -130,7 +131,7 @@ namespace ZenviNia.Structure.SAP
             if (mShellDesign != null)
             {
                 ShellDesign d = mShellDesign;
-                pa.SetShellDesign(Name, d.Material, (int)d.Layout, d.CoverTop1 * scale, d.CoverTop2 * scale, d.CoverBot1 * scale, d.CoverBot2 * scale);
+                pa.SetShellDesign(Name, d.Material, d.Layout == ShellDesign.LayoutOptions.CoveredInTwoDirections ? 2 : 0, d.CoverTop1 * scale, d.CoverTop2 * scale, d.CoverBot1 * scale, d.CoverBot2 * scale);
             }
             if (ret != 0)
                 ggBasic.printMessage("Failed to add shell property " + Name);

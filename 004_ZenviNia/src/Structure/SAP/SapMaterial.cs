@@ -70,8 +70,8 @@ namespace ZenviNia.Structure.SAP
         }
         /// <summary>
         /// Defines the material: type, isotropic properties (the modulus multiplied by
-        /// LengthFactor and divided twice by ForceFactor), mass per volume or weight, damping and
-        /// type-specific data.
+        /// LengthFactor and divided twice by ForceFactor), mass per volume (that factor divided twice
+        /// more by ForceFactor) or weight, damping and type-specific data.
         /// </summary>
         internal virtual bool BakeToModel(cSapModel model, double ForceFactor, double LengthFactor, StructureAnalysisModel.BakeFactory bf)
         {
@@ -82,7 +82,7 @@ namespace ZenviNia.Structure.SAP
             if (mParams != null && mParams.mSetByWeight)
                 pm.SetWeightAndMass(cye, 1, mParams.mWeight * stress / ForceFactor, 0);
             else
-                pm.SetWeightAndMass(cye, 2, cqd, 0);
+                pm.SetWeightAndMass(cye, 2, cqd * stress / ForceFactor / ForceFactor, 0);
             if (mDampingRatio != 0)
                 pm.SetDamping(cye, mDampingRatio, 0, 0, 0);
             if (mParams != null)

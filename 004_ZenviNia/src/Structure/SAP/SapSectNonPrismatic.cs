@@ -17,8 +17,8 @@ namespace ZenviNia.Structure.SAP
         internal List<bool> mRelative = new List<bool>();
         internal List<Variation> mEI33 = new List<Variation>(), mEI22 = new List<Variation>();
 
-        public SapSectNonPrismatic(int id, string name, StructMaterial material, List<SAPSect> start, List<SAPSect> end, List<double> lengths, List<bool> relative, List<Variation> ei33, List<Variation> ei22)
-            : base(id, name, material)
+        public SapSectNonPrismatic(int id, string name, StructMaterial material, List<SAPSect> start, List<SAPSect> end, List<double> lengths, List<bool> relative, List<Variation> ei33, List<Variation> ei22, Props.StructPropSec.Parameters parameters = null)
+            : base(id, name, material, parameters)
         {
             mStart.AddRange(start); mEnd.AddRange(end); mLengths.AddRange(lengths); mRelative.AddRange(relative);
             mEI33.AddRange(ei33); mEI22.AddRange(ei22);
