@@ -10,7 +10,8 @@ namespace ZenviNia.Structure.SAP
     {
         public enum CODE { EC8_1994 = 0, EC8_2004 = 1, CODE2004 = 1 }
         public enum COUNTRY { OTHER = 0 }
-        public enum SPECTRUMTYPE { ELASTIC = 1, DESIGN = 2 }
+        // Numbered as the component lists them (from 0); the analysis program counts from 1.
+        public enum SPECTRUMTYPE { ELASTIC, DESIGN }
         public enum SOIL { TYPEA, TYPEB, TYPEC, TYPED, TYPEE }
         internal CODE mCode;
         internal COUNTRY mCountry = COUNTRY.OTHER;
@@ -33,7 +34,7 @@ namespace ZenviNia.Structure.SAP
         {
             if (mCode == CODE.EC8_1994)
                 return model.Func.FuncRS.SetEurocode8(Name, mAg, (int)mSoil + 1, mDampingCorrection, mDampRatio) == 0;
-            return model.Func.FuncRS.SetEurocode82004_1(Name, (int)mCountry, mVertical ? 2 : 1, mAg, (int)mSpectrumType, (int)mSoil + 1, mS, mAvgOverAg, mTB, mTC, mTD, mBeta, mBehaviourFactor, mDampRatio) == 0;
+            return model.Func.FuncRS.SetEurocode82004_1(Name, (int)mCountry, mVertical ? 2 : 1, mAg, (int)mSpectrumType + 1, (int)mSoil + 1, mS, mAvgOverAg, mTB, mTC, mTD, mBeta, mBehaviourFactor, mDampRatio) == 0;
         }
     }
 }

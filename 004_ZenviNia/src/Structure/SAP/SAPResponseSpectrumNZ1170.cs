@@ -10,7 +10,8 @@ namespace ZenviNia.Structure.SAP
     {
         public enum Version { NZ1170_2004 = 0, z2004 = 0 }
         public enum SOIL { A, B, C, D, E }
-        public enum SPECTRUMTYPE { ELASTIC = 1, DESIGN = 2 }
+        // Numbered as the component lists them (from 0); the analysis program counts from 1.
+        public enum SPECTRUMTYPE { ELASTIC, DESIGN }
         internal Version mVersion;
         internal SOIL mSoil;
         public double mZ = 0.4, mR = 1, mD = 20;
@@ -23,7 +24,7 @@ namespace ZenviNia.Structure.SAP
         }
         internal override bool ApplyToModel(cSapModel model, double scale)
         {
-            return model.Func.FuncRS.SetNZS11705(Name, (int)mSpectrumType, (int)mSoil + 1, mZ, mR, mD, mDampRatio) == 0;
+            return model.Func.FuncRS.SetNZS11705(Name, (int)mSpectrumType + 1, (int)mSoil + 1, mZ, mR, mD, mDampRatio) == 0;
         }
     }
 }

@@ -37,8 +37,8 @@ namespace ZenviNia.Structure.SAP
         internal override int DefineLink(cSapModel sap, double scale, double unit)
         {
             bool[] dof = mDOF, fix = mFixed, nl = mNonLinear;
-            double[] ke = mKe, ce = mCe, k = mK, dis = mOpening.ToArray();
-            return sap.PropLink.SetGap(Name, ref dof, ref fix, ref nl, ref ke, ref ce, ref k, ref dis, mDj2, mDj3, Notes, Guid == System.Guid.Empty ? "" : Guid.ToString());
+            double[] ke = mKe, ce = mCe, k = mK, dis = mOpening.Select((x, i) => i < 3 ? x * scale : x).ToArray();
+            return sap.PropLink.SetGap(Name, ref dof, ref fix, ref nl, ref ke, ref ce, ref k, ref dis, mDj2 * scale, mDj3 * scale, Notes, Guid == System.Guid.Empty ? "" : Guid.ToString());
         }
     }
 }

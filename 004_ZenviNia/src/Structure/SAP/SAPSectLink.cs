@@ -46,19 +46,19 @@ namespace ZenviNia.Structure.SAP
         }
         /// <summary>
         /// Writes the link's own definition; mass, inertias and the length and area are shared by
-        /// every link type.
+        /// every link type. Lengths go by the length scale, the area by its square.
         /// </summary>
         internal virtual int DefineLink(cSapModel sap, double scale, double unit)
         {
             bool[] dof = mDOF, fix = mFixed;
             double[] ke = mKe, ce = mCe;
-            return sap.PropLink.SetLinear(Name, ref dof, ref fix, ref ke, ref ce, mDj2, mDj3, false, false, Notes, Guid == System.Guid.Empty ? "" : Guid.ToString());
+            return sap.PropLink.SetLinear(Name, ref dof, ref fix, ref ke, ref ce, mDj2 * scale, mDj3 * scale, false, false, Notes, Guid == System.Guid.Empty ? "" : Guid.ToString());
         }
         internal override bool ImportToSap2000(cSapModel sap, StructureAnalysisModel.BakeOptions options, StructureAnalysisModel.BakeFactory factory)
         {
             int ret = DefineLink(sap, options.ScaleFactor, options.UnitFactor);
             sap.PropLink.SetWeightAndMass(Name, 0, mMass, mRI1, mRI2, mRI3);
-            sap.PropLink.SetSpringData(Name, mLength, mArea);
+            sap.PropLink.SetSpringData(Name, mLength * options.ScaleFactor, mArea * options.ScaleFactor * options.ScaleFactor);
             if (ret != 0)
                 ggBasic.printMessage("Failed to add link property " + Name);
             return ret == 0;

@@ -45,16 +45,16 @@ namespace ZenviNia.Structure.SAP
             mCurves.AddRange(curves);
         }
         /// <summary>
-        /// Forces are scaled by the unit factor; deformations of the translational directions by
-        /// the length scale.
+        /// Forces go as given, in the model's force units like the stiffness; deformations of the
+        /// translational directions from the document's length units to the model's.
         /// </summary>
         internal override int DefineLink(cSapModel sap, double scale, double unit)
         {
             bool[] dof = mDOF, fix = mFixed, nl = mNonLinear;
             double[] ke = mKe, ce = mCe;
             string guid = Guid == System.Guid.Empty ? "" : Guid.ToString();
-            int ret = mPlastic ? sap.PropLink.SetMultiLinearPlastic(Name, ref dof, ref fix, ref nl, ref ke, ref ce, mDj2, mDj3, Notes, guid)
-                : sap.PropLink.SetMultiLinearElastic(Name, ref dof, ref fix, ref nl, ref ke, ref ce, mDj2, mDj3, Notes, guid);
+            int ret = mPlastic ? sap.PropLink.SetMultiLinearPlastic(Name, ref dof, ref fix, ref nl, ref ke, ref ce, mDj2 * scale, mDj3 * scale, Notes, guid)
+                : sap.PropLink.SetMultiLinearElastic(Name, ref dof, ref fix, ref nl, ref ke, ref ce, mDj2 * scale, mDj3 * scale, Notes, guid);
             for (int i = 0; i < mCurves.Count && i < mCurveDOFs.Count; i++)
             {
                 MultiLinearDirParameters p = mCurves[i];
@@ -64,8 +64,8 @@ namespace ZenviNia.Structure.SAP
                 double[] f = new double[n], d = new double[n];
                 for (int j = 0; j < n; j++)
                 {
-                    f[j] = p.forceDeformationDefinition.Force[j] * unit;
-                    d[j] = p.forceDeformationDefinition.Deformation[j] * (mCurveDOFs[i] <= 3 ? scale : 1);
+                    f[j] = p.forceDeformationDefinition.Force[j];
+                    d[j] = p.forceDeformationDefinition.Deformation[j] * (mCurveDOFs[i] <= 3 ? GGRhino.GGRhino.mScaleFromCAD * scale : 1);
                 }
                 sap.PropLink.SetMultiLinearPoints(Name, mCurveDOFs[i], n, ref f, ref d, (int)p.Type + 1, p.A1, p.A2, p.B1, p.B2, p.Eta);
             }
