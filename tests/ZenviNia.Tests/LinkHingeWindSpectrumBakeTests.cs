@@ -71,7 +71,7 @@ namespace ZenviNia.Tests
 			int v = 0, n = 0; string[] fields = null, data = null;
 			sap.DatabaseTables.GetTableForEditingArray("Hinge Property Assignments - Nonlinear Deformation Controls (Non-Interacting Hinges)", "", ref v, ref fields, ref n, ref data);
 			Assert.Equal(new[] { "HS", "HN" }, data.Where((x, i) => fields[i % fields.Length] == "Type").Distinct());
-			sap.DatabaseTables.GetTableForEditingArray("Hinge Property Assignments - Nonlinear Force-Controlled Controls (Non-Interacting Hinges)", "", ref v, ref fields, ref n, ref data);
+			Assert.Equal(0, sap.DatabaseTables.GetTableForEditingArray("Hinge Property Assignments - Nonlinear Force-Controlled Controls (Non-Interacting Hinges)", "", ref v, ref fields, ref n, ref data));
 			Assert.Equal(1, n);
 			var row = fields.Zip(data, (f, x) => f + "=" + x).ToArray();
 			Assert.Equal(new[] { "Type=HF", "UserSpecified=Yes", "Symmetric=No", "ForcePos=250", "ForceNeg=200", "LoseCapacityAtMax=Yes" }, row);
