@@ -87,9 +87,7 @@ namespace ZenviNia.GH.Structure
                 AddRuntimeMessage(GH_RuntimeMessageLevel.Remark, "List " + ls.Name + " does not contain frames");
                 return;
               }
-              // The projected flag selects PROJECTED, otherwise GLOBAL, and localAxis is passed on
-              // as its own argument.
-              List<StructLoad> ll = pelnoVan.allocateLoadBeamUDL(ls, lp.Value, qProjected ? AxisReference.PROJECTED : AxisReference.GLOBAL, direction, factor * load, localAxis);
+              List<StructLoad> ll = pelnoVan.allocateLoadBeamUDL(ls, lp.Value, localAxis ? AxisReference.LOCAL : AxisReference.GLOBAL, direction, factor * load, qProjected);
               List<GH_StructLoad> triLoads = new List<GH_StructLoad>(ll.Count);
               for (int i = 0; i < ll.Count; i++)
               {
@@ -105,7 +103,7 @@ namespace ZenviNia.GH.Structure
           // remark.
           if (curve != null && curve.IsValid)
           {
-            StructLoad sl = pelnoVan.allocateLoadBeamUDL(curve.Value, lp.Value, qProjected ? AxisReference.PROJECTED : AxisReference.GLOBAL, direction, factor * load, localAxis);
+            StructLoad sl = pelnoVan.allocateLoadBeamUDL(curve.Value, lp.Value, localAxis ? AxisReference.LOCAL : AxisReference.GLOBAL, direction, factor * load, qProjected);
             // One load per element; its ID is tracked for ClearData as with list inputs.
             mExistData.Add(sl.ID);
             DA.SetDataList(0, new List<GH_StructLoad>() { new GH_StructLoad(sl) });

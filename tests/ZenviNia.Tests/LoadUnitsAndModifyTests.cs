@@ -1,0 +1,67 @@
+using System.IO;
+using System.Linq;
+using Grasshopper.Kernel;
+using Rhino.Geometry;
+using SAP2000v1;
+using Xunit;
+using ZenviNia.GH.Structure;
+using ZenviNia.Structure;
+
+namespace ZenviNia.Tests
+{
+	/// <summary>Load directions, units and positions as baked, and modifications of a baked or saved model.</summary>
+	public class LoadUnitsAndModifyTests
+	{
+		// A document with a load pattern LIVE and a 5 m frame.
+		sealed class Model
+		{
+			public GH_Document Doc = Host.NewDocument();
+			public GH_Component Pattern, Frame;
+			public Model()
+			{
+				Pattern = Host.Add<fensaNoLoadPattern>(Doc);
+				Host.Set(Pattern, "Name", "LIVE");
+				Frame = Host.Add<ggCreateFrame>(Doc);
+				Host.Set(Frame, "Frame Prop", 1);
+				Host.Set(Frame, "Node/CL", new Point3d(0, 0, 0));
+				Host.Set(Frame, "Node 2", new Point3d(5000, 0, 0));
+			}
+			// A load component fed by the pattern and the target's first output, with its inputs set.
+			public TC Load<TC>(GH_Component target, params object[] inputs) where TC : GH_Component, new()
+			{
+				var c = Host.Add<TC>(Doc);
+				c.Params.Input[0].AddSource(Pattern.Params.Output[0]);
+				c.Params.Input[1].AddSource(target.Params.Output[0]);
+				for (int i = 0; i < inputs.Length; i += 2)
+					Host.Set(c, (string)inputs[i], inputs[i + 1]);
+				return c;
+			}
+			public cSapModel Bake()
+			{
+				using (Host.Licensed())
+					return Host.Bake(Doc);
+			}
+		}
+
+		// The distributed loads on frame 1: (direction, coordinate system, distances, values).
+		static (int[] dir, string[] cs, double[] d1, double[] d2, double[] v) Distributed(cSapModel sap)
+		{
+			int n = 0; string[] frames = null, pats = null, cs = null; int[] types = null, dirs = null; double[] rd1 = null, rd2 = null, d1 = null, d2 = null, v1 = null, v2 = null;
+			sap.FrameObj.GetLoadDistributed("ALL", ref n, ref frames, ref pats, ref types, ref cs, ref dirs, ref rd1, ref rd2, ref d1, ref d2, ref v1, ref v2, eItemType.Group);
+			return (dirs, cs, rd1, rd2, v1);
+		}
+
+		[Fact]
+		public void AFrameLoadGoesInTheLocalOrProjectedDirectionAsked()
+		{
+			var m = new Model();
+			m.Load<ggLoadBeamUDL>(m.Frame, "Load Intensity", 2.0, "Direction", (int)DIRECTION.Y, "Local Axis", true);
+			m.Load<ggLoadBeamUDL>(m.Frame, "Load Intensity", 3.0, "Direction", (int)DIRECTION.Y, "Projected", true);
+			var d = Distributed(m.Bake());
+
+			// Local 2, then projected global Y.
+			Assert.Equal(new[] { 2, 8 }, d.dir);
+			Assert.Equal(new[] { "Local", "Global" }, d.cs);
+		}
+	}
+}
