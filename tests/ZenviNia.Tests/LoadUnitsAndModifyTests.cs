@@ -63,5 +63,21 @@ namespace ZenviNia.Tests
 			Assert.Equal(new[] { 2, 8 }, d.dir);
 			Assert.Equal(new[] { "Local", "Global" }, d.cs);
 		}
+
+		[Fact]
+		public void AnOmittedPointForceOrMomentIsZero()
+		{
+			var m = new Model();
+			var points = Host.Add<ggCreateOrFindPoint>(m.Doc);
+			Host.Set(points, "Location", new Point3d(0, 0, 0));
+			m.Load<ggLoadPoint>(points, "Load Direction and Magnitude", new Vector3d(0, 0, -10), "Units", (int)Units.Force.kN);
+			m.Load<ggLoadPoint>(points, "Moment Direction and Magnitude", new Vector3d(0, 5, 0), "Units", (int)Units.Force.kN);
+			var sap = m.Bake();
+
+			int n = 0; string[] names = null, pats = null, cs = null; int[] steps = null; double[] f1 = null, f2 = null, f3 = null, m1 = null, m2 = null, m3 = null;
+			sap.PointObj.GetLoadForce("ALL", ref n, ref names, ref pats, ref steps, ref cs, ref f1, ref f2, ref f3, ref m1, ref m2, ref m3, eItemType.Group);
+			Assert.Equal(new[] { -10.0, 0 }, f3);
+			Assert.Equal(new[] { 0, 5.0 }, m2);
+		}
 	}
 }

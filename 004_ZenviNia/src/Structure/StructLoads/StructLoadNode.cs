@@ -12,8 +12,9 @@ namespace ZenviNia.Structure.StructLoads
 
         public StructLoadNode(int loadCase, int nodeId, Vector3d force, Vector3d moment) : base(loadCase, nodeId)
         {
-            mForce = force;
-            mMoment = moment;
+            // A part left unset (Vector3d.Unset) is zero.
+            mForce = force.IsValid ? force : Vector3d.Zero;
+            mMoment = moment.IsValid ? moment : Vector3d.Zero;
         }
         internal override bool ApplyToModel(cSapModel model, double scale, double unitFactor)
         {
