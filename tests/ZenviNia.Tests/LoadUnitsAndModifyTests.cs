@@ -79,5 +79,35 @@ namespace ZenviNia.Tests
 			Assert.Equal(new[] { -10.0, 0 }, f3);
 			Assert.Equal(new[] { 0, 5.0 }, m2);
 		}
+
+		// Applies a modification to the baked model inline and gives the program's model.
+		static cSapModel Modify(Baked m, GH_Component modification)
+		{
+			var inline = Host.Add<fensaNoModifyInline>(m.Doc);
+			Host.Wire(inline, "Model", m.Bake, "Model");
+			Host.Input(inline, "Modifications").AddSource(modification.Params.Output[0]);
+			Host.Set(inline, "Save File", false);
+			Host.Set(inline, "Enabled", true);
+			m.Doc.NewSolution(false);
+			Assert.Equal(new object[] { true }, Host.Values(inline, "Success"));
+			return Baked.Sap;
+		}
+
+		[Fact]
+		public void DefaultPatchPositionsLoadTheWholeFrame()
+		{
+			var m = new Model();
+			m.Load<ggLoadBeamPatch>(m.Frame, "Load Intensity", 3.0);
+			var d = Distributed(m.Bake());
+			Assert.Equal(new[] { 0.0, 1.0 }, d.d1.Concat(d.d2));
+
+			var b = new Baked();
+			var n = Host.Add<fensaNoModifyAppendFrameDistributedLoad>(b.Doc);
+			Host.Set(n, "Pattern", "DEAD");
+			Host.Set(n, "Name", "1");
+			Host.Set(n, "Load Intensity", 2.0);
+			d = Distributed(Modify(b, n));
+			Assert.Equal(new[] { 0.0, 1.0 }, d.d1.Concat(d.d2));
+		}
 	}
 }

@@ -30,7 +30,8 @@ namespace ZenviNia.Structure
                 StructLoad.FrameDirection(Axis, Projected, Direction, out myType, out code, out csys);
                 // The load comes in kN/m (kNm/m); the factors take newtons and metres to the model's units.
                 double f = 1000 * (myType == 2 ? m_ForceFactor : m_ForceFactor / m_LengthFactor);
-                bool rel = Pos1 < 0;
+                // A start of 0 is relative when the end is.
+                bool rel = Pos1 < 0 || Pos1 == 0 && Pos2 < 0;
                 double d1 = rel ? -Pos1 : Pos1 * m_LengthFactor, d2 = rel ? Math.Abs(Pos2) : Pos2 * m_LengthFactor;
                 if (SapModel.FrameObj.SetLoadDistributed(Name, Pattern, myType, code, d1, d2, Load1 * f, Load2 * f, csys, rel, false, IsGroup ? eItemType.Group : eItemType.Objects) != 0)
                     output = output + "Failed to add distributed load to " + Name + valleBex.GG_LINE_TERM;

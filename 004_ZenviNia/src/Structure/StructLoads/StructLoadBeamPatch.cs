@@ -29,8 +29,9 @@ namespace ZenviNia.Structure.StructLoads
             FrameDirection(mAxisRef, mProjected, mDir, out myType, out code, out csys);
             // Line loads are held in kN/m (N/mm); unitFactor scales newtons.
             double f = 1000 * unitFactor / scale * (myType == 2 ? scale : 1);
-            // Both ends must be given the same way; a relative start makes both relative.
-            bool rel = mPos1 < 0;
+            // Both ends must be given the same way; a relative start makes both relative, as does
+            // a relative end after a start of 0.
+            bool rel = mPos1 < 0 || mPos1 == 0 && mPos2 < 0;
             double d1 = rel ? -mPos1 : mPos1 * scale, d2 = rel ? System.Math.Abs(mPos2) : mPos2 * scale;
             return model.FrameObj.SetLoadDistributed(Frame.Name, LoadCaseName, myType, code, d1, d2, mLoad1 * f, mLoad2 * f, csys, rel, false, eItemType.Objects) == 0;
         }
