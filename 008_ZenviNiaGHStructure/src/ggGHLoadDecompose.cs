@@ -52,7 +52,7 @@ namespace ZenviNia.GH.Structure
             if (!DA.GetData(0, ref goo))
                 return;
             int v = 0;
-            // val is the factor passed to getLoad. It stays 1 for N_mm2 or when no unit is
+            // val is the factor passed to getLoad. It stays 1 for Pa or when no unit is
             // supplied.
             double val = 1;
             if (DA.GetData(1, ref v))
@@ -60,7 +60,7 @@ namespace ZenviNia.GH.Structure
                 try
                 {
                     Units.Stress stress = (Units.Stress)v;
-                    if (stress != Units.Stress.N_mm2)
+                    if (stress != Units.Stress.Pa)
                         val = Units.GetPressureUnitFactor(stress);
                 }
                 catch (Exception ) { }

@@ -91,10 +91,10 @@ namespace ZenviNia.GH.Structure
                 }
                 catch (Exception) { }
             }
-            // Values in N_mm2 pass through unchanged. Other units are divided by their pressure
+            // Values in Pa pass through unchanged. Other units are divided by their pressure
             // factor, so with a factor f an input of 3 becomes 3 / f.
             double unitFactor = 1;
-            if (stress != Units.Stress.N_mm2)
+            if (stress != Units.Stress.Pa)
                 unitFactor = 1 / Units.GetPressureUnitFactor(stress);
             StructLoads.AxisReference axis = localAxis ? StructLoads.AxisReference.LOCAL : StructLoads.AxisReference.GLOBAL;
             // A list yields one load per allocated entry. A finite element is tested before a SAP

@@ -89,10 +89,10 @@ namespace ZenviNia.GH.Structure
                 stress = (Units.Stress)v;
             }
             catch (Exception) { }
-            // Values given in N_mm2 pass through unchanged. Any other unit is divided by its
+            // Values given in Pa pass through unchanged. Any other unit is divided by its
             // pressure factor. For example, with a factor f, an input of 2 becomes 2 / f.
             double unitFactor = 1;
-            if (stress != Units.Stress.N_mm2)
+            if (stress != Units.Stress.Pa)
                 unitFactor = 1 / Units.GetPressureUnitFactor(stress);
             StructLoads.AxisReference axis = localAxis ? StructLoads.AxisReference.LOCAL : StructLoads.AxisReference.GLOBAL;
             // A list of elements is checked first and produces one load per returned entry. A

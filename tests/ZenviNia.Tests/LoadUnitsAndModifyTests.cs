@@ -36,6 +36,16 @@ namespace ZenviNia.Tests
 					Host.Set(c, (string)inputs[i], inputs[i + 1]);
 				return c;
 			}
+			// A 4 m x 5 m triangle of slab.
+			public GH_Component Area()
+			{
+				var area = Host.Add<ggCreateFE>(Doc);
+				Host.Set(area, "Prop", "SLAB");
+				Host.Set(area, "Node", new Point3d(0, 0, 3000));
+				Host.Set(area, "Node 2", new Point3d(4000, 0, 3000));
+				Host.Set(area, "Node 3", new Point3d(4000, 5000, 3000));
+				return area;
+			}
 			public cSapModel Bake()
 			{
 				using (Host.Licensed())
@@ -78,6 +88,39 @@ namespace ZenviNia.Tests
 			sap.PointObj.GetLoadForce("ALL", ref n, ref names, ref pats, ref steps, ref cs, ref f1, ref f2, ref f3, ref m1, ref m2, ref m3, eItemType.Group);
 			Assert.Equal(new[] { -10.0, 0 }, f3);
 			Assert.Equal(new[] { 0, 5.0 }, m2);
+		}
+
+		// The saved text form of the program's model.
+		static string Saved(cSapModel sap)
+		{
+			string path = Path.Combine(Path.GetTempPath(), "t19state.sdb");
+			Assert.Equal(0, sap.File.Save(path));
+			return File.ReadAllText(path);
+		}
+
+		[Fact]
+		public void StressesInNewtonsPerSquareMillimetreAreConverted()
+		{
+			var m = new Model();
+			var area = m.Area();
+			m.Load<ggLoadAreaUniform>(area, "Load Pressure", 0.005, "Pressure Unit", (int)Units.Stress.N_mm2);
+			m.Load<ggLoadAreaToFrame>(area, "Load Pressure", 0.005, "Pressure Unit", (int)Units.Stress.N_mm2);
+			var sap = m.Bake();
+
+			// 5000 Pa in the model's kN/m2.
+			int n = 0; string[] names = null, pats = null, cs = null; int[] dirs = null; double[] v = null;
+			sap.AreaObj.GetLoadUniform("ALL", ref n, ref names, ref pats, ref cs, ref dirs, ref v, eItemType.Group);
+			Assert.Equal(new[] { 5.0 }, v);
+			Assert.Matches("LoadAreaUniformToFrame\t1\n(\t.*\n)*?\tValue\td\t5\n", Saved(sap));
+
+			// 2 kN/m2 asked in N/mm2.
+			m = new Model();
+			var parts = Host.Add<ggDecomposeLoadAreaUniform>(m.Doc);
+			Host.Wire(parts, "Load", m.Load<ggLoadAreaUniform>(m.Area(), "Load Pressure", 2.0), "Face Loads");
+			Host.Set(parts, "Output Units", (int)Units.Stress.N_mm2);
+			using (Host.Licensed())
+				m.Doc.NewSolution(false);
+			Assert.Equal(0.002, Host.Value<double>(parts, "Load Pressure"), 12);
 		}
 
 		// Applies a modification to the baked model inline and gives the program's model.
