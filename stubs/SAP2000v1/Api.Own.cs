@@ -243,6 +243,7 @@ namespace SAP2000v1
         int SetLoadWindPressure(string Name, string LoadPat, int MyType, double Cp, eItemType ItemType);
     }
     public partial interface cFrameObj { int SetLoadTargetForce(string Name, string LoadPat, ref bool[] DOF, ref double[] f, ref double[] RD, eItemType ItemType); }
+    public partial interface cCableObj { int SetLoadTargetForce(string Name, string LoadPat, double P, double RD, eItemType ItemType); }
     public partial interface cSapModel { cPropCable PropCable { get; } cPropTendon PropTendon { get; } }
     public interface cPropCable { int SetModifiers(string Name, ref double[] Value); int SetProp(string Name, string MatProp, double Area, int Color, string Notes, string GUID); }
     public interface cPropTendon { int SetProp(string Name, string MatProp, int ModelingOption, double Area, int Color, string Notes, string GUID); }

@@ -95,7 +95,7 @@ namespace SAP2000v1
         int SetSpring(string Name, int MyType, double S, int SimpleSpringType, string LinkProp, int SpringLocalOneType, int Dir, double Plane23Angle, ref double[] Vec, double Ang, bool Replace, string CSys, eItemType ItemType);
         int SetTCLimits(string Name, bool LimitCompressionExists, double LimitCompression, bool LimitTensionExists, double LimitTension, eItemType ItemType);
     }
-    public interface cCableObj
+    public partial interface cCableObj
     {
         int AddByPoint(string Point1, string Point2, ref string Name, string PropName, string UserName);
         int Delete(string Name, eItemType ItemType);

@@ -598,6 +598,8 @@ namespace SAP2000v1
             bool[] dof = DOF.Concat(new bool[6]).Take(6).ToArray(); double[] v = f.Concat(new double[6]).Take(6).ToArray(), rd = RD.Concat(new double[6]).Take(6).ToArray();
             return rd.Any(x => x < 0 || x > 1) ? 1 : AddLoad("LoadFrameTargetForce", Fr, Name, LoadPat, true, ItemType, o => new object[] { "DOF", dof, "F", v, "RD", rd });
         }
+        int cCableObj.SetLoadTargetForce(string Name, string LoadPat, double P, double RD, eItemType ItemType) =>
+            RD < 0 || RD > 1 ? 1 : AddLoad("LoadCableTargetForce", "Cable", Name, LoadPat, true, ItemType, o => new object[] { "P", P, "RD", RD });
 
         // Cable and tendon properties ("PropCable", "PropTendon" records, referred to by the cable and tendon objects).
         public cPropCable PropCable => this;

@@ -123,6 +123,24 @@ namespace ZenviNia.Tests
 			Assert.Equal(0.002, Host.Value<double>(parts, "Load Pressure"), 12);
 		}
 
+		[Fact]
+		public void ACableGetsItsTargetForce()
+		{
+			var m = new Model();
+			var mat = Host.Add<fensaNoMaterialByRef>(m.Doc);
+			Host.Set(mat, "Name Ref", "S355");
+			var prop = Host.Add<fensaNoCreatePropCable>(m.Doc);
+			Host.Set(prop, "Name", "C20");
+			Host.Set(prop, "Diameter", 20.0);
+			Host.Wire(prop, "Material", mat, "Material");
+			var cable = Host.Add<fensaNoCreateCable>(m.Doc);
+			Host.Wire(cable, "Cable Prop", prop, "Cable Prop");
+			Host.Set(cable, "Node/CL", new LineCurve(new Point3d(0, 0, 3000), new Point3d(5000, 0, 3000)));
+			m.Load<ggLoadTargetForce>(cable, "Target Force", 20.0, "Load Units", (int)Units.Force.kN, "Relative Dist", 0.25);
+
+			Assert.Matches("LoadCableTargetForce\t1\n(\t.*\n)*?\tP\td\t20\n\tRD\td\t0.25\n", Saved(m.Bake()));
+		}
+
 		// Applies a modification to the baked model inline and gives the program's model.
 		static cSapModel Modify(Baked m, GH_Component modification)
 		{
