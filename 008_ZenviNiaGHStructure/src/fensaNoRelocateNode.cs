@@ -50,10 +50,10 @@ namespace ZenviNia.GH.Structure
                         // despite the variable name; consumers of GH_RelocatedNode depend on this
                         // sign.
                         oldToNewDisplace = nd.Value.Point - RelocatedPoint;
-                        // The displacement is transformed by the CAD-to-model transform, while the
-                        // stored point below stays in document coordinates.
+                        // The displacement and the stored point are transformed by the CAD-to-model
+                        // transform, as a node's point is when it is made.
                         oldToNewDisplace.Transform(GGRhino.GGRhino.mXformFromCAD);
-                        relocatedNode.Point = RelocatedPoint;
+                        relocatedNode.Point = GGRhino.GGRhino.mXformFromCAD * RelocatedPoint;
                         GH_RelocatedNode relocation = new GH_RelocatedNode(relocatedNode,oldToNewDisplace);
                   
                         DA.SetData(0, relocation);

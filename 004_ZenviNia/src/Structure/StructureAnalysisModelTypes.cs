@@ -523,9 +523,9 @@ namespace ZenviNia.Structure
         {
             try
             {
-                Point3d p = Node.Point;
-                // The point is moved to the node's current Point, not by Translation, and the
-                // length factor is not applied.
+                Point3d p = Node.Point * m_LengthFactor;
+                // The point is moved to the node's current Point, not by Translation, in the
+                // model's length units.
                 SapModel.EditPoint.ChangeCoordinates_1(Node.Name, p.X, p.Y, p.Z, false);
             }
             catch (Exception e)
