@@ -702,7 +702,8 @@ namespace ZenviNia
         /// </summary>
         public static bool modifyModel(List<ModifyModel> modify, string path, bool save, ref string log)
         {
-            if (!ActiveModel.EnsureConnected(LicenseLevel, false))
+            // Connecting again would restart the program in its default units.
+            if (StructureAnalysisModel.SapObject == null && !ActiveModel.EnsureConnected(LicenseLevel, false))
                 return false;
             ActiveModel.ApplyModifications(modify, ref log);
             if (save)
@@ -712,7 +713,7 @@ namespace ZenviNia
         // As modifyModel, then designs the frames whose design sections changed.
         public static bool modifyDesignModel(List<ModifyModel> modify, string path, bool save, ref string log)
         {
-            if (!ActiveModel.EnsureConnected(LicenseLevel, false))
+            if (StructureAnalysisModel.SapObject == null && !ActiveModel.EnsureConnected(LicenseLevel, false))
                 return false;
             ActiveModel.ApplyModificationsAndDesign(modify, ref log);
             if (save)

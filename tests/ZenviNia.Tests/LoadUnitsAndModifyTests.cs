@@ -154,6 +154,50 @@ namespace ZenviNia.Tests
 			return Baked.Sap;
 		}
 
+		static GH_Component PointForce(GH_Document doc, Vector3d force, Units.Force unit)
+		{
+			var n = Host.Add<fensaNoModifyAppendPointForce>(doc);
+			Host.Set(n, "Pattern", "DEAD");
+			Host.Set(n, "Name", "ALL");
+			Host.Set(n, "Goup", true);
+			Host.Set(n, "Force", force);
+			Host.Set(n, "Units", (int)unit);
+			return n;
+		}
+		static double[] PointForcesZ(cSapModel sap)
+		{
+			int n = 0; string[] names = null, pats = null, cs = null; int[] steps = null; double[] f1 = null, f2 = null, f3 = null, m1 = null, m2 = null, m3 = null;
+			sap.PointObj.GetLoadForce("ALL", ref n, ref names, ref pats, ref steps, ref cs, ref f1, ref f2, ref f3, ref m1, ref m2, ref m3, eItemType.Group);
+			return f3;
+		}
+
+		[Fact]
+		public void AModifiedModelKeepsItsUnits()
+		{
+			// A model saved in kN and metres is opened and given a 5 kN force after a bake in pounds and inches.
+			new Baked().Doc.NewSolution(false);
+			var b = new Baked();
+			Host.Set(b.Bake, "Units", (int)StructureAnalysisModel.UNITS.lb_in_F);
+			Host.Set(b.Bake, "Save Path", Path.Combine(Path.GetTempPath(), "t19lb.sdb"));
+			b.Doc.NewSolution(false);
+			var doc = Host.NewDocument();
+			var bake = Host.Add<fensaNoModifyBake>(doc);
+			Host.Set(bake, "Model Path", Baked.Path);
+			Host.Set(bake, "Save Path", Path.Combine(Path.GetTempPath(), "t19modified.sdb"));
+			Host.Input(bake, "Modifications").AddSource(PointForce(doc, new Vector3d(0, 0, -5), Units.Force.kN).Params.Output[0]);
+			Host.Set(bake, "Save File", false);
+			Host.Set(bake, "Enabled", true);
+			doc.NewSolution(false);
+			Assert.Equal(new object[] { true }, Host.Values(bake, "Results"));
+			Assert.Equal(new[] { -5.0, -5.0 }, PointForcesZ(Baked.Sap));
+			Assert.Equal(eUnits.kN_m_C, Baked.Sap.GetPresentUnits());
+
+			// A model modified inline after its bake.
+			b = new Baked();
+			Modify(b, PointForce(b.Doc, new Vector3d(0, 0, -5), Units.Force.kN));
+			Assert.Equal(eUnits.kN_m_C, Baked.Sap.GetPresentUnits());
+		}
+
 		[Fact]
 		public void DefaultPatchPositionsLoadTheWholeFrame()
 		{

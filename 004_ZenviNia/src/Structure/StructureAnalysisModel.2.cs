@@ -515,6 +515,7 @@ namespace ZenviNia.Structure
 			if (!string.IsNullOrEmpty(err))
 				ggBasic.printMessage(err);
 			SapObject.SapModel.File.OpenFile(path);
+			Units = (UNITS)((int)SapObject.SapModel.GetPresentUnits() - 1);
 			ggBasic.printMessage(path + StringTable.sgk(22417));
 			ggBasic.warningsOLE(true);
 		}
