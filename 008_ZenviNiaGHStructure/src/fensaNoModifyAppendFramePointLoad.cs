@@ -31,10 +31,9 @@ namespace ZenviNia.GH.Structure
             ggGHBasic.setIntParameterWithEnum((Param_Integer)((GH_ParamManager)pManager)[5], lstr);
             pManager.AddBooleanParameter("Projected", "P", "Projected Loads", GH_ParamAccess.item, false);
             pManager.AddBooleanParameter("Local Axis", "A", "Local Axis", GH_ParamAccess.item, false);
-            lstr = Enum.GetNames(typeof(Units.ForcePerLength));
-            pManager.AddIntegerParameter("Load Units", "U", "Load Unit" + ggGHBasic.summarizeEnum(lstr), GH_ParamAccess.item, (int)Units.ForcePerLength.ton_ft);
-            // Index 8 is the unit selector; it is read as a force-per-length unit even though this
-            // is a point load.
+            lstr = Enum.GetNames(typeof(Units.Force));
+            pManager.AddIntegerParameter("Load Units", "U", "Load Unit" + ggGHBasic.summarizeEnum(lstr), GH_ParamAccess.item, (int)Units.Force.ton);
+            // Index 8 is the unit selector, a force unit.
             ggGHBasic.setIntParameterWithEnum((Param_Integer)((GH_ParamManager)pManager)[8], lstr);
         }
         protected override void RegisterOutputParams(GH_OutputParamManager pManager)
@@ -52,17 +51,17 @@ namespace ZenviNia.GH.Structure
                 bool projected = false;
                 DA.GetData(2,ref group);
                 int iUnit = 0;
-                Units.ForcePerLength kUnits = Units.ForcePerLength.ton_ft;
+                Units.Force kUnits = Units.Force.ton;
                 if(DA.GetData(8, ref iUnit))
                 {
-                    try { kUnits = (Units.ForcePerLength)iUnit; }
+                    try { kUnits = (Units.Force)iUnit; }
                     catch (Exception) { }
                 }
                 double udatconv = 1;
                 double factor = GGRhino.GGRhino.mScaleFromCAD;
-                // Same kN/m base as the distributed load: only non-base units get a factor.
-                if (kUnits != Units.ForcePerLength.KiloNewtonPerMeter)
-                    udatconv = Units.getForcePerLengthUnitFactor(kUnits);
+                // kN is the base, as for the appended point force: only other units get a factor.
+                if (kUnits != Units.Force.kN)
+                    udatconv = Units.getForceUnitFactor(Units.Force.kN) / Units.getForceUnitFactor(kUnits);
               
                 double position1 = 0;
                 double loadIntensity1 = 0;

@@ -50,7 +50,7 @@ namespace ZenviNia.GH.Structure
                 }
                 double udatconv = 1;
                 if (kUnits != Units.Force.kN)
-                    udatconv = 1.0 / Units.getForceUnitFactor(kUnits);
+                    udatconv = Units.getForceUnitFactor(Units.Force.kN) / Units.getForceUnitFactor(kUnits);
                 
                 Vector3d force = new Vector3d();
                 // Without a force vector no modification is emitted, even though the names were

@@ -142,11 +142,12 @@ namespace ZenviNia.Tests
 		}
 
 		// Applies a modification to the baked model inline and gives the program's model.
-		static cSapModel Modify(Baked m, GH_Component modification)
+		static cSapModel Modify(Baked m, params GH_Component[] modifications)
 		{
 			var inline = Host.Add<fensaNoModifyInline>(m.Doc);
 			Host.Wire(inline, "Model", m.Bake, "Model");
-			Host.Input(inline, "Modifications").AddSource(modification.Params.Output[0]);
+			foreach (var c in modifications)
+				Host.Input(inline, "Modifications").AddSource(c.Params.Output[0]);
 			Host.Set(inline, "Save File", false);
 			Host.Set(inline, "Enabled", true);
 			m.Doc.NewSolution(false);
@@ -196,6 +197,28 @@ namespace ZenviNia.Tests
 			b = new Baked();
 			Modify(b, PointForce(b.Doc, new Vector3d(0, 0, -5), Units.Force.kN));
 			Assert.Equal(eUnits.kN_m_C, Baked.Sap.GetPresentUnits());
+		}
+
+		[Fact]
+		public void AppendedPointLoadsArriveInTheirDefaultUnit()
+		{
+			var b = new Baked();
+			var n = Host.Add<fensaNoModifyAppendPointForce>(b.Doc);
+			Host.Set(n, "Pattern", "DEAD");
+			Host.Set(n, "Name", "ALL");
+			Host.Set(n, "Goup", true);
+			Host.Set(n, "Force", new Vector3d(0, 0, -1));
+			var f = Host.Add<fensaNoModifyAppendFramePointLoad>(b.Doc);
+			Host.Set(f, "Pattern", "DEAD");
+			Host.Set(f, "Name", "1");
+			Host.Set(f, "Load Intensity", 1.0);
+			var sap = Modify(b, n, f);
+
+			// 1 ton each, in kN.
+			Assert.Equal(new[] { -9.80665, -9.80665 }, PointForcesZ(sap).Select(x => System.Math.Round(x, 9)));
+			int count = 0; string[] frames = null, pats = null, cs = null; int[] types = null, dirs = null; double[] rel = null, dist = null, val = null;
+			sap.FrameObj.GetLoadPoint("1", ref count, ref frames, ref pats, ref types, ref cs, ref dirs, ref rel, ref dist, ref val, eItemType.Objects);
+			Assert.Equal(9.80665, val.Single(), 9);
 		}
 
 		[Fact]
