@@ -141,6 +141,26 @@ namespace ZenviNia.Tests
 			Assert.Matches("LoadCableTargetForce\t1\n(\t.*\n)*?\tP\td\t20\n\tRD\td\t0.25\n", Saved(m.Bake()));
 		}
 
+		[Fact]
+		public void AFrameLoadReadFromAModelFileKeepsItsSize()
+		{
+			var m = new Model();
+			m.Load<ggLoadBeamUDL>(m.Frame, "Load Intensity", -2.5);
+			var bake = Host.Add<fensaNoBakeModel>(m.Doc);
+			Host.Set(bake, "Enabled", true);
+			Host.Set(bake, "Save Path", Path.Combine(Path.GetTempPath(), "t19udl.sdb"));
+			Host.Set(bake, "Save File", true);
+			var convert = Host.Add<ggConvertToIfc>(m.Doc);
+			Host.Set(convert, "Enabled", true);
+			Host.Set(convert, "Source", Path.Combine(Path.GetTempPath(), "t19udl.sdb"));
+			Host.Set(convert, "Path", Path.Combine(Path.GetTempPath(), "t19udl.ifc"));
+			using (Host.Licensed())
+				m.Doc.NewSolution(false);
+
+			// -2.5 kN/m as N/m.
+			Assert.Contains("IFCSTRUCTURALLOADLINEARFORCE($,0.,0.,-2500.,", File.ReadAllText(Path.Combine(Path.GetTempPath(), "t19udl.ifc")));
+		}
+
 		// Applies a modification to the baked model inline and gives the program's model.
 		static cSapModel Modify(Baked m, params GH_Component[] modifications)
 		{

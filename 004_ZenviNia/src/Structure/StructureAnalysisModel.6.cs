@@ -485,8 +485,8 @@ namespace ZenviNia.Structure
             double[] valB = new double[0];
             if (pm.FrameObj.GetLoadDistributed("ALL", ref numberLoadCases, ref loadCaseNames, ref loadPatterns, ref t, ref directions, ref types, ref distA, ref distB, ref valA, ref valB, ref f1, ref f2, eItemType.Group) == 0)
             {
-                // Converts the force unit per length unit. For example, 1000/1000 = 1.
-                double scaleFL = scale.ScaleMoment / scale.ScaleLength;
+                // Converts the force unit per length unit to kN/m, the unit frame loads are held in.
+                double scaleFL = scale.ScaleMoment / scale.ScaleLength / 1000;
                 for (int i = 0; i < numberLoadCases; i++)
                 {
                     loadCaseName = (string)loadCaseNames.GetValue(i);
