@@ -99,7 +99,7 @@ namespace ZenviNia.GH.Structure
             DA.GetData(4, ref saveFile);
             DA.GetData(5, ref updateTag);
             pelnoVan.UpdateTag = updateTag;
-            StructureAnalysisModel.BakeOptions options = new StructureAnalysisModel.BakeOptions() { DocumentPath = storagePath, TemplatePath = templatePath };
+            StructureAnalysisModel.BakeOptions options = new StructureAnalysisModel.BakeOptions() { DocumentPath = storagePath, TemplatePath = templatePath, NewFile = saveFile };
             DA.GetData(7, ref save);
             options.SaveModelOnBake = save;
             bool attach = false;

@@ -161,6 +161,25 @@ namespace ZenviNia.Tests
 			Assert.Contains("IFCSTRUCTURALLOADLINEARFORCE($,0.,0.,-2500.,", File.ReadAllText(Path.Combine(Path.GetTempPath(), "t19udl.ifc")));
 		}
 
+		[Fact]
+		public void ASecondBakeKeepsTheOpenModelWhenNotNew()
+		{
+			new Model().Bake();
+			var doc = Host.NewDocument();
+			var point = Host.Add<ggCreateOrFindPoint>(doc);
+			Host.Set(point, "Location", new Point3d(0, 0, 9000));
+			var bake = Host.Add<fensaNoBakeModel>(doc);
+			Host.Set(bake, "Enabled", true);
+			Host.Set(bake, "New Model", false);
+			using (Host.Licensed())
+				doc.NewSolution(false);
+
+			// The frame baked before is still there.
+			int n = 0; string[] names = null;
+			Baked.Sap.FrameObj.GetNameList(ref n, ref names);
+			Assert.Equal(1, n);
+		}
+
 		// Applies a modification to the baked model inline and gives the program's model.
 		static cSapModel Modify(Baked m, params GH_Component[] modifications)
 		{
