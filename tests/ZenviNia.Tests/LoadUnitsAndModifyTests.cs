@@ -53,12 +53,12 @@ namespace ZenviNia.Tests
 			}
 		}
 
-		// The distributed loads on frame 1: (direction, coordinate system, distances, values).
-		static (int[] dir, string[] cs, double[] d1, double[] d2, double[] v) Distributed(cSapModel sap)
+		// The program's distributed frame loads: direction, coordinate system, relative start and end.
+		static (int[] dir, string[] cs, double[] d1, double[] d2) Distributed(cSapModel sap)
 		{
 			int n = 0; string[] frames = null, pats = null, cs = null; int[] types = null, dirs = null; double[] rd1 = null, rd2 = null, d1 = null, d2 = null, v1 = null, v2 = null;
 			sap.FrameObj.GetLoadDistributed("ALL", ref n, ref frames, ref pats, ref types, ref cs, ref dirs, ref rd1, ref rd2, ref d1, ref d2, ref v1, ref v2, eItemType.Group);
-			return (dirs, cs, rd1, rd2, v1);
+			return (dirs, cs, rd1, rd2);
 		}
 
 		[Fact]
