@@ -684,7 +684,7 @@ namespace ZenviNia.Structure
                             // The API gives the display color as an integer, which is converted
                             // before the shell is built.
                             Color sc = ggBasic.ColorFromRGB(sectionColor1);
-                            SAPShell bs = new SAPShell(AnalysisData.csx.chz(1), name, (ShellType)p, p2, fnams, d1, Za, d2, sc, null);
+                            SAPShell bs = new SAPShell(AnalysisData.csx.chz(1), name, p == 6 ? ShellType.ShellLayered : p == 1 ? ShellType.Shell : (ShellType)p, p2, fnams, d1, Za, d2, sc, null);
                             bs.Status = status;
                             AnalysisData.csx.Add(bs);
                         }

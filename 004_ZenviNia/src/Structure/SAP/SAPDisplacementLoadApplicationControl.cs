@@ -18,7 +18,7 @@ namespace ZenviNia.Structure.SAP
         }
         internal override int Apply(cSapModel model, string caseName, double scale)
         {
-            return model.LoadCases.StaticNonlinear.SetLoadApplication(caseName, 2, mConjugate ? 1 : 2, mDisplacement * scale, (int)mDOF + 1, (int)mDOF + 1, mNode == null ? "" : mNode.Name, "");
+            return model.LoadCases.StaticNonlinear.SetLoadApplication(caseName, 2, mConjugate ? 1 : 2, mDisplacement * scale, 1, (int)mDOF % 6 + 1, mNode == null ? "" : mNode.Name, "");
         }
         public override string ToString()
         {

@@ -4,10 +4,12 @@ namespace ZenviNia.Structure.SAP
 {
     /// <summary>
     /// Full load application of a nonlinear case, with the node and degree of freedom monitored.
+    /// The DOF picker numbers its rows by position, so FREEDOM has a value of its own and is sent
+    /// as UX.
     /// </summary>
     public class SAPFullLoadApplicationControl
     {
-        public enum DOF { UX, UY, UZ, RX, RY, RZ, FREEDOM = UX }
+        public enum DOF { UX, UY, UZ, RX, RY, RZ, FREEDOM }
         internal StructNode mNode = null;
         internal DOF mDOF = DOF.UX;
 
@@ -19,7 +21,7 @@ namespace ZenviNia.Structure.SAP
         }
         internal virtual int Apply(cSapModel model, string caseName, double scale)
         {
-            return model.LoadCases.StaticNonlinear.SetLoadApplication(caseName, 1, 2, 0, (int)mDOF + 1, (int)mDOF + 1, mNode == null ? "" : mNode.Name, "");
+            return model.LoadCases.StaticNonlinear.SetLoadApplication(caseName, 1, 2, 0, 1, (int)mDOF % 6 + 1, mNode == null ? "" : mNode.Name, "");
         }
         public override string ToString()
         {

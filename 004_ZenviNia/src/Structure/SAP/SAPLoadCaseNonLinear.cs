@@ -49,7 +49,7 @@ namespace ZenviNia.Structure.SAP
                 SolutionOptions.Apply(Model, Name);
             if (TargetForce != null)
                 TargetForce.Apply(Model, Name);
-            c.SetHingeUnloading(Name, (int)HingeUnloading + 1);
+            c.SetHingeUnloading(Name, (int)HingeUnloading % 3 + 1);
             if (MassSource != null)
                 c.SetMassSource(Name, MassSource.Name);
         }

@@ -10,7 +10,8 @@ namespace ZenviNia.Structure.SAP
     /// </summary>
     public class SAPLoadCaseStagedConstruction : SAPLoadCaseNonLinear
     {
-        public enum ResultsSaved { EndOfEachStage = 1, MultipleStep = 2 }
+        // Numbered by position as its value lists show it; the program's option is the value plus one.
+        public enum ResultsSaved { EndOfEachStage, MultipleStep }
         internal List<SAPStage> Stages = new List<SAPStage>();
         internal ResultsSaved SavedResults = ResultsSaved.MultipleStep;
         internal bool TimeDependentMaterials = true;
@@ -33,7 +34,7 @@ namespace ZenviNia.Structure.SAP
             c.SetCase(Name);
             ApplySettings(Model, m);
             c.SetMaterialNonlinearity(Name, TimeDependentMaterials);
-            c.SetResultsSaved(Name, (int)SavedResults);
+            c.SetResultsSaved(Name, (int)SavedResults + 1);
             int n = Stages.Count;
             double[] duration = Stages.Select(x => x.duration).ToArray();
             bool[] output = Stages.Select(x => x.output).ToArray();

@@ -105,7 +105,7 @@ namespace ZenviNia.Structure.SAP
         internal override bool AddToModel(cSapModel sap, double scale, double unit)
         {
             cPropArea pa = sap.PropArea;
-            int ret = pa.SetShell_1(Name, mType == ShellType.Shell ? 1 : (int)mType, mDrillingDOF, MaterialName(), mMaterialAngle, mThickness * scale, mBendingThickness * scale, cyi.IsEmpty ? -1 : ggBasic.ToRGB(cyi), "", "");
+            int ret = pa.SetShell_1(Name, mType == ShellType.Shell ? 1 : mType == ShellType.ShellLayered ? 6 : (int)mType, mDrillingDOF, MaterialName(), mMaterialAngle, mThickness * scale, mBendingThickness * scale, cyi.IsEmpty ? -1 : ggBasic.ToRGB(cyi), "", "");
             if (mLayers != null && mLayers.Count > 0)
             {
                 int n = mLayers.Count;

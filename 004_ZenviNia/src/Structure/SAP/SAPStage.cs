@@ -26,6 +26,8 @@ namespace ZenviNia.Structure.SAP
             Link,
             Point, FrameProperty = Frame,
         }
+        // The program's names of the object kinds, by value: ToString may give an alias.
+        internal static readonly string[] ObjectTypeNames = { "Group", "Frame", "Cable", "Tendon", "Area", "Solid", "Link", "Point" };
         internal string objectName;
         internal string typeName;
         internal string patternName;
@@ -55,7 +57,7 @@ namespace ZenviNia.Structure.SAP
             mOperationType = opType;
             objectType = objtype;
             objectName = objname;
-            typeName = loadtype.ToString();
+            typeName = loadtype == LoadType.Accel ? "Accel" : "Load";
             patternName = pattern.cye;
             scaleFactor = sfactor;
             age = 0;
@@ -115,9 +117,8 @@ namespace ZenviNia.Structure.SAP
                 else
                     t = 1 + (int)ct;
                 i1[j] = t;
-                // Object type is sent by enum name, so renaming an ObjectType member changes what
-                // is written to SAP2000.
-                s1[j] = o.objectType.ToString();
+                // Object type is sent by the program's name for it.
+                s1[j] = SAPStageOperation.ObjectTypeNames[(int)o.objectType];
                 s2[j] = o.objectName;
                 d1[j] = o.age;
                 s3[j] = o.typeName;

@@ -8,9 +8,9 @@ namespace ZenviNia.Structure.SAP
         ADD = 0,
         RemoveObjects = 1,
         LoadIfNewUniform = 2,
-        LOAD_ADD = 2,
+        LOAD = 2,
         LoadUniform = 3,
-        LOAD = 3,
+        LOAD_ADD = 3,
         ChangeFrameProperty = 4,
         ChangeFramePropertyWithAge = 7,
         Change_Section_Properties_and_Age = 10

@@ -8,8 +8,9 @@ namespace ZenviNia.Structure.StructLoads
     // A load combination: analysis cases and other combinations (held by ID), each with a factor.
     public class StructLoadCaseCombination : StructLoadAggregate
     {
-        // Combination types, numbered as the program numbers them.
-        public enum Type { NONE = -1, Linear = 0, Envelope = 1, AbsoluteAdditive = 2, SRSS = 3, RangeAdditive = 4 }
+        // Combination types, numbered as the program numbers them; NONE, last as the value lists
+        // show it, is sent as Linear.
+        public enum Type { Linear = 0, Envelope = 1, AbsoluteAdditive = 2, SRSS = 3, RangeAdditive = 4, NONE = 5 }
 
         internal Type mType = Type.Linear;
         internal string mNote = "";
