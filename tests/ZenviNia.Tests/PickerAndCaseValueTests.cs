@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -43,9 +44,9 @@ namespace ZenviNia.Tests
 			return c;
 		}
 
-		static GH_Component NonLinear(GH_Document doc, string name, GH_Component pattern, params object[] inputs)
+		static GH_Component NonLinear(GH_Document doc, string name, GH_Component pattern)
 		{
-			var c = Add<fensaNoAnalysisNonLinear>(doc, new object[] { "Name", name }.Concat(inputs).ToArray());
+			var c = Add<fensaNoAnalysisNonLinear>(doc, "Name", name);
 			Wire(c, "Struct Load Patterns", pattern, "LoadPattern");
 			return c;
 		}
@@ -118,7 +119,7 @@ namespace ZenviNia.Tests
 		{
 			var doc = NewDocument();
 			var g = Pattern(doc, "G");
-			var group = new GH_List(new StructList(1, "SLAB", new System.Collections.Generic.List<int>(), new System.Collections.Generic.List<int>(), new System.Collections.Generic.List<int>()));
+			var group = new GH_List(new StructList(1, "SLAB", new List<int>(), new List<int>(), new List<int>()));
 			var add = Add<ggCreateStageOpAdd>(doc, "Group", group, "Load if New", true);
 			var load = Add<ggCreateStageOpLoad>(doc, "Group", group, "Load if New", true);
 			var stage = Add<ggCreateStage>(doc, "Name", "S1");
