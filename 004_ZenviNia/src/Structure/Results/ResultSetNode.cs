@@ -4,12 +4,12 @@ using Rhino.Geometry;
 namespace ZenviNia.Structure.Results
 {
     /// <summary>
-    /// A vector result per node, with the largest and smallest component.
+    /// A vector result per node, with the component-wise largest and smallest vectors.
     /// </summary>
     public class ResultSetNode : ResultSet
     {
         public List<Vector3d> mResults = new List<Vector3d>();
-        public double mMax = 0, mMin = 0;
+        public Vector3d mMax = Vector3d.Zero, mMin = Vector3d.Zero;
 
         public ResultSetNode() { }
     }

@@ -34,8 +34,9 @@ namespace ZenviNia.Structure.Results
                 Vector3d v = mKind == Kind.ReactionMoment ? new Vector3d(r1[0], r2[0], r3[0]) : new Vector3d(u1[0], u2[0], u3[0]);
                 r.mIDs.Add(id);
                 r.mResults.Add(v);
-                r.mMax = new double[] { r.mMax, v.X, v.Y, v.Z }.Max();
-                r.mMin = new double[] { r.mMin, v.X, v.Y, v.Z }.Min();
+                bool first = r.mResults.Count == 1;
+                r.mMax = first ? v : new Vector3d(System.Math.Max(r.mMax.X, v.X), System.Math.Max(r.mMax.Y, v.Y), System.Math.Max(r.mMax.Z, v.Z));
+                r.mMin = first ? v : new Vector3d(System.Math.Min(r.mMin.X, v.X), System.Math.Min(r.mMin.Y, v.Y), System.Math.Min(r.mMin.Z, v.Z));
             }
             return r;
         }
