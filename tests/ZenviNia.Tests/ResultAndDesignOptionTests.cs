@@ -1,20 +1,66 @@
 using System.Linq;
+using System.Runtime.Remoting.Messaging;
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Types;
 using Rhino.Geometry;
 using Xunit;
 using ZenviNia.GH.Structure;
+using ZenviNia.Structure;
 
 namespace ZenviNia.Tests
 {
+	/// <summary>Passes calls to the analysis program on; its result getters' number arrays then hold Fill(array name).</summary>
+	sealed class Fed : System.Runtime.Remoting.Proxies.RealProxy, System.IDisposable
+	{
+		readonly object mReal;
+		readonly System.Func<string, double> mFill;
+		Fed(System.Type type, object real, System.Func<string, double> fill) : base(type) { mReal = real; mFill = fill; }
+		internal Fed(System.Func<string, double> fill) : this(typeof(SAP2000v1.cOAPI), StructureAnalysisModel.SapObject, fill) { StructureAnalysisModel.SapObject = (SAP2000v1.cOAPI)GetTransparentProxy(); }
+		public void Dispose() { StructureAnalysisModel.SapObject = (SAP2000v1.cOAPI)mReal; }
+		public override IMessage Invoke(IMessage msg)
+		{
+			var call = (IMethodCallMessage)msg;
+			object[] args = call.Args;
+			object ret = call.MethodBase.Invoke(mReal, args);
+			if (ret is SAP2000v1.cSapModel || ret is SAP2000v1.cAnalysisResults)
+				ret = new Fed(((System.Reflection.MethodInfo)call.MethodBase).ReturnType, ret, mFill).GetTransparentProxy();
+			else if (mReal is SAP2000v1.cAnalysisResults)
+				foreach (var p in call.MethodBase.GetParameters())
+					if (args[p.Position] is double[] a)
+						args[p.Position] = a.Select(v => mFill(p.Name)).ToArray();
+			return new ReturnMessage(ret, args, args.Length, call.LogicalCallContext, call);
+		}
+	}
+
 	public class ResultAndDesignOptionTests
 	{
+		static string Text(GH_Component c, string output) => string.Join(",", Host.Output(c, output).Select(g => ((GH_String)g).Value));
+
+		// A horizontal 4 x 5 m slab at the given height (document in millimetres).
+		static GH_Component Slab(Baked m, double z)
+		{
+			var a = Host.Add<ggCreateFE>(m.Doc);
+			Host.Set(a, "Prop", 1);
+			Host.Set(a, "Node", new Point3d(0, 0, z));
+			Host.Set(a, "Node 2", new Point3d(4000, 0, z));
+			Host.Set(a, "Node 3", new Point3d(4000, 5000, z));
+			Host.Set(a, "Node 4", new Point3d(0, 5000, z));
+			return a;
+		}
+
 		static T Decompose<T>(Baked m, fensaNoSolve solve) where T : GH_Component, new()
 		{
 			var d = Host.Add<T>(m.Doc);
 			Host.Wire(d, d.Params.Input[0].Name, solve, "Results");
 			m.Doc.NewSolution(false);
 			return d;
+		}
+
+		// Bakes; until disposed, the program's results then hold fill(array name).
+		static System.IDisposable Feed(Baked m, System.Func<string, double> fill)
+		{
+			m.Doc.NewSolution(false);
+			return new Fed(fill);
 		}
 
 		[Fact]
@@ -29,6 +75,33 @@ namespace ZenviNia.Tests
 			Assert.Empty(d.RuntimeMessages(GH_RuntimeMessageLevel.Error));
 			Assert.Equal(new object[] { Vector3d.Zero }, Host.Values(d, "Max"));
 			Assert.Equal(new object[] { Vector3d.Zero }, Host.Values(d, "Min"));
+		}
+	
+		[Fact]
+		public void PrincipalStressLiesInTheSlabAtItsNodesOnTheFaceAndInTheUnitAsked()
+		{
+			var m = new Baked();
+			var slab = Slab(m, 3000);
+			var opts = Host.Add<fensaNoResult2dOptions>(m.Doc);
+			Host.Set(opts, "Top Layer", false);
+			var q = Host.Add<ggQueryResult2dPrincipalStress>(m.Doc);
+			Host.Wire(q, "Finite Elements", slab, "Structure Area");
+			Host.Wire(q, "Load Case", m.Case, "Static Load Case");
+			Host.Wire(q, "Options", opts, "Options 2d Result");
+			var s = Host.Add<fensaNoResult2dProjStress>(m.Doc);
+			Host.Wire(s, s.Params.Input[0].Name, slab, "Structure Area");
+			Host.Wire(s, s.Params.Input[1].Name, m.Case, "Static Load Case");
+			Host.Set(s, "S11", true);
+			using (Feed(m, n => n == "SMaxBot" ? 2 : n == "SMaxTop" ? 1 : 0))
+			{
+				var solve = m.Solve(q, s);
+				var d = Decompose<ggResult2dPrincipalDecompose>(m, solve);
+
+				Assert.All(Host.Values(d, "Location").Cast<Point3d>(), p => Assert.Equal(3000, p.Z));
+				Assert.All(Host.Values(d, "Max Stress Direction").Concat(Host.Values(d, "Min Stress Direction")).Cast<Vector3d>(), v => Assert.Equal(0, v.Z, 9));
+				Assert.Equal(new object[] { 2.0, 2.0, 2.0, 2.0 }, Host.Values(d, "Max Stress Magnitude"));
+				Assert.Equal(Text(Decompose<ggResult2dDecompose>(m, solve), "Unit"), Text(d, "Unit"));
+			}
 		}
 	}
 }

@@ -112,7 +112,7 @@ namespace ZenviNia.Structure
 				else
 				{
 					if (ext is ResultsExtract2dPrincipalStress stress)
-						results.Add(new List<object> { stress.ebc(SapObject.SapModel) });
+						results.Add(new List<object> { stress.ebc(SapObject.SapModel, forceUnits, displacementUnits) });
 					else
 					{
 						if (ext is ResultsExtract2d res2d)

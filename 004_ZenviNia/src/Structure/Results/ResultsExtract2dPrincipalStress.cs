@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Rhino.Geometry;
 using SAP2000v1;
 using ZenviNia.Structure.SAP;
@@ -6,8 +7,8 @@ using ZenviNia.Structure.SAP;
 namespace ZenviNia.Structure.Results
 {
     /// <summary>
-    /// Query of the principal stresses at the nodes of area elements, on their top face, with
-    /// the principal directions in each element's plane.
+    /// Query of the principal stresses at the nodes of area elements, on the face the options
+    /// choose, with the principal directions in each element's plane.
     /// </summary>
     public class ResultsExtract2dPrincipalStress : ResultsExtract
     {
@@ -17,11 +18,11 @@ namespace ZenviNia.Structure.Results
         {
             Options = opt ?? new Results2DOption();
         }
-        internal ResultSet2dElementsPrincipalStress ebc(cSapModel model)
+        internal ResultSet2dElementsPrincipalStress ebc(cSapModel model, string forceUnits, string lengthUnits)
         {
             string combo = "";
             GetResultCombo(model, ref combo);
-            ResultSet2dElementsPrincipalStress r = new ResultSet2dElementsPrincipalStress(mElements, combo, "Principal Stress", "N/m2");
+            ResultSet2dElementsPrincipalStress r = new ResultSet2dElementsPrincipalStress(mElements, combo, "Principal Stress", forceUnits + "/" + lengthUnits + "2");
             foreach (int id in mElements)
             {
                 SAPArea a = mSAP == null ? null : mSAP.AnalysisData.Shells[id];
@@ -36,17 +37,25 @@ namespace ZenviNia.Structure.Results
                     ref b11, ref b22, ref b12, ref bmax, ref bmin, ref bang, ref bvm, ref s13, ref s23, ref smaxv, ref angv) != 0)
                     continue;
                 Plane pl = a.OrientationPlane();
+                // The element's normal, from its first three nodes: the directions turn about it.
+                Point3d[] c = a.die.Take(3).Select(k => mSAP.AnalysisData.ctf[k].slf).ToArray();
+                Vector3d z = Vector3d.CrossProduct(c[1] - c[0], c[2] - c[0]);
+                z.Unitize();
+                bool top = Options.mGlobal;
                 for (int i = 0; i < n; i++)
                 {
                     StructNode node = mSAP.AnalysisData.ctf.getByName(pe[i]);
-                    r.mLocations.Add(node == null ? pl.Origin : node.slf);
-                    r.mStressMax.Add(Options.mSI ? System.Math.Abs(smax[i]) : smax[i]);
-                    r.mStressMin.Add(Options.mSI ? System.Math.Abs(smin[i]) : smin[i]);
+                    Point3d p = node == null ? pl.Origin : node.slf;
+                    p.Transform(GGRhino.GGRhino.mXformToCAD);
+                    r.mLocations.Add(p);
+                    double max = top ? smax[i] : bmax[i], min = top ? smin[i] : bmin[i];
+                    r.mStressMax.Add(Options.mSI ? System.Math.Abs(max) : max);
+                    r.mStressMin.Add(Options.mSI ? System.Math.Abs(min) : min);
                     Vector3d d = pl.XAxis;
-                    d.Rotate(ang[i] * System.Math.PI / 180.0, pl.ZAxis);
+                    d.Rotate((top ? ang[i] : bang[i]) * System.Math.PI / 180.0, z);
                     r.mDirMax.Add(d);
                     Vector3d e = d;
-                    e.Rotate(System.Math.PI / 2, pl.ZAxis);
+                    e.Rotate(System.Math.PI / 2, z);
                     r.mDirMin.Add(e);
                 }
             }
