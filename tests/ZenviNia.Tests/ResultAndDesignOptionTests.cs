@@ -103,5 +103,20 @@ namespace ZenviNia.Tests
 				Assert.Equal(Text(Decompose<ggResult2dDecompose>(m, solve), "Unit"), Text(d, "Unit"));
 			}
 		}
+	
+		[Fact]
+		public void FrameForcesAreAbsoluteWhenAsked()
+		{
+			var m = new Baked();
+			var q = Host.Add<ggQuery1dForces>(m.Doc);
+			Host.Wire(q, "Curve Elements", m.Frame, "Frame Element");
+			Host.Wire(q, "Load Case", m.Case, "Static Load Case");
+			Host.Set(q, "Absolute Values", true);
+			using (Feed(m, n => -3))
+			{
+				var d = Decompose<ggResult1dForcesDecompose>(m, m.Solve(q));
+				Assert.Equal(new object[] { 3.0, 3.0 }, Host.Values(d, "P"));
+			}
+		}
 	}
 }

@@ -25,8 +25,8 @@ namespace ZenviNia.Structure.Results
             mComponents = new bool[] { fx, fy, fz, mxx, myy, mzz };
         }
         /// <summary>
-        /// Reads the forces at each station of each frame; without intermediate stations only the
-        /// first and last are kept.
+        /// Reads the forces at each station of each frame, made absolute when the options ask;
+        /// without intermediate stations only the first and last are kept.
         /// </summary>
         internal List<object> eau(cSapModel model, string forceUnits, string lengthUnits)
         {
@@ -46,10 +46,12 @@ namespace ZenviNia.Structure.Results
                 List<int> keep = Enumerable.Range(0, n).Where(i => Options.mIntermediate || i == 0 || i == n - 1).ToList();
                 List<double> pos = keep.Select(i => objSta[i]).ToList();
                 double[][] comp = { p, v2, v3, t, m2, m3 };
+                if (Options.mAbsolute)
+                    comp = comp.Select(a => a.Select(System.Math.Abs).ToArray()).ToArray();
                 all.mPos.Add(pos);
                 all.mStepTypes.Add(keep.Select(i => st[i]).ToList());
-                all.mResultFx.Add(keep.Select(i => p[i]).ToList()); all.mResultFy.Add(keep.Select(i => v2[i]).ToList()); all.mResultFz.Add(keep.Select(i => v3[i]).ToList());
-                all.mResultMxx.Add(keep.Select(i => t[i]).ToList()); all.mResultMyy.Add(keep.Select(i => m2[i]).ToList()); all.mResultMzz.Add(keep.Select(i => m3[i]).ToList());
+                all.mResultFx.Add(keep.Select(i => comp[0][i]).ToList()); all.mResultFy.Add(keep.Select(i => comp[1][i]).ToList()); all.mResultFz.Add(keep.Select(i => comp[2][i]).ToList());
+                all.mResultMxx.Add(keep.Select(i => comp[3][i]).ToList()); all.mResultMyy.Add(keep.Select(i => comp[4][i]).ToList()); all.mResultMzz.Add(keep.Select(i => comp[5][i]).ToList());
                 for (int c = 0; c < 6; c++)
                 {
                     List<double> vals = keep.Select(i => comp[c][i]).ToList();
