@@ -118,5 +118,21 @@ namespace ZenviNia.Tests
 				Assert.Equal(new object[] { 3.0, 3.0 }, Host.Values(d, "P"));
 			}
 		}
+	
+		[Fact]
+		public void AreaResultsWithoutOptionsAreOfTheTopFace()
+		{
+			var m = new Baked();
+			var slab = Slab(m, 0);
+			var s = Host.Add<fensaNoResult2dProjStress>(m.Doc);
+			Host.Wire(s, s.Params.Input[0].Name, slab, "Structure Area");
+			Host.Wire(s, s.Params.Input[1].Name, m.Case, "Static Load Case");
+			Host.Set(s, "S11", true);
+			using (Feed(m, n => n == "S11Top" ? 1 : 2))
+			{
+				var d = Decompose<ggResult2dDecompose>(m, m.Solve(s));
+				Assert.Equal(new object[] { 1.0, 1.0, 1.0, 1.0 }, Host.Values(d, "Values"));
+			}
+		}
 	}
 }

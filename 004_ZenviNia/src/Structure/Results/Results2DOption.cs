@@ -1,12 +1,12 @@
 namespace ZenviNia.Structure.Results
 {
     /// <summary>
-    /// Options of area results: global instead of local axes, absolute values, and the axis
-    /// angle and offset results are taken at.
+    /// Options of area results: the top face (mGlobal, the default) or the bottom one, absolute
+    /// values, and the axis angle and offset results are taken at.
     /// </summary>
     public class Results2DOption
     {
-        public bool mGlobal = false, mSI = false;
+        public bool mGlobal = true, mSI = false;
         public double mAngle = 0, mOffset = 0;
 
         public Results2DOption() { }
