@@ -61,9 +61,8 @@ namespace ZenviNia.GH.Structure
                     List<GH_Integer> listPos = new List<GH_Integer>(data.Count);
                     for (int j = 0; j < data.Count; j++)
                         listPos.Add(new GH_Integer(data[j]));
-                    // Paths are plain {i} with no target-path prefix, so entry 2 lands in branch
-                    // {2}. This differs from the 1d decomposer.
-                    nodes.AppendRange(listPos, new GH_Path(i));
+                    // Entry i goes under the set's own target path, as in the 1d decomposer.
+                    nodes.AppendRange(listPos, DA.ParameterTargetPath(4).AppendElement(i));
                 }
                 DA.SetDataTree(4, nodes);
                 GH_Structure<GH_Number> results = new GH_Structure<GH_Number>();
@@ -73,9 +72,9 @@ namespace ZenviNia.GH.Structure
                     List<GH_Number> ghResults = new List<GH_Number>(data.Count);
                     for (int j = 0; j < data.Count; j++)
                         ghResults.Add(new GH_Number(data[j]));
-                    // Values use the same {i} paths as Nodes, so each value branch pairs with the
+                    // Values use the same paths as Nodes, so each value branch pairs with the
                     // node branch of the same index.
-                    results.AppendRange(ghResults, new GH_Path(i));
+                    results.AppendRange(ghResults, DA.ParameterTargetPath(5).AppendElement(i));
                 }
                 DA.SetDataTree(5, results);
 

@@ -76,7 +76,7 @@ namespace ZenviNia.Tests
 			Assert.Equal(new object[] { Vector3d.Zero }, Host.Values(d, "Max"));
 			Assert.Equal(new object[] { Vector3d.Zero }, Host.Values(d, "Min"));
 		}
-	
+
 		[Fact]
 		public void PrincipalStressLiesInTheSlabAtItsNodesOnTheFaceAndInTheUnitAsked()
 		{
@@ -103,7 +103,7 @@ namespace ZenviNia.Tests
 				Assert.Equal(Text(Decompose<ggResult2dDecompose>(m, solve), "Unit"), Text(d, "Unit"));
 			}
 		}
-	
+
 		[Fact]
 		public void FrameForcesAreAbsoluteWhenAsked()
 		{
@@ -118,7 +118,7 @@ namespace ZenviNia.Tests
 				Assert.Equal(new object[] { 3.0, 3.0 }, Host.Values(d, "P"));
 			}
 		}
-	
+
 		[Fact]
 		public void AreaResultsWithoutOptionsAreOfTheTopFace()
 		{
@@ -133,6 +133,26 @@ namespace ZenviNia.Tests
 				var d = Decompose<ggResult2dDecompose>(m, m.Solve(s));
 				Assert.Equal(new object[] { 1.0, 1.0, 1.0, 1.0 }, Host.Values(d, "Values"));
 			}
+		}
+
+		[Fact]
+		public void AreaResultSetsKeepTheirNodesAndValuesInTheirOwnBranches()
+		{
+			var m = new Baked();
+			var slab = Slab(m, 0);
+			var s = Host.Add<fensaNoResult2dProjStress>(m.Doc);
+			Host.Wire(s, s.Params.Input[0].Name, slab, "Structure Area");
+			Host.Wire(s, s.Params.Input[1].Name, m.Case, "Static Load Case");
+			Host.Set(s, "S11", true);
+			Host.Set(s, "S22", true);
+			var d = Decompose<ggResult2dDecompose>(m, m.Solve(s));
+
+			System.Func<string, string[]> paths = name => d.Params.Output.First(p => p.Name == name).VolatileData.Paths.Select(p => p.ToString().TrimEnd('}')).ToArray();
+			// Set k's nodes and values lie under the branch of its element IDs.
+			string[] sets = paths("Element IDs");
+			Assert.Equal(2, sets.Length);
+			Assert.Equal(sets.Select(p => p + ";0"), paths("Nodes"));
+			Assert.Equal(sets.Select(p => p + ";0"), paths("Values"));
 		}
 	}
 }
