@@ -154,5 +154,41 @@ namespace ZenviNia.Tests
 			Assert.Equal(sets.Select(p => p + ";0"), paths("Nodes"));
 			Assert.Equal(sets.Select(p => p + ";0"), paths("Values"));
 		}
+	
+		// The analysis program's state in its stand-in's saved text form.
+		static string Saved()
+		{
+			string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "t21state.sdb");
+			Assert.Equal(0, Baked.Sap.File.Save(path));
+			return System.IO.File.ReadAllText(path);
+		}
+
+		[Fact]
+		public void BeamDesignCoversReachTheProgramTopAndBottom()
+		{
+			var m = new Baked();
+			var mat = Host.Add<ggMaterialLibrary>(m.Doc);
+			Host.Set(mat, "Name", "A992Fy50");
+			var atts = Host.Add<ggConcreteBeamDesignAtts>(m.Doc);
+			Host.Wire(atts, "Rebar Material Longitudinal", mat, mat.Params.Output[0].Name);
+			Host.Wire(atts, "Rebar Material Confinement", mat, mat.Params.Output[0].Name);
+			Host.Set(atts, "D Top", 50.0);
+			Host.Set(atts, "D Bot", 70.0);
+			var par = Host.Add<ggFramePropertyParameters>(m.Doc);
+			Host.Wire(par, "Concrete Design Atts", atts, "Design Atts");
+			var prop = Host.Add<ggCreatePropFrame>(m.Doc);
+			var c = Host.Add<ggGenerateColdFormedC>(m.Doc);
+			foreach (var (n, v) in new[] { ("Depth", 100.0), ("Breadth", 50.0), ("LipDepth", 15.0), ("Thickness", 2.0), ("RootRadius", 3.0) })
+				Host.Set(c, n, v);
+			Host.Wire(prop, "Profile", c, "C Profile");
+			Host.Set(prop, "Name", "B");
+			Host.Wire(prop, "Material", mat, mat.Params.Output[0].Name);
+			Host.Wire(prop, "Frame Prop Params", par, "Frame Property Params");
+			Host.Wire(m.Frame, "Frame Prop", prop, "Frame Prop");
+			using (Host.Licensed())
+				m.Doc.NewSolution(false);
+
+			Assert.Matches(@"RebarBeam\tD\t6\t0\.05\t0\.07\t", Saved());
+		}
 	}
 }

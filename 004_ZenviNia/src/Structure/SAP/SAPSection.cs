@@ -418,9 +418,8 @@ namespace ZenviNia.Structure.SAP
                 if (mConcreteDesignAtts is SAPDesignConcreteBeamAtts)
                 {
                     SAPDesignConcreteBeamAtts beam = mConcreteDesignAtts as SAPDesignConcreteBeamAtts;
-                    // The cover value mCoverTop is passed for both the top and the bottom cover.
                     error = sap.PropFrame.SetRebarBeam(mName, beam.mLongitudinalRebarMaterial, beam.mConfinementRebarMaterial, 
-                        beam.mCoverTop * modScaleL, beam.mCoverTop * modScaleL, beam.mSteelTopLeft * modScaleL * modScaleL, beam.mSteelTopRight * modScaleL * modScaleL, beam.mSteelBottomLeft * modScaleL * modScaleL, beam.mSteelBottomRight * modScaleL * modScaleL);
+                        beam.mCoverTop * modScaleL, beam.mCoverBottom * modScaleL, beam.mSteelTopLeft * modScaleL * modScaleL, beam.mSteelTopRight * modScaleL * modScaleL, beam.mSteelBottomLeft * modScaleL * modScaleL, beam.mSteelBottomRight * modScaleL * modScaleL);
                 }
                 else if (mConcreteDesignAtts is SAPDesignConcreteColumnAtts)
                 {
