@@ -133,6 +133,7 @@ namespace ZenviNia.GH.Structure
                 // For example, 9 passes the test, while 8 fails because it is even.
                 if (intpts < 5 || intpts % 2 == 0)
                     AddRuntimeMessage(GH_RuntimeMessageLevel.Warning, "Interaction Points number should >= 5 and odd");
+                desCode.mInteractionCurves = intcur; desCode.mInteractionPoints = intpts;
                 // DA.GetData writes straight into the design code's fields by ref. A field changes
                 // only when the read succeeds.
                 DA.GetData(3, ref desCode.mMinimumEccentricity);

@@ -122,6 +122,7 @@ namespace ZenviNia.GH.Structure
             DA.GetData(5, ref nPoints);
             if (nPoints < 5 || nPoints % 2 == 0)
                 AddRuntimeMessage(GH_RuntimeMessageLevel.Warning, "Interaction Points number should >= 5 and odd");
+            des.mInteractionCurves = nCurves; des.mInteractionPoints = nPoints;
             // These GetData calls write into the fields by ref. When an input is absent, the field
             // keeps whatever the SAPDesignConcreteEurocode constructor set.
             DA.GetData(6, ref des.mMinimumEccentricity);

@@ -190,5 +190,43 @@ namespace ZenviNia.Tests
 
 			Assert.Matches(@"RebarBeam\tD\t6\t0\.05\t0\.07\t", Saved());
 		}
+	
+		// Designs the baked model with the code (one combination of LC1) and gives the preferences the program holds for the code's key.
+		static double[] Prefs(Baked m, GH_Component code, string key)
+		{
+			var combo = Host.Add<ggLoadCombination>(m.Doc);
+			Host.Set(combo, "Name", "C1");
+			Host.Wire(combo, "Cases or Combinations", m.Case, "Static Load Case");
+			Host.Set(combo, "Factors", 1.2);
+			bool steel = code.Params.Output[0].Description.Contains("Steel");
+			GH_Component d = steel ? Host.Add<ggSteelDesign>(m.Doc) : (GH_Component)Host.Add<ggConcreteFrameDesign>(m.Doc);
+			Host.Set(d, "Enabled", true);
+			Host.Wire(d, "Model", m.Bake, "Model");
+			Host.Wire(d, "Design Code", code, "Design Code");
+			Host.Wire(d, steel ? "Strength Combos" : "Strength Combinations", combo, "CaseCombination");
+			m.Doc.NewSolution(false);
+			Assert.Single(Host.Output(d, "Model"));
+			var prefs = System.Text.RegularExpressions.Regex.Match(Saved(), "Design\t" + key + "\n\tPref\tD\t\\d+\t([^\n]*)").Groups[1].Value;
+			return prefs.Split('\t').Select(v => double.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+		}
+
+		static T Code<T>(Baked m, params object[] inputs) where T : GH_Component, new()
+		{
+			var c = Host.Add<T>(m.Doc);
+			for (int i = 0; i < inputs.Length; i += 2)
+				Host.Set(c, (string)inputs[i], inputs[i + 1]);
+			return c;
+		}
+
+		[Fact]
+		public void ConcreteCodePreferencesGoUnderTheirOwnItems()
+		{
+			var m = new Baked();
+			var aci = Code<fensaNoDesignConcreteACI318>(m, "No Interaction Curves", 12, "No Interaction Points", 7, "Consider Min Ecc", false, "DesignForBCCapacityRatio", true);
+			Assert.Equal(new[] { 12.0, 7, 0, 1 }, Prefs(m, aci, "Concrete.ACI318_14").Take(4));
+			m = new Baked();
+			var ec2 = Code<fensaNoDesignConcreteEurocode2>(m, "No Interaction Curves", 12, "No Interaction Points", 7, "Consider Min Ecc", false, "Theta", 0.004);
+			Assert.Equal(new[] { 12.0, 7, 0, 0.004 }, Prefs(m, ec2, "Concrete.Eurocode_2_2004").Skip(3).Take(4));
+		}
 	}
 }

@@ -18,6 +18,7 @@ namespace ZenviNia.Structure.Design
         }
         private static readonly string[] Codes = { "ACI 318-08", "ACI 318-11", "ACI 318-14", "ACI 318-19" };
         internal Version mVersion;
+        internal int mInteractionCurves = 24, mInteractionPoints = 11;
         internal bool mMinimumEccentricity = true;
         internal bool mDesignForBCCapacityRatio = false;
         internal SeismicCategory mSeismicCategory = SeismicCategory.CategoryF;
@@ -47,7 +48,7 @@ namespace ZenviNia.Structure.Design
                 return false;
             var code = model.DesignConcrete.ACI318_14;
             double[] values = {
-                mMinimumEccentricity ? 1 : 0, mDesignForBCCapacityRatio ? 1 : 0, (int)mSeismicCategory + 1, mDesignSystemOmega0, mDesignSystemRho,
+                mInteractionCurves, mInteractionPoints, mMinimumEccentricity ? 1 : 0, mDesignForBCCapacityRatio ? 1 : 0, (int)mSeismicCategory + 1, mDesignSystemOmega0, mDesignSystemRho,
                 mDesignSytemSds, mConsiderICC_ESR2017 ? 1 : 0, mPhiTensionControlled, mPhiCompressionControlledTied, mPhiCompressionControlledSpiral,
                 mPhiShearTorsion, mPhiShearSeismic, mPhiJointShear, mPatternLiveLoadFactor, mUtilizationFactor, (int)mMultiResponse + 1
             };

@@ -24,6 +24,7 @@ namespace ZenviNia.Structure.Design
         internal Country mCountry = Country.EN1992;
         internal CombosEquation mComboEquation = CombosEquation.EN1990_6_10a_b;
         internal SecondOrderMethod mSecondOrderMethod = SecondOrderMethod.NominalCurvature;
+        internal int mInteractionCurves = 24, mInteractionPoints = 11;
         internal bool mMinimumEccentricity = true;
         internal double mTheta0 = 0.005;
         internal double mGammaS = 1.15;
@@ -49,7 +50,7 @@ namespace ZenviNia.Structure.Design
                 return false;
             var code = model.DesignConcrete.Eurocode_2_2004;
             double[] values = {
-                (int)mCountry + 1, (int)mComboEquation + 1, (int)mSecondOrderMethod + 1, mMinimumEccentricity ? 1 : 0, mTheta0, mGammaS, mGammaC,
+                (int)mCountry + 1, (int)mComboEquation + 1, (int)mSecondOrderMethod + 1, mInteractionCurves, mInteractionPoints, mMinimumEccentricity ? 1 : 0, mTheta0, mGammaS, mGammaC,
                 mAlphaCC, mAlphaCT, mAlphaLCC, mAlphaLCT, mPatternLiveLoadFactor, mUtilizationFactor, (int)mMultiResponse + 1,
                 (int)mReliabilityClass + 1
             };
