@@ -141,12 +141,12 @@ namespace SAP2000v1
     public interface cDesignCode { int SetOverwrite(string Name, int Item, double Value, eItemType ItemType); int SetPreference(int Item, double Value); }
     public partial interface cDesignSteel
     {
-        cDesignCode AISC360_16 { get; } cDesignCode AS_4100_1998 { get; } cDesignCode CSA_S16_14 { get; } cDesignCode Eurocode_3_2005 { get; } cDesignCode NZS_3404_1997 { get; }
+        cDesignCode AISC360_05 { get; } cDesignCode AISC360_10 { get; } cDesignCode AISC360_16 { get; } cDesignCode CSA_S16_09 { get; } cDesignCode AS_4100_1998 { get; } cDesignCode CSA_S16_14 { get; } cDesignCode Eurocode_3_2005 { get; } cDesignCode NZS_3404_1997 { get; }
         int SetCode(string CodeName); int SetComboDeflection(string Name, bool Selected); int SetComboStrength(string Name, bool Selected); int SetGroup(string Name, bool Selected);
     }
     public partial interface cDesignConcrete
     {
-        cDesignCode ACI318_14 { get; } cDesignCode ACI350_06 { get; } cDesignCode Eurocode_2_2004 { get; }
+        cDesignCode ACI318_08 { get; } cDesignCode ACI318_11 { get; } cDesignCode ACI318_14 { get; } cDesignCode ACI318_19 { get; } cDesignCode ACI350_06 { get; } cDesignCode Eurocode_2_2004 { get; }
         int SetCode(string CodeName); int SetComboStrength(string Name, bool Selected); int SetGroup(string Name, bool Selected);
     }
     public partial interface cDesignColdFormed

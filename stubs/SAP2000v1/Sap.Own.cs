@@ -308,7 +308,10 @@ namespace SAP2000v1
             return 0;
         }
         int DCodeSet(string kind, string code) { if (string.IsNullOrEmpty(code)) return 1; (Get("Design", kind) ?? Add("Design", kind)).P["Code"] = code; return 0; }
+        cDesignCode cDesignSteel.AISC360_05 => DCode("Steel.AISC360_05");
+        cDesignCode cDesignSteel.AISC360_10 => DCode("Steel.AISC360_10");
         cDesignCode cDesignSteel.AISC360_16 => DCode("Steel.AISC360_16");
+        cDesignCode cDesignSteel.CSA_S16_09 => DCode("Steel.CSA_S16_09");
         cDesignCode cDesignSteel.AS_4100_1998 => DCode("Steel.AS_4100_1998");
         cDesignCode cDesignSteel.CSA_S16_14 => DCode("Steel.CSA_S16_14");
         cDesignCode cDesignSteel.Eurocode_3_2005 => DCode("Steel.Eurocode_3_2005");
@@ -317,7 +320,10 @@ namespace SAP2000v1
         int cDesignSteel.SetComboDeflection(string Name, bool Selected) => DSet("Steel", "ComboDeflection", Name, Selected, Get(Co, Name) != null);
         int cDesignSteel.SetComboStrength(string Name, bool Selected) => DSet("Steel", "ComboStrength", Name, Selected, Get(Co, Name) != null);
         int cDesignSteel.SetGroup(string Name, bool Selected) => DSet("Steel", "Groups", Name, Selected, IsGroup(Name));
+        cDesignCode cDesignConcrete.ACI318_08 => DCode("Concrete.ACI318_08");
+        cDesignCode cDesignConcrete.ACI318_11 => DCode("Concrete.ACI318_11");
         cDesignCode cDesignConcrete.ACI318_14 => DCode("Concrete.ACI318_14");
+        cDesignCode cDesignConcrete.ACI318_19 => DCode("Concrete.ACI318_19");
         cDesignCode cDesignConcrete.ACI350_06 => DCode("Concrete.ACI350_06");
         cDesignCode cDesignConcrete.Eurocode_2_2004 => DCode("Concrete.Eurocode_2_2004");
         int cDesignConcrete.SetCode(string CodeName) => DCodeSet("Concrete", CodeName);

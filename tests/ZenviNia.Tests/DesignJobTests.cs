@@ -165,7 +165,7 @@ namespace ZenviNia.Tests
 			var code = Add<fensaNoDesignSteelAISC360>();
 			Host.Set(code, "Version", (int)SAPDesignSteelAISC360.Version.AISC_360_10);
 			Host.Set(code, "DemandCapacityRatioLimit", 0.87);
-			Prefs(Run(code), "AISC 360-10", "Steel.AISC360_16", 0.87);
+			Prefs(Run(code), "AISC 360-10", "Steel.AISC360_10", 0.87);
 		}
 
 		[Fact]
@@ -181,7 +181,7 @@ namespace ZenviNia.Tests
 		{
 			var code = Add<fensaNoDesignSteelCSA>();
 			Host.Set(code, "DemandCapacityRatioLimit", 0.87);
-			Prefs(Run(code), "CSA S16-09", "Steel.CSA_S16_14", 0.87);
+			Prefs(Run(code), "CSA S16-09", "Steel.CSA_S16_09", 0.87);
 		}
 
 		[Fact]
@@ -258,7 +258,7 @@ namespace ZenviNia.Tests
 
 		[Fact]
 		public void CSAOverwriteReachesEachFrame() =>
-			Overwrite(Overwritten<fensaNoDesignSteelCSAOverWrite>(Add<fensaNoDesignSteelCSA>(), "Steel Design OW", (int)SAPDesignSteelCSA.DesignOverWrite.OverWriteNature.RUCP, 0.8), "Steel.CSA_S16_14", 3, 0.8);
+			Overwrite(Overwritten<fensaNoDesignSteelCSAOverWrite>(Add<fensaNoDesignSteelCSA>(), "Steel Design OW", (int)SAPDesignSteelCSA.DesignOverWrite.OverWriteNature.RUCP, 0.8), "Steel.CSA_S16_09", 3, 0.8);
 
 		[Fact]
 		public void Eurocode3OverwriteReachesEachFrame() =>

@@ -228,5 +228,16 @@ namespace ZenviNia.Tests
 			var ec2 = Code<fensaNoDesignConcreteEurocode2>(m, "No Interaction Curves", 12, "No Interaction Points", 7, "Consider Min Ecc", false, "Theta", 0.004);
 			Assert.Equal(new[] { 12.0, 7, 0, 0.004 }, Prefs(m, ec2, "Concrete.Eurocode_2_2004").Skip(3).Take(4));
 		}
+	
+		[Fact]
+		public void PreferencesGoToTheVersionChosen()
+		{
+			var m = new Baked();
+			var aci = Code<fensaNoDesignConcreteACI318>(m, "Version", (int)ZenviNia.Structure.Design.SAPDesignConcreteACI318.Version.year2019, "Utilization Factor Limit", 0.87);
+			Assert.Contains(0.87, Prefs(m, aci, "Concrete.ACI318_19"));
+			m = new Baked();
+			var aisc = Code<fensaNoDesignSteelAISC360>(m, "Version", (int)ZenviNia.Structure.Design.SAPDesignSteelAISC360.Version.AISC_360_05, "DemandCapacityRatioLimit", 0.87);
+			Assert.Contains(0.87, Prefs(m, aisc, "Steel.AISC360_05"));
+		}
 	}
 }

@@ -50,7 +50,7 @@ namespace ZenviNia.Structure.Design
         {
             if (!base.ApplyToModel(model))
                 return false;
-            var code = model.DesignSteel.CSA_S16_14;
+            var code = mVersion == Version.CSA_S16_09 ? model.DesignSteel.CSA_S16_09 : model.DesignSteel.CSA_S16_14;
             double[] values = {
                 (int)mMultiResponse + 1, (int)mFramingType + 1, mSpectralAccelerationRatio, mRd, mRo, mPhiBending, mPhiCompression, mPhiTension,
                 mPhiShear, mSlenderSectionModifedFy ? 1 : 0, mIgnoreSeismic ? 1 : 0, mIgnoreSpecialSeismic ? 1 : 0, mDoublePlatePlugWelded ? 1 : 0,
