@@ -239,5 +239,15 @@ namespace ZenviNia.Tests
 			var aisc = Code<fensaNoDesignSteelAISC360>(m, "Version", (int)ZenviNia.Structure.Design.SAPDesignSteelAISC360.Version.AISC_360_05, "DemandCapacityRatioLimit", 0.87);
 			Assert.Contains(0.87, Prefs(m, aisc, "Steel.AISC360_05"));
 		}
+	
+		[Fact]
+		public void NumbersLeftAtTheirNotGivenDefaultsAreNotSent()
+		{
+			var m = new Baked();
+			var prefs = Prefs(m, Code<fensaNoDesignSteelAISC360>(m), "Steel.AISC360_16");
+			Assert.DoesNotContain(-1.0, prefs);
+			// The last item sent is Consider Deflection (27); the limits, live-load factor and D/C limit after it are left at 0 or -1.
+			Assert.Equal(27, prefs.Length);
+		}
 	}
 }

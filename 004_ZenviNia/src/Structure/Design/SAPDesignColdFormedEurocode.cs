@@ -42,7 +42,7 @@ namespace ZenviNia.Structure.Design
             if (!base.ApplyToModel(model))
                 return false;
             var code = model.DesignColdFormed.Eurocode_3_2005;
-            double[] values = {
+            object[] values = {
                 (int)mCountry + 1, (int)mMultiResponse + 1, DemandCapacityRatio, (int)mComboEquation + 1, (int)mReliabilityClass + 1,
                 (int)mKFactorMethod + 1, ConsiderPDelta ? 1 : 0, mGammaM0, mGammaM1, mGammaM2, mPatternLiveLoadFactor, (int)mBucklingEquation + 1
             };

@@ -48,7 +48,7 @@ namespace ZenviNia.Structure.Design
                 return false;
             cDesignConcrete concrete = model.DesignConcrete;
             var code = mVersion == Version.year2008 ? concrete.ACI318_08 : mVersion == Version.year2011 ? concrete.ACI318_11 : mVersion == Version.year2019 ? concrete.ACI318_19 : concrete.ACI318_14;
-            double[] values = {
+            object[] values = {
                 mInteractionCurves, mInteractionPoints, mMinimumEccentricity ? 1 : 0, mDesignForBCCapacityRatio ? 1 : 0, (int)mSeismicCategory + 1, mDesignSystemOmega0, mDesignSystemRho,
                 mDesignSytemSds, mConsiderICC_ESR2017 ? 1 : 0, mPhiTensionControlled, mPhiCompressionControlledTied, mPhiCompressionControlledSpiral,
                 mPhiShearTorsion, mPhiShearSeismic, mPhiJointShear, mPatternLiveLoadFactor, mUtilizationFactor, (int)mMultiResponse + 1

@@ -31,7 +31,7 @@ namespace ZenviNia.Structure.Design
             if (!base.ApplyToModel(model))
                 return false;
             var code = model.DesignConcrete.ACI350_06;
-            double[] values = {
+            object[] values = {
                 (int)mMultiResponse + 1, mConsiderEnvironmentalDurability ? 1 : 0, mConsiderShearDesign ? 1 : 0, mShearDesignMethod1 ? 1 : 0,
                 mCotTheta, mAddTensileForceDueToShear ? 1 : 0
             };

@@ -49,7 +49,7 @@ namespace ZenviNia.Structure.Design
             if (!base.ApplyToModel(model))
                 return false;
             var code = model.DesignConcrete.Eurocode_2_2004;
-            double[] values = {
+            object[] values = {
                 (int)mCountry + 1, (int)mComboEquation + 1, (int)mSecondOrderMethod + 1, mInteractionCurves, mInteractionPoints, mMinimumEccentricity ? 1 : 0, mTheta0, mGammaS, mGammaC,
                 mAlphaCC, mAlphaCT, mAlphaLCC, mAlphaLCT, mPatternLiveLoadFactor, mUtilizationFactor, (int)mMultiResponse + 1,
                 (int)mReliabilityClass + 1

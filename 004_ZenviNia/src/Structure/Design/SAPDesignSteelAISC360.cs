@@ -71,7 +71,7 @@ namespace ZenviNia.Structure.Design
                 return false;
             cDesignSteel steel = model.DesignSteel;
             var code = mVersion == Version.AISC_360_05 ? steel.AISC360_05 : mVersion == Version.AISC_360_10 ? steel.AISC360_10 : steel.AISC360_16;
-            double[] values = {
+            object[] values = {
                 (int)mMultiResponse + 1, (int)mFramingType + 1, (int)mSeismicCategory + 1, mImportanceFactor, mDesignSystemRho, mDesignSystemSds,
                 mDesignSystemR, mDesignSystemOmega0, mDesignSystemCd, (int)mDesignProvision + 1, (int)mAnalysisMethod + 1, (int)mSecondOrder + 1,
                 (int)mStiffnessReductionMethod + 1, mNotionalLoadCoefficient, mPhiBending, mPhiCompression, mPhiTensionYield, mPhiTensionFracture,

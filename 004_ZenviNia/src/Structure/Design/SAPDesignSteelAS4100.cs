@@ -52,7 +52,7 @@ namespace ZenviNia.Structure.Design
             if (!base.ApplyToModel(model))
                 return false;
             var code = model.DesignSteel.AS_4100_1998;
-            double[] values = {
+            object[] values = {
                 (int)mMultiResponse + 1, (int)mFramingType + 1, (int)mAnalysisMethod + 1, (int)mSteelType + 1, mPhiBending, mPhiCompression,
                 mPhiTension, mPhiTensionFracture, mPhiShear, mConsiderDeflection ? 1 : 0, mDeflectionDLLimit, mDeflectionSDLLLLimit,
                 mDeflectionLLLimit, mDeflectionLimit, mCamberLimit, mPatternLiveLoadFactor, mDemandCapacityFactor

@@ -51,7 +51,7 @@ namespace ZenviNia.Structure.Design
             if (!base.ApplyToModel(model))
                 return false;
             var code = mVersion == Version.CSA_S16_09 ? model.DesignSteel.CSA_S16_09 : model.DesignSteel.CSA_S16_14;
-            double[] values = {
+            object[] values = {
                 (int)mMultiResponse + 1, (int)mFramingType + 1, mSpectralAccelerationRatio, mRd, mRo, mPhiBending, mPhiCompression, mPhiTension,
                 mPhiShear, mSlenderSectionModifedFy ? 1 : 0, mIgnoreSeismic ? 1 : 0, mIgnoreSpecialSeismic ? 1 : 0, mDoublePlatePlugWelded ? 1 : 0,
                 mConsiderDeflection ? 1 : 0, mDeflectionDLLimit, mDeflectionSDLLLLimit, mDeflectionLLLimit, mDeflectionLimit, mCamberLimit,

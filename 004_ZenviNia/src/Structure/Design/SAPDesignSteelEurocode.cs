@@ -58,7 +58,7 @@ namespace ZenviNia.Structure.Design
             if (!base.ApplyToModel(model))
                 return false;
             var code = model.DesignSteel.Eurocode_3_2005;
-            double[] values = {
+            object[] values = {
                 (int)mCountry + 1, (int)mComboEquation + 1, (int)mKFactorMethod + 1, (int)mFramingType + 1, mGammaM0, mGammaM1, mGammaM2,
                 mConsiderDeflection ? 1 : 0, mDeflectionDLLimit, mDeflectionSDLLLLimit, mDeflectionLLLimit, mDeflectionLimit, mCamberLimit,
                 mPatternLiveLoadFactor, mDemandCapacityFactor, (int)mMultiResponse + 1, (int)mReliabilityClass + 1, mBehaviourQ, mOmega,

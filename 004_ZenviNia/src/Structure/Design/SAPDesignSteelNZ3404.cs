@@ -45,7 +45,7 @@ namespace ZenviNia.Structure.Design
             if (!base.ApplyToModel(model))
                 return false;
             var code = model.DesignSteel.NZS_3404_1997;
-            double[] values = {
+            object[] values = {
                 (int)mMultiResponse + 1, (int)mFramingType + 1, (int)mAnalysisMethod + 1, (int)mSteelType + 1, mPhiBending, mPhiCompression,
                 mPhiTension, mPhiTensionFracture, mPhiShear, mConsiderDeflection ? 1 : 0, mDeflectionDLLimit, mDeflectionSDLLLLimit,
                 mDeflectionLLLimit, mDeflectionLimit, mCamberLimit, mPatternLiveLoadFactor, mDemandCapacityFactor
