@@ -9,31 +9,31 @@ using ZenviNia.Structure;
 
 namespace ZenviNia.Tests
 {
-	/// <summary>Passes calls to the analysis program on; its result getters' number arrays then hold Fill(array name).</summary>
-	sealed class Fed : System.Runtime.Remoting.Proxies.RealProxy, System.IDisposable
-	{
-		readonly object mReal;
-		readonly System.Func<string, double> mFill;
-		Fed(System.Type type, object real, System.Func<string, double> fill) : base(type) { mReal = real; mFill = fill; }
-		internal Fed(System.Func<string, double> fill) : this(typeof(SAP2000v1.cOAPI), StructureAnalysisModel.SapObject, fill) { StructureAnalysisModel.SapObject = (SAP2000v1.cOAPI)GetTransparentProxy(); }
-		public void Dispose() { StructureAnalysisModel.SapObject = (SAP2000v1.cOAPI)mReal; }
-		public override IMessage Invoke(IMessage msg)
-		{
-			var call = (IMethodCallMessage)msg;
-			object[] args = call.Args;
-			object ret = call.MethodBase.Invoke(mReal, args);
-			if (ret is SAP2000v1.cSapModel || ret is SAP2000v1.cAnalysisResults)
-				ret = new Fed(((System.Reflection.MethodInfo)call.MethodBase).ReturnType, ret, mFill).GetTransparentProxy();
-			else if (mReal is SAP2000v1.cAnalysisResults)
-				foreach (var p in call.MethodBase.GetParameters())
-					if (args[p.Position] is double[] a)
-						args[p.Position] = a.Select(v => mFill(p.Name)).ToArray();
-			return new ReturnMessage(ret, args, args.Length, call.LogicalCallContext, call);
-		}
-	}
-
 	public class ResultAndDesignOptionTests
 	{
+		/// <summary>Passes calls to the analysis program on; its result getters' number arrays then hold fill(array name), as the stand-in's results are zeros.</summary>
+		sealed class Fed : System.Runtime.Remoting.Proxies.RealProxy, System.IDisposable
+		{
+			readonly object mReal;
+			readonly System.Func<string, double> mFill;
+			Fed(System.Type type, object real, System.Func<string, double> fill) : base(type) { mReal = real; mFill = fill; }
+			internal Fed(System.Func<string, double> fill) : this(typeof(SAP2000v1.cOAPI), StructureAnalysisModel.SapObject, fill) { StructureAnalysisModel.SapObject = (SAP2000v1.cOAPI)GetTransparentProxy(); }
+			public void Dispose() { StructureAnalysisModel.SapObject = (SAP2000v1.cOAPI)mReal; }
+			public override IMessage Invoke(IMessage msg)
+			{
+				var call = (IMethodCallMessage)msg;
+				object[] args = call.Args;
+				object ret = call.MethodBase.Invoke(mReal, args);
+				if (ret is SAP2000v1.cSapModel || ret is SAP2000v1.cAnalysisResults)
+					ret = new Fed(((System.Reflection.MethodInfo)call.MethodBase).ReturnType, ret, mFill).GetTransparentProxy();
+				else if (mReal is SAP2000v1.cAnalysisResults)
+					foreach (var p in call.MethodBase.GetParameters())
+						if (args[p.Position] is double[] a)
+							args[p.Position] = a.Select(v => mFill(p.Name)).ToArray();
+				return new ReturnMessage(ret, args, args.Length, call.LogicalCallContext, call);
+			}
+		}
+
 		static string Text(GH_Component c, string output) => string.Join(",", Host.Output(c, output).Select(g => ((GH_String)g).Value));
 
 		// A horizontal 4 x 5 m slab at the given height (document in millimetres).
@@ -154,7 +154,7 @@ namespace ZenviNia.Tests
 			Assert.Equal(sets.Select(p => p + ";0"), paths("Nodes"));
 			Assert.Equal(sets.Select(p => p + ";0"), paths("Values"));
 		}
-	
+
 		// The analysis program's state in its stand-in's saved text form.
 		static string Saved()
 		{
@@ -190,7 +190,7 @@ namespace ZenviNia.Tests
 
 			Assert.Matches(@"RebarBeam\tD\t6\t0\.05\t0\.07\t", Saved());
 		}
-	
+
 		// Designs the baked model with the code (one combination of LC1) and gives the preferences the program holds for the code's key.
 		static double[] Prefs(Baked m, GH_Component code, string key)
 		{
@@ -228,7 +228,7 @@ namespace ZenviNia.Tests
 			var ec2 = Code<fensaNoDesignConcreteEurocode2>(m, "No Interaction Curves", 12, "No Interaction Points", 7, "Consider Min Ecc", false, "Theta", 0.004);
 			Assert.Equal(new[] { 12.0, 7, 0, 0.004 }, Prefs(m, ec2, "Concrete.Eurocode_2_2004").Skip(3).Take(4));
 		}
-	
+
 		[Fact]
 		public void PreferencesGoToTheVersionChosen()
 		{
@@ -239,7 +239,7 @@ namespace ZenviNia.Tests
 			var aisc = Code<fensaNoDesignSteelAISC360>(m, "Version", (int)ZenviNia.Structure.Design.SAPDesignSteelAISC360.Version.AISC_360_05, "DemandCapacityRatioLimit", 0.87);
 			Assert.Contains(0.87, Prefs(m, aisc, "Steel.AISC360_05"));
 		}
-	
+
 		[Fact]
 		public void NumbersLeftAtTheirNotGivenDefaultsAreNotSent()
 		{
