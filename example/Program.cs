@@ -75,6 +75,9 @@ static class Program
 
   static GH_LoadedAssembly Load(string dll)
   {
+    // Grasshopper loads the installed plug-ins: Karamba's stand-in lies beside this program.
+    string karamba = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Karamba.dll");
+    if (File.Exists(karamba)) Instances.ComponentServer.LoadAssembly(karamba);
     var r = Instances.ComponentServer.LoadAssembly(dll);
     foreach (var p in r.Priorities)
       Console.WriteLine("priority " + p.Key.FullName + ": " + (p.Value is Exception e ? Msg(e) : p.Value ?? "not constructed"));

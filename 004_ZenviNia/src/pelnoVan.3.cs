@@ -749,14 +749,18 @@ namespace ZenviNia
             return ok;
         }
         /// <summary>
-        /// Reads a model file into a new model and gives its structural analysis model as IFC;
-        /// null when the conversion has none.
+        /// Reads a model file (the attached program's model for "") into a new model and gives its
+        /// structural analysis model as IFC; null when the conversion has none.
         /// </summary>
         public static IfcStructuralAnalysisModel ModelToIFC(string filePath)
         {
             ValidateLicense();
             StructureAnalysisModel model = new StructureAnalysisModel();
-            model.CheckLicenseAndImport(StructObj.STATUS.ACTIVE, filePath, new ImportOptions() { ImportForConversion = true }, new List<string>());
+            ImportOptions options = new ImportOptions() { ImportForConversion = true };
+            if (string.IsNullOrEmpty(filePath))
+                model.ImportModel(StructObj.STATUS.ACTIVE, options, new List<string>());
+            else
+                model.CheckLicenseAndImport(StructObj.STATUS.ACTIVE, filePath, options, new List<string>());
             DatabaseIfc db = model.ConvertToIFC(ModelView.Ifc4, new StructureAnalysisModel.ConvertToIfcOptions());
             IfcProject project = db.Context as IfcProject;
             return project == null ? null : project.Extract<IfcStructuralAnalysisModel>().FirstOrDefault();

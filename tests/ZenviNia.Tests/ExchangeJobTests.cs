@@ -122,25 +122,190 @@ namespace ZenviNia.Tests
 			Assert.Contains("100", json);
 		}
 
-		// Karamba's stand-in carries no detection marks, so no Karamba is found.
+		// The installed Karamba (the stand-in, loaded as Grasshopper loads its plug-ins) is found by its Guid and version.
 		[Fact]
-		public void KarambaExchangeReportsThatNoKarambaIsFound()
+		public void KarambaComponentsFindTheInstalledKaramba()
 		{
-			var import = Add<ggGHImportKaramba>();
-			Host.Set(import, "Enabled", true);
-			var file = Add<ggGHImportKarambaFile>();
-			Host.Set(file, "FilePath", Temp("karamba.sdb"));
 			var export = Add<ggGHExportKaramba>();
 			Host.Set(export, "Enabled", true);
 			Host.Set(export, "Model", "not a Karamba model");
+			var file = Add<ggGHImportKarambaFile>();
+			Host.Set(file, "FilePath", Temp("missing.sdb"));
 			doc.NewSolution(false);
 
-			Assert.Contains("Can't locate Karamba", Host.Output(export, "Log").Single().ToString());
-			foreach (var c in new GH_Component[] { import, file })
+			Assert.DoesNotContain(Host.Output(export, "Log").Select(x => x.ToString()).Concat(file.RuntimeMessages(GH_RuntimeMessageLevel.Warning)), m => m.Contains("Karamba"));
+		}
+
+		// 4 nodes, 3 HEA200 beams of S235, a fixed support, self weight and a -10 kN point load.
+		static Karamba.Models.Model KarambaFrame()
+		{
+			var m = new Karamba.Models.Model();
+			var s235 = new Karamba.Materials.FemMaterial_Isotrop("Steel", "S235", 2.1e8, 8.1e7, 8.1e7, 78.5, 23.5e4, -23.5e4, Karamba.Materials.FemMaterial.FlowHypothesis.mises, 1.2e-5, System.Drawing.Color.Empty);
+			var hea = new Karamba.CrossSections.CroSec_I("HEA", "HEA200", "EU", System.Drawing.Color.Empty, s235, 0.19, 0.2, 0.2, 0.01, 0.01, 0.0065, 0.018, 0, 0);
+			m.materials.Add(s235);
+			m.crosecs.Add(hea);
+			for (int i = 0; i < 4; i++)
+				m.nodes.Add(new Karamba.Nodes.Node(i, new Karamba.Geometry.Point3(i * 2, 0, 0)));
+			for (int i = 0; i < 3; i++)
+				m.elems.Add(new Karamba.Elements.ModelBeam { ind = i, id = "B" + i, crosec = hea, node_inds = { i, i + 1 } });
+			m.supports.Add(new Karamba.Supports.Support(0, Enumerable.Repeat(true, 6).ToList(), new Karamba.Geometry.Plane3(new Karamba.Geometry.Point3(0, 0, 0), new Karamba.Geometry.Vector3(1, 0, 0), new Karamba.Geometry.Vector3(0, 1, 0))));
+			m.gravities["LC0"] = new Karamba.Loads.GravityLoad(new Karamba.Geometry.Vector3(0, 0, -1), "LC0");
+			m.ploads.Add(new Karamba.Loads.PointLoad(3, new Karamba.Geometry.Vector3(0, 0, -10), new Karamba.Geometry.Vector3(0, 0, 0), "LC0", false));
+			return m;
+		}
+
+		[Fact]
+		public void KarambaExportGivesTheBeamsTheirISectionAndTheSteelItsValues()
+		{
+			var export = Add<ggGHExportKaramba>();
+			Host.Set(export, "Enabled", true);
+			Host.Set(export, "Model", new Karamba.GHopper.Models.GH_Model(KarambaFrame()));
+			using (Host.Licensed())
+				doc.NewSolution(false);
+
+			cSapModel sap = StructureAnalysisModel.SapObject.SapModel;
+			string file = "", mat = "", notes = "", guid = ""; double t3 = 0, t2 = 0, tf = 0, tw = 0, t2b = 0, tfb = 0; int color = 0;
+			Assert.Equal(0, sap.PropFrame.GetISection("HEA200", ref file, ref mat, ref t3, ref t2, ref tf, ref tw, ref t2b, ref tfb, ref color, ref notes, ref guid));
+			Assert.Equal(new[] { 0.19, 0.2, 0.01, 0.0065 }, new[] { t3, t2, tf, tw }.Select(x => System.Math.Round(x, 6)));
+			double e = 0, u = 0, a = 0, g = 0, w = 0, mass = 0;
+			sap.PropMaterial.GetMPIsotropic(mat, ref e, ref u, ref a, ref g, 20);
+			sap.PropMaterial.GetWeightAndMass(mat, ref w, ref mass, 20);
+			Assert.Equal(2.1e8, e, 0);
+			Assert.Equal(78.5, w, 1);
+		}
+
+		// Two points restrained in Z and one free, two frames of a rectangle of S355, a 2.5 kN/m frame load; baked and saved.
+		static string BakedForKaramba(ExchangeJobTests t)
+		{
+			var prop = t.Add<ggCreatePropFrame>();
+			Host.Set(prop, "Profile", "StructRectProperties 0.3 0.2");
+			Host.Set(prop, "Name", "R300");
+			Host.Wire(prop, "Material", t.Steel(), "Material");
+			var pin = t.Add<ggNodeRestraint>();
+			Host.Set(pin, "Restraint Z", true);
+			var atts = t.Add<ggPointAtts>();
+			Host.Wire(atts, "Restraint", pin, "Restraint");
+			var points = t.Add<ggCreateOrFindPoint>();
+			Host.Set(points, "Location", new Point3d(0, 0, 0), new Point3d(5000, 0, 0));
+			Host.Wire(points, "Point Atts", atts, "Point Atts");
+			var frame = t.Frames();
+			Host.Wire(frame, "Frame Prop", prop, "Frame Prop");
+			var lp = t.Add<fensaNoLoadPattern>();
+			Host.Set(lp, "Name", "SDL");
+			var udl = t.Add<ggLoadBeamUDL>();
+			Host.Wire(udl, "LoadPattern", lp, "LoadPattern");
+			Host.Wire(udl, "Loaded Elements", frame, "Frame Element");
+			Host.Set(udl, "Load Intensity", 2.5);
+			var bake = t.Add<fensaNoBakeModel>();
+			Host.Set(bake, "Enabled", true);
+			Host.Set(bake, "Save Path", Temp("karamba.sdb"));
+			Host.Set(bake, "Save File", true);
+			return Temp("karamba.sdb");
+		}
+
+		[Fact]
+		public void KarambaImportReadsTheAttachedModelAndAFile()
+		{
+			string path = BakedForKaramba(this);
+			File.Delete(path);
+			using (Host.Licensed())
+				doc.NewSolution(false);
+			Assert.True(File.Exists(path));
+			var attached = Add<ggGHImportKaramba>();
+			Host.Set(attached, "Enabled", true);
+			var file = Add<ggGHImportKarambaFile>();
+			Host.Set(file, "FilePath", path);
+			using (Host.Licensed())
+				doc.NewSolution(false);
+
+			foreach (var c in new GH_Component[] { attached, file })
 			{
-				Assert.Contains(c.RuntimeMessages(GH_RuntimeMessageLevel.Warning), m => m.Contains("Can't locate Karamba"));
-				Assert.Empty(Host.Output(c, "Points").Concat(Host.Output(c, "Elements")));
+				Assert.Empty(c.RuntimeMessages(GH_RuntimeMessageLevel.Warning));
+				Assert.Equal(3, Host.Output(c, "Points").Length);
+				Assert.Equal(2, Host.Output(c, "Elements").Length);
+				Assert.Equal(2, Host.Output(c, "Supports").Length);
+				Assert.Equal("R300", Host.Values(c, "Sections").Cast<Karamba.CrossSections.CroSec>().Single().name);
+				Assert.Equal("S355", Host.Values(c, "Materials").Cast<Karamba.Materials.FemMaterial>().Single().name);
+				Assert.Equal(2, Host.Values(c, "Loads").OfType<Karamba.Loads.ElementLoad>().Count());
 			}
+		}
+
+		// I, rectangle, hollow rectangle, circle and hollow circle sections go to IFC and come back as the same kind.
+		[Fact]
+		public void ProfilesGoThroughIfcAndComeBackAsTheirOwnKind()
+		{
+			var shapes = new[] { ("I200", "StructIProperties 0.2 0.1 0.0056 0.0085 0.012"), ("R300", "StructRectProperties 0.3 0.2"), ("RHS200", "StructRHSProperties 0.2 0.1 0.008 0.008"), ("C60", "StructCircProperties 0.06"), ("CHS100", "StructCHSProperties 0.1 0.005") };
+			var steel = Steel();
+			GH_Component first = null;
+			for (int i = 0; i < shapes.Length; i++)
+			{
+				var prop = Add<ggCreatePropFrame>();
+				Host.Set(prop, "Profile", shapes[i].Item2);
+				Host.Set(prop, "Name", shapes[i].Item1);
+				Host.Wire(prop, "Material", steel, "Material");
+				first = first ?? prop;
+				var frame = Add<ggCreateFrame>();
+				Host.Wire(frame, "Frame Prop", prop, "Frame Prop");
+				Host.Set(frame, "Node/CL", new Point3d(i * 1000, 0, 0));
+				Host.Set(frame, "Node 2", new Point3d(i * 1000, 0, 3000));
+			}
+			var toIfc = Add<ggSectionProfileToIFC>();
+			var dec = Add<ggDeconstructFrameProp>();
+			Host.Wire(dec, "Frame Prop", first, "Frame Prop");
+			Host.Wire(toIfc, "FrameProp", dec, "Profile");
+			Host.Set(toIfc, "Scale", 1000.0);
+			string ifc = Temp("profiles.ifc");
+			File.Delete(ifc);
+			var stream = Add<ggStreamBakeIfc>();
+			Host.Set(stream, "Enabled", true);
+			Host.Set(stream, "Path", ifc);
+			var convert = Add<ggConvertFromIfc>();
+			Host.Set(convert, "Enabled", true);
+			Host.Wire(convert, "Ifc", stream, "Path");
+			using (Host.Licensed())
+				doc.NewSolution(false);
+
+			Assert.Contains("IfcIShapeProfileDef", Host.Output(toIfc, "IFC").Single().ToString());
+			Assert.Equal(new[] { "Succeeded" }, Host.Output(convert, "Log").Select(x => x.ToString()));
+			var f = StructureAnalysisModel.SapObject.SapModel.PropFrame;
+			string file = "", mat = "", notes = "", guid = ""; double t3 = 0, t2 = 0, tf = 0, tw = 0, t2b = 0, tfb = 0; int color = 0;
+			double[] R(params double[] v) => v.Select(x => System.Math.Round(x, 6)).ToArray();
+			Assert.Equal(0, f.GetISection("I200", ref file, ref mat, ref t3, ref t2, ref tf, ref tw, ref t2b, ref tfb, ref color, ref notes, ref guid));
+			Assert.Equal(R(0.2, 0.1, 0.0085, 0.0056), R(t3, t2, tf, tw));
+			Assert.Equal(0, f.GetRectangle("R300", ref file, ref mat, ref t3, ref t2, ref color, ref notes, ref guid));
+			Assert.Equal(R(0.3, 0.2), R(t3, t2));
+			Assert.Equal(0, f.GetTube("RHS200", ref file, ref mat, ref t3, ref t2, ref tf, ref tw, ref color, ref notes, ref guid));
+			Assert.Equal(R(0.2, 0.1, 0.008, 0.008), R(t3, t2, tf, tw));
+			Assert.Equal(0, f.GetCircle("C60", ref file, ref mat, ref t3, ref color, ref notes, ref guid));
+			Assert.Equal(R(0.06), R(t3));
+			Assert.Equal(0, f.GetPipe("CHS100", ref file, ref mat, ref t3, ref tw, ref color, ref notes, ref guid));
+			Assert.Equal(R(0.1, 0.005), R(t3, tw));
+		}
+
+		// Untouched options give the model that no options give; typed tolerances are document lengths.
+		[Fact]
+		public void ConvertFromIfcOptionsAreInDocumentUnits()
+		{
+			Frames();
+			string ifc = Temp("options.ifc");
+			File.Delete(ifc);
+			var stream = Add<ggStreamBakeIfc>();
+			Host.Set(stream, "Enabled", true);
+			Host.Set(stream, "Path", ifc);
+			var options = Add<ggConvertIfcOptions>();
+			var convert = Add<ggConvertFromIfc>();
+			Host.Set(convert, "Enabled", true);
+			Host.Wire(convert, "Ifc", stream, "Path");
+			Host.Wire(convert, "Options", options, "Options");
+			using (Host.Licensed())
+				doc.NewSolution(false);
+			Assert.Equal((2, 3), (SapCount(true), SapCount(false)));
+
+			// A plan seek of 3500 mm merges the 3 m frame's ends.
+			Host.Set(options, "Plan Node Seek", 3500.0);
+			using (Host.Licensed())
+				doc.NewSolution(false);
+			Assert.Equal(2, SapCount(false));
 		}
 
 		[Fact]

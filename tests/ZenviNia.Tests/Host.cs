@@ -20,7 +20,11 @@ namespace ZenviNia.Tests
 		internal static GH_LoadedAssembly Load()
 		{
 			if (sLoaded == null)
+			{
+				// An installed Karamba is loaded with the other plug-ins.
+				Instances.ComponentServer.LoadAssembly(typeof(Karamba.Models.Model).Assembly.Location);
 				sLoaded = Instances.ComponentServer.LoadAssembly(typeof(pelnoVan).Assembly.Location);
+			}
 			return sLoaded;
 		}
 

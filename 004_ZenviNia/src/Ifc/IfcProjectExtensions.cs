@@ -15,7 +15,7 @@ namespace ZenviNia.Ifc
 	{
 		// Adds the nodes, supports, materials, sections and frames of the project's structural
 		// analysis models to model, lengths in metres. Nodes are first moved onto the option's
-		// planes and storeys within their tolerances (in the file's units), then merged within
+		// planes and storeys within their tolerances (in the document's units), then merged within
 		// NodeSeekTolerance. Names found in the mapping files (lines "ifc name,model name", or with
 		// ';' as the Karamba export's mapping lines have it) refer to materials and sections of the
 		// analysis program's libraries. A member is taken in when an included filter for its class
@@ -33,6 +33,8 @@ namespace ZenviNia.Ifc
 			AnalysisData ad = model.AnalysisData;
 			double scale = project.Database.ScaleSI;
 			IfcStructuralAnalysisModel.DetectOptions detect = options.mDetect ?? new IfcStructuralAnalysisModel.DetectOptions(scale);
+			// The tolerances, given in document units, in metres.
+			double seek = detect.NodeSeekTolerance / GGRhino.GGRhino.mScaleToCAD, vertical = detect.VerticalTolerance / GGRhino.GGRhino.mScaleToCAD;
 			Dictionary<string, string> materialMap = readMap(options.MappingMaterialsFilename), profileMap = readMap(options.MappingProfilesFilename);
 			List<Line> gridLines = !detect.ProjectNodesToGrids ? new List<Line>() : project.Extract<IfcGrid>().SelectMany(g => g.mUAxes.Concat(g.mVAxes).Select(a => a.mAxisCurve).OfType<IfcPolyline>().Where(x => x.mPoints.Count > 1).Select(x =>
 			{
@@ -60,17 +62,17 @@ namespace ZenviNia.Ifc
 				foreach (IfcStructuralAnalysisModel.ProjectionPlaneCurve p in detect.HorizontalPlanes.Concat(detect.ProjectionPlanes))
 					p.Project(ref pt);
 				double z = pt.Z;
-				if (elevations.Any(x => Math.Abs(x - z) <= detect.VerticalTolerance))
+				if (elevations.Any(x => Math.Abs(x - z) * scale <= vertical))
 					pt.Z = elevations.OrderBy(x => Math.Abs(x - z)).First();
 				foreach (Line l in gridLines)
 				{
 					Point3d onLine = new Line(new Point3d(l.From.X, l.From.Y, pt.Z), new Point3d(l.To.X, l.To.Y, pt.Z)).ClosestPoint(pt, false);
-					if (onLine.DistanceTo(pt) <= detect.NodeSeekTolerance)
+					if (onLine.DistanceTo(pt) * scale <= seek)
 						pt = onLine;
 				}
 				bool supported = detect.RestraintPlanes.Any(x => x.Project(ref pt));
 				int level = Math.Max(1, c.ID);
-				SapNode sn = ad.allocateNode(pt * scale, ref level, detect.NodeSeekTolerance * scale, out bool _);
+				SapNode sn = ad.allocateNode(pt * scale, ref level, seek, out bool _);
 				IfcBoundaryNodeCondition bc = c.AppliedCondition;
 				bool[] fixity = bc == null ? new bool[6] : new bool[] { rigid(bc.TranslationalStiffnessX), rigid(bc.TranslationalStiffnessY), rigid(bc.TranslationalStiffnessZ),
 					bc.RotationalStiffnessX?.Rigid ?? false, bc.RotationalStiffnessY?.Rigid ?? false, bc.RotationalStiffnessZ?.Rigid ?? false };
@@ -170,7 +172,7 @@ namespace ZenviNia.Ifc
 					{
 						Vector3d dir = line.To - line.From;
 						Func<SapNode, double> at = n => (n.m_Location - line.From) * dir / (dir * dir);
-						ends.InsertRange(1, nodes.Values.Distinct().Where(n => !ends.Contains(n) && at(n) > 0 && at(n) < 1 && line.DistanceTo(n.m_Location, true) <= detect.NodeSeekTolerance * scale).OrderBy(at).ToList());
+						ends.InsertRange(1, nodes.Values.Distinct().Where(n => !ends.Contains(n) && at(n) > 0 && at(n) < 1 && line.DistanceTo(n.m_Location, true) <= seek).OrderBy(at).ToList());
 					}
 					frameIds[m] = new List<int>();
 					for (int i = 1; i < ends.Count; i++)
@@ -193,7 +195,7 @@ namespace ZenviNia.Ifc
 						if (m.ObjectPlacement != null)
 							pt.Transform(m.ObjectPlacement.Transform);
 						int level = 1;
-						return ad.allocateNode(pt * scale, ref level, detect.NodeSeekTolerance * scale, out bool _);
+						return ad.allocateNode(pt * scale, ref level, seek, out bool _);
 					};
 					IfcLoop loop = m.Representation == null ? null : m.Representation.Extract<IfcFace>().Select(x => x.getBounds().FirstOrDefault()).Where(x => x != null).Select(x => x.Bound).FirstOrDefault();
 					List<SapNode> corners = loop is IfcEdgeLoop edges ? edges.mEdgeList.Select(e => vertices.TryGetValue(e.mEdgeStart, out IfcStructuralPointConnection c) ? node(c) : at(e.mEdgeStart.VertexGeometry.Location)).ToList() :
@@ -253,6 +255,16 @@ namespace ZenviNia.Ifc
 				return new StructCProperties(p.Name, d(c, 0), d(c, 1), d(c, 3), d(c, 2), d(c, 4));
 			if (p is IfcUShapeProfileDef u)
 				return new StructChannelProperties(p.Name, d(u, 0), d(u, 1), d(u, 2), d(u, 3), d(u, 4), d(u, 5));
+			if (p is IfcIShapeProfileDef i)
+				return new StructIProperties(p.Name, d(i, 1), d(i, 0), d(i, 2), d(i, 3), d(i, 4));
+			if (p is IfcRectangleHollowProfileDef rh)
+				return new StructRHSProperties(p.Name, d(rh, 1), d(rh, 0), d(rh, 2), d(rh, 2));
+			if (p is IfcRectangleProfileDef r)
+				return new StructRectProperties(p.Name, d(r, 1), d(r, 0));
+			if (p is IfcCircleHollowProfileDef ch)
+				return new StructCHSProperties(p.Name, 2 * d(ch, 0), d(ch, 1));
+			if (p is IfcCircleProfileDef circle)
+				return new StructCircProperties(p.Name, 2 * d(circle, 0));
 			if (p is IfcCompositeProfileDef composite && composite.mProfiles.Count == 2 && composite.mProfiles[0] is IfcUShapeProfileDef pu && composite.mProfiles[1] is IfcMirroredProfileDef)
 			{
 				double x = pu.Position == null ? d(pu, 1) : pu.Position.mLocation.mX * scale;

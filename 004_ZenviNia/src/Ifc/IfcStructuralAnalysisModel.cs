@@ -82,7 +82,8 @@ namespace ZenviNia.Ifc
 				}
 			}
 		}
-		// Tolerances are in model length units; the defaults are set in metres and scaled.
+		// Tolerances are lengths in the document's units, as the options component gives them; the
+		// defaults are set in metres and scaled to the document, whatever the file's scaleSI.
 		[Serializable]
 		public class DetectOptions
 		{
@@ -91,10 +92,11 @@ namespace ZenviNia.Ifc
 			public List<ProjectionPlaneCurve> HorizontalPlanes = new List<ProjectionPlaneCurve>(), ProjectionPlanes = new List<ProjectionPlaneCurve>(), RestraintPlanes = new List<ProjectionPlaneCurve>();
 			public DetectOptions(double scaleSI)
 			{
-				NodeSeekTolerance = 0.001 / scaleSI;
-				VerticalTolerance = 0.001 / scaleSI;
-				BraceNodeSeekTolerance = 0.01 / scaleSI;
-				OpeningThresholdTolerance = 0.1 / scaleSI;
+				double toDocument = GGRhino.GGRhino.mScaleToCAD;
+				NodeSeekTolerance = 0.001 * toDocument;
+				VerticalTolerance = 0.001 * toDocument;
+				BraceNodeSeekTolerance = 0.01 * toDocument;
+				OpeningThresholdTolerance = 0.1 * toDocument;
 			}
 		}
 		// A plane, optionally bounded by a closed curve in it, that takes the nodes within tolerance.

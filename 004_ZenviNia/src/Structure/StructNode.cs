@@ -127,10 +127,10 @@ namespace ZenviNia.Structure
         internal IfcStructuralPointConnection createIfcStructuralPointConnection(IfcStructuralAnalysisModel sam, StructureAnalysisModel.ConvertToIfcOptions options, List<int> ids)
         {
             coy = new IfcStructuralPointConnection(sam, m_Location, cyc);
-            if (com != null || con != null)
+            StructNodeRestraint r = com ?? new StructNodeRestraint();
+            StructNodeSupport k = con ?? new StructNodeSupport();
+            if (r.X || r.Y || r.Z || r.XX || r.YY || r.ZZ || k.X != 0 || k.Y != 0 || k.Z != 0 || k.XX != 0 || k.YY != 0 || k.ZZ != 0)
             {
-                StructNodeRestraint r = com ?? new StructNodeRestraint();
-                StructNodeSupport k = con ?? new StructNodeSupport();
                 coy.AppliedCondition = new IfcBoundaryNodeCondition(sam.Database, cye, tr(r.X, k.X), tr(r.Y, k.Y), tr(r.Z, k.Z), rot(r.XX, k.XX), rot(r.YY, k.YY), rot(r.ZZ, k.ZZ));
             }
             ids.Add(coy.StepId);

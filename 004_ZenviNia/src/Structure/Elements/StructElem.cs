@@ -387,8 +387,8 @@ namespace ZenviNia.Structure.Elements
             if (!reg.MaterialProfileSets.TryGetValue(dic, out set))
             {
                 StructPropSec sec = section;
-                StructMaterial mat = sec == null ? null : sll.AnalysisData.ctm[sec.mMatIndex];
-                IfcProfileDef prof = sec == null || sec.drf == null ? null : sec.drf.GetIFC(sam.Database, 1);
+                StructMaterial mat = sec == null ? null : sll.AnalysisData.ctm[sec.mMatIndex] ?? sll.AnalysisData.ctm.getByName(sec.mStrMaterial);
+                IfcProfileDef prof = sec == null || sec.drf == null ? null : sec.drf.CreateIfcProfileDef(sam.Database, sec.Name, 1, new List<int>());
                 if (mat != null && prof != null)
                 {
                     IfcMaterialProfile mp = new IfcMaterialProfile(sec.Name, mat.createIfcMaterial(sam.Database, reg), prof);

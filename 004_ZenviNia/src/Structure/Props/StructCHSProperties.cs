@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Rhino.Geometry;
+using ZenviNia.Ifc;
 
 namespace ZenviNia.Structure.Props
 {
@@ -18,6 +19,12 @@ namespace ZenviNia.Structure.Props
         {
             mGeom = calcXSectFromCurve(new List<Curve> { ring(mh / 2, true, false), ring(mh / 2 - tw, true, true) },
                 new List<Curve> { ring(mh / 2, false, false), ring(mh / 2 - tw, false, true) }, forceSecCentroid, tol);
+        }
+        internal override IfcProfileDef CreateIfcProfileDef(DatabaseIfc d, string profileName, double scale, List<int> entities)
+        {
+            IfcCircleHollowProfileDef p = new IfcCircleHollowProfileDef(d, profileName, mh / 2 * scale, tw * scale);
+            entities.Add(p.StepId);
+            return p;
         }
         internal override bool CreateSapSection(SAP2000v1.cSapModel model, string name, string notes, int color, string GUID, string modifiers, StructureAnalysisModel.BakeOptions opt, StructureAnalysisModel.BakeFactory factory)
         {

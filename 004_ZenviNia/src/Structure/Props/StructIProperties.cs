@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using Rhino.Geometry;
+using ZenviNia.Ifc;
 
 namespace ZenviNia.Structure.Props
 {
@@ -19,6 +21,12 @@ namespace ZenviNia.Structure.Props
         {
             double y = mb / 2, z = mh / 2, w = tw / 2, zi = z - tf;
             return poly(-y, -z, y, -z, y, -zi, w, -zi, w, zi, y, zi, y, z, -y, z, -y, zi, -w, zi, -w, -zi, -y, -zi);
+        }
+        internal override IfcProfileDef CreateIfcProfileDef(DatabaseIfc d, string profileName, double scale, List<int> entities)
+        {
+            IfcIShapeProfileDef p = new IfcIShapeProfileDef(d, profileName, mb * scale, mh * scale, tw * scale, tf * scale) { FilletRadius = r * scale };
+            entities.Add(p.StepId);
+            return p;
         }
         internal override bool CreateSapSection(SAP2000v1.cSapModel model, string name, string notes, int color, string GUID, string modifiers, StructureAnalysisModel.BakeOptions opt, StructureAnalysisModel.BakeFactory factory)
         {

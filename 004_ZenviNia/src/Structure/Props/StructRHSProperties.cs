@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Rhino.Geometry;
+using ZenviNia.Ifc;
 
 namespace ZenviNia.Structure.Props
 {
@@ -27,6 +28,13 @@ namespace ZenviNia.Structure.Props
             double y = mb / 2 - tw, z = mh / 2 - tf;
             Curve hole = poly(-y, -z, -y, z, y, z, y, -z);
             mGeom = calcXSectFromCurve(new List<Curve> { getCurve(true), hole }, new List<Curve> { getCurve(false), hole }, forceSecCentroid, tol);
+        }
+        // IFC gives a hollow rectangle one wall thickness: the flanges'.
+        internal override IfcProfileDef CreateIfcProfileDef(DatabaseIfc d, string profileName, double scale, List<int> entities)
+        {
+            IfcRectangleHollowProfileDef p = new IfcRectangleHollowProfileDef(d, profileName, mb * scale, mh * scale, tf * scale);
+            entities.Add(p.StepId);
+            return p;
         }
         internal override bool CreateSapSection(SAP2000v1.cSapModel model, string name, string notes, int color, string GUID, string modifiers, StructureAnalysisModel.BakeOptions opt, StructureAnalysisModel.BakeFactory factory)
         {

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using Rhino.Geometry;
+using ZenviNia.Ifc;
 
 namespace ZenviNia.Structure.Props
 {
@@ -14,6 +16,12 @@ namespace ZenviNia.Structure.Props
         protected override Curve getCurve(bool fillets)
         {
             return poly(-mb / 2, -mh / 2, mb / 2, -mh / 2, mb / 2, mh / 2, -mb / 2, mh / 2);
+        }
+        internal override IfcProfileDef CreateIfcProfileDef(DatabaseIfc d, string profileName, double scale, List<int> entities)
+        {
+            IfcRectangleProfileDef p = new IfcRectangleProfileDef(d, profileName, mb * scale, mh * scale);
+            entities.Add(p.StepId);
+            return p;
         }
         internal override bool CreateSapSection(SAP2000v1.cSapModel model, string name, string notes, int color, string GUID, string modifiers, StructureAnalysisModel.BakeOptions opt, StructureAnalysisModel.BakeFactory factory)
         {

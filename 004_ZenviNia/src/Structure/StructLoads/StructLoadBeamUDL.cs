@@ -31,7 +31,7 @@ namespace ZenviNia.Structure.StructLoads
             double v = mLoad * 1000 * unitFactor / scale * (myType == 2 ? scale : 1);
             return model.FrameObj.SetLoadDistributed(Frame.Name, LoadCaseName, myType, code, 0, 1, v, v, csys, true, false, eItemType.Objects) == 0;
         }
-        // A constant curve action with the linear force in N/m (or moment in N m/m) on the
+        // A linear action (constant along the curve) with the linear force in N/m (or moment in N m/m) on the
         // frame's curve member.
         internal override IfcStructuralActivity CreateIfcLoad(IfcStructuralAnalysisModel sam, IfcStructuralLoadGroup group)
         {
@@ -40,7 +40,7 @@ namespace ZenviNia.Structure.StructLoads
                 return null;
             double[] c = IfcComponents(mDir, mLoad * 1000);
             IfcStructuralLoadLinearForce force = new IfcStructuralLoadLinearForce(sam.Database) { LinearForce = new Vector3d(c[0], c[1], c[2]), LinearMoment = new Vector3d(c[3], c[4], c[5]) };
-            return new IfcStructuralCurveAction(group, member, force, IfcGlobal(mAxisRef, mDir), mProjected || mAxisRef == AxisReference.PROJECTED, IfcStructuralCurveActivityTypeEnum.CONST);
+            return new IfcStructuralLinearAction(group, member, force, IfcGlobal(mAxisRef, mDir), mProjected || mAxisRef == AxisReference.PROJECTED);
         }
     }
 }
