@@ -679,9 +679,9 @@ namespace ZenviNia
                     // fy starts at 0, so this test always fails and every material is written with
                     // SetMechanical.
                     double fy = 0;
-                    // Mass density is unit weight divided by g: a unit weight of 78.5 gives about
-                    // 8.005.
-                    double density = rho / 9.806;
+                    // Mass density is unit weight divided by g, in kg/m3: a unit weight of 78.5
+                    // gives about 8005.
+                    double density = rho * 1000 / 9.806;
                     if (useImperial)
                     {
                         // The factor 0.00694444 is 1/144, converting per square foot to per square
