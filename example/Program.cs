@@ -1,6 +1,6 @@
 // The example host: does what Grasshopper and Rhino do with ZenviNia.dll, through the stand-ins' own loading members.
 //
-// Usage:  mono ZenviNia.Example.exe [--dll PATH] [--plugin NAME] [list | run FILE | rhino COMMAND [ANSWER...] | open FILE]
+// Usage:  mono ZenviNia.Example.exe [--dll PATH] [--plugin NAME] [list | run FILE | rhino COMMAND [ANSWER...] | open FILE [ANSWER...]]
 //   list           (default) load ZenviNia.dll as Grasshopper does (its GH_AssemblyPriority.PriorityLoad runs)
 //                  and print its assembly info, components (with inputs/outputs), parameters, Rhino
 //                  plug-in classes and Rhino commands; types that fail to construct are listed with the error.
@@ -8,7 +8,8 @@
 //                  FILE, solve it (NewSolution, then any scheduled solutions) and print every output.
 //   rhino COMMAND  load the Rhino plug-in class of ZenviNia.dll as Rhino does (OnLoad), run the command by
 //                  its English name (the further words answer its prompts) and print its result.
-//   open FILE      load the Rhino plug-in as above and open FILE through it (its ReadFile).
+//   open FILE      load the Rhino plug-in as above and open FILE through it (its ReadFile), as Rhino's
+//                  -Open command does (the further words answer its prompts); print the objects drawn.
 //   --dll PATH     ZenviNia.dll to load (default: the one beside this program).
 //   --plugin NAME  with rhino/open: the Rhino plug-in class to load (default ggPlugin, part 004's; part
 //                  005 ships its own, ggPluginAssembly, with the commands).
@@ -57,8 +58,8 @@ static class Program
         case "list": return List(dll);
         case "run" when a.Count > 1: return Run(dll, a[1]);
         case "rhino" when a.Count > 1: return Rhino(dll, string.Join(" ", a.Skip(1)));
-        case "open" when a.Count > 1: return Open(dll, a[1]);
-        default: Console.WriteLine("usage: ZenviNia.Example.exe [--dll PATH] [--plugin NAME] [list | run FILE | rhino COMMAND [ANSWER...] | open FILE]"); return 2;
+        case "open" when a.Count > 1: return Open(dll, a[1], a.Skip(2));
+        default: Console.WriteLine("usage: ZenviNia.Example.exe [--dll PATH] [--plugin NAME] [list | run FILE | rhino COMMAND [ANSWER...] | open FILE [ANSWER...]]"); return 2;
       }
     }
     catch (Exception e) { Console.WriteLine("error: " + Msg(e)); return 1; }
@@ -258,11 +259,12 @@ static class Program
     return ok ? 0 : 1;
   }
 
-  static int Open(string dll, string file)
+  static int Open(string dll, string file, IEnumerable<string> answers)
   {
     if (LoadRhino(dll) == null) return 1;
-    var doc = global::Rhino.RhinoDoc.Open(Path.GetFullPath(file));
-    Console.WriteLine("open " + file + ": " + (doc != null ? "opened" : "failed"));
-    return doc != null ? 0 : 1;
+    bool ok = global::Rhino.RhinoApp.RunScript("_-Open \"" + Path.GetFullPath(file) + "\" " + string.Join(" ", answers), true);
+    Console.WriteLine("open " + file + ": " + (ok ? "opened, drew " + Drawn<global::Rhino.Geometry.Point>() + " points and " + Drawn<global::Rhino.Geometry.Curve>() + " curves" : "failed"));
+    return ok ? 0 : 1;
   }
+  static int Drawn<T>() => global::Rhino.RhinoDoc.ActiveDoc.Objects.Count(o => o.Geometry is T);
 }

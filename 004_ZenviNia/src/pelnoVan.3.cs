@@ -521,6 +521,11 @@ namespace ZenviNia
             int n2 = allocateNode(transformed(ad.ctf[f.NodeB].m_Location, xf), null, nodeID, tol, false).ID;
             SAPFrame t = new SAPFrame(ad.ctb.allocateID(Math.Max(1, elemID)), f.dic, n1, n2);
             t.slr = f.slr;
+            // The copy keeps the name, end releases and cardinal point, with a GUID of its own.
+            t.Name = f.Name;
+            t.mEndRelease = (StructElementRelease[])f.mEndRelease?.Clone();
+            t.CardinalPoint = f.CardinalPoint;
+            t.Guid = Guid.NewGuid();
             if (f.slm.IsValid)
                 t.slm = xf * f.slm;
             if (f.mAxisCurve != null)

@@ -104,7 +104,7 @@ namespace ZenviNia
 			List<Plane> ret = new List<Plane>(elements.Count);
 			for (int i = 0; i < elements.Count; i++)
 			{
-				StructElem elem = (StructElem)ActiveModel.AnalysisData.elements1D[elements[i]];
+				StructElem elem = (StructElem)ActiveModel.AnalysisData.finiteElements[elements[i]];
 				Plane orientation = Plane.Unset;
 				// A null element yields Plane.Unset, so the result always has one entry per input
 				// index, in the same order.

@@ -229,14 +229,13 @@ namespace ZenviNia.GH.Structure
                 DA.SetData(0, axis.Name); DA.SetData(1, axis.Axis); DA.SetData(2, new GH_Storey(axis.mUpperStory)); DA.SetData(3, new GH_Storey(axis.mLowerStory));
                 List<string> labelsX = new List<string>(), labelsY = new List<string>(), labelsFulls = new List<string>();
                 List<GH_StructGridLine> gridsX = new List<GH_StructGridLine>(), gridsY = new List<GH_StructGridLine>(), gridsFulls = new List<GH_StructGridLine>();
-                // Grid lines are sorted by type. Any type that is neither GENERAL nor XGRID,
-                // including ZGRID, goes to the Y outputs.
+                // Grid lines are sorted by type; ZGRID levels go to no output.
                 foreach (SAPGridLine gl in pelnoVan.retrieveGridLines(axis.ID)) {
                     if (gl.mGridLineType == SAPGridLine.GRIDLINETYPE.GENERAL) {
                         labelsFulls.Add(gl.Name); gridsFulls.Add(new GH_StructGridLine(gl));
                     } else if (gl.mGridLineType == SAPGridLine.GRIDLINETYPE.XGRID) {
                         labelsX.Add(gl.Name); gridsX.Add(new GH_StructGridLine(gl));
-                    } else {
+                    } else if (gl.mGridLineType == SAPGridLine.GRIDLINETYPE.YGRID) {
                         labelsY.Add(gl.Name); gridsY.Add(new GH_StructGridLine(gl));
                     }
                 }

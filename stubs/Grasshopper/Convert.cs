@@ -170,6 +170,7 @@ namespace Grasshopper.Kernel
       {
         if (sec && v is Point3d p) r = new Vector3d(p.X, p.Y, p.Z);
         else if (sec && v is Line ln) r = ln.To - ln.From;
+        else if (sec && v is Plane pl) r = pl.ZAxis;
         else if (sec && s != null && Triple(s, out var x)) r = new Vector3d(x[0], x[1], x[2]);
       }
       else if (t == typeof(Plane))

@@ -78,12 +78,9 @@ namespace Grasshopper.Kernel
       failed = false;
       if (data == null) return null;
       if (data is T t) return t;
-      if (typeof(T).IsAssignableFrom(typeof(IGH_Goo)) || typeof(T) == typeof(IGH_GeometricGoo))
-      {
-        var w = GH_Convert.Wrap(data);
-        if (w is T wt) return wt;
-      }
-      else if (GH_Convert.Cast(data, typeof(T), true, out object r)) return (T)r;
+      // A goo that is not of the type is asked to cast itself (its CastTo) in GH_Convert.Cast.
+      if ((typeof(T).IsAssignableFrom(typeof(IGH_Goo)) || typeof(T) == typeof(IGH_GeometricGoo)) && GH_Convert.Wrap(data) is T wt) return wt;
+      if (GH_Convert.Cast(data, typeof(T), true, out object r)) return (T)r;
       failed = true;
       return null;
     }

@@ -89,19 +89,21 @@ namespace Rhino
     public static void WriteLine(string message) => Console.WriteLine(message);
 
     // Runs the command named by the script's first word in the active document; the remaining
-    // words are the answers its prompts read. True when the command succeeded.
+    // words ("quoted" ones may hold spaces) are the answers its prompts read. Rhino's own Open
+    // takes the first of them as the file to open. True when the command succeeded.
     public static bool RunScript(string script, bool echo)
     {
-      var words = (script ?? "").Split(new[] { ' ', '\t', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+      var words = System.Text.RegularExpressions.Regex.Matches(script ?? "", "\"[^\"]*\"|\\S+").Cast<System.Text.RegularExpressions.Match>().Select(m => m.Value.Trim('"')).ToArray();
       if (words.Length == 0) return false;
       string name = words[0].TrimStart('_', '-', '!');
+      bool open = string.Equals(name, "Open", StringComparison.OrdinalIgnoreCase);
       Command cmd = Command.Registered.FirstOrDefault(c => string.Equals(c.EnglishName, name, StringComparison.OrdinalIgnoreCase));
-      if (cmd == null) { if (echo) WriteLine("Unknown command: " + name); return false; }
+      if (cmd == null && !open) { if (echo) WriteLine("Unknown command: " + name); return false; }
       input.Clear();
       foreach (var w in words.Skip(1)) input.Enqueue(w);
-      Result rc = cmd.Run(RhinoDoc.ActiveDoc, RunMode.Scripted);
+      bool ok = open ? RhinoDoc.Open(NextInput() ?? "") != null : cmd.Run(RhinoDoc.ActiveDoc, RunMode.Scripted) == Result.Success;
       input.Clear();
-      return rc == Result.Success;
+      return ok;
     }
 
     internal static string NextInput() => input.Count > 0 ? input.Dequeue() : null;

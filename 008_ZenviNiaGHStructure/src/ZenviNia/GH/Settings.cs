@@ -93,7 +93,7 @@ namespace ZenviNia.GH
     {
       if (mOpeningSettings != null)
       {
-        if (FindSettings(doc) == null)
+        if (!doc.Objects.OfType<ggGHSettingsDocObject>().Any())
           doc.AddObject(mOpeningSettings, false, Int32.MaxValue);
         mOpeningSettings = null;
       }
