@@ -78,7 +78,7 @@ namespace Grasshopper.Kernel
       failed = false;
       if (data == null) return null;
       if (data is T t) return t;
-      // A goo that is not of the type is asked to cast itself (its CastTo) in GH_Convert.Cast.
+      // Otherwise cast as Grasshopper does for inputs and outputs alike: a goo first casts itself (its CastTo).
       if ((typeof(T).IsAssignableFrom(typeof(IGH_Goo)) || typeof(T) == typeof(IGH_GeometricGoo)) && GH_Convert.Wrap(data) is T wt) return wt;
       if (GH_Convert.Cast(data, typeof(T), true, out object r)) return (T)r;
       failed = true;
