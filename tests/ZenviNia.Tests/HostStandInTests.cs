@@ -27,7 +27,7 @@ namespace ZenviNia.Tests
 			var dec = Host.Add<ggDecomposeGridSystem>(doc);
 			Host.Wire(dec, "Grid Axis System", grid, "Grid Axis");
 			var area = Host.Add<fensaNoCreateArea>(doc);
-			Host.Set(area, "Perimeter", new PolylineCurve(new[] { new Point3d(0, 0, 0), new Point3d(4000, 0, 0), new Point3d(4000, 0, 3000), new Point3d(0, 0, 3000), new Point3d(0, 0, 0) }));
+			Host.Set(area, "Perimeter", new PolylineCurve(new[] { new Point3d(0, 0, 0), new Point3d(4000, 0, 0), new Point3d(4000, 3000, 0), new Point3d(0, 3000, 0), new Point3d(0, 0, 0) }));
 			var decA = Host.Add<fensaNoDecomposeArea>(doc);
 			Host.Wire(decA, "Area Element", area, "Structure Area");
 			doc.NewSolution(false);
@@ -36,8 +36,7 @@ namespace ZenviNia.Tests
 			Assert.Equal(new[] { 8000.0, 8000.0, 8000.0 }, Host.Output(dec, "Grids X").Select(g => ((GH_Curve)g).Value.GetLength()));
 			Assert.Equal(2, Host.Output(dec, "Grids Y").Cast<GH_Curve>().Count());
 			Assert.Empty(decA.RuntimeMessages(GH_RuntimeMessageLevel.Error));
-			Vector3d normal = Host.Value<Vector3d>(decA, "Orientation");
-			Assert.True(normal.IsParallelTo(Vector3d.YAxis) != 0, normal.ToString());
+			Assert.Equal(Vector3d.ZAxis, Host.Value<Vector3d>(decA, "Orientation"));
 		}
 
 		[Fact]

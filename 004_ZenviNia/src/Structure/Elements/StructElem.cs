@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using Rhino;
 using Rhino.DocObjects;
@@ -238,7 +239,8 @@ namespace ZenviNia.Structure.Elements
         /// Local axes at the start: X along the element, Y the local 2 axis and Z the local 3 axis.
         /// Local 2 lies in the vertical plane through the element pointing up (global X for a
         /// vertical element), or follows the orientation vector slm when set, and is then turned
-        /// by slr degrees about the element.
+        /// by slr degrees about the element. An area's Z is its normal (Newell's, through its nodes
+        /// in order), X along its first edge.
         /// </summary>
         public Plane OrientationPlane()
         {
@@ -249,6 +251,12 @@ namespace ZenviNia.Structure.Elements
             if (!x.Unitize())
                 return Plane.Unset;
             Vector3d up = slm.IsValid && slm.Length > 0 ? slm : (Math.Abs(x.Z) > 0.999 ? Vector3d.XAxis : Vector3d.ZAxis);
+            Vector3d n = Vector3d.Zero;
+            Point3d[] pts = dfh() ? die.Select(nodePoint).Where(p => p.IsValid).ToArray() : new Point3d[0];
+            for (int i = 0; i < pts.Length; i++)
+                n += Vector3d.CrossProduct(pts[i] - Point3d.Origin, pts[(i + 1) % pts.Length] - Point3d.Origin);
+            if (n.Length > 0)
+                up = Vector3d.CrossProduct(n, x);
             Vector3d y = up - (up * x) * x;
             y.Unitize();
             Vector3d z = Vector3d.CrossProduct(x, y);
