@@ -116,7 +116,7 @@ namespace SAP2000v1
     }
     public partial interface cMassSource { int SetMassSource(string Name, bool MassFromElements, bool MassFromMasses, bool MassFromLoads, bool IsDefault, int NumberLoads, ref string[] LoadPat, ref double[] SF); }
     public partial interface cGroup { int SetGroup_1(string Name, int Color, bool SpecifiedForSelection, bool SpecifiedForSectionCutDefinition, bool SpecifiedForSteelDesign, bool SpecifiedForConcreteDesign, bool SpecifiedForAluminumDesign, bool SpecifiedForColdFormedDesign, bool SpecifiedForStaticNLActiveStage, bool SpecifiedForBridgeResponseOutput, bool SpecifiedForAutoSeismicOutput, bool SpecifiedForAutoWindOutput, bool SpecifiedForMassAndWeight); }
-    public partial interface cDatabaseTables { int GetAvailableTables(ref int NumberTables, ref string[] TableKey, ref string[] TableName, ref int[] ImportType); int GetAllTables(ref int NumberTables, ref string[] TableKey, ref string[] TableName, ref int[] ImportType, ref bool[] IsEmpty); }
+    public partial interface cDatabaseTables { int GetAllTables(ref int NumberTables, ref string[] TableKey, ref string[] TableName, ref int[] ImportType, ref bool[] IsEmpty); }
     public partial interface cSapModel { cPropSolid PropSolid { get; } }
     public interface cPropSolid { int SetProp(string Name, string MatProp, double A, double B, double C, bool Incompatible, int Color, string Notes, string GUID); }
     public partial interface cPropMaterial

@@ -223,11 +223,6 @@ namespace SAP2000v1
                 SpecifiedForAluminumDesign, SpecifiedForColdFormedDesign, SpecifiedForStaticNLActiveStage, SpecifiedForBridgeResponseOutput, SpecifiedForAutoSeismicOutput, SpecifiedForAutoWindOutput, SpecifiedForMassAndWeight } });
             return 0;
         }
-        int cDatabaseTables.GetAvailableTables(ref int NumberTables, ref string[] TableKey, ref string[] TableName, ref int[] ImportType)
-        {
-            TableKey = T("Table").Select(t => t.Name).ToArray(); TableName = TableKey.ToArray(); ImportType = TableKey.Select(t => 3).ToArray(); NumberTables = TableKey.Length;
-            return 0;
-        }
         // The tables the program offers (those of them this project checks for), and any other it holds; IsEmpty when it holds no rows of one.
         static readonly string[] Offered = { "Coordinate Systems", "Grid Lines", "Grid Lines - General", "Joint Constraint Definitions - Diaphragm", "Definitions - Vehicles",
             "Definitions - Vehicles - Vehicle Loads", "Load Pattern CMM - Definitions - Specified Path Load Assignments - Frame Loads" };

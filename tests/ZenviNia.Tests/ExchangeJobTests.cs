@@ -39,11 +39,10 @@ namespace ZenviNia.Tests
 			return n;
 		}
 
-		[Fact]
-		public void StreamBakeWritesTheModelToIfcAndConvertFromIfcBakesItIntoTheAnalysisProgram()
+		// Streams the document's model to an IFC file and converts that file back into the analysis program.
+		(GH_Component stream, GH_Component convert) StreamAndConvert(string name)
 		{
-			Frames();
-			string ifc = Temp("stream.ifc");
+			string ifc = Temp(name);
 			File.Delete(ifc);
 			var stream = Add<ggStreamBakeIfc>();
 			Host.Set(stream, "Enabled", true);
@@ -51,6 +50,15 @@ namespace ZenviNia.Tests
 			var convert = Add<ggConvertFromIfc>();
 			Host.Set(convert, "Enabled", true);
 			Host.Wire(convert, "Ifc", stream, "Path");
+			return (stream, convert);
+		}
+
+		[Fact]
+		public void StreamBakeWritesTheModelToIfcAndConvertFromIfcBakesItIntoTheAnalysisProgram()
+		{
+			Frames();
+			string ifc = Temp("stream.ifc");
+			var (stream, convert) = StreamAndConvert("stream.ifc");
 			using (Host.Licensed())
 				doc.NewSolution(false);
 
@@ -254,14 +262,7 @@ namespace ZenviNia.Tests
 			Host.Wire(dec, "Frame Prop", first, "Frame Prop");
 			Host.Wire(toIfc, "FrameProp", dec, "Profile");
 			Host.Set(toIfc, "Scale", 1000.0);
-			string ifc = Temp("profiles.ifc");
-			File.Delete(ifc);
-			var stream = Add<ggStreamBakeIfc>();
-			Host.Set(stream, "Enabled", true);
-			Host.Set(stream, "Path", ifc);
-			var convert = Add<ggConvertFromIfc>();
-			Host.Set(convert, "Enabled", true);
-			Host.Wire(convert, "Ifc", stream, "Path");
+			var (_, convert) = StreamAndConvert("profiles.ifc");
 			using (Host.Licensed())
 				doc.NewSolution(false);
 
@@ -287,15 +288,8 @@ namespace ZenviNia.Tests
 		public void ConvertFromIfcOptionsAreInDocumentUnits()
 		{
 			Frames();
-			string ifc = Temp("options.ifc");
-			File.Delete(ifc);
-			var stream = Add<ggStreamBakeIfc>();
-			Host.Set(stream, "Enabled", true);
-			Host.Set(stream, "Path", ifc);
+			var (_, convert) = StreamAndConvert("options.ifc");
 			var options = Add<ggConvertIfcOptions>();
-			var convert = Add<ggConvertFromIfc>();
-			Host.Set(convert, "Enabled", true);
-			Host.Wire(convert, "Ifc", stream, "Path");
 			Host.Wire(convert, "Options", options, "Options");
 			using (Host.Licensed())
 				doc.NewSolution(false);
