@@ -207,6 +207,10 @@ namespace SAP2000v1
         int SetPlate(string Name, ref string ShapeName, string MatProp, int Color, double XCenter, double YCenter, double Thickness, double W, double Rotation);
         int SetSolidRect(string Name, ref string ShapeName, string MatProp, string PSSOverwrite, int Color, double XCenter, double YCenter, double H, double W, double Rotation, bool Reinf, string MatRebar);
         int SetPolygon(string Name, ref string ShapeName, string MatProp, string SSOverwrite, int NumberPoints, ref double[] X, ref double[] Y, ref double[] Radius, int Color, bool Reinf, string MatRebar);
+        int SetTube(string Name, ref string ShapeName, string MatProp, string PropName, int Color, double XCenter, double YCenter, double H, double W, double Tf, double Tw, double Rotation);
+        int SetPipe(string Name, ref string ShapeName, string MatProp, string PropName, int Color, double XCenter, double YCenter, double Diameter, double Thickness);
+        int SetDblAngle(string Name, ref string ShapeName, string MatProp, string PropName, int Color, double XCenter, double YCenter, double H, double W, double Tf, double Tw, double Dis, double Rotation);
+        int SetISection(string Name, ref string ShapeName, string MatProp, string PropName, int Color, double XCenter, double YCenter, double H, double Bf, double Tf, double Tw, double Bfb, double Tfb, double Rotation);
     }
     public partial interface cAnalysisResults
     {

@@ -14,7 +14,7 @@ namespace SAP2000v1
     public enum eConstraintAxis { }
     public enum eFramePropType { I = 1, Channel, T, Angle, DblAngle, Box, Pipe, Rectangular, Circle, General, DbChannel, Auto, SD, Variable, Joist, Cold_C = 21, Cold_Z = 23, Cold_L, HybridI = 39, HybridU = 40 }
     public enum eLinkPropType { Hook = 6 }
-    public enum eSDShapeType { SolidRect = 1, Plate = 3, Polygon }
+    public enum eSDShapeType { SolidRect = 1, Plate = 3, Polygon, ISection, Tube, Pipe, DblAngle }
     // Constants rather than an enum: the code compares its own section-cut type with this value (analysis cuts are result type 1, i.e. its value 0).
     public static class eSectionCutDesign { public const int Analysis_Section_Cut = 0; }
     public enum eObject { JOINT = 1, FRAME = 2, SHELL = 5 }

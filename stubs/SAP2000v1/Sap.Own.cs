@@ -441,6 +441,25 @@ namespace SAP2000v1
         int cPropFrameSDShape.SetPolygon(string Name, ref string ShapeName, string MatProp, string SSOverwrite, int NumberPoints, ref double[] X, ref double[] Y, ref double[] Radius, int Color, bool Reinf, string MatRebar) =>
             NumberPoints < 3 || Short(NumberPoints, X, Y, Radius) ? 1 : SDAdd(Name, ref ShapeName, eSDShapeType.Polygon, "Mat", MatProp, "SSOverwrite", SSOverwrite, "Color", Color,
                 "X", Tk(X, NumberPoints), "Y", Tk(Y, NumberPoints), "Radius", Tk(Radius, NumberPoints), "Reinf", Reinf, "MatRebar", MatRebar);
+        // A profile shape: "Dims" holds the centre, the dimensions and the rotation (none for a pipe). A PropName names a frame
+        // property of the matching type, whose dimensions (in the order of its Get call) replace those given.
+        int SDProfile(string name, ref string shape, eSDShapeType t, string mat, string prop, int color, eFramePropType pt, double[] dims, params double[] centreAndRotation)
+        {
+            if (!string.IsNullOrEmpty(prop))
+            {
+                if (!(FP(prop, pt) is Rec p)) return 1;
+                dims = Dm(p).Take(dims.Length).ToArray();
+            }
+            return SDAdd(name, ref shape, t, "Mat", mat, "PropName", prop ?? "", "Color", color, "Dims", centreAndRotation.Take(2).Concat(dims).Concat(centreAndRotation.Skip(2)).ToArray());
+        }
+        int cPropFrameSDShape.SetTube(string Name, ref string ShapeName, string MatProp, string PropName, int Color, double XCenter, double YCenter, double H, double W, double Tf, double Tw, double Rotation) =>
+            SDProfile(Name, ref ShapeName, eSDShapeType.Tube, MatProp, PropName, Color, eFramePropType.Box, new[] { H, W, Tf, Tw }, XCenter, YCenter, Rotation);
+        int cPropFrameSDShape.SetPipe(string Name, ref string ShapeName, string MatProp, string PropName, int Color, double XCenter, double YCenter, double Diameter, double Thickness) =>
+            SDProfile(Name, ref ShapeName, eSDShapeType.Pipe, MatProp, PropName, Color, eFramePropType.Pipe, new[] { Diameter, Thickness }, XCenter, YCenter);
+        int cPropFrameSDShape.SetDblAngle(string Name, ref string ShapeName, string MatProp, string PropName, int Color, double XCenter, double YCenter, double H, double W, double Tf, double Tw, double Dis, double Rotation) =>
+            SDProfile(Name, ref ShapeName, eSDShapeType.DblAngle, MatProp, PropName, Color, eFramePropType.DblAngle, new[] { H, W, Tf, Tw, Dis }, XCenter, YCenter, Rotation);
+        int cPropFrameSDShape.SetISection(string Name, ref string ShapeName, string MatProp, string PropName, int Color, double XCenter, double YCenter, double H, double Bf, double Tf, double Tw, double Bfb, double Tfb, double Rotation) =>
+            SDProfile(Name, ref ShapeName, eSDShapeType.ISection, MatProp, PropName, Color, eFramePropType.I, new[] { H, Bf, Tf, Tw, Bfb, Tfb }, XCenter, YCenter, Rotation);
 
         // Frame forces: one row per output station of each requested frame and per output case. Stations follow the frame's
         // output-station settings (by maximum spacing, or by minimum number of segments, 2 when unset).

@@ -8,7 +8,7 @@ using ZenviNia.Structure.Props;
 namespace ZenviNia.Structure.SAP
 {
     /// <summary>
-    /// Section designer section: its shapes (solid rectangles, polygons and plates) and how it is designed.
+    /// Section designer section: its shapes (solid rectangles, polygons, plates, tubes, pipes, double angles and catalogue I-sections) and how it is designed.
     /// </summary>
     public class SAPSectDesignerProp : SAPSect
     {
@@ -24,10 +24,13 @@ namespace ZenviNia.Structure.SAP
                 mShapes.AddRange(shapes);
         }
         /// <summary>
-        /// Defines the section, then each shape: a plate by its thickness and width, a profile with an
-        /// outline as a polygon of its sharp outline turned by the shape's rotation and moved to its
-        /// centre (a drawn polygon keeps its corner radii), any other shape as a solid rectangle of its
-        /// depth and width; all lengths scaled to model units.
+        /// Defines the section, then each shape: a plate by its thickness and width, a tube, a pipe and
+        /// a double angle as those shapes with their walls (the double angle's width is both angles and
+        /// the gap), a catalogue name with a section file as an I-section taking the dimensions of the
+        /// frame property imported from that file, any other profile with an outline as a polygon of
+        /// its sharp outline turned by the shape's rotation and moved to its centre (a drawn polygon
+        /// keeps its corner radii), any other shape as a solid rectangle of its depth and width; all
+        /// lengths scaled to model units.
         /// </summary>
         internal override bool ImportToSap2000(cSapModel sap, StructureAnalysisModel.BakeOptions options, StructureAnalysisModel.BakeFactory factory)
         {
@@ -43,11 +46,28 @@ namespace ZenviNia.Structure.SAP
                 string shapeName = string.IsNullOrEmpty(shape.Name) ? "Shape" + i.ToString() : shape.Name;
                 i++;
                 SAPSectDesignerShapePlate plate = shape as SAPSectDesignerShapePlate;
+                StructBaseProperties p = shape.drf;
+                StructRHSProperties tube = p as StructRHSProperties;
+                StructCHSProperties pipe = p as StructCHSProperties;
+                StructAngleDoubleProperties dbl = p as StructAngleDoubleProperties;
+                double x0 = shape.XCentre * s, y0 = shape.YCentre * s;
                 if (plate != null)
                     sap.PropFrame.SDShape.SetPlate(Name, ref shapeName, plate.Material, -1, plate.XCentre * s, plate.YCentre * s, plate.Thickness * s, plate.Width * s, plate.Rotation);
+                else if (tube != null)
+                    sap.PropFrame.SDShape.SetTube(Name, ref shapeName, shape.Material, "", -1, x0, y0, tube.h * s, tube.b * s, tube.tf * s, tube.tw * s, shape.Rotation);
+                else if (pipe != null)
+                    sap.PropFrame.SDShape.SetPipe(Name, ref shapeName, shape.Material, "", -1, x0, y0, pipe.h * s, pipe.tw * s);
+                else if (dbl != null)
+                    sap.PropFrame.SDShape.SetDblAngle(Name, ref shapeName, shape.Material, "", -1, x0, y0, dbl.h * s, (2 * dbl.b + dbl.Spacing) * s, dbl.tf * s, dbl.tw * s, dbl.Spacing * s, shape.Rotation);
+                else if (p == null && shape.ImportFile != "")
+                {
+                    // The catalogue section is imported as a frame property of its own name (in the shape's
+                    // material, else the section's), which the shape then names.
+                    sap.PropFrame.ImportProp(shape.OriginalName, string.IsNullOrEmpty(shape.Material) ? Material : shape.Material, shape.ImportFile, shape.OriginalName, -1, "", "");
+                    sap.PropFrame.SDShape.SetISection(Name, ref shapeName, shape.Material, shape.OriginalName, -1, x0, y0, 0, 0, 0, 0, 0, 0, shape.Rotation);
+                }
                 else
                 {
-                    StructBaseProperties p = shape.drf;
                     Curve c = p == null || p is StructRectProperties ? null : p.SharpOutline();
                     Polyline pl;
                     if (c != null && c.TryGetPolyline(out pl))

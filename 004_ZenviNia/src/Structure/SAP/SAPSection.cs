@@ -526,6 +526,8 @@ namespace ZenviNia.Structure.SAP
             YCentre = yCentre;
             Rotation = rotation;
             mMatIndex = section.mMatIndex;
+            OriginalName = section.OriginalName;
+            ImportFile = section.ImportFile;
         }
     }
     public class SAPSectDesignerShapePlate : SAPSectDesignerShape
