@@ -70,11 +70,47 @@ namespace ZenviNia.Tests
 			var q = Host.Add<ggQueryNodeDisp>(m.Doc);
 			Host.Wire(q, "Nodes", m.Points, "Point");
 			Host.Wire(q, "Case", m.Case, "Static Load Case");
-			var d = Decompose<ggResultNodeDecompose>(m, m.Solve(q));
+			// Node by node (each read gives the next of its pair): U1 1 then 4, U2 -2 then 3, U3 -5.
+			int u1 = 0, u2 = 0;
+			using (Feed(m, n => n == "U1" ? (u1++ % 2 == 0 ? 1 : 4) : n == "U2" ? (u2++ % 2 == 0 ? -2 : 3) : n == "U3" ? -5 : 0))
+			{
+				var d = Decompose<ggResultNodeDecompose>(m, m.Solve(q));
 
-			Assert.Empty(d.RuntimeMessages(GH_RuntimeMessageLevel.Error));
-			Assert.Equal(new object[] { Vector3d.Zero }, Host.Values(d, "Max"));
-			Assert.Equal(new object[] { Vector3d.Zero }, Host.Values(d, "Min"));
+				Assert.Empty(d.RuntimeMessages(GH_RuntimeMessageLevel.Error));
+				Assert.Equal(new object[] { new Vector3d(4, 3, -5) }, Host.Values(d, "Max"));
+				Assert.Equal(new object[] { new Vector3d(1, -2, -5) }, Host.Values(d, "Min"));
+			}
+		}
+
+		[Fact]
+		public void FrameAndAreaSetsMaxAndMinAreTheLargestAndSmallestOfTheirValues()
+		{
+			var m = new Baked();
+			var q = Host.Add<ggQuery1dForce>(m.Doc);
+			Host.Wire(q, "Curve Elements", m.Frame, "Frame Element");
+			Host.Wire(q, "Load Case", m.Case, "Static Load Case");
+			Host.Set(q, "P", true);
+			Host.Set(q, "Absolute Values", true);
+			using (Feed(m, n => -3))
+			{
+				var d = Decompose<ggResult1dDecompose>(m, m.Solve(q));
+				Assert.Equal(new object[] { 3.0 }, Host.Values(d, "Max"));
+				Assert.Equal(new object[] { 3.0 }, Host.Values(d, "Min"));
+			}
+
+			m = new Baked();
+			var slab = Slab(m, 0);
+			var s = Host.Add<fensaNoResult2dProjStress>(m.Doc);
+			Host.Wire(s, s.Params.Input[0].Name, slab, "Structure Area");
+			Host.Wire(s, s.Params.Input[1].Name, m.Case, "Static Load Case");
+			Host.Set(s, "S11", true);
+			Host.Set(s, "S22", true);
+			using (Feed(m, n => n == "S11Top" ? 1 : n == "S22Top" ? -2 : 0))
+			{
+				var d = Decompose<ggResult2dDecompose>(m, m.Solve(s));
+				Assert.Equal(new object[] { 1.0, -2.0 }, Host.Values(d, "Max"));
+				Assert.Equal(new object[] { 1.0, -2.0 }, Host.Values(d, "Min"));
+			}
 		}
 
 		[Fact]
@@ -191,8 +227,9 @@ namespace ZenviNia.Tests
 			Assert.Matches(@"RebarBeam\tD\t6\t0\.05\t0\.07\t", Saved());
 		}
 
-		// Designs the baked model with the code (one combination of LC1) and gives the preferences the program holds for the code's key.
-		static double[] Prefs(Baked m, GH_Component code, string key)
+		// Designs the baked model with the code (one combination of LC1), after seed has acted on the program, and gives the
+		// preferences the program holds for the code's key.
+		static double[] Prefs(Baked m, GH_Component code, string key, System.Action<SAP2000v1.cSapModel> seed = null)
 		{
 			var combo = Host.Add<ggLoadCombination>(m.Doc);
 			Host.Set(combo, "Name", "C1");
@@ -201,7 +238,7 @@ namespace ZenviNia.Tests
 			bool steel = code.Params.Output[0].Description.Contains("Steel");
 			GH_Component d = steel ? Host.Add<ggSteelDesign>(m.Doc) : (GH_Component)Host.Add<ggConcreteFrameDesign>(m.Doc);
 			Host.Set(d, "Enabled", true);
-			Host.Wire(d, "Model", m.Bake, "Model");
+			Host.Wire(d, "Model", seed == null ? m.Bake : Seed.Add(m.Doc, m.Bake, seed), "Model");
 			Host.Wire(d, "Design Code", code, "Design Code");
 			Host.Wire(d, steel ? "Strength Combos" : "Strength Combinations", combo, "CaseCombination");
 			m.Doc.NewSolution(false);
@@ -244,10 +281,23 @@ namespace ZenviNia.Tests
 		public void NumbersLeftAtTheirNotGivenDefaultsAreNotSent()
 		{
 			var m = new Baked();
-			var prefs = Prefs(m, Code<fensaNoDesignSteelAISC360>(m), "Steel.AISC360_16");
+			// The program's own Phi Bending (15) stays: the component's 0 for it is not sent.
+			var prefs = Prefs(m, Code<fensaNoDesignSteelAISC360>(m), "Steel.AISC360_16", sap => sap.DesignSteel.AISC360_16.SetPreference(15, 0.5));
+			Assert.Equal(0.5, prefs[14]);
 			Assert.DoesNotContain(-1.0, prefs);
 			// The last item sent is Consider Deflection (27); the limits, live-load factor and D/C limit after it are left at 0 or -1.
 			Assert.Equal(27, prefs.Length);
+		}
+
+		[Fact]
+		public void AZeroGivenToACodeWithRealDefaultsReachesTheProgram()
+		{
+			var m = new Baked();
+			var prefs = Prefs(m, Code<fensaNoDesignSteelAS4100>(m, "PatternLiveLoadFactor", 0.0), "Steel.AS_4100_1998", sap => sap.DesignSteel.AS_4100_1998.SetPreference(16, 0.5));
+			Assert.Equal(0, prefs[15]);
+			m = new Baked();
+			prefs = Prefs(m, Code<fensaNoDesignConcreteEurocode2>(m, "Pattern LL Factor", 0.0), "Concrete.Eurocode_2_2004", sap => sap.DesignConcrete.Eurocode_2_2004.SetPreference(14, 0.5));
+			Assert.Equal(0, prefs[13]);
 		}
 	}
 }

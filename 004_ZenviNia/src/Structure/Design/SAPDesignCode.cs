@@ -40,13 +40,14 @@ namespace ZenviNia.Structure.Design
             }
         }
         // Sends the preferences, numbered in the order the program lists them, then the overwrites,
-        // whose items are their nature's number plus first. A number (double) left at 0 or -1, the
-        // components' "not given" defaults, is not sent; flags and choices (int) always are.
-        internal static bool Send<TNature>(Func<int, double, int> setPreference, Func<string, int, double, eItemType, int> setOverwrite, object[] values, IEnumerable<OverWrite<TNature>> overWrites, int first = 1) where TNature : struct
+        // whose items are their nature's number plus first. With notGiven (codes whose components
+        // default numbers to 0 or -1 for "not given"), a number (double) left at 0 or -1 is not
+        // sent; flags and choices (int) always are.
+        internal static bool Send<TNature>(Func<int, double, int> setPreference, Func<string, int, double, eItemType, int> setOverwrite, object[] values, IEnumerable<OverWrite<TNature>> overWrites, int first = 1, bool notGiven = false) where TNature : struct
         {
             int ret = 0;
             for (int i = 0; i < values.Length; i++)
-                if (!(values[i] is double d) || d != 0 && d != -1)
+                if (!notGiven || !(values[i] is double d) || d != 0 && d != -1)
                     ret |= setPreference(i + 1, Convert.ToDouble(values[i]));
             foreach (OverWrite<TNature> ow in overWrites)
                 if (ow != null && Convert.ToInt32(ow.mNature) + first > 0)

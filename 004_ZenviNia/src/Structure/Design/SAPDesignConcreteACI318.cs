@@ -53,7 +53,7 @@ namespace ZenviNia.Structure.Design
                 mDesignSytemSds, mConsiderICC_ESR2017 ? 1 : 0, mPhiTensionControlled, mPhiCompressionControlledTied, mPhiCompressionControlledSpiral,
                 mPhiShearTorsion, mPhiShearSeismic, mPhiJointShear, mPatternLiveLoadFactor, mUtilizationFactor, (int)mMultiResponse + 1
             };
-            return Send(code.SetPreference, code.SetOverwrite, values, mOverWrites);
+            return Send(code.SetPreference, code.SetOverwrite, values, mOverWrites, notGiven: true);
         }
     }
 }

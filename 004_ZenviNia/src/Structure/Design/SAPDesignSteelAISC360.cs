@@ -79,7 +79,7 @@ namespace ZenviNia.Structure.Design
                 mDoublePlatePlugWelded ? 1 : 0, (int)mHSSWeldingType + 1, mReduceHSSThick ? 1 : 0, mConsiderDeflection ? 1 : 0, mDeflectionDLLimit,
                 mDeflectionSDLLLLimit, mDeflectionLLLimit, mDeflectionLimit, mCamberLimit, mPatternLiveLoadFactor, mDemandCapacityFactor
             };
-            return Send(code.SetPreference, code.SetOverwrite, values, mOverWrites);
+            return Send(code.SetPreference, code.SetOverwrite, values, mOverWrites, notGiven: true);
         }
     }
 }

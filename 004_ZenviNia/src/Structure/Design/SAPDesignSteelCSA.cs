@@ -57,7 +57,7 @@ namespace ZenviNia.Structure.Design
                 mConsiderDeflection ? 1 : 0, mDeflectionDLLimit, mDeflectionSDLLLLimit, mDeflectionLLLimit, mDeflectionLimit, mCamberLimit,
                 mPatternLiveLoadFactor, mDemandCapacityFactor
             };
-            return Send(code.SetPreference, code.SetOverwrite, values, mOverWrites);
+            return Send(code.SetPreference, code.SetOverwrite, values, mOverWrites, notGiven: true);
         }
     }
 }

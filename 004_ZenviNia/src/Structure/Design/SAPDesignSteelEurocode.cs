@@ -65,7 +65,7 @@ namespace ZenviNia.Structure.Design
                 mConsiderPDelta ? 1 : 0, mConsiderTorsion ? 1 : 0, mIgnoreSeismic ? 1 : 0, mIgnoreSpecialSeismic ? 1 : 0,
                 mDoublePlatePlugWelded ? 1 : 0
             };
-            return Send(code.SetPreference, code.SetOverwrite, values, mOverWrites, 0);
+            return Send(code.SetPreference, code.SetOverwrite, values, mOverWrites, 0, true);
         }
     }
 }

@@ -9,7 +9,7 @@ namespace ZenviNia.Structure.Results
     public class ResultSet1dElements : ResultSet
     {
         public List<List<double>> mPos = new List<List<double>>(), mResults = new List<List<double>>();
-        public double mMax = 0, mMin = 0;
+        public double mMax = double.NegativeInfinity, mMin = double.PositiveInfinity;
 
         public ResultSet1dElements() { }
         internal ResultSet1dElements(List<int> ids, string resultcase, string result, string unit) : base(ids, resultcase, result, unit) { }

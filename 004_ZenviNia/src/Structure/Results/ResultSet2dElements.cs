@@ -9,7 +9,7 @@ namespace ZenviNia.Structure.Results
     {
         public List<List<int>> mNodes = new List<List<int>>();
         public List<List<double>> mResults = new List<List<double>>();
-        public double mMax = 0, mMin = 0;
+        public double mMax = double.NegativeInfinity, mMin = double.PositiveInfinity;
 
         public ResultSet2dElements() { }
         public ResultSet2dElements(List<int> ids, string resultcase, string result, string unit) : base(ids, resultcase, result, unit) { }
