@@ -51,7 +51,7 @@ namespace ZenviNia
         public static bool exportFromKaramba(object karambaModel, bool independent, string materialmapfile, ref string log)
         {
             DatabaseIfc db = exportKaramba(karambaModel, new ExportOptions() { Compliant = false });
-            IfcStructuralAnalysisModel.ConvertFromIfcOptions opts = new IfcStructuralAnalysisModel.ConvertFromIfcOptions(new IfcStructuralAnalysisModel.DetectOptions(db.ScaleSI) { NodeSeekTolerance = 0.0005, FlexTolerance = 1E-6, VerticalTolerance = 5E-4, BraceNodeSeekTolerance = 0.005 })
+            IfcStructuralAnalysisModel.ConvertFromIfcOptions opts = new IfcStructuralAnalysisModel.ConvertFromIfcOptions(new IfcStructuralAnalysisModel.DetectOptions(db.ScaleSI) { NodeSeekTolerance = 0.0005 * GGRhino.GGRhino.mScaleToCAD, FlexTolerance = 1E-6, VerticalTolerance = 5E-4 * GGRhino.GGRhino.mScaleToCAD, BraceNodeSeekTolerance = 0.005 * GGRhino.GGRhino.mScaleToCAD })
             {
                 GenerateFiniteElements = true,
                 MappingMaterialsFilename = materialmapfile
@@ -512,8 +512,8 @@ namespace ZenviNia
                         List<Karamba.Loads.Beam.DistributedLoad.LoadPositionValue> positionLoads = new List<Karamba.Loads.Beam.DistributedLoad.LoadPositionValue>();
                         // The profile is a constant factor over the whole length; the force is
                         // carried by the direction vector.
-                        positionLoads.Add(new Karamba.Loads.Beam.DistributedLoad.LoadPositionValue(0, 0));
-                        positionLoads.Add(new Karamba.Loads.Beam.DistributedLoad.LoadPositionValue(1, 0));
+                        positionLoads.Add(new Karamba.Loads.Beam.DistributedLoad.LoadPositionValue(0, 1));
+                        positionLoads.Add(new Karamba.Loads.Beam.DistributedLoad.LoadPositionValue(1, 1));
                         Karamba.Loads.Beam.DistributedForce dload = new gg.Loads.Beam.DistributedForce(elemIds, new List<Guid>(),
                          loadCase, orientation, new gg.Geometry.Vector3(direction.X, direction.Y, direction.Z), positionLoads);
                         loads.Add(dload);

@@ -35,6 +35,8 @@ namespace ZenviNia.Ifc
 			IfcStructuralAnalysisModel.DetectOptions detect = options.mDetect ?? new IfcStructuralAnalysisModel.DetectOptions(scale);
 			// The tolerances, given in document units, in metres.
 			double seek = detect.NodeSeekTolerance / GGRhino.GGRhino.mScaleToCAD, vertical = detect.VerticalTolerance / GGRhino.GGRhino.mScaleToCAD;
+			// File lengths to document lengths, in which the option's planes are given.
+			double toDocument = scale * GGRhino.GGRhino.mScaleToCAD;
 			Dictionary<string, string> materialMap = readMap(options.MappingMaterialsFilename), profileMap = readMap(options.MappingProfilesFilename);
 			List<Line> gridLines = !detect.ProjectNodesToGrids ? new List<Line>() : project.Extract<IfcGrid>().SelectMany(g => g.mUAxes.Concat(g.mVAxes).Select(a => a.mAxisCurve).OfType<IfcPolyline>().Where(x => x.mPoints.Count > 1).Select(x =>
 			{
@@ -60,7 +62,7 @@ namespace ZenviNia.Ifc
 				if (c.ObjectPlacement != null)
 					pt.Transform(c.ObjectPlacement.Transform);
 				foreach (IfcStructuralAnalysisModel.ProjectionPlaneCurve p in detect.HorizontalPlanes.Concat(detect.ProjectionPlanes))
-					p.Project(ref pt);
+					onto(p, ref pt, toDocument);
 				double z = pt.Z;
 				if (elevations.Any(x => Math.Abs(x - z) * scale <= vertical))
 					pt.Z = elevations.OrderBy(x => Math.Abs(x - z)).First();
@@ -70,7 +72,7 @@ namespace ZenviNia.Ifc
 					if (onLine.DistanceTo(pt) * scale <= seek)
 						pt = onLine;
 				}
-				bool supported = detect.RestraintPlanes.Any(x => x.Project(ref pt));
+				bool supported = detect.RestraintPlanes.Any(x => onto(x, ref pt, toDocument));
 				int level = Math.Max(1, c.ID);
 				SapNode sn = ad.allocateNode(pt * scale, ref level, seek, out bool _);
 				IfcBoundaryNodeCondition bc = c.AppliedCondition;
@@ -238,6 +240,15 @@ namespace ZenviNia.Ifc
 			}
 		}
 		private static bool rigid(IfcTranslationalStiffnessSelect s) { return s != null && s.Rigid; }
+		// Moves pt (in the file's units) onto the plane, given in the document's units, when within its tolerance.
+		private static bool onto(IfcStructuralAnalysisModel.ProjectionPlaneCurve p, ref Point3d pt, double toDocument)
+		{
+			Point3d onPlane = pt * toDocument;
+			if (!p.Project(ref onPlane))
+				return false;
+			pt = onPlane / toDocument;
+			return true;
+		}
 		private static Dictionary<string, string> readMap(string path)
 		{
 			Dictionary<string, string> map = new Dictionary<string, string>();
