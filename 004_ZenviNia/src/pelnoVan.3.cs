@@ -344,12 +344,12 @@ namespace ZenviNia
                 return id;
             return pt.IsValid ? allocateNode(pt, null, loNode, tol, scaleToSI).ID : -1;
         }
-        // Newell's normal of the polygon through the nodes.
-        private static Vector3d polygonNormal(int[] nodes)
+        // Newell's normal of the polygon through the nodes of the model data ad.
+        internal static Vector3d polygonNormal(AnalysisData ad, int[] nodes)
         {
             Vector3d n = Vector3d.Zero;
             for (int i = 0; i < nodes.Length; i++)
-                n += Vector3d.CrossProduct(ActiveModel.AnalysisData.ctf[nodes[i]].m_Location - Point3d.Origin, ActiveModel.AnalysisData.ctf[nodes[(i + 1) % nodes.Length]].m_Location - Point3d.Origin);
+                n += Vector3d.CrossProduct(ad.ctf[nodes[i]].m_Location - Point3d.Origin, ad.ctf[nodes[(i + 1) % nodes.Length]].m_Location - Point3d.Origin);
             return n;
         }
         /// <summary>
@@ -372,7 +372,7 @@ namespace ZenviNia
             }
             if (nodes.Count < 3)
                 return null;
-            if (normal.HasValue && normal.Value.IsValid && polygonNormal(nodes.ToArray()) * normal.Value < 0)
+            if (normal.HasValue && normal.Value.IsValid && polygonNormal(ad, nodes.ToArray()) * normal.Value < 0)
                 nodes.Reverse();
             SAPArea first = null;
             SAPAreaProp prop = ad.csx.getByName(propName);
@@ -458,7 +458,7 @@ namespace ZenviNia
             MeshedArea a = new MeshedArea(ad.ctz.allocateID(1), prop == null ? 0 : prop.ID, perimeter, ActiveModel) { meshOptions = options };
             if (a.die.Length < 3)
                 return null;
-            if (normal.IsValid && polygonNormal(a.die) * normal < 0)
+            if (normal.IsValid && polygonNormal(ad, a.die) * normal < 0)
                 Array.Reverse(a.die);
             if (!string.IsNullOrEmpty(name))
                 a.Name = name;
@@ -523,10 +523,11 @@ namespace ZenviNia
             int n2 = allocateNode(transformed(ad.ctf[f.NodeB].m_Location, xf), null, nodeID, tol, false).ID;
             SAPFrame t = new SAPFrame(ad.ctb.allocateID(Math.Max(1, elemID)), f.dic, n1, n2);
             t.slr = f.slr;
-            // The copy keeps the name, end releases and cardinal point, with a GUID of its own.
+            // The copy keeps the name, end releases, cardinal point and end offsets, with a GUID of its own.
             t.Name = f.Name;
             t.mEndRelease = (StructElementRelease[])f.mEndRelease?.Clone();
             t.CardinalPoint = f.CardinalPoint;
+            t.dih = f.dih;
             t.Guid = Guid.NewGuid();
             if (f.slm.IsValid)
                 t.slm = xf * f.slm;

@@ -93,7 +93,7 @@ namespace ZenviNia
             SapNode orient = ad.ctf[nodeIDOrient];
             Point3d o = orient != null ? orient.m_Location : ptOrient.IsValid ? ptOrient * ggRhino.mScaleFromCAD : Point3d.Unset;
             if (o.IsValid)
-                t.slm = o - ad.ctf[n1].m_Location;
+                t.slm = o - (orient == null && !(nPt1.IsValid && nPt2.IsValid) ? Point3d.Origin : ad.ctf[n1].m_Location);
             t.slr = angle;
             ad.addFrame(t);
             return t;

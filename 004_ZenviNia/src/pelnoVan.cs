@@ -111,6 +111,7 @@ namespace ZenviNia
 				if(elem != null)
 				{
 					orientation = elem.OrientationPlane();
+					orientation.Transform(ggRhino.mXformToCAD);
 				}
 				ret.Add(orientation);
 			}

@@ -239,7 +239,7 @@ namespace ZenviNia.Structure.Elements
         /// Local 2 lies in the vertical plane through the element pointing up (global X for a
         /// vertical element), or follows the orientation vector slm when set, and is then turned
         /// by slr degrees about the element. For an area, X is its local 1 axis: the first edge
-        /// turned by slr degrees about the normal, which is Z.
+        /// turned by slr degrees about the normal of the whole polygon, which is Z.
         /// </summary>
         public Plane OrientationPlane()
         {
@@ -251,7 +251,7 @@ namespace ZenviNia.Structure.Elements
                 return Plane.Unset;
             if (dfh() && die.Length > 2)
             {
-                Vector3d n = Vector3d.CrossProduct(x, nodePoint(die[2]) - c.PointAtStart);
+                Vector3d n = pelnoVan.polygonNormal(sll.AnalysisData, die);
                 x.Rotate(slr * Math.PI / 180.0, n);
                 return new Plane(c.PointAtStart, x, Vector3d.CrossProduct(n, x));
             }

@@ -1,0 +1,133 @@
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Grasshopper.Kernel;
+using Rhino.Geometry;
+using SAP2000v1;
+using Xunit;
+using ZenviNia.GH.Structure;
+
+namespace ZenviNia.Tests
+{
+	/// <summary>Area normals and orientation planes, transformed frames' offsets and tendons' orientation by nodes.</summary>
+	public class OrientationAndTransformTests
+	{
+		readonly GH_Document doc = Host.NewDocument();
+		T Add<T>() where T : GH_Component, new() => Host.Add<T>(doc);
+
+		static double[] Rounded(Vector3d v) => new[] { v.X, v.Y, v.Z }.Select(c => System.Math.Round(c, 3) + 0).ToArray();
+
+		// A concave quad whose second node is the inner corner, and an L-shaped slab starting at an end of its inner corner.
+		[Fact]
+		public void AnAreasNormalIsThatOfItsWholePolygon()
+		{
+			var quad = Add<ggCreateFE>();
+			Host.Set(quad, "Prop", "Default");
+			Host.Set(quad, "Node", new Point3d(0, 0, 0));
+			Host.Set(quad, "Node 2", new Point3d(2000, 1000, 0));
+			Host.Set(quad, "Node 3", new Point3d(4000, 0, 0));
+			Host.Set(quad, "Node 4", new Point3d(2000, 4000, 0));
+			Host.Set(quad, "Angle", 30.0);
+			var decQ = Add<fensaNoDecomposeArea>();
+			Host.Wire(decQ, "Area Element", quad, "Structure Area");
+			var slab = Add<fensaNoCreateArea>();
+			Host.Set(slab, "Perimeter", new PolylineCurve(new[] { new Point3d(4000, 2000, 0), new Point3d(2000, 2000, 0), new Point3d(2000, 4000, 0), new Point3d(0, 4000, 0), new Point3d(0, 0, 0), new Point3d(4000, 0, 0), new Point3d(4000, 2000, 0) }));
+			Host.Set(slab, "Direction", Vector3d.ZAxis);
+			var decL = Add<fensaNoDecomposeArea>();
+			Host.Wire(decL, "Area Element", slab, "Structure Area");
+			var sap = Host.Bake(doc);
+
+			Assert.Equal(new[] { 0, 0, 1.0 }, Rounded(Host.Value<Vector3d>(decL, "Orientation")));
+			Assert.Equal(new[] { 0, 0, 1.0 }, Rounded(Host.Value<Vector3d>(decQ, "Orientation")));
+			string path = Path.Combine(Path.GetTempPath(), "t26state.sdb");
+			Assert.Equal(0, sap.File.Save(path));
+			string area = Regex.Split(File.ReadAllText(path), "\n(?=\\S)").First(r => r.StartsWith("Area\t"));
+			var local1 = area.Split('\n').Single(l => l.StartsWith("\tAdvPlVect\t")).Split('\t').Skip(4).Select(v => System.Math.Round(double.Parse(v, CultureInfo.InvariantCulture), 3));
+			Assert.Equal(new[] { 0.551, 0.835, 0 }, local1);
+		}
+
+		[Fact]
+		public void ElementOrientationGivesPlaneOriginsInDocumentUnits()
+		{
+			var area = Add<ggCreateFE>();
+			Host.Set(area, "Prop", "Default");
+			Host.Set(area, "Node", new Point3d(0, 0, 6000), new Point3d(0, 0, 9000));
+			Host.Set(area, "Node 2", new Point3d(4000, 0, 6000), new Point3d(4000, 0, 9000));
+			Host.Set(area, "Node 3", new Point3d(4000, 3000, 6000), new Point3d(4000, 3000, 9000));
+			var group = Add<ggCreateList>();
+			Host.Wire(group, "StructObj", area, "Structure Area");
+			Host.Set(group, "Name", "A");
+			var dec = Add<ggDecomposeGroup>();
+			Host.Wire(dec, "Group", group, "Group");
+			var orient = Add<ggElementOrientation>();
+			Host.Wire(orient, "Elements", dec, "Areas");
+			doc.NewSolution(false);
+
+			var planes = Host.Values(orient, "Orientation Planes").Cast<Plane>().ToArray();
+			Assert.Equal(new[] { new Point3d(0, 0, 6000), new Point3d(0, 0, 9000) }, planes.Select(p => p.Origin));
+			Assert.All(planes, p => Assert.Equal(new[] { 0, 0, 1.0 }, Rounded(p.ZAxis)));
+		}
+
+		[Fact]
+		public void ATransformedFrameKeepsItsEndOffsets()
+		{
+			var atts = Add<fensaNoFrameAtts>();
+			Host.Set(atts, "Offset A", new Vector3d(0, 0, 100));
+			var frame = Add<ggCreateFrame>();
+			Host.Set(frame, "Frame Prop", 1);
+			Host.Set(frame, "Node/CL", new Point3d(0, 0, 0));
+			Host.Set(frame, "Node 2", new Point3d(5000, 0, 0));
+			Host.Wire(frame, "Frame Atts", atts, "Frame Atts");
+			var move = Add<ggTransformStructure>();
+			Host.Set(move, "Transform", Transform.Translation(new Vector3d(0, 3000, 0)));
+			Host.Wire(move, "Structure", frame, "Frame Element");
+			var sap = Host.Bake(doc);
+
+			int n = 0; string[] names = null;
+			sap.FrameObj.GetNameList(ref n, ref names);
+			Assert.Equal(2, n);
+			foreach (string name in names)
+			{
+				int cp = 0; bool mirror = false, stiff = false; double[] a = null, b = null; string cs = "";
+				sap.FrameObj.GetInsertionPoint(name, ref cp, ref mirror, ref stiff, ref a, ref b, ref cs);
+				Assert.Equal(new[] { 0, 0, 0.1 }, a);
+			}
+		}
+
+		// A vertical tendon with Orientation {0,1,0}, given by two found points and by plain points.
+		[Fact]
+		public void ATendonByNodesIsOrientedAsByPoints()
+		{
+			using (Host.Licensed())
+			{
+				var mat = Add<fensaNoMaterialByRef>();
+				Host.Set(mat, "Name Ref", "Strand");
+				var prop = Add<fensaNoCreatePropTendon>();
+				Host.Set(prop, "Name", "T1");
+				Host.Set(prop, "Area", 100.0);
+				Host.Wire(prop, "Material", mat, "Material");
+				var zAxes = new[] { true, false }.Select(byNodes =>
+				{
+					var tendon = Add<fensaNoCreateTendon>();
+					Host.Wire(tendon, "Tendon Prop", prop, "Prop");
+					foreach (var end in new[] { ("Node/CL", new Point3d(2000, 0, 0)), ("Node 2", new Point3d(2000, 0, 3000)) })
+					{
+						if (!byNodes) { Host.Set(tendon, end.Item1, end.Item2); continue; }
+						var point = Add<ggCreateOrFindPoint>();
+						Host.Set(point, "Location", end.Item2);
+						Host.Wire(tendon, end.Item1, point, "Point");
+					}
+					Host.Set(tendon, "Orientation", new Vector3d(0, 1, 0));
+					var dec = Add<ggDecomposeFrame>();
+					Host.Wire(dec, "Frame Element", tendon, "Tendon Element");
+					doc.NewSolution(false);
+					return Rounded(Host.Value<Plane>(dec, "Orientation").ZAxis);
+				}).ToArray();
+
+				Assert.Equal(new[] { -1, 0, 0.0 }, zAxes[0]);
+				Assert.Equal(zAxes[1], zAxes[0]);
+			}
+		}
+	}
+}
