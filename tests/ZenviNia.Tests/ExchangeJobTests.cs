@@ -144,18 +144,25 @@ namespace ZenviNia.Tests
 			Assert.DoesNotContain(Host.Output(export, "Log").Select(x => x.ToString()).Concat(file.RuntimeMessages(GH_RuntimeMessageLevel.Warning)), m => m.Contains("Karamba"));
 		}
 
-		// 4 nodes, 3 HEA200 beams of S235, a fixed support, self weight and a -10 kN point load.
-		static Karamba.Models.Model KarambaFrame()
+		// A model with S235 and an HEA200 section, and HEA200 beams between nodes at the given points (in metres) along X.
+		static Karamba.Models.Model KarambaBeams(params double[] xs)
 		{
 			var m = new Karamba.Models.Model();
 			var s235 = new Karamba.Materials.FemMaterial_Isotrop("Steel", "S235", 2.1e8, 8.1e7, 8.1e7, 78.5, 23.5e4, -23.5e4, Karamba.Materials.FemMaterial.FlowHypothesis.mises, 1.2e-5, System.Drawing.Color.Empty);
 			var hea = new Karamba.CrossSections.CroSec_I("HEA", "HEA200", "EU", System.Drawing.Color.Empty, s235, 0.19, 0.2, 0.2, 0.01, 0.01, 0.0065, 0.018, 0, 0);
 			m.materials.Add(s235);
 			m.crosecs.Add(hea);
-			for (int i = 0; i < 4; i++)
-				m.nodes.Add(new Karamba.Nodes.Node(i, new Karamba.Geometry.Point3(i * 2, 0, 0)));
-			for (int i = 0; i < 3; i++)
+			for (int i = 0; i < xs.Length; i++)
+				m.nodes.Add(new Karamba.Nodes.Node(i, new Karamba.Geometry.Point3(xs[i], 0, 0)));
+			for (int i = 0; i + 1 < xs.Length; i++)
 				m.elems.Add(new Karamba.Elements.ModelBeam { ind = i, id = "B" + i, crosec = hea, node_inds = { i, i + 1 } });
+			return m;
+		}
+
+		// 4 nodes, 3 HEA200 beams of S235, a fixed support, self weight and a -10 kN point load.
+		static Karamba.Models.Model KarambaFrame()
+		{
+			var m = KarambaBeams(0, 2, 4, 6);
 			m.supports.Add(new Karamba.Supports.Support(0, Enumerable.Repeat(true, 6).ToList(), new Karamba.Geometry.Plane3(new Karamba.Geometry.Point3(0, 0, 0), new Karamba.Geometry.Vector3(1, 0, 0), new Karamba.Geometry.Vector3(0, 1, 0))));
 			m.gravities["LC0"] = new Karamba.Loads.GravityLoad(new Karamba.Geometry.Vector3(0, 0, -1), "LC0");
 			m.ploads.Add(new Karamba.Loads.PointLoad(3, new Karamba.Geometry.Vector3(0, 0, -10), new Karamba.Geometry.Vector3(0, 0, 0), "LC0", false));
@@ -182,7 +189,7 @@ namespace ZenviNia.Tests
 			Assert.Equal(78.5, w, 1);
 		}
 
-		// Two points restrained in Z and one free, two frames of a rectangle of S355, a 2.5 kN/m frame load; baked and saved.
+		// Two points restrained in Z and one free, two frames of a rectangle of S355, a -2.5 kN/m frame load along Z; baked and saved.
 		static string BakedForKaramba(ExchangeJobTests t)
 		{
 			var prop = t.Add<ggCreatePropFrame>();
@@ -203,7 +210,7 @@ namespace ZenviNia.Tests
 			var udl = t.Add<ggLoadBeamUDL>();
 			Host.Wire(udl, "LoadPattern", lp, "LoadPattern");
 			Host.Wire(udl, "Loaded Elements", frame, "Frame Element");
-			Host.Set(udl, "Load Intensity", 2.5);
+			Host.Set(udl, "Load Intensity", -2.5);
 			var bake = t.Add<fensaNoBakeModel>();
 			Host.Set(bake, "Enabled", true);
 			Host.Set(bake, "Save Path", Temp("karamba.sdb"));
@@ -236,6 +243,81 @@ namespace ZenviNia.Tests
 				Assert.Equal("S355", Host.Values(c, "Materials").Cast<Karamba.Materials.FemMaterial>().Single().name);
 				Assert.Equal(2, Host.Values(c, "Loads").OfType<Karamba.Loads.ElementLoad>().Count());
 			}
+		}
+
+		// The program's points as "x y z" in metres, a trailing " R" when restrained in Z, in order.
+		static string[] Points()
+		{
+			cSapModel sap = StructureAnalysisModel.SapObject.SapModel;
+			int n = 0; string[] names = null;
+			sap.PointObj.GetNameList(ref n, ref names);
+			return (names ?? new string[0]).Select(p =>
+			{
+				double x = 0, y = 0, z = 0; bool[] r = new bool[6];
+				sap.PointObj.GetCoordCartesian(p, ref x, ref y, ref z, "Global");
+				sap.PointObj.GetRestraint(p, ref r);
+				return string.Join(" ", new[] { x, y, z }.Select(v => System.Math.Round(v, 6))) + (r[2] ? " R" : "");
+			}).OrderBy(s => s).ToArray();
+		}
+
+		// The frame loads read into Karamba are -2.5 kN/m along Z at both ends, and sent back they are those frame loads again.
+		[Fact]
+		public void KarambaImportedFrameLoadCarriesItsValueThereAndBack()
+		{
+			string path = BakedForKaramba(this);
+			File.Delete(path);
+			using (Host.Licensed())
+				doc.NewSolution(false);
+			var attached = Add<ggGHImportKaramba>();
+			Host.Set(attached, "Enabled", true);
+			var file = Add<ggGHImportKarambaFile>();
+			Host.Set(file, "FilePath", path);
+			using (Host.Licensed())
+				doc.NewSolution(false);
+
+			foreach (var c in new GH_Component[] { attached, file })
+				foreach (var d in Host.Values(c, "Loads").OfType<Karamba.Loads.Beam.DistributedForce>())
+					Assert.Equal(new[] { "0 0 -2.5", "0 0 -2.5" }, d.Values.Select(v => string.Join(" ", new[] { d.Direction.X, d.Direction.Y, d.Direction.Z }.Select(x => System.Math.Round(x * v, 6)))));
+
+			// The imported parts assembled into a Karamba model, each beam with its loads, and sent to the analysis program.
+			var m = new Karamba.Models.Model();
+			var pts = Host.Values(attached, "Points").Cast<Point3d>().ToList();
+			for (int i = 0; i < pts.Count; i++)
+				m.nodes.Add(new Karamba.Nodes.Node(i, new Karamba.Geometry.Point3(pts[i].X, pts[i].Y, pts[i].Z)));
+			m.materials.AddRange(Host.Values(attached, "Materials").Cast<Karamba.Materials.FemMaterial>());
+			m.crosecs.AddRange(Host.Values(attached, "Sections").Cast<Karamba.CrossSections.CroSec>());
+			var loads = Host.Values(attached, "Loads").OfType<Karamba.Loads.ElementLoad>().ToList();
+			foreach (var b in Host.Values(attached, "Elements").Cast<Karamba.Elements.BuilderBeam>())
+			{
+				var beam = new Karamba.Elements.ModelBeam { ind = m.elems.Count, id = b.id, crosec = m.crosecs.Single() };
+				beam.node_inds.AddRange(b.node_inds);
+				beam.Elem_loads.AddRange(loads.Where(l => l.ElementIds.Contains(b.id)));
+				m.elems.Add(beam);
+			}
+			var export = Add<ggGHExportKaramba>();
+			Host.Set(export, "Enabled", true);
+			Host.Set(export, "Model", new Karamba.GHopper.Models.GH_Model(m));
+			using (Host.Licensed())
+				doc.NewSolution(false);
+
+			int n = 0; string[] frames = null, pats = null, cs = null; int[] types = null, dirs = null; double[] rd1 = null, rd2 = null, d1 = null, d2 = null, v1 = null, v2 = null;
+			StructureAnalysisModel.SapObject.SapModel.FrameObj.GetLoadDistributed("ALL", ref n, ref frames, ref pats, ref types, ref cs, ref dirs, ref rd1, ref rd2, ref d1, ref d2, ref v1, ref v2, eItemType.Group);
+			Assert.Equal(new[] { "SDL 6 -2.5 -2.5", "SDL 6 -2.5 -2.5" }, Enumerable.Range(0, n).Select(i => pats[i] + " " + dirs[i] + " " + System.Math.Round(v1[i], 6) + " " + System.Math.Round(v2[i], 6)));
+		}
+
+		// Sent to the document's model (not independent), a Karamba beam's end 0.3 mm from the frame's end merges with it: 0.5 mm in a millimetre document.
+		[Fact]
+		public void KarambaExportMergesNodesWithinHalfAMillimetre()
+		{
+			Frames();
+			var export = Add<ggGHExportKaramba>();
+			Host.Set(export, "Enabled", true);
+			Host.Set(export, "Model", new Karamba.GHopper.Models.GH_Model(KarambaBeams(5.0003, 8)));
+			Host.Set(export, "Independent", false);
+			using (Host.Licensed())
+				doc.NewSolution(false);
+
+			Assert.Equal(new[] { "0 0 0", "5 0 0", "5 0 3", "8 0 0" }, Points());
 		}
 
 		// I, rectangle, hollow rectangle, circle and hollow circle sections go to IFC and come back as the same kind.
@@ -300,6 +382,35 @@ namespace ZenviNia.Tests
 			using (Host.Licensed())
 				doc.NewSolution(false);
 			Assert.Equal(2, SapCount(false));
+		}
+
+		// Restraint, horizontal and projection planes are document lengths, as the nodes are compared with them.
+		[Fact]
+		public void OptionPlanesTakeTheNodesTheyReachInDocumentUnits()
+		{
+			Frames();
+			var (_, convert) = StreamAndConvert("planes.ifc");
+			var options = Add<ggConvertIfcOptions>();
+			Host.Wire(convert, "Options", options, "Options");
+			GH_Plane At(double z) => new GH_Plane(new Plane(new Point3d(0, 0, z), Vector3d.ZAxis));
+
+			Host.Set(options, "RestraintPlanes", At(0));
+			using (Host.Licensed())
+				doc.NewSolution(false);
+			Assert.Equal(new[] { "0 0 0 R", "5 0 0 R", "5 0 3" }, Points());
+
+			Host.Set(options, "RestraintPlanes", At(3000));
+			using (Host.Licensed())
+				doc.NewSolution(false);
+			Assert.Equal(new[] { "0 0 0", "5 0 0", "5 0 3 R" }, Points());
+
+			// A storey plane 200 mm above the column top, and a plane 100 mm beyond the column.
+			Host.Set(options, "RestraintPlanes");
+			Host.Set(options, "HorizPlanes", At(3200));
+			Host.Set(options, "ProjectionPlanes", new GH_Plane(new Plane(new Point3d(5100, 0, 0), Vector3d.XAxis)));
+			using (Host.Licensed())
+				doc.NewSolution(false);
+			Assert.Equal(new[] { "0 0 0", "5.1 0 0", "5.1 0 3.2" }, Points());
 		}
 
 		[Fact]

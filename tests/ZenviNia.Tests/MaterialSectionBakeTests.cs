@@ -27,15 +27,19 @@ namespace ZenviNia.Tests
 			return StructureAnalysisModel.SapObject.SapModel;
 		}
 
-		// The values of a key of the saved model's record, e.g. "Shape.I.X" of a section designer section.
-		static double[] Saved(cSapModel sap, string record, string key)
+		// The text of a key of the saved model's record, e.g. "Shape.W.PropName" of a section designer section.
+		static string SavedText(cSapModel sap, string record, string key)
 		{
 			string path = Path.Combine(Path.GetTempPath(), "t17model.sdb");
 			Assert.Equal(0, sap.File.Save(path));
-			var m = Regex.Match(File.ReadAllText(path), "\n" + record + "\n(\t.*\n)*?\t" + Regex.Escape(key) + "\t([di]|[DI]\t\\d+)\t(.*)\n");
+			var m = Regex.Match(File.ReadAllText(path), "\n" + record + "\n(\t.*\n)*?\t" + Regex.Escape(key) + "\t([dis]|[DI]\t\\d+)\t(.*)\n");
 			Assert.True(m.Success, key);
-			return m.Groups[3].Value.Split('\t').Select(v => double.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+			return m.Groups[3].Value;
 		}
+
+		// The values of a key of the saved model's record, e.g. "Shape.I.X" of a section designer section.
+		static double[] Saved(cSapModel sap, string record, string key) =>
+			SavedText(sap, record, key).Split('\t').Select(v => double.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
 
 		static GH_Component Steel(GH_Document doc)
 		{
@@ -111,6 +115,46 @@ namespace ZenviNia.Tests
 			Assert.Equal(12, Saved(sap, "PropFrame\tSD", "Shape.I.X").Length);
 			Assert.Equal(x.Select(v => v / 1000), Saved(sap, "PropFrame\tSD", "Shape.P.X").Select(v => Math.Round(v, 9)));
 			Assert.Equal(y.Select(v => v / 1000), Saved(sap, "PropFrame\tSD", "Shape.P.Y").Select(v => Math.Round(v, 9)));
+		}
+
+		[Fact]
+		public void TubePipeDoubleAngleAndCatalogueShapesKeepTheirKind()
+		{
+			// The section file: the program's model holding an I frame property W14X90, saved.
+			var lib = Host.NewDocument();
+			var prop = Host.Add<ggCreatePropFrame>(lib);
+			Host.Wire(prop, "Profile", IProfile(lib), "Profile");
+			Host.Set(prop, "Name", "W14X90");
+			Host.Wire(prop, "Material", Steel(lib), "Material");
+			string file = Path.Combine(Path.GetTempPath(), "t28sections.pro");
+			Assert.Equal(0, Bake(lib).File.Save(file));
+
+			var doc = Host.NewDocument();
+			var sd = Host.Add<ggCreateFrameSectionDesignerProperty>(doc);
+			Host.Set(sd, "Name", "SD");
+			Host.Wire(sd, "Material", Steel(doc), "Material");
+			foreach (var (name, profile) in new[] { ("T", "StructRHSProperties 0.25 0.15 0.008 0.012"), ("P", "StructCHSProperties 0.168 0.007"),
+				("A", "StructAngleDoubleProperties 0.1 0.075 0.008 0.01 0.012"), ("W", "W14X90") })
+			{
+				var shape = Host.Add<ggCreateFrameSectionDesignerShape>(doc);
+				Host.Set(shape, "Profile", profile);
+				Host.Set(shape, "Name", name);
+				Host.Set(shape, "X Centre", 100.0);
+				Host.Set(shape, "Rotation", 90.0);
+				if (name == "W")
+					Host.Set(shape, "FileName", file);
+				Host.Wire(sd, "Shapes", shape, "SD Shape");
+			}
+			var sap = Bake(doc);
+			double[] Dims(string shape) => Saved(sap, "PropFrame\tSD", "Shape." + shape + ".Dims").Select(v => Math.Round(v, 9)).ToArray();
+
+			// Centre, then H, W, Tf, Tw (the double angle's W both angles and the gap, then the gap), then rotation; the pipe has none.
+			Assert.Equal(new[] { 0.1, 0, 0.25, 0.15, 0.012, 0.008, 90 }, Dims("T"));
+			Assert.Equal(new[] { 0.1, 0, 0.168, 0.007 }, Dims("P"));
+			Assert.Equal(new[] { 0.1, 0, 0.1, 0.162, 0.01, 0.008, 0.012, 90 }, Dims("A"));
+			// The catalogue shape takes the imported W14X90's H, Bf, Tf, Tw, Bfb and Tfb.
+			Assert.Equal("W14X90", SavedText(sap, "PropFrame\tSD", "Shape.W.PropName"));
+			Assert.Equal(new[] { 0.1, 0, 0.4, 0.2, 0.016, 0.01, 0.2, 0.016, 90 }, Dims("W"));
 		}
 
 		[Fact]
