@@ -523,11 +523,25 @@ namespace ZenviNia
             int n2 = allocateNode(transformed(ad.ctf[f.NodeB].m_Location, xf), null, nodeID, tol, false).ID;
             SAPFrame t = new SAPFrame(ad.ctb.allocateID(Math.Max(1, elemID)), f.dic, n1, n2);
             t.slr = f.slr;
-            // The copy keeps the name, end releases, cardinal point and end offsets, with a GUID of its own.
+            // The copy keeps the name, colour, end releases, cardinal point and the settings of its attributes,
+            // with a GUID of its own; its end offsets turn with it.
             t.Name = f.Name;
             t.mEndRelease = (StructElementRelease[])f.mEndRelease?.Clone();
             t.CardinalPoint = f.CardinalPoint;
-            t.dih = f.dih;
+            t.cyi = f.cyi;
+            t.dih = new[] { xf * f.mOffsetA, xf * f.mOffsetB };
+            t.TensionLimit = f.TensionLimit;
+            t.CompressionLimit = f.CompressionLimit;
+            t.TransformFrameStiff = f.TransformFrameStiff;
+            t.mAutoMesh = f.mAutoMesh;
+            t.LineSpring = f.LineSpring;
+            t.mTransferAreaLoads = f.mTransferAreaLoads;
+            t.DesignProcedure = f.DesignProcedure;
+            t.OutputStations = f.OutputStations;
+            t.PropertyModifier = f.PropertyModifier;
+            t.EndLengthOffsets = f.EndLengthOffsets;
+            t.LateralBracings.AddRange(f.LateralBracings);
+            t.HingeAssignments.AddRange(f.HingeAssignments);
             t.Guid = Guid.NewGuid();
             if (f.slm.IsValid)
                 t.slm = xf * f.slm;

@@ -276,8 +276,8 @@ namespace ZenviNia.Tests
 				doc.NewSolution(false);
 
 			foreach (var c in new GH_Component[] { attached, file })
-				foreach (var d in Host.Values(c, "Loads").OfType<Karamba.Loads.Beam.DistributedForce>())
-					Assert.Equal(new[] { "0 0 -2.5", "0 0 -2.5" }, d.Values.Select(v => string.Join(" ", new[] { d.Direction.X, d.Direction.Y, d.Direction.Z }.Select(x => System.Math.Round(x * v, 6)))));
+				Assert.Equal(new[] { "0 0 -2.5|0 0 -2.5", "0 0 -2.5|0 0 -2.5" }, Host.Values(c, "Loads").OfType<Karamba.Loads.Beam.DistributedForce>().Select(d =>
+					string.Join("|", d.Values.Select(v => string.Join(" ", new[] { d.Direction.X, d.Direction.Y, d.Direction.Z }.Select(x => System.Math.Round(x * v, 6)))))));
 
 			// The imported parts assembled into a Karamba model, each beam with its loads, and sent to the analysis program.
 			var m = new Karamba.Models.Model();

@@ -69,30 +69,42 @@ namespace ZenviNia.Tests
 			Assert.All(planes, p => Assert.Equal(new[] { 0, 0, 1.0 }, Rounded(p.ZAxis)));
 		}
 
+		// A frame along X, moved up and turned 90 degrees about Z: each copy keeps its attributes, and the turned one's offsets turn with it.
 		[Fact]
-		public void ATransformedFrameKeepsItsEndOffsets()
+		public void ATransformedFrameKeepsItsSettingsAndTurnsItsEndOffsets()
 		{
 			var atts = Add<fensaNoFrameAtts>();
 			Host.Set(atts, "Offset A", new Vector3d(0, 0, 100));
+			Host.Set(atts, "Offset B", new Vector3d(0, 50, 0));
+			Host.Set(atts, "Transform Frame Stiff", true);
+			Host.Set(atts, "Tension", 50.0);
 			var frame = Add<ggCreateFrame>();
 			Host.Set(frame, "Frame Prop", 1);
 			Host.Set(frame, "Node/CL", new Point3d(0, 0, 0));
 			Host.Set(frame, "Node 2", new Point3d(5000, 0, 0));
 			Host.Wire(frame, "Frame Atts", atts, "Frame Atts");
 			var move = Add<ggTransformStructure>();
-			Host.Set(move, "Transform", Transform.Translation(new Vector3d(0, 3000, 0)));
+			Host.Set(move, "Transform", Transform.Translation(new Vector3d(0, 0, 3000)), Transform.Rotation(System.Math.PI / 2, Vector3d.ZAxis, Point3d.Origin));
 			Host.Wire(move, "Structure", frame, "Frame Element");
 			var sap = Host.Bake(doc);
 
 			int n = 0; string[] names = null;
 			sap.FrameObj.GetNameList(ref n, ref names);
-			Assert.Equal(2, n);
-			foreach (string name in names)
+			var frames = names.Select(name =>
 			{
+				string pa = "", pb = "";
+				sap.FrameObj.GetPoints(name, ref pa, ref pb);
+				double xa = 0, ya = 0, za = 0, xb = 0, yb = 0, zb = 0;
+				sap.PointObj.GetCoordCartesian(pa, ref xa, ref ya, ref za, "Global");
+				sap.PointObj.GetCoordCartesian(pb, ref xb, ref yb, ref zb, "Global");
 				int cp = 0; bool mirror = false, stiff = false; double[] a = null, b = null; string cs = "";
 				sap.FrameObj.GetInsertionPoint(name, ref cp, ref mirror, ref stiff, ref a, ref b, ref cs);
-				Assert.Equal(new[] { 0, 0, 0.1 }, a);
-			}
+				return $"{xb - xa} {yb - ya} {za} {stiff} {string.Join(" ", a.Concat(b).Select(v => System.Math.Round(v, 6) + 0))}";
+			});
+			Assert.Equal(new[] { "0 5 0 True 0 0 0.1 -0.05 0 0", "5 0 0 True 0 0 0.1 0 0.05 0", "5 0 3 True 0 0 0.1 0 0.05 0" }, frames.OrderBy(f => f));
+			string path = Path.Combine(Path.GetTempPath(), "t32state.sdb");
+			Assert.Equal(0, sap.File.Save(path));
+			Assert.Equal(3, Regex.Matches(File.ReadAllText(path), @"\tTCLimits\tB\t2\tFalse\tTrue\n\tTCValues\tD\t2\t\S+\t0.05\n").Count);
 		}
 
 		// A vertical tendon with Orientation {0,1,0}, given by two found points and by plain points.

@@ -140,6 +140,28 @@ namespace ZenviNia.Tests
 			}
 		}
 
+		// The concave quad of the orientation tests: its first three nodes turn clockwise, the whole polygon anticlockwise.
+		[Fact]
+		public void PrincipalDirectionsTurnAboutTheAreasOwnNormal()
+		{
+			var m = new Baked();
+			var quad = Host.Add<ggCreateFE>(m.Doc);
+			Host.Set(quad, "Prop", 1);
+			Host.Set(quad, "Node", new Point3d(0, 0, 0));
+			Host.Set(quad, "Node 2", new Point3d(2000, 1000, 0));
+			Host.Set(quad, "Node 3", new Point3d(4000, 0, 0));
+			Host.Set(quad, "Node 4", new Point3d(2000, 4000, 0));
+			Host.Set(quad, "Angle", 30.0);
+			var q = Host.Add<ggQueryResult2dPrincipalStress>(m.Doc);
+			Host.Wire(q, "Finite Elements", quad, "Structure Area");
+			Host.Wire(q, "Load Case", m.Case, "Static Load Case");
+			var d = Decompose<ggResult2dPrincipalDecompose>(m, m.Solve(q));
+
+			System.Func<string, string[]> dirs = o => Host.Values(d, o).Cast<Vector3d>().Select(v => $"{System.Math.Round(v.X, 3) + 0} {System.Math.Round(v.Y, 3) + 0} {System.Math.Round(v.Z, 3) + 0}").Distinct().ToArray();
+			Assert.Equal(new[] { "0.551 0.835 0" }, dirs("Max Stress Direction"));
+			Assert.Equal(new[] { "-0.835 0.551 0" }, dirs("Min Stress Direction"));
+		}
+
 		[Fact]
 		public void FrameForcesAreAbsoluteWhenAsked()
 		{

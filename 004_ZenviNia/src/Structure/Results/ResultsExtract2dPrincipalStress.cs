@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using Rhino.Geometry;
 using SAP2000v1;
 using ZenviNia.Structure.SAP;
@@ -37,10 +36,8 @@ namespace ZenviNia.Structure.Results
                     ref b11, ref b22, ref b12, ref bmax, ref bmin, ref bang, ref bvm, ref s13, ref s23, ref smaxv, ref angv) != 0)
                     continue;
                 Plane pl = a.OrientationPlane();
-                // The element's normal, from its first three nodes: the directions turn about it.
-                Point3d[] c = a.die.Take(3).Select(k => mSAP.AnalysisData.ctf[k].slf).ToArray();
-                Vector3d z = Vector3d.CrossProduct(c[1] - c[0], c[2] - c[0]);
-                z.Unitize();
+                // The directions turn about the normal of the element's plane.
+                Vector3d z = pl.ZAxis;
                 bool top = Options.mGlobal;
                 for (int i = 0; i < n; i++)
                 {
