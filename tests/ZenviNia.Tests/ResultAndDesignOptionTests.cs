@@ -37,14 +37,14 @@ namespace ZenviNia.Tests
 		static string Text(GH_Component c, string output) => string.Join(",", Host.Output(c, output).Select(g => ((GH_String)g).Value));
 
 		// A horizontal 4 x 5 m slab at the given height (document in millimetres).
-		static GH_Component Slab(Baked m, double z)
+		static GH_Component Slab(Baked m, double z) => Quad(m, new Point3d(0, 0, z), new Point3d(4000, 0, z), new Point3d(4000, 5000, z), new Point3d(0, 5000, z));
+
+		static GH_Component Quad(Baked m, params Point3d[] nodes)
 		{
 			var a = Host.Add<ggCreateFE>(m.Doc);
 			Host.Set(a, "Prop", 1);
-			Host.Set(a, "Node", new Point3d(0, 0, z));
-			Host.Set(a, "Node 2", new Point3d(4000, 0, z));
-			Host.Set(a, "Node 3", new Point3d(4000, 5000, z));
-			Host.Set(a, "Node 4", new Point3d(0, 5000, z));
+			for (int i = 0; i < 4; i++)
+				Host.Set(a, i == 0 ? "Node" : "Node " + (i + 1), nodes[i]);
 			return a;
 		}
 
@@ -145,12 +145,7 @@ namespace ZenviNia.Tests
 		public void PrincipalDirectionsTurnAboutTheAreasOwnNormal()
 		{
 			var m = new Baked();
-			var quad = Host.Add<ggCreateFE>(m.Doc);
-			Host.Set(quad, "Prop", 1);
-			Host.Set(quad, "Node", new Point3d(0, 0, 0));
-			Host.Set(quad, "Node 2", new Point3d(2000, 1000, 0));
-			Host.Set(quad, "Node 3", new Point3d(4000, 0, 0));
-			Host.Set(quad, "Node 4", new Point3d(2000, 4000, 0));
+			var quad = Quad(m, new Point3d(0, 0, 0), new Point3d(2000, 1000, 0), new Point3d(4000, 0, 0), new Point3d(2000, 4000, 0));
 			Host.Set(quad, "Angle", 30.0);
 			var q = Host.Add<ggQueryResult2dPrincipalStress>(m.Doc);
 			Host.Wire(q, "Finite Elements", quad, "Structure Area");
