@@ -18,16 +18,14 @@ namespace ZenviNia
         public static readonly NumberFormatInfo niCOMMA = new NumberFormatInfo { NumberDecimalSeparator = ",", NumberGroupSeparator = "" };
         // The format numbers are written and read with; callers switch it and put it back.
         public static NumberFormatInfo ni = niDOT;
-        // False while calls into the analysis program run, so its busy warnings are not shown.
-        internal static bool OLEWarnings = true;
 
         public static void printMessage(string message)
         {
             Rhino.RhinoApp.WriteLine(message);
         }
+        // The analysis program's busy warnings are the host's own; there is nothing to switch here.
         public static void warningsOLE(bool enable)
         {
-            OLEWarnings = enable;
         }
         // Colours are exchanged with the analysis program as Windows RGB integers (red in the low byte).
         public static int ToRGB(Color color)

@@ -5,7 +5,6 @@ using System.Linq;
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Types;
 
-using SAP = ZenviNia.Structure.SAP;
 namespace ZenviNia.GH.Structure
 {
   using SAP = ZenviNia.Structure.SAP;

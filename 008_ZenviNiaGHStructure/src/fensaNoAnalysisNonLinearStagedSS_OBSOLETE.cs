@@ -6,7 +6,6 @@ using Grasshopper.Kernel.Data;
 using Grasshopper.Kernel.Parameters;
 using Grasshopper.Kernel.Types;
 
-using SAP = ZenviNia.Structure.SAP;
 namespace ZenviNia.GH.Structure
 {
   using SAP = ZenviNia.Structure.SAP;

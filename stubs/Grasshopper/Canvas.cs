@@ -77,14 +77,11 @@ namespace Grasshopper.GUI.Canvas
 
   public class GH_Capsule : IDisposable
   {
-    GH_Capsule(RectangleF box, GH_Palette palette, string text) { Box = Rectangle.Round(box); Palette = palette; Text = text; }
+    GH_Capsule(RectangleF box) { Box = Rectangle.Round(box); }
     public Rectangle Box { get; }
-    internal GH_Palette Palette { get; }
-    internal string Text { get; }
-    internal float OutputGripY { get; private set; } = float.NaN;
-    public static GH_Capsule CreateCapsule(RectangleF box, GH_Palette palette) => new GH_Capsule(box, palette, null);
-    public static GH_Capsule CreateTextCapsule(RectangleF box, RectangleF textbox, GH_Palette palette, string text, int highlight = 0, int radius = 3) => new GH_Capsule(box, palette, text);
-    public void AddOutputGrip(float y) => OutputGripY = y;
+    public static GH_Capsule CreateCapsule(RectangleF box, GH_Palette palette) => new GH_Capsule(box);
+    public static GH_Capsule CreateTextCapsule(RectangleF box, RectangleF textbox, GH_Palette palette, string text, int highlight = 0, int radius = 3) => new GH_Capsule(box);
+    public void AddOutputGrip(float y) { }
     public void Render(Graphics graphics, bool selected, bool locked, bool hidden) { }
     public void Dispose() { }
   }

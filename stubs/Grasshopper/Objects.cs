@@ -131,7 +131,6 @@ namespace Grasshopper.Kernel
     public GH_SolutionPhase Phase { get; internal set; } = GH_SolutionPhase.Blank;
     public void AddRuntimeMessage(GH_RuntimeMessageLevel level, string text) => m_messages.Add(new KeyValuePair<GH_RuntimeMessageLevel, string>(level, text));
     public IList<string> RuntimeMessages(GH_RuntimeMessageLevel level) => m_messages.Where(m => m.Key == level).Select(m => m.Value).ToList();
-    public GH_RuntimeMessageLevel RuntimeMessageLevel => m_messages.Count == 0 ? GH_RuntimeMessageLevel.Blank : m_messages.Max(m => m.Key);
     public virtual void ClearData() => m_messages.Clear();
     // Clears this object and everything downstream of it; with recompute a new solution starts.
     public override void ExpireSolution(bool recompute)

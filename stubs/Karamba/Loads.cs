@@ -101,11 +101,10 @@ namespace Karamba.Loads.Beam
     // Positions are fractions of the element length; Values scale Direction at each position.
     protected DistributedLoad(List<string> elemIds, List<Guid> guids, string lcName, LoadOrientation orientation, Vector3 direction, List<LoadPositionValue> positionValues) : base(elemIds, lcName)
     {
-      ElementGuids = guids ?? new List<Guid>(); LoadOrientation = orientation; Direction = direction;
+      LoadOrientation = orientation; Direction = direction;
       Positions = positionValues.Select(p => p.Position).ToList();
       Values = positionValues.Select(p => p.Value).ToList();
     }
-    public List<Guid> ElementGuids { get; }
     public LoadOrientation LoadOrientation { get; }
     public Vector3 Direction { get; }
     public List<double> Positions { get; }

@@ -114,8 +114,7 @@ namespace Rhino.Commands
   [AttributeUsage(AttributeTargets.Class)]
   public sealed class CommandStyleAttribute : Attribute
   {
-    public CommandStyleAttribute(Style styles) { Styles = styles; }
-    public Style Styles { get; }
+    public CommandStyleAttribute(Style styles) { }
   }
 
   public abstract class Command

@@ -49,7 +49,6 @@ namespace SAP2000v1
         static readonly string[] ObjKinds = { "", Pt, Fr, "Cable", "Tendon", Ar, "Solid", "Link" };
         Dictionary<string, Table> db = new Dictionary<string, Table>(StringComparer.OrdinalIgnoreCase);
         Dictionary<string, int> next = new Dictionary<string, int>();
-        bool visible;
 
         internal Sap() { Reset(eUnits.kip_in_F); }
 
@@ -150,7 +149,7 @@ namespace SAP2000v1
         public cSapModel SapModel => this;
         public int ApplicationStart(eUnits Units, bool Visible, string FileName)
         {
-            visible = Visible; M.P["Units"] = (int)Units;
+            M.P["Units"] = (int)Units;
             return string.IsNullOrEmpty(FileName) ? 0 : ((cFile)this).OpenFile(FileName);
         }
         public int ApplicationExit(bool FileSave)
@@ -159,8 +158,8 @@ namespace SAP2000v1
             Helper.Exit(this);
             return 0;
         }
-        public int Hide() { visible = false; return 0; }
-        public int Unhide() { visible = true; return 0; }
+        public int Hide() { return 0; }
+        public int Unhide() { return 0; }
 
         // cSapModel
         public cAnalyze Analyze => this; public cAreaObj AreaObj => this; public cCableObj CableObj => this; public cConstraint ConstraintDef => this;

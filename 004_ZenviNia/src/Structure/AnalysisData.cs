@@ -124,7 +124,6 @@ namespace ZenviNia.Structure
         internal StructureArrayAdvanced<SAPFrame> Frames { get { return ctb; } }
         internal StructureArrayAdvanced<SAPFrame> mStructFrames { get { return ctb; } }
         internal StructureArrayAdvanced<SAPFrame> Elements { get { return ctb; } }
-        internal StructureArrayAdvanced<SAPFrame> elements1D { get { return ctb; } }
         internal StructureArrayAdvanced<SAPFrame> structBeams { get { return ctb; } }
         internal StructureArrayAdvanced<SAPArea> Areas { get { return ctz; } }
         internal StructureArrayAdvanced<SAPArea> mAreas { get { return ctz; } }

@@ -229,10 +229,9 @@ namespace Rhino.Geometry
   {
     readonly int a;
     internal BrepTrim(BrepLoop loop, int index, BrepEdge edge, int a, int b) : base(loop.Brep.Uv(loop.Face.FaceIndex, new List<int> { a, b }))
-    { Loop = loop; TrimIndex = index; Edge = edge; this.a = a; }
+    { Loop = loop; Edge = edge; this.a = a; }
     internal BrepLoop Loop { get; }
     internal BrepFace Face => Loop.Face;
-    internal int TrimIndex { get; }
     public BrepEdge Edge { get; }
     public bool IsReversed() => Edge.StartVertex.VertexIndex != a;
     public BrepTrimType TrimType => Edge.trims.Count == 1 ? BrepTrimType.Boundary : Edge.trims.Count(t => t.Face == Face) > 1 ? BrepTrimType.Seam : BrepTrimType.Mated;

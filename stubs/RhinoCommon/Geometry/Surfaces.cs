@@ -48,10 +48,7 @@ namespace Rhino.Geometry
     public Line Axis { get; }
     public Interval Angle { get; }
     public override Interval Domain(int direction) => direction == 0 ? Curve.Domain : Angle;
-    public override Point3d PointAt(double u, double v) => Geometry.Transform.Rotation(v, Axis.Direction, Axis.From).Apply(Curve.PointAt(u));
-    public override bool IsClosed(int direction) => direction == 1 && Angle.Length >= 2 * Math.PI - 1e-12;
-    public override bool IsPlanar(double tolerance) => false;
-    internal override IEnumerable<Point3d> BoxPoints() => Enumerable.Range(0, 17).SelectMany(i => Enumerable.Range(0, 17).Select(j => PointAt(Curve.Domain.ParameterAt(i / 16.0), Angle.ParameterAt(j / 16.0))));
+    internal override IEnumerable<Point3d> BoxPoints() => Enumerable.Empty<Point3d>();
     public override bool Transform(Transform xform) => false;
     public override Brep ToBrep() => null;
   }

@@ -20,7 +20,6 @@ namespace ZenviNia.Structure.Design
             public DesignOverWrite(string name, OverWriteNature nature, double value, bool isGroup) : base(name, nature, value, isGroup) { }
         }
         private static readonly string[] Codes = { "Eurocode 2-2004" };
-        internal Version mVersion;
         internal Country mCountry = Country.EN1992;
         internal CombosEquation mComboEquation = CombosEquation.EN1990_6_10a_b;
         internal SecondOrderMethod mSecondOrderMethod = SecondOrderMethod.NominalCurvature;
@@ -40,7 +39,6 @@ namespace ZenviNia.Structure.Design
         internal List<DesignOverWrite> mOverWrites;
         public SAPDesignConcreteEurocode(Version version, List<DesignOverWrite> overWrites) : base(Material.ConcreteFrame, Codes[(int)version])
         {
-            mVersion = version;
             mOverWrites = overWrites ?? new List<DesignOverWrite>();
         }
         // Sends the preferences, numbered in the order the program lists them, then the overwrites.

@@ -21,7 +21,6 @@ namespace ZenviNia.Structure.Design
             public DesignOverWrite(string name, OverWriteNature nature, double value, bool isGroup) : base(name, nature, value, isGroup) { }
         }
         private static readonly string[] Codes = { "Eurocode 3-2005", "Eurocode 3-1993" };
-        internal Version mVersion;
         internal Country mCountry = Country.CEN;
         internal CombosEquation mComboEquation = CombosEquation.Equation6_10;
         internal KFactorMethod mKFactorMethod = KFactorMethod.Unlimited;
@@ -49,7 +48,6 @@ namespace ZenviNia.Structure.Design
         internal List<DesignOverWrite> mOverWrites;
         public SAPDesignSteelEurocode(Version version, List<DesignOverWrite> overWrites) : base(Material.Steel, Codes[(int)version])
         {
-            mVersion = version;
             mOverWrites = overWrites ?? new List<DesignOverWrite>();
         }
         // Sends the preferences, numbered in the order the program lists them, then the overwrites.

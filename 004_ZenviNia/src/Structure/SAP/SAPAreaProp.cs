@@ -17,7 +17,6 @@ namespace ZenviNia.Structure.SAP
             cyc = id;
             Name = name;
         }
-        internal int mCyc { get { return cyc; } set { cyc = value; } }
         /// <summary>
         /// Material name: the indexed material when there is one, otherwise the name given.
         /// </summary>

@@ -6,7 +6,6 @@ namespace ZenviNia.Structure.SAP
     /// </summary>
     public class SAPHinge : SAPSect
     {
-        public SAPHinge() { }
         public SAPHinge(string name) : base(0, name) { }
         public override string ToString()
         {

@@ -21,7 +21,7 @@ namespace ZenviNia.Structure.SAP
         }
         internal override bool ApplyToModel(cSapModel model, double scale, double unitFactor)
         {
-            SAPArea area = Model == null ? null : Model.AnalysisData.Areas[mAppliedTo];
+            SAPArea area = Area;
             if (area == null)
                 return false;
             bool curvature = mComponent == Component.Curvature11 || mComponent == Component.Curvature22 || mComponent == Component.Curvature12;

@@ -29,7 +29,7 @@ namespace ZenviNia.Structure.SAP
         /// </summary>
         internal override bool ApplyToModel(cSapModel model, double scale, double unitFactor)
         {
-            SAPArea area = Model == null ? null : Model.AnalysisData.Areas[mAppliedTo];
+            SAPArea area = Area;
             if (area == null)
                 return false;
             FrameDirection(mAxisRef, mProjected, mDir, out int myType, out int code, out string csys);
@@ -41,7 +41,7 @@ namespace ZenviNia.Structure.SAP
         /// </summary>
         internal override IfcStructuralActivity CreateIfcLoad(IfcStructuralAnalysisModel sam, IfcStructuralLoadGroup group)
         {
-            SAPArea area = Model == null ? null : Model.AnalysisData.Areas[mAppliedTo];
+            SAPArea area = Area;
             IfcStructuralSurfaceMember member = area == null ? null : area.dfe as IfcStructuralSurfaceMember;
             if (member == null || member.Database != sam.Database || (mDir >= DIRECTION.XX && mDir <= DIRECTION.ZZ))
                 return null;

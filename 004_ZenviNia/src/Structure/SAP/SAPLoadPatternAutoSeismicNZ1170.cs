@@ -10,7 +10,6 @@ namespace ZenviNia.Structure.SAP
         public enum Version { NZS1170_5_2004_with_Amdt_3__2017_ }
         public enum SiteClass { A, B, C, D, E }
         public enum PeriodFlag { Approximate, User, UserDefined }
-        internal Version mVersion;
         internal SiteClass mSiteClass;
         internal PeriodFlag mPeriodFlag;
         public double mEccentricity = 0.05, mUserT = 0, mZ = 0, mR = 1, mDistance = 20, mSp = 0.7, mDuctilityFactor = 1;
@@ -19,7 +18,6 @@ namespace ZenviNia.Structure.SAP
 
         public SAPLoadPatternAutoSeismicNZ1170(int id, string name, Version version, SiteClass site, PeriodFlag period) : base(id, name, LOADTYPE.QUAKE, 0)
         {
-            mVersion = version;
             mSiteClass = site;
             mPeriodFlag = period;
         }

@@ -11,7 +11,6 @@ namespace ZenviNia.Structure.SAP
     {
         internal double mDampRatio = 0.05;
 
-        public SAPResponseSpectrum() { }
         internal SAPResponseSpectrum(int id, string name, double dampRatio)
         {
             cyc = id;

@@ -12,14 +12,12 @@ namespace ZenviNia.Structure.SAP
         public enum SOIL { A, B, C, D, E }
         // Numbered as the component lists them (from 0); the analysis program counts from 1.
         public enum SPECTRUMTYPE { ELASTIC, DESIGN }
-        internal Version mVersion;
         internal SOIL mSoil;
         public double mZ = 0.4, mR = 1, mD = 20;
         public SPECTRUMTYPE mSpectrumType = SPECTRUMTYPE.ELASTIC;
 
         public SAPResponseSpectrumNZ1170(int id, string name, Version version, SOIL soil, double dampRatio) : base(id, name, dampRatio)
         {
-            mVersion = version;
             mSoil = soil;
         }
         internal override bool ApplyToModel(cSapModel model, double scale)

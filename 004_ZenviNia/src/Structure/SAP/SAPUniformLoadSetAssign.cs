@@ -16,7 +16,7 @@ namespace ZenviNia.Structure.SAP
         }
         internal override bool ApplyToModel(cSapModel model, double scale, double unitFactor)
         {
-            SAPArea area = Model == null ? null : Model.AnalysisData.Areas[mAppliedTo];
+            SAPArea area = Area;
             return area != null && model.AreaObj.SetLoadUniformLoadSet(area.Name, mLoadSet, true, StructObj.cym) == 0;
         }
     }
