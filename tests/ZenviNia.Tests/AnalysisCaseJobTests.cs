@@ -16,7 +16,7 @@ namespace ZenviNia.Tests
 	/// <summary>Analysis (load) cases, applied loads and case options.</summary>
 	public class AnalysisCaseJobTests
 	{
-		static GH_Component Add<T>(GH_Document doc, params object[] inputs) where T : GH_Component, new()
+		internal static GH_Component Add<T>(GH_Document doc, params object[] inputs) where T : GH_Component, new()
 		{
 			var c = Host.Add<T>(doc);
 			for (int i = 0; i < inputs.Length; i += 2)
@@ -309,16 +309,13 @@ namespace ZenviNia.Tests
 			Assert.NotEmpty(c.RuntimeMessages(GH_RuntimeMessageLevel.Error));
 		}
 
-		static GH_Component Function<T>(GH_Document doc, string name, string x) where T : GH_Component, new() =>
-			Add<T>(doc, "Name", name, x, new object[] { 1.0, 2.0 }, "Values", new object[] { 1.0, 1.0 });
-
 		[Fact]
 		public void ModalTimeHistoryCaseHoldsItsLoadsAndDamping()
 		{
 			var doc = Host.NewDocument();
 			var g = Pattern(doc, "G");
 			var load = Add<ggAppliedLoadTimeHistory>(doc, "Scale Factor", 3.0, "Arrival Time", 0.5);
-			Host.Wire(load, "Function", Function<fensaNoFunctionTimeHistoryUser>(doc, "THF", "Times"), "Function");
+			Host.Wire(load, "Function", UserFunction<fensaNoFunctionTimeHistoryUser>(doc, "THF", "Times", 1, 2), "Function");
 			Host.Wire(load, "Load Pattern", g, "LoadPattern");
 			var over = Add<ggSAPTHDampingOverrides>(doc, "Mode List", new object[] { 1, 2 }, "Damp List", new object[] { 0.02, 0.03 });
 			var interp = Add<ggSAPTHInterpolatedDampData>(doc, "Freq or Period List", new object[] { 0.1, 1.0 }, "Damp List", new object[] { 0.05, 0.04 });
@@ -345,7 +342,7 @@ namespace ZenviNia.Tests
 		{
 			var doc = Host.NewDocument();
 			var load = Host.Add<ggAppliedLoadTimeHistory>(doc);
-			Host.Wire(load, "Function", Function<fensaNoFunctionTimeHistoryUser>(doc, "THF", "Times"), "Function");
+			Host.Wire(load, "Function", UserFunction<fensaNoFunctionTimeHistoryUser>(doc, "THF", "Times", 1, 2), "Function");
 			var prop = Add<ggSAPTHProportionalDampData>(doc, "Damp a", 0.1, "Damp b", 0.002);
 			var c = Add<fensaNoAnalysisModalTimeHistoryLinear>(doc, "Name", "THP");
 			Host.Wire(c, "Initial Case", Static(doc, "PRE", Pattern(doc, "G")), "Static Load Case");
@@ -364,7 +361,7 @@ namespace ZenviNia.Tests
 		{
 			var doc = Host.NewDocument();
 			var load = Add<ggAppliedLoadPSD>(doc, "Load Name Dir", (int)SAPResponseAnalysisAppliedLoad.DIRECTION.U3, "Scale Factor", 2000.0);
-			Host.Wire(load, "Function", Function<fensaNoFunctionPSDUser>(doc, "PSDF", "Frequencies"), "Function");
+			Host.Wire(load, "Function", UserFunction<fensaNoFunctionPSDUser>(doc, "PSDF", "Frequencies", 1, 2), "Function");
 			var freq = Add<fensaNoFreqData>(doc, "First Freq", 0.5, "Last Freq", 20.0, "No. Increments", 40, "Add Modal Freq", true);
 			Host.Wire(freq, "Modal Case", Eigen(doc, "MODP"), "Modal Load Case");
 			var damp = Add<fensaNoInterpolatedDampData>(doc, "Freq List", new object[] { 1.0, 10.0 }, "Mass Damp List", new object[] { 0.0, 0.0 }, "Mass Stiff List", new object[] { 0.04, 0.06 });
@@ -388,7 +385,7 @@ namespace ZenviNia.Tests
 			var doc = Host.NewDocument();
 			var g = Pattern(doc, "G");
 			var load = Add<ggAppliedLoadSteadyState>(doc, "Phase Angle", 30.0);
-			Host.Wire(load, "Function", Function<fensaNoFunctionSteadyStateUser>(doc, "SSF", "Frequencies"), "Function");
+			Host.Wire(load, "Function", UserFunction<fensaNoFunctionSteadyStateUser>(doc, "SSF", "Frequencies", 1, 2), "Function");
 			Host.Wire(load, "Load Pattern", g, "LoadPattern");
 			var c = Add<fensaNoAnalysisSteadyState>(doc, "Name", "SST", "Mass Prop Coeff", 0.01, "Stiff Prop Coeff", 0.02);
 			Host.Wire(c, "Initial Case", Static(doc, "PRE", g), "Static Load Case");
@@ -406,7 +403,7 @@ namespace ZenviNia.Tests
 		public void AppliedLoadsRefuseAFunctionOfAnotherKind()
 		{
 			var doc = Host.NewDocument();
-			var th = Function<fensaNoFunctionTimeHistoryUser>(doc, "THF", "Times");
+			var th = UserFunction<fensaNoFunctionTimeHistoryUser>(doc, "THF", "Times", 1, 2);
 			var psd = Host.Add<ggAppliedLoadPSD>(doc);
 			Host.Wire(psd, "Function", th, "Function");
 			doc.NewSolution(false);

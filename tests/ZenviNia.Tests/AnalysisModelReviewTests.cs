@@ -1,4 +1,3 @@
-using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
 using ZenviNia.GH.Structure;
@@ -21,9 +20,7 @@ namespace ZenviNia.Tests
 			Host.Set(ec, "Damping Correction Factor", 0.8);
 			Bake(doc);
 
-			string path = Path.Combine(Path.GetTempPath(), "zenvinia-review-ec8.sdb");
-			Assert.Equal(0, StructureAnalysisModel.SapObject.SapModel.File.Save(path));
-			string func = Regex.Match(File.ReadAllText(path), "Func\tEC94\n(\t[^\n]*\n)*").Value;
+			string func = Regex.Match(Saved(StructureAnalysisModel.SapObject.SapModel), "Func\tEC94\n(\t[^\n]*\n)*").Value;
 			Assert.Contains("0.8", func);
 			Assert.DoesNotContain("0.3", func);
 		}

@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Rhino.Geometry;
@@ -12,9 +11,7 @@ namespace ZenviNia.Tests
 		// The records of a kind in the analysis program's saved text form: the name line, then a line per property.
 		static string[] Saved(string kind)
 		{
-			string path = Path.Combine(Path.GetTempPath(), "t16state.sdb");
-			Assert.Equal(0, Baked.Sap.File.Save(path));
-			return Regex.Split(File.ReadAllText(path), "\n(?=\\S)").Where(r => r.StartsWith(kind + "\t")).ToArray();
+			return Regex.Split(Host.Saved(Baked.Sap), "\n(?=\\S)").Where(r => r.StartsWith(kind + "\t")).ToArray();
 		}
 
 		[Fact]

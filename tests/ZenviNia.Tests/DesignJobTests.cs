@@ -64,9 +64,7 @@ namespace ZenviNia.Tests
 			var d = Design(code);
 			doc.NewSolution(false);
 			Assert.Empty(d.RuntimeMessages(GH_RuntimeMessageLevel.Error));
-			string path = Path.Combine(Path.GetTempPath(), "zenvinia-design-check.sdb");
-			StructureAnalysisModel.SapObject.SapModel.File.Save(path);
-			return File.ReadAllText(path);
+			return Host.Saved(StructureAnalysisModel.SapObject.SapModel);
 		}
 
 		static void Prefs(string text, string code, string codeKey, params double[] values)

@@ -22,7 +22,7 @@ namespace ZenviNia.Tests
 			return frame;
 		}
 
-		static GH_Component ByRef<T>(GH_Document doc, string name) where T : GH_Component, new()
+		internal static GH_Component ByRef<T>(GH_Document doc, string name) where T : GH_Component, new()
 		{
 			var c = Host.Add<T>(doc);
 			Host.Set(c, "Name Ref", name);

@@ -5,6 +5,7 @@ using Xunit;
 using ZenviNia.GH.Structure;
 using ZenviNia.Structure;
 using ZenviNia.Structure.SAP;
+using static ZenviNia.Tests.ElementAttributeJobTests;
 using static ZenviNia.Tests.Host;
 
 namespace ZenviNia.Tests
@@ -12,13 +13,6 @@ namespace ZenviNia.Tests
 	/// <summary>Jobs that create points, frame-type elements, areas and solids, with their point, mesh and spring attributes.</summary>
 	public class ElementJobTests
 	{
-		static GH_Component Material(GH_Document doc, string name)
-		{
-			var m = Host.Add<fensaNoMaterialByRef>(doc);
-			Host.Set(m, "Name Ref", name);
-			return m;
-		}
-
 		static AnalysisData Model => pelnoVan.ActiveModel.AnalysisData;
 
 		// ---- Points
@@ -118,7 +112,7 @@ namespace ZenviNia.Tests
 				var prop = Host.Add<fensaNoCreatePropCable>(doc);
 				Host.Set(prop, "Name", "C20");
 				Host.Set(prop, "Diameter", 20.0);
-				Host.Wire(prop, "Material", Material(doc, "S355"), "Material");
+				Host.Wire(prop, "Material", ByRef<fensaNoMaterialByRef>(doc, "S355"), "Material");
 				var atts = Host.Add<fensaNoCableAtts>(doc);
 				Host.Set(atts, "Num Segments", 7);
 				var cable = Host.Add<fensaNoCreateCable>(doc);
@@ -143,7 +137,7 @@ namespace ZenviNia.Tests
 				var prop = Host.Add<fensaNoCreatePropTendon>(doc);
 				Host.Set(prop, "Name", "T1");
 				Host.Set(prop, "Area", 100.0);
-				Host.Wire(prop, "Material", Material(doc, "Strand"), "Material");
+				Host.Wire(prop, "Material", ByRef<fensaNoMaterialByRef>(doc, "Strand"), "Material");
 				var layout = Host.Add<fensaNoTendonLayoutPoint>(doc);
 				Host.Set(layout, "Point", new Point3d(0, 0, 0), new Point3d(3000, 0, -200), new Point3d(6000, 0, 0));
 				Host.Set(layout, "Point Type", 1);

@@ -68,6 +68,38 @@ namespace ZenviNia.Tests
 			Assert.Equal((2, 3), (SapCount(true), SapCount(false)));
 		}
 
+		// The document's frames written to IFC and converted back with the options from a class filter on the given input
+		// of the options component (plan seek in the file's metres); the frames and points baked.
+		(int frames, int points) Filtered(string filterInput, string name)
+		{
+			Frames();
+			var (_, convert) = StreamAndConvert("filtered.ifc");
+			var filter = Add<ggConvertIfcFilter>();
+			Host.Set(filter, "Ifc Class", "IfcStructuralMember");
+			Host.Set(filter, "Name Contains", name);
+			var options = Add<ggConvertIfcOptions>();
+			Host.Set(options, "Plan Node Seek", 0.01);
+			Host.Wire(options, filterInput, filter, "Ifc Filter");
+			Host.Wire(convert, "Options", options, "Options");
+			using (Host.Licensed())
+				doc.NewSolution(false);
+
+			Assert.Equal(new[] { "Succeeded" }, Host.Output(convert, "Log").Select(g => g.ToString()));
+			return (SapCount(true), SapCount(false));
+		}
+
+		[Fact]
+		public void AnIncludedFilterTakesInOnlyTheMembersOfItsClassItMatches()
+		{
+			Assert.Equal((1, 2), Filtered("Include Ifc Class Filter", "1"));
+		}
+
+		[Fact]
+		public void AnExcludedFilterLeavesOutTheMembersItMatchesAndTheNodesOnlyTheyUse()
+		{
+			Assert.Equal((1, 2), Filtered("Exclude Ifc Class Filter", "2"));
+		}
+
 		[Fact]
 		public void ConvertToIfcConvertsAModelFile()
 		{

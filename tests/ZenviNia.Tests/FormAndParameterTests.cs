@@ -21,16 +21,16 @@ namespace ZenviNia.Tests
 	/// </summary>
 	public class FormAndParameterTests
 	{
-		const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+		internal const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
 		// Opens the parameter's single-value editor as its menu does.
-		static Control Editor(IGH_Param p)
+		internal static Control Editor(IGH_Param p)
 		{
 			var item = (ToolStripMenuItem)p.GetType().GetMethod("Menu_CustomSingleValueItem", Any).Invoke(p, null);
 			return ((ToolStripControlHost)item.DropDown.Items[0]).Control;
 		}
 
-		static void Press(Control c, Keys key) => typeof(Control).GetMethod("OnKeyDown", Any).Invoke(c, new object[] { new KeyEventArgs(key) });
+		internal static void Press(Control c, Keys key) => typeof(Control).GetMethod("OnKeyDown", Any).Invoke(c, new object[] { new KeyEventArgs(key) });
 
 		static void Tick(Control c, string box) => ((CheckBox)c.GetType().GetField(box, Any).GetValue(c)).Checked ^= true;
 

@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Grasshopper.Kernel;
@@ -28,13 +27,6 @@ namespace ZenviNia.Tests
 			return f;
 		}
 
-		static string Saved(cSapModel sap)
-		{
-			string path = Path.Combine(Path.GetTempPath(), "t15state.sdb");
-			Assert.Equal(0, sap.File.Save(path));
-			return File.ReadAllText(path);
-		}
-
 		// The coordinates of each baked frame's end points.
 		static double[][] Ends(cSapModel sap)
 		{
@@ -60,7 +52,7 @@ namespace ZenviNia.Tests
 			Frame(doc, new Point3d(0, 0, 0), new Point3d(5000, 0, 0), atts);
 			var sap = Host.Bake(doc);
 
-			Assert.Matches(@"\tTCValues\tD\t2\t0.1\t0.2\n", Saved(sap));
+			Assert.Matches(@"\tTCValues\tD\t2\t0.1\t0.2\n", Host.Saved(sap));
 			int cp = 0, n = 0; bool mirror = false, stiff = false; double[] a = null, b = null; string cs = ""; string[] names = null;
 			sap.FrameObj.GetNameList(ref n, ref names);
 			sap.FrameObj.GetInsertionPoint(names.Single(), ref cp, ref mirror, ref stiff, ref a, ref b, ref cs);
@@ -75,7 +67,7 @@ namespace ZenviNia.Tests
 				var doc = Host.NewDocument();
 				var frame = Frame(doc, Points(doc, new Point3d(2000, 0, 0)), Points(doc, new Point3d(2000, 0, 3000)));
 				Host.Set(frame, "Orientation", new Vector3d(0, 1, 0));
-				Assert.Matches(@"\tAdvPlVect\tD\t3\t0\t1\t0\n", Saved(Host.Bake(doc)));
+				Assert.Matches(@"\tAdvPlVect\tD\t3\t0\t1\t0\n", Host.Saved(Host.Bake(doc)));
 
 				doc = Host.NewDocument();
 				var prop = Host.Add<fensaNoPropLinkByRef>(doc);
@@ -85,7 +77,7 @@ namespace ZenviNia.Tests
 				Host.Wire(link, "Point 1/CL", Points(doc, new Point3d(2000, 0, 0)), "Point");
 				Host.Wire(link, "Point 2", Points(doc, new Point3d(2000, 0, 3000)), "Point");
 				Host.Set(link, "Orientation", new Vector3d(1, 0, 0));
-				Assert.Matches(@"\tAdvAxVect\tD\t3\t1\t0\t0\n", Saved(Host.Bake(doc)));
+				Assert.Matches(@"\tAdvAxVect\tD\t3\t1\t0\t0\n", Host.Saved(Host.Bake(doc)));
 			}
 		}
 
@@ -161,7 +153,7 @@ namespace ZenviNia.Tests
 				Host.Set(tendon, "Node 2", new Point3d(6000, 0, 0));
 				Host.Set(tendon, "Angle", 30.0);
 				Host.Wire(tendon, "Tendon Atts", atts, "Tendon Atts");
-				string saved = Saved(Host.Bake(doc));
+				string saved = Host.Saved(Host.Bake(doc));
 
 				string t = Regex.Match(saved, @"\nTendon\t.*\n(\t.*\n)*").Value;
 				Assert.Contains("\tAng\td\t30\n", t);

@@ -93,6 +93,14 @@ namespace ZenviNia.Tests
 			return ZenviNia.Structure.StructureAnalysisModel.SapObject.SapModel;
 		}
 
+		/// <summary>The analysis program's model in its stand-in's saved text form (the tests run one at a time, so one file serves).</summary>
+		internal static string Saved(SAP2000v1.cSapModel sap)
+		{
+			string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "zenvinia-saved.sdb");
+			Assert.Equal(0, sap.File.Save(path));
+			return System.IO.File.ReadAllText(path);
+		}
+
 		static Rhino.PlugIns.PlugIn sPlugIn;
 
 		/// <summary>Loads part 005's Rhino plug-in as Rhino does (004's ggPlugin cannot load: its id is a hidden string).</summary>

@@ -1,5 +1,4 @@
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Grasshopper.Kernel;
@@ -13,23 +12,9 @@ using static ZenviNia.Tests.Host;
 
 namespace ZenviNia.Tests
 {
-	/// <summary>What link and hinge properties, the user wind pattern and code spectra give the analysis program.</summary>
+	/// <summary>What link and hinge properties and code spectra give the analysis program.</summary>
 	public class LinkHingeWindSpectrumBakeTests
 	{
-		// Bakes the document in the given units and gives the stand-in's saved text form.
-		static string BakeSaved(GH_Document doc, StructureAnalysisModel.UNITS units = StructureAnalysisModel.UNITS.kN_m_C)
-		{
-			var bake = Add<fensaNoBakeModel>(doc);
-			Set(bake, "Enabled", true);
-			Set(bake, "Units", (int)units);
-			using (Licensed())
-				doc.NewSolution(false);
-			Assert.Equal(new object[] { true }, Values(bake, "Succeeded"));
-			string path = Path.Combine(Path.GetTempPath(), "zenvinia-t18.sdb");
-			Assert.Equal(0, StructureAnalysisModel.SapObject.SapModel.File.Save(path));
-			return File.ReadAllText(path);
-		}
-
 		// The numbers of a saved record's value: a single value or the items of an array.
 		static double[] Field(string saved, string kind, string name, string key)
 		{
@@ -65,9 +50,8 @@ namespace ZenviNia.Tests
 				Set(d, "Is Symetric", sym);
 				Hinge(doc, sym ? "HS" : "HN", d);
 			}
-			BakeSaved(doc);
+			var sap = MaterialSectionBakeTests.Bake(doc);
 
-			var sap = StructureAnalysisModel.SapObject.SapModel;
 			int v = 0, n = 0; string[] fields = null, data = null;
 			sap.DatabaseTables.GetTableForEditingArray("Hinge Property Assignments - Nonlinear Deformation Controls (Non-Interacting Hinges)", "", ref v, ref fields, ref n, ref data);
 			Assert.Equal(new[] { "HS", "HN" }, data.Where((x, i) => fields[i % fields.Length] == "Type").Distinct());
@@ -103,7 +87,7 @@ namespace ZenviNia.Tests
 			Set(ml, "Name", "ML");
 			Wire(ml, "U1", curve, "Link Dir Params");
 			// Millimetres in the document, a kN and mm model.
-			string saved = BakeSaved(doc, StructureAnalysisModel.UNITS.kN_mm_C);
+			string saved = Saved(MaterialSectionBakeTests.Bake(doc, (int)StructureAnalysisModel.UNITS.kN_mm_C));
 
 			Assert.Equal(new[] { 100.0, 1000.0, 1e6 }, new[] { "DJ2", "SpringLength", "SpringArea" }.Select(k => System.Math.Round(Field(saved, "PropLink", "LIN", k)[0], 6)));
 			Assert.Equal(20.0, Field(saved, "PropLink", "GAP", "Dis")[0], 6);
@@ -111,33 +95,6 @@ namespace ZenviNia.Tests
 			Assert.Equal(new[] { -10.0, 0, 10 }, Field(saved, "PropLink", "ML", "Curve1.F"));
 			Assert.Equal(new[] { -5.0, 0, 5 }, Field(saved, "PropLink", "ML", "Curve1.D").Select(x => System.Math.Round(x, 6)));
 			Assert.Equal(2.0, Field(saved, "PropLink", "ML", "Ke")[0]);
-		}
-
-		[Fact]
-		public void AUserWindPatternIsAWindPatternThatItsCaseCarries()
-		{
-			var doc = NewDocument();
-			var load = Add<ggLoadAutoWindUserLoad>(doc);
-			Set(load, "Diaphram", new GH_Diaphragm(new SAPConstraintDiaphragm("D1", null, SAPConstraintAxis.AXIS.Z, null, false)));
-			Set(load, "Fx", 2.0, 3.0);
-			Set(load, "Load Position", new Point3d(0, 0, 0));
-			var p = Add<ggLoadPatternAutoWindUser>(doc);
-			Set(p, "Name", "WUSER");
-			Wire(p, "Loads", load, "Load");
-			var c = Add<fensaNoLoadCaseStatic>(doc);
-			Set(c, "Name", "LCW");
-			Wire(c, "Struct Load Patterns", p, "LoadPattern");
-			Set(c, "Load Factors", 1.0);
-			BakeSaved(doc);
-
-			var sap = StructureAnalysisModel.SapObject.SapModel;
-			eLoadPatternType t = 0;
-			Assert.Equal(0, sap.LoadPatterns.GetLoadType("WUSER", ref t));
-			// The program's code of a wind pattern.
-			Assert.Equal(6, (int)t);
-			int n = 0; string[] types = null, names = null; double[] sf = null;
-			sap.LoadCases.StaticLinear.GetLoads("LCW", ref n, ref types, ref names, ref sf);
-			Assert.Equal(new[] { "WUSER" }, names);
 		}
 
 		[Fact]
@@ -151,7 +108,7 @@ namespace ZenviNia.Tests
 			var nz = Add<ggResponseSpectraNZ1170>(doc);
 			Set(nz, "Name", "NZ");
 			Set(nz, "Spectrum", 0);
-			string saved = BakeSaved(doc);
+			string saved = Saved(MaterialSectionBakeTests.Bake(doc));
 
 			// The program's codes: 1 elastic, 2 design.
 			Assert.Equal(2, Field(saved, "Func", "EC", "Params")[3]);

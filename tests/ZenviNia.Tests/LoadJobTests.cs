@@ -287,12 +287,6 @@ namespace ZenviNia.Tests
 			Assert.Same(xyz, pelnoVan.ActiveModel.AnalysisData.JointPatternsByXYZ[xyz.ID]);
 		}
 
-		static T Out<T>(GH_Component c)
-		{
-			var goo = Host.Output(c, c.Params.Output[0].Name).Single();
-			return (T)goo.GetType().GetProperty("Value").GetValue(goo);
-		}
-
 		[Fact]
 		public void DrivesAVehicleAlongAPathOfFrames()
 		{
@@ -320,15 +314,15 @@ namespace ZenviNia.Tests
 			Host.Set(data, "VerticalSF", 1.2);
 			m.Doc.NewSolution(false);
 
-			var lane = Out<SAPMovingLoadPath>(path);
+			var lane = Host.Value<SAPMovingLoadPath>(path, "Load Path");
 			Assert.Equal(new[] { (m.FrameId, 0.5) }, lane.Segments.Select(x => (x.FrameId, x.Offset)));
 			Assert.Equal(2.0, lane.MaxDiscretizationLength, 9);
 			Assert.Same(lane, pelnoVan.ActiveModel.AnalysisData.MovingLoadPaths[lane.ID]);
-			var truck = Out<SAPVehicle>(vehicle);
+			var truck = Host.Value<SAPVehicle>(vehicle, "Vehicle");
 			Assert.Equal("TRUCK", truck.Name);
 			Assert.Equal(new[] { (SAPVehicleLoad.LoadType.Leading, 80.0) }, truck.Loads.Select(l => (l.VehicleLoadType, l.LoadAxle)));
 			Assert.Same(truck, pelnoVan.ActiveModel.AnalysisData.Vehicles[truck.ID]);
-			var d = Out<SAPLoadPatternMoving.MovingLoadVehicleData>(data);
+			var d = Host.Value<SAPLoadPatternMoving.MovingLoadVehicleData>(data, "Vehicle Pattern Data");
 			Assert.Same(truck, d.Vehicle);
 			Assert.Same(lane, d.Lane);
 			Assert.Equal((-1, 10.0, 1.2), (d.Direction, d.Speed, d.mVertSF));

@@ -207,7 +207,7 @@ namespace ZenviNia.Tests
 		}
 
 		[Fact]
-		public void UserWindLoadsMakeAUserWindPattern()
+		public void UserWindLoadsMakeAUserWindPatternOfTheWindTypeThatItsCaseCarries()
 		{
 			var doc = Host.NewDocument();
 			var load = Host.Add<ggLoadAutoWindUserLoad>(doc);
@@ -219,11 +219,22 @@ namespace ZenviNia.Tests
 			var p = Host.Add<ggLoadPatternAutoWindUser>(doc);
 			Host.Set(p, "Name", "WU");
 			Host.Wire(p, "Loads", load, "Load");
+			var c = Host.Add<fensaNoLoadCaseStatic>(doc);
+			Host.Set(c, "Name", "LCW");
+			Host.Wire(c, "Struct Load Patterns", p, "LoadPattern");
+			Host.Set(c, "Load Factors", 1.0);
 			var sap = Bake(doc);
 			int v = 0, n = 0; string[] fields = null, data = null;
 			sap.DatabaseTables.GetTableForEditingArray("Auto Wind - User Coefficients", "", ref v, ref fields, ref n, ref data);
 			// The user wind pattern goes to the program through its table.
 			Assert.Equal(new[] { "WU" }, data.Where((x, i) => fields[i % fields.Length] == "name"));
+			eLoadPatternType t = 0;
+			Assert.Equal(0, sap.LoadPatterns.GetLoadType("WU", ref t));
+			// The program's code of a wind pattern.
+			Assert.Equal(6, (int)t);
+			string[] types = null, names = null; double[] sf = null;
+			sap.LoadCases.StaticLinear.GetLoads("LCW", ref n, ref types, ref names, ref sf);
+			Assert.Equal(new[] { "WU" }, names);
 
 			var lp = Value<SAPLoadPatternAutoWindUser>(p, "LoadPattern");
 			Assert.Same(lp, Kept(lp));
@@ -309,7 +320,7 @@ namespace ZenviNia.Tests
 			Assert.Equal(x.Select(a => a * 10), v);
 		}
 
-		static GH_Component UserFunction<T>(GH_Document doc, string name, string xInput, params double[] x) where T : GH_Component, new()
+		internal static GH_Component UserFunction<T>(GH_Document doc, string name, string xInput, params double[] x) where T : GH_Component, new()
 		{
 			var f = Host.Add<T>(doc);
 			Host.Set(f, "Name", name);

@@ -6,6 +6,7 @@ using SAP2000v1;
 using Xunit;
 using ZenviNia.GH.Structure;
 using ZenviNia.Structure;
+using static ZenviNia.Tests.SolveJobTests;
 
 namespace ZenviNia.Tests
 {
@@ -90,14 +91,6 @@ namespace ZenviNia.Tests
 			Assert.Equal(new[] { 0, 5.0 }, m2);
 		}
 
-		// The saved text form of the program's model.
-		static string Saved(cSapModel sap)
-		{
-			string path = Path.Combine(Path.GetTempPath(), "t19state.sdb");
-			Assert.Equal(0, sap.File.Save(path));
-			return File.ReadAllText(path);
-		}
-
 		[Fact]
 		public void StressesInNewtonsPerSquareMillimetreAreConverted()
 		{
@@ -111,7 +104,7 @@ namespace ZenviNia.Tests
 			int n = 0; string[] names = null, pats = null, cs = null; int[] dirs = null; double[] v = null;
 			sap.AreaObj.GetLoadUniform("ALL", ref n, ref names, ref pats, ref cs, ref dirs, ref v, eItemType.Group);
 			Assert.Equal(new[] { 5.0 }, v);
-			Assert.Matches("LoadAreaUniformToFrame\t1\n(\t.*\n)*?\tValue\td\t5\n", Saved(sap));
+			Assert.Matches("LoadAreaUniformToFrame\t1\n(\t.*\n)*?\tValue\td\t5\n", Host.Saved(sap));
 
 			// 2 kN/m2 asked in N/mm2.
 			m = new Model();
@@ -138,7 +131,7 @@ namespace ZenviNia.Tests
 			Host.Set(cable, "Node/CL", new LineCurve(new Point3d(0, 0, 3000), new Point3d(5000, 0, 3000)));
 			m.Load<ggLoadTargetForce>(cable, "Target Force", 20.0, "Load Units", (int)Units.Force.kN, "Relative Dist", 0.25);
 
-			Assert.Matches("LoadCableTargetForce\t1\n(\t.*\n)*?\tP\td\t20\n\tRD\td\t0.25\n", Saved(m.Bake()));
+			Assert.Matches("LoadCableTargetForce\t1\n(\t.*\n)*?\tP\td\t20\n\tRD\td\t0.25\n", Host.Saved(m.Bake()));
 		}
 
 		[Fact]
@@ -180,20 +173,6 @@ namespace ZenviNia.Tests
 			Assert.Equal(1, n);
 		}
 
-		// Applies a modification to the baked model inline and gives the program's model.
-		static cSapModel Modify(Baked m, params GH_Component[] modifications)
-		{
-			var inline = Host.Add<fensaNoModifyInline>(m.Doc);
-			Host.Wire(inline, "Model", m.Bake, "Model");
-			foreach (var c in modifications)
-				Host.Input(inline, "Modifications").AddSource(c.Params.Output[0]);
-			Host.Set(inline, "Save File", false);
-			Host.Set(inline, "Enabled", true);
-			m.Doc.NewSolution(false);
-			Assert.Equal(new object[] { true }, Host.Values(inline, "Success"));
-			return Baked.Sap;
-		}
-
 		static GH_Component PointForce(GH_Document doc, Vector3d force, Units.Force unit)
 		{
 			var n = Host.Add<fensaNoModifyAppendPointForce>(doc);
@@ -212,7 +191,7 @@ namespace ZenviNia.Tests
 		}
 
 		[Fact]
-		public void AModifiedModelKeepsItsUnits()
+		public void AModifiedModelKeepsItsUnitsAndGetsTheAppendedPointForce()
 		{
 			// A model saved in kN and metres is opened and given a 5 kN force after a bake in pounds and inches.
 			new Baked().Doc.NewSolution(false);
@@ -232,10 +211,14 @@ namespace ZenviNia.Tests
 			Assert.Equal(new[] { -5.0, -5.0 }, PointForcesZ(Baked.Sap));
 			Assert.Equal(eUnits.kN_m_C, Baked.Sap.GetPresentUnits());
 
-			// A model modified inline after its bake.
+			// A model modified inline after its bake: a 10 kN force on each point of the pattern DEAD.
 			b = new Baked();
-			Modify(b, PointForce(b.Doc, new Vector3d(0, 0, -5), Units.Force.kN));
-			Assert.Equal(eUnits.kN_m_C, Baked.Sap.GetPresentUnits());
+			var sap = Modify(b, PointForce(b.Doc, new Vector3d(0, 0, -10), Units.Force.kN));
+			Assert.Equal(eUnits.kN_m_C, sap.GetPresentUnits());
+			int n = 0; string[] names = null, pats = null, cs = null; int[] steps = null; double[] f1 = null, f2 = null, f3 = null, m1 = null, m2 = null, m3 = null;
+			sap.PointObj.GetLoadForce("ALL", ref n, ref names, ref pats, ref steps, ref cs, ref f1, ref f2, ref f3, ref m1, ref m2, ref m3, eItemType.Group);
+			Assert.Equal(new[] { -10.0, -10.0 }, f3);
+			Assert.Equal(new[] { "DEAD", "DEAD" }, pats);
 		}
 
 		[Fact]

@@ -16,7 +16,7 @@ namespace ZenviNia.Tests
 	/// <summary>What reaches the analysis program of materials, frame sections and shell properties.</summary>
 	public class MaterialSectionBakeTests
 	{
-		static cSapModel Bake(GH_Document doc, int units = (int)StructureAnalysisModel.UNITS.kN_m_C)
+		internal static cSapModel Bake(GH_Document doc, int units = (int)StructureAnalysisModel.UNITS.kN_m_C)
 		{
 			var bake = Host.Add<fensaNoBakeModel>(doc);
 			Host.Set(bake, "Enabled", true);
@@ -30,9 +30,7 @@ namespace ZenviNia.Tests
 		// The text of a key of the saved model's record, e.g. "Shape.W.PropName" of a section designer section.
 		static string SavedText(cSapModel sap, string record, string key)
 		{
-			string path = Path.Combine(Path.GetTempPath(), "t17model.sdb");
-			Assert.Equal(0, sap.File.Save(path));
-			var m = Regex.Match(File.ReadAllText(path), "\n" + record + "\n(\t.*\n)*?\t" + Regex.Escape(key) + "\t([dis]|[DI]\t\\d+)\t(.*)\n");
+			var m = Regex.Match(Host.Saved(sap), "\n" + record + "\n(\t.*\n)*?\t" + Regex.Escape(key) + "\t([dis]|[DI]\t\\d+)\t(.*)\n");
 			Assert.True(m.Success, key);
 			return m.Groups[3].Value;
 		}
@@ -41,14 +39,14 @@ namespace ZenviNia.Tests
 		static double[] Saved(cSapModel sap, string record, string key) =>
 			SavedText(sap, record, key).Split('\t').Select(v => double.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
 
-		static GH_Component Steel(GH_Document doc)
+		internal static ggMaterialLibrary Steel(GH_Document doc)
 		{
 			var m = Host.Add<ggMaterialLibrary>(doc);
 			Host.Set(m, "Name", "A992Fy50");
 			return m;
 		}
 
-		static fensaNoGenerateIProfile IProfile(GH_Document doc)
+		internal static fensaNoGenerateIProfile IProfile(GH_Document doc)
 		{
 			var i = Host.Add<fensaNoGenerateIProfile>(doc);
 			Host.Set(i, "Depth", 400.0); Host.Set(i, "Top Flange Width", 200.0);

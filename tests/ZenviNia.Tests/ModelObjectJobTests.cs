@@ -26,8 +26,6 @@ namespace ZenviNia.Tests
 			return group;
 		}
 
-		static object Value(object goo) => goo.GetType().GetProperty("Value").GetValue(goo);
-
 		// The component's single output, after a solve with the group wired to its second input.
 		static T Constrain<T>(Type type, out StructList list, params object[] inputs) where T : class
 		{
@@ -39,8 +37,8 @@ namespace ZenviNia.Tests
 			for (int i = 0; i < inputs.Length; i += 2)
 				Host.Set(c, (string)inputs[i], inputs[i + 1]);
 			doc.NewSolution(false);
-			list = (StructList)Value(Host.Output(group, "Group").Single());
-			return Value(Host.Output(c, c.Params.Output[0].Name).Single()) as T;
+			list = Host.Value<StructList>(group, "Group");
+			return Host.Values(c, c.Params.Output[0].Name).Single() as T;
 		}
 
 		[Theory]
@@ -98,7 +96,7 @@ namespace ZenviNia.Tests
 			Host.Set(axis, "Name", "A1");
 			doc.NewSolution(false);
 
-			var a = (StructAxis)Value(Host.Output(axis, "Structure Local Axis").Single());
+			var a = Host.Value<StructAxis>(axis, "Structure Local Axis");
 			Assert.Equal(STRUCTAXISTYPE.Local, a.mType);
 			Assert.Equal(new Point3d(1, 2, 0), a.Axis.Origin);
 			Assert.Equal(Vector3d.YAxis, a.Axis.XAxis);
@@ -120,8 +118,8 @@ namespace ZenviNia.Tests
 			Host.Set(grid, "Grids Z Ords", 0.0, 3500.0);
 			doc.NewSolution(false);
 
-			var axis = (SAPGridAxis)Value(Host.Output(grid, "Grid Axis").Single());
-			var xs = Host.Output(grid, "Grids X").Select(g => (SAPGridLine)Value(g)).ToArray();
+			var axis = Host.Value<SAPGridAxis>(grid, "Grid Axis");
+			var xs = Host.Values(grid, "Grids X").Cast<SAPGridLine>().ToArray();
 			Assert.Equal(new[] { "A", "B", "C" }, xs.Select(g => g.Name));
 			Assert.Equal(new[] { 0, 6.0, 12.0 }, xs.Select(g => g.Ordinate));
 			Assert.All(xs, g => Assert.Equal(axis.ID, g.mAxisID));
@@ -142,8 +140,8 @@ namespace ZenviNia.Tests
 			Host.Set(grid, "General Grids", new LineCurve(new Point3d(0, 0, 0), new Point3d(3000, 4000, 0)));
 			doc.NewSolution(false);
 
-			var axis = (SAPGridAxis)Value(Host.Output(grid, "Grid Axis").Single());
-			var g = (SAPGridLine)Value(Host.Output(grid, "Grids G").Single());
+			var axis = Host.Value<SAPGridAxis>(grid, "Grid Axis");
+			var g = Host.Value<SAPGridLine>(grid, "Grids G");
 			Assert.True(axis.General);
 			Assert.Equal(SAPGridLine.GRIDLINETYPE.General, g.mGridLineType);
 			Assert.Equal(5.0, g.mCurve.GetLength(), 9);
@@ -169,7 +167,7 @@ namespace ZenviNia.Tests
 			Host.Set(group, "Name", "COLUMN");
 			doc.NewSolution(false);
 
-			var list = (StructList)Value(Host.Output(group, "Group").Single());
+			var list = Host.Value<StructList>(group, "Group");
 			Assert.Equal("COLUMN", list.Name);
 			Assert.Equal(Host.Output(points, "Point").Select(n => ((GH_Node)n).Value.ID), list.mPointIds);
 			Assert.Equal(new[] { ((GH_Beam)Host.Output(frame, "Frame Element").Single()).Value.ID }, list.mFrameIds);
@@ -190,7 +188,7 @@ namespace ZenviNia.Tests
 			Host.Set(cut, "Side", 2);
 			doc.NewSolution(false);
 
-			var c = (SAPSectionCut)Value(Host.Output(cut, "Section Cut").Single());
+			var c = Host.Value<SAPSectionCut>(cut, "Section Cut");
 			Assert.Equal("CUT1", c.Name);
 			Assert.Equal(1.5, c.localAxis.Origin.Z, 9);
 			Assert.Equal(2, c.ResultSide);
@@ -209,7 +207,7 @@ namespace ZenviNia.Tests
 			doc.NewSolution(false);
 
 			// A planar brep converts to its plane; its four corners bound the cut.
-			var c = (SAPSectionCut)Value(Host.Output(cut, "Section Cut").Single());
+			var c = Host.Value<SAPSectionCut>(cut, "Section Cut");
 			Assert.Equal(4, c.mQuadCut.Count);
 			Assert.All(c.mQuadCut, p => Assert.Equal(2.5, p.X, 9));
 			Assert.Equal(6.0, c.mQuadCut.Max(p => p.Z), 9);
@@ -237,7 +235,7 @@ namespace ZenviNia.Tests
 			for (int i = 0; i < inputs.Length; i += 2)
 				Host.Set(c, (string)inputs[i], inputs[i + 1]);
 			doc.NewSolution(false);
-			return Host.Output(c, c.Params.Output[0].Name).Select(Value).SingleOrDefault();
+			return Host.Values(c, c.Params.Output[0].Name).SingleOrDefault();
 		}
 
 		[Theory]

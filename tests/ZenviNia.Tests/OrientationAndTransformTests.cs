@@ -1,5 +1,4 @@
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Grasshopper.Kernel;
@@ -40,9 +39,7 @@ namespace ZenviNia.Tests
 
 			Assert.Equal(new[] { 0, 0, 1.0 }, Rounded(Host.Value<Vector3d>(decL, "Orientation")));
 			Assert.Equal(new[] { 0, 0, 1.0 }, Rounded(Host.Value<Vector3d>(decQ, "Orientation")));
-			string path = Path.Combine(Path.GetTempPath(), "t26state.sdb");
-			Assert.Equal(0, sap.File.Save(path));
-			string area = Regex.Split(File.ReadAllText(path), "\n(?=\\S)").First(r => r.StartsWith("Area\t"));
+			string area = Regex.Split(Host.Saved(sap), "\n(?=\\S)").First(r => r.StartsWith("Area\t"));
 			var local1 = area.Split('\n').Single(l => l.StartsWith("\tAdvPlVect\t")).Split('\t').Skip(4).Select(v => System.Math.Round(double.Parse(v, CultureInfo.InvariantCulture), 3));
 			Assert.Equal(new[] { 0.551, 0.835, 0 }, local1);
 		}
@@ -102,9 +99,7 @@ namespace ZenviNia.Tests
 				return $"{xb - xa} {yb - ya} {za} {stiff} {string.Join(" ", a.Concat(b).Select(v => System.Math.Round(v, 6) + 0))}";
 			});
 			Assert.Equal(new[] { "0 5 0 True 0 0 0.1 -0.05 0 0", "5 0 0 True 0 0 0.1 0 0.05 0", "5 0 3 True 0 0 0.1 0 0.05 0" }, frames.OrderBy(f => f));
-			string path = Path.Combine(Path.GetTempPath(), "t32state.sdb");
-			Assert.Equal(0, sap.File.Save(path));
-			Assert.Equal(3, Regex.Matches(File.ReadAllText(path), @"\tTCLimits\tB\t2\tFalse\tTrue\n\tTCValues\tD\t2\t\S+\t0.05\n").Count);
+			Assert.Equal(3, Regex.Matches(Host.Saved(sap), @"\tTCLimits\tB\t2\tFalse\tTrue\n\tTCValues\tD\t2\t\S+\t0.05\n").Count);
 		}
 
 		// A vertical tendon with Orientation {0,1,0}, given by two found points and by plain points.

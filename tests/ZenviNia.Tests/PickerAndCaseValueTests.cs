@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Grasshopper.Kernel;
@@ -10,6 +8,8 @@ using SAP2000v1;
 using Xunit;
 using ZenviNia.GH.Structure;
 using ZenviNia.Structure.StructLists;
+using static ZenviNia.Tests.AnalysisCaseJobTests;
+using static ZenviNia.Tests.FormAndParameterTests;
 using static ZenviNia.Tests.Host;
 using static ZenviNia.Tests.LoadPatternJobTests;
 
@@ -21,28 +21,17 @@ namespace ZenviNia.Tests
 	/// </summary>
 	public class PickerAndCaseValueTests
 	{
-		const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-
 		// Opens the parameter's editor as its menu does, selects the row named so and presses Enter.
 		static void Pick(IGH_Param p, string row)
 		{
-			var item = (ToolStripMenuItem)p.GetType().GetMethod("Menu_CustomSingleValueItem", Any).Invoke(p, null);
-			var ui = ((ToolStripControlHost)item.DropDown.Items[0]).Control;
+			var ui = Editor(p);
 			var list = (ListBox)ui.GetType().GetField("listBox1", Any).GetValue(ui);
 			list.SelectedIndex = list.Items.Cast<object>().Select(x => x.ToString()).ToList().IndexOf(row);
-			typeof(Control).GetMethod("OnKeyDown", Any).Invoke(ui, new object[] { new KeyEventArgs(Keys.Enter) });
+			Press(ui, Keys.Enter);
 		}
 
 		// The number the input's description gives for a name, e.g. 5 for "(… 5=NONE)".
 		static int Number(GH_Component c, string input, string name) => int.Parse(Regex.Match(Input(c, input).Description, @"(\d+)=" + name + @"\b").Groups[1].Value);
-
-		static GH_Component Add<T>(GH_Document doc, params object[] inputs) where T : GH_Component, new()
-		{
-			var c = Host.Add<T>(doc);
-			for (int i = 0; i < inputs.Length; i += 2)
-				Set(c, (string)inputs[i], inputs[i + 1]);
-			return c;
-		}
 
 		static GH_Component NonLinear(GH_Document doc, string name, GH_Component pattern)
 		{
@@ -133,9 +122,7 @@ namespace ZenviNia.Tests
 			Wire(c, "Stages", stage, "Stage");
 			var sap = Bake(doc);
 
-			string path = Path.Combine(Path.GetTempPath(), "t20staged.sdb");
-			Assert.Equal(0, sap.File.Save(path));
-			string saved = File.ReadAllText(path);
+			string saved = Saved(sap);
 			// Add structure, then load objects if new from either component.
 			Assert.Matches(@"Stage1\.Operation\tI\t3\t1\t3\t3\n", saved);
 			Assert.Matches(@"Stage1\.ObjectType\tS\t3\tGroup\tGroup\tGroup\n", saved);

@@ -9,19 +9,13 @@ using ZenviNia.Structure;
 using ZenviNia.Structure.Props;
 using ZenviNia.Structure.SAP;
 using static ZenviNia.Tests.Host;
+using static ZenviNia.Tests.MaterialSectionBakeTests;
 
 namespace ZenviNia.Tests
 {
 	public class PropertyJobTests
 	{
 		static bool Errs(GH_Component c) => c.RuntimeMessages(GH_RuntimeMessageLevel.Error).Any();
-
-		static ggMaterialLibrary Steel(GH_Document doc)
-		{
-			var m = Host.Add<ggMaterialLibrary>(doc);
-			Host.Set(m, "Name", "A992Fy50");
-			return m;
-		}
 
 		static T Solve<T>(GH_Document doc, GH_Component c, string output)
 		{
@@ -46,11 +40,8 @@ namespace ZenviNia.Tests
 		public void CreatesAFramePropertyFromAGeneratedProfile()
 		{
 			var doc = Host.NewDocument();
-			var i = Host.Add<fensaNoGenerateIProfile>(doc);
-			Host.Set(i, "Depth", 400.0); Host.Set(i, "Top Flange Width", 200.0);
-			Host.Set(i, "Top Flange Thickness", 16.0); Host.Set(i, "Web", 10.0);
 			var prop = Host.Add<ggCreatePropFrame>(doc);
-			Host.Wire(prop, "Profile", i, "Profile");
+			Host.Wire(prop, "Profile", IProfile(doc), "Profile");
 			Host.Set(prop, "Name", "B400");
 			Host.Wire(prop, "Material", Steel(doc), "Material");
 			var s = Solve<SAPSect>(doc, prop, "Frame Prop");

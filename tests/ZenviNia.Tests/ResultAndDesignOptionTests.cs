@@ -6,6 +6,7 @@ using Rhino.Geometry;
 using Xunit;
 using ZenviNia.GH.Structure;
 using ZenviNia.Structure;
+using static ZenviNia.Tests.AnalysisCaseJobTests;
 
 namespace ZenviNia.Tests
 {
@@ -34,12 +35,12 @@ namespace ZenviNia.Tests
 			}
 		}
 
-		static string Text(GH_Component c, string output) => string.Join(",", Host.Output(c, output).Select(g => ((GH_String)g).Value));
+		internal static string Text(GH_Component c, string output) => string.Join(",", Host.Output(c, output).Select(g => ((GH_String)g).Value));
 
 		// A horizontal 4 x 5 m slab at the given height (document in millimetres).
 		static GH_Component Slab(Baked m, double z) => Quad(m, new Point3d(0, 0, z), new Point3d(4000, 0, z), new Point3d(4000, 5000, z), new Point3d(0, 5000, z));
 
-		static GH_Component Quad(Baked m, params Point3d[] nodes)
+		internal static GH_Component Quad(Baked m, params Point3d[] nodes)
 		{
 			var a = Host.Add<ggCreateFE>(m.Doc);
 			Host.Set(a, "Prop", 1);
@@ -48,7 +49,7 @@ namespace ZenviNia.Tests
 			return a;
 		}
 
-		static T Decompose<T>(Baked m, fensaNoSolve solve) where T : GH_Component, new()
+		internal static T Decompose<T>(Baked m, fensaNoSolve solve) where T : GH_Component, new()
 		{
 			var d = Host.Add<T>(m.Doc);
 			Host.Wire(d, d.Params.Input[0].Name, solve, "Results");
@@ -208,14 +209,6 @@ namespace ZenviNia.Tests
 			Assert.Equal(sets.Select(p => p + ";0"), paths("Values"));
 		}
 
-		// The analysis program's state in its stand-in's saved text form.
-		static string Saved()
-		{
-			string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "t21state.sdb");
-			Assert.Equal(0, Baked.Sap.File.Save(path));
-			return System.IO.File.ReadAllText(path);
-		}
-
 		[Fact]
 		public void BeamDesignCoversReachTheProgramTopAndBottom()
 		{
@@ -241,7 +234,7 @@ namespace ZenviNia.Tests
 			using (Host.Licensed())
 				m.Doc.NewSolution(false);
 
-			Assert.Matches(@"RebarBeam\tD\t6\t0\.05\t0\.07\t", Saved());
+			Assert.Matches(@"RebarBeam\tD\t6\t0\.05\t0\.07\t", Host.Saved(Baked.Sap));
 		}
 
 		// Designs the baked model with the code (one combination of LC1), after seed has acted on the program, and gives the
@@ -260,26 +253,18 @@ namespace ZenviNia.Tests
 			Host.Wire(d, steel ? "Strength Combos" : "Strength Combinations", combo, "CaseCombination");
 			m.Doc.NewSolution(false);
 			Assert.Single(Host.Output(d, "Model"));
-			var prefs = System.Text.RegularExpressions.Regex.Match(Saved(), "Design\t" + key + "\n\tPref\tD\t\\d+\t([^\n]*)").Groups[1].Value;
+			var prefs = System.Text.RegularExpressions.Regex.Match(Host.Saved(Baked.Sap), "Design\t" + key + "\n\tPref\tD\t\\d+\t([^\n]*)").Groups[1].Value;
 			return prefs.Split('\t').Select(v => double.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
-		}
-
-		static T Code<T>(Baked m, params object[] inputs) where T : GH_Component, new()
-		{
-			var c = Host.Add<T>(m.Doc);
-			for (int i = 0; i < inputs.Length; i += 2)
-				Host.Set(c, (string)inputs[i], inputs[i + 1]);
-			return c;
 		}
 
 		[Fact]
 		public void ConcreteCodePreferencesGoUnderTheirOwnItems()
 		{
 			var m = new Baked();
-			var aci = Code<fensaNoDesignConcreteACI318>(m, "No Interaction Curves", 12, "No Interaction Points", 7, "Consider Min Ecc", false, "DesignForBCCapacityRatio", true);
+			var aci = Add<fensaNoDesignConcreteACI318>(m.Doc, "No Interaction Curves", 12, "No Interaction Points", 7, "Consider Min Ecc", false, "DesignForBCCapacityRatio", true);
 			Assert.Equal(new[] { 12.0, 7, 0, 1 }, Prefs(m, aci, "Concrete.ACI318_14").Take(4));
 			m = new Baked();
-			var ec2 = Code<fensaNoDesignConcreteEurocode2>(m, "No Interaction Curves", 12, "No Interaction Points", 7, "Consider Min Ecc", false, "Theta", 0.004);
+			var ec2 = Add<fensaNoDesignConcreteEurocode2>(m.Doc, "No Interaction Curves", 12, "No Interaction Points", 7, "Consider Min Ecc", false, "Theta", 0.004);
 			Assert.Equal(new[] { 12.0, 7, 0, 0.004 }, Prefs(m, ec2, "Concrete.Eurocode_2_2004").Skip(3).Take(4));
 		}
 
@@ -287,10 +272,10 @@ namespace ZenviNia.Tests
 		public void PreferencesGoToTheVersionChosen()
 		{
 			var m = new Baked();
-			var aci = Code<fensaNoDesignConcreteACI318>(m, "Version", (int)ZenviNia.Structure.Design.SAPDesignConcreteACI318.Version.year2019, "Utilization Factor Limit", 0.87);
+			var aci = Add<fensaNoDesignConcreteACI318>(m.Doc, "Version", (int)ZenviNia.Structure.Design.SAPDesignConcreteACI318.Version.year2019, "Utilization Factor Limit", 0.87);
 			Assert.Contains(0.87, Prefs(m, aci, "Concrete.ACI318_19"));
 			m = new Baked();
-			var aisc = Code<fensaNoDesignSteelAISC360>(m, "Version", (int)ZenviNia.Structure.Design.SAPDesignSteelAISC360.Version.AISC_360_05, "DemandCapacityRatioLimit", 0.87);
+			var aisc = Add<fensaNoDesignSteelAISC360>(m.Doc, "Version", (int)ZenviNia.Structure.Design.SAPDesignSteelAISC360.Version.AISC_360_05, "DemandCapacityRatioLimit", 0.87);
 			Assert.Contains(0.87, Prefs(m, aisc, "Steel.AISC360_05"));
 		}
 
@@ -299,7 +284,7 @@ namespace ZenviNia.Tests
 		{
 			var m = new Baked();
 			// The program's own Phi Bending (15) stays: the component's 0 for it is not sent.
-			var prefs = Prefs(m, Code<fensaNoDesignSteelAISC360>(m), "Steel.AISC360_16", sap => sap.DesignSteel.AISC360_16.SetPreference(15, 0.5));
+			var prefs = Prefs(m, Add<fensaNoDesignSteelAISC360>(m.Doc), "Steel.AISC360_16", sap => sap.DesignSteel.AISC360_16.SetPreference(15, 0.5));
 			Assert.Equal(0.5, prefs[14]);
 			Assert.DoesNotContain(-1.0, prefs);
 			// The last item sent is Consider Deflection (27); the limits, live-load factor and D/C limit after it are left at 0 or -1.
@@ -310,10 +295,10 @@ namespace ZenviNia.Tests
 		public void AZeroGivenToACodeWithRealDefaultsReachesTheProgram()
 		{
 			var m = new Baked();
-			var prefs = Prefs(m, Code<fensaNoDesignSteelAS4100>(m, "PatternLiveLoadFactor", 0.0), "Steel.AS_4100_1998", sap => sap.DesignSteel.AS_4100_1998.SetPreference(16, 0.5));
+			var prefs = Prefs(m, Add<fensaNoDesignSteelAS4100>(m.Doc, "PatternLiveLoadFactor", 0.0), "Steel.AS_4100_1998", sap => sap.DesignSteel.AS_4100_1998.SetPreference(16, 0.5));
 			Assert.Equal(0, prefs[15]);
 			m = new Baked();
-			prefs = Prefs(m, Code<fensaNoDesignConcreteEurocode2>(m, "Pattern LL Factor", 0.0), "Concrete.Eurocode_2_2004", sap => sap.DesignConcrete.Eurocode_2_2004.SetPreference(14, 0.5));
+			prefs = Prefs(m, Add<fensaNoDesignConcreteEurocode2>(m.Doc, "Pattern LL Factor", 0.0), "Concrete.Eurocode_2_2004", sap => sap.DesignConcrete.Eurocode_2_2004.SetPreference(14, 0.5));
 			Assert.Equal(0, prefs[13]);
 		}
 	}

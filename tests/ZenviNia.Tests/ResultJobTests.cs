@@ -4,20 +4,12 @@ using Grasshopper.Kernel.Types;
 using Rhino.Geometry;
 using Xunit;
 using ZenviNia.GH.Structure;
+using static ZenviNia.Tests.ResultAndDesignOptionTests;
 
 namespace ZenviNia.Tests
 {
 	public class ResultJobTests
 	{
-		static T Decompose<T>(Baked m, fensaNoSolve solve) where T : GH_Component, new()
-		{
-			var d = Host.Add<T>(m.Doc);
-			Host.Wire(d, d.Params.Input[0].Name, solve, "Results");
-			m.Doc.NewSolution(false);
-			return d;
-		}
-
-		static string Text(GH_Component c, string output) => string.Join(",", Host.Output(c, output).Select(g => ((GH_String)g).Value));
 		static int[] Ints(GH_Component c, string output) => Host.Output(c, output).Select(g => ((GH_Integer)g).Value).ToArray();
 
 		[Theory]
@@ -140,16 +132,8 @@ namespace ZenviNia.Tests
 			Assert.Contains("Results not available", d.RuntimeMessages(GH_RuntimeMessageLevel.Error));
 		}
 
-		static GH_Component Area(Baked m)
-		{
-			var a = Host.Add<ggCreateFE>(m.Doc);
-			Host.Set(a, "Prop", 1);
-			Host.Set(a, "Node", new Point3d(0, 0, 0));
-			Host.Set(a, "Node 2", new Point3d(5000, 0, 0));
-			Host.Set(a, "Node 3", new Point3d(5000, 5000, 0));
-			Host.Set(a, "Node 4", new Point3d(0, 5000, 0));
-			return a;
-		}
+		// A horizontal 5 x 5 m area at the origin.
+		static GH_Component Area(Baked m) => Quad(m, new Point3d(0, 0, 0), new Point3d(5000, 0, 0), new Point3d(5000, 5000, 0), new Point3d(0, 5000, 0));
 
 		[Theory]
 		[InlineData(typeof(fensaNoResult2dProjForces), "F11", "F11")]
