@@ -68,24 +68,6 @@ namespace ZenviNia.Tests
 		}
 
 		[Fact]
-		public void DecomposeGridSystemGivesYLabelsUnderY()
-		{
-			var grid = Add<ggCreateGridCartesianSystem>();
-			Host.Set(grid, "Name", "GRID");
-			Host.Set(grid, "Lables X", "A", "B", "C");
-			Host.Set(grid, "Grids X Ords", 0.0, 6000.0, 12000.0);
-			Host.Set(grid, "Lables Y", "1", "2");
-			Host.Set(grid, "Grids Y Ords", 0.0, 8000.0);
-			Host.Set(grid, "Lables Z", "L0", "L1");
-			Host.Set(grid, "Grids Z Ords", 0.0, 3500.0);
-			var dec = Add<ggDecomposeGridSystem>();
-			Host.Wire(dec, "Grid Axis System", grid, "Grid Axis");
-			doc.NewSolution(false);
-
-			Assert.Equal(new[] { "1", "2" }, Host.Output(dec, "Lables Y").Select(g => g.ToString()));
-		}
-
-		[Fact]
 		public void TransformedFrameKeepsItsAttributesWithAGuidOfItsOwn()
 		{
 			var rel = Add<ggBeamRelease>();

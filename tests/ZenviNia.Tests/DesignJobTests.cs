@@ -64,15 +64,20 @@ namespace ZenviNia.Tests
 			var d = Design(code);
 			doc.NewSolution(false);
 			Assert.Empty(d.RuntimeMessages(GH_RuntimeMessageLevel.Error));
+			Assert.Single(Host.Output(d, "Model"));
 			return Host.Saved(StructureAnalysisModel.SapObject.SapModel);
 		}
 
-		static void Prefs(string text, string code, string codeKey, params double[] values)
+		// Checks the code and the values among its preferences in the saved text; gives the preferences in their order.
+		static string[] Prefs(string text, string code, string codeKey, params double[] values)
 		{
 			Assert.Matches("Code\ts\t" + Regex.Escape(code), text);
 			var prefs = Regex.Match(text, "Design\t" + Regex.Escape(codeKey) + "\n\tPref\tD\t\\d+\t([^\n]*)").Groups[1].Value.Split('\t');
 			Assert.All(values, v => Assert.Contains(v.ToString(System.Globalization.CultureInfo.InvariantCulture), prefs));
+			return prefs;
 		}
+
+		static double[] Numbers(System.Collections.Generic.IEnumerable<string> prefs) => prefs.Select(v => double.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
 
 		// An overwrite of each frame, fed into the code; the frames' records after the design run.
 		string[] Overwritten<TOW>(GH_Component code, string output, int nature, double value) where TOW : GH_Component, new()
@@ -221,11 +226,16 @@ namespace ZenviNia.Tests
 		}
 
 		[Fact]
-		public void ACI318CodeSendsItsPreferences()
+		public void ACI318CodeSendsItsPreferencesUnderTheirOwnItems()
 		{
 			var code = Add<fensaNoDesignConcreteACI318>();
 			Host.Set(code, "Utilization Factor Limit", 0.87);
-			Prefs(Run(code), "ACI 318-14", "Concrete.ACI318_14", 0.87);
+			Host.Set(code, "No Interaction Curves", 12);
+			Host.Set(code, "No Interaction Points", 7);
+			Host.Set(code, "Consider Min Ecc", false);
+			Host.Set(code, "DesignForBCCapacityRatio", true);
+			var prefs = Prefs(Run(code), "ACI 318-14", "Concrete.ACI318_14", 0.87);
+			Assert.Equal(new[] { 12.0, 7, 0, 1 }, Numbers(prefs.Take(4)));
 			// The default version is built but reported as not taken by the program.
 			Assert.NotEmpty(code.RuntimeMessages(GH_RuntimeMessageLevel.Error));
 		}
@@ -239,11 +249,16 @@ namespace ZenviNia.Tests
 		}
 
 		[Fact]
-		public void Eurocode2CodeSendsItsPreferences()
+		public void Eurocode2CodeSendsItsPreferencesUnderTheirOwnItems()
 		{
 			var code = Add<fensaNoDesignConcreteEurocode2>();
 			Host.Set(code, "GammaC", 1.4);
-			Prefs(Run(code), "Eurocode 2-2004", "Concrete.Eurocode_2_2004", 1.4);
+			Host.Set(code, "No Interaction Curves", 12);
+			Host.Set(code, "No Interaction Points", 7);
+			Host.Set(code, "Consider Min Ecc", false);
+			Host.Set(code, "Theta", 0.004);
+			var prefs = Prefs(Run(code), "Eurocode 2-2004", "Concrete.Eurocode_2_2004", 1.4);
+			Assert.Equal(new[] { 12.0, 7, 0, 0.004 }, Numbers(prefs.Skip(3).Take(4)));
 		}
 
 		[Fact]

@@ -250,8 +250,25 @@ namespace ZenviNia.Tests
 			return Temp("karamba.sdb");
 		}
 
+		// The program's points as "x y z" in metres, a trailing " R" when restrained in Z, in order.
+		static string[] Points()
+		{
+			cSapModel sap = StructureAnalysisModel.SapObject.SapModel;
+			int n = 0; string[] names = null;
+			sap.PointObj.GetNameList(ref n, ref names);
+			return (names ?? new string[0]).Select(p =>
+			{
+				double x = 0, y = 0, z = 0; bool[] r = new bool[6];
+				sap.PointObj.GetCoordCartesian(p, ref x, ref y, ref z, "Global");
+				sap.PointObj.GetRestraint(p, ref r);
+				return string.Join(" ", new[] { x, y, z }.Select(v => System.Math.Round(v, 6))) + (r[2] ? " R" : "");
+			}).OrderBy(s => s).ToArray();
+		}
+
+		// Karamba import reads the attached model and the baked file alike; the frame loads read into Karamba are -2.5 kN/m
+		// along Z at both ends, and sent back they are those frame loads again.
 		[Fact]
-		public void KarambaImportReadsTheAttachedModelAndAFile()
+		public void KarambaImportReadsTheAttachedModelAndAFileAndTheFrameLoadCarriesItsValueThereAndBack()
 		{
 			string path = BakedForKaramba(this);
 			File.Delete(path);
@@ -274,42 +291,9 @@ namespace ZenviNia.Tests
 				Assert.Equal("R300", Host.Values(c, "Sections").Cast<Karamba.CrossSections.CroSec>().Single().name);
 				Assert.Equal("S355", Host.Values(c, "Materials").Cast<Karamba.Materials.FemMaterial>().Single().name);
 				Assert.Equal(2, Host.Values(c, "Loads").OfType<Karamba.Loads.ElementLoad>().Count());
-			}
-		}
-
-		// The program's points as "x y z" in metres, a trailing " R" when restrained in Z, in order.
-		static string[] Points()
-		{
-			cSapModel sap = StructureAnalysisModel.SapObject.SapModel;
-			int n = 0; string[] names = null;
-			sap.PointObj.GetNameList(ref n, ref names);
-			return (names ?? new string[0]).Select(p =>
-			{
-				double x = 0, y = 0, z = 0; bool[] r = new bool[6];
-				sap.PointObj.GetCoordCartesian(p, ref x, ref y, ref z, "Global");
-				sap.PointObj.GetRestraint(p, ref r);
-				return string.Join(" ", new[] { x, y, z }.Select(v => System.Math.Round(v, 6))) + (r[2] ? " R" : "");
-			}).OrderBy(s => s).ToArray();
-		}
-
-		// The frame loads read into Karamba are -2.5 kN/m along Z at both ends, and sent back they are those frame loads again.
-		[Fact]
-		public void KarambaImportedFrameLoadCarriesItsValueThereAndBack()
-		{
-			string path = BakedForKaramba(this);
-			File.Delete(path);
-			using (Host.Licensed())
-				doc.NewSolution(false);
-			var attached = Add<ggGHImportKaramba>();
-			Host.Set(attached, "Enabled", true);
-			var file = Add<ggGHImportKarambaFile>();
-			Host.Set(file, "FilePath", path);
-			using (Host.Licensed())
-				doc.NewSolution(false);
-
-			foreach (var c in new GH_Component[] { attached, file })
 				Assert.Equal(new[] { "0 0 -2.5|0 0 -2.5", "0 0 -2.5|0 0 -2.5" }, Host.Values(c, "Loads").OfType<Karamba.Loads.Beam.DistributedForce>().Select(d =>
 					string.Join("|", d.Values.Select(v => string.Join(" ", new[] { d.Direction.X, d.Direction.Y, d.Direction.Z }.Select(x => System.Math.Round(x * v, 6)))))));
+			}
 
 			// The imported parts assembled into a Karamba model, each beam with its loads, and sent to the analysis program.
 			var m = new Karamba.Models.Model();
@@ -535,41 +519,6 @@ namespace ZenviNia.Tests
 
 			Assert.Equal("G1", Host.Output(dec, "Name").Single().ToString());
 			Assert.Equal(Host.Output(frame, "Frame Element").Cast<GH_Beam>().Select(b => b.Value.ID), Host.Output(dec, "Frames").Cast<GH_Beam>().Select(b => b.Value.ID));
-		}
-
-		[Fact]
-		public void DecomposeGridSystemGivesItsLabelledGrids()
-		{
-			var grid = Add<ggCreateGridCartesianSystem>();
-			Host.Set(grid, "Name", "Grid A");
-			Host.Set(grid, "Axis Plane", Plane.WorldXY);
-			Host.Set(grid, "Lables X", "1", "2", "3");
-			Host.Set(grid, "Grids X Ords", 0.0, 6000.0, 12000.0);
-			Host.Set(grid, "Lables Y", "A", "B");
-			Host.Set(grid, "Grids Y Ords", 0.0, 8000.0);
-			var dec = Add<ggDecomposeGridSystem>();
-			Host.Wire(dec, "Grid Axis System", grid, "Grid Axis");
-			doc.NewSolution(false);
-
-			Assert.Equal("Grid A", Host.Output(dec, "Name").Single().ToString());
-			Assert.Equal(new[] { "1", "2", "3" }, Host.Output(dec, "Lables X").Select(g => g.ToString()));
-			Assert.Equal(new[] { "A", "B" }, Host.Output(dec, "Lables Y").Select(g => g.ToString()));
-		}
-
-		[Fact]
-		public void TransformStructureMovesAFrameToNewPoints()
-		{
-			var frame = Frames();
-			var move = Add<ggTransformStructure>();
-			Host.Set(move, "Transform", Transform.Translation(new Vector3d(0, 0, 1000)));
-			Host.Wire(move, "Structure", frame, "Frame Element");
-			doc.NewSolution(false);
-
-			var ad = pelnoVan.ActiveModel.AnalysisData;
-			var before = Host.Output(frame, "Frame Element").Cast<GH_Beam>().Select(b => b.Value).ToArray();
-			var after = Host.Output(move, "Transformed Structure").Cast<GH_Beam>().Select(b => b.Value).ToArray();
-			Assert.Equal(2, after.Length);
-			Assert.All(after.Zip(before, (a, b) => ad.mNodes[a.NodeA].Point - ad.mNodes[b.NodeA].Point), v => Assert.Equal(new Vector3d(0, 0, 1), v));
 		}
 
 		GH_Component Steel()

@@ -13,7 +13,7 @@ namespace ZenviNia.Tests
 	public class HostStandInTests
 	{
 		[Fact]
-		public void DecomposeOutputsCastGridLinesToCurvesAndPlanesToNormals()
+		public void DecomposeOutputsGiveTheGridsLabelsAndCastGridLinesToCurvesAndPlanesToNormals()
 		{
 			var doc = Host.NewDocument();
 			var grid = Host.Add<ggCreateGridCartesianSystem>(doc);
@@ -33,6 +33,10 @@ namespace ZenviNia.Tests
 			doc.NewSolution(false);
 
 			Assert.Empty(dec.RuntimeMessages(GH_RuntimeMessageLevel.Error));
+			Assert.Equal("GRID", Host.Output(dec, "Name").Single().ToString());
+			Assert.Equal(new[] { "A", "B", "C" }, Host.Output(dec, "Lables X").Select(g => g.ToString()));
+			// The Y labels come under Y.
+			Assert.Equal(new[] { "1", "2" }, Host.Output(dec, "Lables Y").Select(g => g.ToString()));
 			Assert.Equal(new[] { 8000.0, 8000.0, 8000.0 }, Host.Output(dec, "Grids X").Select(g => ((GH_Curve)g).Value.GetLength()));
 			Assert.Equal(2, Host.Output(dec, "Grids Y").Cast<GH_Curve>().Count());
 			Assert.Empty(decA.RuntimeMessages(GH_RuntimeMessageLevel.Error));

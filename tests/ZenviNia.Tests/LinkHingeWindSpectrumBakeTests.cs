@@ -2,12 +2,9 @@ using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Grasshopper.Kernel;
-using Rhino.Geometry;
-using SAP2000v1;
 using Xunit;
 using ZenviNia.GH.Structure;
 using ZenviNia.Structure;
-using ZenviNia.Structure.SAP;
 using static ZenviNia.Tests.Host;
 
 namespace ZenviNia.Tests

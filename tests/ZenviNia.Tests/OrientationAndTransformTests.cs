@@ -99,6 +99,12 @@ namespace ZenviNia.Tests
 				return $"{xb - xa} {yb - ya} {za} {stiff} {string.Join(" ", a.Concat(b).Select(v => System.Math.Round(v, 6) + 0))}";
 			});
 			Assert.Equal(new[] { "0 5 0 True 0 0 0.1 -0.05 0 0", "5 0 0 True 0 0 0.1 0 0.05 0", "5 0 3 True 0 0 0.1 0 0.05 0" }, frames.OrderBy(f => f));
+			// A copy per transform; the first copy's points are the frame's moved up 3 m (the model in metres).
+			var ad = pelnoVan.ActiveModel.AnalysisData;
+			var before = Host.Output(frame, "Frame Element").Cast<GH_Beam>().Select(b => b.Value).ToArray();
+			var after = Host.Output(move, "Transformed Structure").Cast<GH_Beam>().Select(b => b.Value).ToArray();
+			Assert.Equal(2, after.Length);
+			Assert.All(after.Zip(before, (a, b) => ad.mNodes[a.NodeA].Point - ad.mNodes[b.NodeA].Point), v => Assert.Equal(new Vector3d(0, 0, 3), v));
 			Assert.Equal(3, Regex.Matches(Host.Saved(sap), @"\tTCLimits\tB\t2\tFalse\tTrue\n\tTCValues\tD\t2\t\S+\t0.05\n").Count);
 		}
 

@@ -84,7 +84,7 @@ namespace ZenviNia.Tests
 		}
 
 		[Fact]
-		public void FrameAndAreaSetsMaxAndMinAreTheLargestAndSmallestOfTheirValues()
+		public void FrameAndAreaSetsMaxAndMinAreTheLargestAndSmallestOfTheirValuesAndAreaSetsKeepTheirOwnBranches()
 		{
 			var m = new Baked();
 			var q = Host.Add<ggQuery1dForce>(m.Doc);
@@ -111,6 +111,13 @@ namespace ZenviNia.Tests
 				var d = Decompose<ggResult2dDecompose>(m, m.Solve(s));
 				Assert.Equal(new object[] { 1.0, -2.0 }, Host.Values(d, "Max"));
 				Assert.Equal(new object[] { 1.0, -2.0 }, Host.Values(d, "Min"));
+
+				System.Func<string, string[]> paths = name => d.Params.Output.First(p => p.Name == name).VolatileData.Paths.Select(p => p.ToString().TrimEnd('}')).ToArray();
+				// Set k's nodes and values lie under the branch of its element IDs.
+				string[] sets = paths("Element IDs");
+				Assert.Equal(2, sets.Length);
+				Assert.Equal(sets.Select(p => p + ";0"), paths("Nodes"));
+				Assert.Equal(sets.Select(p => p + ";0"), paths("Values"));
 			}
 		}
 
@@ -190,26 +197,6 @@ namespace ZenviNia.Tests
 		}
 
 		[Fact]
-		public void AreaResultSetsKeepTheirNodesAndValuesInTheirOwnBranches()
-		{
-			var m = new Baked();
-			var slab = Slab(m, 0);
-			var s = Host.Add<fensaNoResult2dProjStress>(m.Doc);
-			Host.Wire(s, s.Params.Input[0].Name, slab, "Structure Area");
-			Host.Wire(s, s.Params.Input[1].Name, m.Case, "Static Load Case");
-			Host.Set(s, "S11", true);
-			Host.Set(s, "S22", true);
-			var d = Decompose<ggResult2dDecompose>(m, m.Solve(s));
-
-			System.Func<string, string[]> paths = name => d.Params.Output.First(p => p.Name == name).VolatileData.Paths.Select(p => p.ToString().TrimEnd('}')).ToArray();
-			// Set k's nodes and values lie under the branch of its element IDs.
-			string[] sets = paths("Element IDs");
-			Assert.Equal(2, sets.Length);
-			Assert.Equal(sets.Select(p => p + ";0"), paths("Nodes"));
-			Assert.Equal(sets.Select(p => p + ";0"), paths("Values"));
-		}
-
-		[Fact]
 		public void BeamDesignCoversReachTheProgramTopAndBottom()
 		{
 			var m = new Baked();
@@ -255,17 +242,6 @@ namespace ZenviNia.Tests
 			Assert.Single(Host.Output(d, "Model"));
 			var prefs = System.Text.RegularExpressions.Regex.Match(Host.Saved(Baked.Sap), "Design\t" + key + "\n\tPref\tD\t\\d+\t([^\n]*)").Groups[1].Value;
 			return prefs.Split('\t').Select(v => double.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
-		}
-
-		[Fact]
-		public void ConcreteCodePreferencesGoUnderTheirOwnItems()
-		{
-			var m = new Baked();
-			var aci = Add<fensaNoDesignConcreteACI318>(m.Doc, "No Interaction Curves", 12, "No Interaction Points", 7, "Consider Min Ecc", false, "DesignForBCCapacityRatio", true);
-			Assert.Equal(new[] { 12.0, 7, 0, 1 }, Prefs(m, aci, "Concrete.ACI318_14").Take(4));
-			m = new Baked();
-			var ec2 = Add<fensaNoDesignConcreteEurocode2>(m.Doc, "No Interaction Curves", 12, "No Interaction Points", 7, "Consider Min Ecc", false, "Theta", 0.004);
-			Assert.Equal(new[] { 12.0, 7, 0, 0.004 }, Prefs(m, ec2, "Concrete.Eurocode_2_2004").Skip(3).Take(4));
 		}
 
 		[Fact]

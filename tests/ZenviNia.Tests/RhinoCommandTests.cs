@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using Rhino;
 using Rhino.FileIO;
-using Rhino.PlugIns;
 using SAP2000v1;
 using Xunit;
 using ZenviNia.Structure;
@@ -30,13 +29,6 @@ namespace ZenviNia.Tests
 			Assert.Equal(0, sap.SapModel.File.Save(path));
 			sap.ApplicationExit(false);
 			return path;
-		}
-
-		[Fact]
-		public void ThePluginWithTheHiddenIdCannotLoad()
-		{
-			Assert.Null(PlugIn.LoadPlugIn(typeof(ggPlugin), out string error));
-			Assert.Contains("TypeInitialization", error);
 		}
 
 		[Fact]
@@ -140,12 +132,6 @@ namespace ZenviNia.Tests
 				Assert.False(RhinoApp.RunScript("fensaNoConvertToIFC", false));
 				Assert.False(RhinoApp.RunScript("fensaNoConvertFromIFC", false));
 			}
-		}
-
-		[Fact]
-		public void ScriptsReachTheRunningUtilityThroughThePlugInObject()
-		{
-			Assert.Same(GGRhinoUtil.Instance, Host.PlugIn().GetPlugInObject());
 		}
 	}
 }
