@@ -233,8 +233,8 @@ namespace ZenviNia.Ifc
                     bool oriented = true;
                     if (i == 0)
                     {
-                        // A one-face brep with a single edge would index past the end here.
-                        Curve c1 = curves[1];
+                        // A one-face brep with a single edge uses that edge as its own neighbour.
+                        Curve c1 = curves[Math.Min(1, curves.Count - 1)];
                         Curve c2 = curves[curves.Count - 1];
                         Point3d as1 = c.PointAtStart, ae1 = c.PointAtEnd, as2 = c2.PointAtStart, ae2 = c2.PointAtEnd;
                         oriented = Math.Min(as1.DistanceTo(as2), as1.DistanceTo(ae2)) < Math.Min(ae1.DistanceTo(as2), ae1.DistanceTo(ae2));
@@ -836,8 +836,8 @@ namespace ZenviNia.Ifc
                     bool profileReversed = profileTrim.IsReversed();
                     List<BuildOrientedEdge> profile = profileEdges.ConvertAll(x => new BuildOrientedEdge(x, profileReversed));
                     List<BuildEdge> seamEdges = createEdges(seamTrim.Edge, context, dummy, options, mode, faceTree, vertices, edgeDict, ref maxId);
-                    // The seam orientation is read from the profile trim, not from the seam trim.
-                    bool seamReversed = profileTrim.IsReversed();
+                    // The seam orientation is read from the seam trim.
+                    bool seamReversed = seamTrim.IsReversed();
                     List<BuildOrientedEdge> seam = seamEdges.ConvertAll(x => new BuildOrientedEdge(x, seamReversed));
                     BuildVertex seamStart = seam[0].Start;
                     BuildVertex current = profile[0].Start;
@@ -870,9 +870,10 @@ namespace ZenviNia.Ifc
                         {
                             BuildVertex vertex = findOrAddVertex(plane.PointAt(pt.X, pt.Y, pt.Z), faceTree, vertices, context, ref vertexIndices, ref maxId);
                             row.Add(vertex);
-                            // from is never moved forward, so every row edge starts at the seam
-                            // start vertex.
+                            // from moves forward, so each row edge starts at the previous row
+                            // vertex.
                             rowEdges.Add(new BuildEdge(dummy, from, vertex));
+                            from = vertex;
                         }
                         rowEdges.Add(new BuildEdge(dummy, from, next));
                         row.Add(next);
@@ -903,8 +904,8 @@ namespace ZenviNia.Ifc
             face.Loops.Add(new BuildLoop(face, new List<BuildVertex>() { seamStart, v0, v1 }, new List<BuildEdge>() { previousEdges[0], edge, nextEdges[0] }));
             for (int i = 1; i < previousEdges.Count - 1; i++)
             {
-                BuildVertex p = previous[i - 1];
-                BuildVertex q = next[i - 1];
+                BuildVertex p = previous[i];
+                BuildVertex q = next[i];
                 BuildEdge across = new BuildEdge(dummy, p, q);
                 BuildEdge diagonal = new BuildEdge(dummy, p, v1);
                 face = new BuildFace(context, context.Faces.Count, new Plane(v0.Point, p.Point, v1.Point));
@@ -1456,9 +1457,9 @@ namespace ZenviNia.Ifc
                                             for (int j = 1; j < arcPolyline.Count-1; j++)
                                             {
                                                 Point3d pt = arcPolyline[j];
-                                                // New circle vertex ids come from the context's
-                                                // vertex count plus one.
-                                                BuildVertex v2 = new BuildVertex(cIfc.Vertices.Count + 1, pt);
+                                                // New circle vertex ids come from the next free
+                                                // id.
+                                                BuildVertex v2 = new BuildVertex(maxId++, pt);
                                                 cIfc.Vertices[v2.Id] = v2;
                                                 edges.Add(new BuildEdge(cFace, v1, v2));
                                                 vIds.Add(v2.Id);
