@@ -57,12 +57,12 @@ namespace ZenviNia.Structure.Props
         {
             // The cast throws if the other section is not a cold-formed C section.
             StructCProperties c1 = (StructCProperties)sect2;
-            // These are ratios of this section to the other one, multiplied by the scale, not
-            // dimensions interpolated between them; depth 200 against 100 at scale 1.5 gives 3.
-            double scale1 = mh / c1.mh;
-            double h2 = scale1 * scale;
-            double scale2 = mb / c1.mb;
-            double b2 = scale2 * scale;
+            // Depth and width run linearly from this section (scale 0) to the other one (scale 1);
+            // depth 200 against 100 at scale 1.5 gives 50.
+            double scale1 = c1.mh - mh;
+            double h2 = mh + scale1 * scale;
+            double scale2 = c1.mb - mb;
+            double b2 = mb + scale2 * scale;
             // Girth, thickness and root radius are carried over unchanged.
             return new StructCProperties("", h2, b2, Girth, dpq, dly);
         }
