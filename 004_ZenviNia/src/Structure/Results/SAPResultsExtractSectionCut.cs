@@ -64,9 +64,9 @@ namespace ZenviNia.Structure.Results
                 // Only the first row's step type is examined. It decides how a two-row result is
                 // split between the max and min lists.
                 string step = stepType[0];
-                // With two rows and a first step type of SUM, row 0 goes to the max lists (suffix
+                // With two rows and a first step type of MAX, row 0 goes to the max lists (suffix
                 // 2) and row 1 to the min lists (suffix 3).
-                if (num_set == 2 && string.Compare(step, "SUM", true) == 0)
+                if (num_set == 2 && string.Compare(step, "MAX", true) == 0)
                 {
                     f12.Add(F1[0]); f22.Add(F2[0]); f32.Add(F3[0]); m12.Add(M1[0]); m22.Add(M2[0]); m32.Add(M3[0]);
                     f13.Add(F1[1]); f23.Add(F2[1]); f33.Add(F3[1]); m13.Add(M1[1]); m23.Add(M2[1]); m33.Add(M3[1]);
@@ -81,14 +81,15 @@ namespace ZenviNia.Structure.Results
                 else
                 {
                     // A single row, or any other step type, is stored as one plain value per
-                    // component. Any second row is ignored.
+                    // component, and also as equal max and min values. Any second row is ignored.
                     f1.Add(F1[0]); f2.Add(F2[0]); f3.Add(F3[0]); m1.Add(M1[0]); m2.Add(M2[0]); m3.Add(M3[0]);
+                    f12.Add(F1[0]); f22.Add(F2[0]); f32.Add(F3[0]); m12.Add(M1[0]); m22.Add(M2[0]); m32.Add(M3[0]);
+                    f13.Add(F1[0]); f23.Add(F2[0]); f33.Add(F3[0]); m13.Add(M1[0]); m23.Add(M2[0]); m33.Add(M3[0]);
                 }
             }
             // A single enveloped cut is enough to return the envelope set. In a mixed request the
-            // plain values gathered for other cuts are then not returned, and ids still lists
-            // every cut that produced output.
-            if (f13.Count > 0)
+            // plain cuts appear in it with equal max and min values, so ids stays aligned.
+            if (f1.Count < ids.Count)
                 return new SAPResultsSetSectionCutEnvelope(ids, cutNames, name, "Section Cut", "Nm", cutTypes, f12, f22, f32, m12, m22, m32, f13, f23, f33, m13, m23, m33);
             // The unit label is fixed whatever unit strings the caller passed in.
             return new SAPResultsSetSectionCut(ids, cutNames, name, "Section Cut", "Nm", cutTypes, f1, f2, f3, m1, m2, m3);
@@ -125,7 +126,7 @@ namespace ZenviNia.Structure.Results
         public List<string> mCutNames, mCutTypes;
         /// <summary>
         /// The max and min lists are index-aligned with the ids and cut names, one entry per
-        /// enveloped cut.
+        /// cut.
         /// </summary>
         public List<double> mF1Max, mF2Max, mF3Max, mM1Max, mM2Max, mM3Max, mF1Min, mF2Min, mF3Min, mM1Min, mM2Min, mM3Min;
         /// <summary>Constructor</summary>
