@@ -80,6 +80,18 @@ namespace ZenviNia.Tests
 		[Fact]
 		public void ASectionCutByGroupAloneReachesTheProgram()
 		{
+			Assert.Contains("\t@Group\ts\tG\n", BakedCut());
+		}
+
+		[Fact]
+		public void AnAdvancedSectionCutFacingNegativeXGetsItsLocalAxes()
+		{
+			Assert.Contains("\tAdvAxVect\t", BakedCut("Plane or Brep", new Plane(new Point3d(2500, 0, 0), -Vector3d.XAxis), "Type", 1));
+		}
+
+		// A cut named CUT1 through the group G of two points, as the program holds it after the bake.
+		static string BakedCut(params object[] inputs)
+		{
 			var doc = Host.NewDocument();
 			var points = Host.Add<ggCreateOrFindPoint>(doc);
 			Host.Set(points, "Location", new Point3d(0, 0, 0), new Point3d(5000, 0, 0));
@@ -89,9 +101,10 @@ namespace ZenviNia.Tests
 			var cut = Host.Add<ggCreateSectionCut>(doc);
 			Host.Set(cut, "Name", "CUT1");
 			Host.Wire(cut, "Group", group, "Group");
+			for (int i = 0; i < inputs.Length; i += 2)
+				Host.Set(cut, (string)inputs[i], inputs[i + 1]);
 			Host.Bake(doc);
-
-			Assert.Contains("\t@Group\ts\tG\n", Assert.Single(Saved("SectCut"), c => c.StartsWith("SectCut\tCUT1\n")));
+			return Assert.Single(Saved("SectCut"), c => c.StartsWith("SectCut\tCUT1\n"));
 		}
 
 		[Fact]
