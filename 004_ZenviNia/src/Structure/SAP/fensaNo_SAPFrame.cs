@@ -175,7 +175,7 @@ namespace ZenviNia.Structure.SAP
                         // when that node's name ends with the same digits; otherwise the token is
                         // resolved by name.
                         n = sm.AnalysisData.ctf[i];
-                        if (!n.Name.EndsWith(i.ToString()))
+                        if (n != null && !n.Name.EndsWith(i.ToString()))
                             n = null;
                     }
                     if (n == null)
@@ -193,7 +193,7 @@ namespace ZenviNia.Structure.SAP
                     if (int.TryParse(str, out i))
                     {
                         n = sm.AnalysisData.ctf[i];
-                        if (!n.Name.EndsWith(i.ToString()))
+                        if (n != null && !n.Name.EndsWith(i.ToString()))
                             n = null;
                     }
                     if (n == null)
@@ -210,7 +210,7 @@ namespace ZenviNia.Structure.SAP
                     // The last resolved section is cached in static fields shared by every frame.
                     // A run of frames using the same section, compared without regard to case,
                     // then skips the lookup.
-                    if (string.Compare(name, lastSectionName, true) == 0)
+                    if (string.Compare(name, lastSectionName, true) == 0 && sm.AnalysisData.csw[lastSectionId] != null && string.Compare(sm.AnalysisData.csw[lastSectionId].Name, name, true) == 0)
                         f.dic = lastSectionId;
                     else
                     {
@@ -239,7 +239,7 @@ namespace ZenviNia.Structure.SAP
         {
             string str = StringTable.sgk(10074) + cyc.ToString() + StringTable.sgk(10171) + die[0].ToString() + StringTable.sgk(10176) + die[1].ToString() + StringTable.sgk(10197) + (CurvedAxisPoint.IsValid ? StringTable.sgk(10213) : StringTable.sgk(10200)) + StringTable.sgk(10223) + slr.ToString(ggBasic.niDOT);
             // This shares the static section cache with the parser. When the section index equals
-            // the cached one, the cached, already-substituted name is written without another
+            // the cached one, the cached name is substituted and written without another
             // lookup.
             if (dic > 0)
             {
@@ -249,12 +249,12 @@ namespace ZenviNia.Structure.SAP
                     if (p != null)
                     {
                         str += StringTable.sgk(10229) + p.Name.Replace(StringTable.sgk(10232), StringTable.sgk(9751));
-                        lastSectionName = p.Name.Replace(StringTable.sgk(10232), StringTable.sgk(9751));
+                        lastSectionName = p.Name;
                         lastSectionId = dic;
                     }
                 }
                 else
-                    str += StringTable.sgk(10229) + lastSectionName;
+                    str += StringTable.sgk(10229) + lastSectionName.Replace(StringTable.sgk(10232), StringTable.sgk(9751));
             }
             return str + StringTable.sgk(9797) + cye;
         }
