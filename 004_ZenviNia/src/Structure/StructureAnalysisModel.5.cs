@@ -277,7 +277,7 @@ namespace ZenviNia.Structure
                             if (pi[0] || pi[1] || pi[2] || pi[3] || pi[4] || pi[5] || pj[0] || pj[1] || pj[2] || pj[3] || pj[4] || pj[5])
                             {
                                 frame.mEndRelease = new Elements.StructElementRelease[2];
-                                frame.mEndRelease[0] = new Elements.StructElementRelease(pi[0], pi[2], pi[1], pi[3], pi[5], pi[4]);
+                                frame.mEndRelease[0] = new Elements.StructElementRelease(pi[0], pi[1], pi[2], pi[3], pi[4], pi[5]);
                                 frame.mEndRelease[1] = new Elements.StructElementRelease(pj[0], pj[1], pj[2], pj[3], pj[4], pj[5]);
                             }
                         }
@@ -313,7 +313,7 @@ namespace ZenviNia.Structure
                         if (name.StartsWith("Link"))
                         {
                             string substring = "";
-                            for (int k = 7; k < name.Length; k++)
+                            for (int k = 4; k < name.Length; k++)
                             {
                                 char c = name[k];
                                 if (!char.IsDigit(c))
