@@ -401,7 +401,7 @@ namespace ZenviNia.Structure
                     loadCaseName = (string)loadCaseNames.GetValue(i);
                     SAPLoadPattern ld = GetOrAddLoadPattern((string)loadPatterns.GetValue(i), ldsByString);
                     var ndLoaded = AnalysisData.structNodes.getByName(loadCaseName);
-                    StructLoadNode ff = new StructLoadNode(ld.Index, ndLoaded.Index, scale.ScaleMoment * new Vector3d((double)f1.GetValue(i), (double)f2.GetValue(i), (double)f3.GetValue(i)), scale.ScaleLength * new Vector3d((double)m1.GetValue(i), scale.ScaleLength * (double)m2.GetValue(i), scale.ScaleLength * (double)m3.GetValue(i)));
+                    StructLoadNode ff = new StructLoadNode(ld.Index, ndLoaded.Index, scale.ScaleMoment * new Vector3d((double)f1.GetValue(i), (double)f2.GetValue(i), (double)f3.GetValue(i)), scale.ScaleMoment * scale.ScaleLength * new Vector3d((double)m1.GetValue(i), (double)m2.GetValue(i), (double)m3.GetValue(i)));
                     loadId = ff.Index = AnalysisData.structLoads.nextIndex(loadId);
                     AnalysisData.structLoads.Add(ff);
                 }
