@@ -208,15 +208,16 @@ namespace ZenviNia.Structure
                 else if (ary.ToUpper().StartsWith(StringTable.sgk(345)))
                 {
                     ary = text[++i].Trim();
+                    SAP.SAPLoadCase lc = null;
                     while (!string.IsNullOrEmpty(ary.Trim()))
                     {
                         ary2 = ElementParser.cky(ary);
-                        SAP.SAPLoadCase lc = null;
                         if (string.Compare(ary2[0], StringTable.sgk(364), true) == 0)
                         {
                             string tag = ary2[1];
                             if (null == lc || string.Compare(tag, lc.Name, true) != 0)
                             {
+                                lc = null;
                                 // The marker text is removed before comparing, so both spellings
                                 // of the type name match. Only static and modal eigen cases are
                                 // created. Other types are skipped.
@@ -231,6 +232,10 @@ namespace ZenviNia.Structure
                                     // position in ctu.
                                     lc.cyc = AnalysisData.ctu.Last + 1;
                                     AnalysisData.ctu.Add(lc);
+                                }
+                            }
+                            if (lc != null)
+                            {
                                     for (int k = 2; k < ary2.Count; k++)
                                     {
                                         // Each pattern keyword is followed by a pattern name. That
@@ -245,7 +250,7 @@ namespace ZenviNia.Structure
                                             if (sp != null)
                                             {
                                                 double factor = 1;
-                                                if (string.Compare(ary2[k + 1], (StringTable.sgk(400)), true) == 0)
+                                                if (k + 1 < ary2.Count && string.Compare(ary2[k + 1], (StringTable.sgk(400)), true) == 0)
                                                 {
                                                     if (double.TryParse(ary2[k + 2], out num))
                                                         factor = num;
@@ -257,7 +262,6 @@ namespace ZenviNia.Structure
                                             }
                                         }
                                     }
-                                }
                             }
                         }
                         ary = text[++i].Trim();
@@ -798,9 +802,9 @@ namespace ZenviNia.Structure
                     {
                         curve = element3.slq;
                         curve.Transform(ZenviNia.GGRhino.GGRhino.mXformToCAD);
-                        if (curve.PointAtEnd.DistanceTo(p) < DocOptions.dNodeTol)
+                        if (curve.PointAtStart.DistanceTo(p) < DocOptions.dNodeTol)
                         {
-                            vector3d = curve.TangentAtEnd;
+                            vector3d = curve.TangentAtStart;
                             vector3d.Unitize();
                             if ((vector3d - x).IsTiny(num2))
                             {
