@@ -121,6 +121,7 @@ namespace ZenviNia.Structure
                     list.Add(mat.ToString());
                 }
             }
+            answer.Add(list);
             count = AnalysisData.mAreaSections.Last;
             list = new List<string>(count + 1);
             for (int i = 1; i <= count; ++i)
@@ -147,6 +148,7 @@ namespace ZenviNia.Structure
             answer.Add(list);
             // Last + 1 with "<" covers the same range, 1 to Last, as the other loops.
             count = AnalysisData.mAreas.Last + 1;
+            list = new List<string>(count);
             for (int i = 1; i < count; ++i)
             {
                 SAPArea area = AnalysisData.mAreas[i];
