@@ -94,7 +94,7 @@ namespace ZenviNia.Structure
             /// </summary>
             public BakeOptions() { NodeArray = new StructureArray<StructNode>((StructureAnalysisModel)null); }
             /// <summary>
-            /// This constructor does not copy attToInst, so AttachToInstance stays false.
+            /// This constructor copies attToInst into AttachToInstance.
             /// </summary>
             internal BakeOptions(StructureAnalysisModel model, bool comBake, bool newFile, bool attToInst, bool bakeAll) : this()
             {
@@ -102,6 +102,7 @@ namespace ZenviNia.Structure
                 NodeArray = new StructureArray<StructNode>(model);
                 NewFile = newFile;
                 BakeAll = bakeAll;
+                AttachToInstance = attToInst;
                 ReportBuilder = new StringBuilder();
             }
             public BakeOptions(BakeOptions options)
