@@ -241,9 +241,9 @@ namespace ZenviNia
 				IfcConversionBasedUnit length = units[IfcUnitEnum.LENGTHUNIT] as IfcConversionBasedUnit;
 				if (length != null)
 				{
-					// Both FOOT and METRE conversion units set the flag, which switches the model
+					// A FOOT conversion unit sets the flag, which switches the model
 					// to kip_ft_F.
-					if (string.Compare(length.Name, "FOOT", true) == 0 || string.Compare(length.Name, "METRE", true) == 0)
+					if (string.Compare(length.Name, "FOOT", true) == 0)
 						bMeters = true;
 				}
 			}
