@@ -6,8 +6,8 @@ using ZenviNia.Structure.SAP;
 namespace ZenviNia.GH.Structure
 {
     /// <summary>
-    /// Analysis case wrapper reusing the aggregate base. Duplicate is not overridden, so duplicates
-    /// come back as the base wrapper type.
+    /// Analysis case wrapper reusing the aggregate base. Duplicate is overridden, so duplicates
+    /// keep the analysis case wrapper type.
     /// </summary>
     public class GH_AnalysisCase : GH_LoadAggregate
     {
@@ -19,5 +19,6 @@ namespace ZenviNia.GH.Structure
         public GH_AnalysisCase(GH_AnalysisCase a) : base(a.Value) { }
         public override string TypeDescription { get { return "Structural AnalysisCase"; } }
         public override string TypeName { get { return "StrAnalysisCase"; } }
+        public override IGH_Goo Duplicate() { return new GH_AnalysisCase(this); }
     }
 }
