@@ -51,9 +51,15 @@ namespace ZenviNia.GH.Structure
 			// Key presses in the embedded picker are sent to Menu_LoftOptionsKeyDown. Only Enter
 			// and Escape/Cancel change the data; other keys are ignored.
 			GH_DocumentObject.Menu_AppendCustomItem(Item.DropDown, m_ui_lopts, Menu_LoftOptionsKeyDown);
-			// The snapshot is emptied when the dropdown closes. An Escape that arrives after
-			// closing therefore restores nothing and leaves the parameter empty.
+			// The snapshot is emptied when the dropdown closes and taken again when it reopens,
+			// so an Escape after reopening restores the values present at that point.
 			Item.DropDownClosed += Menu_LoftOptionsClosed;
+			Item.DropDownOpening += (sd, ev) =>
+			{
+				m_old_options = new List<GH_StdTendon>();
+				foreach (GH_StdTendon o in PersistentData)
+					m_old_options.Add(o);
+			};
 
 			return Item;
 		}
@@ -134,6 +140,12 @@ namespace ZenviNia.GH.Structure
 				m_old_options.Add(s);
 			GH_DocumentObject.Menu_AppendCustomItem(Item.DropDown, m_ui_lopts, Menu_LoftOptionsKeyDown);
 			Item.DropDownClosed += Menu_LoftOptionsClosed;
+			Item.DropDownOpening += (sd, ev) =>
+			{
+				m_old_options = new List<GH_StdConcrete>();
+				foreach (GH_StdConcrete o in PersistentData)
+					m_old_options.Add(o);
+			};
 
 			return Item;
 		}
@@ -467,6 +479,12 @@ namespace ZenviNia.GH.Structure
 				m_old_options.Add(s);
 			GH_DocumentObject.Menu_AppendCustomItem(Item.DropDown, m_ui_lopts, Menu_LoftOptionsKeyDown);
 			Item.DropDownClosed += Menu_LoftOptionsClosed;
+			Item.DropDownOpening += (sd, ev) =>
+			{
+				m_old_options = new List<GH_StdAlum>();
+				foreach (GH_StdAlum o in PersistentData)
+					m_old_options.Add(o);
+			};
 
 			return Item;
 		}
@@ -532,6 +550,12 @@ namespace ZenviNia.GH.Structure
 				m_old_options.Add(s);
 			GH_DocumentObject.Menu_AppendCustomItem(Item.DropDown, m_ui_lopts, Menu_LoftOptionsKeyDown);
 			Item.DropDownClosed += Menu_LoftOptionsClosed;
+			Item.DropDownOpening += (sd, ev) =>
+			{
+				m_old_options = new List<GH_StdColdFormed>();
+				foreach (GH_StdColdFormed o in PersistentData)
+					m_old_options.Add(o);
+			};
 
 			return Item;
 		}
