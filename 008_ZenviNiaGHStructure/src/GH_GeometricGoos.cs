@@ -134,7 +134,7 @@ namespace ZenviNia.GH.Structure
             }
             return false;
         }
-        public override bool CastTo<T>(out T target)
+        public override bool CastTo<T>(ref T target)
         {
             // Checks run in order: Grasshopper point, then RhinoCommon point, then the node ID as
             // GH_Integer or int. The first matching target wins.
@@ -261,6 +261,10 @@ namespace ZenviNia.GH.Structure
             // Wraps the live node value, not a copy, together with the stored translation.
             return new RelocateNode(Value, mTranslation);
         }
+        public override IGH_Goo Duplicate()
+        {
+            return new GH_RelocatedNode(this, mTranslation);
+        }
     }
 
     /// <summary>
@@ -353,7 +357,7 @@ namespace ZenviNia.GH.Structure
         /// Exposes the chain only as curves, Grasshopper or RhinoCommon, built fresh from the
         /// polyline on each call.
         /// </summary>
-        public override bool CastTo<T>(out T target)
+        public override bool CastTo<T>(ref T target)
         {
             if (typeof(T).IsAssignableFrom(GH_TypeLib.t_gh_curve))
             {
@@ -436,10 +440,11 @@ namespace ZenviNia.GH.Structure
 
         /// <summary>
         /// Duplicates the underlying node, so edits to the copy do not reach the original. mPoint
-        /// is not copied and stays at the default until a cast or bake sets it.
+        /// is copied from the source.
         /// </summary>
         internal GH_SPoint(GH_SPoint node) : base(pelnoVan.duplicateNode(node.Value))
         {
+            mPoint = node.mPoint;
         }
         public override BoundingBox GetBoundingBox(Transform xform)
         {
@@ -510,7 +515,7 @@ namespace ZenviNia.GH.Structure
             }
             return false;
         }
-        public override bool CastTo<T>(out T target)
+        public override bool CastTo<T>(ref T target)
         {
             if (typeof(T).IsAssignableFrom(GH_TypeLib.t_gh_point))
             {
@@ -694,7 +699,7 @@ namespace ZenviNia.GH.Structure
             GH_Convert.ToGHCurve(source, GH_Conversion.Both, ref line);
             return false;
         }
-        public override bool CastTo<T>(out T target)
+        public override bool CastTo<T>(ref T target)
         {
             if (typeof(T).IsAssignableFrom(GH_TypeLib.t_gh_curve))
             {
@@ -882,7 +887,7 @@ namespace ZenviNia.GH.Structure
             GH_Convert.ToGHCurve(source, GH_Conversion.Both, ref line);
             return false;
         }
-        public override bool CastTo<T>(out T target)
+        public override bool CastTo<T>(ref T target)
         {
             if (typeof(T).IsAssignableFrom(GH_TypeLib.t_gh_curve))
             {
