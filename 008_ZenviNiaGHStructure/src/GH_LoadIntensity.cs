@@ -54,7 +54,7 @@ namespace ZenviNia.GH.Structure
         public override bool IsReferencedGeometry { get { return false; } }
         public override Guid ReferenceID { get { return Guid.Empty; } set { } }
         public override bool CastFrom(object source) { return false; }
-        public override bool CastTo<T>(out T target)
+        public override bool CastTo<T>(ref T target)
         {
             // Casting to GH_Mesh wraps the same mesh, and casting to Mesh hands out the wrapped
             // instance rather than a copy.
