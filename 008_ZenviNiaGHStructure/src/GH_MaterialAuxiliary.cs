@@ -46,7 +46,7 @@ namespace ZenviNia.GH.Structure
 
             // Indices refer to registration order above; adding or reordering inputs shifts which
             // ones become optional and which GetData index reads what.
-            pManager[2].Optional = pManager[4].Optional = pManager[9].Optional = pManager[10].Optional = true;
+            pManager[2].Optional = pManager[4].Optional = pManager[5].Optional = pManager[9].Optional = pManager[10].Optional = true;
         }
         protected override void RegisterOutputParams(GH_OutputParamManager pManager)
         {

@@ -680,7 +680,6 @@ namespace ZenviNia.Tests
 			var steel = Host.Add<ggCreateEIMaterial>(doc);
 			Host.Set(steel, "Name", "S355");
 			var pars = Host.Add<ggMaterialParametersSteel>(doc);
-			Host.Set(pars, "Weight", 77.0);
 			Host.Wire(steel, "Material Params", pars, "Material Params");
 			var timber = Host.Add<ggCreateOrthotropicMaterial>(doc);
 			Host.Set(timber, "Name", "Timber");
