@@ -117,7 +117,7 @@ namespace ZenviNia.GH.Structure
         /// <summary>
         /// Both Brep casts hand out copies so consumers cannot change the cached geometry.
         /// </summary>
-        public override bool CastTo<T>(out T target)
+        public override bool CastTo<T>(ref T target)
         {
             if(typeof(T).IsAssignableFrom(t_gh_brep) && mBRep != null)
             {
