@@ -118,7 +118,7 @@ namespace ZenviNia.GH.Structure
         public override bool IsReferencedGeometry { get { return false; } }
         public override Guid ReferenceID { get { return Guid.Empty; } set { return; } }
         public override bool CastFrom(object source) { return false; }
-        public override bool CastTo<T>(out T target)
+        public override bool CastTo<T>(ref T target)
         {
             // Casting offers only the cut plane, as either a Grasshopper GH_Plane or a RhinoCommon
             // Plane.
@@ -162,6 +162,7 @@ namespace ZenviNia.GH.Structure
                 // each axis) is added in its place.
                 PlaneSurface ps = new PlaneSurface(mPlane, new Interval(-250, 250), new Interval(-250, 250));
                 obj_guid = doc.Objects.AddSurface(ps, att);
+                return true;
             }
             obj_guid = Guid.Empty;
             return false;

@@ -193,6 +193,10 @@ namespace ZenviNia.Tests
 			Assert.Equal(1.5, c.localAxis.Origin.Z, 9);
 			Assert.Equal(2, c.ResultSide);
 			Assert.Same(c, pelnoVan.ActiveModel.AnalysisData.cui[c.ID]);
+			// Baked into Rhino as a surface, with its id.
+			var baked = (IGH_BakeAwareData)Host.Output(cut, "Section Cut").Single();
+			Assert.True(baked.BakeGeometry(Rhino.RhinoDoc.ActiveDoc, new Rhino.DocObjects.ObjectAttributes(), out Guid id));
+			Assert.NotEqual(Guid.Empty, id);
 		}
 
 		[Fact]
