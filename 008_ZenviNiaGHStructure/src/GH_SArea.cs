@@ -62,7 +62,7 @@ namespace ZenviNia.GH.Structure
 
     public override bool CastFrom(object source) { return false; }
 
-    public override bool CastTo<T>(out T target)
+    public override bool CastTo<T>(ref T target)
     {
       // Both casts return mCentLine itself rather than a copy, and it may be null when the area
       // had no face.
