@@ -33,6 +33,10 @@ namespace ZenviNia.GH.Structure
 
       public override IGH_Goo Duplicate()
       {
+         if (this is GH_StructPropSecCable)
+            return new GH_StructPropSecCable((StructPropSec)Value);
+         if (this is GH_StructPropSecTendon)
+            return new GH_StructPropSecTendon((StructPropSec)Value);
          return new GH_StructPropSec(this);
       }
 
