@@ -40,7 +40,7 @@ namespace ZenviNia.GH.Structure
             }
             if (typeof(T).IsAssignableFrom(GH_TypeLib.t_rc_plane))
             {
-                object ptr = (Value.Axis);
+                object ptr = (Value.Axis.Axis);
                 target = (T)ptr;
                 return true;
             }
@@ -486,12 +486,12 @@ namespace ZenviNia.GH.Structure
             }
         }
         /// <summary>
-        /// Clearing caches drops the element itself while mMesh is kept, so preview still draws but
-        /// ToString, Write and BakeGeometry then dereference a null Value.
+        /// Clearing caches keeps the element and rereads mMesh from its Face.
         /// </summary>
         public override void ClearCaches()
         {
-            this.Value = null;
+            if (this.Value != null)
+                mMesh = this.Value.Face;
         }
 
         public override bool IsGeometryLoaded
@@ -525,7 +525,7 @@ namespace ZenviNia.GH.Structure
         {
             return false;
         }
-        public override bool CastTo<T>(out T target)
+        public override bool CastTo<T>(ref T target)
         {
             // The GH_Mesh target is tested first; a null mMesh still gives a successful cast,
             // wrapping or returning null.
