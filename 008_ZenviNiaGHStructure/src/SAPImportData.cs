@@ -75,14 +75,16 @@ namespace ZenviNia.GH.Structure
                 return;
             }
 
-            // The flag is kept as a field rather than a local so that ClearData can later tell
+            // The flag is copied to a field when an import runs so that ClearData can later tell
             // whether this component wrote into the shared plugin database.
-            DA.GetData(1, ref mAppendDatabase);
+            bool append = false;
+            DA.GetData(1, ref append);
             DA.GetData(2, ref b);
             // The Active input lets a wired boolean trigger the import as well as the button, so a
             // definition can re-import without a click.
             if (ButtonActivate() || b)
             {
+                mAppendDatabase = append;
                 List<StructNode> nodes = new List<StructNode>();
                 List<IStructBeam> beams = new List<IStructBeam>();
                 List<SAPArea> areas = new List<SAPArea>();
@@ -328,7 +330,9 @@ namespace ZenviNia.GH.Structure
                 List<SAPLoadCase> cases = new List<SAPLoadCase>();
                 List<string> errors = new List<string>();
                 // The second argument is passed as an empty string in every version.
-                pelnoVan.extractModel(filePath, "", append, nodes, beams, areas.ConvertAll(x=>x as SAPArea), mss, secs, pans, lsts, patterns, cases, combs, errors);
+                List<SAPArea> sapAreas = new List<SAPArea>();
+                pelnoVan.extractModel(filePath, "", append, nodes, beams, sapAreas, mss, secs, pans, lsts, patterns, cases, combs, errors);
+                areas.AddRange(sapAreas.ConvertAll(x => (IStructFiniteElement)x));
                 foreach (string s in errors)
                     AddRuntimeMessage(GH_RuntimeMessageLevel.Remark, s);
                 DA.SetDataList(0, nodes.ConvertAll(x => new GH_Node(x)));
