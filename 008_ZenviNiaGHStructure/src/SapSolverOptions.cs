@@ -49,7 +49,7 @@ namespace ZenviNia.GH.Structure
                 string path = "";
                 DA.GetData(1, ref path);
                 // An empty path skips this check, so the model is not saved to a named file.
-                if (path != "" && path.EndsWith(".sdb"))
+                if (path != "" && !path.EndsWith(".sdb"))
                 {
                     AddRuntimeMessage(Grasshopper.Kernel.GH_RuntimeMessageLevel.Error, "File must have extension .sdb");
                     return;
