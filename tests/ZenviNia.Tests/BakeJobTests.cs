@@ -33,5 +33,29 @@ namespace ZenviNia.Tests
 			sap.PointObj.GetNameList(ref count, ref names);
 			Assert.Equal(3, count);
 		}
+
+		[Fact]
+		public void ABakeButtonPressedAndReleasedOffItDoesNotBakeOnTheNextSolution()
+		{
+			var doc = Host.NewDocument();
+			var frame = Host.Add<ggCreateFrame>(doc);
+			Host.Set(frame, "Frame Prop", 1);
+			Host.Set(frame, "Node/CL", new Point3d(0, 0, 0));
+			Host.Set(frame, "Node 2", new Point3d(5000, 0, 0));
+			var bake = Host.Add<fensaNoBakeModel>(doc);
+			doc.NewSolution(false);
+			var button = (ZenviNia.GH.ggGHButtonComponent_Attributes)bake.Attributes;
+			button.Bounds = new System.Drawing.RectangleF(0, 0, 100, 50);
+			button.PerformLayout();
+			var canvas = new Grasshopper.GUI.Canvas.GH_Canvas();
+			System.Func<float, float, Grasshopper.GUI.GH_CanvasMouseEvent> mouse = (x, y) => (Grasshopper.GUI.GH_CanvasMouseEvent)System.Activator.CreateInstance(typeof(Grasshopper.GUI.GH_CanvasMouseEvent),
+				System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null, new object[] { System.Windows.Forms.MouseButtons.Left, new System.Drawing.PointF(x, y) }, null);
+			// Pressed on the button (the strip below the body), released well away from it.
+			button.RespondToMouseDown(canvas, mouse(50, 60));
+			button.RespondToMouseUp(canvas, mouse(500, 500));
+			doc.NewSolution(true);
+
+			Assert.Empty(Host.Output(bake, "Succeeded"));
+		}
 	}
 }

@@ -105,7 +105,7 @@ namespace ZenviNia.GH
                 // When the second button is not set up its bounds stay an empty rectangle, so this
                 // test never matches.
                 System.Drawing.RectangleF rec1 = ButtonTwoBounds;
-                if (rec0.Contains(e.CanvasLocation))
+                if (Activate && rec0.Contains(e.CanvasLocation))
                 {
                     // ExpireSolution(true) recomputes at once, while Activate is still true, so
                     // ButtonActivate() reads true during that solve.
@@ -114,9 +114,16 @@ namespace ZenviNia.GH
                     sender.Refresh();
                     return GH_ObjectResponse.Release;
                 }
-                else if (rec1.Contains(e.CanvasLocation))
+                else if (Activate2 && rec1.Contains(e.CanvasLocation))
                 {
                     Owner.ExpireSolution(true);
+                    Activate2 = false;
+                    sender.Refresh();
+                    return GH_ObjectResponse.Release;
+                }
+                if (Activate || Activate2)
+                {
+                    Activate = false;
                     Activate2 = false;
                     sender.Refresh();
                     return GH_ObjectResponse.Release;
