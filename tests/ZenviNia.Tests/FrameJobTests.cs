@@ -41,5 +41,25 @@ namespace ZenviNia.Tests
 
 			Assert.Empty(Host.Output(frame, "Frame Element"));
 		}
+
+		[Fact]
+		public void AReopenedFrameWritesItsStableIdsAgain()
+		{
+			var doc = Host.NewDocument();
+			var frame = Host.Add<ggCreateFrame>(doc);
+			Host.Set(frame, "Frame Prop", 7);
+			Host.Set(frame, "Node/CL", new Point3d(0, 0, 0));
+			Host.Set(frame, "Node 2", new Point3d(0, 0, 3000));
+			doc.NewSolution(false);
+			ZenviNia.GH.ggGuidComp.MinimizeUniqueIds(doc);
+			var saved = new GH_IO.Serialization.GH_Chunk("Object");
+			frame.Write(saved);
+
+			var reopened = new ggCreateFrame();
+			reopened.Read(saved);
+			var again = new GH_IO.Serialization.GH_Chunk("Object");
+			reopened.Write(again);
+			Assert.Equal(saved.FindChunk("SAP").GetString("ggIds"), again.FindChunk("SAP")?.GetString("ggIds"));
+		}
 	}
 }

@@ -343,7 +343,8 @@ namespace ZenviNia.GH
                             for (int iRun = 1; iRun < count; iRun++)
                                 mActiveIds.mIds.Add(new Guid(idArray[iRun]));
                         }
-                        mActiveIds.mStoredMax = mActiveIds.mMax = mActiveIds.mIds.Count;
+                        mActiveIds.mMax = mActiveIds.mIds.Count;
+                        mActiveIds.mStoredMax = 0;
                     }
                 }
             }
