@@ -615,5 +615,21 @@ namespace ZenviNia.Tests
 			Assert.Equal(2500.0, ((GH_Number)Host.Output(decL, "Load Pressure").Single()).Value, 6);
 			Assert.Equal(new[] { 4000.0, 4000.0 }, Host.Output(decU, "Load").Cast<GH_Number>().Select(n => System.Math.Round(n.Value, 6)));
 		}
+
+		[Fact]
+		public void StreamBakeWithoutAPathWritesBesideTheDefinition()
+		{
+			Frames();
+			doc.FilePath = Temp("definition.gh");
+			string ifc = Temp("definition.ifc");
+			File.Delete(ifc);
+			var stream = Add<ggStreamBakeIfc>();
+			Host.Set(stream, "Enabled", true);
+			using (Host.Licensed())
+				doc.NewSolution(false);
+
+			Assert.Equal(new[] { ifc }, Host.Output(stream, "Path").Select(g => g.ToString()));
+			Assert.Equal(2, Members(ifc));
+		}
 	}
 }

@@ -215,6 +215,7 @@ namespace ZenviNia.GH
                         string path = "";
                         string doc = OnPingDocument().FilePath;
                         DA.GetData(2, ref path);
+                        path = ggGHBasic.filePathWithGhDefault(path, OnPingDocument(), ".ifc",false);
                         DA.GetData(3, ref analysis);
                         DA.GetData(4, ref merge);
                         // The IFC4 input picks the schema. False selects IFC2x3.
