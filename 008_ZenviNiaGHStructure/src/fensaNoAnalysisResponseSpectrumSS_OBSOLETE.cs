@@ -76,7 +76,10 @@ namespace ZenviNia.GH.Structure
           DA.GetData(9, ref dampCons);
         }
         else
+        {
           AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Provide Modal Load Case Type");
+          return;
+        }
         // Options supplied on input 10 replace the default-constructed options.
         if (DA.GetData(10, ref optionsGH))
           options = optionsGH.Value;
