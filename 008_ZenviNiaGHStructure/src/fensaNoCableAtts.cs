@@ -95,7 +95,7 @@ namespace ZenviNia.GH.Structure
                 double v = tension;
                 if (type == SAPCableType.ForceDensity || type == SAPCableType.ModulusArea || type == SAPCableType.EquivalentArea)
                     v = tension * scale;
-                else if (type == SAPCableType.MinTensionI || type == SAPCableType.MinTensionJ || type == SAPCableType.TensionI)
+                else if (type == SAPCableType.MinTensionI || type == SAPCableType.MinTensionJ || type == SAPCableType.TensionI || type == SAPCableType.TensionJ)
                     v = tension * GGRhino.GGRhino.mScaleFromCAD;
 
                 // Loads are divided by the force factor, while the type value is multiplied by it.

@@ -87,7 +87,7 @@ namespace ZenviNia.GH.Structure
                 double v = tension.Value;
                 if (type == SAPCableType.ForceDensity || type == SAPCableType.ModulusArea || type == SAPCableType.EquivalentArea)
                     v = tension.Value * scale;
-                else if (type == SAPCableType.MinTensionI || type == SAPCableType.MinTensionJ || type == SAPCableType.TensionI)
+                else if (type == SAPCableType.MinTensionI || type == SAPCableType.MinTensionJ || type == SAPCableType.TensionI || type == SAPCableType.TensionJ)
                     v = tension.Value * GGRhino.GGRhino.mScaleFromCAD;
 
                 // The segment count is fixed at 3 here. Loads are divided by the force factor in

@@ -8,6 +8,7 @@ namespace ZenviNia.Structure.SAP
         MinTensionI,
         MinTensionJ,
         TensionI,
+        TensionJ,
         ForceDensity,
         ModulusArea,
         EquivalentArea
