@@ -58,7 +58,7 @@ namespace ZenviNia.GH.Structure
             pManager.AddNumberParameter("GammaS", "GS", "Gamma S (Steel)", GH_ParamAccess.item, 1.15);
             pManager.AddNumberParameter("GammaC", "GC", "Gamma C (Concrete)", GH_ParamAccess.item, 1.5);
             pManager.AddNumberParameter("AlphaCC", "CC", "AlphaCC (Compression)", GH_ParamAccess.item, 1);
-            pManager.AddNumberParameter("AlphaCT", "CT", "AlphaCT (Tension)", GH_ParamAccess.item, 1.5);
+            pManager.AddNumberParameter("AlphaCT", "CT", "AlphaCT (Tension)", GH_ParamAccess.item, 1.0);
             pManager.AddNumberParameter("AlphaLCC", "LCC", "AlphaLCC (Lightweight Compression)", GH_ParamAccess.item, 0.85);
             pManager.AddNumberParameter("AlphaLCT", "LCT", "AlphaLCT (Lightweight Tension)", GH_ParamAccess.item, 0.85);
             pManager.AddNumberParameter("Pattern LL Factor", "P", "Pattern Live Load Factor", GH_ParamAccess.item, 0.75);

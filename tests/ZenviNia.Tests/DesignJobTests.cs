@@ -259,6 +259,8 @@ namespace ZenviNia.Tests
 			Host.Set(code, "Theta", 0.004);
 			var prefs = Prefs(Run(code), "Eurocode 2-2004", "Concrete.Eurocode_2_2004", 1.4);
 			Assert.Equal(new[] { 12.0, 7, 0, 0.004 }, Numbers(prefs.Skip(3).Take(4)));
+			// AlphaCT (item 11) left at its default: Eurocode 2's recommended 1.
+			Assert.Equal(1.0, Numbers(prefs.Skip(10).Take(1)).Single());
 		}
 
 		[Fact]
