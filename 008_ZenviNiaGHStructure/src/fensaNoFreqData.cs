@@ -30,7 +30,7 @@ namespace ZenviNia.GH.Structure
             pManager.AddNumberParameter("Specified Freqs", "S", "A list of the added specified frequencies. If empty Add Specified Frequencies is false", GH_ParamAccess.list);
             // Parameter indices are fixed by registration order, so SolveInstance reads them by
             // position; inserting an input shifts every later index.
-            pManager[4].Optional = pManager[5].Optional = pManager[6].Optional = true;
+            pManager[3].Optional = pManager[4].Optional = pManager[5].Optional = pManager[6].Optional = true;
         }
 
         protected override void RegisterOutputParams(GH_OutputParamManager pManager)

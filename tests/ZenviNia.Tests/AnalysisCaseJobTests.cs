@@ -440,5 +440,16 @@ namespace ZenviNia.Tests
 			Assert.Equal(new[] { 1.0, 0.9 }, lc.MultiPathScaleFactors);
 			Assert.Equal(eLoadCaseType.MovingLoad, TypeOf(sap, "MOV"));
 		}
+
+		[Fact]
+		public void FrequencyDataNeedsNoModalCase()
+		{
+			var doc = Host.NewDocument();
+			var freq = Add<fensaNoFreqData>(doc, "First Freq", 0.5, "Last Freq", 20.0, "No. Increments", 40);
+			doc.NewSolution(false);
+
+			var f = Value<SAPResponseAnalysisFrequencyData>(freq, "Frequency Data");
+			Assert.Equal((0.5, 20.0, 40, ""), (f.FirstFreq, f.LastFreq, f.NumIncs, f.ModalCase));
+		}
 	}
 }
