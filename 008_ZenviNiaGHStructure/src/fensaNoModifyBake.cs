@@ -76,9 +76,9 @@ namespace ZenviNia.GH.Structure
                     {
                         bool result = false;
                         result = pelnoVan.modifyBake(mods, strModelDocument, strModelDocumentSaveAs, save, false, ref log);
-                        // The returned container points to the save-as path, not to the opened
-                        // path.
-                        StructModelContainer cont = new StructModelContainer(true, new ZenviNia.Structure.StructureAnalysisModel.BakeOptions() { DocumentPath = strModelDocumentSaveAs });
+                        // The returned container points to the save-as path when saving, else to
+                        // the opened path.
+                        StructModelContainer cont = new StructModelContainer(true, new ZenviNia.Structure.StructureAnalysisModel.BakeOptions() { DocumentPath = save ? strModelDocumentSaveAs : strModelDocument });
                         DA.SetData(0, result);
                         DA.SetData(1, new GH_StructModel(cont));
                         DA.SetData(2, log);

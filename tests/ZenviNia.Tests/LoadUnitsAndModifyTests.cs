@@ -210,6 +210,8 @@ namespace ZenviNia.Tests
 			Assert.Equal(new object[] { true }, Host.Values(bake, "Results"));
 			Assert.Equal(new[] { -5.0, -5.0 }, PointForcesZ(Baked.Sap));
 			Assert.Equal(eUnits.kN_m_C, Baked.Sap.GetPresentUnits());
+			// Not saved as, so the model given on is the opened one.
+			Assert.Equal(Baked.Path, Host.Value<StructModelContainer>(bake, "Model").mBakeOptions.DocumentPath);
 
 			// A model modified inline after its bake: a 10 kN force on each point of the pattern DEAD.
 			b = new Baked();
