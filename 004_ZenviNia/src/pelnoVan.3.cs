@@ -799,10 +799,9 @@ namespace ZenviNia
         {
             return new ResultsExtract2dDerivedStress(elements, resultCase, max, min, vonMises, shear, option, combo, ActiveModel);
         }
-        // Here the flag says a load case; a combination is the other way round.
-        public static ResultsExtract createResult2dProjectForces(List<int> elements, int resultCase, bool f11, bool f22, bool f12, bool m11, bool m22, bool m12, bool v13, bool v23, Results2DOption option, bool notCombo)
+        public static ResultsExtract createResult2dProjectForces(List<int> elements, int resultCase, bool f11, bool f22, bool f12, bool m11, bool m22, bool m12, bool v13, bool v23, Results2DOption option, bool combo)
         {
-            return new ResultsExtract2dProjectForces(elements, resultCase, f11, f22, f12, m11, m22, m12, v13, v23, option, !notCombo, ActiveModel);
+            return new ResultsExtract2dProjectForces(elements, resultCase, f11, f22, f12, m11, m22, m12, v13, v23, option, combo, ActiveModel);
         }
         public static ResultsExtract createResultSectionCutForces(List<int> cuts, int resultCase, bool combo)
         {

@@ -79,7 +79,7 @@ namespace ZenviNia.GH.Structure
 
                     // The output holds one query per case, in input order. Two cases give two
                     // queries over the same element IDs.
-                    List<GH_ResultsExtract> results = cases.ConvertAll(x => new GH_ResultsExtract(pelnoVan.createResult2dProjectForces(els, x.Value.ID, f11, f22, f12, m11, m22, m12, v13, v23, opts.Value, !(x is GH_LoadCaseCombo))));
+                    List<GH_ResultsExtract> results = cases.ConvertAll(x => new GH_ResultsExtract(pelnoVan.createResult2dProjectForces(els, x.Value.ID, f11, f22, f12, m11, m22, m12, v13, v23, opts.Value, x is GH_LoadCaseCombo)));
                     DA.SetDataList(0, results);
                 }
             }
