@@ -452,7 +452,7 @@ namespace ZenviNia.GH.Structure
            
             // The axis, a null coordinate system and both flags are fixed here; the true in fifth
             // position selects the semi-rigid form, unlike the diaphragm component.
-            SAPConstraintDiaphragm c = pelnoVan.allocateConstraint(name, points.Value as StructList, SAPConstraintAxis.AXIS.Y, null, true, true);
+            SAPConstraintDiaphragm c = pelnoVan.allocateConstraint(name, points.Value as StructList, SAPConstraintAxis.AXIS.Z, null, true, true);
             mExistData.Add(c.ID);
             DA.SetData(0, new GH_Diaphragm(c));
 

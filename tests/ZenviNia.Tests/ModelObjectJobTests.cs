@@ -63,7 +63,7 @@ namespace ZenviNia.Tests
 		[InlineData(typeof(ggCreateConstraintBeam), typeof(SAPConstraintBeam), SAPConstraintAxis.AXIS.X)]
 		[InlineData(typeof(ggCreateConstraintRod), typeof(SAPConstraintRod), SAPConstraintAxis.AXIS.X)]
 		[InlineData(typeof(ggCreateConstraintDiaphragm), typeof(SAPConstraintDiaphragm), SAPConstraintAxis.AXIS.Z)]
-		[InlineData(typeof(ggCreateConstraintDiaphragmSemiRigid), typeof(SAPConstraintDiaphragm), SAPConstraintAxis.AXIS.Y)]
+		[InlineData(typeof(ggCreateConstraintDiaphragmSemiRigid), typeof(SAPConstraintDiaphragm), SAPConstraintAxis.AXIS.Z)]
 		public void ConstrainsAGroupOfPointsAboutAnAxis(Type component, Type kind, SAPConstraintAxis.AXIS axis)
 		{
 			var inputs = component.Name.StartsWith("ggCreateConstraintDiaphragm") ? new object[0] : new object[] { "Axis", (int)axis, "Replace Existing Constraint", false };
