@@ -167,6 +167,10 @@ namespace ZenviNia.GH.Structure
             List<GH_List> ans = new List<GH_List>();
             // The list gets default SAP options and no colour; the function list passed in is
             // always empty.
+            int iSuffix = -1;
+            DA.GetData(3, ref iSuffix);
+            if (iSuffix >= 0)
+                sn.Value += (iSuffix + mExistData.Count).ToString();
             ZenviNia.Structure.StructLists.StructList list = pelnoVan.allocateList(ghID.Value, sn.Value, nodes, beams, func, new ZenviNia.Structure.StructLists.SAPListOptions(), System.Drawing.Color.Empty);
             // The list ID is recorded so that the base component can release it when the data is
             // cleared.
@@ -236,6 +240,10 @@ namespace ZenviNia.GH.Structure
             DA.GetData(2, ref sub);
             List<GH_List> ans = new List<GH_List>();
             // The lowest acceptable ID is always 1 here, because no input feeds ghID.
+            int iSuffix = -1;
+            DA.GetData(3, ref iSuffix);
+            if (iSuffix >= 0)
+                sn.Value += (iSuffix + mExistData.Count).ToString();
             ZenviNia.Structure.StructLists.StructList list = pelnoVan.allocateList(ghID.Value, sn.Value, nodes, beams, func, sub.Value, System.Drawing.Color.Empty);
             mExistData.Add(list.ID);
             ans.Add(new GH_List(list));

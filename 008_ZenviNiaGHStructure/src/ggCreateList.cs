@@ -86,6 +86,10 @@ namespace ZenviNia.GH.Structure
 				DA.GetData(2, ref ggo);
 				GH_Colour goo1 = new GH_Colour(Color.Empty);
 				DA.GetData(4, ref goo1);
+				int iSuffix = -1;
+				DA.GetData(3, ref iSuffix);
+				if (iSuffix >= 0)
+					sName += (iSuffix + mExistData.Count).ToString();
 				List<GH_List> lGroup = new List<GH_List>();
 				// The ID is recorded so that ClearData can release the list when the solution is
 				// recomputed. Without this the list would stay allocated.

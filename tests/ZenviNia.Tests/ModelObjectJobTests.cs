@@ -311,5 +311,20 @@ namespace ZenviNia.Tests
 			sap.ConstraintDef.GetNameList(ref n, ref names);
 			Assert.Single(names, x => x.EndsWith("RIGID"));
 		}
+
+		[Fact]
+		public void GroupsNumberedFromTheSuffixStart()
+		{
+			var doc = Host.NewDocument();
+			var points = Host.Add<ggCreateOrFindPoint>(doc);
+			Host.Set(points, "Location", new Point3d(0, 0, 0));
+			var group = Host.Add<ggCreateList>(doc);
+			Host.Wire(group, "StructObj", points, "Point");
+			Host.Set(group, "Name", "A", "B");
+			Host.Set(group, "Increment Suffix Start", 1);
+			doc.NewSolution(false);
+
+			Assert.Equal(new[] { "A1", "B2" }, Host.Values(group, "Group").Cast<ZenviNia.Structure.StructLists.StructList>().Select(l => l.Name));
+		}
 	}
 }
