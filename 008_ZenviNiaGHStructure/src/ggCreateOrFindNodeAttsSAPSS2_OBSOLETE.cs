@@ -71,10 +71,10 @@ namespace ZenviNia.GH.Structure
                 GH_Number tolerance=null;
                 if (DA.GetData(2, ref address))
                 {
-                    // When a restraint is also present, the supplied ID is replaced by the
+                    // When a restraint is also present, the supplied ID is also stored in the
                     // attributes' mLowID.
                     if (atts != null)
-                        address.Value = atts.mLowID;
+                        atts.mLowID = address.Value;
                 }
                 GH_Plane ghpln = new GH_Plane(Plane.Unset);
                 DA.GetData(3, ref ghpln);
