@@ -68,10 +68,11 @@ namespace ZenviNia.GH.Structure
 
 
         /// <summary>
-        /// Overridden with an empty body, so the base ClearData is not called.
+        /// Overridden to clear data through the base ClearData.
         /// </summary>
         public override void ClearData()
         {
+            base.ClearData();
         }
         public override bool Write(GH_IWriter writer)
         {            
