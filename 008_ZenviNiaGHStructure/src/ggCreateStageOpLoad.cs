@@ -94,10 +94,11 @@ namespace ZenviNia.GH.Structure
 
 
         /// <summary>
-        /// Overridden with an empty body, so the base ClearData is not called.
+        /// Overridden to call the base ClearData so previous output is cleared.
         /// </summary>
         public override void ClearData()
         {
+            base.ClearData();
         }
         public override bool Write(GH_IWriter writer)
         {            
