@@ -210,7 +210,7 @@ namespace ZenviNia.GH.Structure
             pManager.AddIntegerParameter("Low Point ID", "PI", "Lowest Acceptable Element ID", GH_ParamAccess.item, 1);
             pManager.AddIntegerParameter("Low Link ID", "EI", "Lowest Acceptable Element ID", GH_ParamAccess.item, 1);
             pManager.AddNumberParameter("Coincident Point Tol", "T", "Coincidence tolerance for testing against existing structural model points. Negative to force creation, Zero uses rhino plugin default", GH_ParamAccess.item, 0);
-            pManager[4].Optional = pManager[5].Optional = pManager[6].Optional = true;
+            pManager[3].Optional = pManager[4].Optional = pManager[5].Optional = pManager[6].Optional = true;
         }
         protected override void RegisterOutputParams(GH_OutputParamManager pManager)
         {
