@@ -60,9 +60,9 @@ namespace ZenviNia.GH.Structure
             DA.GetData(1, ref layout);
             try
             {
-                // The input index is zero-based while the enum appears to start at one, so 0 maps
-                // to 1. The cast does not throw on out-of-range values, so the catch never fires.
-                type = (SAPSect.Cardinal)(layout + 1);
+                // The input's named values are the Cardinal values themselves (0 is BOTLEFT). The
+                // cast does not throw on out-of-range values, so the catch never fires.
+                type = (SAPSect.Cardinal)layout;
             }
             catch (Exception) { }
 
