@@ -76,8 +76,9 @@ namespace ZenviNia.GH.Structure
 			string[] ces = Enum.GetNames(typeof(SAPSpring.SIMPLESPRINGTYPE));
 			pManager.AddIntegerParameter(@"Spring Type", @"T", @"Spring Type: " + ggGHBasic.summarizeEnum(ces), GH_ParamAccess.item, 0); 
 			ggGHBasic.setIntParameterWithEnum(pManager[1] as Param_Integer, ces);
-			// Axis has no default value. When it is empty, SolveInstance sets no output.
+			// Axis has no default value. When it is empty, SolveInstance produces a normal spring.
 			pManager.AddIntegerParameter(@"Axis", @"A", @"Optional (normal if not provided) Local Axis being -3, -2, -1, 1, 2 or 3 indicating the area object local axis that corresponds to the positive local 1-axis of the spring.", GH_ParamAccess.item);
+			pManager[2].Optional = true;
 			pManager.AddIntegerParameter(@"Face", @"F", @"Face, This is -1 (Bottom face), -2 (Top face) or a nonzero, positive integer indicating the area object face to which the specified spring assignment applies", GH_ParamAccess.item, -2);
 		}
 		protected override void RegisterOutputParams(GH_OutputParamManager pManager)
@@ -120,6 +121,11 @@ namespace ZenviNia.GH.Structure
 					else if(axInt == 3 || axInt == -3)
 						ax = CARTAXIS.Z;
 					SAPAreaSpring areaSpring = new SAPAreaSpring(stiff, ct, ax, outward, face);
+					DA.SetData(0, new GH_AreaSupport(areaSpring));
+				}
+				else
+				{
+					SAPAreaSpring areaSpring = new SAPAreaSpring(stiff, ct, face, true);
 					DA.SetData(0, new GH_AreaSupport(areaSpring));
 				}
 			}

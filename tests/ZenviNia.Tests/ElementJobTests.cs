@@ -400,5 +400,29 @@ namespace ZenviNia.Tests
 			Assert.Empty(Host.Output(axis, "Area Spring"));
 			Assert.NotEmpty(axis.RuntimeMessages(GH_RuntimeMessageLevel.Error));
 		}
+
+		[Fact]
+		public void AnAreaSpringWithoutAnAxisIsNormalToItsFace()
+		{
+			var doc = Host.NewDocument();
+			var axis = Host.Add<ggAreaAxisSpringSimple>(doc);
+			Host.Set(axis, "Stiffness", 8.0);
+			doc.NewSolution(false);
+
+			var a = Value<SAPAreaSpring>(axis, "Area Spring");
+			Assert.Equal((8.0, -2, true, SAPAreaSpring.SPRINGLOCALONETYPE.NORMAL_AREA_FACE), (a.stiffness, a.faceIndex, a.outwardFacing, a.localAxisType));
+		}
+
+		[Fact]
+		public void ALinkAlongACentrelineNeedsNoSecondPoint()
+		{
+			var doc = Host.NewDocument();
+			var link = Host.Add<fensaNoCreateLink>(doc);
+			Host.Set(link, "Link Prop", 1);
+			Host.Set(link, "Point 1/CL", new LineCurve(new Point3d(0, 0, 0), new Point3d(0, 0, 500)));
+			doc.NewSolution(false);
+
+			Assert.Same(Model.ctb.Single(), Value<SAPFrame>(link, "Link"));
+		}
 	}
 }
