@@ -41,10 +41,10 @@ namespace ZenviNia.GH.Structure
             // otherwise. The default loss values below are derived from it.
             Units.Force fuType = isActiveRhinoImperial() ? Units.Force.kip : Units.Force.kN;
             double fLU = GGRhino.GGRhino.mScaleToCAD;
-            // The 224.81 factor applies only when kip is the default unit. The result is divided
+            // The 0.22481 factor applies only when kip is the default unit. The result is divided
             // by the length scale twice because stress is per area. For example, with kN and
             // mScaleToCAD = 1000, maxStress = 1 / 1000 / 1000 = 1e-6.
-            double maxStress = (fuType == Units.Force.kip ? 224.81 : 1) / fLU / fLU;
+            double maxStress = (fuType == Units.Force.kip ? 0.22481 : 1) / fLU / fLU;
             pManager.AddNumberParameter("Curvature Coeff", "C", "The curvature coefficient used when calculating friction losses.", GH_ParamAccess.item, 0.15);
             // Wobble is per length, so its default is divided by the CAD scale. Anchorage slip is
             // a length, so its default is multiplied by it.

@@ -173,6 +173,27 @@ namespace ZenviNia.Tests
 		}
 
 		[Fact]
+		public void ATendonsDefaultLossesInKipAreTheSameStressAsInKilonewtons()
+		{
+			var doc = Rhino.RhinoDoc.ActiveDoc;
+			try
+			{
+				// An imperial document makes kip the tendon component's default unit.
+				doc.ModelUnitSystem = Rhino.UnitSystem.Inches;
+				var m = new Model();
+				var load = Load<fensaNoLoadTendonForce, SAPLoadTendonForce>(m, m.Frame, out var c, "Force or Stress", 500.0).Single();
+
+				// The creep loss defaults to 5 ksi (34.47 MPa), kept in pascals.
+				Assert.Equal(34473790, load.mAtts.LossCreep, 34473790 * 1e-3);
+			}
+			finally
+			{
+				doc.ModelUnitSystem = Rhino.UnitSystem.Millimeters;
+				GGRhino.GGRhino.setScales(Rhino.UnitSystem.Millimeters);
+			}
+		}
+
+		[Fact]
 		public void TargetsAForceInACable()
 		{
 			var m = new Model();
