@@ -42,7 +42,7 @@ namespace ZenviNia.GH.Structure
             pManager.AddBooleanParameter("UseCaltransSSDefaults", "C", "If this item is True, the program uses Caltrans default controlling strain values, which are bar size dependent", GH_ParamAccess.item, false);
 
             // SolveInstance reads inputs by index, so their order must not change.
-            pManager[2].Optional = pManager[4].Optional = pManager[9].Optional = pManager[10].Optional = true;
+            pManager[2].Optional = pManager[4].Optional = pManager[5].Optional = pManager[9].Optional = pManager[10].Optional = true;
         }
         protected override void RegisterOutputParams(GH_OutputParamManager pManager) { pManager.AddGenericParameter("Material Params", "M", "Structural Material Params. Wire into a User defined Material Component to Set Material Type", GH_ParamAccess.item); }
 

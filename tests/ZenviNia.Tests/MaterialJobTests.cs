@@ -103,8 +103,6 @@ namespace ZenviNia.Tests
 			var doc = Host.NewDocument();
 			var r = Host.Add<ggMaterialParametersReBar>(doc);
 			Host.Set(r, "Fy", 500.0);
-			// Weight is neither optional nor given a default, so the host solves nothing without it.
-			Host.Set(r, "Weight", 78.5);
 			Host.Set(r, "HysS Curve Type", 2);
 			Host.Set(r, "UseCaltransSSDefaults", true);
 			doc.NewSolution(false);
