@@ -33,7 +33,7 @@ namespace ZenviNia.GH.Structure
             pManager.AddTextParameter("Result", "R", "Result", GH_ParamAccess.list);
             pManager.AddTextParameter("Unit", "U", "Unit", GH_ParamAccess.list);
 
-            pManager.AddNumberParameter("Pos", "P", "Pos, 1st and last value represent node", GH_ParamAccess.list);
+            pManager.AddNumberParameter("Pos", "P", "Pos, 1st and last value represent node", GH_ParamAccess.tree);
             pManager.AddNumberParameter("Values", "V", "Values", GH_ParamAccess.tree);
 
             pManager.AddNumberParameter("Max", "M", "Max", GH_ParamAccess.item);
