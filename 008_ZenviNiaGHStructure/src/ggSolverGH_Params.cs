@@ -39,6 +39,12 @@ namespace ZenviNia.GH.Structure
                 control.setArgs(this.PersistentData.get_FirstItem(true).Value);
             else
                 control.setArgs(SAPSolverOptions.Nature.StaticLinear);
+            item.DropDownOpening += (s, a) =>
+            {
+                m_old_options = new List<GH_SolveNatureType>();
+                foreach (GH_SolveNatureType t in this.PersistentData)
+                    m_old_options.Add(t);
+            };
             // A fresh list per menu opening, so a restore never mixes in values from an earlier
             // opening.
             m_old_options = new List<GH_SolveNatureType>();
@@ -111,6 +117,12 @@ namespace ZenviNia.GH.Structure
                 control.setArgs(this.PersistentData.get_FirstItem(true).Value);
             else
                 control.setArgs(SAPSolverOptions.Process.MultiThreaded);
+            item.DropDownOpening += (s, a) =>
+            {
+                m_old_options = new List<GH_SolveProcessType>();
+                foreach (GH_SolveProcessType t in this.PersistentData)
+                    m_old_options.Add(t);
+            };
             m_old_options = new List<GH_SolveProcessType>();
             foreach (GH_SolveProcessType t in this.PersistentData)
                 m_old_options.Add(t);
@@ -170,6 +182,12 @@ namespace ZenviNia.GH.Structure
                 control.setArgs(this.PersistentData.get_FirstItem(true).Value);
             else
                 control.setArgs(SapSectNonPrismatic.Variation.Parabolic);
+            item.DropDownOpening += (s, a) =>
+            {
+                m_old_options = new List<GH_NonPrismaticVariation>();
+                foreach (GH_NonPrismaticVariation t in this.PersistentData)
+                    m_old_options.Add(t);
+            };
             m_old_options = new List<GH_NonPrismaticVariation>();
             foreach (GH_NonPrismaticVariation t in this.PersistentData)
                 m_old_options.Add(t);
@@ -230,6 +248,12 @@ namespace ZenviNia.GH.Structure
                 control.setArgs(this.PersistentData.get_FirstItem(true).Value);
             else
                 control.setArgs(SAPHingeUnloading.Static);
+            item.DropDownOpening += (s, a) =>
+            {
+                m_old_options = new List<GH_HingeUnloading>();
+                foreach (GH_HingeUnloading t in this.PersistentData)
+                    m_old_options.Add(t);
+            };
             m_old_options = new List<GH_HingeUnloading>();
             foreach (GH_HingeUnloading t in this.PersistentData)
                 m_old_options.Add(t);
@@ -290,6 +314,12 @@ namespace ZenviNia.GH.Structure
                 control.setArgs(this.PersistentData.get_FirstItem(true).Value);
             else
                 control.setArgs(SAPGeometricNonLinearity.PDelta);
+            item.DropDownOpening += (s, a) =>
+            {
+                m_old_options = new List<GH_GeometricNonLinearity>();
+                foreach (GH_GeometricNonLinearity t in this.PersistentData)
+                    m_old_options.Add(t);
+            };
             m_old_options = new List<GH_GeometricNonLinearity>();
             foreach (GH_GeometricNonLinearity t in this.PersistentData)
                 m_old_options.Add(t);
