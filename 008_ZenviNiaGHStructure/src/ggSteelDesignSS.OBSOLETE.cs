@@ -40,10 +40,9 @@ namespace ZenviNia.GH.Structure
             pManager.AddGenericParameter("Strength Combinations", "S", "Strength Combinations", GH_ParamAccess.list);
             pManager.AddGenericParameter("Analysis Result Queries", "AQ", "Analysis Result Queries", GH_ParamAccess.list);
             pManager.AddGenericParameter("Design Result Queries", "DQ", "Design Result Queries", GH_ParamAccess.list);
-            // Flattening applies to design groups, deflection combinations, result queries and
-            // design queries (indices 4, 5, 7, 8). Strength combinations at index 6 keep their
-            // tree shape, so a nested input makes the component run once per branch.
-            pManager[4].DataMapping = pManager[5].DataMapping = pManager[7].DataMapping = pManager[8].DataMapping = GH_DataMapping.Flatten;
+            // Flattening applies to design groups, deflection combinations, strength combinations,
+            // result queries and design queries (indices 4, 5, 6, 7, 8).
+            pManager[4].DataMapping = pManager[5].DataMapping = pManager[6].DataMapping = pManager[7].DataMapping = pManager[8].DataMapping = GH_DataMapping.Flatten;
             pManager.AddGenericParameter("Solver Options", "O", "Solver Options", GH_ParamAccess.item);
 
             // The solver options (9) and the query inputs (7, 8) may be left empty. Strength
