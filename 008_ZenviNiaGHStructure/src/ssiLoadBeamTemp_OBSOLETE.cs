@@ -58,7 +58,6 @@ namespace ZenviNia.GH.Structure
         {
           IGH_Goo pGoo = null;
           GH_LoadCase gLC = null;
-          double dTemperature = 0, dMx = 0, dMy = 0, dMz = 0;
             // Both the load pattern and the element input are required. If either is missing, the
             // component produces no output.
             if (DA.GetData(0, ref gLC) && DA.GetData(1, ref pGoo))
@@ -68,10 +67,7 @@ namespace ZenviNia.GH.Structure
                 GH_LoadTempBeamType gradType = new GH_LoadTempBeamType();
                 DA.GetData(3, ref gradType);
                 GH_List gList = pGoo as GH_List;
-                DA.GetData(4, ref dTemperature);
-                DA.GetData(5, ref dMx);
-                DA.GetData(6, ref dMy);
-                DA.GetData(7, ref dMz);
+                DA.GetData(2, ref dDegrees);
                 if (gList != null)
                 {
                     StructList list = gList.Value as StructList;
