@@ -375,9 +375,14 @@ namespace ZenviNia.GH.Structure
                 m_old_options.Add(strng);
 
             Menu_AppendCustomItem(toolStripMenuItem.DropDown, (System.Windows.Forms.Control)control, new GH_MenuCustomControl.KeyDownEventHandler(Menu_LoftOptionsKeyDown), true);
-            // Dropping the snapshot on close means Escape after closing restores nothing; the null
-            // check below does not catch an empty list.
+            // The snapshot is dropped on close and taken again when the menu reopens.
             toolStripMenuItem.DropDownClosed += Menu_LoftOptionsClosed;
+            toolStripMenuItem.DropDownOpening += (sd, ev) =>
+            {
+                m_old_options = new List<GH_StdSteel>();
+                foreach (GH_StdSteel o in PersistentData)
+                    m_old_options.Add(o);
+            };
 
             return toolStripMenuItem;
         }
@@ -448,6 +453,12 @@ namespace ZenviNia.GH.Structure
 
             Menu_AppendCustomItem(toolStripMenuItem.DropDown, (System.Windows.Forms.Control)control, new GH_MenuCustomControl.KeyDownEventHandler(Menu_LoftOptionsKeyDown), true);
             toolStripMenuItem.DropDownClosed += Menu_LoftOptionsClosed;
+            toolStripMenuItem.DropDownOpening += (sd, ev) =>
+            {
+                m_old_options = new List<GH_StdRebar>();
+                foreach (GH_StdRebar o in PersistentData)
+                    m_old_options.Add(o);
+            };
 
             return toolStripMenuItem;
         }

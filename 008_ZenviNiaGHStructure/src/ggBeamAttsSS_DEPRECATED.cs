@@ -228,6 +228,12 @@ namespace ZenviNia.GH.Structure
                 m_old_options.Add(a.DuplicateElemRelease());
             GH_DocumentObject.Menu_AppendCustomItem(menu.DropDown, ui, new Grasshopper.GUI.GH_MenuCustomControl.KeyDownEventHandler(Menu_LoftOptionsKeyDown), true, 150, true);
             menu.DropDownClosed += Menu_LoftOptionsClosed;
+            menu.DropDownOpening += (sd, ev) =>
+            {
+                m_old_options = new List<GH_ElemRelease>();
+                foreach (GH_ElemRelease o in PersistentData)
+                    m_old_options.Add(o.DuplicateElemRelease());
+            };
             return menu;
         }
         protected void Menu_LoftOptionsClosed(object sender, EventArgs e)

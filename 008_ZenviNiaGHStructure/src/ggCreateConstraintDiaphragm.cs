@@ -535,6 +535,12 @@ namespace ZenviNia.GH.Structure
 
             GH_DocumentObject.Menu_AppendCustomItem(item.DropDown, box, new GH_MenuCustomControl.KeyDownEventHandler(this.Menu_LoftOptionsKeyDown), true, 150, true);
             item.DropDownClosed += new EventHandler(this.Menu_LoftOptionsClosed);
+            item.DropDownOpening += (sd, ev) =>
+            {
+                m_old_options = new List<GH_SAPDiaphragmConstraintAxis>();
+                foreach (GH_SAPDiaphragmConstraintAxis o in PersistentData)
+                    m_old_options.Add(o);
+            };
             return item;
         }
         /// <summary>

@@ -350,6 +350,12 @@ namespace ZenviNia.GH.Structure
                 m_old_options.Add(opt);
             GH_DocumentObject.Menu_AppendCustomItem(item.DropDown, ui, Menu_LoftOptionsKeyDown, true, 150, true);
             item.DropDownClosed += Menu_LoftOptionsClosed;
+            item.DropDownOpening += (sd, ev) =>
+            {
+                m_old_options = new List<GH_SAPAutoSelectType>();
+                foreach (GH_SAPAutoSelectType o in PersistentData)
+                    m_old_options.Add(o);
+            };
             return item;
         }
         /// <summary>

@@ -35,6 +35,12 @@ namespace ZenviNia.GH.Structure
 				m_old_options.Add(value);
 			Menu_AppendCustomItem(item.DropDown, ui, Menu_LoftOptionsKeyDown, true, 150);
 			item.DropDownClosed += Menu_LoftOptionsClosed;
+			item.DropDownOpening += (sd, ev) =>
+			{
+				m_old_options = new List<GH_LoadTempBeamType>();
+				foreach (GH_LoadTempBeamType o in PersistentData)
+					m_old_options.Add(o);
+			};
 			return item;
 		}
 		/// <summary>

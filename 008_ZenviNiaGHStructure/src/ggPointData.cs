@@ -41,6 +41,12 @@ namespace ZenviNia.GH.Structure
                 this.m_old_options.Add(val.DuplicateNodeRestraint());
             GH_DocumentObject.Menu_AppendCustomItem(item.DropDown, ui, new GH_MenuCustomControl.KeyDownEventHandler(this.Menu_LoftOptionsKeyDown), true, 150, true);
             item.DropDownClosed += Menu_LoftOptionsClosed;
+            item.DropDownOpening += (sd, ev) =>
+            {
+                m_old_options = new List<GH_NodeRestraint>();
+                foreach (GH_NodeRestraint o in PersistentData)
+                    m_old_options.Add(o.DuplicateNodeRestraint());
+            };
             return item;
         }
         protected void Menu_LoftOptionsClosed(object sender, EventArgs e)

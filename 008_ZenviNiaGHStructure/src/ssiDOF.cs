@@ -48,6 +48,12 @@ namespace ZenviNia.GH.Structure
                 m_old_options.Add(item);
             GH_DocumentObject.Menu_AppendCustomItem(layout_menu.DropDown, uii, Menu_LoftOptionsKeyDown, true, 150);
             layout_menu.DropDownClosed += new EventHandler(Menu_LoftOptionsClosed);
+            layout_menu.DropDownOpening += (sd, ev) =>
+            {
+                m_old_options = new List<GH_DOF>();
+                foreach (GH_DOF o in PersistentData)
+                    m_old_options.Add(o);
+            };
             return layout_menu;
         }
 

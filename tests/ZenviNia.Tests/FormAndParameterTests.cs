@@ -75,6 +75,28 @@ namespace ZenviNia.Tests
 			Assert.Equal("FRFFFR", p.PersistentData.Single().ToString());
 		}
 
+		// Escape after the editor's menu has closed and opened again restores what was stored then.
+		[Fact]
+		public void EscapeAfterTheEditorReopensKeepsTheStoredValue()
+		{
+			var nature = new ParamSolveNatureType();
+			nature.PersistentData.Append(new GH_SolveNatureType(ZenviNia.Structure.SAP.SAPSolverOptions.Nature.StaticLinear));
+			var concrete = new ParamStructStandardConcrete();
+			concrete.PersistentData.Append(new GH_StdConcrete(ZenviNia.Structure.SAP.SapMaterial.SapMaterialStdConcrete._3000Psi));
+			var release = new ggParamBeamRelease();
+			release.PersistentData.Append(new GH_ElemRelease(new StructElementRelease(false, true, false, false, false, true)));
+			foreach (IGH_Param p in new IGH_Param[] { nature, concrete, release })
+			{
+				var item = (ToolStripMenuItem)p.GetType().GetMethod("Menu_CustomSingleValueItem", Any).Invoke(p, null);
+				typeof(ToolStripDropDownItem).GetMethod("OnDropDownClosed", Any).Invoke(item, new object[] { EventArgs.Empty });
+				typeof(ToolStripDropDownItem).GetMethod("OnDropDownShow", Any).Invoke(item, new object[] { EventArgs.Empty });
+				Press(((ToolStripControlHost)item.DropDown.Items[0]).Control, Keys.Escape);
+			}
+			Assert.Equal(ZenviNia.Structure.SAP.SAPSolverOptions.Nature.StaticLinear, nature.PersistentData.Single().Value);
+			Assert.Equal(ZenviNia.Structure.SAP.SapMaterial.SapMaterialStdConcrete._3000Psi, concrete.PersistentData.Single().Value);
+			Assert.Equal("FRFFFR", release.PersistentData.Single().ToString());
+		}
+
 		// Every parameter whose editor is a list of an enum's names gives back each value it was given.
 		[Fact]
 		public void EveryEnumPickerGivesBackEachValueItWasGiven()
