@@ -123,11 +123,10 @@ namespace ZenviNia.GH.Structure
          }
       }
       /// <summary>
-      /// Clearing drops the Value but not the cached shapes, so the preview can still draw after
-      /// IsValid turns false.
+      /// Clearing caches keeps the Value and the cached shapes.
       /// </summary>
       public override void ClearCaches()
-      { Value = null; }
+      { }
       public override bool IsGeometryLoaded
       { get { return true; } }
       public override bool IsReferencedGeometry

@@ -669,12 +669,10 @@ namespace ZenviNia.GH.Structure
 
         }
         /// <summary>
-        /// Clearing caches drops the wrapped value, which makes the item invalid, while mCurve
-        /// stays and keeps drawing.
+        /// Clearing caches keeps the wrapped value and mCurve.
         /// </summary>
         public override void ClearCaches()
         {
-            Value = null;
         }
         public override bool IsGeometryLoaded
         {
@@ -862,7 +860,6 @@ namespace ZenviNia.GH.Structure
         }
         public override void ClearCaches()
         {
-            Value = null;
         }
         public override bool IsGeometryLoaded
         {

@@ -46,10 +46,9 @@ namespace ZenviNia.GH.Structure
         public override bool LoadGeometry(RhinoDoc doc) { return false; }
         public override BoundingBox Boundingbox { get { return Value == null ? BoundingBox.Empty : Value.GetBoundingBox(false); } }
         /// <summary>
-        /// Clearing caches drops the mesh itself, after which IsValid is false and nothing is drawn
-        /// or baked.
+        /// Clearing caches keeps the mesh.
         /// </summary>
-        public override void ClearCaches() { Value = null; }
+        public override void ClearCaches() { }
         public override bool IsGeometryLoaded { get { return true; } }
         public override bool IsReferencedGeometry { get { return false; } }
         public override Guid ReferenceID { get { return Guid.Empty; } set { } }

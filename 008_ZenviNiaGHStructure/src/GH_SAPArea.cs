@@ -90,12 +90,10 @@ namespace ZenviNia.GH.Structure
             }
         }
         /// <summary>
-        /// Only the element is cleared, and the Brep stays. IsValid then turns false while preview
-        /// and bake still draw the old Brep.
+        /// Clearing caches keeps the element and the Brep.
         /// </summary>
         public override void ClearCaches()
         {
-            Value = null;
         }
         public override bool IsGeometryLoaded
         {

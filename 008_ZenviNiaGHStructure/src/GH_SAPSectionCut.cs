@@ -108,11 +108,10 @@ namespace ZenviNia.GH.Structure
             }
         }
         /// <summary>
-        /// Clearing caches drops Value, after which IsValid turns false.
+        /// Clearing caches keeps Value.
         /// </summary>
         public override void ClearCaches()
         {
-            this.Value = null;
         }
         public override bool IsGeometryLoaded { get { return true; } }
         public override bool IsReferencedGeometry { get { return false; } }

@@ -51,10 +51,9 @@ namespace ZenviNia.GH.Structure
     public override BoundingBox Boundingbox { get { return mCentLine != null ? mCentLine.GetBoundingBox(false) : BoundingBox.Empty; } }
 
     /// <summary>
-    /// Clearing sets Value to null, which makes IsValid false, but mCentLine is kept, so preview
-    /// and bounds still draw the old face.
+    /// Clearing caches keeps Value and mCentLine.
     /// </summary>
-    public override void ClearCaches() { Value = null; }
+    public override void ClearCaches() { }
 
     public override bool IsGeometryLoaded { get { return true; } }
     public override bool IsReferencedGeometry { get { return false; } }

@@ -61,10 +61,10 @@ namespace ZenviNia.GH.Structure
       public override BoundingBox Boundingbox
       { get { return BoundingBox.Empty; } }
       /// <summary>
-      /// This makes the wrapper invalid while the cached plane stays in place.
+      /// Clearing caches keeps the wrapped value and the cached plane.
       /// </summary>
       public override void ClearCaches()
-      { Value = null; }
+      { }
       public override bool IsGeometryLoaded
       { get { return true; } }
       public override bool IsReferencedGeometry
