@@ -85,12 +85,6 @@ namespace Grasshopper.Kernel.Types
     public virtual bool LoadGeometry() => IsGeometryLoaded;
     public virtual bool LoadGeometry(Rhino.RhinoDoc doc) => IsGeometryLoaded;
     public virtual void ClearCaches() { }
-    public virtual bool CastTo<Q>(out Q target)
-    {
-      target = default;
-      return CastTo(ref target);
-    }
-    bool IGH_Goo.CastTo<Q>(out Q target) => CastTo(out target);
   }
 
   public class GH_Number : GH_Goo<double>, IGH_BuiltIn
