@@ -90,12 +90,10 @@ namespace ZenviNia.GH.Structure
             }
         }
         /// <summary>
-        /// Only the element is cleared, and the Brep stays. IsValid then turns false while preview
-        /// and bake still draw the old Brep.
+        /// Clearing caches keeps the element and the Brep.
         /// </summary>
         public override void ClearCaches()
         {
-            Value = null;
         }
         public override bool IsGeometryLoaded
         {
@@ -117,7 +115,7 @@ namespace ZenviNia.GH.Structure
         /// <summary>
         /// Both Brep casts hand out copies so consumers cannot change the cached geometry.
         /// </summary>
-        public override bool CastTo<T>(out T target)
+        public override bool CastTo<T>(ref T target)
         {
             if(typeof(T).IsAssignableFrom(t_gh_brep) && mBRep != null)
             {

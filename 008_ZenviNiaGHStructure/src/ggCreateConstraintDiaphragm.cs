@@ -452,7 +452,7 @@ namespace ZenviNia.GH.Structure
            
             // The axis, a null coordinate system and both flags are fixed here; the true in fifth
             // position selects the semi-rigid form, unlike the diaphragm component.
-            SAPConstraintDiaphragm c = pelnoVan.allocateConstraint(name, points.Value as StructList, SAPConstraintAxis.AXIS.Y, null, true, true);
+            SAPConstraintDiaphragm c = pelnoVan.allocateConstraint(name, points.Value as StructList, SAPConstraintAxis.AXIS.Z, null, true, true);
             mExistData.Add(c.ID);
             DA.SetData(0, new GH_Diaphragm(c));
 
@@ -535,6 +535,12 @@ namespace ZenviNia.GH.Structure
 
             GH_DocumentObject.Menu_AppendCustomItem(item.DropDown, box, new GH_MenuCustomControl.KeyDownEventHandler(this.Menu_LoftOptionsKeyDown), true, 150, true);
             item.DropDownClosed += new EventHandler(this.Menu_LoftOptionsClosed);
+            item.DropDownOpening += (sd, ev) =>
+            {
+                m_old_options = new List<GH_SAPDiaphragmConstraintAxis>();
+                foreach (GH_SAPDiaphragmConstraintAxis o in PersistentData)
+                    m_old_options.Add(o);
+            };
             return item;
         }
         /// <summary>

@@ -63,7 +63,7 @@ namespace ZenviNia.Tests
 		[InlineData(typeof(ggCreateConstraintBeam), typeof(SAPConstraintBeam), SAPConstraintAxis.AXIS.X)]
 		[InlineData(typeof(ggCreateConstraintRod), typeof(SAPConstraintRod), SAPConstraintAxis.AXIS.X)]
 		[InlineData(typeof(ggCreateConstraintDiaphragm), typeof(SAPConstraintDiaphragm), SAPConstraintAxis.AXIS.Z)]
-		[InlineData(typeof(ggCreateConstraintDiaphragmSemiRigid), typeof(SAPConstraintDiaphragm), SAPConstraintAxis.AXIS.Y)]
+		[InlineData(typeof(ggCreateConstraintDiaphragmSemiRigid), typeof(SAPConstraintDiaphragm), SAPConstraintAxis.AXIS.Z)]
 		public void ConstrainsAGroupOfPointsAboutAnAxis(Type component, Type kind, SAPConstraintAxis.AXIS axis)
 		{
 			var inputs = component.Name.StartsWith("ggCreateConstraintDiaphragm") ? new object[0] : new object[] { "Axis", (int)axis, "Replace Existing Constraint", false };
@@ -193,6 +193,10 @@ namespace ZenviNia.Tests
 			Assert.Equal(1.5, c.localAxis.Origin.Z, 9);
 			Assert.Equal(2, c.ResultSide);
 			Assert.Same(c, pelnoVan.ActiveModel.AnalysisData.cui[c.ID]);
+			// Baked into Rhino as a surface, with its id.
+			var baked = (IGH_BakeAwareData)Host.Output(cut, "Section Cut").Single();
+			Assert.True(baked.BakeGeometry(Rhino.RhinoDoc.ActiveDoc, new Rhino.DocObjects.ObjectAttributes(), out Guid id));
+			Assert.NotEqual(Guid.Empty, id);
 		}
 
 		[Fact]
@@ -306,6 +310,21 @@ namespace ZenviNia.Tests
 			Assert.Equal(3, n);
 			sap.ConstraintDef.GetNameList(ref n, ref names);
 			Assert.Single(names, x => x.EndsWith("RIGID"));
+		}
+
+		[Fact]
+		public void GroupsNumberedFromTheSuffixStart()
+		{
+			var doc = Host.NewDocument();
+			var points = Host.Add<ggCreateOrFindPoint>(doc);
+			Host.Set(points, "Location", new Point3d(0, 0, 0));
+			var group = Host.Add<ggCreateList>(doc);
+			Host.Wire(group, "StructObj", points, "Point");
+			Host.Set(group, "Name", "A", "B");
+			Host.Set(group, "Increment Suffix Start", 1);
+			doc.NewSolution(false);
+
+			Assert.Equal(new[] { "A1", "B2" }, Host.Values(group, "Group").Cast<ZenviNia.Structure.StructLists.StructList>().Select(l => l.Name));
 		}
 	}
 }
