@@ -66,9 +66,9 @@ internal class SapNode : StructNode
                 // The id is the text after the first six characters; when that is not an integer a
                 // new id is taken from chz(1).
                 if (!int.TryParse(strs[0].Substring(6), out id))
-                    id = mb.AnalysisData.ctf.chz(1);
+                    id = mb.AnalysisData.mSapNodes.chz(1);
                 SapNode nd = null;
-                nd = mb.AnalysisData.ctf.establishByID(id) as SapNode;
+                nd = mb.AnalysisData.mSapNodes.establishByID(id) as SapNode;
                 // The name is always that suffix, even when the id had to be generated.
                 nd.cye = strs[0].Substring(6);
                 Point3d pt = nd.slf;

@@ -320,19 +320,19 @@ namespace ZenviNia
             SAPFrame f = ad.csw[prop] is SAPSectLink ? new SAPLink(id, prop, n1, n2) : new SAPFrame(id, prop, n1, n2);
             f.setAtts(atts);
             f.mAxisCurve = axis;
-            SapNode orient = ad.ctf[nodeIDOrient];
+            SapNode orient = ad.mSapNodes[nodeIDOrient];
             Point3d o = orient != null ? orient.m_Location : ptOrient.IsValid ? ptOrient * ggRhino.mScaleFromCAD : Point3d.Unset;
             // An orientation point comes measured from the middle of ends given as points or curve,
             // else from the origin.
             if (o.IsValid)
-                f.slm = o - (orient == null && !(nPt1.IsValid && nPt2.IsValid) ? Point3d.Origin : ad.ctf[n1].m_Location);
+                f.slm = o - (orient == null && !(nPt1.IsValid && nPt2.IsValid) ? Point3d.Origin : ad.mSapNodes[n1].m_Location);
             f.slr = angle;
             ad.addFrame(f);
             return f;
         }
         private static int frameNode(int id, Point3d pt, StructElem.StructCurveElemAtts atts)
         {
-            if (ActiveModel.AnalysisData.ctf[id] != null)
+            if (ActiveModel.AnalysisData.mSapNodes[id] != null)
                 return id;
             // The tolerance comes in model units; allocateNode takes it in CAD units, as the point.
             return allocateNode(pt, null, atts.mLoNode, atts.mForceNewNodes ? -1 : atts.mTol * ggRhino.mScaleToCAD, true).ID;
@@ -340,7 +340,7 @@ namespace ZenviNia
         // The node with this ID, or else a node at the point (none when the point is unset too).
         private static int elementNode(int id, Point3d pt, int loNode, double tol, bool scaleToSI)
         {
-            if (ActiveModel.AnalysisData.ctf[id] != null)
+            if (ActiveModel.AnalysisData.mSapNodes[id] != null)
                 return id;
             return pt.IsValid ? allocateNode(pt, null, loNode, tol, scaleToSI).ID : -1;
         }
@@ -349,7 +349,7 @@ namespace ZenviNia
         {
             Vector3d n = Vector3d.Zero;
             for (int i = 0; i < nodes.Length; i++)
-                n += Vector3d.CrossProduct(ad.ctf[nodes[i]].m_Location - Point3d.Origin, ad.ctf[nodes[(i + 1) % nodes.Length]].m_Location - Point3d.Origin);
+                n += Vector3d.CrossProduct(ad.mSapNodes[nodes[i]].m_Location - Point3d.Origin, ad.mSapNodes[nodes[(i + 1) % nodes.Length]].m_Location - Point3d.Origin);
             return n;
         }
         /// <summary>
@@ -406,7 +406,7 @@ namespace ZenviNia
             int[] ids = v.Select(p => allocateNode(p, null, atts.mLoNode, atts.mTol * ggRhino.mScaleToCAD, true).ID).ToArray();
             if (nodes == null)
                 nodes = new List<StructNode>();
-            nodes.AddRange(ids.Distinct().Select(id => (StructNode)ad.ctf[id]));
+            nodes.AddRange(ids.Distinct().Select(id => (StructNode)ad.mSapNodes[id]));
             List<SAPArea> fes = new List<SAPArea>();
             for (int f = 0; f < mesh.Faces.Count; f++)
             {
@@ -464,7 +464,7 @@ namespace ZenviNia
                 a.Name = name;
             ad.addArea(a);
             foreach (int id in a.die)
-                nodes.Add(ad.ctf[id]);
+                nodes.Add(ad.mSapNodes[id]);
             return a;
         }
         // A solid on eight nodes (IDs that exist, else nodes at the points, in CAD units).
@@ -519,8 +519,8 @@ namespace ZenviNia
             SAPFrame f = ad.ctb[id];
             if (f == null)
                 return null;
-            int n1 = allocateNode(transformed(ad.ctf[f.NodeA].m_Location, xf), null, nodeID, tol, false).ID;
-            int n2 = allocateNode(transformed(ad.ctf[f.NodeB].m_Location, xf), null, nodeID, tol, false).ID;
+            int n1 = allocateNode(transformed(ad.mSapNodes[f.NodeA].m_Location, xf), null, nodeID, tol, false).ID;
+            int n2 = allocateNode(transformed(ad.mSapNodes[f.NodeB].m_Location, xf), null, nodeID, tol, false).ID;
             SAPFrame t = new SAPFrame(ad.ctb.allocateID(Math.Max(1, elemID)), f.dic, n1, n2);
             t.slr = f.slr;
             // The copy keeps the name, colour, end releases, cardinal point and the settings of its attributes,

@@ -90,10 +90,10 @@ namespace ZenviNia
             t.mGroupLoadedByTendon = atts.mGroupLoadedByTendon;
             if (points != null && points.Count > 0)
                 t.mLayoutPoints = points.ToList();
-            SapNode orient = ad.ctf[nodeIDOrient];
+            SapNode orient = ad.mSapNodes[nodeIDOrient];
             Point3d o = orient != null ? orient.m_Location : ptOrient.IsValid ? ptOrient * ggRhino.mScaleFromCAD : Point3d.Unset;
             if (o.IsValid)
-                t.slm = o - (orient == null && !(nPt1.IsValid && nPt2.IsValid) ? Point3d.Origin : ad.ctf[n1].m_Location);
+                t.slm = o - (orient == null && !(nPt1.IsValid && nPt2.IsValid) ? Point3d.Origin : ad.mSapNodes[n1].m_Location);
             t.slr = angle;
             ad.addFrame(t);
             return t;
@@ -220,7 +220,7 @@ namespace ZenviNia
             Dictionary<int, Point3d> pt = new Dictionary<int, Point3d>();
             foreach (int id in beams.SelectMany(b => new[] { b.NodeA, b.NodeB }).Distinct())
             {
-                SapNode node = ad.ctf[id];
+                SapNode node = ad.mSapNodes[id];
                 if (node == null)
                     continue;
                 int same = pt.Where(x => x.Value.DistanceTo(node.m_Location) <= tol).Select(x => x.Key).DefaultIfEmpty(id).First();

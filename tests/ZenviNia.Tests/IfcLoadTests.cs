@@ -48,7 +48,7 @@ namespace ZenviNia.Tests
 			Assert.Equal(new[] { "DEAD", "LIVE" }, patterns.Select(p => p.Name).OrderBy(n => n));
 			Assert.Equal(new[] { (SAPLoadPattern.LOADTYPE.DEAD, 1.0), (SAPLoadPattern.LOADTYPE.OTHER, 0.0) }, patterns.OrderBy(p => p.Name).Select(p => (p.mLoadType, System.Math.Round(p.mSelfWeightMltpr, 9))));
 			string pattern(StructLoad l) => bd.ctr[l.LoadCaseIndex].Name;
-			Point3d at(int id) => bd.ctf[id].m_Location;
+			Point3d at(int id) => bd.mSapNodes[id].m_Location;
 
 			var area = bd.ctz.Cast<SAPArea>().Single();
 			Assert.Equal(points.OrderBy(p => p.X * 10 + p.Y), area.die.Select(at).OrderBy(p => p.X * 10 + p.Y));

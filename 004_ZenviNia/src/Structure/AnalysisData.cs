@@ -22,8 +22,8 @@ namespace ZenviNia.Structure
         internal List<string> LogLines = new List<string>();
         internal List<ep> cuc = new List<ep>();
 
-        internal StructureArrayAdvanced<SapNode> ctf;
-        internal StructureArrayAdvanced<StructNode> cth;
+        internal StructureArrayAdvanced<SapNode> mSapNodes;
+        internal StructureArrayAdvanced<StructNode> mPoints;
         internal StructureArrayAdvanced<SapNode> mFaces;
         internal StructureArrayAdvanced<SAPFrame> ctb;
         internal StructureArrayAdvanced<SAPArea> ctz;
@@ -88,7 +88,7 @@ namespace ZenviNia.Structure
         internal void cuq(bool bLayout)
         {
             StructureAnalysisModel m = mModel;
-            ctf = new StructureArrayAdvanced<SapNode>(m); cth = new StructureArrayAdvanced<StructNode>(m);
+            mSapNodes = new StructureArrayAdvanced<SapNode>(m); mPoints = new StructureArrayAdvanced<StructNode>(m);
             mFaces = new StructureArrayAdvanced<SapNode>(m); ctb = new StructureArrayAdvanced<SAPFrame>(m);
             ctz = new StructureArrayAdvanced<SAPArea>(m); mSolids = new StructureArrayAdvanced<SAPSolid>(m);
             csw = new StructureArrayAdvanced<SAPSect>(m); csx = new StructureArrayAdvanced<SAPAreaProp>(m);
@@ -114,12 +114,12 @@ namespace ZenviNia.Structure
         internal double ModelTolerance { get { return ctc; } }
 
         // Other names of the same tables.
-        internal StructureArrayAdvanced<SapNode> mNodes { get { return ctf; } }
-        internal StructureArrayAdvanced<SapNode> Nodes { get { return ctf; } }
-        internal StructureArrayAdvanced<SapNode> allNodes { get { return ctf; } }
-        internal StructureArrayAdvanced<SapNode> joints { get { return ctf; } }
-        internal StructureArrayAdvanced<SapNode> structNodes { get { return ctf; } }
-        internal StructureArrayAdvanced<StructNode> allPoints { get { return cth; } }
+        internal StructureArrayAdvanced<SapNode> mNodes { get { return mSapNodes; } }
+        internal StructureArrayAdvanced<SapNode> Nodes { get { return mSapNodes; } }
+        internal StructureArrayAdvanced<SapNode> allNodes { get { return mSapNodes; } }
+        internal StructureArrayAdvanced<SapNode> joints { get { return mSapNodes; } }
+        internal StructureArrayAdvanced<SapNode> structNodes { get { return mSapNodes; } }
+        internal StructureArrayAdvanced<StructNode> allPoints { get { return mPoints; } }
         internal StructureArrayAdvanced<SAPFrame> frames { get { return ctb; } }
         internal StructureArrayAdvanced<SAPFrame> Frames { get { return ctb; } }
         internal StructureArrayAdvanced<SAPFrame> mStructFrames { get { return ctb; } }
@@ -171,11 +171,11 @@ namespace ZenviNia.Structure
         /// </summary>
         internal SapNode allocateNode(Point3d pt, ref int level, double tol, out bool isRhinoNode)
         {
-            SapNode sn = tol < 0 ? null : findNear(ctf, pt, tol);
+            SapNode sn = tol < 0 ? null : findNear(mSapNodes, pt, tol);
             isRhinoNode = sn != null;
             if (sn == null)
             {
-                level = ctf.getFreeCyc(level);
+                level = mSapNodes.getFreeCyc(level);
                 sn = new SapNode(level, pt);
                 addNode(sn);
             }
@@ -185,11 +185,11 @@ namespace ZenviNia.Structure
         }
         internal StructNode allocatePoint(Point3d pt, ref int level, double tol, out bool isRhinoNode)
         {
-            StructNode sn = tol < 0 ? null : findNear(cth, pt, tol);
+            StructNode sn = tol < 0 ? null : findNear(mPoints, pt, tol);
             isRhinoNode = sn != null;
             if (sn == null)
             {
-                level = cth.getFreeCyc(level);
+                level = mPoints.getFreeCyc(level);
                 sn = new StructNode(level, pt);
                 addPoint(sn);
             }
@@ -221,11 +221,11 @@ namespace ZenviNia.Structure
         }
         internal void addNode(SapNode node)
         {
-            ctf.Add(node);
+            mSapNodes.Add(node);
         }
         internal void addPoint(StructNode node)
         {
-            cth.Add(node);
+            mPoints.Add(node);
         }
         internal void releaseNode(StructNode node)
         {
@@ -236,18 +236,18 @@ namespace ZenviNia.Structure
         }
         internal void cvk(int id, bool deleteDrawn)
         {
-            SapNode sn = ctf[id];
+            SapNode sn = mSapNodes[id];
             if (sn == null)
                 return;
             removeDrawn(sn.Guid, deleteDrawn);
-            ctf[id] = null;
+            mSapNodes[id] = null;
         }
         internal void releasePoint(StructNode node, bool deleteDrawn)
         {
-            if (cth[node.cyc] != node)
+            if (mPoints[node.cyc] != node)
                 return;
             removeDrawn(node.Guid, deleteDrawn);
-            cth[node.cyc] = null;
+            mPoints[node.cyc] = null;
         }
         internal void deAllocateFace(SapNode face)
         {
@@ -270,7 +270,7 @@ namespace ZenviNia.Structure
             ctb.Add(frame);
             foreach (int id in frame.die)
             {
-                SapNode n = ctf[id];
+                SapNode n = mSapNodes[id];
                 List<int> to = n == null ? null : frame is SAPLink ? n.cou : n.cor;
                 if (to != null && !to.Contains(frame.cyc))
                     to.Add(frame.cyc);
@@ -283,7 +283,7 @@ namespace ZenviNia.Structure
             ctz.Add(area);
             foreach (int id in area.die)
             {
-                SapNode n = ctf[id];
+                SapNode n = mSapNodes[id];
                 if (n != null && !n.cot.Contains(area.cyc))
                     n.cot.Add(area.cyc);
             }
@@ -298,7 +298,7 @@ namespace ZenviNia.Structure
             ctb[frame.cyc] = null;
             foreach (int id in frame.die)
             {
-                SapNode n = ctf[id];
+                SapNode n = mSapNodes[id];
                 if (n != null) { n.cor.Remove(frame.cyc); n.cou.Remove(frame.cyc); }
             }
             removeDrawn(frame.Guid, deleteDrawn);
@@ -310,7 +310,7 @@ namespace ZenviNia.Structure
             ctz[area.cyc] = null;
             foreach (int id in area.die)
             {
-                SapNode n = ctf[id];
+                SapNode n = mSapNodes[id];
                 if (n != null) n.cot.Remove(area.cyc);
             }
             removeDrawn(area.Guid, deleteDrawn);
@@ -329,9 +329,9 @@ namespace ZenviNia.Structure
         {
             if (uuid == Guid.Empty)
                 return;
-            foreach (SapNode n in ctf)
+            foreach (SapNode n in mSapNodes)
                 if (n.Guid == uuid) { cvk(n.cyc, false); return; }
-            foreach (StructNode n in cth)
+            foreach (StructNode n in mPoints)
                 if (n.Guid == uuid) { releasePoint(n, false); return; }
             foreach (SAPFrame f in ctb)
                 if (f.Guid == uuid) { cwa(f, false); return; }

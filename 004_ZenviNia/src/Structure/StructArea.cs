@@ -29,7 +29,7 @@ namespace ZenviNia.Structure
             if (cnt != null && sll != null)
                 foreach (int id in cnt)
                 {
-                    StructNode n = sll.AnalysisData.ctf[id];
+                    StructNode n = sll.AnalysisData.mSapNodes[id];
                     if (n != null)
                         pl.Add(n.m_Location);
                 }

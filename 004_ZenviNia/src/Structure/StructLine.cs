@@ -30,7 +30,7 @@ namespace ZenviNia.Structure
                 Polyline pl = new Polyline();
                 foreach (int id in cnt)
                 {
-                    StructNode n = sll.AnalysisData.ctf[id];
+                    StructNode n = sll.AnalysisData.mSapNodes[id];
                     if (n != null)
                         pl.Add(n.m_Location);
                 }

@@ -91,7 +91,7 @@ namespace ZenviNia.Structure
         /// </summary>
         internal StructNode hasMatchingElevation(int id)
         {
-            StructNode other = sll == null ? null : sll.AnalysisData.ctf[id];
+            StructNode other = sll == null ? null : sll.AnalysisData.mSapNodes[id];
             if (other == null || other == this)
                 return null;
             return Math.Abs(other.m_Location.Z - m_Location.Z) <= sll.AnalysisData.ctc ? other : null;

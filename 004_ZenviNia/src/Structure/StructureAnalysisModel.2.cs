@@ -411,10 +411,10 @@ namespace ZenviNia.Structure
 				if (el != null && el.Status == StructObj.STATUS.EXTERNAL)
 					AnalysisData.cvw(el, false);
 			}
-			count = AnalysisData.ctf.Last + 1;
+			count = AnalysisData.mSapNodes.Last + 1;
 			for (int i = 1; i < count; i++)
 			{
-				StructNode el = AnalysisData.ctf[i];
+				StructNode el = AnalysisData.mSapNodes[i];
 				if (el != null && el.Status == StructObj.STATUS.EXTERNAL)
 					AnalysisData.cvk(el.cyc, false);
 			}
@@ -628,7 +628,7 @@ namespace ZenviNia.Structure
 				ggBasic.printMessage(er);
 				return false;
 			}
-			StructNode s = mod.AnalysisData.ctf[id];
+			StructNode s = mod.AnalysisData.mSapNodes[id];
 			if (s != null)
 			{
 				Point3d pt = s.slf;

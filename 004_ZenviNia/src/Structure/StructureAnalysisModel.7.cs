@@ -61,7 +61,7 @@ namespace ZenviNia.Structure
                             string objName = (string)objNames.GetValue(j);
                             if (objType == (int)eObject.JOINT)
                             {
-                                StructNode sn = AnalysisData.cth.getByName(objName);
+                                StructNode sn = AnalysisData.mPoints.getByName(objName);
                                 if (sn != null)
                                     indexNodes.Add(sn.ID);
                             }
@@ -334,7 +334,7 @@ namespace ZenviNia.Structure
             }
             StructureModel.LayerState.cwq(doc, this, true, false);
             // Nodes are drawn when either the node table or the joint table has entries.
-            if (DocOptions.optDrawNodes && AnalysisData.ctf.Last + AnalysisData.cth.Last > 0)
+            if (DocOptions.optDrawNodes && AnalysisData.mSapNodes.Last + AnalysisData.mPoints.Last > 0)
             {
                 this.DrawNodes(doc);
                 if (doc != null)
@@ -382,7 +382,7 @@ namespace ZenviNia.Structure
         /// </summary>
         internal bool DrawNodes(RhinoDoc doc)
         {
-            int lastExist = AnalysisData.ctf.Last;
+            int lastExist = AnalysisData.mSapNodes.Last;
             string s = "";
             Validation.VALIDATE v = Validation.bqb.brt(ref s);
             if (v != Validation.VALIDATE.VALID)
@@ -393,7 +393,7 @@ namespace ZenviNia.Structure
                 int length = lastExist;
                 while (i <= length)
                 {
-                    NodeRecord p = this.AnalysisData.ctf[i];
+                    NodeRecord p = this.AnalysisData.mSapNodes[i];
                     if (p != null)
                     {
                         p.__nffdd50dda2e596e1a951fe52(doc);
@@ -415,7 +415,7 @@ namespace ZenviNia.Structure
                 int length = lastExist;
                 while (j <= length)
                 {
-                    NodeRecord p = this.AnalysisData.ctf[j];
+                    NodeRecord p = this.AnalysisData.mSapNodes[j];
                     if (p != null)
                         p.__nffdd50dda2e596e1a951fe52(doc);
                     j++;
@@ -478,7 +478,7 @@ namespace ZenviNia.Structure
             int length3 = lastExist;
             while (k <= length3)
             {
-                NodeRecord p = this.AnalysisData.ctf[k];
+                NodeRecord p = this.AnalysisData.mSapNodes[k];
                 if (p != null)
                 {
                     // A node is drawn if it is used by an ordinary frame, if it is a dummy node

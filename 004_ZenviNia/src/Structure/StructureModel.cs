@@ -140,7 +140,7 @@ namespace ZenviNia.Structure
             // each id listed once.
             for (int i = 0; i < m; i++)
             {
-                NodeRecord p = AnalysisData.ctf[nodes[i].Id];
+                NodeRecord p = AnalysisData.mSapNodes[nodes[i].Id];
                 if (p != null)
                 {
                     int kn = p.cor.Count;

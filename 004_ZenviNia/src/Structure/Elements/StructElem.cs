@@ -201,7 +201,7 @@ namespace ZenviNia.Structure.Elements
 
         private Point3d nodePoint(int id)
         {
-            StructNode n = sll == null ? null : sll.AnalysisData.ctf[id];
+            StructNode n = sll == null ? null : sll.AnalysisData.mSapNodes[id];
             return n == null ? Point3d.Unset : n.m_Location;
         }
         /// <summary>
@@ -362,7 +362,7 @@ namespace ZenviNia.Structure.Elements
             #region IFC
         private IfcStructuralPointConnection connection(IfcStructuralAnalysisModel sam, StructureAnalysisModel.ConvertToIfcOptions opt, int id)
         {
-            StructNode n = sll == null ? null : sll.AnalysisData.ctf[id];
+            StructNode n = sll == null ? null : sll.AnalysisData.mSapNodes[id];
             if (n == null)
                 return null;
             return n.coy ?? n.createIfcStructuralPointConnection(sam, opt, new List<int>());
@@ -441,7 +441,7 @@ namespace ZenviNia.Structure.Elements
             List<Point3d> pts = new List<Point3d>();
             foreach (int id in die)
             {
-                StructNode n = sll.AnalysisData.ctf[id];
+                StructNode n = sll.AnalysisData.mSapNodes[id];
                 if (n != null)
                     pts.Add(n.m_Location);
             }

@@ -41,7 +41,7 @@ namespace ZenviNia.Structure.Results
                 bool top = Options.mGlobal;
                 for (int i = 0; i < n; i++)
                 {
-                    StructNode node = mSAP.AnalysisData.ctf.getByName(pe[i]);
+                    StructNode node = mSAP.AnalysisData.mSapNodes.getByName(pe[i]);
                     Point3d p = node == null ? pl.Origin : node.slf;
                     p.Transform(GGRhino.GGRhino.mXformToCAD);
                     r.mLocations.Add(p);

@@ -56,7 +56,7 @@ namespace ZenviNia.Structure.Results
                 }
             }
             StructureAnalysisModel sm = mSAP ?? pelnoVan.ActiveModel;
-            List<SapNode> nodes = sm == null ? new List<SapNode>() : sm.AnalysisData.ctf.Where(x => x != null).ToList();
+            List<SapNode> nodes = sm == null ? new List<SapNode>() : sm.AnalysisData.mSapNodes.Where(x => x != null).ToList();
             r.mIDs = nodes.Select(x => x.cyc).ToList();
             foreach (int mode in r.mModes)
                 r.mModeShapes.Add(new List<Point3d>());

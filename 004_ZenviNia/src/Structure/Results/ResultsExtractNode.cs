@@ -25,7 +25,7 @@ namespace ZenviNia.Structure.Results
             ResultSetNode r = new ResultSetNode { mCase = combo, mResult = mKind.ToString(), mUnit = units[(int)mKind] };
             foreach (int id in mElements)
             {
-                SapNode node = mSAP == null ? null : mSAP.AnalysisData.ctf[id];
+                SapNode node = mSAP == null ? null : mSAP.AnalysisData.mSapNodes[id];
                 int n = 0;
                 string[] obj = new string[0], elm = new string[0], lc = new string[0], st = new string[0];
                 double[] sn = new double[0], u1 = new double[0], u2 = new double[0], u3 = new double[0], r1 = new double[0], r2 = new double[0], r3 = new double[0];

@@ -119,7 +119,7 @@ namespace ZenviNia.Structure.SAP
             string[] names = new string[n];
             
             for (int i = 0; i < n; i++)
-                names.SetValue(sll.AnalysisData.ctf[die[i]].Name, i);
+                names.SetValue(sll.AnalysisData.mSapNodes[die[i]].Name, i);
             if (etf)
             {
                 model.EditArea.ChangeConnectivity(Name, names.Length, ref names);
@@ -211,7 +211,7 @@ namespace ZenviNia.Structure.SAP
         public PolyCurve Perimeter()
         {
             PolyCurve pc = new PolyCurve();
-            StructureArrayAdvanced<SapNode> nodes = sll.AnalysisData.ctf;
+            StructureArrayAdvanced<SapNode> nodes = sll.AnalysisData.mSapNodes;
             Point3d ptStart = nodes[die[0]].slf;
             Point3d ptL = ptStart;
             if(arcSegments != null && arcSegments.Count > 0)
@@ -266,7 +266,7 @@ namespace ZenviNia.Structure.SAP
             List<IfcVertexPoint> nodes = new List<IfcVertexPoint>();
             foreach (int inx in die)
             {
-                SapNode node = sll.AnalysisData.ctf[inx];
+                SapNode node = sll.AnalysisData.mSapNodes[inx];
                 nodes.Add(node.coy.Vertex);
             }
             return dgv(m, nodes, gh);
@@ -444,7 +444,7 @@ namespace ZenviNia.Structure.SAP
             for (int i = 0; i < 8; i++)
             {
                 int nodeId = die[i];
-                SapNode node = sll.AnalysisData.ctf[nodeId];
+                SapNode node = sll.AnalysisData.mSapNodes[nodeId];
                 if (model.PointObj.GetSpecialPoint(node.Name, ref specialPoint) != 0)
                     node.MergeIntoModel(model, null, null, scaleFactor, unitFactor);
                 name.SetValue(node.Name, i);

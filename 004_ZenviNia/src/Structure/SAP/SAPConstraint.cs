@@ -39,7 +39,7 @@ namespace ZenviNia.Structure.SAP
                 // Node ids with no record are skipped without any message.
                 foreach(int id in sel.mPointIds)
                 {
-                    NodeRecord node = sll.crl.ctf[id];
+                    NodeRecord node = sll.crl.mSapNodes[id];
                     if (node != null)
                         i = model.PointObj.SetConstraint(node.cye, ref name, cym, replaceExisting);
                 }

@@ -67,7 +67,7 @@ namespace ZenviNia.Structure.SAP
         /// </summary>
         internal Line axisLine()
         {
-            StructNode a = sll == null ? null : sll.AnalysisData.ctf[NodeA], b = sll == null ? null : sll.AnalysisData.ctf[NodeB];
+            StructNode a = sll == null ? null : sll.AnalysisData.mSapNodes[NodeA], b = sll == null ? null : sll.AnalysisData.mSapNodes[NodeB];
             return a == null || b == null ? new Line(Point3d.Unset, Point3d.Unset) : new Line(a.slf, b.slf);
         }
         /// <summary>
@@ -97,7 +97,7 @@ namespace ZenviNia.Structure.SAP
                 Mesh m = new Mesh();
                 foreach (int id in die)
                 {
-                    StructNode n = sll.AnalysisData.ctf[id];
+                    StructNode n = sll.AnalysisData.mSapNodes[id];
                     if (n == null)
                         return null;
                     m.Vertices.Add(n.slf);

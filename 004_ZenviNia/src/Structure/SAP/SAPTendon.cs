@@ -38,7 +38,7 @@ namespace ZenviNia.Structure.SAP
 
             // die holds the node indices; only the first two are read, so a tendon always spans
             // die[0] to die[1].
-            SapNode en = sll.AnalysisData.ctf[die[0]], en2 = sll.AnalysisData.ctf[die[1]];
+            SapNode en = sll.AnalysisData.mSapNodes[die[0]], en2 = sll.AnalysisData.mSapNodes[die[1]];
             bool dummy = true;
             // A non-zero return from GetSpecialPoint is taken to mean the point name is unknown to
             // the model, so the node is merged before AddByPoint refers to it.

@@ -174,12 +174,12 @@ namespace ZenviNia.Structure.SAP
                         // A numeric node token is first looked up by index. The hit is kept only
                         // when that node's name ends with the same digits; otherwise the token is
                         // resolved by name.
-                        n = sm.AnalysisData.ctf[i];
+                        n = sm.AnalysisData.mSapNodes[i];
                         if (n != null && !n.Name.EndsWith(i.ToString()))
                             n = null;
                     }
                     if (n == null)
-                        n = sm.AnalysisData.ctf.establishByName(str);
+                        n = sm.AnalysisData.mSapNodes.establishByName(str);
                     if (n != null)
                         f.die[0] = n.cyc;
                     x++;
@@ -192,12 +192,12 @@ namespace ZenviNia.Structure.SAP
                     SapNode n = null;
                     if (int.TryParse(str, out i))
                     {
-                        n = sm.AnalysisData.ctf[i];
+                        n = sm.AnalysisData.mSapNodes[i];
                         if (n != null && !n.Name.EndsWith(i.ToString()))
                             n = null;
                     }
                     if (n == null)
-                        n = sm.AnalysisData.ctf.establishByName(str);
+                        n = sm.AnalysisData.mSapNodes.establishByName(str);
                     if (n != null)
                         f.die[1] = n.cyc;
                     x++;
@@ -319,8 +319,8 @@ namespace ZenviNia.Structure.SAP
             string property = StringTable.sgk(10893);
             if (sapSec != null)
                 property = sapSec.Name;
-            SapNode n1 = sll.AnalysisData.ctf[die[0]];
-            SapNode n2 = sll.AnalysisData.ctf[die[1]];
+            SapNode n1 = sll.AnalysisData.mSapNodes[die[0]];
+            SapNode n2 = sll.AnalysisData.mSapNodes[die[1]];
             bool bl = true;
             // End nodes that the model does not report as points are merged in first, so that
             // adding or reconnecting the frame can find them.
@@ -532,13 +532,13 @@ namespace ZenviNia.Structure.SAP
         {
             if (sll == null)
                 return null;
-            return sll.AnalysisData.ctf[NodeA];
+            return sll.AnalysisData.mSapNodes[NodeA];
         }
         public StructNode PointB()
         {
             if (sll == null)
                 return null;
-            return sll.AnalysisData.ctf[NodeB];
+            return sll.AnalysisData.mSapNodes[NodeB];
         }
         #endregion Inherited Methods
     }
@@ -580,8 +580,8 @@ namespace ZenviNia.Structure.SAP
             string property = StringTable.sgk(4426);
             if (sapSec != null)
                 property = sapSec.Name;
-            SapNode n1 = sll.AnalysisData.ctf[die[0]];
-            SapNode n2 = sll.AnalysisData.ctf[die[1]];
+            SapNode n1 = sll.AnalysisData.mSapNodes[die[0]];
+            SapNode n2 = sll.AnalysisData.mSapNodes[die[1]];
             bool bl = true;
             if (sapModel.PointObj.GetSpecialPoint(n1.Name, ref bl) != 0)
                 n1.MergeIntoModel(sapModel, null, null, forceScale, distScale);

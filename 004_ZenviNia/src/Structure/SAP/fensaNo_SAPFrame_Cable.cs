@@ -43,8 +43,8 @@ internal class SAPCable : SAPFrame
         string property = StringTable.sgk(4560) + dic.ToString();
         if (sapSec != null)
             property = sapSec.Name;
-        SapNode n1 = sll.AnalysisData.ctf[die[0]];
-        SapNode n2 = sll.AnalysisData.ctf[die[1]];
+        SapNode n1 = sll.AnalysisData.mSapNodes[die[0]];
+        SapNode n2 = sll.AnalysisData.mSapNodes[die[1]];
         bool bl = true;
         if (sapModel.PointObj.GetSpecialPoint(n1.Name, ref bl) != 0)
             n1.MergeIntoModel(sapModel, null, null, forceScale, distScale);

@@ -28,7 +28,7 @@ namespace ZenviNia.Structure.StructLists
         internal void GetObjects(List<StructNode> nodes, List<SAPFrame> frames, List<IStructFiniteElement> areas)
         {
             AnalysisData data = Model.AnalysisData;
-            foreach (int i in mPointIds) { StructNode n = (StructNode)data.ctf[i] ?? data.cth[i]; if (n != null) nodes.Add(n); }
+            foreach (int i in mPointIds) { StructNode n = (StructNode)data.mSapNodes[i] ?? data.mPoints[i]; if (n != null) nodes.Add(n); }
             foreach (int i in mFrameIds) { SAPFrame f = data.ctb[i]; if (f != null) frames.Add(f); }
             foreach (int i in mAreaIds) { SAPArea a = data.ctz[i]; if (a != null) areas.Add(a); }
         }

@@ -33,7 +33,7 @@ namespace ZenviNia.Structure.StructLoads
             get
             {
                 if (Model == null) return "";
-                StructNode n = (StructNode)Model.AnalysisData.ctf[mAppliedTo] ?? Model.AnalysisData.cth[mAppliedTo];
+                StructNode n = (StructNode)Model.AnalysisData.mSapNodes[mAppliedTo] ?? Model.AnalysisData.mPoints[mAppliedTo];
                 return n == null ? "" : n.Name;
             }
         }

@@ -27,7 +27,7 @@ namespace ZenviNia.Structure.StructLoads
         // A point action with the force (N) and moment (N m) on the node's point connection.
         internal override IfcStructuralActivity CreateIfcLoad(IfcStructuralAnalysisModel sam, IfcStructuralLoadGroup group)
         {
-            SapNode n = Model == null ? null : Model.AnalysisData.ctf[mAppliedTo];
+            SapNode n = Model == null ? null : Model.AnalysisData.mSapNodes[mAppliedTo];
             if (n == null || n.coy == null || n.coy.Database != sam.Database)
                 return null;
             return new IfcStructuralPointAction(group, n.coy, new IfcStructuralLoadSingleForce(sam.Database) { Force = mForce, Moment = mMoment }, mGlobal);
