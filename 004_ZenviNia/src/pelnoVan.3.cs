@@ -80,7 +80,7 @@ namespace ZenviNia
         {
             try
             {
-                SAPFrame f = ActiveModel.AnalysisData.ctb[id];
+                SAPFrame f = ActiveModel.AnalysisData.mFrames[id];
                 if (f != null)
                     ActiveModel.AnalysisData.cwa(f, false);
             }
@@ -315,7 +315,7 @@ namespace ZenviNia
                 axis.Transform(ggRhino.mXformFromCAD);
             }
             int n1 = frameNode(nodeIDOne, nPt1, atts), n2 = frameNode(nodeIDTwo, nPt2, atts);
-            int id = ad.ctb.allocateID(Math.Max(1, atts.mLoElem));
+            int id = ad.mFrames.allocateID(Math.Max(1, atts.mLoElem));
             // A link property makes a link.
             SAPFrame f = ad.csw[prop] is SAPSectLink ? new SAPLink(id, prop, n1, n2) : new SAPFrame(id, prop, n1, n2);
             f.setAtts(atts);
@@ -492,7 +492,7 @@ namespace ZenviNia
                 pt2 = curve.PointAtEnd;
             }
             int n1 = elementNode(nodeIDOne, pt1, loNode, tol, true), n2 = elementNode(nodeIDTwo, pt2, loNode, tol, true);
-            SAPCable c = new SAPCable(ActiveModel.AnalysisData.ctb.allocateID(Math.Max(1, loElem)), n1, n2, type, numSegs, value, weight, load, deform, frame);
+            SAPCable c = new SAPCable(ActiveModel.AnalysisData.mFrames.allocateID(Math.Max(1, loElem)), n1, n2, type, numSegs, value, weight, load, deform, frame);
             c.dic = prop == null ? 0 : prop.ID;
             ActiveModel.AnalysisData.addFrame(c);
             return c;
@@ -516,12 +516,12 @@ namespace ZenviNia
         public static IStructBeam TransformBeam(int id, int elemID, int nodeID, int materialID, Transform xf, double tol)
         {
             AnalysisData ad = ActiveModel.AnalysisData;
-            SAPFrame f = ad.ctb[id];
+            SAPFrame f = ad.mFrames[id];
             if (f == null)
                 return null;
             int n1 = allocateNode(transformed(ad.mSapNodes[f.NodeA].m_Location, xf), null, nodeID, tol, false).ID;
             int n2 = allocateNode(transformed(ad.mSapNodes[f.NodeB].m_Location, xf), null, nodeID, tol, false).ID;
-            SAPFrame t = new SAPFrame(ad.ctb.allocateID(Math.Max(1, elemID)), f.dic, n1, n2);
+            SAPFrame t = new SAPFrame(ad.mFrames.allocateID(Math.Max(1, elemID)), f.dic, n1, n2);
             t.slr = f.slr;
             // The copy keeps the name, colour, end releases, cardinal point and the settings of its attributes,
             // with a GUID of its own; its end offsets turn with it.
@@ -555,7 +555,7 @@ namespace ZenviNia
         }
         public static IStructBeam duplicateBeam(IStructBeam beam)
         {
-            SAPFrame old = ActiveModel.AnalysisData.ctb[beam.ID];
+            SAPFrame old = ActiveModel.AnalysisData.mFrames[beam.ID];
             return old != null ? new SAPFrame((IStructBeam)old) : new SAPFrame(beam);
         }
         #endregion
@@ -603,7 +603,7 @@ namespace ZenviNia
         }
         public static Guid bakeElement(RhinoDoc doc, IStructBeam beam)
         {
-            SAPFrame f = ActiveModel.AnalysisData.ctb[beam.ID];
+            SAPFrame f = ActiveModel.AnalysisData.mFrames[beam.ID];
             return f == null ? Guid.Empty : bake(doc, () => f.__nd569f65ac7be64108c26cf33(doc, StructureModel.LayerState.cwj.LayerIndex) ? f.Guid : Guid.Empty);
         }
         // The element's outline, in CAD units, on the frames and areas layer.

@@ -84,7 +84,7 @@ namespace ZenviNia
                 nPt2 = cl.PointAtEnd;
             }
             int n1 = frameNode(nodeIDOne, nPt1, atts), n2 = frameNode(nodeIDTwo, nPt2, atts);
-            SAPTendon t = new SAPTendon(ad.ctb.allocateID(Math.Max(1, atts.mLoElem)), prop, n1, n2);
+            SAPTendon t = new SAPTendon(ad.mFrames.allocateID(Math.Max(1, atts.mLoElem)), prop, n1, n2);
             t.setAtts(atts);
             t.mDiscretization = atts.mDiscretization;
             t.mGroupLoadedByTendon = atts.mGroupLoadedByTendon;

@@ -154,7 +154,7 @@ namespace ZenviNia.Tests
 				Assert.Equal(new[] { 0, 3.0, 6 }, t.mLayoutPoints.Select(p => p.mPoint.X));
 				Assert.Equal(-0.2, t.mLayoutPoints[1].mPoint.Z, 9);
 				Assert.All(t.mLayoutPoints, p => Assert.Equal(SAPTendonLayoutPoint.TENDONPOINTTYPE.LINEAR_SEGMENT_PRIOR, p.mPointType));
-				Assert.Same(t, Model.ctb[t.ID]);
+				Assert.Same(t, Model.mFrames[t.ID]);
 			}
 		}
 
@@ -196,8 +196,8 @@ namespace ZenviNia.Tests
 			doc.NewSolution(false);
 			doc.NewSolution(true);
 
-			Assert.Equal((1, 1), (Model.ctb.Count(), Model.ctz.Count()));
-			Assert.Same(Model.ctb.Single(), Value<SAPFrame>(link, "Link"));
+			Assert.Equal((1, 1), (Model.mFrames.Count(), Model.ctz.Count()));
+			Assert.Same(Model.mFrames.Single(), Value<SAPFrame>(link, "Link"));
 		}
 
 		[Fact]
@@ -422,7 +422,7 @@ namespace ZenviNia.Tests
 			Host.Set(link, "Point 1/CL", new LineCurve(new Point3d(0, 0, 0), new Point3d(0, 0, 500)));
 			doc.NewSolution(false);
 
-			Assert.Same(Model.ctb.Single(), Value<SAPFrame>(link, "Link"));
+			Assert.Same(Model.mFrames.Single(), Value<SAPFrame>(link, "Link"));
 		}
 	}
 }

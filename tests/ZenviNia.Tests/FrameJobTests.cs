@@ -27,7 +27,7 @@ namespace ZenviNia.Tests
 			// The frame's ends are found among the existing points, not created again.
 			Assert.Equal(ends, new[] { beam.NodeA, beam.NodeB });
 			Assert.Equal(7, beam.PropID);
-			Assert.Same(beam, pelnoVan.ActiveModel.AnalysisData.ctb[beam.ID]);
+			Assert.Same(beam, pelnoVan.ActiveModel.AnalysisData.mFrames[beam.ID]);
 		}
 
 		[Fact]

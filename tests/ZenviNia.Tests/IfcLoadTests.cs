@@ -61,7 +61,7 @@ namespace ZenviNia.Tests
 			var node = Assert.Single(loads.OfType<StructLoadNode>());
 			Assert.Equal(("DEAD", points[2], new Vector3d(0, 0, -10000), new Vector3d(0, 500, 0), true), (pattern(node), at(node.mAppliedTo), node.mForce, node.mMoment, node.mGlobal));
 			var udl = Assert.Single(loads.OfType<StructLoadBeamUDL>());
-			var frame = bd.ctb[udl.mAppliedTo];
+			var frame = bd.mFrames[udl.mAppliedTo];
 			Assert.Equal(("LIVE", points[0], points[1], DIRECTION.Z, AxisReference.GLOBAL, false), (pattern(udl), at(frame.die[0]), at(frame.die[1]), udl.mDir, udl.mAxisRef, udl.mProjected));
 			Assert.Equal(-2.5, udl.mLoad, 9);
 			var pressure = Assert.Single(loads.OfType<SAPLoadAreaUniform>());

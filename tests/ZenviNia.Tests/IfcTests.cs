@@ -44,7 +44,7 @@ namespace ZenviNia.Tests
 			Assert.Equal(points.OrderBy(p => p.X + p.Z), nodes.Select(n => n.m_Location).OrderBy(p => p.X + p.Z));
 			var fixedNode = nodes.Single(n => n.m_Location.DistanceTo(Point3d.Origin) < 1e-9);
 			Assert.True(fixedNode.structRestraint.X && fixedNode.structRestraint.ZZ);
-			var frames = back.ctb.Cast<SAPFrame>().ToList();
+			var frames = back.mFrames.Cast<SAPFrame>().ToList();
 			Assert.Equal(2, frames.Count);
 			Assert.Equal(5.0 + 3.0, frames.Sum(f => back.mSapNodes[f.die[0]].m_Location.DistanceTo(back.mSapNodes[f.die[1]].m_Location)), 9);
 			var section = back.csw.Cast<SAPSect>().Single();

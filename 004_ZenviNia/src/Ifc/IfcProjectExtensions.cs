@@ -179,7 +179,7 @@ namespace ZenviNia.Ifc
 					frameIds[m] = new List<int>();
 					for (int i = 1; i < ends.Count; i++)
 					{
-						SAPFrame f = new SAPFrame(ad.ctb.allocateID(Math.Max(1, m.ID)), sect == null ? 0 : sect.cyc, ends[i - 1].cyc, ends[i].cyc);
+						SAPFrame f = new SAPFrame(ad.mFrames.allocateID(Math.Max(1, m.ID)), sect == null ? 0 : sect.cyc, ends[i - 1].cyc, ends[i].cyc);
 						// The axis is the member's local z; the model orients by its local y.
 						if (axis.IsValid)
 							f.slm = Vector3d.CrossProduct(axis, ends[i].m_Location - ends[i - 1].m_Location);

@@ -25,7 +25,7 @@ namespace ZenviNia.Structure
         internal StructureArrayAdvanced<SapNode> mSapNodes;
         internal StructureArrayAdvanced<StructNode> mPoints;
         internal StructureArrayAdvanced<SapNode> mFaces;
-        internal StructureArrayAdvanced<SAPFrame> ctb;
+        internal StructureArrayAdvanced<SAPFrame> mFrames;
         internal StructureArrayAdvanced<SAPArea> ctz;
         internal StructureArrayAdvanced<SAPSolid> mSolids;
         internal StructureArrayAdvanced<SAPSect> csw;
@@ -89,7 +89,7 @@ namespace ZenviNia.Structure
         {
             StructureAnalysisModel m = mModel;
             mSapNodes = new StructureArrayAdvanced<SapNode>(m); mPoints = new StructureArrayAdvanced<StructNode>(m);
-            mFaces = new StructureArrayAdvanced<SapNode>(m); ctb = new StructureArrayAdvanced<SAPFrame>(m);
+            mFaces = new StructureArrayAdvanced<SapNode>(m); mFrames = new StructureArrayAdvanced<SAPFrame>(m);
             ctz = new StructureArrayAdvanced<SAPArea>(m); mSolids = new StructureArrayAdvanced<SAPSolid>(m);
             csw = new StructureArrayAdvanced<SAPSect>(m); csx = new StructureArrayAdvanced<SAPAreaProp>(m);
             cue = new StructureArrayAdvanced<Solid3dProperty>(m); mStructProps = new StructureArrayAdvanced<StructObj>(m);
@@ -120,11 +120,11 @@ namespace ZenviNia.Structure
         internal StructureArrayAdvanced<SapNode> joints { get { return mSapNodes; } }
         internal StructureArrayAdvanced<SapNode> structNodes { get { return mSapNodes; } }
         internal StructureArrayAdvanced<StructNode> allPoints { get { return mPoints; } }
-        internal StructureArrayAdvanced<SAPFrame> frames { get { return ctb; } }
-        internal StructureArrayAdvanced<SAPFrame> Frames { get { return ctb; } }
-        internal StructureArrayAdvanced<SAPFrame> mStructFrames { get { return ctb; } }
-        internal StructureArrayAdvanced<SAPFrame> Elements { get { return ctb; } }
-        internal StructureArrayAdvanced<SAPFrame> structBeams { get { return ctb; } }
+        internal StructureArrayAdvanced<SAPFrame> frames { get { return mFrames; } }
+        internal StructureArrayAdvanced<SAPFrame> Frames { get { return mFrames; } }
+        internal StructureArrayAdvanced<SAPFrame> mStructFrames { get { return mFrames; } }
+        internal StructureArrayAdvanced<SAPFrame> Elements { get { return mFrames; } }
+        internal StructureArrayAdvanced<SAPFrame> structBeams { get { return mFrames; } }
         internal StructureArrayAdvanced<SAPArea> Areas { get { return ctz; } }
         internal StructureArrayAdvanced<SAPArea> mAreas { get { return ctz; } }
         internal StructureArrayAdvanced<SAPArea> Shells { get { return ctz; } }
@@ -267,7 +267,7 @@ namespace ZenviNia.Structure
         /// </summary>
         internal void addFrame(SAPFrame frame)
         {
-            ctb.Add(frame);
+            mFrames.Add(frame);
             foreach (int id in frame.die)
             {
                 SapNode n = mSapNodes[id];
@@ -293,9 +293,9 @@ namespace ZenviNia.Structure
         /// </summary>
         internal void cwa(SAPFrame frame, bool deleteDrawn)
         {
-            if (ctb[frame.cyc] != frame)
+            if (mFrames[frame.cyc] != frame)
                 return;
-            ctb[frame.cyc] = null;
+            mFrames[frame.cyc] = null;
             foreach (int id in frame.die)
             {
                 SapNode n = mSapNodes[id];
@@ -333,7 +333,7 @@ namespace ZenviNia.Structure
                 if (n.Guid == uuid) { cvk(n.cyc, false); return; }
             foreach (StructNode n in mPoints)
                 if (n.Guid == uuid) { releasePoint(n, false); return; }
-            foreach (SAPFrame f in ctb)
+            foreach (SAPFrame f in mFrames)
                 if (f.Guid == uuid) { cwa(f, false); return; }
             foreach (SAPArea a in ctz)
                 if (a.Guid == uuid) { cvw(a, false); return; }

@@ -397,10 +397,10 @@ namespace ZenviNia.Structure
 				if (sec != null && sec.Status == StructObj.STATUS.EXTERNAL)
 					AnalysisData.csx.cib(sec.cyc, false);
 			}
-			count = AnalysisData.ctb.Last + 1;
+			count = AnalysisData.mFrames.Last + 1;
 			for (int i = 1; i < count; i++)
 			{
-				ZenviNia.Structure.SAP.SAPFrame el = AnalysisData.ctb[i];
+				ZenviNia.Structure.SAP.SAPFrame el = AnalysisData.mFrames[i];
 				if (el != null && el.Status == StructObj.STATUS.EXTERNAL)
 					AnalysisData.cwa(el, false);
 			}

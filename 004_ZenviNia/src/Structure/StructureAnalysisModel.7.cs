@@ -67,7 +67,7 @@ namespace ZenviNia.Structure
                             }
                             else if (objType == (int)eObject.FRAME)
                             {
-                                SAP.SAPFrame sl = AnalysisData.ctb.getByName(objName);
+                                SAP.SAPFrame sl = AnalysisData.mFrames.getByName(objName);
                                 if (sl != null)
                                     indexLines.Add(sl.ID);
                             }
@@ -340,7 +340,7 @@ namespace ZenviNia.Structure
                 if (doc != null)
                     doc.Views.Redraw();
             }
-            if (AnalysisData.ctb.Last > 0 || AnalysisData.ctz.Last > 0)
+            if (AnalysisData.mFrames.Last > 0 || AnalysisData.ctz.Last > 0)
             {
                 if (DocOptions.optDrawCL)
                 {
@@ -422,7 +422,7 @@ namespace ZenviNia.Structure
                 }
                 return true;
             }
-            int lastExist2 = AnalysisData.ctb.Last;
+            int lastExist2 = AnalysisData.mFrames.Last;
             // Node IDs start at 1, so the arrays are sized Last + 1. The bound checks below skip
             // IDs outside this range. flags marks nodes used by ordinary frames or by the entries
             // in cuc. flags2 marks nodes used by frames for which cyh is true, but only when dummy
@@ -431,7 +431,7 @@ namespace ZenviNia.Structure
             bool[] flags2 = new bool[lastExist + 1];
             for (int i = 1; i <= lastExist2; i++)
             {
-                SAP.SAPFrame sl = AnalysisData.ctb[i];
+                SAP.SAPFrame sl = AnalysisData.mFrames[i];
                 if (sl != null)
                 {
                     if (sl.cyh && !DocOptions.optDrawDummyNodes)
@@ -500,7 +500,7 @@ namespace ZenviNia.Structure
         /// </summary>
         internal bool DrawFrames(RhinoDoc doc, bool b2DOnly, bool b3DLayer)
         {
-            int lastFrame = AnalysisData.ctb.Last;
+            int lastFrame = AnalysisData.mFrames.Last;
             int LIMITElement = 150;
             bool nd = Validation.bqb.brj() == Validation.VALIDATE.VALID;
             if (!b3DLayer)
@@ -509,7 +509,7 @@ namespace ZenviNia.Structure
                 {
                     for (int j = 1; j <= lastFrame; j++)
                     {
-                        Elements.StructElem sh3 = AnalysisData.ctb[j];
+                        Elements.StructElem sh3 = AnalysisData.mFrames[j];
                         if (sh3 != null)
                             sh3.__nd569f65ac7be64108c26cf33(doc, StructureAnalysisModel.LayerState.cwj.LayerIndex);
                     }
@@ -529,7 +529,7 @@ namespace ZenviNia.Structure
                     int lastElement = 0;
                     for (int j = 1; j <= lastFrame; j++)
                     {
-                        Elements.StructElem sh3 = AnalysisData.ctb[j];
+                        Elements.StructElem sh3 = AnalysisData.mFrames[j];
                         if (sh3 != null)
                         {
                             sh3.__nd569f65ac7be64108c26cf33(doc, StructureAnalysisModel.LayerState.cwj.LayerIndex);
@@ -558,7 +558,7 @@ namespace ZenviNia.Structure
             {
                 for (int j = 1; j <= lastFrame; j++)
                 {
-                    Elements.StructElem sh3 = AnalysisData.ctb[j];
+                    Elements.StructElem sh3 = AnalysisData.mFrames[j];
                     if (sh3 != null)
                     {
                         // A frame whose section is missing is drawn on layer index 0.
@@ -585,7 +585,7 @@ namespace ZenviNia.Structure
                 int lastElement = 0;
                 for (int j = 1; j <= lastFrame; j++)
                 {
-                    Elements.StructElem sh3 = AnalysisData.ctb[j];
+                    Elements.StructElem sh3 = AnalysisData.mFrames[j];
                     if (sh3 != null)
                     {
                         Props.StructPropSec ssPropSection = AnalysisData.csw[sh3.dic];
@@ -713,10 +713,10 @@ namespace ZenviNia.Structure
             {
                 case Validation.VALIDATE.VALID:
                     {
-                        int lastFrame = AnalysisData.ctb.Last;
+                        int lastFrame = AnalysisData.mFrames.Last;
                         for (int j = 1; j <= lastFrame; j++)
                         {
-                            SAP.SAPFrame ssFrame = AnalysisData.ctb[j];
+                            SAP.SAPFrame ssFrame = AnalysisData.mFrames[j];
                             Elements.StructElem sh3;
                             if ((sh3 = ssFrame) != null)
                             {
@@ -789,10 +789,10 @@ namespace ZenviNia.Structure
             // x must be a unit vector, because the angle below is taken as Acos(x · v).
             x.Unitize();
             ZenviNia.Structure.Elements.StructElem element2 = null;
-            int structFrame = AnalysisData.ctb.Last;
+            int structFrame = AnalysisData.mFrames.Last;
             for (int index = 1; index <= structFrame; index++)
             {
-                ZenviNia.Structure.Elements.StructElem element3 = this.AnalysisData.ctb[index];
+                ZenviNia.Structure.Elements.StructElem element3 = this.AnalysisData.mFrames[index];
                 if (((element3 != null) && element3.dfg()) && (element3.cyc != l))
                 {
                     Curve curve;
@@ -878,9 +878,9 @@ namespace ZenviNia.Structure
                     {
                         doc.Objects.Show(obj1, true);
                         SAP.SAPFrame se1;
-                        // For a frame, the object linked to the matching frame in ctb is shown as
+                        // For a frame, the object linked to the matching frame in mFrames is shown as
                         // well.
-                        if ((se1 = AnalysisData.ctb[ssFrame.cyc]) != null)
+                        if ((se1 = AnalysisData.mFrames[ssFrame.cyc]) != null)
                             doc.Objects.Show(se1.cyk, true);
                     }
                     else if (NodeRecord.Parse(this, strArray[0]) != null)

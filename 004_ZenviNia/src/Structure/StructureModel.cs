@@ -163,12 +163,12 @@ namespace ZenviNia.Structure
                     }
                 }
             }
-            m = AnalysisData.ctb.Last;
-            // Loop runs to Last inclusive, so ctb is indexed from 0 to Last and empty slots come
+            m = AnalysisData.mFrames.Last;
+            // Loop runs to Last inclusive, so mFrames is indexed from 0 to Last and empty slots come
             // back null.
             for (int i = 0; i <= m; i++)
             {
-                ZenviNia.Structure.SAP.SAPFrame s = AnalysisData.ctb[i];
+                ZenviNia.Structure.SAP.SAPFrame s = AnalysisData.mFrames[i];
                 if (s != null && s.dfg() && iDelCase.Contains(s.dic))
                 {
                     if (!drawFrames.Contains(s.Id))
@@ -186,7 +186,7 @@ namespace ZenviNia.Structure
                 // this pass but are still drawn by the 3D step further down.
                 for (int i = 0; i < m; i++)
                 {
-                    ZenviNia.Structure.SAP.SAPFrame f = AnalysisData.ctb[drawFrames[i]];
+                    ZenviNia.Structure.SAP.SAPFrame f = AnalysisData.mFrames[drawFrames[i]];
                     if (f != null)
                     {
                         if (DocOptions.optDrawCL)
@@ -287,10 +287,10 @@ namespace ZenviNia.Structure
             }
             if (DocOptions.optDraw3D)
             {
-                m = AnalysisData.ctb.Last;
+                m = AnalysisData.mFrames.Last;
                 for (int i = 0; i <= m; i++)
                 {
-                    ZenviNia.Structure.Elements.StructElem e = AnalysisData.ctb[i];
+                    ZenviNia.Structure.Elements.StructElem e = AnalysisData.mFrames[i];
                     if (e != null)
                     {
                         if (drawFrames.Contains(i))

@@ -37,7 +37,7 @@ namespace ZenviNia.Structure.Results
             List<ResultSet1dElements> sets = Enumerable.Range(0, 6).Select(i => new ResultSet1dElements(mElements, combo, labels[i], i < 3 ? forceUnits : forceUnits + lengthUnits)).ToList();
             foreach (int id in mElements)
             {
-                SAPFrame f = mSAP == null ? null : mSAP.AnalysisData.ctb[id];
+                SAPFrame f = mSAP == null ? null : mSAP.AnalysisData.mFrames[id];
                 int n = 0;
                 string[] obj = new string[0], elm = new string[0], lc = new string[0], st = new string[0];
                 double[] objSta = new double[0], elmSta = new double[0], sn = new double[0], p = new double[0], v2 = new double[0], v3 = new double[0], t = new double[0], m2 = new double[0], m3 = new double[0];

@@ -15,7 +15,7 @@ namespace ZenviNia.Structure.Results
             SAPResultsSetConcBeamUtilisationSummary r = new SAPResultsSetConcBeamUtilisationSummary();
             foreach (int id in mElements)
             {
-                SAPFrame f = mSAP == null ? null : mSAP.AnalysisData.ctb[id];
+                SAPFrame f = mSAP == null ? null : mSAP.AnalysisData.mFrames[id];
                 int n = 0;
                 string[] names = new string[0], top = new string[0], bot = new string[0], v = new string[0], tl = new string[0], tt = new string[0], errors = new string[0], warnings = new string[0];
                 double[] loc = new double[0], topA = new double[0], botA = new double[0], vA = new double[0], tlA = new double[0], ttA = new double[0];

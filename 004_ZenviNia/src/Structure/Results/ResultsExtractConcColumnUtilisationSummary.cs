@@ -16,7 +16,7 @@ namespace ZenviNia.Structure.Results
             SAPResultsSetConcColumnUtilisationSummary r = new SAPResultsSetConcColumnUtilisationSummary();
             foreach (int id in mElements)
             {
-                SAPFrame f = mSAP == null ? null : mSAP.AnalysisData.ctb[id];
+                SAPFrame f = mSAP == null ? null : mSAP.AnalysisData.mFrames[id];
                 int n = 0;
                 int[] option = new int[0];
                 string[] names = new string[0], pmm = new string[0], vMajor = new string[0], vMinor = new string[0], errors = new string[0], warnings = new string[0];

@@ -21,7 +21,7 @@ namespace ZenviNia.Structure.Results
             bool first = true;
             foreach (int id in mElements)
             {
-                SAPFrame f = mSAP == null ? null : mSAP.AnalysisData.ctb[id];
+                SAPFrame f = mSAP == null ? null : mSAP.AnalysisData.mFrames[id];
                 int n = 0;
                 string[] names = new string[0], combos = new string[0], errors = new string[0], warnings = new string[0];
                 double[] ratio = new double[0], location = new double[0];

@@ -147,13 +147,13 @@ namespace ZenviNia.Structure.SAP
             // an integer, a fresh identifier is drawn from the element table instead, while the
             // raw text is still kept as the name.
             if (!int.TryParse(list[0].Substring(6), out id))
-                id = sm.AnalysisData.ctb.chz(1);
+                id = sm.AnalysisData.mFrames.chz(1);
             SAPFrame f = new SAPFrame(id, -1, -2, -3);
             f.Name = list[0].Substring(6);
             // An element already registered under this identifier is reused when it is a frame, so
             // a repeated definition updates that frame. Otherwise the new frame is added to the
             // analysis data.
-            SAPElem el = sm.AnalysisData.ctb.establishByID(id, f);
+            SAPElem el = sm.AnalysisData.mFrames.establishByID(id, f);
             if (el is SAPFrame)
                 f = (SAPFrame)el;
             else
