@@ -90,7 +90,7 @@ namespace ZenviNia
         {
             try
             {
-                SAPArea a = ActiveModel.AnalysisData.ctz[id];
+                SAPArea a = ActiveModel.AnalysisData.mSapAreas[id];
                 if (a != null)
                     ActiveModel.AnalysisData.cvw(a, false);
             }
@@ -380,7 +380,7 @@ namespace ZenviNia
             List<int[]> parts = att.mDummy && nodes.Count == 4 ? new List<int[]> { new int[] { nodes[0], nodes[1], nodes[2] }, new int[] { nodes[0], nodes[2], nodes[3] } } : new List<int[]> { nodes.ToArray() };
             foreach (int[] part in parts)
             {
-                SAPArea a = new SAPArea(ad.ctz.allocateID(Math.Max(1, att.mLoElem)), propID, part);
+                SAPArea a = new SAPArea(ad.mSapAreas.allocateID(Math.Max(1, att.mLoElem)), propID, part);
                 if (!string.IsNullOrEmpty(att.mName))
                     a.Name = att.mName;
                 a.slr = angle;
@@ -424,7 +424,7 @@ namespace ZenviNia
                 }
                 foreach (int[] part in quads || n.Length == 3 ? new List<int[]> { n } : new List<int[]> { new int[] { n[0], n[1], n[2] }, new int[] { n[0], n[2], n[3] } })
                 {
-                    SAPArea a = new SAPArea(ad.ctz.allocateID(Math.Max(1, atts.mLoElem)), props[Math.Min(f, props.Count - 1)], part);
+                    SAPArea a = new SAPArea(ad.mSapAreas.allocateID(Math.Max(1, atts.mLoElem)), props[Math.Min(f, props.Count - 1)], part);
                     if (orients != null && orients.Count > 0)
                         a.slm = orients[Math.Min(f, orients.Count - 1)];
                     if (angles != null && angles.Count > 0)
@@ -455,7 +455,7 @@ namespace ZenviNia
             if (perimeter == null || perimeter.Count < 3)
                 return null;
             AnalysisData ad = ActiveModel.AnalysisData;
-            MeshedArea a = new MeshedArea(ad.ctz.allocateID(1), prop == null ? 0 : prop.ID, perimeter, ActiveModel) { meshOptions = options };
+            MeshedArea a = new MeshedArea(ad.mSapAreas.allocateID(1), prop == null ? 0 : prop.ID, perimeter, ActiveModel) { meshOptions = options };
             if (a.die.Length < 3)
                 return null;
             if (normal.IsValid && polygonNormal(ad, a.die) * normal < 0)
@@ -609,7 +609,7 @@ namespace ZenviNia
         // The element's outline, in CAD units, on the frames and areas layer.
         public static Guid bakeFE(RhinoDoc doc, IStructFiniteElement fe)
         {
-            SAPArea a = ActiveModel.AnalysisData.ctz[fe.ID];
+            SAPArea a = ActiveModel.AnalysisData.mSapAreas[fe.ID];
             return a == null ? Guid.Empty : bake(doc, () =>
             {
                 Curve c = a.Perimeter();

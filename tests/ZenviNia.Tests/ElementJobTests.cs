@@ -179,7 +179,7 @@ namespace ZenviNia.Tests
 			Assert.Equal(4, Host.Output(area, "Structure Model Nodes").Length);
 			Assert.Equal(a.Nodes(), Values(area, "Structure Model Nodes").Cast<StructNode>().Select(n => n.ID));
 			Assert.Equal(new Point3d(4, 3, 0), Model.mNodes[a.NodeC].Point);
-			Assert.Same(a, Model.ctz[a.ID]);
+			Assert.Same(a, Model.mSapAreas[a.ID]);
 			Assert.Equal(10.0, a.mAreaSprings.Single().stiffness);
 		}
 
@@ -196,7 +196,7 @@ namespace ZenviNia.Tests
 			doc.NewSolution(false);
 			doc.NewSolution(true);
 
-			Assert.Equal((1, 1), (Model.mFrames.Count(), Model.ctz.Count()));
+			Assert.Equal((1, 1), (Model.mFrames.Count(), Model.mSapAreas.Count()));
 			Assert.Same(Model.mFrames.Single(), Value<SAPFrame>(link, "Link"));
 		}
 

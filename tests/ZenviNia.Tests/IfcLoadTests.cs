@@ -50,7 +50,7 @@ namespace ZenviNia.Tests
 			string pattern(StructLoad l) => bd.ctr[l.LoadCaseIndex].Name;
 			Point3d at(int id) => bd.mSapNodes[id].m_Location;
 
-			var area = bd.ctz.Cast<SAPArea>().Single();
+			var area = bd.mSapAreas.Cast<SAPArea>().Single();
 			Assert.Equal(points.OrderBy(p => p.X * 10 + p.Y), area.die.Select(at).OrderBy(p => p.X * 10 + p.Y));
 			var shell = bd.csx[area.dic];
 			Assert.Equal(0.2, shell.mThickness, 9);

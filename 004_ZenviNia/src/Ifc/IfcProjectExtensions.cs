@@ -206,7 +206,7 @@ namespace ZenviNia.Ifc
 					if (corners.Count < 3)
 						continue;
 					SAPAreaProp prop = shell(double.IsNaN(m.Thickness) ? 0 : m.Thickness * scale, material(m.MaterialSelect as IfcMaterial));
-					SAPArea area = new SAPArea(ad.ctz.allocateID(Math.Max(1, m.ID)), prop == null ? 0 : prop.cyc, corners.Select(x => x.cyc).ToArray());
+					SAPArea area = new SAPArea(ad.mSapAreas.allocateID(Math.Max(1, m.ID)), prop == null ? 0 : prop.cyc, corners.Select(x => x.cyc).ToArray());
 					ad.addArea(area);
 					areaIds[m] = new List<int> { area.cyc };
 				}

@@ -26,7 +26,7 @@ namespace ZenviNia.Structure
         internal StructureArrayAdvanced<StructNode> mPoints;
         internal StructureArrayAdvanced<SapNode> mFaces;
         internal StructureArrayAdvanced<SAPFrame> mFrames;
-        internal StructureArrayAdvanced<SAPArea> ctz;
+        internal StructureArrayAdvanced<SAPArea> mSapAreas;
         internal StructureArrayAdvanced<SAPSolid> mSolids;
         internal StructureArrayAdvanced<SAPSect> csw;
         internal StructureArrayAdvanced<SAPAreaProp> csx;
@@ -90,7 +90,7 @@ namespace ZenviNia.Structure
             StructureAnalysisModel m = mModel;
             mSapNodes = new StructureArrayAdvanced<SapNode>(m); mPoints = new StructureArrayAdvanced<StructNode>(m);
             mFaces = new StructureArrayAdvanced<SapNode>(m); mFrames = new StructureArrayAdvanced<SAPFrame>(m);
-            ctz = new StructureArrayAdvanced<SAPArea>(m); mSolids = new StructureArrayAdvanced<SAPSolid>(m);
+            mSapAreas = new StructureArrayAdvanced<SAPArea>(m); mSolids = new StructureArrayAdvanced<SAPSolid>(m);
             csw = new StructureArrayAdvanced<SAPSect>(m); csx = new StructureArrayAdvanced<SAPAreaProp>(m);
             cue = new StructureArrayAdvanced<Solid3dProperty>(m); mStructProps = new StructureArrayAdvanced<StructObj>(m);
             ctm = new StructureArrayAdvanced<StructMaterial>(m); mStructLoads = new StructureArrayAdvanced<StructLoad>(m);
@@ -125,12 +125,12 @@ namespace ZenviNia.Structure
         internal StructureArrayAdvanced<SAPFrame> mStructFrames { get { return mFrames; } }
         internal StructureArrayAdvanced<SAPFrame> Elements { get { return mFrames; } }
         internal StructureArrayAdvanced<SAPFrame> structBeams { get { return mFrames; } }
-        internal StructureArrayAdvanced<SAPArea> Areas { get { return ctz; } }
-        internal StructureArrayAdvanced<SAPArea> mAreas { get { return ctz; } }
-        internal StructureArrayAdvanced<SAPArea> Shells { get { return ctz; } }
-        internal StructureArrayAdvanced<SAPArea> mStructPlates { get { return ctz; } }
-        internal StructureArrayAdvanced<SAPArea> structPanels { get { return ctz; } }
-        internal StructureArrayAdvanced<SAPArea> finiteElements { get { return ctz; } }
+        internal StructureArrayAdvanced<SAPArea> Areas { get { return mSapAreas; } }
+        internal StructureArrayAdvanced<SAPArea> mAreas { get { return mSapAreas; } }
+        internal StructureArrayAdvanced<SAPArea> Shells { get { return mSapAreas; } }
+        internal StructureArrayAdvanced<SAPArea> mStructPlates { get { return mSapAreas; } }
+        internal StructureArrayAdvanced<SAPArea> structPanels { get { return mSapAreas; } }
+        internal StructureArrayAdvanced<SAPArea> finiteElements { get { return mSapAreas; } }
         internal StructureArrayAdvanced<SAPSolid> Solids { get { return mSolids; } }
         internal StructureArrayAdvanced<SAPSect> mSections { get { return csw; } }
         internal StructureArrayAdvanced<SAPSect> Sections { get { return csw; } }
@@ -280,7 +280,7 @@ namespace ZenviNia.Structure
         internal void cvg(SAPFrame frame) { addFrame(frame); }
         internal void addArea(SAPArea area)
         {
-            ctz.Add(area);
+            mSapAreas.Add(area);
             foreach (int id in area.die)
             {
                 SapNode n = mSapNodes[id];
@@ -305,9 +305,9 @@ namespace ZenviNia.Structure
         }
         internal void cvw(SAPArea area, bool deleteDrawn)
         {
-            if (ctz[area.cyc] != area)
+            if (mSapAreas[area.cyc] != area)
                 return;
-            ctz[area.cyc] = null;
+            mSapAreas[area.cyc] = null;
             foreach (int id in area.die)
             {
                 SapNode n = mSapNodes[id];
@@ -335,7 +335,7 @@ namespace ZenviNia.Structure
                 if (n.Guid == uuid) { releasePoint(n, false); return; }
             foreach (SAPFrame f in mFrames)
                 if (f.Guid == uuid) { cwa(f, false); return; }
-            foreach (SAPArea a in ctz)
+            foreach (SAPArea a in mSapAreas)
                 if (a.Guid == uuid) { cvw(a, false); return; }
         }
         #endregion

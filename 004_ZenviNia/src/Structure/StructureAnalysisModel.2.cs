@@ -404,10 +404,10 @@ namespace ZenviNia.Structure
 				if (el != null && el.Status == StructObj.STATUS.EXTERNAL)
 					AnalysisData.cwa(el, false);
 			}
-			count = AnalysisData.ctz.Last + 1;
+			count = AnalysisData.mSapAreas.Last + 1;
 			for (int i = 1; i < count; i++)
 			{
-				ZenviNia.Structure.SAP.SAPArea el = AnalysisData.ctz[i];
+				ZenviNia.Structure.SAP.SAPArea el = AnalysisData.mSapAreas[i];
 				if (el != null && el.Status == StructObj.STATUS.EXTERNAL)
 					AnalysisData.cvw(el, false);
 			}

@@ -73,7 +73,7 @@ namespace ZenviNia.Structure
                             }
                             else if (objType == (int)eObject.SHELL)
                             {
-                                SAP.SAPArea sa = AnalysisData.ctz.getByName(objName);
+                                SAP.SAPArea sa = AnalysisData.mSapAreas.getByName(objName);
                                 if (sa != null)
                                     indexAreas.Add(sa.ID);
                             }
@@ -340,7 +340,7 @@ namespace ZenviNia.Structure
                 if (doc != null)
                     doc.Views.Redraw();
             }
-            if (AnalysisData.mFrames.Last > 0 || AnalysisData.ctz.Last > 0)
+            if (AnalysisData.mFrames.Last > 0 || AnalysisData.mSapAreas.Last > 0)
             {
                 if (DocOptions.optDrawCL)
                 {
@@ -515,10 +515,10 @@ namespace ZenviNia.Structure
                     }
                     if (DocOptions.optDraw2DCL)
                     {
-                        lastFrame = AnalysisData.ctz.Last;
+                        lastFrame = AnalysisData.mSapAreas.Last;
                         for (int j = 1; j <= lastFrame; j++)
                         {
-                            SAP.SAPArea ssArea = AnalysisData.ctz[j];
+                            SAP.SAPArea ssArea = AnalysisData.mSapAreas[j];
                             if (ssArea != null)
                                 ssArea.__nd569f65ac7be64108c26cf33(doc, StructureAnalysisModel.LayerState.cwj.LayerIndex);
                         }
@@ -540,10 +540,10 @@ namespace ZenviNia.Structure
                     }
                     if (DocOptions.optDraw2DCL)
                     {
-                        lastFrame = AnalysisData.ctz.Last;
+                        lastFrame = AnalysisData.mSapAreas.Last;
                         for (int j = 1; j <= lastFrame; j++)
                         {
-                            SAP.SAPArea ssArea = AnalysisData.ctz[j];
+                            SAP.SAPArea ssArea = AnalysisData.mSapAreas[j];
                             if (ssArea != null)
                             {
                                 ssArea.__nd569f65ac7be64108c26cf33(doc, StructureAnalysisModel.LayerState.cwj.LayerIndex);
@@ -571,10 +571,10 @@ namespace ZenviNia.Structure
                 }
                 if (DocOptions.optDraw2DCL)
                 {
-                    lastFrame = AnalysisData.ctz.Last;
+                    lastFrame = AnalysisData.mSapAreas.Last;
                     for (int j = 1; j <= lastFrame; j++)
                     {
-                        SAP.SAPArea ssArea = AnalysisData.ctz[j];
+                        SAP.SAPArea ssArea = AnalysisData.mSapAreas[j];
                         if (ssArea != null)
                             ssArea.__nd569f65ac7be64108c26cf33(doc, StructureAnalysisModel.LayerState.cwj.LayerIndex);
                     }
@@ -600,10 +600,10 @@ namespace ZenviNia.Structure
                 }
                 if (DocOptions.optDraw2DCL)
                 {
-                    lastFrame = AnalysisData.ctz.Last;
+                    lastFrame = AnalysisData.mSapAreas.Last;
                     for (int j = 1; j <= lastFrame; j++)
                     {
-                        SAP.SAPArea ssArea = AnalysisData.ctz[j];
+                        SAP.SAPArea ssArea = AnalysisData.mSapAreas[j];
                         if (ssArea != null)
                         {
                             ssArea.__nd569f65ac7be64108c26cf33(doc, StructureAnalysisModel.LayerState.cwj.LayerIndex);
@@ -733,10 +733,10 @@ namespace ZenviNia.Structure
                         }
                         if (DocOptions.optExtrude2d)
                         {
-                            int lastShell = this.AnalysisData.ctz.Last + 1;
+                            int lastShell = this.AnalysisData.mSapAreas.Last + 1;
                             for (int j = 1; j < lastShell; j++)
                             {
-                                SAP.SAPArea ssArea = AnalysisData.ctz[j];
+                                SAP.SAPArea ssArea = AnalysisData.mSapAreas[j];
                                 if (ssArea != null)
                                     ssArea.__n63af4b98098c7671d356ce63(doc);
                             }

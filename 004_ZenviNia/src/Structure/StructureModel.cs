@@ -231,7 +231,7 @@ namespace ZenviNia.Structure
                 int li = LayerState.cwj.LayerIndex;
                 for (int i = 0; i < m; i++)
                 {
-                    ZenviNia.Structure.SAP.SAPArea a = AnalysisData.ctz[drawAreas[i]];
+                    ZenviNia.Structure.SAP.SAPArea a = AnalysisData.mSapAreas[drawAreas[i]];
                     // An area is redrawn here only when centre-line drawing is on.
                     if (a != null && DocOptions.optDrawCL)
                     {
@@ -307,7 +307,7 @@ namespace ZenviNia.Structure
                     m = drawAreas.Count;
                     for (int i = 0; i < m; i++)
                     {
-                        ZenviNia.Structure.SAP.SAPArea a = AnalysisData.ctz[drawAreas[i]];
+                        ZenviNia.Structure.SAP.SAPArea a = AnalysisData.mSapAreas[drawAreas[i]];
                         if (a != null)
                             a.__n63af4b98098c7671d356ce63(doc);
                     }

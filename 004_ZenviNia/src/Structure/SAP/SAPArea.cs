@@ -47,7 +47,7 @@ namespace ZenviNia.Structure.SAP
             SAPArea m = new SAPArea(guid, -1, new int[4]);
             // May return an existing area already registered under this ID instead of the new
             // instance.
-            m = mb.AnalysisData.ctz.establishByID(guid, m);
+            m = mb.AnalysisData.mSapAreas.establishByID(guid, m);
             for (int j = 1; j < nC; j++)
             {
                 // The keys are expected in the order NUMPOINTS, POINTA to POINTD within one pass.

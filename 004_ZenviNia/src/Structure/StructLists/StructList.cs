@@ -30,7 +30,7 @@ namespace ZenviNia.Structure.StructLists
             AnalysisData data = Model.AnalysisData;
             foreach (int i in mPointIds) { StructNode n = (StructNode)data.mSapNodes[i] ?? data.mPoints[i]; if (n != null) nodes.Add(n); }
             foreach (int i in mFrameIds) { SAPFrame f = data.mFrames[i]; if (f != null) frames.Add(f); }
-            foreach (int i in mAreaIds) { SAPArea a = data.ctz[i]; if (a != null) areas.Add(a); }
+            foreach (int i in mAreaIds) { SAPArea a = data.mSapAreas[i]; if (a != null) areas.Add(a); }
         }
         // Defines the group with its options and colour, then assigns the listed objects to it.
         internal bool AddToModel(cSapModel model)

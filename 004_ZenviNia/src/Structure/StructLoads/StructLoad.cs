@@ -27,7 +27,7 @@ namespace ZenviNia.Structure.StructLoads
         internal string LoadCaseName { get { StructLoadCase lc = getLoadCase(); return lc == null ? "" : lc.Name; } }
         // The frame this load acts on, or null when it is not in the model.
         internal SAPFrame Frame { get { return Model == null ? null : Model.AnalysisData.mFrames[mAppliedTo]; } }
-        internal SAPArea Area { get { return Model == null ? null : Model.AnalysisData.ctz[mAppliedTo]; } }
+        internal SAPArea Area { get { return Model == null ? null : Model.AnalysisData.mSapAreas[mAppliedTo]; } }
         internal string NodeName
         {
             get
