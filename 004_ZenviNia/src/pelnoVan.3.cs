@@ -61,7 +61,7 @@ namespace ZenviNia
         }
         public static void releaseList(int id) { release(ActiveModel.AnalysisData.cun, id, "releaseList"); }
         public static void releaseSectionCut(int id) { release(ActiveModel.AnalysisData.cui, id, "releaseSectionCut"); }
-        public static void releaseSectionProperty(int id) { release(ActiveModel.AnalysisData.csw, id, "releaseSectionProperty"); }
+        public static void releaseSectionProperty(int id) { release(ActiveModel.AnalysisData.mFrameSections, id, "releaseSectionProperty"); }
         public static void releaseSectionProperty(List<int> ids) { foreach (int id in ids) releaseSectionProperty(id); }
         public static void releaseAxis(int id) { release(ActiveModel.AnalysisData.ctj, id, "releaseAxis"); }
         public static void releaseGridLine(int id) { release(ActiveModel.AnalysisData.ctd, id, "releaseGridLine"); }
@@ -214,13 +214,13 @@ namespace ZenviNia
 
         #region Properties
         public static StructMaterial findMaterial(string name) { return ActiveModel.AnalysisData.ctm.getByName(name); }
-        public static StructPropSec findSection(string name) { return ActiveModel.AnalysisData.csw.getByName(name); }
+        public static StructPropSec findSection(string name) { return ActiveModel.AnalysisData.mFrameSections.getByName(name); }
         // Every section kind shares the section table; properties are licensed like allocate2dProp.
         // An unnamed section is named, as an unnamed element is, from its kind and ID.
         private static T allocateSection<T>(T section) where T : SAPSect
         {
             ValidateLicense();
-            allocate(ActiveModel.AnalysisData.csw, section);
+            allocate(ActiveModel.AnalysisData.mFrameSections, section);
             if (string.IsNullOrEmpty(section.Name))
                 section.Name = section.GetType().Name.ToUpper() + section.ID.ToString();
             return section;
@@ -288,7 +288,7 @@ namespace ZenviNia
         public static int allocate3dProp(string name, string material, double a, double b, double c, bool incompatible, System.Drawing.Color color)
         {
             ValidateLicense();
-            return allocate(ActiveModel.AnalysisData.cue, new Solid3dProperty(name, material, a, b, c, incompatible, color)).cyc;
+            return allocate(ActiveModel.AnalysisData.mSolidProps, new Solid3dProperty(name, material, a, b, c, incompatible, color)).cyc;
         }
         public static int allocate3dProp(string name, StructMaterial material, double a, double b, double c, bool incompatible, System.Drawing.Color color)
         {
@@ -317,7 +317,7 @@ namespace ZenviNia
             int n1 = frameNode(nodeIDOne, nPt1, atts), n2 = frameNode(nodeIDTwo, nPt2, atts);
             int id = ad.mFrames.allocateID(Math.Max(1, atts.mLoElem));
             // A link property makes a link.
-            SAPFrame f = ad.csw[prop] is SAPSectLink ? new SAPLink(id, prop, n1, n2) : new SAPFrame(id, prop, n1, n2);
+            SAPFrame f = ad.mFrameSections[prop] is SAPSectLink ? new SAPLink(id, prop, n1, n2) : new SAPFrame(id, prop, n1, n2);
             f.setAtts(atts);
             f.mAxisCurve = axis;
             SapNode orient = ad.mSapNodes[nodeIDOrient];
@@ -375,7 +375,7 @@ namespace ZenviNia
             if (normal.HasValue && normal.Value.IsValid && polygonNormal(ad, nodes.ToArray()) * normal.Value < 0)
                 nodes.Reverse();
             SAPArea first = null;
-            SAPAreaProp prop = ad.csx.getByName(propName);
+            SAPAreaProp prop = ad.mAreaProps.getByName(propName);
             int propID = prop == null ? 0 : prop.cyc;
             List<int[]> parts = att.mDummy && nodes.Count == 4 ? new List<int[]> { new int[] { nodes[0], nodes[1], nodes[2] }, new int[] { nodes[0], nodes[2], nodes[3] } } : new List<int[]> { nodes.ToArray() };
             foreach (int[] part in parts)
@@ -440,7 +440,7 @@ namespace ZenviNia
         // The property by name and a tolerance in model units.
         public static List<SAPArea> MeshGenFE(string propName, Mesh mesh, double tol, ref List<StructNode> nodes, bool quads)
         {
-            SAPAreaProp prop = ActiveModel.AnalysisData.csx.getByName(propName);
+            SAPAreaProp prop = ActiveModel.AnalysisData.mAreaProps.getByName(propName);
             Mesh highlight = new Mesh();
             StructElem.StructFiniteElemAtts atts = new StructElem.StructFiniteElemAtts(1, "", 1, System.Drawing.Color.Empty, false, 1, null, null, tol, 0);
             return MeshGenFE(new List<int> { prop == null ? 0 : prop.cyc }, mesh, atts, ref nodes, quads, null, null, null, ref highlight);

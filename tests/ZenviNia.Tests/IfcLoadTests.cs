@@ -23,8 +23,8 @@ namespace ZenviNia.Tests
 			var concrete = new SapMaterial(2, "C30", 3e10, 0.2, 1.25e10, 2400, 1e-5, 0);
 			ad.ctm.Add(steel);
 			ad.ctm.Add(concrete);
-			ad.csw.Add(new SAPSect(1, "C100", steel) { StructProperty = new StructCProperties("C100", 0.1, 0.05, 0.015, 0.002, 0.003) });
-			ad.csx.Add(new SAPShell(1, "Slab200", ShellType.Shell, false, "C30", 0, 0.2, 0.2, System.Drawing.Color.Empty, null) { mMatIndex = 2 });
+			ad.mFrameSections.Add(new SAPSect(1, "C100", steel) { StructProperty = new StructCProperties("C100", 0.1, 0.05, 0.015, 0.002, 0.003) });
+			ad.mAreaProps.Add(new SAPShell(1, "Slab200", ShellType.Shell, false, "C30", 0, 0.2, 0.2, System.Drawing.Color.Empty, null) { mMatIndex = 2 });
 			int level = 1;
 			var points = new[] { new Point3d(0, 0, 0), new Point3d(5, 0, 0), new Point3d(5, 4, 0), new Point3d(0, 4, 0) };
 			var nodes = points.Select(p => ad.allocateNode(p, ref level, 0.001, out bool found)).ToArray();
@@ -52,7 +52,7 @@ namespace ZenviNia.Tests
 
 			var area = bd.mSapAreas.Cast<SAPArea>().Single();
 			Assert.Equal(points.OrderBy(p => p.X * 10 + p.Y), area.die.Select(at).OrderBy(p => p.X * 10 + p.Y));
-			var shell = bd.csx[area.dic];
+			var shell = bd.mAreaProps[area.dic];
 			Assert.Equal(0.2, shell.mThickness, 9);
 			Assert.Equal("C30", bd.ctm[shell.mMatIndex].Name);
 

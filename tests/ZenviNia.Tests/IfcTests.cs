@@ -20,7 +20,7 @@ namespace ZenviNia.Tests
 			AnalysisData ad = model.AnalysisData;
 			var steel = new SapMaterial(1, "S355", 2e11, 0.3, 8e10, 7850, 1.2e-5, 0) { mFy = 355e6 };
 			ad.ctm.Add(steel);
-			ad.csw.Add(new SAPSect(1, "C100", steel) { StructProperty = new StructCProperties("C100", 0.1, 0.05, 0.015, 0.002, 0.003) });
+			ad.mFrameSections.Add(new SAPSect(1, "C100", steel) { StructProperty = new StructCProperties("C100", 0.1, 0.05, 0.015, 0.002, 0.003) });
 			int level = 1;
 			var nodes = new[] { new Point3d(0, 0, 0), new Point3d(5, 0, 0), new Point3d(5, 0, 3) }.Select(p => ad.allocateNode(p, ref level, 0.001, out bool found)).ToArray();
 			nodes[0].structRestraint = new StructNodeRestraint(true, true, true, true, true, true);
@@ -47,7 +47,7 @@ namespace ZenviNia.Tests
 			var frames = back.mFrames.Cast<SAPFrame>().ToList();
 			Assert.Equal(2, frames.Count);
 			Assert.Equal(5.0 + 3.0, frames.Sum(f => back.mSapNodes[f.die[0]].m_Location.DistanceTo(back.mSapNodes[f.die[1]].m_Location)), 9);
-			var section = back.csw.Cast<SAPSect>().Single();
+			var section = back.mFrameSections.Cast<SAPSect>().Single();
 			Assert.Equal("C100", section.Name);
 			var profile = Assert.IsType<StructCProperties>(section.StructProperty);
 			Assert.Equal(new[] { 0.1, 0.05, 0.015, 0.002 }, new[] { profile.h, profile.b, profile.Girth, profile.tw }.Select(v => System.Math.Round(v, 9)));

@@ -49,7 +49,7 @@ namespace ZenviNia.Tests
 			var p = Assert.IsType<StructTapIProperties>(s.StructProperty);
 			Assert.Equal(0.4, p.mh, 9);
 			Assert.Equal("A992Fy50", s.mStrMaterial);
-			Assert.Same(s, pelnoVan.ActiveModel.AnalysisData.csw[s.ID]);
+			Assert.Same(s, pelnoVan.ActiveModel.AnalysisData.mFrameSections[s.ID]);
 		}
 
 		[Fact]
@@ -114,7 +114,7 @@ namespace ZenviNia.Tests
 			var p = Assert.IsType<StructSAPHybridU>(s.StructProperty);
 			// The dimensions are kept in the analysis program's order: depth first.
 			Assert.Equal(0.11, p.Depth, 9);
-			Assert.Same(s, pelnoVan.ActiveModel.AnalysisData.csw[s.ID]);
+			Assert.Same(s, pelnoVan.ActiveModel.AnalysisData.mFrameSections[s.ID]);
 		}
 
 		[Fact]
@@ -292,7 +292,7 @@ namespace ZenviNia.Tests
 
 			Assert.Equal(new[] { "A", "B" }, s.mSections.Select(x => x.Name));
 			Assert.Equal(1, s.mStartIndex);
-			Assert.Same(s, pelnoVan.ActiveModel.AnalysisData.csw[s.ID]);
+			Assert.Same(s, pelnoVan.ActiveModel.AnalysisData.mFrameSections[s.ID]);
 			Assert.True(Errs(one) && Errs(past));
 			Assert.Empty(Host.Output(past, "Auto Selection Set"));
 		}
@@ -318,7 +318,7 @@ namespace ZenviNia.Tests
 			var t = Value<SAPPropTendon>(tendon, "Prop");
 			Assert.Equal(1e-3, t.mArea, 12);
 			Assert.True(t.mModelAsLoads);
-			Assert.Same(t, pelnoVan.ActiveModel.AnalysisData.csw[t.ID]);
+			Assert.Same(t, pelnoVan.ActiveModel.AnalysisData.mFrameSections[t.ID]);
 		}
 
 		[Fact]
@@ -347,7 +347,7 @@ namespace ZenviNia.Tests
 
 			Assert.Empty(Host.Output(prop, "Frame Prop"));
 			Assert.True(Errs(prop));
-			Assert.Empty(pelnoVan.ActiveModel.AnalysisData.csw);
+			Assert.Empty(pelnoVan.ActiveModel.AnalysisData.mFrameSections);
 		}
 
 		// Shell / solid properties
@@ -515,7 +515,7 @@ namespace ZenviNia.Tests
 			Assert.Equal(new[] { true, false, false, false, false, true }, s.mFixed);
 			Assert.Equal(new double[] { 0, 0, 5000, 0, 0, 0 }, s.mKe);
 			Assert.Equal((0.1, 1e-3), (Math.Round(s.mDj2, 9), Math.Round(s.mArea, 12)));
-			Assert.Same(s, pelnoVan.ActiveModel.AnalysisData.csw[s.ID]);
+			Assert.Same(s, pelnoVan.ActiveModel.AnalysisData.mFrameSections[s.ID]);
 		}
 
 		[Fact]
@@ -610,7 +610,7 @@ namespace ZenviNia.Tests
 			Assert.Equal((false, 0.5), (h.mRelativeLength, Math.Round(h.mHingeLength, 9)));
 			var d = Value<SAPHingeDefinitionFiberDeformation>(deform, "Hinge");
 			Assert.Equal((SAPHingeDefinitionFiberDeformation.DOFType.P_M3, true, 0.1), (d.mDOF, d.mRelativeLength, d.mHingeLength));
-			Assert.Same(d, pelnoVan.ActiveModel.AnalysisData.csw[d.ID]);
+			Assert.Same(d, pelnoVan.ActiveModel.AnalysisData.mFrameSections[d.ID]);
 		}
 
 		[Fact]
@@ -632,7 +632,7 @@ namespace ZenviNia.Tests
 			Assert.Equal(SAPHingeNonInteracting.DOFTYPE.P, h.mDOF);
 			var c = Assert.IsType<SAPNonInteractingHingeForceControl>(h.mHingeControl);
 			Assert.Equal((true, 250.0, 0.7, 0.5), (c.mUserSpecifiedForce, c.mPositive, c.mLifeSafetyPos, c.mImmediateOccupancyPos));
-			Assert.Same(h, pelnoVan.ActiveModel.AnalysisData.csw[h.ID]);
+			Assert.Same(h, pelnoVan.ActiveModel.AnalysisData.mFrameSections[h.ID]);
 		}
 
 		[Fact]

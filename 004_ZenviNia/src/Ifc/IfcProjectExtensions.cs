@@ -109,10 +109,10 @@ namespace ZenviNia.Ifc
 					return found;
 				StructBaseProperties properties = null;
 				if (profileMap.TryGetValue(p.Name ?? "", out string mapped) || (properties = profile(p, scale)) == null)
-					found = new SAPSect(ad.csw.allocateID(1), mapped ?? p.Name, sm) { Status = StructObj.STATUS.EXTERNAL };
+					found = new SAPSect(ad.mFrameSections.allocateID(1), mapped ?? p.Name, sm) { Status = StructObj.STATUS.EXTERNAL };
 				else
-					found = new SAPSect(ad.csw.allocateID(1), p.Name, sm) { StructProperty = properties };
-				ad.csw.Add(found);
+					found = new SAPSect(ad.mFrameSections.allocateID(1), p.Name, sm) { StructProperty = properties };
+				ad.mFrameSections.Add(found);
 				return sections[key] = found;
 			}
 			SAPAreaProp shell(double thickness, StructMaterial sm)
@@ -120,11 +120,11 @@ namespace ZenviNia.Ifc
 				if (thickness <= 0 && sm == null)
 					return null;
 				string name = (sm == null ? "" : sm.Name + " ") + "Th" + Math.Round(thickness, 6).ToString(System.Globalization.CultureInfo.InvariantCulture);
-				SAPAreaProp found = ad.csx.getByName(name);
+				SAPAreaProp found = ad.mAreaProps.getByName(name);
 				if (found == null)
 				{
-					found = new SAPShell(ad.csx.allocateID(1), name, ShellType.Shell, false, sm == null ? "" : sm.Name, 0, thickness, thickness, System.Drawing.Color.Empty, null) { mMatIndex = sm == null ? 0 : sm.cyc };
-					ad.csx.Add(found);
+					found = new SAPShell(ad.mAreaProps.allocateID(1), name, ShellType.Shell, false, sm == null ? "" : sm.Name, 0, thickness, thickness, System.Drawing.Color.Empty, null) { mMatIndex = sm == null ? 0 : sm.cyc };
+					ad.mAreaProps.Add(found);
 				}
 				return found;
 			}

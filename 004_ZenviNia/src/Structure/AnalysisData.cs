@@ -28,9 +28,9 @@ namespace ZenviNia.Structure
         internal StructureArrayAdvanced<SAPFrame> mFrames;
         internal StructureArrayAdvanced<SAPArea> mSapAreas;
         internal StructureArrayAdvanced<SAPSolid> mSolids;
-        internal StructureArrayAdvanced<SAPSect> csw;
-        internal StructureArrayAdvanced<SAPAreaProp> csx;
-        internal StructureArrayAdvanced<Solid3dProperty> cue;
+        internal StructureArrayAdvanced<SAPSect> mFrameSections;
+        internal StructureArrayAdvanced<SAPAreaProp> mAreaProps;
+        internal StructureArrayAdvanced<Solid3dProperty> mSolidProps;
         internal StructureArrayAdvanced<StructObj> mStructProps;
         internal StructureArrayAdvanced<StructMaterial> ctm;
         internal StructureArrayAdvanced<StructLoad> mStructLoads;
@@ -91,8 +91,8 @@ namespace ZenviNia.Structure
             mSapNodes = new StructureArrayAdvanced<SapNode>(m); mPoints = new StructureArrayAdvanced<StructNode>(m);
             mFaces = new StructureArrayAdvanced<SapNode>(m); mFrames = new StructureArrayAdvanced<SAPFrame>(m);
             mSapAreas = new StructureArrayAdvanced<SAPArea>(m); mSolids = new StructureArrayAdvanced<SAPSolid>(m);
-            csw = new StructureArrayAdvanced<SAPSect>(m); csx = new StructureArrayAdvanced<SAPAreaProp>(m);
-            cue = new StructureArrayAdvanced<Solid3dProperty>(m); mStructProps = new StructureArrayAdvanced<StructObj>(m);
+            mFrameSections = new StructureArrayAdvanced<SAPSect>(m); mAreaProps = new StructureArrayAdvanced<SAPAreaProp>(m);
+            mSolidProps = new StructureArrayAdvanced<Solid3dProperty>(m); mStructProps = new StructureArrayAdvanced<StructObj>(m);
             ctm = new StructureArrayAdvanced<StructMaterial>(m); mStructLoads = new StructureArrayAdvanced<StructLoad>(m);
             ctr = new StructureArrayAdvanced<SAPLoadPattern>(m); loadCases = new StructureArrayAdvanced<SAPLoadCase>(m);
             ctu = new StructureArrayAdvanced<StructAnalysisCase>(m); mLoadCombos = new StructureArrayAdvanced<StructLoadCaseCombination>(m);
@@ -132,13 +132,13 @@ namespace ZenviNia.Structure
         internal StructureArrayAdvanced<SAPArea> structPanels { get { return mSapAreas; } }
         internal StructureArrayAdvanced<SAPArea> finiteElements { get { return mSapAreas; } }
         internal StructureArrayAdvanced<SAPSolid> Solids { get { return mSolids; } }
-        internal StructureArrayAdvanced<SAPSect> mSections { get { return csw; } }
-        internal StructureArrayAdvanced<SAPSect> Sections { get { return csw; } }
-        internal StructureArrayAdvanced<SAPSect> ProfileSAP { get { return csw; } }
-        internal StructureArrayAdvanced<SAPAreaProp> mProp2Ds { get { return csx; } }
-        internal StructureArrayAdvanced<SAPAreaProp> mAreaSections { get { return csx; } }
-        internal StructureArrayAdvanced<SAPAreaProp> AreaProperties { get { return csx; } }
-        internal StructureArrayAdvanced<Solid3dProperty> mProp3Ds { get { return cue; } }
+        internal StructureArrayAdvanced<SAPSect> mSections { get { return mFrameSections; } }
+        internal StructureArrayAdvanced<SAPSect> Sections { get { return mFrameSections; } }
+        internal StructureArrayAdvanced<SAPSect> ProfileSAP { get { return mFrameSections; } }
+        internal StructureArrayAdvanced<SAPAreaProp> mProp2Ds { get { return mAreaProps; } }
+        internal StructureArrayAdvanced<SAPAreaProp> mAreaSections { get { return mAreaProps; } }
+        internal StructureArrayAdvanced<SAPAreaProp> AreaProperties { get { return mAreaProps; } }
+        internal StructureArrayAdvanced<Solid3dProperty> mProp3Ds { get { return mSolidProps; } }
         internal StructureArrayAdvanced<StructMaterial> materials { get { return ctm; } }
         internal StructureArrayAdvanced<StructMaterial> mMaterials { get { return ctm; } }
         internal StructureArrayAdvanced<StructMaterial> Materials { get { return ctm; } }

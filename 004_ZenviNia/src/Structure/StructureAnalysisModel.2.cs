@@ -383,19 +383,19 @@ namespace ZenviNia.Structure
 		{
 			// Collections are indexed from 1 up to and including Last; slot 0 is never read. Only
 			// items whose status is EXTERNAL are removed.
-			int count = AnalysisData.csw.Last + 1;
+			int count = AnalysisData.mFrameSections.Last + 1;
 			for (int i = 1; i < count; i++)
 			{
-				ZenviNia.Structure.SAP.SAPSect sec = AnalysisData.csw[i];
+				ZenviNia.Structure.SAP.SAPSect sec = AnalysisData.mFrameSections[i];
 				if (sec != null && sec.Status == StructObj.STATUS.EXTERNAL)
-					AnalysisData.csw[sec.cyc] = null;
+					AnalysisData.mFrameSections[sec.cyc] = null;
 			}
-			count = AnalysisData.csx.Last + 1;
+			count = AnalysisData.mAreaProps.Last + 1;
 			for (int i = 1; i < count; i++)
 			{
-				ZenviNia.Structure.Props.Struct2DProp sec = AnalysisData.csx[i];
+				ZenviNia.Structure.Props.Struct2DProp sec = AnalysisData.mAreaProps[i];
 				if (sec != null && sec.Status == StructObj.STATUS.EXTERNAL)
-					AnalysisData.csx.cib(sec.cyc, false);
+					AnalysisData.mAreaProps.cib(sec.cyc, false);
 			}
 			count = AnalysisData.mFrames.Last + 1;
 			for (int i = 1; i < count; i++)

@@ -12,9 +12,9 @@ namespace ZenviNia.Structure
     public partial class StructureAnalysisModel : StructureModel
     {
         /// <summary>
-        /// Reads every frame section type from the open model into AnalysisData.csw. The order of
+        /// Reads every frame section type from the open model into AnalysisData.mFrameSections. The order of
         /// the blocks matters. Auto and Variable sections look up their member sections by name in
-        /// csw, so those members must already be added. Only the section designer loop catches
+        /// mFrameSections, so those members must already be added. Only the section designer loop catches
         /// exceptions; a throw in any other loop leaves the method. Every path that completes
         /// returns true.
         /// </summary>
@@ -79,14 +79,14 @@ namespace ZenviNia.Structure
                                     string fd = "", frebarDesignName = "";
                                     prop.SDShape.GetSolidRect(name, sname, ref smatname, ref fd, ref ConcCol, ref x2, ref y2, ref fa, ref fb, ref ang2, ref fe, ref frebarDesignName);
                                     // The rectangle is wrapped in a SAPSect with index -1 and is
-                                    // held only inside this designer section, never added to csw.
+                                    // held only inside this designer section, never added to mFrameSections.
                                     SAPSectDesignerShape srsp = new SAPSectDesignerShape(new SAPSect(-1, sname,smatname) { drf = new Props.StructRectProperties(sname, fa * scaille_length, fb * scaille_length) }, x2 * scaille_length, y2* scaille_length, ang2);
                                     sdsa.Add(srsp);
                                 }
                             }
                             // The returned value is fed into the next call, so sectionColor
                             // threads through every section in load order.
-                            sectionColor = AnalysisData.csw.cim(sectionColor);
+                            sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
                             // dt is cast straight to DesignType, so the enum's numeric values must
                             // match the API's design type codes.
                             SAPSectDesignerProp.DesignType d = (SAPSectDesignerProp.DesignType)dt;
@@ -109,7 +109,7 @@ namespace ZenviNia.Structure
                                 if (sm != null)
                                     ssas.mMatIndex = sm.cyc;
                             }
-                            AnalysisData.csw.Add(ssas);
+                            AnalysisData.mFrameSections.Add(ssas);
                         }
                     }
                     catch (Exception e)
@@ -125,7 +125,7 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     if (prop.GetISection(name, ref shape, ref material, ref t3, ref t2, ref tf, ref tw, ref t2b, ref tfb, ref ConcCol, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.csw.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
                         ssas.cyv(ConcCol);
                         if (t2b == t2 && tfb == tf)
@@ -142,7 +142,7 @@ namespace ZenviNia.Structure
                                 ssas.mMatIndex = sm.cyc;
                         }
                         ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
-                        AnalysisData.csw.Add(ssas);
+                        AnalysisData.mFrameSections.Add(ssas);
                     }
                 }
             }
@@ -154,7 +154,7 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     if (prop.GetChannel(name, ref shape, ref material, ref t3, ref t2, ref tf, ref tw, ref ConcCol, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.csw.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
                         ssas.cyv(ConcCol);
                         ssas.drf = new Props.StructChannelProperties("", t3 * scaille_length, t2 * scaille_length, tw * scaille_length, tf * scaille_length);
@@ -168,7 +168,7 @@ namespace ZenviNia.Structure
                                 ssas.mMatIndex = sm.cyc;
                         }
                         ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
-                        AnalysisData.csw.Add(ssas);
+                        AnalysisData.mFrameSections.Add(ssas);
                     }
                 }
             }
@@ -179,7 +179,7 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     if (prop.GetTee(name, ref shape, ref material, ref t3, ref t2, ref tf, ref tw, ref ConcCol, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.csw.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
                         ssas.cyv(ConcCol);
                         ssas.drf = new Props.StructTapTeeProperties(name, t3 * scaille_length, t2 * scaille_length, tw * scaille_length, tw * scaille_length, tf * scaille_length);
@@ -193,7 +193,7 @@ namespace ZenviNia.Structure
                                 ssas.mMatIndex = sm.cyc;
                         }
                         ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
-                        AnalysisData.csw.Add(ssas);
+                        AnalysisData.mFrameSections.Add(ssas);
                     }
                 }
             }
@@ -204,7 +204,7 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     if (prop.GetAngle(name, ref shape, ref material, ref t3, ref t2, ref tf, ref tw, ref ConcCol, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.csw.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
                         ssas.cyv(ConcCol);
                         ssas.drf = new Props.StructAngleProperties(name, t3 * scaille_length, t2 * scaille_length, tw * scaille_length, tf * scaille_length);
@@ -218,7 +218,7 @@ namespace ZenviNia.Structure
                                 ssas.mMatIndex = sm.cyc;
                         }
                         ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
-                        AnalysisData.csw.Add(ssas);
+                        AnalysisData.mFrameSections.Add(ssas);
                     }
                 }
             }
@@ -229,7 +229,7 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     if (prop.GetDblAngle(name, ref shape, ref material, ref t3, ref t2, ref tw, ref tf, ref tfb, ref ConcCol, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.csw.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
                         ssas.cyv(ConcCol);
                         // t2 is the overall width of the pair and tfb the distance between them,
@@ -248,7 +248,7 @@ namespace ZenviNia.Structure
                                 ssas.mMatIndex = sm.cyc;
                         }
                         ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
-                        AnalysisData.csw.Add(ssas);
+                        AnalysisData.mFrameSections.Add(ssas);
                     }
                 }
             }
@@ -259,7 +259,7 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     if (prop.GetTube(name, ref shape, ref material, ref t3, ref t2, ref tf, ref tw, ref ConcCol, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.csw.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
                         ssas.cyv(ConcCol);
                         ssas.drf = new Props.StructRHSProperties(name, t3 * scaille_length, t2 * scaille_length, tw * scaille_length, tf * scaille_length);
@@ -273,7 +273,7 @@ namespace ZenviNia.Structure
                                 ssas.mMatIndex = sm.cyc;
                         }
                         ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
-                        AnalysisData.csw.Add(ssas);
+                        AnalysisData.mFrameSections.Add(ssas);
                     }
                 }
             }
@@ -284,7 +284,7 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     if (prop.GetPipe(name, ref shape, ref material, ref t3, ref tw, ref ConcCol, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.csw.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
                         ssas.cyv(ConcCol);
                         ssas.drf = new Props.StructCHSProperties(name, t3 * scaille_length, tw * scaille_length);
@@ -298,7 +298,7 @@ namespace ZenviNia.Structure
                                 ssas.mMatIndex = sm.cyc;
                         }
                         ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
-                        AnalysisData.csw.Add(ssas);
+                        AnalysisData.mFrameSections.Add(ssas);
                     }
                 }
             }
@@ -309,7 +309,7 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     if (prop.GetRectangle(name, ref shape, ref material, ref t3, ref t2, ref ConcCol, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.csw.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
                         ssas.cyv(ConcCol);
                         ssas.drf = new Props.StructRectProperties(name, t3 * scaille_length, t2 * scaille_length);
@@ -323,7 +323,7 @@ namespace ZenviNia.Structure
                                 ssas.mMatIndex = sm.cyc;
                         }
                         ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
-                        AnalysisData.csw.Add(ssas);
+                        AnalysisData.mFrameSections.Add(ssas);
                     }
                 }
             }
@@ -334,7 +334,7 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     if (SapObject.SapModel.PropFrame.GetCircle(name, ref shape, ref material, ref t3, ref ConcCol, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.csw.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
                         ssas.cyv(ConcCol);
                         ssas.drf = new Props.StructCircProperties(name, t3 * scaille_length);
@@ -348,7 +348,7 @@ namespace ZenviNia.Structure
                                 ssas.mMatIndex = sm.cyc;
                         }
                         ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
-                        AnalysisData.csw.Add(ssas);
+                        AnalysisData.mFrameSections.Add(ssas);
                     }
                 }
             }
@@ -359,7 +359,7 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     if (prop.GetDblChannel(name, ref shape, ref material, ref t3, ref t2, ref tf, ref tw, ref tfb, ref ConcCol, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.csw.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
                         ssas.cyv(ConcCol);
                         // Same split as the double angle: overall width 300 with a 20 gap gives
@@ -375,7 +375,7 @@ namespace ZenviNia.Structure
                                 ssas.mMatIndex = sm.cyc;
                         }
                         ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
-                        AnalysisData.csw.Add(ssas);
+                        AnalysisData.mFrameSections.Add(ssas);
                     }
                 }
             }
@@ -388,7 +388,7 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     // Advanced before the auto-select kind is known, so a name that none of the
                     // three getters accepts still consumes a value.
-                    sectionColor = AnalysisData.csw.cim(sectionColor);
+                    sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
                     // Steel is tried first, then aluminum, then cold formed; the first getter that
                     // returns 0 decides which branch builds the section.
                     if (prop.GetAutoSelectSteel(name, ref noSections, ref names, ref facS, ref rebar, ref spColor) == 0)
@@ -398,10 +398,10 @@ namespace ZenviNia.Structure
                         // With 0 candidates the index is out of range and throws.
                         if (string.Compare(facS, "null", true) == 0)
                             facS = names[noSections / 2];
-                        // The chosen section must already be in csw. A section of a type loaded
+                        // The chosen section must already be in mFrameSections. A section of a type loaded
                         // further down this method, such as General or Variable, is not found
                         // here, and only a message is printed.
-                        SAPSect ss1 = AnalysisData.csw.getByName(facS);
+                        SAPSect ss1 = AnalysisData.mFrameSections.getByName(facS);
                         if (ss1 == null)
                             ggBasic.printMessage("fensaNo failed to fetch section " + facS);
                         else
@@ -414,7 +414,7 @@ namespace ZenviNia.Structure
                             sas.drf = ss1.drf;
                             sas.drm = false; sas.drn = sas.drf.ToString();
                             sas.Status = status;
-                            AnalysisData.csw.Add(sas);
+                            AnalysisData.mFrameSections.Add(sas);
                             ApplySectionProperties(SapObject.SapModel, sas, scaille_length);
                         }
                     }
@@ -422,7 +422,7 @@ namespace ZenviNia.Structure
                     {
                         if (string.Compare(facS, "null", true) == 0)
                             facS = names[noSections / 2];
-                        SAPSect ss1 = AnalysisData.csw.getByName(facS);
+                        SAPSect ss1 = AnalysisData.mFrameSections.getByName(facS);
                         if (ss1 == null)
                             ggBasic.printMessage("fensaNo failed to fetch section " + facS);
                         else
@@ -434,14 +434,14 @@ namespace ZenviNia.Structure
                             sas.drm = false; sas.drn = sas.drf.ToString();
                             sas.Status = status;
                             ApplySectionProperties(SapObject.SapModel, sas, scaille_length);
-                            AnalysisData.csw.Add(sas);
+                            AnalysisData.mFrameSections.Add(sas);
                         }
                     }
                     else if (prop.GetAutoSelectColdFormed(name, ref noSections, ref names, ref facS, ref rebar, ref spColor) == 0)
                     {
                         if (string.Compare(facS, "null", true) == 0)
                             facS = names[noSections / 2];
-                        SAPSect ss1 = AnalysisData.csw.getByName(facS);
+                        SAPSect ss1 = AnalysisData.mFrameSections.getByName(facS);
                         if (ss1 == null)
                             ggBasic.printMessage("fensaNo failed to fetch section " + facS);
                         else
@@ -453,7 +453,7 @@ namespace ZenviNia.Structure
                             sas.drm = false; sas.drn = sas.drf.ToString();
                             sas.Status = status;
                             ApplySectionProperties(SapObject.SapModel, sas, scaille_length);
-                            AnalysisData.csw.Add(sas);
+                            AnalysisData.mFrameSections.Add(sas);
                         }
                     }
                 }
@@ -463,7 +463,7 @@ namespace ZenviNia.Structure
                 for (int i = 0; i < numberNames; i++)
                 {
                     name = ((string)change.GetValue(i));
-                    sectionColor = AnalysisData.csw.cim(sectionColor);
+                    sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
                     SAPSect ssas = new SAPSect(sectionColor, name, material);
                     ssas.cyv(ConcCol);
                     // No joist dimensions are read. The section gets all-zero base properties and
@@ -478,7 +478,7 @@ namespace ZenviNia.Structure
                             ssas.mMatIndex = sm.cyc;
                     }
                     ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
-                    AnalysisData.csw.Add(ssas);
+                    AnalysisData.mFrameSections.Add(ssas);
                 }
             }
             if (prop.GetNameList(ref numberNames, ref change, eFramePropType.Cold_C) == 0)
@@ -488,7 +488,7 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     if (prop.GetColdC(name, ref shape, ref material, ref t3, ref t2, ref tf, ref tw, ref t2b, ref ConcCol, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.csw.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
                         ssas.cyv(ConcCol);
                         ssas.drf = new Props.StructCProperties(name, t3 * scaille_length, t2 * scaille_length, t2b * scaille_length, tf * scaille_length, tw * scaille_length);
@@ -501,7 +501,7 @@ namespace ZenviNia.Structure
                                 ssas.mMatIndex = sm.cyc;
                         }
                         ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
-                        AnalysisData.csw.Add(ssas);
+                        AnalysisData.mFrameSections.Add(ssas);
                     }
                 }
             }
@@ -512,7 +512,7 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     if (prop.GetColdZ(name,  ref shape, ref material, ref t3, ref t2, ref tf, ref tw, ref t2b, ref shear3, ref ConcCol, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.csw.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
                         ssas.cyv(ConcCol);
                         ssas.drf = new Props.StructZProperties(name, t3 * scaille_length, t2 * scaille_length, t2b * scaille_length, tf * scaille_length, tw * scaille_length, tw * scaille_length);
@@ -525,7 +525,7 @@ namespace ZenviNia.Structure
                                 ssas.mMatIndex = sm.cyc;
                         }
                         ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
-                        AnalysisData.csw.Add(ssas);
+                        AnalysisData.mFrameSections.Add(ssas);
                     }
                 }
             }
@@ -536,7 +536,7 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     if (prop.GetAngle(name, ref shape, ref material, ref t3, ref t2, ref tf, ref tw, ref ConcCol, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.csw.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
                         ssas.cyv(ConcCol);
                         ssas.drf = new Props.StructAngleProperties(name, t3 * scaille_length, t2 * scaille_length, tw * scaille_length, tf * scaille_length);
@@ -549,7 +549,7 @@ namespace ZenviNia.Structure
                                 ssas.mMatIndex = sm.cyc;
                         }
                         ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
-                        AnalysisData.csw.Add(ssas);
+                        AnalysisData.mFrameSections.Add(ssas);
                     }
                 }
             }
@@ -563,7 +563,7 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     if (prop.GetGeneral(name, ref shape, ref material, ref depth, ref width, ref area, ref shearArea2, ref shearArea3, ref torsion, ref i22, ref i33, ref s22, ref s33, ref z22, ref z33, ref r22, ref r33, ref generalColor, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.csw.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
                         ssas.cyv(ConcCol);
                         ssas.drf = new Props.StructBaseProperties(name, area, i33, i22, torsion, shearArea2, shearArea3);
@@ -577,7 +577,7 @@ namespace ZenviNia.Structure
                                 ssas.mMatIndex = sm.cyc;
                         }
                         ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
-                        AnalysisData.csw.Add(ssas);
+                        AnalysisData.mFrameSections.Add(ssas);
                     }
                 }
             }
@@ -597,7 +597,7 @@ namespace ZenviNia.Structure
                     // entry per segment.
                     if (prop.GetNonPrismatic(name, ref i50, ref names1, ref names2, ref sss, ref cg, ref cg1, ref cg2, ref ConcCol, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.csw.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
                         List<SAPSect> se1 = new List<SAPSect>(i50);
                         List<SAPSect> se2 = new List<SAPSect>(i50);
                         List<bool> ae1 = new List<bool>(i50);
@@ -608,11 +608,11 @@ namespace ZenviNia.Structure
                         // end after a found start leaves se2 one shorter than se1.
                         for (int j = 0; j < i50; j++)
                         {
-                            SAPSect ss = AnalysisData.csw.getByName(names1[j]);
+                            SAPSect ss = AnalysisData.mFrameSections.getByName(names1[j]);
                             if (ss == null)
                                 break;
                             se1.Add(ss);
-                            ss = AnalysisData.csw.getByName(names2[j]);
+                            ss = AnalysisData.mFrameSections.getByName(names2[j]);
                             if (ss == null)
                                 break;
                             se2.Add(ss);
@@ -630,7 +630,7 @@ namespace ZenviNia.Structure
                             SAPSect sas = new SAPSect(sectionColor, name, material);
                             sas.cyv(ConcCol);
                             ApplySectionProperties(SapObject.SapModel, sas, scaille_length);
-                            AnalysisData.csw.Add(sas);
+                            AnalysisData.mFrameSections.Add(sas);
                         }
                         else
                         {
@@ -639,12 +639,12 @@ namespace ZenviNia.Structure
                             SapSectNonPrismatic sas = new SapSectNonPrismatic(sectionColor, name, null, se1, se2, new List<double>(sss), ae1, ae2, ae3);
                             sas.cyv(ConcCol);
                             ApplySectionProperties(SapObject.SapModel, sas, scaille_length);
-                            AnalysisData.csw.Add(sas);
+                            AnalysisData.mFrameSections.Add(sas);
                         }
                     }
                 }
             }
-            AnalysisData.csw.cin();
+            AnalysisData.mFrameSections.cin();
             if (SapObject.SapModel.PropLink.GetNameList(ref numberNames, ref change, eLinkPropType.Hook) == 0)
             {
                 for (int i = 0; i < numberNames; i++)
@@ -655,7 +655,7 @@ namespace ZenviNia.Structure
             return true;
         }
         /// <summary>
-        /// Reads shell properties (type 1) and plane properties (type 2) into AnalysisData.csx.
+        /// Reads shell properties (type 1) and plane properties (type 2) into AnalysisData.mAreaProps.
         /// Each entry is wrapped separately, so a failure is logged with its name and the loop
         /// continues. Every path that completes returns true.
         /// </summary>
@@ -684,9 +684,9 @@ namespace ZenviNia.Structure
                             // The API gives the display color as an integer, which is converted
                             // before the shell is built.
                             Color sc = ggBasic.ColorFromRGB(sectionColor1);
-                            SAPShell bs = new SAPShell(AnalysisData.csx.chz(1), name, p == 6 ? ShellType.ShellLayered : p == 1 ? ShellType.Shell : (ShellType)p, p2, fnams, d1, Za, d2, sc, null);
+                            SAPShell bs = new SAPShell(AnalysisData.mAreaProps.chz(1), name, p == 6 ? ShellType.ShellLayered : p == 1 ? ShellType.Shell : (ShellType)p, p2, fnams, d1, Za, d2, sc, null);
                             bs.Status = status;
-                            AnalysisData.csx.Add(bs);
+                            AnalysisData.mAreaProps.Add(bs);
                         }
                     }
                     catch (System.Exception e)
@@ -711,9 +711,9 @@ namespace ZenviNia.Structure
                         {
                             Color sc = ggBasic.ColorFromRGB(sectionColor);
                             SAPPlane bs = new SAPPlane(name, (PlaneType)q, fnams, e1, Za, q2, sc);
-                            bs.cyc = AnalysisData.csx.chz(1);
+                            bs.cyc = AnalysisData.mAreaProps.chz(1);
                             bs.Status = status;
-                            AnalysisData.csx.Add(bs);
+                            AnalysisData.mAreaProps.Add(bs);
                         }
                     }
                     catch (System.Exception e)
@@ -722,7 +722,7 @@ namespace ZenviNia.Structure
                     }
                 }
             }
-            AnalysisData.csx.cic();
+            AnalysisData.mAreaProps.cic();
             return true;
         }
         private bool CheckSolidProperties(StructureModel.ScaleFactors scaleFactors, StructObj.STATUS status)

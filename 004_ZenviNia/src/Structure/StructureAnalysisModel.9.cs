@@ -398,7 +398,7 @@ namespace ZenviNia.Structure
                 if (num1 > 0)
                     options.ReportBuilder.Append(StringTable.Get(60026) + num1.ToString());
                 // Solid properties are defined before the solids that use them.
-                foreach (Solid3dProperty solidProp in AnalysisData.cue)
+                foreach (Solid3dProperty solidProp in AnalysisData.mSolidProps)
                     if (solidProp != null && (options.BakeAll || solidProp.Status == StructObj.STATUS.NEW))
                         solidProp.AddToModel(SapObject.SapModel);
                 num1 = 0;

@@ -263,7 +263,7 @@ namespace ZenviNia.Structure.Elements
             return new Plane(c.PointAtStart, x, y * Math.Cos(r) + z * Math.Sin(r));
         }
 
-        private StructPropSec section { get { return sll == null ? null : sll.AnalysisData.csw[dic]; } }
+        private StructPropSec section { get { return sll == null ? null : sll.AnalysisData.mFrameSections[dic]; } }
 
         /// <summary>
         /// Solid of the element in drawing units: its section profile, placed on the local axes,
@@ -423,7 +423,7 @@ namespace ZenviNia.Structure.Elements
             for (int i = 0; i < nodes.Count; i++)
                 edges.Add(new IfcOrientedEdge(new IfcEdge(nodes[i], nodes[(i + 1) % nodes.Count]), true));
             IfcFace face = new IfcFace(new IfcFaceOuterBound(new IfcEdgeLoop(edges), true));
-            SAPAreaProp prop = sll.AnalysisData.csx[dic];
+            SAPAreaProp prop = sll.AnalysisData.mAreaProps[dic];
             StructMaterial mat = prop == null ? null : sll.AnalysisData.ctm[prop.mMatIndex];
             IfcMaterialLayer layer = mat == null ? null : new IfcMaterialLayer(mat.createIfcMaterial(sam.Database, reg), prop.mThickness, prop.Name);
             dfe = new IfcStructuralSurfaceMember(sam, face, IfcStructuralSurfaceMemberTypeEnum.SHELL, layer, cyc);

@@ -113,7 +113,7 @@ namespace ZenviNia.Structure.SAP
             double scaleFactor = opt.ScaleFactor, unitFactor = opt.UnitFactor;
             int retVal = 0;
             // A section index of zero or below uses the program's "Default" property.
-            Struct2DProp sp = dic > 0 ? sll.AnalysisData.csx[dic] : null;
+            Struct2DProp sp = dic > 0 ? sll.AnalysisData.mAreaProps[dic] : null;
             String propName = sp == null ? "Default" : sp.Name;
             int n = die.Length;
             string[] names = new string[n];
@@ -285,7 +285,7 @@ namespace ZenviNia.Structure.SAP
             int index = dic;
             if (index == preferenceOrientation)
                 return atrPropName;
-            SAPAreaProp g = sll.AnalysisData.csx[dic];
+            SAPAreaProp g = sll.AnalysisData.mAreaProps[dic];
             if (g == null)
                 return "";
             atrPropName = g.Name;
@@ -434,7 +434,7 @@ namespace ZenviNia.Structure.SAP
         {
             double scaleFactor = opt.ScaleFactor, unitFactor = opt.UnitFactor;
             string loc01 = genName();
-            Solid3dProperty sps = sll.AnalysisData.cue[dic];
+            Solid3dProperty sps = sll.AnalysisData.mSolidProps[dic];
             string sectionName = "SOLID-" + dic.ToString();
             if (sps != null) sectionName = sps.Name;
 

@@ -32,7 +32,7 @@ namespace ZenviNia.Structure.SAP
         {
             double scaleFactor = opt.ScaleFactor, unitFactor = opt.UnitFactor;
             string loc01 = Name;
-            StructPropSec sps = sll.AnalysisData.csw[dic];
+            StructPropSec sps = sll.AnalysisData.mFrameSections[dic];
             string sectionName = "UNDEFINED-" + dic.ToString();
             if (sps != null) sectionName = sps.Name;
 

@@ -210,11 +210,11 @@ namespace ZenviNia.Structure.SAP
                     // The last resolved section is cached in static fields shared by every frame.
                     // A run of frames using the same section, compared without regard to case,
                     // then skips the lookup.
-                    if (string.Compare(name, lastSectionName, true) == 0 && sm.AnalysisData.csw[lastSectionId] != null && string.Compare(sm.AnalysisData.csw[lastSectionId].Name, name, true) == 0)
+                    if (string.Compare(name, lastSectionName, true) == 0 && sm.AnalysisData.mFrameSections[lastSectionId] != null && string.Compare(sm.AnalysisData.mFrameSections[lastSectionId].Name, name, true) == 0)
                         f.dic = lastSectionId;
                     else
                     {
-                        StructPropSec p = sm.AnalysisData.csw.getByName(name);
+                        StructPropSec p = sm.AnalysisData.mFrameSections.getByName(name);
                         if (p != null)
                         {
                             f.dic = p.cyc;
@@ -245,7 +245,7 @@ namespace ZenviNia.Structure.SAP
             {
                 if (dic != lastSectionId)
                 {
-                    ZenviNia.Structure.Props.StructPropSec p = sll.AnalysisData.csw[dic];
+                    ZenviNia.Structure.Props.StructPropSec p = sll.AnalysisData.mFrameSections[dic];
                     if (p != null)
                     {
                         str += StringTable.sgk(10229) + p.Name.Replace(StringTable.sgk(10232), StringTable.sgk(9751));
@@ -288,7 +288,7 @@ namespace ZenviNia.Structure.SAP
             // the most recently resolved section.
             if (dic == lastSectionId)
                 return lastSectionName;
-            SAPSect sect = sll.AnalysisData.csw[dic];
+            SAPSect sect = sll.AnalysisData.mFrameSections[dic];
             if (sect != null)
             {
                 lastSectionName = sect.Name;
@@ -315,7 +315,7 @@ namespace ZenviNia.Structure.SAP
             double forceScale = options.ScaleFactor, distScale = options.UnitFactor;
             string name = Name;
             string pointa = "", pointb = "";
-            StructPropSec sapSec = sll.AnalysisData.csw[dic];
+            StructPropSec sapSec = sll.AnalysisData.mFrameSections[dic];
             string property = StringTable.sgk(10893);
             if (sapSec != null)
                 property = sapSec.Name;
@@ -556,7 +556,7 @@ namespace ZenviNia.Structure.SAP
         public override string ToString()
         {
             string str = StringTable.sgk(4489) + cyc.ToString() + StringTable.sgk(4518) + die[0].ToString() + StringTable.sgk(4523) + die[1].ToString() + StringTable.sgk(4528) + slr.ToString(ggBasic.ni);
-            ZenviNia.Structure.Props.StructPropSec p = sll.AnalysisData.csw[dic];
+            ZenviNia.Structure.Props.StructPropSec p = sll.AnalysisData.mFrameSections[dic];
             if (p != null)
                 str += StringTable.sgk(4550) + p.Name.Replace(StringTable.sgk(4553), StringTable.sgk(4567));
             return str;
@@ -576,7 +576,7 @@ namespace ZenviNia.Structure.SAP
             double forceScale = options.ScaleFactor, distScale = options.UnitFactor;
             string name = Name;
 
-            StructPropSec sapSec = sll.AnalysisData.csw[dic];
+            StructPropSec sapSec = sll.AnalysisData.mFrameSections[dic];
             string property = StringTable.sgk(4426);
             if (sapSec != null)
                 property = sapSec.Name;

@@ -37,7 +37,7 @@ internal class SAPCable : SAPFrame
         double forceScale = options.ScaleFactor, distScale = options.UnitFactor;
         string name = Name;
 
-        StructPropSec sapSec = sll.AnalysisData.csw[dic];
+        StructPropSec sapSec = sll.AnalysisData.mFrameSections[dic];
         // With no matching section, the property name is a fixed prefix followed by the section
         // index.
         string property = StringTable.sgk(4560) + dic.ToString();
