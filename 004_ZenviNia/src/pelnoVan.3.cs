@@ -213,7 +213,7 @@ namespace ZenviNia
         #endregion
 
         #region Properties
-        public static StructMaterial findMaterial(string name) { return ActiveModel.AnalysisData.ctm.getByName(name); }
+        public static StructMaterial findMaterial(string name) { return ActiveModel.AnalysisData.mStructMaterials.getByName(name); }
         public static StructPropSec findSection(string name) { return ActiveModel.AnalysisData.mFrameSections.getByName(name); }
         // Every section kind shares the section table; properties are licensed like allocate2dProp.
         // An unnamed section is named, as an unnamed element is, from its kind and ID.

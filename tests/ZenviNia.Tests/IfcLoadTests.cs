@@ -21,8 +21,8 @@ namespace ZenviNia.Tests
 			AnalysisData ad = model.AnalysisData;
 			var steel = new SapMaterial(1, "S355", 2e11, 0.3, 8e10, 7850, 1.2e-5, 0) { mFy = 355e6 };
 			var concrete = new SapMaterial(2, "C30", 3e10, 0.2, 1.25e10, 2400, 1e-5, 0);
-			ad.ctm.Add(steel);
-			ad.ctm.Add(concrete);
+			ad.mStructMaterials.Add(steel);
+			ad.mStructMaterials.Add(concrete);
 			ad.mFrameSections.Add(new SAPSect(1, "C100", steel) { StructProperty = new StructCProperties("C100", 0.1, 0.05, 0.015, 0.002, 0.003) });
 			ad.mAreaProps.Add(new SAPShell(1, "Slab200", ShellType.Shell, false, "C30", 0, 0.2, 0.2, System.Drawing.Color.Empty, null) { mMatIndex = 2 });
 			int level = 1;
@@ -54,7 +54,7 @@ namespace ZenviNia.Tests
 			Assert.Equal(points.OrderBy(p => p.X * 10 + p.Y), area.die.Select(at).OrderBy(p => p.X * 10 + p.Y));
 			var shell = bd.mAreaProps[area.dic];
 			Assert.Equal(0.2, shell.mThickness, 9);
-			Assert.Equal("C30", bd.ctm[shell.mMatIndex].Name);
+			Assert.Equal("C30", bd.mStructMaterials[shell.mMatIndex].Name);
 
 			var loads = bd.mStructLoads.Cast<StructLoad>().ToList();
 			Assert.Equal(3, loads.Count);

@@ -19,7 +19,7 @@ namespace ZenviNia.Tests
 			var model = new StructureAnalysisModel();
 			AnalysisData ad = model.AnalysisData;
 			var steel = new SapMaterial(1, "S355", 2e11, 0.3, 8e10, 7850, 1.2e-5, 0) { mFy = 355e6 };
-			ad.ctm.Add(steel);
+			ad.mStructMaterials.Add(steel);
 			ad.mFrameSections.Add(new SAPSect(1, "C100", steel) { StructProperty = new StructCProperties("C100", 0.1, 0.05, 0.015, 0.002, 0.003) });
 			int level = 1;
 			var nodes = new[] { new Point3d(0, 0, 0), new Point3d(5, 0, 0), new Point3d(5, 0, 3) }.Select(p => ad.allocateNode(p, ref level, 0.001, out bool found)).ToArray();
@@ -51,7 +51,7 @@ namespace ZenviNia.Tests
 			Assert.Equal("C100", section.Name);
 			var profile = Assert.IsType<StructCProperties>(section.StructProperty);
 			Assert.Equal(new[] { 0.1, 0.05, 0.015, 0.002 }, new[] { profile.h, profile.b, profile.Girth, profile.tw }.Select(v => System.Math.Round(v, 9)));
-			var material = back.ctm.Cast<StructMaterial>().Single();
+			var material = back.mStructMaterials.Cast<StructMaterial>().Single();
 			Assert.Equal(2e11, material.E, 3);
 		}
 
@@ -61,7 +61,7 @@ namespace ZenviNia.Tests
 			// The Karamba export's mapping lines are ';' delimited.
 			string map = Path.Combine(Path.GetTempPath(), "zenvinia-review-map.txt");
 			File.WriteAllLines(map, new[] { "S355;A992Fy50" });
-			var material = RoundTrip("zenvinia-review-map.ifc", map).back.ctm.Cast<StructMaterial>().Single();
+			var material = RoundTrip("zenvinia-review-map.ifc", map).back.mStructMaterials.Cast<StructMaterial>().Single();
 
 			Assert.Equal("A992Fy50", material.Name);
 			Assert.Equal(StructObj.STATUS.EXTERNAL, material.Status);

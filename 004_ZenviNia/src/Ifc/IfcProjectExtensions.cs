@@ -92,14 +92,14 @@ namespace ZenviNia.Ifc
 					return found;
 				StructMaterial sm;
 				if (materialMap.TryGetValue(m.Name, out string mapped))
-					sm = new StructMaterial(ad.ctm.allocateID(1), mapped) { Status = StructObj.STATUS.EXTERNAL };
+					sm = new StructMaterial(ad.mStructMaterials.allocateID(1), mapped) { Status = StructObj.STATUS.EXTERNAL };
 				else
 				{
 					sm = m.convert();
-					sm.cyc = ad.ctm.allocateID(1);
+					sm.cyc = ad.mStructMaterials.allocateID(1);
 					Enum.TryParse(m.Category ?? "", true, out sm.cqk);
 				}
-				ad.ctm.Add(sm);
+				ad.mStructMaterials.Add(sm);
 				return materials[m] = sm;
 			}
 			SAPSect section(IfcProfileDef p, StructMaterial sm)

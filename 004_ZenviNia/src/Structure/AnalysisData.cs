@@ -32,7 +32,7 @@ namespace ZenviNia.Structure
         internal StructureArrayAdvanced<SAPAreaProp> mAreaProps;
         internal StructureArrayAdvanced<Solid3dProperty> mSolidProps;
         internal StructureArrayAdvanced<StructObj> mStructProps;
-        internal StructureArrayAdvanced<StructMaterial> ctm;
+        internal StructureArrayAdvanced<StructMaterial> mStructMaterials;
         internal StructureArrayAdvanced<StructLoad> mStructLoads;
         internal StructureArrayAdvanced<SAPLoadPattern> ctr;
         internal StructureArrayAdvanced<SAPLoadCase> loadCases;
@@ -93,7 +93,7 @@ namespace ZenviNia.Structure
             mSapAreas = new StructureArrayAdvanced<SAPArea>(m); mSolids = new StructureArrayAdvanced<SAPSolid>(m);
             mFrameSections = new StructureArrayAdvanced<SAPSect>(m); mAreaProps = new StructureArrayAdvanced<SAPAreaProp>(m);
             mSolidProps = new StructureArrayAdvanced<Solid3dProperty>(m); mStructProps = new StructureArrayAdvanced<StructObj>(m);
-            ctm = new StructureArrayAdvanced<StructMaterial>(m); mStructLoads = new StructureArrayAdvanced<StructLoad>(m);
+            mStructMaterials = new StructureArrayAdvanced<StructMaterial>(m); mStructLoads = new StructureArrayAdvanced<StructLoad>(m);
             ctr = new StructureArrayAdvanced<SAPLoadPattern>(m); loadCases = new StructureArrayAdvanced<SAPLoadCase>(m);
             ctu = new StructureArrayAdvanced<StructAnalysisCase>(m); mLoadCombos = new StructureArrayAdvanced<StructLoadCaseCombination>(m);
             mStructResponseSpectrums = new StructureArrayAdvanced<ResponseSpectra>(m); MassSources = new StructureArrayAdvanced<SAPMassSource>(m);
@@ -139,9 +139,9 @@ namespace ZenviNia.Structure
         internal StructureArrayAdvanced<SAPAreaProp> mAreaSections { get { return mAreaProps; } }
         internal StructureArrayAdvanced<SAPAreaProp> AreaProperties { get { return mAreaProps; } }
         internal StructureArrayAdvanced<Solid3dProperty> mProp3Ds { get { return mSolidProps; } }
-        internal StructureArrayAdvanced<StructMaterial> materials { get { return ctm; } }
-        internal StructureArrayAdvanced<StructMaterial> mMaterials { get { return ctm; } }
-        internal StructureArrayAdvanced<StructMaterial> Materials { get { return ctm; } }
+        internal StructureArrayAdvanced<StructMaterial> materials { get { return mStructMaterials; } }
+        internal StructureArrayAdvanced<StructMaterial> mMaterials { get { return mStructMaterials; } }
+        internal StructureArrayAdvanced<StructMaterial> Materials { get { return mStructMaterials; } }
         internal StructureArrayAdvanced<StructLoad> structLoads { get { return mStructLoads; } }
         internal StructureArrayAdvanced<StructLoad> mLoads { get { return mStructLoads; } }
         internal StructureArrayAdvanced<StructLoad> Loads { get { return mStructLoads; } }

@@ -118,7 +118,7 @@ namespace ZenviNia.Structure
             return true;
         }
         /// <summary>
-        /// Adds one SapMaterial to AnalysisData.ctm for every material of each listed type. Ids
+        /// Adds one SapMaterial to AnalysisData.mStructMaterials for every material of each listed type. Ids
         /// start at 1 and keep counting across all types, so each material gets a unique id in the
         /// order it was read.
         /// </summary>
@@ -172,7 +172,7 @@ namespace ZenviNia.Structure
                             Status = status,
                             cqk = StructMaterial.MaterialTypes.STEEL
                         };
-                        AnalysisData.ctm.Add(sapMaterial);
+                        AnalysisData.mStructMaterials.Add(sapMaterial);
                     }
                 }
                 catch (Exception ex)
@@ -200,7 +200,7 @@ namespace ZenviNia.Structure
                             Status = status,
                             cqk = StructMaterial.MaterialTypes.CONCRETE
                         };
-                        AnalysisData.ctm.Add(sapMaterial);
+                        AnalysisData.mStructMaterials.Add(sapMaterial);
                     }
                     catch (Exception ex)
                     {
@@ -231,7 +231,7 @@ namespace ZenviNia.Structure
                             Status = status,
                             cqk = StructMaterial.MaterialTypes.ALUMINIUM
                         };
-                        AnalysisData.ctm.Add(sapMaterial);
+                        AnalysisData.mStructMaterials.Add(sapMaterial);
                     }
                     catch (Exception ex)
                     {
@@ -255,7 +255,7 @@ namespace ZenviNia.Structure
                             Status = status,
                             cqk = StructMaterial.MaterialTypes.STEEL
                         };
-                        AnalysisData.ctm.Add(sapMaterial);
+                        AnalysisData.mStructMaterials.Add(sapMaterial);
                     }
                     catch (Exception ex)
                     {
@@ -278,7 +278,7 @@ namespace ZenviNia.Structure
                             Status = status,
                             cqk = StructMaterial.MaterialTypes.STEEL
                         };
-                        AnalysisData.ctm.Add(sapMaterial);
+                        AnalysisData.mStructMaterials.Add(sapMaterial);
                     }
                     catch (Exception ex)
                     {
@@ -301,7 +301,7 @@ namespace ZenviNia.Structure
                             Status = status,
                             cqk = StructMaterial.MaterialTypes.STEEL
                         };
-                        AnalysisData.ctm.Add(sapMaterial);
+                        AnalysisData.mStructMaterials.Add(sapMaterial);
                     }
                     catch (Exception ex)
                     {
@@ -324,7 +324,7 @@ namespace ZenviNia.Structure
                             Status = status,
                             cqk = StructMaterial.MaterialTypes.UNDEF
                         };
-                        AnalysisData.ctm.Add(sapMaterial);
+                        AnalysisData.mStructMaterials.Add(sapMaterial);
                     }
                     catch (Exception ex)
                     {

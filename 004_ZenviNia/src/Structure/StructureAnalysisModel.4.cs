@@ -105,7 +105,7 @@ namespace ZenviNia.Structure
                             {
                                 // Only looked up for a non-empty material name; a null result
                                 // leaves mMatIndex unchanged.
-                                StructMaterial sm = AnalysisData.ctm.establishByName(material);
+                                StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                                 if (sm != null)
                                     ssas.mMatIndex = sm.cyc;
                             }
@@ -137,7 +137,7 @@ namespace ZenviNia.Structure
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
-                            StructMaterial sm = AnalysisData.ctm.establishByName(material);
+                            StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                             if (sm != null)
                                 ssas.mMatIndex = sm.cyc;
                         }
@@ -146,7 +146,7 @@ namespace ZenviNia.Structure
                     }
                 }
             }
-            AnalysisData.ctm.cic();
+            AnalysisData.mStructMaterials.cic();
             if (prop.GetNameList(ref numberNames, ref change, eFramePropType.Channel) == 0)
             {
                 for (int i = 0; i < numberNames; i++)
@@ -163,7 +163,7 @@ namespace ZenviNia.Structure
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
-                            StructMaterial sm = AnalysisData.ctm.establishByName(material);
+                            StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                             if (sm != null)
                                 ssas.mMatIndex = sm.cyc;
                         }
@@ -188,7 +188,7 @@ namespace ZenviNia.Structure
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
-                            StructMaterial sm = AnalysisData.ctm.establishByName(material);
+                            StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                             if (sm != null)
                                 ssas.mMatIndex = sm.cyc;
                         }
@@ -213,7 +213,7 @@ namespace ZenviNia.Structure
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
-                            StructMaterial sm = AnalysisData.ctm.establishByName(material);
+                            StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                             if (sm != null)
                                 ssas.mMatIndex = sm.cyc;
                         }
@@ -243,7 +243,7 @@ namespace ZenviNia.Structure
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
-                            StructMaterial sm = AnalysisData.ctm.establishByName(material);
+                            StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                             if (sm != null)
                                 ssas.mMatIndex = sm.cyc;
                         }
@@ -268,7 +268,7 @@ namespace ZenviNia.Structure
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
-                            StructMaterial sm = AnalysisData.ctm.establishByName(material);
+                            StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                             if (sm != null)
                                 ssas.mMatIndex = sm.cyc;
                         }
@@ -293,7 +293,7 @@ namespace ZenviNia.Structure
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
-                            StructMaterial sm = AnalysisData.ctm.establishByName(material);
+                            StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                             if (sm != null)
                                 ssas.mMatIndex = sm.cyc;
                         }
@@ -318,7 +318,7 @@ namespace ZenviNia.Structure
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
-                            StructMaterial sm = AnalysisData.ctm.establishByName(material);
+                            StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                             if (sm != null)
                                 ssas.mMatIndex = sm.cyc;
                         }
@@ -343,7 +343,7 @@ namespace ZenviNia.Structure
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
-                            StructMaterial sm = AnalysisData.ctm.establishByName(material);
+                            StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                             if (sm != null)
                                 ssas.mMatIndex = sm.cyc;
                         }
@@ -370,7 +370,7 @@ namespace ZenviNia.Structure
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
-                            StructMaterial sm = AnalysisData.ctm.establishByName(material);
+                            StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                             if (sm != null)
                                 ssas.mMatIndex = sm.cyc;
                         }
@@ -408,7 +408,7 @@ namespace ZenviNia.Structure
                         {
                             // The new entry takes its material lookup, color and drf from the
                             // resolved section, not from the auto-select list itself.
-                            StructMaterial sm = AnalysisData.ctm[ss1.mMatIndex];
+                            StructMaterial sm = AnalysisData.mStructMaterials[ss1.mMatIndex];
                             SAPSect sas = new SAPSect(sectionColor, name, sm.cye);
                             sas.Color = ss1.cyi;
                             sas.drf = ss1.drf;
@@ -427,7 +427,7 @@ namespace ZenviNia.Structure
                             ggBasic.printMessage("fensaNo failed to fetch section " + facS);
                         else
                         {
-                            StructMaterial sm = AnalysisData.ctm[ss1.mMatIndex];
+                            StructMaterial sm = AnalysisData.mStructMaterials[ss1.mMatIndex];
                             SAPSect sas = new SAPSect(sectionColor, name, sm.cye);
                             sas.Color = ss1.cyi;
                             sas.drf = ss1.drf;
@@ -446,7 +446,7 @@ namespace ZenviNia.Structure
                             ggBasic.printMessage("fensaNo failed to fetch section " + facS);
                         else
                         {
-                            StructMaterial sm = AnalysisData.ctm[ss1.mMatIndex];
+                            StructMaterial sm = AnalysisData.mStructMaterials[ss1.mMatIndex];
                             SAPSect sas = new SAPSect(sectionColor, name, sm.cye);
                             sas.Color = ss1.cyi;
                             sas.drf = ss1.drf;
@@ -473,7 +473,7 @@ namespace ZenviNia.Structure
                     ssas.Status = status;
                     if (!string.IsNullOrEmpty(material))
                     {
-                        StructMaterial sm = AnalysisData.ctm.establishByName(material);
+                        StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                         if (sm != null)
                             ssas.mMatIndex = sm.cyc;
                     }
@@ -496,7 +496,7 @@ namespace ZenviNia.Structure
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
-                            StructMaterial sm = AnalysisData.ctm.establishByName(material);
+                            StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                             if (sm != null)
                                 ssas.mMatIndex = sm.cyc;
                         }
@@ -520,7 +520,7 @@ namespace ZenviNia.Structure
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
-                            StructMaterial sm = AnalysisData.ctm.establishByName(material);
+                            StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                             if (sm != null)
                                 ssas.mMatIndex = sm.cyc;
                         }
@@ -544,7 +544,7 @@ namespace ZenviNia.Structure
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
-                            StructMaterial sm = AnalysisData.ctm.establishByName(material);
+                            StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                             if (sm != null)
                                 ssas.mMatIndex = sm.cyc;
                         }
@@ -572,7 +572,7 @@ namespace ZenviNia.Structure
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
-                            StructMaterial sm = AnalysisData.ctm.establishByName(material);
+                            StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                             if (sm != null)
                                 ssas.mMatIndex = sm.cyc;
                         }

@@ -144,14 +144,14 @@ namespace ZenviNia.Structure
                         {
                             string tag = ary2[1];
                             // Rows that follow each other with the same material name update one
-                            // material. A name not yet in ctm creates a new isotropic material
+                            // material. A name not yet in mStructMaterials creates a new isotropic material
                             // with ID Last + 1.
                             if (null == smi || string.Compare(smi.Name, tag, true) != 0)
                             {
-                                smi = AnalysisData.ctm[tag] as StructMaterialElasticIso;
+                                smi = AnalysisData.mStructMaterials[tag] as StructMaterialElasticIso;
                                 if (smi == null)
                                 {
-                                    AnalysisData.ctm.Add(smi = new StructMaterialElasticIso(AnalysisData.ctm.Last + 1) { Name = tag });
+                                    AnalysisData.mStructMaterials.Add(smi = new StructMaterialElasticIso(AnalysisData.mStructMaterials.Last + 1) { Name = tag });
                                 }
                             }
                             // From field 2 on, fields come in key/value pairs. Unknown keys are

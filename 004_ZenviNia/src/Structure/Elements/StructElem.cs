@@ -394,7 +394,7 @@ namespace ZenviNia.Structure.Elements
             if (!reg.MaterialProfileSets.TryGetValue(dic, out set))
             {
                 StructPropSec sec = section;
-                StructMaterial mat = sec == null ? null : sll.AnalysisData.ctm[sec.mMatIndex] ?? sll.AnalysisData.ctm.getByName(sec.mStrMaterial);
+                StructMaterial mat = sec == null ? null : sll.AnalysisData.mStructMaterials[sec.mMatIndex] ?? sll.AnalysisData.mStructMaterials.getByName(sec.mStrMaterial);
                 IfcProfileDef prof = sec == null || sec.drf == null ? null : sec.drf.CreateIfcProfileDef(sam.Database, sec.Name, 1, new List<int>());
                 if (mat != null && prof != null)
                 {
@@ -424,7 +424,7 @@ namespace ZenviNia.Structure.Elements
                 edges.Add(new IfcOrientedEdge(new IfcEdge(nodes[i], nodes[(i + 1) % nodes.Count]), true));
             IfcFace face = new IfcFace(new IfcFaceOuterBound(new IfcEdgeLoop(edges), true));
             SAPAreaProp prop = sll.AnalysisData.mAreaProps[dic];
-            StructMaterial mat = prop == null ? null : sll.AnalysisData.ctm[prop.mMatIndex];
+            StructMaterial mat = prop == null ? null : sll.AnalysisData.mStructMaterials[prop.mMatIndex];
             IfcMaterialLayer layer = mat == null ? null : new IfcMaterialLayer(mat.createIfcMaterial(sam.Database, reg), prop.mThickness, prop.Name);
             dfe = new IfcStructuralSurfaceMember(sam, face, IfcStructuralSurfaceMemberTypeEnum.SHELL, layer, cyc);
             return dfe;

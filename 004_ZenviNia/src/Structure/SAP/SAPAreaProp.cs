@@ -24,7 +24,7 @@ namespace ZenviNia.Structure.SAP
         {
             if (mMatIndex > 0 && sll != null)
             {
-                StructMaterial m = sll.AnalysisData.ctm[mMatIndex];
+                StructMaterial m = sll.AnalysisData.mStructMaterials[mMatIndex];
                 if (m != null)
                     return m.Name;
             }
