@@ -46,7 +46,7 @@ namespace ZenviNia
             catch (Exception e) { ggBasic.printMessage(what + ": Error " + id.ToString() + " - " + e.Message + " - " + e.StackTrace); }
         }
         public static void releaseAnalysisCase(int id) { release(ActiveModel.AnalysisData.loadCases, id, "releaseAnalysisCase"); }
-        public static void releaseLoadCase(int id) { release(ActiveModel.AnalysisData.ctr, id, "releaseLoadCase"); }
+        public static void releaseLoadCase(int id) { release(ActiveModel.AnalysisData.mLoadPatterns, id, "releaseLoadCase"); }
         public static void releaseCaseCombination(int id) { release(ActiveModel.AnalysisData.mLoadCombos, id, "releaseCaseCombination"); }
         public static void releaseMassSource(int id) { release(ActiveModel.AnalysisData.MassSources, id, "releaseMassSource"); }
         public static void releaseResponseFunction(int id) { release(ActiveModel.AnalysisData.mStructResponseSpectrums, id, "releaseResponseFunction"); }
@@ -114,7 +114,7 @@ namespace ZenviNia
             return item;
         }
         public static void allocateAnalysisCase(SAPLoadCase lc) { allocate(ActiveModel.AnalysisData.loadCases, lc); }
-        public static void allocateLoadCase(SAPLoadPattern lp) { allocate(ActiveModel.AnalysisData.ctr, lp); }
+        public static void allocateLoadCase(SAPLoadPattern lp) { allocate(ActiveModel.AnalysisData.mLoadPatterns, lp); }
         public static void allocateStage(SAPStage stage) { allocate<StructObj>(ActiveModel.AnalysisData.mStructProps, stage); }
         public static void allocateVehicle(SAPVehicle vehicle) { allocate(ActiveModel.AnalysisData.Vehicles, vehicle); }
         public static void allocateMovingLoadPath(SAPMovingLoadPath path) { allocate(ActiveModel.AnalysisData.MovingLoadPaths, path); }

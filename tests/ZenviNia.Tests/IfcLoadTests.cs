@@ -31,10 +31,10 @@ namespace ZenviNia.Tests
 			nodes[0].structRestraint = new StructNodeRestraint(true, true, true, true, true, true);
 			ad.addFrame(new SAPFrame(1, 1, nodes[0].cyc, nodes[1].cyc));
 			ad.addArea(new SAPArea(1, 1, nodes.Select(n => n.cyc).ToArray()));
-			ad.ctr.Add(new SAPLoadPattern(1, "DEAD", SAPLoadPattern.LOADTYPE.DEAD, 1));
-			ad.ctr.Add(new SAPLoadPattern(2, "LIVE", SAPLoadPattern.LOADTYPE.OTHER, 0));
+			ad.mLoadPatterns.Add(new SAPLoadPattern(1, "DEAD", SAPLoadPattern.LOADTYPE.DEAD, 1));
+			ad.mLoadPatterns.Add(new SAPLoadPattern(2, "LIVE", SAPLoadPattern.LOADTYPE.OTHER, 0));
 			ad.mStructLoads.Add(new StructLoadNode(1, nodes[2].cyc, new Vector3d(0, 0, -10000), new Vector3d(0, 500, 0)) { cyc = 1 });
-			ad.mStructLoads.Add(new StructLoadBeamUDL(1, ad.ctr[2], AxisReference.GLOBAL, false, DIRECTION.Z, -2.5) { cyc = 2 });
+			ad.mStructLoads.Add(new StructLoadBeamUDL(1, ad.mLoadPatterns[2], AxisReference.GLOBAL, false, DIRECTION.Z, -2.5) { cyc = 2 });
 			ad.mStructLoads.Add(new SAPLoadAreaUniform(1, 2, 3000, AxisReference.LOCAL, false, CARTAXIS.Z) { cyc = 3 });
 
 			string path = Path.Combine(Path.GetTempPath(), "zenvinia-loads.ifc");
@@ -44,10 +44,10 @@ namespace ZenviNia.Tests
 			(db.Context as IfcProject).extractStructureAnalysis(back, new IfcStructuralAnalysisModel.ConvertFromIfcOptions(db.ScaleSI));
 			AnalysisData bd = back.AnalysisData;
 
-			var patterns = bd.ctr.Cast<SAPLoadPattern>().ToList();
+			var patterns = bd.mLoadPatterns.Cast<SAPLoadPattern>().ToList();
 			Assert.Equal(new[] { "DEAD", "LIVE" }, patterns.Select(p => p.Name).OrderBy(n => n));
 			Assert.Equal(new[] { (SAPLoadPattern.LOADTYPE.DEAD, 1.0), (SAPLoadPattern.LOADTYPE.OTHER, 0.0) }, patterns.OrderBy(p => p.Name).Select(p => (p.mLoadType, System.Math.Round(p.mSelfWeightMltpr, 9))));
-			string pattern(StructLoad l) => bd.ctr[l.LoadCaseIndex].Name;
+			string pattern(StructLoad l) => bd.mLoadPatterns[l.LoadCaseIndex].Name;
 			Point3d at(int id) => bd.mSapNodes[id].m_Location;
 
 			var area = bd.mSapAreas.Cast<SAPArea>().Single();

@@ -266,7 +266,7 @@ namespace ZenviNia.Tests
 			Assert.Equal("LIVE", p.Name);
 			Assert.Equal(SAPLoadPattern.LOADTYPE.WIND, p.mLoadType);
 			Assert.Equal(1.0, p.mSelfWeightMltpr);
-			Assert.Same(p, pelnoVan.ActiveModel.AnalysisData.ctr[p.ID]);
+			Assert.Same(p, pelnoVan.ActiveModel.AnalysisData.mLoadPatterns[p.ID]);
 		}
 
 		[Fact]

@@ -130,13 +130,13 @@ namespace ZenviNia.Ifc
 			}
 			SAPLoadPattern pattern(IfcStructuralLoadGroup g)
 			{
-				SAPLoadPattern found = ad.ctr.getByName(g.Name ?? "");
+				SAPLoadPattern found = ad.mLoadPatterns.getByName(g.Name ?? "");
 				if (found == null)
 				{
 					Vector3d sw = g is IfcStructuralLoadCase lc ? lc.SelfWeightVector : Vector3d.Unset;
 					int type = Array.IndexOf(SAPLoadPattern.IfcActionSources, g.ActionSource);
-					found = new SAPLoadPattern(ad.ctr.allocateID(1), g.Name ?? "", type < 0 ? SAPLoadPattern.LOADTYPE.DEAD : (SAPLoadPattern.LOADTYPE)type, sw.IsValid ? -sw.Z : 0);
-					ad.ctr.Add(found);
+					found = new SAPLoadPattern(ad.mLoadPatterns.allocateID(1), g.Name ?? "", type < 0 ? SAPLoadPattern.LOADTYPE.DEAD : (SAPLoadPattern.LOADTYPE)type, sw.IsValid ? -sw.Z : 0);
+					ad.mLoadPatterns.Add(found);
 				}
 				return found;
 			}

@@ -34,9 +34,9 @@ namespace ZenviNia.Structure
         internal StructureArrayAdvanced<StructObj> mStructProps;
         internal StructureArrayAdvanced<StructMaterial> mStructMaterials;
         internal StructureArrayAdvanced<StructLoad> mStructLoads;
-        internal StructureArrayAdvanced<SAPLoadPattern> ctr;
+        internal StructureArrayAdvanced<SAPLoadPattern> mLoadPatterns;
         internal StructureArrayAdvanced<SAPLoadCase> loadCases;
-        internal StructureArrayAdvanced<StructAnalysisCase> ctu;
+        internal StructureArrayAdvanced<StructAnalysisCase> mAnalysisCases;
         internal StructureArrayAdvanced<StructLoadCaseCombination> mLoadCombos;
         internal StructureArrayAdvanced<ResponseSpectra> mStructResponseSpectrums;
         internal StructureArrayAdvanced<SAPMassSource> MassSources;
@@ -94,8 +94,8 @@ namespace ZenviNia.Structure
             mFrameSections = new StructureArrayAdvanced<SAPSect>(m); mAreaProps = new StructureArrayAdvanced<SAPAreaProp>(m);
             mSolidProps = new StructureArrayAdvanced<Solid3dProperty>(m); mStructProps = new StructureArrayAdvanced<StructObj>(m);
             mStructMaterials = new StructureArrayAdvanced<StructMaterial>(m); mStructLoads = new StructureArrayAdvanced<StructLoad>(m);
-            ctr = new StructureArrayAdvanced<SAPLoadPattern>(m); loadCases = new StructureArrayAdvanced<SAPLoadCase>(m);
-            ctu = new StructureArrayAdvanced<StructAnalysisCase>(m); mLoadCombos = new StructureArrayAdvanced<StructLoadCaseCombination>(m);
+            mLoadPatterns = new StructureArrayAdvanced<SAPLoadPattern>(m); loadCases = new StructureArrayAdvanced<SAPLoadCase>(m);
+            mAnalysisCases = new StructureArrayAdvanced<StructAnalysisCase>(m); mLoadCombos = new StructureArrayAdvanced<StructLoadCaseCombination>(m);
             mStructResponseSpectrums = new StructureArrayAdvanced<ResponseSpectra>(m); MassSources = new StructureArrayAdvanced<SAPMassSource>(m);
             cun = new StructureArrayAdvanced<StructList>(m); constraints = new StructureArrayAdvanced<StructConstraint>(m);
             JointPatterns = new StructureArrayAdvanced<JointPattern>(m); JointPatternsByXYZ = new StructureArrayAdvanced<JointPatternByXYZ>(m);
@@ -145,9 +145,9 @@ namespace ZenviNia.Structure
         internal StructureArrayAdvanced<StructLoad> structLoads { get { return mStructLoads; } }
         internal StructureArrayAdvanced<StructLoad> mLoads { get { return mStructLoads; } }
         internal StructureArrayAdvanced<StructLoad> Loads { get { return mStructLoads; } }
-        internal StructureArrayAdvanced<SAPLoadPattern> LoadPatterns { get { return ctr; } }
-        internal StructureArrayAdvanced<SAPLoadPattern> loadPatterns { get { return ctr; } }
-        internal StructureArrayAdvanced<SAPLoadPattern> mAppMaterialLoadCases { get { return ctr; } }
+        internal StructureArrayAdvanced<SAPLoadPattern> LoadPatterns { get { return mLoadPatterns; } }
+        internal StructureArrayAdvanced<SAPLoadPattern> loadPatterns { get { return mLoadPatterns; } }
+        internal StructureArrayAdvanced<SAPLoadPattern> mAppMaterialLoadCases { get { return mLoadPatterns; } }
         internal StructureArrayAdvanced<SAPLoadCase> LoadCases { get { return loadCases; } }
         internal StructureArrayAdvanced<StructLoadCaseCombination> LoadCombinations { get { return mLoadCombos; } }
         internal StructureArrayAdvanced<StructLoadCaseCombination> structLoadCombinationsByName { get { return mLoadCombos; } }

@@ -418,19 +418,19 @@ namespace ZenviNia.Structure
 				if (el != null && el.Status == StructObj.STATUS.EXTERNAL)
 					AnalysisData.cvk(el.cyc, false);
 			}
-			count = AnalysisData.ctr.Last + 1;
+			count = AnalysisData.mLoadPatterns.Last + 1;
 			for (int i = 1; i < count; i++)
 			{
-				ZenviNia.Structure.StructLoads.StructLoadCase loadCase = AnalysisData.ctr[i];
+				ZenviNia.Structure.StructLoads.StructLoadCase loadCase = AnalysisData.mLoadPatterns[i];
 				if (loadCase != null && loadCase.Status == StructObj.STATUS.EXTERNAL)
-					AnalysisData.ctr.cib(loadCase.cyc, false);
+					AnalysisData.mLoadPatterns.cib(loadCase.cyc, false);
 			}
-			count = AnalysisData.ctu.Last + 1;
+			count = AnalysisData.mAnalysisCases.Last + 1;
 			for (int i = 1; i < count; i++)
 			{
-				ZenviNia.Structure.StructLoads.StructAnalysisCase loadCase = AnalysisData.ctu[i];
+				ZenviNia.Structure.StructLoads.StructAnalysisCase loadCase = AnalysisData.mAnalysisCases[i];
 				if (loadCase != null && loadCase.Status == StructObj.STATUS.EXTERNAL)
-					AnalysisData.ctu.cib(loadCase.cyc, false);
+					AnalysisData.mAnalysisCases.cib(loadCase.cyc, false);
 			}
 		}
 		/// <summary>

@@ -200,7 +200,7 @@ namespace ZenviNia.Structure
                             // Patterns get sequential IDs, Last + 1, in file order. Load cases
                             // later look them up by name, so this section must come before the
                             // load case section.
-                            AnalysisData.ctr.Add(new SAP.SAPLoadPattern(AnalysisData.ctr.Last + 1, tag, lt, selfW));
+                            AnalysisData.mLoadPatterns.Add(new SAP.SAPLoadPattern(AnalysisData.mLoadPatterns.Last + 1, tag, lt, selfW));
                         }
                         ary = text[++i].Trim();
                     }
@@ -229,9 +229,9 @@ namespace ZenviNia.Structure
                                 if (lc != null)
                                 {
                                     // The case ID is set before Add so that it matches its
-                                    // position in ctu.
-                                    lc.cyc = AnalysisData.ctu.Last + 1;
-                                    AnalysisData.ctu.Add(lc);
+                                    // position in mAnalysisCases.
+                                    lc.cyc = AnalysisData.mAnalysisCases.Last + 1;
+                                    AnalysisData.mAnalysisCases.Add(lc);
                                 }
                             }
                             if (lc != null)
@@ -241,12 +241,12 @@ namespace ZenviNia.Structure
                                         // Each pattern keyword is followed by a pattern name. That
                                         // name may be followed by a factor keyword and a value.
                                         // Without a factor, the factor is 1. A pattern name not
-                                        // found in ctr is left out of the case.
+                                        // found in mLoadPatterns is left out of the case.
                                         if (string.Compare(ary2[k], StringTable.sgk(392), true) == 0)
                                         {
                                             k++;
                                             string loadPat = ary2[k];
-                                            SAP.SAPLoadPattern sp = AnalysisData.ctr[loadPat];
+                                            SAP.SAPLoadPattern sp = AnalysisData.mLoadPatterns[loadPat];
                                             if (sp != null)
                                             {
                                                 double factor = 1;
