@@ -59,8 +59,8 @@ namespace ZenviNia
             foreach (int id in ids)
                 release(ActiveModel.AnalysisData.JointPatternsByXYZ, id, "releasePatternByXYZ");
         }
-        public static void releaseList(int id) { release(ActiveModel.AnalysisData.cun, id, "releaseList"); }
-        public static void releaseSectionCut(int id) { release(ActiveModel.AnalysisData.cui, id, "releaseSectionCut"); }
+        public static void releaseList(int id) { release(ActiveModel.AnalysisData.mStructLists, id, "releaseList"); }
+        public static void releaseSectionCut(int id) { release(ActiveModel.AnalysisData.mSectionCuts, id, "releaseSectionCut"); }
         public static void releaseSectionProperty(int id) { release(ActiveModel.AnalysisData.mFrameSections, id, "releaseSectionProperty"); }
         public static void releaseSectionProperty(List<int> ids) { foreach (int id in ids) releaseSectionProperty(id); }
         public static void releaseAxis(int id) { release(ActiveModel.AnalysisData.ctj, id, "releaseAxis"); }
@@ -140,7 +140,7 @@ namespace ZenviNia
         }
         public static StructList allocateList(int loID, string name, IEnumerable<int> nodes, IEnumerable<int> frames, IEnumerable<int> areas, SAPListOptions options, System.Drawing.Color color)
         {
-            StructureArrayAdvanced<StructList> table = ActiveModel.AnalysisData.cun;
+            StructureArrayAdvanced<StructList> table = ActiveModel.AnalysisData.mStructLists;
             StructList list = new StructList(table.allocateID(Math.Max(1, loID)), name, nodes.ToList(), frames.ToList(), areas.ToList());
             if (options != null)
                 list.mOptions = options;
@@ -183,10 +183,10 @@ namespace ZenviNia
             bool quad = boundary != null && boundary.Count == 4;
             if (quad && !plane.IsValid)
                 plane = new Plane(boundary[0], boundary[1], boundary[3]);
-            SAPSectionCut cut = new SAPSectionCut(ActiveModel.AnalysisData.cui.allocateID(1), name, groupName, quad ? boundary : null, plane);
+            SAPSectionCut cut = new SAPSectionCut(ActiveModel.AnalysisData.mSectionCuts.allocateID(1), name, groupName, quad ? boundary : null, plane);
             cut.cutType = type;
             cut.SetAxisAngle(direction, 0);
-            ActiveModel.AnalysisData.cui.Add(cut);
+            ActiveModel.AnalysisData.mSectionCuts.Add(cut);
             return cut;
         }
         #endregion

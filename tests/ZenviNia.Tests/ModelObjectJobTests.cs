@@ -173,7 +173,7 @@ namespace ZenviNia.Tests
 			Assert.Equal(new[] { ((GH_Beam)Host.Output(frame, "Frame Element").Single()).Value.ID }, list.mFrameIds);
 			Assert.False(list.mOptions.mSelection);
 			Assert.True(list.mOptions.mAutoWindOutput && list.mOptions.mSectionCut && !list.mOptions.mAutoSeismicOutput);
-			Assert.Same(list, pelnoVan.ActiveModel.AnalysisData.cun[list.ID]);
+			Assert.Same(list, pelnoVan.ActiveModel.AnalysisData.mStructLists[list.ID]);
 		}
 
 		[Fact]
@@ -192,7 +192,7 @@ namespace ZenviNia.Tests
 			Assert.Equal("CUT1", c.Name);
 			Assert.Equal(1.5, c.localAxis.Origin.Z, 9);
 			Assert.Equal(2, c.ResultSide);
-			Assert.Same(c, pelnoVan.ActiveModel.AnalysisData.cui[c.ID]);
+			Assert.Same(c, pelnoVan.ActiveModel.AnalysisData.mSectionCuts[c.ID]);
 			// Baked into Rhino as a surface, with its id.
 			var baked = (IGH_BakeAwareData)Host.Output(cut, "Section Cut").Single();
 			Assert.True(baked.BakeGeometry(Rhino.RhinoDoc.ActiveDoc, new Rhino.DocObjects.ObjectAttributes(), out Guid id));

@@ -40,11 +40,11 @@ namespace ZenviNia.Structure
         internal StructureArrayAdvanced<StructLoadCaseCombination> mLoadCombos;
         internal StructureArrayAdvanced<ResponseSpectra> mStructResponseSpectrums;
         internal StructureArrayAdvanced<SAPMassSource> MassSources;
-        internal StructureArrayAdvanced<StructList> cun;
+        internal StructureArrayAdvanced<StructList> mStructLists;
         internal StructureArrayAdvanced<StructConstraint> constraints;
         internal StructureArrayAdvanced<JointPattern> JointPatterns;
         internal StructureArrayAdvanced<JointPatternByXYZ> JointPatternsByXYZ;
-        internal StructureArrayAdvanced<SAPSectionCut> cui;
+        internal StructureArrayAdvanced<SAPSectionCut> mSectionCuts;
         internal StructureArrayAdvanced<SAPVehicle> Vehicles;
         internal StructureArrayAdvanced<SAPMovingLoadPath> MovingLoadPaths;
         internal StructureArrayAdvanced<StructLine> ctg;
@@ -97,9 +97,9 @@ namespace ZenviNia.Structure
             mLoadPatterns = new StructureArrayAdvanced<SAPLoadPattern>(m); loadCases = new StructureArrayAdvanced<SAPLoadCase>(m);
             mAnalysisCases = new StructureArrayAdvanced<StructAnalysisCase>(m); mLoadCombos = new StructureArrayAdvanced<StructLoadCaseCombination>(m);
             mStructResponseSpectrums = new StructureArrayAdvanced<ResponseSpectra>(m); MassSources = new StructureArrayAdvanced<SAPMassSource>(m);
-            cun = new StructureArrayAdvanced<StructList>(m); constraints = new StructureArrayAdvanced<StructConstraint>(m);
+            mStructLists = new StructureArrayAdvanced<StructList>(m); constraints = new StructureArrayAdvanced<StructConstraint>(m);
             JointPatterns = new StructureArrayAdvanced<JointPattern>(m); JointPatternsByXYZ = new StructureArrayAdvanced<JointPatternByXYZ>(m);
-            cui = new StructureArrayAdvanced<SAPSectionCut>(m); Vehicles = new StructureArrayAdvanced<SAPVehicle>(m);
+            mSectionCuts = new StructureArrayAdvanced<SAPSectionCut>(m); Vehicles = new StructureArrayAdvanced<SAPVehicle>(m);
             MovingLoadPaths = new StructureArrayAdvanced<SAPMovingLoadPath>(m); ctg = new StructureArrayAdvanced<StructLine>(m);
             ctl = new StructureArrayAdvanced<StructArea>(m); ctp = new StructureArrayAdvanced<StructPolyLine>(m);
             cuc.Clear();
@@ -153,10 +153,10 @@ namespace ZenviNia.Structure
         internal StructureArrayAdvanced<StructLoadCaseCombination> structLoadCombinationsByName { get { return mLoadCombos; } }
         internal StructureArrayAdvanced<ResponseSpectra> ResponseSpectra { get { return mStructResponseSpectrums; } }
         internal StructureArrayAdvanced<ResponseSpectra> responseSpectra { get { return mStructResponseSpectrums; } }
-        internal StructureArrayAdvanced<StructList> mLists { get { return cun; } }
-        internal StructureArrayAdvanced<StructList> StructLists { get { return cun; } }
+        internal StructureArrayAdvanced<StructList> mLists { get { return mStructLists; } }
+        internal StructureArrayAdvanced<StructList> StructLists { get { return mStructLists; } }
         internal StructureArrayAdvanced<StructConstraint> Constraints { get { return constraints; } }
-        internal StructureArrayAdvanced<SAPSectionCut> SectionCuts { get { return cui; } }
+        internal StructureArrayAdvanced<SAPSectionCut> SectionCuts { get { return mSectionCuts; } }
         internal StructureArrayAdvanced<StructLine> Lines { get { return ctg; } }
         internal StructureArrayAdvanced<StructArea> StructAreas { get { return ctl; } }
         internal StructureArrayAdvanced<StructGridLine> gridLines { get { return ctd; } }

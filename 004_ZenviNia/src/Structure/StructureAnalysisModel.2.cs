@@ -809,10 +809,10 @@ namespace ZenviNia.Structure
 			// Groups that already exist in SAP are skipped by name. Only NEW lists are baked,
 			// unless BakeAll is set.
 			HashSet<string> set = count == 0 ? new HashSet<string>() : new HashSet<string>(names);
-			count = AnalysisData.cun.Last;
+			count = AnalysisData.mStructLists.Last;
 			for (int i = 1; i <= count; i++)
 			{
-				ZenviNia.Structure.StructLists.StructList list = AnalysisData.cun[i];
+				ZenviNia.Structure.StructLists.StructList list = AnalysisData.mStructLists[i];
 				if (list == null || (list.Status != StructObj.STATUS.NEW && !options.BakeAll))
 					continue;
 				if (set.Contains(list.Name))

@@ -82,11 +82,11 @@ namespace ZenviNia.Structure
                         {
                         }
                     }
-                    // The new list takes its ID from cun.chz(1) and keeps the SAP2000 group name
+                    // The new list takes its ID from mStructLists.chz(1) and keeps the SAP2000 group name
                     // unchanged.
-                    StructLists.StructList sl1 = new StructLists.StructList(AnalysisData.cun.chz(1), name, indexNodes
+                    StructLists.StructList sl1 = new StructLists.StructList(AnalysisData.mStructLists.chz(1), name, indexNodes
                       , indexLines, indexAreas);
-                    AnalysisData.cun.Add(sl1);
+                    AnalysisData.mStructLists.Add(sl1);
                 }
             }
 

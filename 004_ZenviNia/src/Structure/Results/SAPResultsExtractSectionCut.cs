@@ -33,7 +33,7 @@ namespace ZenviNia.Structure.Results
             // leave no gaps, and index k in every list refers to the same cut.
             foreach (int i in eab)
             {
-                SAPSectionCut sc = eah.AnalysisData.cui[i];
+                SAPSectionCut sc = eah.AnalysisData.mSectionCuts[i];
                 // Ids with no section cut in the model data are skipped silently rather than
                 // failing the whole extraction.
                 if (sc == null) continue;

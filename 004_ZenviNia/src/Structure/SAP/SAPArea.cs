@@ -404,7 +404,7 @@ namespace ZenviNia.Structure.SAP
             {
                 string grpName = "";
                 if (mGroup > 0)
-                    grpName = a.AnalysisData.cun[mGroup].Name;
+                    grpName = a.AnalysisData.mStructLists[mGroup].Name;
                 int retVal = model.AreaObj.SetAutoMesh(name, (int)meshType, mN1, mN2, mMaxSize1 * scale,
                     mMaxSize2 * scale, mPointOnEdgeFromLine, mPointOnEdgeFromPoint,
                     mExtendCookieCutLines, mRotation,mMaxSizeGeneral * scale, mLocalAxesOnEdge, mLocalAxesOnFace,

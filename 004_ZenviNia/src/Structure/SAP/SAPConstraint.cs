@@ -32,7 +32,7 @@ namespace ZenviNia.Structure.SAP
         /// </summary>
         internal bool AssignPoints(cSapModel model, string name)
         {
-            StructList sel = sll.crl.cun[listId];
+            StructList sel = sll.crl.mStructLists[listId];
             if (sel != null)
             {
                 int i = 0;
