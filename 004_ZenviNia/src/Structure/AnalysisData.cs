@@ -47,9 +47,9 @@ namespace ZenviNia.Structure
         internal StructureArrayAdvanced<SAPSectionCut> mSectionCuts;
         internal StructureArrayAdvanced<SAPVehicle> Vehicles;
         internal StructureArrayAdvanced<SAPMovingLoadPath> MovingLoadPaths;
-        internal StructureArrayAdvanced<StructLine> ctg;
-        internal StructureArrayAdvanced<StructArea> ctl;
-        internal StructureArrayAdvanced<StructPolyLine> ctp;
+        internal StructureArrayAdvanced<StructLine> mStructLines;
+        internal StructureArrayAdvanced<StructArea> mStructAreas;
+        internal StructureArrayAdvanced<StructPolyLine> mPolyLines;
         internal StructureArrayAdvanced<StructGridLine> ctd;
         internal StructureArrayAdvanced<StructAxis> ctj;
         internal StructureArrayAdvanced<StructGridPlane> mGrids;
@@ -100,8 +100,8 @@ namespace ZenviNia.Structure
             mStructLists = new StructureArrayAdvanced<StructList>(m); constraints = new StructureArrayAdvanced<StructConstraint>(m);
             JointPatterns = new StructureArrayAdvanced<JointPattern>(m); JointPatternsByXYZ = new StructureArrayAdvanced<JointPatternByXYZ>(m);
             mSectionCuts = new StructureArrayAdvanced<SAPSectionCut>(m); Vehicles = new StructureArrayAdvanced<SAPVehicle>(m);
-            MovingLoadPaths = new StructureArrayAdvanced<SAPMovingLoadPath>(m); ctg = new StructureArrayAdvanced<StructLine>(m);
-            ctl = new StructureArrayAdvanced<StructArea>(m); ctp = new StructureArrayAdvanced<StructPolyLine>(m);
+            MovingLoadPaths = new StructureArrayAdvanced<SAPMovingLoadPath>(m); mStructLines = new StructureArrayAdvanced<StructLine>(m);
+            mStructAreas = new StructureArrayAdvanced<StructArea>(m); mPolyLines = new StructureArrayAdvanced<StructPolyLine>(m);
             cuc.Clear();
             LogLines.Clear();
             if (bLayout || ctd == null)
@@ -157,8 +157,8 @@ namespace ZenviNia.Structure
         internal StructureArrayAdvanced<StructList> StructLists { get { return mStructLists; } }
         internal StructureArrayAdvanced<StructConstraint> Constraints { get { return constraints; } }
         internal StructureArrayAdvanced<SAPSectionCut> SectionCuts { get { return mSectionCuts; } }
-        internal StructureArrayAdvanced<StructLine> Lines { get { return ctg; } }
-        internal StructureArrayAdvanced<StructArea> StructAreas { get { return ctl; } }
+        internal StructureArrayAdvanced<StructLine> Lines { get { return mStructLines; } }
+        internal StructureArrayAdvanced<StructArea> StructAreas { get { return mStructAreas; } }
         internal StructureArrayAdvanced<StructGridLine> gridLines { get { return ctd; } }
         internal StructureArrayAdvanced<StructGridLine> GridLines { get { return ctd; } }
         internal StructureArrayAdvanced<StructAxis> GridAxes { get { return ctj; } }

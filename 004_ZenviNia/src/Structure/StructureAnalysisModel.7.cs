@@ -361,11 +361,11 @@ namespace ZenviNia.Structure
                         doc.Views.Redraw();
                 }
             }
-            if (AnalysisData.ctg.Last > 0 && DocOptions.optDrawLines)
+            if (AnalysisData.mStructLines.Last > 0 && DocOptions.optDrawLines)
                 this.DrawLines(doc);
-            if (this.AnalysisData.ctl.Last > 0 && DocOptions.optDrawArea)
+            if (this.AnalysisData.mStructAreas.Last > 0 && DocOptions.optDrawArea)
                 this.DrawAreas(doc);
-            if (AnalysisData.ctp.Last > 0)
+            if (AnalysisData.mPolyLines.Last > 0)
                 this.DrawPolyLines(doc);
             if (AnalysisData.ctd.Last > 0)
                 this.DrawGridLines(doc);
@@ -619,10 +619,10 @@ namespace ZenviNia.Structure
 
         internal bool DrawLines(RhinoDoc doc)
         {
-            int lastEntity = AnalysisData.ctg.Last;
+            int lastEntity = AnalysisData.mStructLines.Last;
             for (int i = 1; i <= lastEntity; i++)
             {
-                StructLine entity = AnalysisData.ctg[i];
+                StructLine entity = AnalysisData.mStructLines[i];
                 StructLine se1;
                 if ((se1 = entity) != null)
                     se1.coh(doc);
@@ -633,10 +633,10 @@ namespace ZenviNia.Structure
 
         internal bool DrawPolyLines(RhinoDoc doc)
         {
-            int lastEntity = AnalysisData.ctp.Last;
+            int lastEntity = AnalysisData.mPolyLines.Last;
             for (int i = 1; i <= lastEntity; i++)
             {
-                StructPolyLine entity = AnalysisData.ctp[i];
+                StructPolyLine entity = AnalysisData.mPolyLines[i];
                 StructPolyLine se2;
                 if ((se2 = entity) != null)
                     se2.AddToDocument(doc, StructureAnalysisModel.LayerState.cwl.LayerIndex);
@@ -684,10 +684,10 @@ namespace ZenviNia.Structure
 
         internal bool DrawAreas(RhinoDoc doc)
         {
-            int lastArea = AnalysisData.ctl.Last;
+            int lastArea = AnalysisData.mStructAreas.Last;
             for (int j = 1; j <= lastArea; j++)
             {
-                StructArea entity = AnalysisData.ctl[j];
+                StructArea entity = AnalysisData.mStructAreas[j];
                 StructArea area;
                 if ((area = entity) != null)
                 {

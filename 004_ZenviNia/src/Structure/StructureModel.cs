@@ -243,7 +243,7 @@ namespace ZenviNia.Structure
             }
             if (DocOptions.optDrawLines)
             {
-                m = AnalysisData.ctg.Last;
+                m = AnalysisData.mStructLines.Last;
                 if (m > 0)
                 {
                     if (!LayerState.cwp)
@@ -253,7 +253,7 @@ namespace ZenviNia.Structure
                     // 0.
                     for (int i = 1; i <= m; i++)
                     {
-                        StructLine l = AnalysisData.ctg[i];
+                        StructLine l = AnalysisData.mStructLines[i];
                         if (l != null)
                         {
                             // Lines already requested are redrawn and their id is appended again,
