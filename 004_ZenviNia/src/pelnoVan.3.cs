@@ -63,8 +63,8 @@ namespace ZenviNia
         public static void releaseSectionCut(int id) { release(ActiveModel.AnalysisData.mSectionCuts, id, "releaseSectionCut"); }
         public static void releaseSectionProperty(int id) { release(ActiveModel.AnalysisData.mFrameSections, id, "releaseSectionProperty"); }
         public static void releaseSectionProperty(List<int> ids) { foreach (int id in ids) releaseSectionProperty(id); }
-        public static void releaseAxis(int id) { release(ActiveModel.AnalysisData.ctj, id, "releaseAxis"); }
-        public static void releaseGridLine(int id) { release(ActiveModel.AnalysisData.ctd, id, "releaseGridLine"); }
+        public static void releaseAxis(int id) { release(ActiveModel.AnalysisData.mGridAxes, id, "releaseAxis"); }
+        public static void releaseGridLine(int id) { release(ActiveModel.AnalysisData.mGridLines, id, "releaseGridLine"); }
         /// <summary>
         /// Releases the loads with these IDs; a failure is printed and the remaining IDs still go.
         /// </summary>
@@ -153,26 +153,26 @@ namespace ZenviNia
         #region Grids and axes
         public static SAPGridAxis allocateGridAxis(int loID, string name, Plane plane, STRUCTAXISTYPE type = STRUCTAXISTYPE.GRID, BuildingStory upperStory = null, BuildingStory lowerStory = null)
         {
-            SAPGridAxis axis = new SAPGridAxis(ActiveModel.AnalysisData.ctj.allocateID(Math.Max(1, loID)), name, type, plane, upperStory, lowerStory);
-            ActiveModel.AnalysisData.ctj.Add(axis);
+            SAPGridAxis axis = new SAPGridAxis(ActiveModel.AnalysisData.mGridAxes.allocateID(Math.Max(1, loID)), name, type, plane, upperStory, lowerStory);
+            ActiveModel.AnalysisData.mGridAxes.Add(axis);
             return axis;
         }
         public static IStructAxis allocateAxis(int loID, string name, Plane plane, STRUCTAXISTYPE type)
         {
             // An axis of the analysis program's model: baked as a coordinate system, like a grid axis.
-            StructAxis axis = new SAPGridAxis(ActiveModel.AnalysisData.ctj.allocateID(Math.Max(1, loID)), name, type, plane, null, null);
-            ActiveModel.AnalysisData.ctj.Add(axis);
+            StructAxis axis = new SAPGridAxis(ActiveModel.AnalysisData.mGridAxes.allocateID(Math.Max(1, loID)), name, type, plane, null, null);
+            ActiveModel.AnalysisData.mGridAxes.Add(axis);
             return axis as IStructAxis;
         }
         public static SAPGridLine allocateGridLine(int loID, string name, int axisID, SAPGridLine.GRIDLINETYPE type, double ordinate, Curve curve)
         {
-            SAPGridLine line = new SAPGridLine(ActiveModel.AnalysisData.ctd.allocateID(Math.Max(1, loID)), name, axisID, type, ordinate, curve);
-            ActiveModel.AnalysisData.ctd.Add(line);
+            SAPGridLine line = new SAPGridLine(ActiveModel.AnalysisData.mGridLines.allocateID(Math.Max(1, loID)), name, axisID, type, ordinate, curve);
+            ActiveModel.AnalysisData.mGridLines.Add(line);
             return line;
         }
         public static List<SAPGridLine> retrieveGridLines(int axisID)
         {
-            return ActiveModel.AnalysisData.ctd.OfType<SAPGridLine>().Where(g => g.mAxisID == axisID).ToList();
+            return ActiveModel.AnalysisData.mGridLines.OfType<SAPGridLine>().Where(g => g.mAxisID == axisID).ToList();
         }
         /// <summary>
         /// A cut through a four-point polyline, or else through a plane, or else by its group alone.

@@ -100,7 +100,7 @@ namespace ZenviNia.Tests
 			Assert.Equal(STRUCTAXISTYPE.Local, a.mType);
 			Assert.Equal(new Point3d(1, 2, 0), a.Axis.Origin);
 			Assert.Equal(Vector3d.YAxis, a.Axis.XAxis);
-			Assert.Same(a, pelnoVan.ActiveModel.AnalysisData.ctj[a.ID]);
+			Assert.Same(a, pelnoVan.ActiveModel.AnalysisData.mGridAxes[a.ID]);
 		}
 
 		[Fact]

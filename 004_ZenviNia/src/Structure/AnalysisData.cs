@@ -50,8 +50,8 @@ namespace ZenviNia.Structure
         internal StructureArrayAdvanced<StructLine> mStructLines;
         internal StructureArrayAdvanced<StructArea> mStructAreas;
         internal StructureArrayAdvanced<StructPolyLine> mPolyLines;
-        internal StructureArrayAdvanced<StructGridLine> ctd;
-        internal StructureArrayAdvanced<StructAxis> ctj;
+        internal StructureArrayAdvanced<StructGridLine> mGridLines;
+        internal StructureArrayAdvanced<StructAxis> mGridAxes;
         internal StructureArrayAdvanced<StructGridPlane> mGrids;
         internal StructureArrayAdvanced<BuildingStory> mStories;
 
@@ -104,9 +104,9 @@ namespace ZenviNia.Structure
             mStructAreas = new StructureArrayAdvanced<StructArea>(m); mPolyLines = new StructureArrayAdvanced<StructPolyLine>(m);
             cuc.Clear();
             LogLines.Clear();
-            if (bLayout || ctd == null)
+            if (bLayout || mGridLines == null)
             {
-                ctd = new StructureArrayAdvanced<StructGridLine>(m); ctj = new StructureArrayAdvanced<StructAxis>(m);
+                mGridLines = new StructureArrayAdvanced<StructGridLine>(m); mGridAxes = new StructureArrayAdvanced<StructAxis>(m);
                 mGrids = new StructureArrayAdvanced<StructGridPlane>(m); mStories = new StructureArrayAdvanced<BuildingStory>(m);
             }
         }
@@ -159,9 +159,9 @@ namespace ZenviNia.Structure
         internal StructureArrayAdvanced<SAPSectionCut> SectionCuts { get { return mSectionCuts; } }
         internal StructureArrayAdvanced<StructLine> Lines { get { return mStructLines; } }
         internal StructureArrayAdvanced<StructArea> StructAreas { get { return mStructAreas; } }
-        internal StructureArrayAdvanced<StructGridLine> gridLines { get { return ctd; } }
-        internal StructureArrayAdvanced<StructGridLine> GridLines { get { return ctd; } }
-        internal StructureArrayAdvanced<StructAxis> GridAxes { get { return ctj; } }
+        internal StructureArrayAdvanced<StructGridLine> gridLines { get { return mGridLines; } }
+        internal StructureArrayAdvanced<StructGridLine> GridLines { get { return mGridLines; } }
+        internal StructureArrayAdvanced<StructAxis> GridAxes { get { return mGridAxes; } }
 
         #region nodes and points
         /// <summary>

@@ -367,7 +367,7 @@ namespace ZenviNia.Structure
                 this.DrawAreas(doc);
             if (AnalysisData.mPolyLines.Last > 0)
                 this.DrawPolyLines(doc);
-            if (AnalysisData.ctd.Last > 0)
+            if (AnalysisData.mGridLines.Last > 0)
                 this.DrawGridLines(doc);
             if (pausedRealtime)
                 GGRhinoUtil.Instance.amu.aqw(true);
@@ -647,10 +647,10 @@ namespace ZenviNia.Structure
 
         internal bool DrawGridLines(RhinoDoc doc)
         {
-            int lastExist = AnalysisData.ctd.Last;
+            int lastExist = AnalysisData.mGridLines.Last;
             for (int i = 1; i <= lastExist; i++)
             {
-                StructGridLine entity = AnalysisData.ctd[i];
+                StructGridLine entity = AnalysisData.mGridLines[i];
                 StructGridLine sg;
                 if ((sg = entity) != null)
                 {
