@@ -17,10 +17,10 @@ namespace ZenviNia.Structure
     public class AnalysisData
     {
         internal StructureAnalysisModel mModel;
-        internal double ctc = 5e-4;
+        internal double mCollapseTolerance = 5e-4;
         internal double DistanceScale = 1;
         internal List<string> LogLines = new List<string>();
-        internal List<ep> cuc = new List<ep>();
+        internal List<ep> mUsedNodePairs = new List<ep>();
 
         internal StructureArrayAdvanced<SapNode> mSapNodes;
         internal StructureArrayAdvanced<StructNode> mPoints;
@@ -65,10 +65,10 @@ namespace ZenviNia.Structure
         /// </summary>
         public AnalysisData(StructureAnalysisModel model, AnalysisData source) : this(model)
         {
-            ctc = source.ctc;
+            mCollapseTolerance = source.mCollapseTolerance;
             DistanceScale = source.DistanceScale;
             LogLines.AddRange(source.LogLines);
-            cuc.AddRange(source.cuc);
+            mUsedNodePairs.AddRange(source.mUsedNodePairs);
             foreach (System.Reflection.FieldInfo f in typeof(AnalysisData).GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic))
             {
                 if (!f.FieldType.IsGenericType || f.FieldType.GetGenericTypeDefinition() != typeof(StructureArrayAdvanced<>))
@@ -102,7 +102,7 @@ namespace ZenviNia.Structure
             mSectionCuts = new StructureArrayAdvanced<SAPSectionCut>(m); Vehicles = new StructureArrayAdvanced<SAPVehicle>(m);
             MovingLoadPaths = new StructureArrayAdvanced<SAPMovingLoadPath>(m); mStructLines = new StructureArrayAdvanced<StructLine>(m);
             mStructAreas = new StructureArrayAdvanced<StructArea>(m); mPolyLines = new StructureArrayAdvanced<StructPolyLine>(m);
-            cuc.Clear();
+            mUsedNodePairs.Clear();
             LogLines.Clear();
             if (bLayout || mGridLines == null)
             {
@@ -111,7 +111,7 @@ namespace ZenviNia.Structure
             }
         }
 
-        internal double ModelTolerance { get { return ctc; } }
+        internal double ModelTolerance { get { return mCollapseTolerance; } }
 
         // Other names of the same tables.
         internal StructureArrayAdvanced<SapNode> mNodes { get { return mSapNodes; } }
@@ -204,7 +204,7 @@ namespace ZenviNia.Structure
         internal SapNode cus(Point3d pt, ref int nNode, out bool added)
         {
             bool found;
-            SapNode sn = allocateNode(pt, ref nNode, ctc, out found);
+            SapNode sn = allocateNode(pt, ref nNode, mCollapseTolerance, out found);
             added = !found;
             return sn;
         }

@@ -94,7 +94,7 @@ namespace ZenviNia.Structure
             StructNode other = sll == null ? null : sll.AnalysisData.mSapNodes[id];
             if (other == null || other == this)
                 return null;
-            return Math.Abs(other.m_Location.Z - m_Location.Z) <= sll.AnalysisData.ctc ? other : null;
+            return Math.Abs(other.m_Location.Z - m_Location.Z) <= sll.AnalysisData.mCollapseTolerance ? other : null;
         }
 
         /// <summary>

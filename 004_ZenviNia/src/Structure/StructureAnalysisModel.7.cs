@@ -296,7 +296,7 @@ namespace ZenviNia.Structure
         /// analysis data bound to this instance.
         /// </summary>
         internal StructureAnalysisModel(StructureAnalysisModel scope)
-          : this(scope.AnalysisData.ctc)
+          : this(scope.AnalysisData.mCollapseTolerance)
         {
             AnalysisData = new AnalysisData(this, scope.AnalysisData);
         }
@@ -425,7 +425,7 @@ namespace ZenviNia.Structure
             int lastExist2 = AnalysisData.mFrames.Last;
             // Node IDs start at 1, so the arrays are sized Last + 1. The bound checks below skip
             // IDs outside this range. flags marks nodes used by ordinary frames or by the entries
-            // in cuc. flags2 marks nodes used by frames for which cyh is true, but only when dummy
+            // in mUsedNodePairs. flags2 marks nodes used by frames for which cyh is true, but only when dummy
             // nodes are hidden.
             bool[] flags = new bool[lastExist + 1];
             bool[] flags2 = new bool[lastExist + 1];
@@ -459,10 +459,10 @@ namespace ZenviNia.Structure
                 }
             }
 
-            int lastExist3 = AnalysisData.cuc.Count;
+            int lastExist3 = AnalysisData.mUsedNodePairs.Count;
             for (int j = 0; j < lastExist3; j++)
             {
-                ep p = AnalysisData.cuc[j];
+                ep p = AnalysisData.mUsedNodePairs[j];
                 if (p != null)
                 {
                     int nWF;

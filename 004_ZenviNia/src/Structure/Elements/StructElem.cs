@@ -454,7 +454,7 @@ namespace ZenviNia.Structure.Elements
             foreach (IfcStructuralSurfaceMember.HolderSurface h in holders)
             {
                 IfcBuildingStorey st = h.mStorey as IfcBuildingStorey;
-                if (st != null && st.Elevation <= z + sll.AnalysisData.ctc)
+                if (st != null && st.Elevation <= z + sll.AnalysisData.mCollapseTolerance)
                     holder = h;
             }
             DatabaseIfc db = project.Database;
