@@ -32,7 +32,7 @@ internal class MeshedArea : SAPArea
             if (i == pl.Count - 1 && pl.IsClosed)
                 break;
             SapNode sn = sll.AnalysisData.cus(pl[i], ref nNode, out added);
-            nodeIds.Add(sn.cyc);
+            nodeIds.Add(sn.mId);
         }
         die = nodeIds.ToArray();
 

@@ -34,13 +34,13 @@ internal class SapNode : StructNode
         : base(id, pt)
     {
         if (string.IsNullOrEmpty(cye))
-            cye = StringTable.sgk(65) + cyc.ToString();
+            cye = StringTable.sgk(65) + mId.ToString();
     }
     internal SapNode(int id, string nm, Point3d pt)
         : base(id, nm, pt)
     {
         if (string.IsNullOrEmpty(cye))
-            cye = "PT_" + cyc.ToString();
+            cye = "PT_" + mId.ToString();
     }
 
     internal static SapNode Parse(StructureAnalysisModel mb, string strDef)
@@ -137,7 +137,7 @@ internal class SapNode : StructNode
     public override string ToString()
     {
         Point3d pt = this.slf;
-        return "Point_" + cyc.ToString() + " x=" + pt.X.ToString() + "y=" + pt.Y.ToString() + " z=" + pt.Z.ToString() + " isSpecial=" + (IsActive ? "YES" : "NO") + " ;";
+        return "Point_" + mId.ToString() + " x=" + pt.X.ToString() + "y=" + pt.Y.ToString() + " z=" + pt.Z.ToString() + " isSpecial=" + (IsActive ? "YES" : "NO") + " ;";
     }
     internal bool MergeIntoModel(cSapModel model, NodeOctree ntree, StructureArray<StructNode> nodes, double lengthFactor, double forceFactor)
     {
@@ -159,7 +159,7 @@ internal class SapNode : StructNode
         // onto it.
         if (tn != null)
         {
-            if (cyc != tn.awt)
+            if (mId != tn.awt)
             {
                 StructureAnalysisModel.MoveNodesRecursive(0, ((StructObj)this).sll, lengthFactor, tn.awt, ntree, nodes);
                 model.PointObj.GetMergeNumber(cye, ref mesh);

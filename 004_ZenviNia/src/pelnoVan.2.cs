@@ -56,10 +56,10 @@ namespace ZenviNia
         {
             
             ValidateLicense();
-            // A caller-supplied cyc below 1 (for example 0 on a new spring) is raised to 1 before
+            // A caller-supplied mId below 1 (for example 0 on a new spring) is raised to 1 before
             // it is used as the lower bound for allocateID, so the spring always gets a positive
             // ID.
-            spring.cyc = ActiveModel.AnalysisData.mStructProps.allocateID(Math.Max(1, spring.cyc));
+            spring.mId = ActiveModel.AnalysisData.mStructProps.allocateID(Math.Max(1, spring.mId));
             ActiveModel.AnalysisData.mStructProps.Add(spring);
             return spring;
         }
@@ -76,14 +76,14 @@ namespace ZenviNia
         {
             ValidateLicense();
             
-            // Only a material without an ID (cyc 0) gets a new one; a nonzero cyc is added to the
+            // Only a material without an ID (mId 0) gets a new one; a nonzero mId is added to the
             // table under the ID it already has.
-            if (sm.cyc == 0) sm.cyc = ActiveModel.AnalysisData.mMaterials.allocateID(1);
+            if (sm.mId == 0) sm.mId = ActiveModel.AnalysisData.mMaterials.allocateID(1);
             ActiveModel.AnalysisData.mMaterials.Add(sm);
             // The status is set after Add, so the material is stored first and then marked as
             // external.
             if (isReference) sm.Status = Structure.StructObj.STATUS.EXTERNAL;
-            return sm.cyc;
+            return sm.mId;
         }
         public static void releaseMaterial(int id)
         {
@@ -94,10 +94,10 @@ namespace ZenviNia
         {
             ValidateLicense();
             
-            // loID is the lower bound for the ID search, and the shell's own cyc is overwritten
+            // loID is the lower bound for the ID search, and the shell's own mId is overwritten
             // with whatever ID is returned.
             int cyc = ActiveModel.AnalysisData.mProp2Ds.allocateID(loID);
-            p.cyc = cyc;
+            p.mId = cyc;
             ActiveModel.AnalysisData.mProp2Ds.Add(p);
             return cyc;
         }
@@ -105,9 +105,9 @@ namespace ZenviNia
         {
             ValidateLicense();
             
-            // A shell that already carries a nonzero cyc keeps it; only an unnumbered shell gets
+            // A shell that already carries a nonzero mId keeps it; only an unnumbered shell gets
             // the lowest free ID from 1.
-            if (p.cyc == 0) p.cyc = ActiveModel.AnalysisData.mProp2Ds.allocateID(1);
+            if (p.mId == 0) p.mId = ActiveModel.AnalysisData.mProp2Ds.allocateID(1);
             ActiveModel.AnalysisData.mProp2Ds.Add(p);
         }
         public static ZenviNia.Structure.SAP.SAPShell allocate2dPropByRef(string name)
@@ -177,9 +177,9 @@ namespace ZenviNia
             
             List<Structure.StructLoads.StructLoadNode> ret = new List<ZenviNia.Structure.StructLoads.StructLoadNode>();
             int cyc = ActiveModel.AnalysisData.mStructLoads.allocateID(1);
-            // The load is tied to the load case by lc.cyc and to the node by node.ID.
-            ZenviNia.Structure.StructLoads.StructLoadNode sN = new Structure.StructLoads.StructLoadNode(lc.cyc, node.ID, dir, moment);
-            sN.cyc = cyc;
+            // The load is tied to the load case by lc.mId and to the node by node.ID.
+            ZenviNia.Structure.StructLoads.StructLoadNode sN = new Structure.StructLoads.StructLoadNode(lc.mId, node.ID, dir, moment);
+            sN.mId = cyc;
             ret.Add(sN);
             ActiveModel.AnalysisData.mStructLoads.Add(sN);
             return ret;
@@ -197,8 +197,8 @@ namespace ZenviNia
             int cyc = ActiveModel.AnalysisData.mStructLoads.allocateID(1);
             foreach (int i in nodes.mPointIds)
             {
-                ZenviNia.Structure.StructLoads.StructLoadNode sN = new Structure.StructLoads.StructLoadNode(lc.cyc, i, dir, moment);
-                sN.cyc = cyc;
+                ZenviNia.Structure.StructLoads.StructLoadNode sN = new Structure.StructLoads.StructLoadNode(lc.mId, i, dir, moment);
+                sN.mId = cyc;
                 ret.Add(sN);
                 ActiveModel.AnalysisData.mStructLoads.Add(sN);
                 // allocateID is seeded with the ID just used and runs after Add, so the ID
@@ -216,8 +216,8 @@ namespace ZenviNia
             // Only the returned load gets an ID here; the second allocateID call below reserves
             // nothing that the caller ever sees.
             int cyc = ActiveModel.AnalysisData.mStructLoads.allocateID(1);
-            ZenviNia.Structure.StructLoads.StructLoad load = new StructLoadAreaFace(area.ID, lc.cyc, val, face, jointPattern);
-            load.cyc = cyc;
+            ZenviNia.Structure.StructLoads.StructLoad load = new StructLoadAreaFace(area.ID, lc.mId, val, face, jointPattern);
+            load.mId = cyc;
             ActiveModel.AnalysisData.mStructLoads.Add(load);
             cyc = ActiveModel.AnalysisData.mStructLoads.allocateID(cyc);
             return load;
@@ -228,11 +228,11 @@ namespace ZenviNia
             int cyc = 1;
             foreach (int i in elems.mAreaIds)
             {
-                ZenviNia.Structure.StructLoads.StructLoad load = new StructLoadAreaFace(i, lc.cyc, val, face, jointPattern);
+                ZenviNia.Structure.StructLoads.StructLoad load = new StructLoadAreaFace(i, lc.mId, val, face, jointPattern);
                 // The previously returned ID is passed back as the lower bound, so the search for
                 // a free load ID resumes where the last one ended instead of rescanning from 1 for
                 // every area.
-                load.cyc = cyc = ActiveModel.AnalysisData.mStructLoads.allocateID(cyc);
+                load.mId = cyc = ActiveModel.AnalysisData.mStructLoads.allocateID(cyc);
                 ret.Add(load);
                 ActiveModel.AnalysisData.mStructLoads.Add(load);
             }
@@ -245,9 +245,9 @@ namespace ZenviNia
         public static ZenviNia.Structure.StructLoads.StructLoad allocateLoad2dStrain(ZenviNia.Structure.Elements.IStructFiniteElement area, ZenviNia.Structure.StructLoads.StructLoadCase lc, ZenviNia.Structure.SAP.SAPLoadAreaStrain.Component component, double val, string jointPattern)
         {            
             // This overload and the face-load overloads perform no licence check.
-            ZenviNia.Structure.StructLoads.StructLoad load = new Structure.SAP.SAPLoadAreaStrain(area.ID, lc.cyc, component, val, jointPattern);
+            ZenviNia.Structure.StructLoads.StructLoad load = new Structure.SAP.SAPLoadAreaStrain(area.ID, lc.mId, component, val, jointPattern);
             int cyc = ActiveModel.AnalysisData.mStructLoads.allocateID(1);
-            load.cyc = cyc;
+            load.mId = cyc;
             ActiveModel.AnalysisData.mStructLoads.Add(load);
             return load;
         }
@@ -257,10 +257,10 @@ namespace ZenviNia
             int cyc = 1;
             foreach (int i in elems.mAreaIds)
             {
-                ZenviNia.Structure.StructLoads.StructLoad load = new Structure.SAP.SAPLoadAreaStrain(i, lc.cyc, component, val, jointPattern);
+                ZenviNia.Structure.StructLoads.StructLoad load = new Structure.SAP.SAPLoadAreaStrain(i, lc.mId, component, val, jointPattern);
                 // Each strain load seeds the next ID search with the ID just handed out, which
                 // keeps the loop from rescanning the load table from 1 per element.
-                load.cyc = cyc = ActiveModel.AnalysisData.mStructLoads.allocateID(cyc);
+                load.mId = cyc = ActiveModel.AnalysisData.mStructLoads.allocateID(cyc);
                 ret.Add(load);
                 ActiveModel.AnalysisData.mStructLoads.Add(load);
             }
@@ -276,8 +276,8 @@ namespace ZenviNia
             {
                 // The displacement goes in as the translation, and the rotational part is always
                 // zero.
-                ZenviNia.Structure.StructLoads.StructLoadNodeDisp sND = new ZenviNia.Structure.StructLoads.StructLoadNodeDisp(i, lc.cyc, dir, Vector3d.Zero);
-                sND.cyc = cyc = ActiveModel.AnalysisData.mStructLoads.allocateID(cyc);
+                ZenviNia.Structure.StructLoads.StructLoadNodeDisp sND = new ZenviNia.Structure.StructLoads.StructLoadNodeDisp(i, lc.mId, dir, Vector3d.Zero);
+                sND.mId = cyc = ActiveModel.AnalysisData.mStructLoads.allocateID(cyc);
                 ActiveModel.AnalysisData.mStructLoads.Add(sND);
                 ret.Add(sND);
             }
@@ -292,8 +292,8 @@ namespace ZenviNia
             // and many nodes the same way.
             int cyc = 1;
             
-            ZenviNia.Structure.StructLoads.StructLoadNodeDisp sND = new ZenviNia.Structure.StructLoads.StructLoadNodeDisp(node.ID, lc.cyc, dir, Vector3d.Zero);
-            sND.cyc = cyc = ActiveModel.AnalysisData.mStructLoads.allocateID(cyc);
+            ZenviNia.Structure.StructLoads.StructLoadNodeDisp sND = new ZenviNia.Structure.StructLoads.StructLoadNodeDisp(node.ID, lc.mId, dir, Vector3d.Zero);
+            sND.mId = cyc = ActiveModel.AnalysisData.mStructLoads.allocateID(cyc);
             ActiveModel.AnalysisData.mStructLoads.Add(sND);
             ret.Add(sND);
             
@@ -319,9 +319,9 @@ namespace ZenviNia
             for (int i = 0; i < ids.Count; i++)
             {
                 // A UDL load takes the whole load case object, while most other load types take
-                // only lc.cyc.
+                // only lc.mId.
                 ZenviNia.Structure.StructLoads.StructLoadBeamUDL load2 = new ZenviNia.Structure.StructLoads.StructLoadBeamUDL(ids[i], lc, axis, projected, dir, load);
-                load2.cyc = cyc = ActiveModel.AnalysisData.mStructLoads.allocateID(cyc);
+                load2.mId = cyc = ActiveModel.AnalysisData.mStructLoads.allocateID(cyc);
                 ActiveModel.AnalysisData.mStructLoads.Add(load2);
                 ret.Add(load2);
             }
@@ -333,7 +333,7 @@ namespace ZenviNia
             
             int cyc = ActiveModel.AnalysisData.mStructLoads.allocateID(1);
             ZenviNia.Structure.StructLoads.StructLoadBeamUDL load2 = new ZenviNia.Structure.StructLoads.StructLoadBeamUDL(elem.ID, lc, axis, projected, dir, load);
-            load2.cyc = cyc;
+            load2.mId = cyc;
             // The name given here is stored on the load; the list overload leaves it unset.
             load2.loadName = name;
             ActiveModel.AnalysisData.mStructLoads.Add(load2);
@@ -350,8 +350,8 @@ namespace ZenviNia
                 // StructLoadBeamPatch takes the load case first and the frame second; the
                 // position/value pairs (pos1, load1) and (pos2, load2) set the two ends of the
                 // patch.
-                Structure.StructLoads.StructLoad load = new StructLoadBeamPatch(lc.cyc, id, axis, projected, dir, pos1, load1, pos2, load2);
-                load.cyc = cyc = ActiveModel.AnalysisData.mStructLoads.allocateID(cyc);
+                Structure.StructLoads.StructLoad load = new StructLoadBeamPatch(lc.mId, id, axis, projected, dir, pos1, load1, pos2, load2);
+                load.mId = cyc = ActiveModel.AnalysisData.mStructLoads.allocateID(cyc);
                 ActiveModel.AnalysisData.mStructLoads.Add(load);
                 ret.Add(load);
             }
@@ -362,8 +362,8 @@ namespace ZenviNia
             ValidateLicense();
             
             int cyc = ActiveModel.AnalysisData.mStructLoads.allocateID(1);
-            ZenviNia.Structure.StructLoads.StructLoad load = new StructLoadBeamPatch(lc.cyc, elem.ID, axis, projected, dir, pos1, load1, pos2, load2);
-            load.cyc = cyc;
+            ZenviNia.Structure.StructLoads.StructLoad load = new StructLoadBeamPatch(lc.mId, elem.ID, axis, projected, dir, pos1, load1, pos2, load2);
+            load.mId = cyc;
             ActiveModel.AnalysisData.mStructLoads.Add(load);
             return load;
         }
@@ -377,8 +377,8 @@ namespace ZenviNia
             {
                 // When global is false the load uses the LOCAL_1 axis; no other local axis can be
                 // chosen through this overload.
-                Structure.StructLoads.StructLoad l = new ZenviNia.Structure.StructLoads.StructLoadBeamPoint(lc.cyc, id, global ? ZenviNia.Structure.StructLoads.AxisReference.GLOBAL : ZenviNia.Structure.StructLoads.AxisReference.LOCAL_1, projected, dir, pos, load);
-                l.cyc = cyc = ActiveModel.AnalysisData.mStructLoads.allocateID(cyc);
+                Structure.StructLoads.StructLoad l = new ZenviNia.Structure.StructLoads.StructLoadBeamPoint(lc.mId, id, global ? ZenviNia.Structure.StructLoads.AxisReference.GLOBAL : ZenviNia.Structure.StructLoads.AxisReference.LOCAL_1, projected, dir, pos, load);
+                l.mId = cyc = ActiveModel.AnalysisData.mStructLoads.allocateID(cyc);
                 ActiveModel.AnalysisData.mStructLoads.Add(l);
                 ret.Add(l);
             }
@@ -389,8 +389,8 @@ namespace ZenviNia
             ValidateLicense();
             
             int cyc = ActiveModel.AnalysisData.mStructLoads.allocateID(1);
-            Structure.StructLoads.StructLoad l = new ZenviNia.Structure.StructLoads.StructLoadBeamPoint(lc.cyc, elem.ID, global ? ZenviNia.Structure.StructLoads.AxisReference.GLOBAL : ZenviNia.Structure.StructLoads.AxisReference.LOCAL_1, projected, dir, pos, load);
-            l.cyc = cyc;
+            Structure.StructLoads.StructLoad l = new ZenviNia.Structure.StructLoads.StructLoadBeamPoint(lc.mId, elem.ID, global ? ZenviNia.Structure.StructLoads.AxisReference.GLOBAL : ZenviNia.Structure.StructLoads.AxisReference.LOCAL_1, projected, dir, pos, load);
+            l.mId = cyc;
             ActiveModel.AnalysisData.mStructLoads.Add(l);
             return l;
         }
@@ -410,8 +410,8 @@ namespace ZenviNia
             foreach (int id in ids)
             {
                 // A beam strain load is always applied in direction X.
-                Structure.StructLoads.StructLoad l = new ZenviNia.Structure.StructLoads.StructLoadBeamStrain(lc.cyc, id, load, ZenviNia.Structure.DIRECTION.X);
-                l.cyc = cyc = ActiveModel.AnalysisData.mStructLoads.allocateID(cyc);
+                Structure.StructLoads.StructLoad l = new ZenviNia.Structure.StructLoads.StructLoadBeamStrain(lc.mId, id, load, ZenviNia.Structure.DIRECTION.X);
+                l.mId = cyc = ActiveModel.AnalysisData.mStructLoads.allocateID(cyc);
                 ActiveModel.AnalysisData.mStructLoads.Add(l);
                 ret.Add(l);
             }
@@ -421,8 +421,8 @@ namespace ZenviNia
         {
             ValidateLicense();
             
-            Structure.StructLoads.StructLoad l = new ZenviNia.Structure.StructLoads.StructLoadBeamStrain(lc.cyc, beam.ID, load, ZenviNia.Structure.DIRECTION.X);
-            l.cyc = ActiveModel.AnalysisData.mStructLoads.allocateID(1);
+            Structure.StructLoads.StructLoad l = new ZenviNia.Structure.StructLoads.StructLoadBeamStrain(lc.mId, beam.ID, load, ZenviNia.Structure.DIRECTION.X);
+            l.mId = ActiveModel.AnalysisData.mStructLoads.allocateID(1);
             ActiveModel.AnalysisData.mStructLoads.Add(l);
             return l;
         }
@@ -440,10 +440,10 @@ namespace ZenviNia
             int cyc = 1;
             foreach(int id in elems.mAreaIds)
             {
-                Structure.StructLoads.StructLoad l = new StructLoadAreaThermal(lc.cyc, id, load, gradient);
+                Structure.StructLoads.StructLoad l = new StructLoadAreaThermal(lc.mId, id, load, gradient);
                 // Each thermal load gets the next free ID above the previous one, which also seeds
                 // the search for the following load.
-                cyc = l.cyc = ActiveModel.AnalysisData.mStructLoads.allocateID(cyc);
+                cyc = l.mId = ActiveModel.AnalysisData.mStructLoads.allocateID(cyc);
                 ActiveModel.AnalysisData.mStructLoads.Add(l);
                 ret.Add(l);
             }
@@ -459,8 +459,8 @@ namespace ZenviNia
             
             // gradient is passed straight to the thermal load and chooses its kind; load is the
             // value applied.
-            ZenviNia.Structure.StructLoads.StructLoad l = new StructLoadAreaThermal(lc.cyc, area.ID, load, gradient);
-            l.cyc = ActiveModel.AnalysisData.mStructLoads.allocateID(1);
+            ZenviNia.Structure.StructLoads.StructLoad l = new StructLoadAreaThermal(lc.mId, area.ID, load, gradient);
+            l.mId = ActiveModel.AnalysisData.mStructLoads.allocateID(1);
             ActiveModel.AnalysisData.mStructLoads.Add(l);
             return l;
         }
@@ -476,8 +476,8 @@ namespace ZenviNia
             int cyc = 1;
             foreach (int id in elems.mFrameIds)
             {
-                Structure.StructLoads.StructLoad l = new ZenviNia.Structure.StructLoads.StructLoadBeamTemp(lc.cyc, id, load, type);
-                cyc = l.cyc = ActiveModel.AnalysisData.mStructLoads.allocateID(cyc);
+                Structure.StructLoads.StructLoad l = new ZenviNia.Structure.StructLoads.StructLoadBeamTemp(lc.mId, id, load, type);
+                cyc = l.mId = ActiveModel.AnalysisData.mStructLoads.allocateID(cyc);
                 ActiveModel.AnalysisData.mStructLoads.Add(l);
                 ret.Add(l);
             }
@@ -487,8 +487,8 @@ namespace ZenviNia
         {
             ValidateLicense();
             
-            ZenviNia.Structure.StructLoads.StructLoad l = new ZenviNia.Structure.StructLoads.StructLoadBeamTemp(lc.cyc, beam.ID, load, type);
-            l.cyc = ActiveModel.AnalysisData.mStructLoads.allocateID(1);
+            ZenviNia.Structure.StructLoads.StructLoad l = new ZenviNia.Structure.StructLoads.StructLoadBeamTemp(lc.mId, beam.ID, load, type);
+            l.mId = ActiveModel.AnalysisData.mStructLoads.allocateID(1);
             ActiveModel.AnalysisData.mStructLoads.Add(l);
             return l;
         }

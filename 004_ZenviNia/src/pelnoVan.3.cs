@@ -109,7 +109,7 @@ namespace ZenviNia
         // The object keeps its ID when that slot is free, else it takes the next free one above.
         private static T allocate<T>(StructureArrayAdvanced<T> table, T item) where T : StructObj
         {
-            item.cyc = table.allocateID(Math.Max(1, item.cyc));
+            item.mId = table.allocateID(Math.Max(1, item.mId));
             table.Add(item);
             return item;
         }
@@ -118,9 +118,9 @@ namespace ZenviNia
         public static void allocateStage(SAPStage stage) { allocate<StructObj>(ActiveModel.AnalysisData.mStructProps, stage); }
         public static void allocateVehicle(SAPVehicle vehicle) { allocate(ActiveModel.AnalysisData.Vehicles, vehicle); }
         public static void allocateMovingLoadPath(SAPMovingLoadPath path) { allocate(ActiveModel.AnalysisData.MovingLoadPaths, path); }
-        public static int allocateResponseFunction(ResponseSpectra function) { return allocate(ActiveModel.AnalysisData.mStructResponseSpectrums, function).cyc; }
+        public static int allocateResponseFunction(ResponseSpectra function) { return allocate(ActiveModel.AnalysisData.mStructResponseSpectrums, function).mId; }
         // The ID is the cookie releasePatternByXYZ takes back.
-        public static int allocateJointPatternByXYZ(JointPatternByXYZ pattern) { return allocate(ActiveModel.AnalysisData.JointPatternsByXYZ, pattern).cyc; }
+        public static int allocateJointPatternByXYZ(JointPatternByXYZ pattern) { return allocate(ActiveModel.AnalysisData.JointPatternsByXYZ, pattern).mId; }
         public static JointPattern allocateJointPattern(string name) { return allocate(ActiveModel.AnalysisData.JointPatterns, new JointPattern(name)); }
         /// <summary>
         /// Like allocateMaterial, a reference source is marked external after it is stored.
@@ -194,7 +194,7 @@ namespace ZenviNia
         #region Constraints
         private static T allocateConstraint<T>(T c) where T : StructConstraint
         {
-            c.cyc = ActiveModel.AnalysisData.constraints.allocateID(1);
+            c.mId = ActiveModel.AnalysisData.constraints.allocateID(1);
             ActiveModel.AnalysisData.constraints.Add(c);
             return c;
         }
@@ -288,7 +288,7 @@ namespace ZenviNia
         public static int allocate3dProp(string name, string material, double a, double b, double c, bool incompatible, System.Drawing.Color color)
         {
             ValidateLicense();
-            return allocate(ActiveModel.AnalysisData.mSolidProps, new Solid3dProperty(name, material, a, b, c, incompatible, color)).cyc;
+            return allocate(ActiveModel.AnalysisData.mSolidProps, new Solid3dProperty(name, material, a, b, c, incompatible, color)).mId;
         }
         public static int allocate3dProp(string name, StructMaterial material, double a, double b, double c, bool incompatible, System.Drawing.Color color)
         {
@@ -376,7 +376,7 @@ namespace ZenviNia
                 nodes.Reverse();
             SAPArea first = null;
             SAPAreaProp prop = ad.mAreaProps.getByName(propName);
-            int propID = prop == null ? 0 : prop.cyc;
+            int propID = prop == null ? 0 : prop.mId;
             List<int[]> parts = att.mDummy && nodes.Count == 4 ? new List<int[]> { new int[] { nodes[0], nodes[1], nodes[2] }, new int[] { nodes[0], nodes[2], nodes[3] } } : new List<int[]> { nodes.ToArray() };
             foreach (int[] part in parts)
             {
@@ -443,7 +443,7 @@ namespace ZenviNia
             SAPAreaProp prop = ActiveModel.AnalysisData.mAreaProps.getByName(propName);
             Mesh highlight = new Mesh();
             StructElem.StructFiniteElemAtts atts = new StructElem.StructFiniteElemAtts(1, "", 1, System.Drawing.Color.Empty, false, 1, null, null, tol, 0);
-            return MeshGenFE(new List<int> { prop == null ? 0 : prop.cyc }, mesh, atts, ref nodes, quads, null, null, null, ref highlight);
+            return MeshGenFE(new List<int> { prop == null ? 0 : prop.mId }, mesh, atts, ref nodes, quads, null, null, null, ref highlight);
         }
         /// <summary>
         /// An area through the vertices of a polyline in model units (a closed polyline's last
@@ -564,26 +564,26 @@ namespace ZenviNia
         public static List<StructLoad> allocateLoadAreaUniform(StructList elems, StructLoadCase lc, AxisReference axis, bool projected, CARTAXIS dir, double load)
         {
             ValidateLicense();
-            return elems.mAreaIds.Select(id => allocateLoad(new SAPLoadAreaUniform(id, lc.cyc, load, axis, projected, dir))).ToList();
+            return elems.mAreaIds.Select(id => allocateLoad(new SAPLoadAreaUniform(id, lc.mId, load, axis, projected, dir))).ToList();
         }
         public static StructLoad allocateLoadAreaUniform(IStructFiniteElement area, StructLoadCase lc, AxisReference axis, bool projected, CARTAXIS dir, double load)
         {
             ValidateLicense();
-            return allocateLoad(new SAPLoadAreaUniform(area.ID, lc.cyc, load, axis, projected, dir));
+            return allocateLoad(new SAPLoadAreaUniform(area.ID, lc.mId, load, axis, projected, dir));
         }
         public static List<StructLoad> allocateLoadTendonForce(StructList elems, StructLoadCase lc, SAPLoadTendonForce.SAPJACKPOSITION jack, SAPLoadTendonForce.SAPTENDONLOADTYPE type, double value, SAPTendonForceAtts atts, bool replace)
         {
             ValidateLicense();
-            return elems.mFrameIds.Select(id => allocateLoad(new SAPLoadTendonForce(lc.cyc, id, jack, type, value, atts))).ToList();
+            return elems.mFrameIds.Select(id => allocateLoad(new SAPLoadTendonForce(lc.mId, id, jack, type, value, atts))).ToList();
         }
         public static StructLoad allocateLoadTendonForce(IStructBeam tendon, StructLoadCase lc, SAPLoadTendonForce.SAPJACKPOSITION jack, SAPLoadTendonForce.SAPTENDONLOADTYPE type, double value, SAPTendonForceAtts atts, bool replace)
         {
             ValidateLicense();
-            return allocateLoad(new SAPLoadTendonForce(lc.cyc, tendon.ID, jack, type, value, atts));
+            return allocateLoad(new SAPLoadTendonForce(lc.mId, tendon.ID, jack, type, value, atts));
         }
         private static StructLoad allocateLoad(StructLoad load)
         {
-            load.cyc = ActiveModel.AnalysisData.mStructLoads.allocateID(1);
+            load.mId = ActiveModel.AnalysisData.mStructLoads.allocateID(1);
             ActiveModel.AnalysisData.mStructLoads.Add(load);
             return load;
         }

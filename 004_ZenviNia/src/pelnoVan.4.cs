@@ -104,32 +104,32 @@ namespace ZenviNia
         public static List<StructLoad> allocateLoadAreaToFrame(StructList elems, StructLoadCase lc, AxisReference axis, bool twoWay, bool projected, CARTAXIS dir, double load)
         {
             ValidateLicense();
-            return elems.mAreaIds.Select(id => allocateLoad(new SAPLoadAreaUniformToFrame(id, lc.cyc, load, axis, twoWay, projected, dir))).ToList();
+            return elems.mAreaIds.Select(id => allocateLoad(new SAPLoadAreaUniformToFrame(id, lc.mId, load, axis, twoWay, projected, dir))).ToList();
         }
         public static StructLoad allocateLoadAreaToFrame(IStructFiniteElement area, StructLoadCase lc, AxisReference axis, bool twoWay, bool projected, CARTAXIS dir, double load)
         {
             ValidateLicense();
-            return allocateLoad(new SAPLoadAreaUniformToFrame(area.ID, lc.cyc, load, axis, twoWay, projected, dir));
+            return allocateLoad(new SAPLoadAreaUniformToFrame(area.ID, lc.mId, load, axis, twoWay, projected, dir));
         }
         public static List<StructLoad> allocateLoadWindPressure(StructList elems, StructLoadCase lc, bool windward, double cp)
         {
             ValidateLicense();
-            return elems.mAreaIds.Select(id => allocateLoad(new SAPLoadAreaWindPressure(id, lc.cyc, windward, cp))).ToList();
+            return elems.mAreaIds.Select(id => allocateLoad(new SAPLoadAreaWindPressure(id, lc.mId, windward, cp))).ToList();
         }
         public static StructLoad allocateLoadWindPressure(IStructFiniteElement area, StructLoadCase lc, bool windward, double cp)
         {
             ValidateLicense();
-            return allocateLoad(new SAPLoadAreaWindPressure(area.ID, lc.cyc, windward, cp));
+            return allocateLoad(new SAPLoadAreaWindPressure(area.ID, lc.mId, windward, cp));
         }
         public static List<StructLoad> allocateLoadBeamTargetForce(StructList elems, StructLoadCase lc, double force, double relativeDistance)
         {
             ValidateLicense();
-            return elems.mFrameIds.Select(id => allocateLoad(new SAPLoadBeamTargetForce(id, lc.cyc, force, relativeDistance))).ToList();
+            return elems.mFrameIds.Select(id => allocateLoad(new SAPLoadBeamTargetForce(id, lc.mId, force, relativeDistance))).ToList();
         }
         public static StructLoad allocateLoadBeamTargetForce(IStructBeam beam, StructLoadCase lc, double force, double relativeDistance)
         {
             ValidateLicense();
-            return allocateLoad(new SAPLoadBeamTargetForce(beam.ID, lc.cyc, force, relativeDistance));
+            return allocateLoad(new SAPLoadBeamTargetForce(beam.ID, lc.mId, force, relativeDistance));
         }
         #endregion
 
@@ -318,7 +318,7 @@ namespace ZenviNia
             List<StructLoad> loads = new List<StructLoad>();
             foreach (StructLoadCase lc in cases)
                 foreach (int v in area.Keys)
-                    loads.Add(allocateLoad(new StructLoadNode(lc.cyc, v, force[v], Vector3d.Zero)));
+                    loads.Add(allocateLoad(new StructLoadNode(lc.mId, v, force[v], Vector3d.Zero)));
             return loads;
         }
         #endregion
@@ -328,7 +328,7 @@ namespace ZenviNia
         private static int caseID(string name, bool combo)
         {
             StructObj c = combo ? (StructObj)ActiveModel.AnalysisData.mLoadCombos.getByName(name) : ActiveModel.AnalysisData.LoadCases.getByName(name);
-            return c == null ? 0 : c.cyc;
+            return c == null ? 0 : c.mId;
         }
         public static ResultsExtract createResult2dDerivedStrain(List<int> elements, int resultCase, bool max, bool min, bool vonMises, bool maxShear, Results2DOption option, bool combo)
         {

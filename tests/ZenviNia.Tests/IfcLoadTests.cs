@@ -29,13 +29,13 @@ namespace ZenviNia.Tests
 			var points = new[] { new Point3d(0, 0, 0), new Point3d(5, 0, 0), new Point3d(5, 4, 0), new Point3d(0, 4, 0) };
 			var nodes = points.Select(p => ad.allocateNode(p, ref level, 0.001, out bool found)).ToArray();
 			nodes[0].structRestraint = new StructNodeRestraint(true, true, true, true, true, true);
-			ad.addFrame(new SAPFrame(1, 1, nodes[0].cyc, nodes[1].cyc));
-			ad.addArea(new SAPArea(1, 1, nodes.Select(n => n.cyc).ToArray()));
+			ad.addFrame(new SAPFrame(1, 1, nodes[0].mId, nodes[1].mId));
+			ad.addArea(new SAPArea(1, 1, nodes.Select(n => n.mId).ToArray()));
 			ad.mLoadPatterns.Add(new SAPLoadPattern(1, "DEAD", SAPLoadPattern.LOADTYPE.DEAD, 1));
 			ad.mLoadPatterns.Add(new SAPLoadPattern(2, "LIVE", SAPLoadPattern.LOADTYPE.OTHER, 0));
-			ad.mStructLoads.Add(new StructLoadNode(1, nodes[2].cyc, new Vector3d(0, 0, -10000), new Vector3d(0, 500, 0)) { cyc = 1 });
-			ad.mStructLoads.Add(new StructLoadBeamUDL(1, ad.mLoadPatterns[2], AxisReference.GLOBAL, false, DIRECTION.Z, -2.5) { cyc = 2 });
-			ad.mStructLoads.Add(new SAPLoadAreaUniform(1, 2, 3000, AxisReference.LOCAL, false, CARTAXIS.Z) { cyc = 3 });
+			ad.mStructLoads.Add(new StructLoadNode(1, nodes[2].mId, new Vector3d(0, 0, -10000), new Vector3d(0, 500, 0)) { mId = 1 });
+			ad.mStructLoads.Add(new StructLoadBeamUDL(1, ad.mLoadPatterns[2], AxisReference.GLOBAL, false, DIRECTION.Z, -2.5) { mId = 2 });
+			ad.mStructLoads.Add(new SAPLoadAreaUniform(1, 2, 3000, AxisReference.LOCAL, false, CARTAXIS.Z) { mId = 3 });
 
 			string path = Path.Combine(Path.GetTempPath(), "zenvinia-loads.ifc");
 			Assert.True(model.ConvertToIFC(ModelView.Ifc4, new StructureAnalysisModel.ConvertToIfcOptions()).WriteFile(path));
@@ -65,7 +65,7 @@ namespace ZenviNia.Tests
 			Assert.Equal(("LIVE", points[0], points[1], DIRECTION.Z, AxisReference.GLOBAL, false), (pattern(udl), at(frame.die[0]), at(frame.die[1]), udl.mDir, udl.mAxisRef, udl.mProjected));
 			Assert.Equal(-2.5, udl.mLoad, 9);
 			var pressure = Assert.Single(loads.OfType<SAPLoadAreaUniform>());
-			Assert.Equal(("LIVE", area.cyc, DIRECTION.Z, AxisReference.LOCAL, false), (pattern(pressure), pressure.mAppliedTo, pressure.mDir, pressure.mAxisRef, pressure.mProjected));
+			Assert.Equal(("LIVE", area.mId, DIRECTION.Z, AxisReference.LOCAL, false), (pattern(pressure), pressure.mAppliedTo, pressure.mDir, pressure.mAxisRef, pressure.mProjected));
 			Assert.Equal(3000, pressure.mLoad, 9);
 		}
 	}

@@ -24,8 +24,8 @@ namespace ZenviNia.Tests
 			int level = 1;
 			var nodes = new[] { new Point3d(0, 0, 0), new Point3d(5, 0, 0), new Point3d(5, 0, 3) }.Select(p => ad.allocateNode(p, ref level, 0.001, out bool found)).ToArray();
 			nodes[0].structRestraint = new StructNodeRestraint(true, true, true, true, true, true);
-			ad.addFrame(new SAPFrame(1, 1, nodes[0].cyc, nodes[1].cyc));
-			ad.addFrame(new SAPFrame(2, 1, nodes[1].cyc, nodes[2].cyc));
+			ad.addFrame(new SAPFrame(1, 1, nodes[0].mId, nodes[1].mId));
+			ad.addFrame(new SAPFrame(2, 1, nodes[1].mId, nodes[2].mId));
 
 			string path = Path.Combine(Path.GetTempPath(), name);
 			Assert.True(model.ConvertToIFC(ModelView.Ifc4, new StructureAnalysisModel.ConvertToIfcOptions()).WriteFile(path));

@@ -28,7 +28,7 @@ namespace ZenviNia.Tests
 			var m = Value<StructMaterial>(lib, "Material");
 			Assert.Equal("3000Psi", m.Name);
 			Assert.Equal(StructMaterial.MaterialTypes.CONCRETE, m.cqk);
-			Assert.Same(m, pelnoVan.ActiveModel.AnalysisData.mMaterials[m.cyc]);
+			Assert.Same(m, pelnoVan.ActiveModel.AnalysisData.mMaterials[m.mId]);
 			Assert.Equal(StructMaterial.MaterialTypes.STEEL, Value<StructMaterial>(byDefault, "Material").cqk);
 			Assert.Empty(Host.Output(unknown, "Material"));
 			Assert.NotEmpty(unknown.RuntimeMessages(GH_RuntimeMessageLevel.Error));
@@ -57,7 +57,7 @@ namespace ZenviNia.Tests
 			var p = Assert.IsType<SapMaterialParamsSteel>(m.mParams);
 			Assert.Equal(355e6, p.mFy, 3);
 			Assert.Equal(77000, p.mWeight, 3);
-			Assert.Same(m, pelnoVan.ActiveModel.AnalysisData.mMaterials[m.cyc]);
+			Assert.Same(m, pelnoVan.ActiveModel.AnalysisData.mMaterials[m.mId]);
 		}
 
 		[Fact]
@@ -75,7 +75,7 @@ namespace ZenviNia.Tests
 			var m = Value<SapMaterialOrtho>(mat, "Othotropic Material");
 			Assert.Equal(new[] { 1.2e10 / 3, 7e8, 4e8 / 2.5 }, m.mGs);
 			Assert.Equal(new[] { 1.2e10, 4e8, 4e8 }, m.mE);
-			Assert.Same(m, pelnoVan.ActiveModel.AnalysisData.mMaterials[m.cyc]);
+			Assert.Same(m, pelnoVan.ActiveModel.AnalysisData.mMaterials[m.mId]);
 		}
 
 		[Fact]

@@ -375,7 +375,7 @@ namespace ZenviNia.Tests
 			Assert.Equal(0.35, s.mModifier.mBendingXM);
 			Assert.Equal(1, s.mModifier.mMembraneXF);
 			Assert.Equal(("A992Fy50", SAPShell.ShellDesign.LayoutOptions.Default), (s.mShellDesign.Material, s.mShellDesign.Layout));
-			Assert.Same(s, pelnoVan.ActiveModel.AnalysisData.mProp2Ds[s.cyc]);
+			Assert.Same(s, pelnoVan.ActiveModel.AnalysisData.mProp2Ds[s.mId]);
 		}
 
 		[Fact]
@@ -442,7 +442,7 @@ namespace ZenviNia.Tests
 			Assert.Equal(ShellType.ShellLayered, s.mType);
 			Assert.Equal(new[] { "Top", "Bottom" }, s.mLayers.Select(x => x.Name));
 			Assert.Equal(0.2, s.mThickness, 9);
-			Assert.Same(s, pelnoVan.ActiveModel.AnalysisData.mProp2Ds[s.cyc]);
+			Assert.Same(s, pelnoVan.ActiveModel.AnalysisData.mProp2Ds[s.mId]);
 			Assert.Empty(Host.Output(twice, "Shell Property"));
 			Assert.True(Errs(twice));
 		}

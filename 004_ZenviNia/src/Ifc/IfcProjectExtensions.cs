@@ -96,7 +96,7 @@ namespace ZenviNia.Ifc
 				else
 				{
 					sm = m.convert();
-					sm.cyc = ad.mStructMaterials.allocateID(1);
+					sm.mId = ad.mStructMaterials.allocateID(1);
 					Enum.TryParse(m.Category ?? "", true, out sm.cqk);
 				}
 				ad.mStructMaterials.Add(sm);
@@ -123,7 +123,7 @@ namespace ZenviNia.Ifc
 				SAPAreaProp found = ad.mAreaProps.getByName(name);
 				if (found == null)
 				{
-					found = new SAPShell(ad.mAreaProps.allocateID(1), name, ShellType.Shell, false, sm == null ? "" : sm.Name, 0, thickness, thickness, System.Drawing.Color.Empty, null) { mMatIndex = sm == null ? 0 : sm.cyc };
+					found = new SAPShell(ad.mAreaProps.allocateID(1), name, ShellType.Shell, false, sm == null ? "" : sm.Name, 0, thickness, thickness, System.Drawing.Color.Empty, null) { mMatIndex = sm == null ? 0 : sm.mId };
 					ad.mAreaProps.Add(found);
 				}
 				return found;
@@ -142,7 +142,7 @@ namespace ZenviNia.Ifc
 			}
 			void addLoad(StructLoad load)
 			{
-				load.cyc = ad.mStructLoads.allocateID(1);
+				load.mId = ad.mStructLoads.allocateID(1);
 				ad.mStructLoads.Add(load);
 			}
 
@@ -179,12 +179,12 @@ namespace ZenviNia.Ifc
 					frameIds[m] = new List<int>();
 					for (int i = 1; i < ends.Count; i++)
 					{
-						SAPFrame f = new SAPFrame(ad.mFrames.allocateID(Math.Max(1, m.ID)), sect == null ? 0 : sect.cyc, ends[i - 1].cyc, ends[i].cyc);
+						SAPFrame f = new SAPFrame(ad.mFrames.allocateID(Math.Max(1, m.ID)), sect == null ? 0 : sect.mId, ends[i - 1].mId, ends[i].mId);
 						// The axis is the member's local z; the model orients by its local y.
 						if (axis.IsValid)
 							f.slm = Vector3d.CrossProduct(axis, ends[i].m_Location - ends[i - 1].m_Location);
 						ad.addFrame(f);
-						frameIds[m].Add(f.cyc);
+						frameIds[m].Add(f.mId);
 					}
 				}
 				Dictionary<IfcVertexPoint, IfcStructuralPointConnection> vertices = new Dictionary<IfcVertexPoint, IfcStructuralPointConnection>();
@@ -206,9 +206,9 @@ namespace ZenviNia.Ifc
 					if (corners.Count < 3)
 						continue;
 					SAPAreaProp prop = shell(double.IsNaN(m.Thickness) ? 0 : m.Thickness * scale, material(m.MaterialSelect as IfcMaterial));
-					SAPArea area = new SAPArea(ad.mSapAreas.allocateID(Math.Max(1, m.ID)), prop == null ? 0 : prop.cyc, corners.Select(x => x.cyc).ToArray());
+					SAPArea area = new SAPArea(ad.mSapAreas.allocateID(Math.Max(1, m.ID)), prop == null ? 0 : prop.mId, corners.Select(x => x.mId).ToArray());
 					ad.addArea(area);
-					areaIds[m] = new List<int> { area.cyc };
+					areaIds[m] = new List<int> { area.mId };
 				}
 				foreach (IfcStructuralLoadGroup g in sam.LoadedBy.Where(x => x.PredefinedType == IfcLoadGroupTypeEnum.LOAD_CASE))
 				{
@@ -222,7 +222,7 @@ namespace ZenviNia.Ifc
 						Func<int, double, IEnumerable<Tuple<DIRECTION, double>>> components = (n, factor) => Enumerable.Range(0, n).Where(i => load.Value(i) != 0).Select(i => Tuple.Create((DIRECTION)i, load.Value(i) * factor));
 						List<int> ids;
 						if (item is IfcStructuralPointConnection c && load is IfcStructuralLoadSingleForce f && !leftOut.Contains(c))
-							addLoad(new StructLoadNode(lp.cyc, node(c).cyc, f.Force, f.Moment * scale) { mGlobal = axis == AxisReference.GLOBAL });
+							addLoad(new StructLoadNode(lp.mId, node(c).mId, f.Force, f.Moment * scale) { mGlobal = axis == AxisReference.GLOBAL });
 						else if (action is IfcStructuralCurveAction ca && ca.mPredefinedType == IfcStructuralCurveActivityTypeEnum.CONST && load is IfcStructuralLoadLinearForce && item is IfcStructuralMember cm && frameIds.TryGetValue(cm, out ids))
 						{
 							foreach (Tuple<DIRECTION, double> t in components(6, 1.0))
@@ -233,7 +233,7 @@ namespace ZenviNia.Ifc
 						{
 							foreach (Tuple<DIRECTION, double> t in components(3, 1 / (scale * scale)))
 								foreach (int id in ids)
-									addLoad(new SAPLoadAreaUniform(id, lp.cyc, t.Item2, axis, pa.mProjected, (CARTAXIS)(int)t.Item1));
+									addLoad(new SAPLoadAreaUniform(id, lp.mId, t.Item2, axis, pa.mProjected, (CARTAXIS)(int)t.Item1));
 						}
 					}
 				}

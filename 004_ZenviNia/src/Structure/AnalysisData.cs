@@ -77,7 +77,7 @@ namespace ZenviNia.Structure
                 object to = f.GetValue(this);
                 System.Reflection.PropertyInfo item = f.FieldType.GetProperty("Item", new Type[] { typeof(int) });
                 foreach (object o in from)
-                    item.SetValue(to, o, new object[] { ((StructObj)o).cyc });
+                    item.SetValue(to, o, new object[] { ((StructObj)o).mId });
             }
         }
 
@@ -180,7 +180,7 @@ namespace ZenviNia.Structure
                 addNode(sn);
             }
             else
-                level = sn.cyc;
+                level = sn.mId;
             return sn;
         }
         internal StructNode allocatePoint(Point3d pt, ref int level, double tol, out bool isRhinoNode)
@@ -194,7 +194,7 @@ namespace ZenviNia.Structure
                 addPoint(sn);
             }
             else
-                level = sn.cyc;
+                level = sn.mId;
             return sn;
         }
         /// <summary>
@@ -232,7 +232,7 @@ namespace ZenviNia.Structure
             // A node found again by another caller stays until each caller has released it.
             if (--node.ReferenceCount > 0)
                 return;
-            cvk(node.cyc, false);
+            cvk(node.mId, false);
         }
         internal void cvk(int id, bool deleteDrawn)
         {
@@ -244,15 +244,15 @@ namespace ZenviNia.Structure
         }
         internal void releasePoint(StructNode node, bool deleteDrawn)
         {
-            if (mPoints[node.cyc] != node)
+            if (mPoints[node.mId] != node)
                 return;
             removeDrawn(node.Guid, deleteDrawn);
-            mPoints[node.cyc] = null;
+            mPoints[node.mId] = null;
         }
         internal void deAllocateFace(SapNode face)
         {
-            if (mFaces[face.cyc] == face)
-                mFaces[face.cyc] = null;
+            if (mFaces[face.mId] == face)
+                mFaces[face.mId] = null;
         }
         private static void removeDrawn(Guid guid, bool delete)
         {
@@ -272,8 +272,8 @@ namespace ZenviNia.Structure
             {
                 SapNode n = mSapNodes[id];
                 List<int> to = n == null ? null : frame is SAPLink ? n.cou : n.cor;
-                if (to != null && !to.Contains(frame.cyc))
-                    to.Add(frame.cyc);
+                if (to != null && !to.Contains(frame.mId))
+                    to.Add(frame.mId);
             }
         }
         internal void add(SAPFrame frame) { addFrame(frame); }
@@ -284,8 +284,8 @@ namespace ZenviNia.Structure
             foreach (int id in area.die)
             {
                 SapNode n = mSapNodes[id];
-                if (n != null && !n.cot.Contains(area.cyc))
-                    n.cot.Add(area.cyc);
+                if (n != null && !n.cot.Contains(area.mId))
+                    n.cot.Add(area.mId);
             }
         }
         /// <summary>
@@ -293,32 +293,32 @@ namespace ZenviNia.Structure
         /// </summary>
         internal void cwa(SAPFrame frame, bool deleteDrawn)
         {
-            if (mFrames[frame.cyc] != frame)
+            if (mFrames[frame.mId] != frame)
                 return;
-            mFrames[frame.cyc] = null;
+            mFrames[frame.mId] = null;
             foreach (int id in frame.die)
             {
                 SapNode n = mSapNodes[id];
-                if (n != null) { n.cor.Remove(frame.cyc); n.cou.Remove(frame.cyc); }
+                if (n != null) { n.cor.Remove(frame.mId); n.cou.Remove(frame.mId); }
             }
             removeDrawn(frame.Guid, deleteDrawn);
         }
         internal void cvw(SAPArea area, bool deleteDrawn)
         {
-            if (mSapAreas[area.cyc] != area)
+            if (mSapAreas[area.mId] != area)
                 return;
-            mSapAreas[area.cyc] = null;
+            mSapAreas[area.mId] = null;
             foreach (int id in area.die)
             {
                 SapNode n = mSapNodes[id];
-                if (n != null) n.cot.Remove(area.cyc);
+                if (n != null) n.cot.Remove(area.mId);
             }
             removeDrawn(area.Guid, deleteDrawn);
         }
         internal void deAllocateSolid(SAPSolid solid, bool deleteDrawn)
         {
-            if (mSolids[solid.cyc] == solid)
-                mSolids[solid.cyc] = null;
+            if (mSolids[solid.mId] == solid)
+                mSolids[solid.mId] = null;
             removeDrawn(solid.Guid, deleteDrawn);
         }
         /// <summary>
@@ -330,7 +330,7 @@ namespace ZenviNia.Structure
             if (uuid == Guid.Empty)
                 return;
             foreach (SapNode n in mSapNodes)
-                if (n.Guid == uuid) { cvk(n.cyc, false); return; }
+                if (n.Guid == uuid) { cvk(n.mId, false); return; }
             foreach (StructNode n in mPoints)
                 if (n.Guid == uuid) { releasePoint(n, false); return; }
             foreach (SAPFrame f in mFrames)

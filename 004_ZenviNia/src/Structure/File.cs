@@ -60,7 +60,7 @@ namespace ZenviNia.Structure
 		/// </summary>
 		internal StructPolyLine(int rhID, string str, Polyline pl)
 		{
-			cyc = rhID;
+			mId = rhID;
 			Label = str;
 			Vertices = new Polyline();
 			for (int i = 0; i < pl.Count; i++)
@@ -71,7 +71,7 @@ namespace ZenviNia.Structure
 		}
 		internal StructPolyLine(int rhID, string str, Polyline pl, int level, System.Drawing.Color color, PolyLineStyle sec)
 		{
-			cyc = rhID;
+			mId = rhID;
 			Label = str;
 			Layer = level;
 			LineType = sec;
@@ -244,7 +244,7 @@ namespace ZenviNia.Structure
 		public StructGridPlane() { }
 		internal StructGridPlane(int id, string name, int axisID, double z)
 		{
-			cyc = id;
+			mId = id;
 			cye = name;
 			AxisIndex = axisID;
 			Elevation = z;
@@ -317,7 +317,7 @@ namespace ZenviNia.Structure
 		public StructGridSurface() { }
 		internal StructGridSurface(int id, string name, int axisID)
 		{
-			cyc = id;
+			mId = id;
 			cye = name;
 			SurfaceIndex = axisID;
 		}

@@ -77,13 +77,13 @@ namespace ZenviNia.Structure
         {
             Polyline pl = outline();
             if (doc == null || pl.Count < 4 || mThickness <= 0)
-                return cyc;
+                return mId;
             // Normal of the outline by Newell's method.
             Vector3d n = Vector3d.Zero;
             for (int i = 0; i < pl.Count - 1; i++)
                 n += Vector3d.CrossProduct(pl[i] - Point3d.Origin, pl[i + 1] - Point3d.Origin);
             if (!n.Unitize())
-                return cyc;
+                return mId;
             Vector3d h = n * (mThickness / 2);
             List<Brep> faces = new List<Brep>();
             Brep top = face(h), bottom = face(-h);
@@ -97,18 +97,18 @@ namespace ZenviNia.Structure
             }
             Brep[] solid = Brep.JoinBreps(faces, 1e-6);
             if (solid == null || solid.Length == 0)
-                return cyc;
+                return mId;
             if (mExtrusion != Guid.Empty)
                 doc.Objects.Delete(mExtrusion, true);
             ObjectAttributes attr = doc.CreateDefaultAttributes();
             attr.Name = cye;
             mExtrusion = doc.Objects.AddBrep(solid[0], attr);
-            return cyc;
+            return mId;
         }
 
         public override string ToString()
         {
-            return "Area " + cyc.ToString() + " " + cye + (cnt == null ? "" : " nodes=" + string.Join(",", cnt)) + " t=" + mThickness.ToString(ggBasic.ni);
+            return "Area " + mId.ToString() + " " + cye + (cnt == null ? "" : " nodes=" + string.Join(",", cnt)) + " t=" + mThickness.ToString(ggBasic.ni);
         }
     }
 }

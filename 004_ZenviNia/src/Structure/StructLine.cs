@@ -60,7 +60,7 @@ namespace ZenviNia.Structure
 
         public override string ToString()
         {
-            return "Line " + cyc.ToString() + " " + cye + (cnt == null ? "" : " nodes=" + string.Join(",", cnt));
+            return "Line " + mId.ToString() + " " + cye + (cnt == null ? "" : " nodes=" + string.Join(",", cnt));
         }
     }
 }

@@ -109,7 +109,7 @@ namespace ZenviNia.Structure
 
         public override string ToString()
         {
-            return "MAT " + cyc.ToString() + " " + cye + " " + cqk.ToString() + " " + cqa.ToString(ggBasic.ni) + " " + cqb.ToString(ggBasic.ni) + " " + cqd.ToString(ggBasic.ni) + " " + mG.ToString(ggBasic.ni) + " " + cqe.ToString(ggBasic.ni) + " " + mFy.ToString(ggBasic.ni);
+            return "MAT " + mId.ToString() + " " + cye + " " + cqk.ToString() + " " + cqa.ToString(ggBasic.ni) + " " + cqb.ToString(ggBasic.ni) + " " + cqd.ToString(ggBasic.ni) + " " + mG.ToString(ggBasic.ni) + " " + cqe.ToString(ggBasic.ni) + " " + mFy.ToString(ggBasic.ni);
         }
     }
 }

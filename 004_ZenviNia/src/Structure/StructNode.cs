@@ -46,7 +46,7 @@ namespace ZenviNia.Structure
         }
         private void copyFrom(StructNode sn)
         {
-            cyc = sn.cyc;
+            mId = sn.mId;
             cye = sn.cye;
             m_AnalyticalName = sn.m_AnalyticalName;
             m_Location = sn.m_Location;
@@ -65,7 +65,7 @@ namespace ZenviNia.Structure
         internal StructNodeRestraint structRestraint { get { return com; } set { com = value; } }
         internal StructNodeRestraint Restraint { get { return com; } set { com = value; } }
         internal StructNodeSupport structSupport { get { return con; } set { con = value; } }
-        internal int Identifier { get { return cyc; } }
+        internal int Identifier { get { return mId; } }
 
         internal void setAttributes(StructNodeAttributes atts)
         {
@@ -126,7 +126,7 @@ namespace ZenviNia.Structure
         /// </summary>
         internal IfcStructuralPointConnection createIfcStructuralPointConnection(IfcStructuralAnalysisModel sam, StructureAnalysisModel.ConvertToIfcOptions options, List<int> ids)
         {
-            coy = new IfcStructuralPointConnection(sam, m_Location, cyc);
+            coy = new IfcStructuralPointConnection(sam, m_Location, mId);
             StructNodeRestraint r = com ?? new StructNodeRestraint();
             StructNodeSupport k = con ?? new StructNodeSupport();
             if (r.X || r.Y || r.Z || r.XX || r.YY || r.ZZ || k.X != 0 || k.Y != 0 || k.Z != 0 || k.XX != 0 || k.YY != 0 || k.ZZ != 0)
@@ -147,7 +147,7 @@ namespace ZenviNia.Structure
 
         public override string ToString()
         {
-            return "Node_" + cyc.ToString() + " " + cye + " x=" + m_Location.X.ToString(ggBasic.ni) + " y=" + m_Location.Y.ToString(ggBasic.ni) + " z=" + m_Location.Z.ToString(ggBasic.ni);
+            return "Node_" + mId.ToString() + " " + cye + " x=" + m_Location.X.ToString(ggBasic.ni) + " y=" + m_Location.Y.ToString(ggBasic.ni) + " z=" + m_Location.Z.ToString(ggBasic.ni);
         }
     }
 }

@@ -26,7 +26,7 @@ namespace ZenviNia.Structure
         internal static eItemType ObjectItemType = eItemType.Objects;
         internal static string SAP_RGRID = "ALL";
 
-        internal int cyc;
+        internal int mId;
         internal string cye = "";
         internal string cyo = "";
         /// <summary>
@@ -41,14 +41,14 @@ namespace ZenviNia.Structure
         public StructObj() { }
         public StructObj(int id, string name)
         {
-            cyc = id;
+            mId = id;
             cye = name;
         }
 
-        public int ID { get { return cyc; } set { cyc = value; } }
-        public int Id { get { return cyc; } set { cyc = value; } }
-        public int Index { get { return cyc; } set { cyc = value; } }
-        internal int mCyc { get { return cyc; } set { cyc = value; } }
+        public int ID { get { return mId; } set { mId = value; } }
+        public int Id { get { return mId; } set { mId = value; } }
+        public int Index { get { return mId; } set { mId = value; } }
+        internal int mCyc { get { return mId; } set { mId = value; } }
         /// <summary>
         /// Id of the object drawn for this one in the document.
         /// </summary>

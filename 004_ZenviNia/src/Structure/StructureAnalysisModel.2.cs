@@ -388,14 +388,14 @@ namespace ZenviNia.Structure
 			{
 				ZenviNia.Structure.SAP.SAPSect sec = AnalysisData.mFrameSections[i];
 				if (sec != null && sec.Status == StructObj.STATUS.EXTERNAL)
-					AnalysisData.mFrameSections[sec.cyc] = null;
+					AnalysisData.mFrameSections[sec.mId] = null;
 			}
 			count = AnalysisData.mAreaProps.Last + 1;
 			for (int i = 1; i < count; i++)
 			{
 				ZenviNia.Structure.Props.Struct2DProp sec = AnalysisData.mAreaProps[i];
 				if (sec != null && sec.Status == StructObj.STATUS.EXTERNAL)
-					AnalysisData.mAreaProps.cib(sec.cyc, false);
+					AnalysisData.mAreaProps.cib(sec.mId, false);
 			}
 			count = AnalysisData.mFrames.Last + 1;
 			for (int i = 1; i < count; i++)
@@ -416,21 +416,21 @@ namespace ZenviNia.Structure
 			{
 				StructNode el = AnalysisData.mSapNodes[i];
 				if (el != null && el.Status == StructObj.STATUS.EXTERNAL)
-					AnalysisData.cvk(el.cyc, false);
+					AnalysisData.cvk(el.mId, false);
 			}
 			count = AnalysisData.mLoadPatterns.Last + 1;
 			for (int i = 1; i < count; i++)
 			{
 				ZenviNia.Structure.StructLoads.StructLoadCase loadCase = AnalysisData.mLoadPatterns[i];
 				if (loadCase != null && loadCase.Status == StructObj.STATUS.EXTERNAL)
-					AnalysisData.mLoadPatterns.cib(loadCase.cyc, false);
+					AnalysisData.mLoadPatterns.cib(loadCase.mId, false);
 			}
 			count = AnalysisData.mAnalysisCases.Last + 1;
 			for (int i = 1; i < count; i++)
 			{
 				ZenviNia.Structure.StructLoads.StructAnalysisCase loadCase = AnalysisData.mAnalysisCases[i];
 				if (loadCase != null && loadCase.Status == StructObj.STATUS.EXTERNAL)
-					AnalysisData.mAnalysisCases.cib(loadCase.cyc, false);
+					AnalysisData.mAnalysisCases.cib(loadCase.mId, false);
 			}
 		}
 		/// <summary>

@@ -107,7 +107,7 @@ namespace ZenviNia.Structure
                                 // leaves mMatIndex unchanged.
                                 StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                                 if (sm != null)
-                                    ssas.mMatIndex = sm.cyc;
+                                    ssas.mMatIndex = sm.mId;
                             }
                             AnalysisData.mFrameSections.Add(ssas);
                         }
@@ -139,7 +139,7 @@ namespace ZenviNia.Structure
                         {
                             StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                             if (sm != null)
-                                ssas.mMatIndex = sm.cyc;
+                                ssas.mMatIndex = sm.mId;
                         }
                         ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
                         AnalysisData.mFrameSections.Add(ssas);
@@ -165,7 +165,7 @@ namespace ZenviNia.Structure
                         {
                             StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                             if (sm != null)
-                                ssas.mMatIndex = sm.cyc;
+                                ssas.mMatIndex = sm.mId;
                         }
                         ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
                         AnalysisData.mFrameSections.Add(ssas);
@@ -190,7 +190,7 @@ namespace ZenviNia.Structure
                         {
                             StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                             if (sm != null)
-                                ssas.mMatIndex = sm.cyc;
+                                ssas.mMatIndex = sm.mId;
                         }
                         ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
                         AnalysisData.mFrameSections.Add(ssas);
@@ -215,7 +215,7 @@ namespace ZenviNia.Structure
                         {
                             StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                             if (sm != null)
-                                ssas.mMatIndex = sm.cyc;
+                                ssas.mMatIndex = sm.mId;
                         }
                         ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
                         AnalysisData.mFrameSections.Add(ssas);
@@ -245,7 +245,7 @@ namespace ZenviNia.Structure
                         {
                             StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                             if (sm != null)
-                                ssas.mMatIndex = sm.cyc;
+                                ssas.mMatIndex = sm.mId;
                         }
                         ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
                         AnalysisData.mFrameSections.Add(ssas);
@@ -270,7 +270,7 @@ namespace ZenviNia.Structure
                         {
                             StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                             if (sm != null)
-                                ssas.mMatIndex = sm.cyc;
+                                ssas.mMatIndex = sm.mId;
                         }
                         ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
                         AnalysisData.mFrameSections.Add(ssas);
@@ -295,7 +295,7 @@ namespace ZenviNia.Structure
                         {
                             StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                             if (sm != null)
-                                ssas.mMatIndex = sm.cyc;
+                                ssas.mMatIndex = sm.mId;
                         }
                         ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
                         AnalysisData.mFrameSections.Add(ssas);
@@ -320,7 +320,7 @@ namespace ZenviNia.Structure
                         {
                             StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                             if (sm != null)
-                                ssas.mMatIndex = sm.cyc;
+                                ssas.mMatIndex = sm.mId;
                         }
                         ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
                         AnalysisData.mFrameSections.Add(ssas);
@@ -345,7 +345,7 @@ namespace ZenviNia.Structure
                         {
                             StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                             if (sm != null)
-                                ssas.mMatIndex = sm.cyc;
+                                ssas.mMatIndex = sm.mId;
                         }
                         ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
                         AnalysisData.mFrameSections.Add(ssas);
@@ -372,7 +372,7 @@ namespace ZenviNia.Structure
                         {
                             StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                             if (sm != null)
-                                ssas.mMatIndex = sm.cyc;
+                                ssas.mMatIndex = sm.mId;
                         }
                         ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
                         AnalysisData.mFrameSections.Add(ssas);
@@ -475,7 +475,7 @@ namespace ZenviNia.Structure
                     {
                         StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                         if (sm != null)
-                            ssas.mMatIndex = sm.cyc;
+                            ssas.mMatIndex = sm.mId;
                     }
                     ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
                     AnalysisData.mFrameSections.Add(ssas);
@@ -498,7 +498,7 @@ namespace ZenviNia.Structure
                         {
                             StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                             if (sm != null)
-                                ssas.mMatIndex = sm.cyc;
+                                ssas.mMatIndex = sm.mId;
                         }
                         ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
                         AnalysisData.mFrameSections.Add(ssas);
@@ -522,7 +522,7 @@ namespace ZenviNia.Structure
                         {
                             StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                             if (sm != null)
-                                ssas.mMatIndex = sm.cyc;
+                                ssas.mMatIndex = sm.mId;
                         }
                         ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
                         AnalysisData.mFrameSections.Add(ssas);
@@ -546,7 +546,7 @@ namespace ZenviNia.Structure
                         {
                             StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                             if (sm != null)
-                                ssas.mMatIndex = sm.cyc;
+                                ssas.mMatIndex = sm.mId;
                         }
                         ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
                         AnalysisData.mFrameSections.Add(ssas);
@@ -574,7 +574,7 @@ namespace ZenviNia.Structure
                         {
                             StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                             if (sm != null)
-                                ssas.mMatIndex = sm.cyc;
+                                ssas.mMatIndex = sm.mId;
                         }
                         ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
                         AnalysisData.mFrameSections.Add(ssas);
@@ -711,7 +711,7 @@ namespace ZenviNia.Structure
                         {
                             Color sc = ggBasic.ColorFromRGB(sectionColor);
                             SAPPlane bs = new SAPPlane(name, (PlaneType)q, fnams, e1, Za, q2, sc);
-                            bs.cyc = AnalysisData.mAreaProps.chz(1);
+                            bs.mId = AnalysisData.mAreaProps.chz(1);
                             bs.Status = status;
                             AnalysisData.mAreaProps.Add(bs);
                         }

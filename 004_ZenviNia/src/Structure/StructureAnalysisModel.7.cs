@@ -230,7 +230,7 @@ namespace ZenviNia.Structure
                                 {
                                     // The case ID is set before Add so that it matches its
                                     // position in mAnalysisCases.
-                                    lc.cyc = AnalysisData.mAnalysisCases.Last + 1;
+                                    lc.mId = AnalysisData.mAnalysisCases.Last + 1;
                                     AnalysisData.mAnalysisCases.Add(lc);
                                 }
                             }
@@ -793,7 +793,7 @@ namespace ZenviNia.Structure
             for (int index = 1; index <= structFrame; index++)
             {
                 ZenviNia.Structure.Elements.StructElem element3 = this.AnalysisData.mFrames[index];
-                if (((element3 != null) && element3.dfg()) && (element3.cyc != l))
+                if (((element3 != null) && element3.dfg()) && (element3.mId != l))
                 {
                     Curve curve;
                     Vector3d vector3d;
@@ -880,7 +880,7 @@ namespace ZenviNia.Structure
                         SAP.SAPFrame se1;
                         // For a frame, the object linked to the matching frame in mFrames is shown as
                         // well.
-                        if ((se1 = AnalysisData.mFrames[ssFrame.cyc]) != null)
+                        if ((se1 = AnalysisData.mFrames[ssFrame.mId]) != null)
                             doc.Objects.Show(se1.cyk, true);
                     }
                     else if (NodeRecord.Parse(this, strArray[0]) != null)

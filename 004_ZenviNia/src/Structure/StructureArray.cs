@@ -60,7 +60,7 @@ namespace ZenviNia.Structure
                 return;
             if (mModel != null && so.sll == null)
                 so.sll = mModel;
-            this[so.cyc] = item;
+            this[so.mId] = item;
         }
 
         public IEnumerator<T> GetEnumerator()

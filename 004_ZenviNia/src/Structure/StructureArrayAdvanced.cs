@@ -65,7 +65,7 @@ namespace ZenviNia.Structure
                 return t;
             if (item == null)
                 item = (T)Activator.CreateInstance(typeof(T), true);
-            (item as StructObj).cyc = id;
+            (item as StructObj).mId = id;
             Add(item);
             return item;
         }
@@ -81,7 +81,7 @@ namespace ZenviNia.Structure
                 return t;
             t = (T)Activator.CreateInstance(typeof(T), true);
             StructObj so = t as StructObj;
-            so.cyc = getFreeCyc(1);
+            so.mId = getFreeCyc(1);
             so.mName = name;
             so.Status = StructObj.STATUS.UNDEFINED;
             Add(t);
@@ -97,8 +97,8 @@ namespace ZenviNia.Structure
             foreach (T t in mEstablished)
             {
                 StructObj so = t as StructObj;
-                if (so.Status == StructObj.STATUS.UNDEFINED && this[so.cyc] == t)
-                    this[so.cyc] = null;
+                if (so.Status == StructObj.STATUS.UNDEFINED && this[so.mId] == t)
+                    this[so.mId] = null;
             }
             mEstablished.Clear();
         }

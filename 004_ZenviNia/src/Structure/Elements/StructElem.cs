@@ -357,7 +357,7 @@ namespace ZenviNia.Structure.Elements
                 attr.Name = cye;
                 cyk = doc.Objects.AddBrep(b, attr);
             }
-            return cyc;
+            return mId;
         }
             #region IFC
         private IfcStructuralPointConnection connection(IfcStructuralAnalysisModel sam, StructureAnalysisModel.ConvertToIfcOptions opt, int id)
@@ -381,7 +381,7 @@ namespace ZenviNia.Structure.Elements
             Plane p = OrientationPlane();
             if (a == null || b == null || !p.IsValid)
                 return null;
-            IfcStructuralCurveMember m = new IfcStructuralCurveMember(sam, a, b, new IfcDirection(sam.Database, p.ZAxis), cyc);
+            IfcStructuralCurveMember m = new IfcStructuralCurveMember(sam, a, b, new IfcDirection(sam.Database, p.ZAxis), mId);
             SAPElem se = this as SAPElem;
             if (se != null)
             {
@@ -426,7 +426,7 @@ namespace ZenviNia.Structure.Elements
             SAPAreaProp prop = sll.AnalysisData.mAreaProps[dic];
             StructMaterial mat = prop == null ? null : sll.AnalysisData.mStructMaterials[prop.mMatIndex];
             IfcMaterialLayer layer = mat == null ? null : new IfcMaterialLayer(mat.createIfcMaterial(sam.Database, reg), prop.mThickness, prop.Name);
-            dfe = new IfcStructuralSurfaceMember(sam, face, IfcStructuralSurfaceMemberTypeEnum.SHELL, layer, cyc);
+            dfe = new IfcStructuralSurfaceMember(sam, face, IfcStructuralSurfaceMemberTypeEnum.SHELL, layer, mId);
             return dfe;
         }
 

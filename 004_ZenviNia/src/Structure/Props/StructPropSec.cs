@@ -87,7 +87,7 @@ namespace ZenviNia.Structure.Props
         public string Material { get { return mStrMaterial; } set { mStrMaterial = value; } }
         public Color Color { get { return mColor; } set { mColor = value; } }
         public Color DisplayColor { get { return replaceColour.IsEmpty ? mColor : replaceColour; } }
-        internal int mCyc { get { return cyc; } set { cyc = value; } }
+        internal int mCyc { get { return mId; } set { mId = value; } }
         internal string m_AnalyticalName { get { return mName; } }
         internal string SapName { get { return mName; } }
         internal string Usage { get { return string.IsNullOrEmpty(drn) ? mStructType : drn; } }
@@ -111,7 +111,7 @@ namespace ZenviNia.Structure.Props
                 mTol = parameters.mTol;
             }
         }
-        public StructPropSec(StructPropSec s) : base(s.cyc, s.mName)
+        public StructPropSec(StructPropSec s) : base(s.mId, s.mName)
         {
             Status = s.Status;
             mStrMaterial = s.mStrMaterial;

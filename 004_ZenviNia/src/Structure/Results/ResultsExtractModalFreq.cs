@@ -57,7 +57,7 @@ namespace ZenviNia.Structure.Results
             }
             StructureAnalysisModel sm = mSAP ?? pelnoVan.ActiveModel;
             List<SapNode> nodes = sm == null ? new List<SapNode>() : sm.AnalysisData.mSapNodes.Where(x => x != null).ToList();
-            r.mIDs = nodes.Select(x => x.cyc).ToList();
+            r.mIDs = nodes.Select(x => x.mId).ToList();
             foreach (int mode in r.mModes)
                 r.mModeShapes.Add(new List<Point3d>());
             foreach (SapNode node in nodes)

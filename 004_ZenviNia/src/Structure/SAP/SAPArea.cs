@@ -96,7 +96,7 @@ namespace ZenviNia.Structure.SAP
         public override string ToString()
         {
             int N = die.GetUpperBound(0) + 1;
-            string ans = "Uniquename=" + cyc.ToString() + "NumPoints=" + N.ToString();
+            string ans = "Uniquename=" + mId.ToString() + "NumPoints=" + N.ToString();
             for (int i = 1; i <= N; i++)
                 ans += "POINT" + i.ToString() + "=" + die[i - 1].ToString();
             return ans;
@@ -129,7 +129,7 @@ namespace ZenviNia.Structure.SAP
                 retVal = ao.AddByPoint(n, ref names, ref cye, propName, Name);
             if (retVal != 0)
             {
-                valleBex.printMessage("SAP2000ToolKit Error:  Failed to make SAP Area <" + cye + "> guid " + cyc.ToString() + " with nodes " + n.ToString() + " [" + string.Join(",", names));
+                valleBex.printMessage("SAP2000ToolKit Error:  Failed to make SAP Area <" + cye + "> guid " + mId.ToString() + " with nodes " + n.ToString() + " [" + string.Join(",", names));
                 return false;
             }
 
@@ -452,7 +452,7 @@ namespace ZenviNia.Structure.SAP
                 y[i] = node.slf.Y * scaleFactor;
                 z[i] = node.slf.Z * scaleFactor;
             }
-            if (model.SolidObj.AddByPoint(ref name, ref loc01, sectionName, atrUniqueName + " = " + cyc.ToString() ) == 0)
+            if (model.SolidObj.AddByPoint(ref name, ref loc01, sectionName, atrUniqueName + " = " + mId.ToString() ) == 0)
             {
                 if (mSolidSpring != null)
                 {

@@ -14,7 +14,7 @@ namespace ZenviNia.Structure.SAP
         public SAPAreaProp() { }
         internal SAPAreaProp(int id, string name)
         {
-            cyc = id;
+            mId = id;
             Name = name;
         }
         /// <summary>

@@ -83,7 +83,7 @@ namespace ZenviNia.Structure.SAP
             // When the flag is set or the name is empty, a prefix built from the object id keeps
             // the constraint name unique.
             if (sll.cat || string.IsNullOrEmpty(cye))
-                prefix = StringTable.sgk(4260) + cyc.ToString() + StringTable.sgk(4271);
+                prefix = StringTable.sgk(4260) + mId.ToString() + StringTable.sgk(4271);
             string name = prefix + cye;
             // The AXIS enum is zero-based against the API's axis enum, so it is shifted by one;
             // AUTO maps to the last value.
@@ -155,7 +155,7 @@ namespace ZenviNia.Structure.SAP
         {
             string prefix = "";
             if (sll.cat || string.IsNullOrEmpty(cye))
-                prefix = StringTable.sgk(4312) + cyc.ToString() + StringTable.sgk(5731);
+                prefix = StringTable.sgk(4312) + mId.ToString() + StringTable.sgk(5731);
             string name = prefix + cye;
             int i = 1;
             // Checks run from the most specific type down, and anything unmatched falls back to a

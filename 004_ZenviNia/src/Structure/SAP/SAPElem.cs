@@ -39,13 +39,13 @@ namespace ZenviNia.Structure.SAP
         }
         internal SAPElem(IStructFiniteElement st) : this(st as IStructElement)
         {
-            cyc = st.ID;
+            mId = st.ID;
         }
         private void CopyFrom(StructElem e)
         {
             if (e == null)
                 return;
-            cyc = e.cyc; cye = e.cye; cyo = e.cyo; Status = e.Status; cyi = e.cyi; sll = e.sll; Guid = e.Guid;
+            mId = e.mId; cye = e.cye; cyo = e.cyo; Status = e.Status; cyi = e.cyi; sll = e.sll; Guid = e.Guid;
             det = e.det; die = (int[])e.die.Clone(); deu = e.deu; dic = e.dic; did = e.did;
             slr = e.slr; slm = e.slm; mAxisCurve = e.mAxisCurve; mEndRelease = e.mEndRelease; mOffsetA = e.mOffsetA; mOffsetB = e.mOffsetB;
             SAPElem s = e as SAPElem;
@@ -83,7 +83,7 @@ namespace ZenviNia.Structure.SAP
         /// </summary>
         internal string genName()
         {
-            return string.IsNullOrEmpty(cye) ? GetType().Name.ToUpper() + cyc.ToString() : cye;
+            return string.IsNullOrEmpty(cye) ? GetType().Name.ToUpper() + mId.ToString() : cye;
         }
         /// <summary>
         /// The face of an area element as a mesh: a fan of triangles over its nodes.

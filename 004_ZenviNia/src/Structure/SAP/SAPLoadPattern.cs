@@ -26,7 +26,7 @@ namespace ZenviNia.Structure.SAP
 
         public SAPLoadPattern(int id, string name, LOADTYPE type, double selfWeightMultiplier)
         {
-            cyc = id;
+            mId = id;
             Name = name;
             mLoadType = type;
             mSelfWeightMltpr = selfWeightMultiplier;
@@ -48,7 +48,7 @@ namespace ZenviNia.Structure.SAP
             for (int i = 1; i <= n; i++)
             {
                 StructLoad l = sll.AnalysisData.mLoads[i];
-                if (l != null && l.LoadCaseIndex == cyc)
+                if (l != null && l.LoadCaseIndex == mId)
                 {
                     ans.Add(l);
                     keywords.Add(l.ToString());

@@ -13,7 +13,7 @@ namespace ZenviNia.Structure.SAP
 
         internal SAPResponseSpectrum(int id, string name, double dampRatio)
         {
-            cyc = id;
+            mId = id;
             Name = name;
             mDampRatio = dampRatio;
         }

@@ -76,7 +76,7 @@ namespace ZenviNia.Structure.SAP
             : this(0, name, type, drill, material == null ? "" : material.Name, angle, thickness, bending, color, mod)
         {
             if (material != null)
-                mMatIndex = material.cyc;
+                mMatIndex = material.mId;
         }
         public SAPShell(int id, string name, ShellType type, bool drill, string material, double angle, double thickness, double bending, Color color, PROP_SHELL_MOD mod)
             : base(id, name)

@@ -129,7 +129,7 @@ namespace ZenviNia.Structure.SAP
             // false.
             if (model.LoadCases.StaticNonlinearStaged.SetStageData_2(loadcasename, stageNum, n1, ref i1, ref s1, ref s2, ref d1, ref s3, ref s4, ref d2) != 0)
             {
-                ggBasic.printMessage(StringTable.sgk(4153) + cyc.ToString() + StringTable.sgk(4203) + loadcasename);
+                ggBasic.printMessage(StringTable.sgk(4153) + mId.ToString() + StringTable.sgk(4203) + loadcasename);
                 return false;
             }
             return true;

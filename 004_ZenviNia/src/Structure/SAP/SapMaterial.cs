@@ -56,7 +56,7 @@ namespace ZenviNia.Structure.SAP
             StructMaterial m = parseFields(f);
             if (m == null)
                 return null;
-            SapMaterial s = new SapMaterial(m.cyc, m.Name, m.cqa, m.cqb, m.mG, m.cqd, m.cqe, 0) { cqk = m.cqk, mFy = m.mFy };
+            SapMaterial s = new SapMaterial(m.mId, m.Name, m.cqa, m.cqb, m.mG, m.cqd, m.cqe, 0) { cqk = m.cqk, mFy = m.mFy };
             if (f.Count > 10)
                 double.TryParse(f[10], System.Globalization.NumberStyles.Float, ggBasic.ni, out s.mDampingRatio);
             if (f.Count > 11)
@@ -65,7 +65,7 @@ namespace ZenviNia.Structure.SAP
         }
         public override string ToString()
         {
-            return string.Join(SAP_NDELIMITER, "MAT", cyc.ToString(), cye, cqk.ToString(), cqa.ToString(ggBasic.ni), cqb.ToString(ggBasic.ni), cqd.ToString(ggBasic.ni),
+            return string.Join(SAP_NDELIMITER, "MAT", mId.ToString(), cye, cqk.ToString(), cqa.ToString(ggBasic.ni), cqb.ToString(ggBasic.ni), cqd.ToString(ggBasic.ni),
                 mG.ToString(ggBasic.ni), cqe.ToString(ggBasic.ni), mFy.ToString(ggBasic.ni), mDampingRatio.ToString(ggBasic.ni), cpz);
         }
         /// <summary>

@@ -181,7 +181,7 @@ namespace ZenviNia.Structure.SAP
                     if (n == null)
                         n = sm.AnalysisData.mSapNodes.establishByName(str);
                     if (n != null)
-                        f.die[0] = n.cyc;
+                        f.die[0] = n.mId;
                     x++;
                     if (x >= max)
                         break;
@@ -199,7 +199,7 @@ namespace ZenviNia.Structure.SAP
                     if (n == null)
                         n = sm.AnalysisData.mSapNodes.establishByName(str);
                     if (n != null)
-                        f.die[1] = n.cyc;
+                        f.die[1] = n.mId;
                     x++;
                     if (x >= max)
                         break;
@@ -217,12 +217,12 @@ namespace ZenviNia.Structure.SAP
                         StructPropSec p = sm.AnalysisData.mFrameSections.getByName(name);
                         if (p != null)
                         {
-                            f.dic = p.cyc;
-                            lastSectionId = p.cyc;
+                            f.dic = p.mId;
+                            lastSectionId = p.mId;
                             lastSectionName = p.Name;
                         }
                         else
-                            ggBasic.printMessage(StringTable.sgk(9449) + name + StringTable.sgk(9471) + f.cyc.ToString() + StringTable.sgk(10003));
+                            ggBasic.printMessage(StringTable.sgk(9449) + name + StringTable.sgk(9471) + f.mId.ToString() + StringTable.sgk(10003));
                     }
                     x++;
                     if (x >= max)
@@ -237,7 +237,7 @@ namespace ZenviNia.Structure.SAP
         #region Methods
         public override string ToString()
         {
-            string str = StringTable.sgk(10074) + cyc.ToString() + StringTable.sgk(10171) + die[0].ToString() + StringTable.sgk(10176) + die[1].ToString() + StringTable.sgk(10197) + (CurvedAxisPoint.IsValid ? StringTable.sgk(10213) : StringTable.sgk(10200)) + StringTable.sgk(10223) + slr.ToString(ggBasic.niDOT);
+            string str = StringTable.sgk(10074) + mId.ToString() + StringTable.sgk(10171) + die[0].ToString() + StringTable.sgk(10176) + die[1].ToString() + StringTable.sgk(10197) + (CurvedAxisPoint.IsValid ? StringTable.sgk(10213) : StringTable.sgk(10200)) + StringTable.sgk(10223) + slr.ToString(ggBasic.niDOT);
             // This shares the static section cache with the parser. When the section index equals
             // the cached one, the cached name is substituted and written without another
             // lookup.
@@ -260,13 +260,13 @@ namespace ZenviNia.Structure.SAP
         }
         internal string BuildDefinitionString()
         {
-            return StringTable.sgk(9835) + cyc.ToString() + StringTable.sgk(10476) + die[0].ToString() + StringTable.sgk(10481) + die[1].ToString() + StringTable.sgk(11020);
+            return StringTable.sgk(9835) + mId.ToString() + StringTable.sgk(10476) + die[0].ToString() + StringTable.sgk(10481) + die[1].ToString() + StringTable.sgk(11020);
         }
         internal string BuildLocalAxisString()
         {
             // A zero rotation writes nothing, so callers get an empty string rather than a line.
             if (slr != 0)
-                return StringTable.sgk(11037) + cyc.ToString() + StringTable.sgk(11043) + slr.ToString(ggBasic.ni);
+                return StringTable.sgk(11037) + mId.ToString() + StringTable.sgk(11043) + slr.ToString(ggBasic.ni);
             return "";
         }
         internal string BuildSectionString()
@@ -275,7 +275,7 @@ namespace ZenviNia.Structure.SAP
             // Null is returned when no section is assigned, meaning an index of zero or less.
             if (dic > 0)
             {
-                str = StringTable.sgk(11064) + cyc.ToString();
+                str = StringTable.sgk(11064) + mId.ToString();
                 string secName = ResolveSectionName();
                 if (!string.IsNullOrEmpty(secName))
                     str += StringTable.sgk(11080) + secName + StringTable.sgk(11104);
@@ -555,7 +555,7 @@ namespace ZenviNia.Structure.SAP
         #region Methods
         public override string ToString()
         {
-            string str = StringTable.sgk(4489) + cyc.ToString() + StringTable.sgk(4518) + die[0].ToString() + StringTable.sgk(4523) + die[1].ToString() + StringTable.sgk(4528) + slr.ToString(ggBasic.ni);
+            string str = StringTable.sgk(4489) + mId.ToString() + StringTable.sgk(4518) + die[0].ToString() + StringTable.sgk(4523) + die[1].ToString() + StringTable.sgk(4528) + slr.ToString(ggBasic.ni);
             ZenviNia.Structure.Props.StructPropSec p = sll.AnalysisData.mFrameSections[dic];
             if (p != null)
                 str += StringTable.sgk(4550) + p.Name.Replace(StringTable.sgk(4553), StringTable.sgk(4567));
@@ -621,7 +621,7 @@ namespace ZenviNia.Structure.SAP
         }
         internal override int GetObjectId(RhinoDoc doc)
         {
-            return cyc;
+            return mId;
         }
         internal override Ifc.IfcStructuralCurveMemberTypeEnum __nb50c70715eb4c08cb9cacfe3(ref string predType)
         {

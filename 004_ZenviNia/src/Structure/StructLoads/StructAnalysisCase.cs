@@ -4,7 +4,7 @@ namespace ZenviNia.Structure.StructLoads
     // combinations.
     public class StructAnalysisCase : StructObj
     {
-        public int Index { get { return cyc; } set { cyc = value; } }
+        public int Index { get { return mId; } set { mId = value; } }
         public StructAnalysisCase() { }
         public StructAnalysisCase(int id, string name) : base(id, name) { }
     }

@@ -11,7 +11,7 @@ namespace ZenviNia.Structure.StructLoads
         internal int LoadCaseIndex;
         internal int mAppliedTo;
         internal string loadName = "";
-        public int Index { get { return cyc; } set { cyc = value; } }
+        public int Index { get { return mId; } set { mId = value; } }
 
         public StructLoad() { }
         public StructLoad(int loadCase, int appliedTo)
@@ -71,7 +71,7 @@ namespace ZenviNia.Structure.StructLoads
         }
         public override string ToString()
         {
-            return GetType().Name + " " + cyc + " (" + LoadCaseName + ")";
+            return GetType().Name + " " + mId + " (" + LoadCaseName + ")";
         }
     }
 }

@@ -12,7 +12,7 @@ namespace ZenviNia.Structure.StructLoads
         internal DIRECTION mDir;
         internal double mLoad;
 
-        public StructLoadBeamUDL(int frameId, StructLoadCase lc, AxisReference axis, bool projected, DIRECTION dir, double load) : base(lc == null ? 0 : lc.cyc, frameId)
+        public StructLoadBeamUDL(int frameId, StructLoadCase lc, AxisReference axis, bool projected, DIRECTION dir, double load) : base(lc == null ? 0 : lc.mId, frameId)
         {
             mAxisRef = axis;
             mProjected = projected;

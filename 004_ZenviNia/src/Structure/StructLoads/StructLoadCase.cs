@@ -7,7 +7,7 @@ namespace ZenviNia.Structure.StructLoads
     {
         public enum TYPE { DEAD, SUPERDEAD, LIVE, REDUCELIVE, QUAKE, WIND, SNOW, OTHER, MOVE, TEMPERATURE, ROOFLIVE, NOTIONAL, PATTERNLIVE, WAVE }
         internal IfcStructuralLoadGroup IfcLoadGroup = null;
-        public int Index { get { return cyc; } set { cyc = value; } }
+        public int Index { get { return mId; } set { mId = value; } }
         public StructLoadCase() { }
         public StructLoadCase(int id, string name) : base(id, name) { }
     }
