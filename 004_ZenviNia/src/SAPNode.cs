@@ -33,14 +33,14 @@ internal class SapNode : StructNode
     internal SapNode(int id, Point3d pt)
         : base(id, pt)
     {
-        if (string.IsNullOrEmpty(cye))
-            cye = StringTable.sgk(65) + mId.ToString();
+        if (string.IsNullOrEmpty(m_Name))
+            m_Name = StringTable.sgk(65) + mId.ToString();
     }
     internal SapNode(int id, string nm, Point3d pt)
         : base(id, nm, pt)
     {
-        if (string.IsNullOrEmpty(cye))
-            cye = "PT_" + mId.ToString();
+        if (string.IsNullOrEmpty(m_Name))
+            m_Name = "PT_" + mId.ToString();
     }
 
     internal static SapNode Parse(StructureAnalysisModel mb, string strDef)
@@ -70,7 +70,7 @@ internal class SapNode : StructNode
                 SapNode nd = null;
                 nd = mb.AnalysisData.mSapNodes.establishByID(id) as SapNode;
                 // The name is always that suffix, even when the id had to be generated.
-                nd.cye = strs[0].Substring(6);
+                nd.m_Name = strs[0].Substring(6);
                 Point3d pt = nd.slf;
                 int ctr = 1;
                 // Only fields 1 to Count-2 are examined, since ctr must stay below j = Count-1.
@@ -143,13 +143,13 @@ internal class SapNode : StructNode
     {
         Point3d slf = this.slf;
         double oldx = 0, oldy = 0, oldz = 0;
-        string nm = cye;
+        string nm = m_Name;
         int mesh = 0;
         // A pending rename runs first, so every later call addresses the joint by its current
         // name.
         if (!string.IsNullOrEmpty(cyo))
         {
-            model.PointObj.ChangeName(cyo, cye);
+            model.PointObj.ChangeName(cyo, m_Name);
             cyo = "";
         }
         TreeNode<int, PointLocation> tn = null;
@@ -162,16 +162,16 @@ internal class SapNode : StructNode
             if (mId != tn.awt)
             {
                 StructureAnalysisModel.MoveNodesRecursive(0, ((StructObj)this).sll, lengthFactor, tn.awt, ntree, nodes);
-                model.PointObj.GetMergeNumber(cye, ref mesh);
+                model.PointObj.GetMergeNumber(m_Name, ref mesh);
                 // The merge number is swapped for 1977 while the coordinates change, then set back
                 // to the value read just before.
-                model.PointObj.SetMergeNumber(cye, 1977, StructObj.cym);
-                if (model.EditPoint.ChangeCoordinates_1(cye, Math.Round(slf.X * lengthFactor, 5), Math.Round(slf.Y * lengthFactor, 5), Math.Round(slf.Z * lengthFactor, 5), true) != 0)
-                    ggBasic.printMessage(cye + ": Problem fusing point to node " + tn.awt.ToString());
-                model.PointObj.SetMergeNumber(cye, mesh, StructObj.cym);
+                model.PointObj.SetMergeNumber(m_Name, 1977, StructObj.cym);
+                if (model.EditPoint.ChangeCoordinates_1(m_Name, Math.Round(slf.X * lengthFactor, 5), Math.Round(slf.Y * lengthFactor, 5), Math.Round(slf.Z * lengthFactor, 5), true) != 0)
+                    ggBasic.printMessage(m_Name + ": Problem fusing point to node " + tn.awt.ToString());
+                model.PointObj.SetMergeNumber(m_Name, mesh, StructObj.cym);
             }
         }
-        else if (model.PointObj.GetCoordCartesian(cye, ref oldx, ref oldy, ref oldz, StringTable.sgk(50898)) == 0)
+        else if (model.PointObj.GetCoordCartesian(m_Name, ref oldx, ref oldy, ref oldz, StringTable.sgk(50898)) == 0)
         {
             // The tolerance applies after rounding to five decimals; a difference of 0.00003
             // leaves the joint where it is.
@@ -179,26 +179,26 @@ internal class SapNode : StructNode
             Point3d ptnew = new Point3d(oldx, oldy, oldz), ptlast = new Point3d(Math.Round(slf.X * lengthFactor, 5), Math.Round(slf.Y * lengthFactor, 5), Math.Round(slf.Z * lengthFactor, 5));
             if (ptnew.DistanceTo(ptlast) > minDist)
             {
-                model.PointObj.GetMergeNumber(cye, ref mesh);
-                model.PointObj.SetMergeNumber(cye, 1977, StructObj.cym);
-                if (model.EditPoint.ChangeCoordinates_1(cye, Math.Round(slf.X * lengthFactor, 5), Math.Round(slf.Y * lengthFactor, 5), Math.Round(slf.Z * lengthFactor, 5), true) != 0)
-                    ggBasic.printMessage(cye + ": Problem moving point");
-                model.PointObj.SetMergeNumber(cye, mesh, StructObj.cym);
+                model.PointObj.GetMergeNumber(m_Name, ref mesh);
+                model.PointObj.SetMergeNumber(m_Name, 1977, StructObj.cym);
+                if (model.EditPoint.ChangeCoordinates_1(m_Name, Math.Round(slf.X * lengthFactor, 5), Math.Round(slf.Y * lengthFactor, 5), Math.Round(slf.Z * lengthFactor, 5), true) != 0)
+                    ggBasic.printMessage(m_Name + ": Problem moving point");
+                model.PointObj.SetMergeNumber(m_Name, mesh, StructObj.cym);
             }
         }
         else
         {
-            // AddCartesian may give back a different name in nm, and cye takes that name below.
-            if (model.PointObj.AddCartesian(Math.Round(slf.X * lengthFactor, 5), Math.Round(slf.Y * lengthFactor, 5), Math.Round(slf.Z * lengthFactor, 5), ref nm, cye, StringTable.sgk(50898), true, 0) != 0)
+            // AddCartesian may give back a different name in nm, and m_Name takes that name below.
+            if (model.PointObj.AddCartesian(Math.Round(slf.X * lengthFactor, 5), Math.Round(slf.Y * lengthFactor, 5), Math.Round(slf.Z * lengthFactor, 5), ref nm, m_Name, StringTable.sgk(50898), true, 0) != 0)
                 ggBasic.printMessage("Failed to add joint: " + nm + " with comments: ");
             if (model.PointObj.SetSpecialPoint(nm, true, StructObj.cym) != 0)
                 ggBasic.printMessage("Failed to set special flag to " + nm);
-            cye = nm;
+            m_Name = nm;
         }
 
         if (MergeNumber != 0)
         {
-            model.PointObj.SetMergeNumber(cye, MergeNumber, StructObj.cym);
+            model.PointObj.SetMergeNumber(m_Name, MergeNumber, StructObj.cym);
         }
         if (cox.IsValid)
         {
@@ -218,8 +218,8 @@ internal class SapNode : StructNode
             if (r.X || r.Y || r.Z || r.XX || r.YY || r.ZZ)
             {
                 bool[] restraints = { r.X, r.Y, r.Z, r.XX, r.YY, r.ZZ };
-                if (model.PointObj.SetRestraint(cye, ref restraints, StructObj.cym) != 0)
-                    ggBasic.printMessage("Problem setting restraint for joint:" + cye);
+                if (model.PointObj.SetRestraint(m_Name, ref restraints, StructObj.cym) != 0)
+                    ggBasic.printMessage("Problem setting restraint for joint:" + m_Name);
             }
         }
         StructNodeSupport ns = con;
@@ -227,15 +227,15 @@ internal class SapNode : StructNode
         {
             // Spring stiffnesses in the order X, Y, Z, XX, YY, ZZ.
             double[] sup = { ns.X, ns.Y, ns.Z, ns.XX, ns.YY, ns.ZZ };
-            if (model.PointObj.SetSpring(cye, ref sup, StructObj.cym, cop, true) != 0)
-                ggBasic.printMessage("Problem setting springs for joint:" + cye);
+            if (model.PointObj.SetSpring(m_Name, ref sup, StructObj.cym, cop, true) != 0)
+                ggBasic.printMessage("Problem setting springs for joint:" + m_Name);
         }
 
         // A GUID is sent only when one is set.
         if (Guid != Guid.Empty)
-            model.PointObj.SetGUID(cye, Guid.ToString());
+            model.PointObj.SetGUID(m_Name, Guid.ToString());
         if (PointMass != null)
-            PointMass.ApplyToPoint(model, cye);
+            PointMass.ApplyToPoint(model, m_Name);
 
         return true;
     }

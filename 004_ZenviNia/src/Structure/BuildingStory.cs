@@ -22,7 +22,7 @@ namespace ZenviNia.Structure
         }
         public override string ToString()
         {
-            return "Story " + cye + " z=" + mElevation.ToString(ggBasic.ni);
+            return "Story " + m_Name + " z=" + mElevation.ToString(ggBasic.ni);
         }
     }
 }

@@ -245,7 +245,7 @@ namespace ZenviNia.Structure
 		internal StructGridPlane(int id, string name, int axisID, double z)
 		{
 			mId = id;
-			cye = name;
+			m_Name = name;
 			AxisIndex = axisID;
 			Elevation = z;
 		}
@@ -318,7 +318,7 @@ namespace ZenviNia.Structure
 		internal StructGridSurface(int id, string name, int axisID)
 		{
 			mId = id;
-			cye = name;
+			m_Name = name;
 			SurfaceIndex = axisID;
 		}
 		internal static StructGridSurface Parse(string str)

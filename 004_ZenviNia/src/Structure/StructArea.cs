@@ -65,7 +65,7 @@ namespace ZenviNia.Structure
             if (Guid != Guid.Empty)
                 doc.Objects.Delete(Guid, true);
             ObjectAttributes attr = doc.CreateDefaultAttributes();
-            attr.Name = cye;
+            attr.Name = m_Name;
             Guid = doc.Objects.AddBrep(b, attr);
             return true;
         }
@@ -101,14 +101,14 @@ namespace ZenviNia.Structure
             if (mExtrusion != Guid.Empty)
                 doc.Objects.Delete(mExtrusion, true);
             ObjectAttributes attr = doc.CreateDefaultAttributes();
-            attr.Name = cye;
+            attr.Name = m_Name;
             mExtrusion = doc.Objects.AddBrep(solid[0], attr);
             return mId;
         }
 
         public override string ToString()
         {
-            return "Area " + mId.ToString() + " " + cye + (cnt == null ? "" : " nodes=" + string.Join(",", cnt)) + " t=" + mThickness.ToString(ggBasic.ni);
+            return "Area " + mId.ToString() + " " + m_Name + (cnt == null ? "" : " nodes=" + string.Join(",", cnt)) + " t=" + mThickness.ToString(ggBasic.ni);
         }
     }
 }

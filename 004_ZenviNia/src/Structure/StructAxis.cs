@@ -28,7 +28,7 @@ namespace ZenviNia.Structure
 
         public override string ToString()
         {
-            return "Axis " + cye + " type=" + mType.ToString() + " origin=" + czc.Origin.ToString();
+            return "Axis " + m_Name + " type=" + mType.ToString() + " origin=" + czc.Origin.ToString();
         }
     }
 }

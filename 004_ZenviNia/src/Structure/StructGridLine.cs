@@ -47,7 +47,7 @@ namespace ZenviNia.Structure
             if (Guid != System.Guid.Empty)
                 doc.Objects.Delete(Guid, true);
             ObjectAttributes attr = doc.CreateDefaultAttributes();
-            attr.Name = cye;
+            attr.Name = m_Name;
             Guid = doc.Objects.AddCurve(c, attr);
             return true;
         }
@@ -59,12 +59,12 @@ namespace ZenviNia.Structure
         {
             if (mCurve == null)
                 return null;
-            return new IfcGridAxis(db, cye, new Line(mCurve.PointAtStart, mCurve.PointAtEnd));
+            return new IfcGridAxis(db, m_Name, new Line(mCurve.PointAtStart, mCurve.PointAtEnd));
         }
 
         public override string ToString()
         {
-            return "GridLine " + cye;
+            return "GridLine " + m_Name;
         }
     }
 }

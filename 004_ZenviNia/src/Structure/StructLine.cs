@@ -53,14 +53,14 @@ namespace ZenviNia.Structure
             if (Guid != System.Guid.Empty)
                 doc.Objects.Delete(Guid, true);
             ObjectAttributes attr = doc.CreateDefaultAttributes();
-            attr.Name = cye;
+            attr.Name = m_Name;
             Guid = doc.Objects.AddCurve(c, attr);
             return true;
         }
 
         public override string ToString()
         {
-            return "Line " + mId.ToString() + " " + cye + (cnt == null ? "" : " nodes=" + string.Join(",", cnt));
+            return "Line " + mId.ToString() + " " + m_Name + (cnt == null ? "" : " nodes=" + string.Join(",", cnt));
         }
     }
 }

@@ -62,9 +62,9 @@ namespace ZenviNia.Structure
                 return sm.BakeToModel(model, scaleFactor, unitFactor, factory);
             eMatType t = cqk == MaterialTypes.STEEL ? eMatType.Steel : cqk == MaterialTypes.CONCRETE ? eMatType.Concrete : cqk == MaterialTypes.ALUMINIUM ? eMatType.Aluminum : eMatType.NoDesign;
             double stress = unitFactor / scaleFactor / scaleFactor;
-            int ret = model.PropMaterial.SetMaterial(cye, t, cyi.IsEmpty ? -1 : ggBasic.ToRGB(cyi), "", Guid == System.Guid.Empty ? "" : Guid.ToString());
-            model.PropMaterial.SetMPIsotropic(cye, cqa * stress, cqb, cqe, 0);
-            model.PropMaterial.SetWeightAndMass(cye, 2, cqd * stress / scaleFactor / scaleFactor, 0);
+            int ret = model.PropMaterial.SetMaterial(m_Name, t, cyi.IsEmpty ? -1 : ggBasic.ToRGB(cyi), "", Guid == System.Guid.Empty ? "" : Guid.ToString());
+            model.PropMaterial.SetMPIsotropic(m_Name, cqa * stress, cqb, cqe, 0);
+            model.PropMaterial.SetWeightAndMass(m_Name, 2, cqd * stress / scaleFactor / scaleFactor, 0);
             return ret == 0;
         }
 
@@ -109,7 +109,7 @@ namespace ZenviNia.Structure
 
         public override string ToString()
         {
-            return "MAT " + mId.ToString() + " " + cye + " " + cqk.ToString() + " " + cqa.ToString(ggBasic.ni) + " " + cqb.ToString(ggBasic.ni) + " " + cqd.ToString(ggBasic.ni) + " " + mG.ToString(ggBasic.ni) + " " + cqe.ToString(ggBasic.ni) + " " + mFy.ToString(ggBasic.ni);
+            return "MAT " + mId.ToString() + " " + m_Name + " " + cqk.ToString() + " " + cqa.ToString(ggBasic.ni) + " " + cqb.ToString(ggBasic.ni) + " " + cqd.ToString(ggBasic.ni) + " " + mG.ToString(ggBasic.ni) + " " + cqe.ToString(ggBasic.ni) + " " + mFy.ToString(ggBasic.ni);
         }
     }
 }

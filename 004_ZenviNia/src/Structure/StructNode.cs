@@ -9,7 +9,7 @@ namespace ZenviNia.Structure
 {
     /// <summary>
     /// Node of the model: a location with an optional local axis, restraint and spring support,
-    /// and the ids of the elements connected to it. Its name in the analysis program is cye.
+    /// and the ids of the elements connected to it. Its name in the analysis program is m_Name.
     /// </summary>
     public class StructNode : StructObj, IStructNode
     {
@@ -47,7 +47,7 @@ namespace ZenviNia.Structure
         private void copyFrom(StructNode sn)
         {
             mId = sn.mId;
-            cye = sn.cye;
+            m_Name = sn.m_Name;
             m_AnalyticalName = sn.m_AnalyticalName;
             m_Location = sn.m_Location;
             cox = sn.cox;
@@ -110,7 +110,7 @@ namespace ZenviNia.Structure
             Point3d pt = m_Location;
             pt.Transform(GGRhino.GGRhino.mXformToCAD);
             ObjectAttributes attr = doc.CreateDefaultAttributes();
-            attr.Name = cye;
+            attr.Name = m_Name;
             attr.SetUserString(StructureAnalysisModel.can, ToString());
             Guid = doc.Objects.AddPoint(pt, attr);
             return Guid != Guid.Empty;
@@ -131,7 +131,7 @@ namespace ZenviNia.Structure
             StructNodeSupport k = con ?? new StructNodeSupport();
             if (r.X || r.Y || r.Z || r.XX || r.YY || r.ZZ || k.X != 0 || k.Y != 0 || k.Z != 0 || k.XX != 0 || k.YY != 0 || k.ZZ != 0)
             {
-                coy.AppliedCondition = new IfcBoundaryNodeCondition(sam.Database, cye, tr(r.X, k.X), tr(r.Y, k.Y), tr(r.Z, k.Z), rot(r.XX, k.XX), rot(r.YY, k.YY), rot(r.ZZ, k.ZZ));
+                coy.AppliedCondition = new IfcBoundaryNodeCondition(sam.Database, m_Name, tr(r.X, k.X), tr(r.Y, k.Y), tr(r.Z, k.Z), rot(r.XX, k.XX), rot(r.YY, k.YY), rot(r.ZZ, k.ZZ));
             }
             ids.Add(coy.StepId);
             return coy;
@@ -147,7 +147,7 @@ namespace ZenviNia.Structure
 
         public override string ToString()
         {
-            return "Node_" + mId.ToString() + " " + cye + " x=" + m_Location.X.ToString(ggBasic.ni) + " y=" + m_Location.Y.ToString(ggBasic.ni) + " z=" + m_Location.Z.ToString(ggBasic.ni);
+            return "Node_" + mId.ToString() + " " + m_Name + " x=" + m_Location.X.ToString(ggBasic.ni) + " y=" + m_Location.Y.ToString(ggBasic.ni) + " z=" + m_Location.Z.ToString(ggBasic.ni);
         }
     }
 }

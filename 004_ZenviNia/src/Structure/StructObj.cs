@@ -27,7 +27,7 @@ namespace ZenviNia.Structure
         internal static string SAP_RGRID = "ALL";
 
         internal int mId;
-        internal string cye = "";
+        internal string m_Name = "";
         internal string cyo = "";
         /// <summary>
         /// Name the analysis program holds the object under, once known.
@@ -42,7 +42,7 @@ namespace ZenviNia.Structure
         public StructObj(int id, string name)
         {
             mId = id;
-            cye = name;
+            m_Name = name;
         }
 
         public int ID { get { return mId; } set { mId = value; } }
@@ -53,10 +53,10 @@ namespace ZenviNia.Structure
         /// Id of the object drawn for this one in the document.
         /// </summary>
         public System.Guid Guid { get { return mGuid; } set { mGuid = value; } }
-        public string Name { get { return cye; } set { cye = value; } }
+        public string Name { get { return m_Name; } set { m_Name = value; } }
         public Color Color { get { return cyi; } set { cyi = value; } }
-        internal string mName { get { return cye; } set { cye = value; } }
-        internal string Label { get { return cye; } }
+        internal string mName { get { return m_Name; } set { m_Name = value; } }
+        internal string Label { get { return m_Name; } }
         /// <summary>
         /// The name the analysis program holds the object under (its own name while none is
         /// known). A name other than the object's own is also left in cyo, so the next bake
@@ -64,11 +64,11 @@ namespace ZenviNia.Structure
         /// </summary>
         internal string SapName
         {
-            get { return string.IsNullOrEmpty(m_AnalyticalName) ? cye : m_AnalyticalName; }
+            get { return string.IsNullOrEmpty(m_AnalyticalName) ? m_Name : m_AnalyticalName; }
             set
             {
                 m_AnalyticalName = value;
-                cyo = value == cye ? "" : value;
+                cyo = value == m_Name ? "" : value;
             }
         }
         internal StructureAnalysisModel mStructureModel { get { return sll; } set { sll = value; } }
@@ -83,7 +83,7 @@ namespace ZenviNia.Structure
 
         public override string ToString()
         {
-            return cye;
+            return m_Name;
         }
     }
 }

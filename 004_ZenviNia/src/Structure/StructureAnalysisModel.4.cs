@@ -409,7 +409,7 @@ namespace ZenviNia.Structure
                             // The new entry takes its material lookup, color and drf from the
                             // resolved section, not from the auto-select list itself.
                             StructMaterial sm = AnalysisData.mStructMaterials[ss1.mMatIndex];
-                            SAPSect sas = new SAPSect(sectionColor, name, sm.cye);
+                            SAPSect sas = new SAPSect(sectionColor, name, sm.m_Name);
                             sas.Color = ss1.cyi;
                             sas.drf = ss1.drf;
                             sas.drm = false; sas.drn = sas.drf.ToString();
@@ -428,7 +428,7 @@ namespace ZenviNia.Structure
                         else
                         {
                             StructMaterial sm = AnalysisData.mStructMaterials[ss1.mMatIndex];
-                            SAPSect sas = new SAPSect(sectionColor, name, sm.cye);
+                            SAPSect sas = new SAPSect(sectionColor, name, sm.m_Name);
                             sas.Color = ss1.cyi;
                             sas.drf = ss1.drf;
                             sas.drm = false; sas.drn = sas.drf.ToString();
@@ -447,7 +447,7 @@ namespace ZenviNia.Structure
                         else
                         {
                             StructMaterial sm = AnalysisData.mStructMaterials[ss1.mMatIndex];
-                            SAPSect sas = new SAPSect(sectionColor, name, sm.cye);
+                            SAPSect sas = new SAPSect(sectionColor, name, sm.m_Name);
                             sas.Color = ss1.cyi;
                             sas.drf = ss1.drf;
                             sas.drm = false; sas.drn = sas.drf.ToString();

@@ -662,14 +662,14 @@ namespace ZenviNia.Structure
                         // Builds a vertical plane. The x axis runs along the grid line's start
                         // tangent and the y axis points up the world Z direction.
                         Plane namedConstructionPlanes = new Plane(point3d, point3d + curve.TangentAt(curve.Domain.Min), point3d + new Vector3d(0, 0, 1));
-                        string str = StringTable.sgk(601) + sg.cye;
-                        // The plane name comes from a prefix and the grid line's cye. A plane that
+                        string str = StringTable.sgk(601) + sg.m_Name;
+                        // The plane name comes from a prefix and the grid line's m_Name. A plane that
                         // already exists under that name is overwritten, so importing again does
                         // not create duplicates.
                         int planeIndex = doc.NamedConstructionPlanes.Find(str);
                         if (planeIndex < 0)
                         {
-                            doc.NamedConstructionPlanes.Add(StringTable.sgk(601) + sg.cye, namedConstructionPlanes);
+                            doc.NamedConstructionPlanes.Add(StringTable.sgk(601) + sg.m_Name, namedConstructionPlanes);
                         }
                         else
                         {

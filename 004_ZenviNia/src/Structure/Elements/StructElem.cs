@@ -166,7 +166,7 @@ namespace ZenviNia.Structure.Elements
         internal virtual void setAtts(StructCurveElemAtts atts)
         {
             if (!string.IsNullOrEmpty(atts.mName))
-                cye = atts.mName;
+                m_Name = atts.mName;
             if (!atts.mColor.IsEmpty)
                 cyi = atts.mColor;
             if (atts.mReleaseA != null || atts.mReleaseB != null)
@@ -336,7 +336,7 @@ namespace ZenviNia.Structure.Elements
             if (doc == null || c == null)
                 return false;
             ObjectAttributes attr = doc.CreateDefaultAttributes();
-            attr.Name = cye;
+            attr.Name = m_Name;
             attr.LayerIndex = layerIndex;
             attr.SetUserString(StructureAnalysisModel.can, ToString());
             Guid = doc.Objects.AddCurve(c, attr);
@@ -354,7 +354,7 @@ namespace ZenviNia.Structure.Elements
                 if (cyk != Guid.Empty)
                     doc.Objects.Delete(cyk, true);
                 ObjectAttributes attr = doc.CreateDefaultAttributes();
-                attr.Name = cye;
+                attr.Name = m_Name;
                 cyk = doc.Objects.AddBrep(b, attr);
             }
             return mId;

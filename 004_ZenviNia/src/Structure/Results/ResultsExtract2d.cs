@@ -69,7 +69,7 @@ namespace ZenviNia.Structure.Results
                 double[] s13Avg = new double[1], s23Avg = new double[1], sMaxAvg = new double[1], sAngleAvg = new double[1];
                 // A return of 0 from the OAPI means success. The item type Element asks for
                 // results of this one analysis element rather than of a whole object or group.
-                if (sapModel.Results.AreaStressShell(area.cye, SAP2000v1.eItemTypeElm.Element, ref numberResults, ref obj, ref elm, ref pointElm, ref loadCase, ref stepType, ref stepNum,
+                if (sapModel.Results.AreaStressShell(area.m_Name, SAP2000v1.eItemTypeElm.Element, ref numberResults, ref obj, ref elm, ref pointElm, ref loadCase, ref stepType, ref stepNum,
                     ref s11Top, ref s22Top, ref s12Top, ref sMaxTop, ref sMinTop, ref sAngleTop, ref sVmTop,
                     ref s11Bot, ref s22Bot, ref s12Bot, ref sMaxBot, ref sMinBot, ref sAngleBot, ref sVmBot,
                     ref s13Avg, ref s23Avg, ref sMaxAvg, ref sAngleAvg) == 0)
@@ -113,7 +113,7 @@ namespace ZenviNia.Structure.Results
                 double[] g13Avg = new double[1], g23Avg = new double[1], gMaxAvg = new double[1], gAngleAvg = new double[1];
                 // Success is a zero return. The ref arrays then hold numberResults entries each,
                 // one per returned result row.
-                if (sapModel.Results.AreaStrainShell(area.cye, SAP2000v1.eItemTypeElm.Element, ref numberResults, ref obj, ref elm, ref pointElm, ref loadCase, ref stepType, ref stepNum,
+                if (sapModel.Results.AreaStrainShell(area.m_Name, SAP2000v1.eItemTypeElm.Element, ref numberResults, ref obj, ref elm, ref pointElm, ref loadCase, ref stepType, ref stepNum,
                     ref e11Top, ref e22Top, ref e12Top, ref eMaxTop, ref eMinTop, ref eAngleTop, ref eVmTop,
                     ref e11Bot, ref e22Bot, ref e12Bot, ref eMaxBot, ref eMinBot, ref eAngleBot, ref eVmBot,
                     ref g13Avg, ref g23Avg, ref gMaxAvg, ref gAngleAvg) == 0)
@@ -159,7 +159,7 @@ namespace ZenviNia.Structure.Results
                 double[] v13 = new double[1], v23 = new double[1], vMax = new double[1], vAngle = new double[1];
                 // Success is a zero return. Membrane forces, plate moments and transverse shears
                 // all come from this single call, so their rows line up index for index.
-                if (sapModel.Results.AreaForceShell(area.cye, SAP2000v1.eItemTypeElm.Element, ref numberResults, ref obj, ref elm, ref pointElm, ref loadCase, ref stepType, ref stepNum,
+                if (sapModel.Results.AreaForceShell(area.m_Name, SAP2000v1.eItemTypeElm.Element, ref numberResults, ref obj, ref elm, ref pointElm, ref loadCase, ref stepType, ref stepNum,
                     ref f11, ref f22, ref f12, ref fMax, ref fMin, ref fAngle, ref fVm,
                     ref m11, ref m22, ref m12, ref mMax, ref mMin, ref mAngle,
                     ref v13, ref v23, ref vMax, ref vAngle) == 0)

@@ -32,7 +32,7 @@ namespace ZenviNia.Structure.Results
                 double[] sn = new double[0], s11 = new double[0], s22 = new double[0], s12 = new double[0], smax = new double[0], smin = new double[0], ang = new double[0], svm = new double[0];
                 double[] b11 = new double[0], b22 = new double[0], b12 = new double[0], bmax = new double[0], bmin = new double[0], bang = new double[0], bvm = new double[0];
                 double[] s13 = new double[0], s23 = new double[0], smaxv = new double[0], angv = new double[0];
-                if (model.Results.AreaStressShell(a.cye, eItemTypeElm.ObjectElm, ref n, ref obj, ref elm, ref pe, ref lc, ref st, ref sn, ref s11, ref s22, ref s12, ref smax, ref smin, ref ang, ref svm,
+                if (model.Results.AreaStressShell(a.m_Name, eItemTypeElm.ObjectElm, ref n, ref obj, ref elm, ref pe, ref lc, ref st, ref sn, ref s11, ref s22, ref s12, ref smax, ref smin, ref ang, ref svm,
                     ref b11, ref b22, ref b12, ref bmax, ref bmin, ref bang, ref bvm, ref s13, ref s23, ref smaxv, ref angv) != 0)
                     continue;
                 Plane pl = a.OrientationPlane();

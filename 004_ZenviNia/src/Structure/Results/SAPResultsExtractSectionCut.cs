@@ -44,7 +44,7 @@ namespace ZenviNia.Structure.Results
                 // each call returns rows for the current cut only, and this must happen before the
                 // cut is selected.
                 long ret = cSapModel.Results.Setup.SelectAllSectionCutsForOutput(false);
-                ret = cSapModel.Results.Setup.SetSectionCutSelectedForOutput(sc.cye, true);
+                ret = cSapModel.Results.Setup.SetSectionCutSelectedForOutput(sc.m_Name, true);
                 // Zero-length arrays are only ref placeholders, because the API allocates them to
                 // num_set entries. The name array goes in holding the requested set name.
                 string[] sname = new string[] { name }, cutType1 = new string[0], stepType = new string[0];
@@ -60,7 +60,7 @@ namespace ZenviNia.Structure.Results
                 if (ret != 0 || num_set <= 0) continue;
                 // Identity lists are appended before the values so that every surviving cut gets
                 // exactly one id, type and name entry.
-                ids.Add(i); cutTypes.Add(sc.cutType.ToString()); cutNames.Add(sc.cye);
+                ids.Add(i); cutTypes.Add(sc.cutType.ToString()); cutNames.Add(sc.m_Name);
                 // Only the first row's step type is examined. It decides how a two-row result is
                 // split between the max and min lists.
                 string step = stepType[0];

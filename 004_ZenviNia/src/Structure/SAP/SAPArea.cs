@@ -126,10 +126,10 @@ namespace ZenviNia.Structure.SAP
                 retVal = model.AreaObj.SetProperty(Name, propName, StructObj.cym);
             }
             else
-                retVal = ao.AddByPoint(n, ref names, ref cye, propName, Name);
+                retVal = ao.AddByPoint(n, ref names, ref m_Name, propName, Name);
             if (retVal != 0)
             {
-                valleBex.printMessage("SAP2000ToolKit Error:  Failed to make SAP Area <" + cye + "> guid " + mId.ToString() + " with nodes " + n.ToString() + " [" + string.Join(",", names));
+                valleBex.printMessage("SAP2000ToolKit Error:  Failed to make SAP Area <" + m_Name + "> guid " + mId.ToString() + " with nodes " + n.ToString() + " [" + string.Join(",", names));
                 return false;
             }
 
@@ -139,10 +139,10 @@ namespace ZenviNia.Structure.SAP
             double[] v = new double[] { p.XAxis.X, p.XAxis.Y, p.XAxis.Z }; // creating Objects coordinate system definition with given orientation plane
             // A negative section index marks the area as an opening.
             if (dic < 0)
-                retVal = ao.SetOpening(cye, true, StructObj.cym);
+                retVal = ao.SetOpening(m_Name, true, StructObj.cym);
             // Axis option 31 with a single vector defines local axis 1 from the orientation
             // plane's X axis in global coordinates.
-            retVal = ao.SetLocalAxesAdvanced(cye, true, 31 ,
+            retVal = ao.SetLocalAxesAdvanced(m_Name, true, 31 ,
                 3, "Global", ref nc, ref jt2, ref v, StructObj.cym); // tells it to use given orientation plane
             if(JointOffsets != null && JointOffsets.Count > 0)
             {
@@ -152,7 +152,7 @@ namespace ZenviNia.Structure.SAP
                 if(jo.Count == 3)
                     jo.Add(0);
                 double[] os = jo.ToArray();
-                retVal = ao.SetOffsets(cye, 2, "", 1, ref os, StructObj.cym);
+                retVal = ao.SetOffsets(m_Name, 2, "", 1, ref os, StructObj.cym);
             }
             
             if (mAreaSprings.Count > 0)
@@ -170,32 +170,32 @@ namespace ZenviNia.Structure.SAP
                     // times the unit factor. With a scale of 0.001 and a unit factor of 1 this
                     // gives 1e-9.
                     double l = ss.stiffness * (ss.useSiScale ? scaleFactor * scaleFactor * scaleFactor * unitFactor : 1);
-                    j = model.AreaObj.SetSpring(cye, (int)ss.springKind, l, (int)ss.springType + 1,
+                    j = model.AreaObj.SetSpring(m_Name, (int)ss.springKind, l, (int)ss.springType + 1,
                              ss.linkName, ss.faceIndex, stn, sn, ss.outwardFacing,
                              ref d , ss.angle, false, ss.label, StructObj.cym);
                 }
                 // Only the last spring's return code is checked, so an earlier failure goes
                 // unreported.
                 if(j != 0)
-                    valleBex.printMessage("SAPArea.SetSping failed for " + cye);
+                    valleBex.printMessage("SAPArea.SetSping failed for " + m_Name);
             }
             if(mModifier != null)
             {
                 // The order must match the ten stiffness modifier slots expected by SetModifiers.
                 double[] d = new double[] { mModifier.mMembraneXF , mModifier.mMembraneYF , mModifier.mMembraneXYF , mModifier.mBendingXM, mModifier.mBendingYM,
                     mModifier.mBendingXYM , mModifier.mShearXV , mModifier.mShearYV , mModifier.mMassPerArea , mModifier.mWeightPerArea};
-                ao.SetModifiers(cye, ref d, eItemType.Objects);
+                ao.SetModifiers(m_Name, ref d, eItemType.Objects);
             }
-            retVal = ao.SetEdgeConstraint(cye, mGenerateEdgeConstraint, StructObj.cym);
+            retVal = ao.SetEdgeConstraint(m_Name, mGenerateEdgeConstraint, StructObj.cym);
             return true;
         }
         internal bool AssignGroup(SAP2000v1.cSapModel model, string groupName)
         {
-            int retVal = model.AreaObj.SetGroupAssign(cye, groupName, false, StructObj.cym);
+            int retVal = model.AreaObj.SetGroupAssign(m_Name, groupName, false, StructObj.cym);
             // For an area that is being edited, a failed assignment is tolerated.
             if (retVal != 0 && !etf)
             {
-                valleBex.printMessage("Error:  Failed to assign Mesh Option " + groupName + " to " + cye);
+                valleBex.printMessage("Error:  Failed to assign Mesh Option " + groupName + " to " + m_Name);
                 return false;
             }
             return true;

@@ -41,7 +41,7 @@ namespace ZenviNia.Structure.SAP
                 {
                     NodeRecord node = sll.crl.mSapNodes[id];
                     if (node != null)
-                        i = model.PointObj.SetConstraint(node.cye, ref name, cym, replaceExisting);
+                        i = model.PointObj.SetConstraint(node.m_Name, ref name, cym, replaceExisting);
                 }
                 return i == 0;
             }
@@ -82,9 +82,9 @@ namespace ZenviNia.Structure.SAP
             string prefix = "";
             // When the flag is set or the name is empty, a prefix built from the object id keeps
             // the constraint name unique.
-            if (sll.cat || string.IsNullOrEmpty(cye))
+            if (sll.cat || string.IsNullOrEmpty(m_Name))
                 prefix = StringTable.sgk(4260) + mId.ToString() + StringTable.sgk(4271);
-            string name = prefix + cye;
+            string name = prefix + m_Name;
             // The AXIS enum is zero-based against the API's axis enum, so it is shifted by one;
             // AUTO maps to the last value.
             eConstraintAxis ax = (eConstraintAxis)(axis + 1);
@@ -154,9 +154,9 @@ namespace ZenviNia.Structure.SAP
         internal override bool DefineInModel(cSapModel model)
         {
             string prefix = "";
-            if (sll.cat || string.IsNullOrEmpty(cye))
+            if (sll.cat || string.IsNullOrEmpty(m_Name))
                 prefix = StringTable.sgk(4312) + mId.ToString() + StringTable.sgk(5731);
-            string name = prefix + cye;
+            string name = prefix + m_Name;
             int i = 1;
             // Checks run from the most specific type down, and anything unmatched falls back to a
             // local constraint.

@@ -45,7 +45,7 @@ namespace ZenviNia.Structure.SAP
         {
             if (e == null)
                 return;
-            mId = e.mId; cye = e.cye; cyo = e.cyo; Status = e.Status; cyi = e.cyi; sll = e.sll; Guid = e.Guid;
+            mId = e.mId; m_Name = e.m_Name; cyo = e.cyo; Status = e.Status; cyi = e.cyi; sll = e.sll; Guid = e.Guid;
             det = e.det; die = (int[])e.die.Clone(); deu = e.deu; dic = e.dic; did = e.did;
             slr = e.slr; slm = e.slm; mAxisCurve = e.mAxisCurve; mEndRelease = e.mEndRelease; mOffsetA = e.mOffsetA; mOffsetB = e.mOffsetB;
             SAPElem s = e as SAPElem;
@@ -83,7 +83,7 @@ namespace ZenviNia.Structure.SAP
         /// </summary>
         internal string genName()
         {
-            return string.IsNullOrEmpty(cye) ? GetType().Name.ToUpper() + mId.ToString() : cye;
+            return string.IsNullOrEmpty(m_Name) ? GetType().Name.ToUpper() + mId.ToString() : m_Name;
         }
         /// <summary>
         /// The face of an area element as a mesh: a fan of triangles over its nodes.

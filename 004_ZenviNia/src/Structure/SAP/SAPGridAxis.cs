@@ -54,7 +54,7 @@ namespace ZenviNia.Structure.SAP
                 // reported and skipped with a true result.
                 if (Vector3d.ZAxis.IsParallelTo(czc.ZAxis) != 1)
                 {
-                    ggBasic.printMessage("vertical axes not yet supported" + cye);
+                    ggBasic.printMessage("vertical axes not yet supported" + m_Name);
                     return true;
                 }
                 string lowStoryName = "";
@@ -64,15 +64,15 @@ namespace ZenviNia.Structure.SAP
                 else if (mLowerStory.mElevation == 0)
                     lowStoryName = SAP_BASE;
                 else
-                    lowStoryName = mLowerStory.cye;
+                    lowStoryName = mLowerStory.m_Name;
                 Point3d pos = czc.Origin;
                 // The origin is scaled about the world origin, e.g. (2,3) with factor 1000 becomes
                 // (2000,3000).
                 Transform scale = Transform.Scale(Point3d.Origin, forceFactor);
                 pos.Transform(scale);
-                TableRecord rw = help.fph(SAP_AXES, cye);
+                TableRecord rw = help.fph(SAP_AXES, m_Name);
                 rw[CSI_COLUMN_GLOBALCSYSNAME] = SAP_CSYS;
-                rw[SAP_AXES] = cye;
+                rw[SAP_AXES] = m_Name;
                 rw[CSI_COLUMN_TYPE] = General ? SAP_GENERAL : SAP_CARTESIAN;
                 rw[CSI_COLUMN_GLOBALX] = pos.X.ToString(ggBasic.ni);
                 rw[CSI_COLUMN_GLOBALY] = pos.Y.ToString(ggBasic.ni);
@@ -80,7 +80,7 @@ namespace ZenviNia.Structure.SAP
                 rw[CSI_COLUMN_ANGLE] = (RotationAngle * 180 / Math.PI).ToString(ggBasic.ni);
                 rw[CSI_COLUMN_ALIASSTORY] = mUserStory;
                 if (mUpperStory != null)
-                    rw[CSI_COLUMN_VISIBLE] = mUpperStory.cye;
+                    rw[CSI_COLUMN_VISIBLE] = mUpperStory.m_Name;
                 rw[CSI_COLUMN_BUBBLELOCPOINT] = lowStoryName;
                 rw[CSI_COLUMN_BUBBLESIZE] = (1.25 * forceFactor).ToString(ggBasic.ni);
                 rw[SAP_COLOUR] = SAP_COLOUR_RED;
@@ -90,7 +90,7 @@ namespace ZenviNia.Structure.SAP
         }
         public override string ToString()
         {
-            return StringTable.sgk(12233) + cye + " type=" + mType.ToString() + " origin_x=" + czc.Origin.X.ToString() + " origin_y=" + czc.Origin.Y.ToString() + " angle=" + RotationAngle.ToString() + " story=" + mUserStory + " upstory=" + (mUpperStory==null ? "" : mUpperStory.cye) + " lowstory=" + (mLowerStory == null? "" : mLowerStory.cye); 
+            return StringTable.sgk(12233) + m_Name + " type=" + mType.ToString() + " origin_x=" + czc.Origin.X.ToString() + " origin_y=" + czc.Origin.Y.ToString() + " angle=" + RotationAngle.ToString() + " story=" + mUserStory + " upstory=" + (mUpperStory==null ? "" : mUpperStory.m_Name) + " lowstory=" + (mLowerStory == null? "" : mLowerStory.m_Name); 
         }
     }
 }

@@ -106,11 +106,11 @@ namespace ZenviNia.Structure.SAP
             SAPGridAxis sx = Axis;
             if (sx != null)
             {
-                TableRecord rw = help.fph(SAP_GRIDLINE, cye);
-                rw[StringTable.sgk(11375)] = Axis.cye;
+                TableRecord rw = help.fph(SAP_GRIDLINE, m_Name);
+                rw[StringTable.sgk(11375)] = Axis.m_Name;
                 rw[SAP_AXISTYPE] = SAP_BOTH;
                 rw[StringTable.sgk(11401)] = StringTable.sgk(11423);
-                rw[SAP_GRIDLINE] = cye;
+                rw[SAP_GRIDLINE] = m_Name;
                 // Colour and bubble size are written only while the context holds exactly one
                 // record.
                 if (help.foe.Count == 1)

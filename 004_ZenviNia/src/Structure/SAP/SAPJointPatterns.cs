@@ -14,7 +14,7 @@ namespace ZenviNia.Structure.SAP
         public JointPattern(int id, string name) : base(id, name) { }
         internal bool CreatePatternInModel(cSapModel model)
         {
-            return model.PatternDef.SetPattern(cye) == 0;
+            return model.PatternDef.SetPattern(m_Name) == 0;
         }
     }
 

@@ -177,15 +177,15 @@ namespace ZenviNia.Structure.SAP
                     i++;
                 }
                 // The cut type enum is zero-based while the API value is one-based, hence the +1.
-                if (model.SectCut.SetByQuad(cye, mGroupName, (int)cutType + 1, ref xs, ref ys, ref zs) != 0)
+                if (model.SectCut.SetByQuad(m_Name, mGroupName, (int)cutType + 1, ref xs, ref ys, ref zs) != 0)
                 {
-                    ggBasic.printMessage(StringTable.sgk(62581) + cye);
+                    ggBasic.printMessage(StringTable.sgk(62581) + m_Name);
                     return false;
                 }
             }
-            else if (model.SectCut.SetByGroup(cye, mGroupName, (int)cutType + 1) != 0)
+            else if (model.SectCut.SetByGroup(m_Name, mGroupName, (int)cutType + 1) != 0)
             {
-                ggBasic.printMessage(StringTable.sgk(62581) + cye);
+                ggBasic.printMessage(StringTable.sgk(62581) + m_Name);
                 return false;
             }
             if (cutType == SAPSectionCutType.ADVANCED)
@@ -201,19 +201,19 @@ namespace ZenviNia.Structure.SAP
                     double[] d2 = new double[3] { DirectionX.X, DirectionX.Y, DirectionX.Z };
                     // Local axes come from two unit vectors, the cut normal and the X direction;
                     // the 3 and 12 are the plane options passed to the API as they stand.
-                    model.SectCut.SetLocalAxesAdvancedAnalysis(cye, true, 3, analysisName, ref i1, ref s1, ref d1, 12, 3, analysisName, ref i2, ref s2, ref d2);
+                    model.SectCut.SetLocalAxesAdvancedAnalysis(m_Name, true, 3, analysisName, ref i1, ref s1, ref d1, 12, 3, analysisName, ref i2, ref s2, ref d2);
                 }
             }
             else
             {
-                model.SectCut.SetLocalAxesAngleDesign(cye, AngleDesign);
+                model.SectCut.SetLocalAxesAngleDesign(m_Name, AngleDesign);
                 // A result location is only sent when the default location is turned off.
                 if (DefaultResultLocation == false)
                 {
-                    model.SectCut.SetResultLocation(cye, DefaultResultLocation, 0, 0, 0);
+                    model.SectCut.SetResultLocation(m_Name, DefaultResultLocation, 0, 0, 0);
                 }
             }
-            model.SectCut.SetResultsSide(cye, ResultSide);
+            model.SectCut.SetResultsSide(m_Name, ResultSide);
             return true;
         }
     }

@@ -58,7 +58,7 @@ namespace ZenviNia.Structure.SAP
             objectType = objtype;
             objectName = objname;
             typeName = loadtype == LoadType.Accel ? "Accel" : "Load";
-            patternName = pattern.cye;
+            patternName = pattern.m_Name;
             scaleFactor = sfactor;
             age = 0;
         }

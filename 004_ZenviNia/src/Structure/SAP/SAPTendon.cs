@@ -46,17 +46,17 @@ namespace ZenviNia.Structure.SAP
                 en.MergeIntoModel(model, null, null, scaleFactor, unitFactor);
             if (model.PointObj.GetSpecialPoint(en2.Name, ref dummy) != 0)
                 en2.MergeIntoModel(model, null, null, scaleFactor, unitFactor);
-            // cye is passed by reference and receives the name the program assigns, which may
+            // m_Name is passed by reference and receives the name the program assigns, which may
             // differ from loc01.
-            model.TendonObj.AddByPoint(en.Name, en2.Name, ref cye, sectionName, loc01);
+            model.TendonObj.AddByPoint(en.Name, en2.Name, ref m_Name, sectionName, loc01);
             if (slr != 0)
-                model.TendonObj.SetLocalAxes(cye, slr, StructObj.cym);
+                model.TendonObj.SetLocalAxes(m_Name, slr, StructObj.cym);
             if (Guid != System.Guid.Empty)
-                model.TendonObj.SetGUID(cye, Guid.ToString());
+                model.TendonObj.SetGUID(m_Name, Guid.ToString());
             if (mDiscretization > 0)
-                model.TendonObj.SetDiscretization(cye, mDiscretization, eItemType.Objects);
+                model.TendonObj.SetDiscretization(m_Name, mDiscretization, eItemType.Objects);
             if (!string.IsNullOrEmpty(mGroupLoadedByTendon))
-                model.TendonObj.SetLoadedGroup(cye, mGroupLoadedByTendon, StructObj.cym);
+                model.TendonObj.SetLoadedGroup(m_Name, mGroupLoadedByTendon, StructObj.cym);
 
             // Without layout points the tendon becomes a straight run from the start node to the
             // end node.

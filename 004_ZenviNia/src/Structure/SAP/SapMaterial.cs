@@ -65,7 +65,7 @@ namespace ZenviNia.Structure.SAP
         }
         public override string ToString()
         {
-            return string.Join(SAP_NDELIMITER, "MAT", mId.ToString(), cye, cqk.ToString(), cqa.ToString(ggBasic.ni), cqb.ToString(ggBasic.ni), cqd.ToString(ggBasic.ni),
+            return string.Join(SAP_NDELIMITER, "MAT", mId.ToString(), m_Name, cqk.ToString(), cqa.ToString(ggBasic.ni), cqb.ToString(ggBasic.ni), cqd.ToString(ggBasic.ni),
                 mG.ToString(ggBasic.ni), cqe.ToString(ggBasic.ni), mFy.ToString(ggBasic.ni), mDampingRatio.ToString(ggBasic.ni), cpz);
         }
         /// <summary>
@@ -77,16 +77,16 @@ namespace ZenviNia.Structure.SAP
         {
             cPropMaterial pm = model.PropMaterial;
             double stress = LengthFactor / ForceFactor / ForceFactor;
-            int ret = pm.SetMaterial(cye, (eMatType)(int)mSAPMaterialType, cyi.IsEmpty ? -1 : ggBasic.ToRGB(cyi), cpz, Guid == System.Guid.Empty ? "" : Guid.ToString());
-            pm.SetMPIsotropic(cye, cqa * stress, cqb, cqe, 0);
+            int ret = pm.SetMaterial(m_Name, (eMatType)(int)mSAPMaterialType, cyi.IsEmpty ? -1 : ggBasic.ToRGB(cyi), cpz, Guid == System.Guid.Empty ? "" : Guid.ToString());
+            pm.SetMPIsotropic(m_Name, cqa * stress, cqb, cqe, 0);
             if (mParams != null && mParams.mSetByWeight)
-                pm.SetWeightAndMass(cye, 1, mParams.mWeight * stress / ForceFactor, 0);
+                pm.SetWeightAndMass(m_Name, 1, mParams.mWeight * stress / ForceFactor, 0);
             else
-                pm.SetWeightAndMass(cye, 2, cqd * stress / ForceFactor / ForceFactor, 0);
+                pm.SetWeightAndMass(m_Name, 2, cqd * stress / ForceFactor / ForceFactor, 0);
             if (mDampingRatio != 0)
-                pm.SetDamping(cye, mDampingRatio, 0, 0, 0);
+                pm.SetDamping(m_Name, mDampingRatio, 0, 0, 0);
             if (mParams != null)
-                mParams.Apply(model, cye, stress);
+                mParams.Apply(model, m_Name, stress);
             return ret == 0;
         }
     }

@@ -53,10 +53,10 @@ namespace ZenviNia.Structure.SAP
         {
             int n = 0;
             string[] names = new string[0];
-            if (model.PropMaterial.GetNameList(ref n, ref names, 0) == 0 && names.Any(x => string.Compare(x, cye, true) == 0))
+            if (model.PropMaterial.GetNameList(ref n, ref names, 0) == 0 && names.Any(x => string.Compare(x, m_Name, true) == 0))
                 return true;
             string name = "";
-            return model.PropMaterial.AddMaterial(ref name, mMatType, mRegion, "", mGrade, cye) == 0;
+            return model.PropMaterial.AddMaterial(ref name, mMatType, mRegion, "", mGrade, m_Name) == 0;
         }
     }
 }

@@ -40,15 +40,15 @@ namespace ZenviNia.Structure.SAP
             int ssType = 0, ssHysType = 0;
             // GetOSteel_1 returns 0 when steel data already exists under this name, so an existing
             // material is left unchanged.
-            if (model.PropMaterial.GetOSteel_1(cye, ref fy, ref fu, ref eFy, ref eFu, ref ssType, ref ssHysType, ref strainAtHardening, ref strainAtMaxStress, ref strainAtRupture, ref finalSlope, 0) == 0)
+            if (model.PropMaterial.GetOSteel_1(m_Name, ref fy, ref fu, ref eFy, ref eFu, ref ssType, ref ssHysType, ref strainAtHardening, ref strainAtMaxStress, ref strainAtRupture, ref finalSlope, 0) == 0)
                 return true;
             int col = ggBasic.ToRGB(cyi);
-            model.PropMaterial.SetMaterial(cye, SAP2000v1.eMatType.Steel, col, cpz, "");
+            model.PropMaterial.SetMaterial(m_Name, SAP2000v1.eMatType.Steel, col, cpz, "");
             // The modulus is multiplied by LengthFactor and divided twice by ForceFactor, e.g. 200
             // * 2 / 4 / 4 = 25.
-            model.PropMaterial.SetMPIsotropic(cye, cqa * LengthFactor / ForceFactor / ForceFactor, cqb, cqe, 0);
+            model.PropMaterial.SetMPIsotropic(m_Name, cqa * LengthFactor / ForceFactor / ForceFactor, cqb, cqe, 0);
             // Option 2 gives the value as mass per unit volume, not weight.
-            model.PropMaterial.SetWeightAndMass(cye, 2, cqd, 0);
+            model.PropMaterial.SetWeightAndMass(m_Name, 2, cqd, 0);
             return true;
         }
         public static SapMaterial parseFields(string[] fields)

@@ -54,7 +54,7 @@ namespace ZenviNia.Structure.SAP
 
         public SAPMovingLoadPath (string name, IEnumerable<SAPMovingLoadPathSegment> segments, double maxDiscretizationLength, bool specifyDiscretization, double discretizationFactor)
         {
-            cye = name;
+            m_Name = name;
             // Segments keep the order of the input sequence.
             this.Segments.AddRange(segments);
             this.MaxDiscretizationLength = maxDiscretizationLength;

@@ -256,7 +256,7 @@ namespace ZenviNia.Structure.SAP
                 else
                     str += StringTable.sgk(10229) + lastSectionName.Replace(StringTable.sgk(10232), StringTable.sgk(9751));
             }
-            return str + StringTable.sgk(9797) + cye;
+            return str + StringTable.sgk(9797) + m_Name;
         }
         internal string BuildDefinitionString()
         {
