@@ -147,10 +147,10 @@ internal class SapNode : StructNode
         int mesh = 0;
         // A pending rename runs first, so every later call addresses the joint by its current
         // name.
-        if (!string.IsNullOrEmpty(cyo))
+        if (!string.IsNullOrEmpty(m_SapNameToRename))
         {
-            model.PointObj.ChangeName(cyo, m_Name);
-            cyo = "";
+            model.PointObj.ChangeName(m_SapNameToRename, m_Name);
+            m_SapNameToRename = "";
         }
         TreeNode<int, PointLocation> tn = null;
         if (ntree != null)

@@ -28,7 +28,7 @@ namespace ZenviNia.Structure
 
         internal int mId;
         internal string m_Name = "";
-        internal string cyo = "";
+        internal string m_SapNameToRename = "";
         /// <summary>
         /// Name the analysis program holds the object under, once known.
         /// </summary>
@@ -59,8 +59,8 @@ namespace ZenviNia.Structure
         internal string Label { get { return m_Name; } }
         /// <summary>
         /// The name the analysis program holds the object under (its own name while none is
-        /// known). A name other than the object's own is also left in cyo, so the next bake
-        /// renames it there.
+        /// known). A name other than the object's own is also left in m_SapNameToRename, so the
+        /// next bake renames it there.
         /// </summary>
         internal string SapName
         {
@@ -68,7 +68,7 @@ namespace ZenviNia.Structure
             set
             {
                 m_AnalyticalName = value;
-                cyo = value == m_Name ? "" : value;
+                m_SapNameToRename = value == m_Name ? "" : value;
             }
         }
         internal StructureAnalysisModel mStructureModel { get { return sll; } set { sll = value; } }

@@ -639,10 +639,10 @@ namespace ZenviNia.Structure
 					MoveNodesRecursive(i + 1, mod, fac, childTree.awt, tree, ints);
 				// A pending rename is applied before moving, and the old name is cleared so it
 				// runs only once.
-				if (s.cyo != "")
+				if (s.m_SapNameToRename != "")
 				{
-					SapObject.SapModel.PointObj.ChangeName(s.cyo, s.m_Name);
-					s.cyo = "";
+					SapObject.SapModel.PointObj.ChangeName(s.m_SapNameToRename, s.m_Name);
+					s.m_SapNameToRename = "";
 				}
 				int mergenumber = 0;
 				// The merge number is saved, replaced by a fixed value for the move, then

@@ -333,8 +333,8 @@ namespace ZenviNia.Structure.SAP
             // section is reassigned either way.
             if (etf)
             {
-                if (!(string.IsNullOrEmpty(cyo)))
-                    frame.ChangeName(cyo, Name);
+                if (!(string.IsNullOrEmpty(m_SapNameToRename)))
+                    frame.ChangeName(m_SapNameToRename, Name);
                 int ret = frame.GetPoints(Name, ref pointa, ref pointb);
                 if (ret != 0)
                 {
