@@ -144,7 +144,7 @@ namespace ZenviNia
             StructList list = new StructList(table.allocateID(Math.Max(1, loID)), name, nodes.ToList(), frames.ToList(), areas.ToList());
             if (options != null)
                 list.mOptions = options;
-            list.cyi = color;
+            list.m_Color = color;
             table.Add(list);
             return list;
         }
@@ -528,7 +528,7 @@ namespace ZenviNia
             t.Name = f.Name;
             t.mEndRelease = (StructElementRelease[])f.mEndRelease?.Clone();
             t.CardinalPoint = f.CardinalPoint;
-            t.cyi = f.cyi;
+            t.m_Color = f.m_Color;
             t.dih = new[] { xf * f.mOffsetA, xf * f.mOffsetB };
             t.TensionLimit = f.TensionLimit;
             t.CompressionLimit = f.CompressionLimit;

@@ -75,7 +75,7 @@ namespace ZenviNia.Structure
 			Label = str;
 			Layer = level;
 			LineType = sec;
-			cyi = color;
+			m_Color = color;
 			Vertices = new Polyline();
 			for (int i = 0; i < pl.Count; i++)
 			{

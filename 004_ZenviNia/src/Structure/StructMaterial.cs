@@ -62,7 +62,7 @@ namespace ZenviNia.Structure
                 return sm.BakeToModel(model, scaleFactor, unitFactor, factory);
             eMatType t = cqk == MaterialTypes.STEEL ? eMatType.Steel : cqk == MaterialTypes.CONCRETE ? eMatType.Concrete : cqk == MaterialTypes.ALUMINIUM ? eMatType.Aluminum : eMatType.NoDesign;
             double stress = unitFactor / scaleFactor / scaleFactor;
-            int ret = model.PropMaterial.SetMaterial(m_Name, t, cyi.IsEmpty ? -1 : ggBasic.ToRGB(cyi), "", Guid == System.Guid.Empty ? "" : Guid.ToString());
+            int ret = model.PropMaterial.SetMaterial(m_Name, t, m_Color.IsEmpty ? -1 : ggBasic.ToRGB(m_Color), "", Guid == System.Guid.Empty ? "" : Guid.ToString());
             model.PropMaterial.SetMPIsotropic(m_Name, cqa * stress, cqb, cqe, 0);
             model.PropMaterial.SetWeightAndMass(m_Name, 2, cqd * stress / scaleFactor / scaleFactor, 0);
             return ret == 0;

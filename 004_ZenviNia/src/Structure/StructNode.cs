@@ -54,7 +54,7 @@ namespace ZenviNia.Structure
             com = sn.com;
             con = sn.con;
             cop = sn.cop;
-            cyi = sn.cyi;
+            m_Color = sn.m_Color;
             Status = sn.Status;
             sll = sn.sll;
         }

@@ -34,7 +34,7 @@ namespace ZenviNia.Structure
         /// </summary>
         internal string m_AnalyticalName = "";
         internal STATUS Status = STATUS.NEW;
-        internal Color cyi = Color.Empty;
+        internal Color m_Color = Color.Empty;
         internal StructureAnalysisModel sll;
         private System.Guid mGuid = System.Guid.Empty;
 
@@ -54,7 +54,7 @@ namespace ZenviNia.Structure
         /// </summary>
         public System.Guid Guid { get { return mGuid; } set { mGuid = value; } }
         public string Name { get { return m_Name; } set { m_Name = value; } }
-        public Color Color { get { return cyi; } set { cyi = value; } }
+        public Color Color { get { return m_Color; } set { m_Color = value; } }
         internal string mName { get { return m_Name; } set { m_Name = value; } }
         internal string Label { get { return m_Name; } }
         /// <summary>

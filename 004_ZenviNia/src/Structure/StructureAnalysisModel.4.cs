@@ -410,7 +410,7 @@ namespace ZenviNia.Structure
                             // resolved section, not from the auto-select list itself.
                             StructMaterial sm = AnalysisData.mStructMaterials[ss1.mMatIndex];
                             SAPSect sas = new SAPSect(sectionColor, name, sm.m_Name);
-                            sas.Color = ss1.cyi;
+                            sas.Color = ss1.m_Color;
                             sas.drf = ss1.drf;
                             sas.drm = false; sas.drn = sas.drf.ToString();
                             sas.Status = status;
@@ -429,7 +429,7 @@ namespace ZenviNia.Structure
                         {
                             StructMaterial sm = AnalysisData.mStructMaterials[ss1.mMatIndex];
                             SAPSect sas = new SAPSect(sectionColor, name, sm.m_Name);
-                            sas.Color = ss1.cyi;
+                            sas.Color = ss1.m_Color;
                             sas.drf = ss1.drf;
                             sas.drm = false; sas.drn = sas.drf.ToString();
                             sas.Status = status;
@@ -448,7 +448,7 @@ namespace ZenviNia.Structure
                         {
                             StructMaterial sm = AnalysisData.mStructMaterials[ss1.mMatIndex];
                             SAPSect sas = new SAPSect(sectionColor, name, sm.m_Name);
-                            sas.Color = ss1.cyi;
+                            sas.Color = ss1.m_Color;
                             sas.drf = ss1.drf;
                             sas.drm = false; sas.drn = sas.drf.ToString();
                             sas.Status = status;

@@ -168,7 +168,7 @@ namespace ZenviNia.Structure.Elements
             if (!string.IsNullOrEmpty(atts.mName))
                 m_Name = atts.mName;
             if (!atts.mColor.IsEmpty)
-                cyi = atts.mColor;
+                m_Color = atts.mColor;
             if (atts.mReleaseA != null || atts.mReleaseB != null)
                 mEndRelease = new StructElementRelease[] { atts.mReleaseA ?? new StructElementRelease(), atts.mReleaseB ?? new StructElementRelease() };
             mOffsetA = atts.mOffsetA;

@@ -19,7 +19,7 @@ namespace ZenviNia.Structure.Props
         // An axial spring: the stiffness acts along the spring's own axis (X).
         public StructPropSpring(int id, string name, Color col, int axis, TYPE type, double stiffness, double damping) : base(id, name)
         {
-            cyi = col;
+            m_Color = col;
             mAxis = axis;
             mType = type;
             mStiffX = stiffness;
@@ -28,7 +28,7 @@ namespace ZenviNia.Structure.Props
         // Three stiffnesses, each after its damping, acting on the translations or on the rotations.
         public StructPropSpring(int id, string name, Color col, int axis, bool translational, double c1, double k1, double c2, double k2, double c3, double k3, double damping) : base(id, name)
         {
-            cyi = col;
+            m_Color = col;
             mAxis = axis;
             mDamping = damping;
             if (translational)
@@ -45,7 +45,7 @@ namespace ZenviNia.Structure.Props
         // Six stiffnesses, each followed by its damping, in the order X, Y, Z, XX, YY, ZZ.
         public StructPropSpring(int id, string name, Color col, int axis, TYPE type, double x, double cx, double y, double cy, double z, double cz, double xx, double cxx, double yy, double cyy, double zz, double czz, double damping) : base(id, name)
         {
-            cyi = col;
+            m_Color = col;
             mAxis = axis;
             mType = type;
             mStiffX = x; mStiffY = y; mStiffZ = z; mStiffXX = xx; mStiffYY = yy; mStiffZZ = zz;

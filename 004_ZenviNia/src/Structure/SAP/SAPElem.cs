@@ -45,7 +45,7 @@ namespace ZenviNia.Structure.SAP
         {
             if (e == null)
                 return;
-            mId = e.mId; m_Name = e.m_Name; m_SapNameToRename = e.m_SapNameToRename; Status = e.Status; cyi = e.cyi; sll = e.sll; Guid = e.Guid;
+            mId = e.mId; m_Name = e.m_Name; m_SapNameToRename = e.m_SapNameToRename; Status = e.Status; m_Color = e.m_Color; sll = e.sll; Guid = e.Guid;
             det = e.det; die = (int[])e.die.Clone(); deu = e.deu; dic = e.dic; did = e.did;
             slr = e.slr; slm = e.slm; mAxisCurve = e.mAxisCurve; mEndRelease = e.mEndRelease; mOffsetA = e.mOffsetA; mOffsetB = e.mOffsetB;
             SAPElem s = e as SAPElem;

@@ -19,11 +19,11 @@ namespace ZenviNia.Structure.SAP
             mMaterialAngle = angle;
             mThickness = thickness;
             mIncompatible = incompatible;
-            cyi = color;
+            m_Color = color;
         }
         internal override bool AddToModel(cSapModel sap, double scale, double unit)
         {
-            int ret = sap.PropArea.SetPlane(Name, (int)mType, MaterialName(), mMaterialAngle, mThickness * scale, mIncompatible, cyi.IsEmpty ? -1 : ggBasic.ToRGB(cyi), "", "");
+            int ret = sap.PropArea.SetPlane(Name, (int)mType, MaterialName(), mMaterialAngle, mThickness * scale, mIncompatible, m_Color.IsEmpty ? -1 : ggBasic.ToRGB(m_Color), "", "");
             if (ret != 0)
                 ggBasic.printMessage("Failed to add plane property " + Name);
             return ret == 0;

@@ -87,7 +87,7 @@ namespace ZenviNia.Structure.SAP
             mMaterialAngle = angle;
             mThickness = thickness;
             mBendingThickness = bending;
-            cyi = color;
+            m_Color = color;
             mModifier = mod;
         }
         public SAPShell(string name, List<SapShellMaterialLayer> layers, Color color, PROP_SHELL_MOD mod)
@@ -95,7 +95,7 @@ namespace ZenviNia.Structure.SAP
         {
             mType = ShellType.ShellLayered;
             mLayers = layers;
-            cyi = color;
+            m_Color = color;
             mModifier = mod;
             foreach (SapShellMaterialLayer l in layers)
                 mThickness += l.Thickness;
@@ -106,7 +106,7 @@ namespace ZenviNia.Structure.SAP
         internal override bool AddToModel(cSapModel sap, double scale, double unit)
         {
             cPropArea pa = sap.PropArea;
-            int ret = pa.SetShell_1(Name, mType == ShellType.Shell ? 1 : mType == ShellType.ShellLayered ? 6 : (int)mType, mDrillingDOF, MaterialName(), mMaterialAngle, mThickness * scale, mBendingThickness * scale, cyi.IsEmpty ? -1 : ggBasic.ToRGB(cyi), "", "");
+            int ret = pa.SetShell_1(Name, mType == ShellType.Shell ? 1 : mType == ShellType.ShellLayered ? 6 : (int)mType, mDrillingDOF, MaterialName(), mMaterialAngle, mThickness * scale, mBendingThickness * scale, m_Color.IsEmpty ? -1 : ggBasic.ToRGB(m_Color), "", "");
             if (mLayers != null && mLayers.Count > 0)
             {
                 int n = mLayers.Count;

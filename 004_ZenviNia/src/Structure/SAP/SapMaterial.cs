@@ -77,7 +77,7 @@ namespace ZenviNia.Structure.SAP
         {
             cPropMaterial pm = model.PropMaterial;
             double stress = LengthFactor / ForceFactor / ForceFactor;
-            int ret = pm.SetMaterial(m_Name, (eMatType)(int)mSAPMaterialType, cyi.IsEmpty ? -1 : ggBasic.ToRGB(cyi), cpz, Guid == System.Guid.Empty ? "" : Guid.ToString());
+            int ret = pm.SetMaterial(m_Name, (eMatType)(int)mSAPMaterialType, m_Color.IsEmpty ? -1 : ggBasic.ToRGB(m_Color), cpz, Guid == System.Guid.Empty ? "" : Guid.ToString());
             pm.SetMPIsotropic(m_Name, cqa * stress, cqb, cqe, 0);
             if (mParams != null && mParams.mSetByWeight)
                 pm.SetWeightAndMass(m_Name, 1, mParams.mWeight * stress / ForceFactor, 0);

@@ -19,11 +19,11 @@ namespace ZenviNia.Structure.SAP
             mA = new double[] { a1, a2, a3 };
             mGs = new double[] { g12, g13, g23 };
         }
-        public Color Color { get { return cyi; } set { cyi = value; } }
+        public Color Color { get { return m_Color; } set { m_Color = value; } }
         internal override bool BakeToModel(cSapModel model, double ForceFactor, double LengthFactor, StructureAnalysisModel.BakeFactory bf)
         {
             double stress = LengthFactor / ForceFactor / ForceFactor;
-            int ret = model.PropMaterial.SetMaterial(m_Name, eMatType.NoDesign, cyi.IsEmpty ? -1 : ggBasic.ToRGB(cyi), cpz, "");
+            int ret = model.PropMaterial.SetMaterial(m_Name, eMatType.NoDesign, m_Color.IsEmpty ? -1 : ggBasic.ToRGB(m_Color), cpz, "");
             double[] e = { mE[0] * stress, mE[1] * stress, mE[2] * stress }, u = (double[])mU.Clone(), a = (double[])mA.Clone(), g = { mGs[0] * stress, mGs[1] * stress, mGs[2] * stress };
             model.PropMaterial.SetMPOrthotropic(m_Name, ref e, ref u, ref a, ref g, 0);
             model.PropMaterial.SetWeightAndMass(m_Name, 2, cqd * stress / ForceFactor / ForceFactor, 0);

@@ -19,11 +19,11 @@ namespace ZenviNia.Structure.SAP
             mMaterial = material;
             mAngleA = a; mAngleB = b; mAngleC = c;
             mIncompatible = incompatible;
-            cyi = color;
+            m_Color = color;
         }
         internal bool AddToModel(cSapModel model)
         {
-            return model.PropSolid.SetProp(Name, mMaterial, mAngleA, mAngleB, mAngleC, mIncompatible, cyi.IsEmpty ? -1 : ggBasic.ToRGB(cyi), "", "") == 0;
+            return model.PropSolid.SetProp(Name, mMaterial, mAngleA, mAngleB, mAngleC, mIncompatible, m_Color.IsEmpty ? -1 : ggBasic.ToRGB(m_Color), "", "") == 0;
         }
         public override string ToString()
         {

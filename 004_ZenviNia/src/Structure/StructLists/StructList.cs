@@ -36,7 +36,7 @@ namespace ZenviNia.Structure.StructLists
         internal bool AddToModel(cSapModel model)
         {
             SAPListOptions o = mOptions ?? new SAPListOptions();
-            if (model.GroupDef.SetGroup_1(mName, cyi.IsEmpty ? -1 : ggBasic.ToRGB(cyi), o.mSelection, o.mSectionCut, o.mSteelDesign, o.mConcreteDesign, o.mAluminumDesign, o.mColdFormedDesign,
+            if (model.GroupDef.SetGroup_1(mName, m_Color.IsEmpty ? -1 : ggBasic.ToRGB(m_Color), o.mSelection, o.mSectionCut, o.mSteelDesign, o.mConcreteDesign, o.mAluminumDesign, o.mColdFormedDesign,
                 o.mStaticNLActiveStage, o.mBridgeResponseOutput, o.mAutoSeismicOutput, o.mAutoWindOutput, o.mMassAndWeight) != 0)
                 return false;
             List<StructNode> nodes = new List<StructNode>();
