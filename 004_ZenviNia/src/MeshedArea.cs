@@ -23,7 +23,7 @@ internal class MeshedArea : SAPArea
     /// </summary>
     internal MeshedArea(int cyc, int cyd, Polyline pl, StructureAnalysisModel sll) : base(cyc, cyd, new int[0])
     {
-        this.sll = sll;
+        this.m_Model = sll;
         List<int> nodeIds = new List<int>();
         int nNode = 1;
         bool added = false;

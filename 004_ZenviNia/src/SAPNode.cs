@@ -161,7 +161,7 @@ internal class SapNode : StructNode
         {
             if (mId != tn.awt)
             {
-                StructureAnalysisModel.MoveNodesRecursive(0, ((StructObj)this).sll, lengthFactor, tn.awt, ntree, nodes);
+                StructureAnalysisModel.MoveNodesRecursive(0, ((StructObj)this).m_Model, lengthFactor, tn.awt, ntree, nodes);
                 model.PointObj.GetMergeNumber(m_Name, ref mesh);
                 // The merge number is swapped for 1977 while the coordinates change, then set back
                 // to the value read just before.

@@ -181,7 +181,7 @@ namespace ZenviNia.Structure
 				// elevation instead of being looked up in the axis list.
 				if (AxisIndex == 0)
 					return new StructAxis(0, "GCS", STRUCTAXISTYPE.CART, new Plane(new Point3d(0, 0, Elevation), Vector3d.ZAxis));
-				return sll.AnalysisData.mGridAxes[AxisIndex];
+				return m_Model.AnalysisData.mGridAxes[AxisIndex];
 			}
 		}
 		public StructList Elements

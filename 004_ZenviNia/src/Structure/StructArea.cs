@@ -26,10 +26,10 @@ namespace ZenviNia.Structure
         private Polyline outline()
         {
             Polyline pl = new Polyline();
-            if (cnt != null && sll != null)
+            if (cnt != null && m_Model != null)
                 foreach (int id in cnt)
                 {
-                    StructNode n = sll.AnalysisData.mSapNodes[id];
+                    StructNode n = m_Model.AnalysisData.mSapNodes[id];
                     if (n != null)
                         pl.Add(n.m_Location);
                 }

@@ -25,12 +25,12 @@ namespace ZenviNia.Structure
         {
             get
             {
-                if (cnt == null || sll == null)
+                if (cnt == null || m_Model == null)
                     return null;
                 Polyline pl = new Polyline();
                 foreach (int id in cnt)
                 {
-                    StructNode n = sll.AnalysisData.mSapNodes[id];
+                    StructNode n = m_Model.AnalysisData.mSapNodes[id];
                     if (n != null)
                         pl.Add(n.m_Location);
                 }

@@ -56,7 +56,7 @@ namespace ZenviNia.Structure
             cop = sn.cop;
             m_Color = sn.m_Color;
             Status = sn.Status;
-            sll = sn.sll;
+            m_Model = sn.m_Model;
         }
 
         public Point3d Point { get { return m_Location; } set { m_Location = value; } }
@@ -91,10 +91,10 @@ namespace ZenviNia.Structure
         /// </summary>
         internal StructNode hasMatchingElevation(int id)
         {
-            StructNode other = sll == null ? null : sll.AnalysisData.mSapNodes[id];
+            StructNode other = m_Model == null ? null : m_Model.AnalysisData.mSapNodes[id];
             if (other == null || other == this)
                 return null;
-            return Math.Abs(other.m_Location.Z - m_Location.Z) <= sll.AnalysisData.mCollapseTolerance ? other : null;
+            return Math.Abs(other.m_Location.Z - m_Location.Z) <= m_Model.AnalysisData.mCollapseTolerance ? other : null;
         }
 
         /// <summary>

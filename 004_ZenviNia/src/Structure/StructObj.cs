@@ -35,7 +35,7 @@ namespace ZenviNia.Structure
         internal string m_AnalyticalName = "";
         internal STATUS Status = STATUS.NEW;
         internal Color m_Color = Color.Empty;
-        internal StructureAnalysisModel sll;
+        internal StructureAnalysisModel m_Model;
         private System.Guid mGuid = System.Guid.Empty;
 
         public StructObj() { }
@@ -71,7 +71,7 @@ namespace ZenviNia.Structure
                 m_SapNameToRename = value == m_Name ? "" : value;
             }
         }
-        internal StructureAnalysisModel mStructureModel { get { return sll; } set { sll = value; } }
+        internal StructureAnalysisModel mStructureModel { get { return m_Model; } set { m_Model = value; } }
 
         /// <summary>
         /// Splits a record of the model text into its fields.

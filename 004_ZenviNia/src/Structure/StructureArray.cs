@@ -58,8 +58,8 @@ namespace ZenviNia.Structure
             StructObj so = item as StructObj;
             if (so == null)
                 return;
-            if (mModel != null && so.sll == null)
-                so.sll = mModel;
+            if (mModel != null && so.m_Model == null)
+                so.m_Model = mModel;
             this[so.mId] = item;
         }
 

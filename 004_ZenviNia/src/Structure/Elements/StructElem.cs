@@ -201,7 +201,7 @@ namespace ZenviNia.Structure.Elements
 
         private Point3d nodePoint(int id)
         {
-            StructNode n = sll == null ? null : sll.AnalysisData.mSapNodes[id];
+            StructNode n = m_Model == null ? null : m_Model.AnalysisData.mSapNodes[id];
             return n == null ? Point3d.Unset : n.m_Location;
         }
         /// <summary>
@@ -251,7 +251,7 @@ namespace ZenviNia.Structure.Elements
                 return Plane.Unset;
             if (dfh() && die.Length > 2)
             {
-                Vector3d n = pelnoVan.polygonNormal(sll.AnalysisData, die);
+                Vector3d n = pelnoVan.polygonNormal(m_Model.AnalysisData, die);
                 x.Rotate(slr * Math.PI / 180.0, n);
                 return new Plane(c.PointAtStart, x, Vector3d.CrossProduct(n, x));
             }
@@ -263,7 +263,7 @@ namespace ZenviNia.Structure.Elements
             return new Plane(c.PointAtStart, x, y * Math.Cos(r) + z * Math.Sin(r));
         }
 
-        private StructPropSec section { get { return sll == null ? null : sll.AnalysisData.mFrameSections[dic]; } }
+        private StructPropSec section { get { return m_Model == null ? null : m_Model.AnalysisData.mFrameSections[dic]; } }
 
         /// <summary>
         /// Solid of the element in drawing units: its section profile, placed on the local axes,
@@ -362,7 +362,7 @@ namespace ZenviNia.Structure.Elements
             #region IFC
         private IfcStructuralPointConnection connection(IfcStructuralAnalysisModel sam, StructureAnalysisModel.ConvertToIfcOptions opt, int id)
         {
-            StructNode n = sll == null ? null : sll.AnalysisData.mSapNodes[id];
+            StructNode n = m_Model == null ? null : m_Model.AnalysisData.mSapNodes[id];
             if (n == null)
                 return null;
             return n.coy ?? n.createIfcStructuralPointConnection(sam, opt, new List<int>());
@@ -394,7 +394,7 @@ namespace ZenviNia.Structure.Elements
             if (!reg.MaterialProfileSets.TryGetValue(dic, out set))
             {
                 StructPropSec sec = section;
-                StructMaterial mat = sec == null ? null : sll.AnalysisData.mStructMaterials[sec.mMatIndex] ?? sll.AnalysisData.mStructMaterials.getByName(sec.mStrMaterial);
+                StructMaterial mat = sec == null ? null : m_Model.AnalysisData.mStructMaterials[sec.mMatIndex] ?? m_Model.AnalysisData.mStructMaterials.getByName(sec.mStrMaterial);
                 IfcProfileDef prof = sec == null || sec.drf == null ? null : sec.drf.CreateIfcProfileDef(sam.Database, sec.Name, 1, new List<int>());
                 if (mat != null && prof != null)
                 {
@@ -423,8 +423,8 @@ namespace ZenviNia.Structure.Elements
             for (int i = 0; i < nodes.Count; i++)
                 edges.Add(new IfcOrientedEdge(new IfcEdge(nodes[i], nodes[(i + 1) % nodes.Count]), true));
             IfcFace face = new IfcFace(new IfcFaceOuterBound(new IfcEdgeLoop(edges), true));
-            SAPAreaProp prop = sll.AnalysisData.mAreaProps[dic];
-            StructMaterial mat = prop == null ? null : sll.AnalysisData.mStructMaterials[prop.mMatIndex];
+            SAPAreaProp prop = m_Model.AnalysisData.mAreaProps[dic];
+            StructMaterial mat = prop == null ? null : m_Model.AnalysisData.mStructMaterials[prop.mMatIndex];
             IfcMaterialLayer layer = mat == null ? null : new IfcMaterialLayer(mat.createIfcMaterial(sam.Database, reg), prop.mThickness, prop.Name);
             dfe = new IfcStructuralSurfaceMember(sam, face, IfcStructuralSurfaceMemberTypeEnum.SHELL, layer, mId);
             return dfe;
@@ -441,7 +441,7 @@ namespace ZenviNia.Structure.Elements
             List<Point3d> pts = new List<Point3d>();
             foreach (int id in die)
             {
-                StructNode n = sll.AnalysisData.mSapNodes[id];
+                StructNode n = m_Model.AnalysisData.mSapNodes[id];
                 if (n != null)
                     pts.Add(n.m_Location);
             }
@@ -454,7 +454,7 @@ namespace ZenviNia.Structure.Elements
             foreach (IfcStructuralSurfaceMember.HolderSurface h in holders)
             {
                 IfcBuildingStorey st = h.mStorey as IfcBuildingStorey;
-                if (st != null && st.Elevation <= z + sll.AnalysisData.mCollapseTolerance)
+                if (st != null && st.Elevation <= z + m_Model.AnalysisData.mCollapseTolerance)
                     holder = h;
             }
             DatabaseIfc db = project.Database;

@@ -113,13 +113,13 @@ namespace ZenviNia.Structure.SAP
             double scaleFactor = opt.ScaleFactor, unitFactor = opt.UnitFactor;
             int retVal = 0;
             // A section index of zero or below uses the program's "Default" property.
-            Struct2DProp sp = dic > 0 ? sll.AnalysisData.mAreaProps[dic] : null;
+            Struct2DProp sp = dic > 0 ? m_Model.AnalysisData.mAreaProps[dic] : null;
             String propName = sp == null ? "Default" : sp.Name;
             int n = die.Length;
             string[] names = new string[n];
             
             for (int i = 0; i < n; i++)
-                names.SetValue(sll.AnalysisData.mSapNodes[die[i]].Name, i);
+                names.SetValue(m_Model.AnalysisData.mSapNodes[die[i]].Name, i);
             if (etf)
             {
                 model.EditArea.ChangeConnectivity(Name, names.Length, ref names);
@@ -211,7 +211,7 @@ namespace ZenviNia.Structure.SAP
         public PolyCurve Perimeter()
         {
             PolyCurve pc = new PolyCurve();
-            StructureArrayAdvanced<SapNode> nodes = sll.AnalysisData.mSapNodes;
+            StructureArrayAdvanced<SapNode> nodes = m_Model.AnalysisData.mSapNodes;
             Point3d ptStart = nodes[die[0]].slf;
             Point3d ptL = ptStart;
             if(arcSegments != null && arcSegments.Count > 0)
@@ -266,7 +266,7 @@ namespace ZenviNia.Structure.SAP
             List<IfcVertexPoint> nodes = new List<IfcVertexPoint>();
             foreach (int inx in die)
             {
-                SapNode node = sll.AnalysisData.mSapNodes[inx];
+                SapNode node = m_Model.AnalysisData.mSapNodes[inx];
                 nodes.Add(node.coy.Vertex);
             }
             return dgv(m, nodes, gh);
@@ -285,7 +285,7 @@ namespace ZenviNia.Structure.SAP
             int index = dic;
             if (index == preferenceOrientation)
                 return atrPropName;
-            SAPAreaProp g = sll.AnalysisData.mAreaProps[dic];
+            SAPAreaProp g = m_Model.AnalysisData.mAreaProps[dic];
             if (g == null)
                 return "";
             atrPropName = g.Name;
@@ -434,7 +434,7 @@ namespace ZenviNia.Structure.SAP
         {
             double scaleFactor = opt.ScaleFactor, unitFactor = opt.UnitFactor;
             string loc01 = genName();
-            Solid3dProperty sps = sll.AnalysisData.mSolidProps[dic];
+            Solid3dProperty sps = m_Model.AnalysisData.mSolidProps[dic];
             string sectionName = "SOLID-" + dic.ToString();
             if (sps != null) sectionName = sps.Name;
 
@@ -444,7 +444,7 @@ namespace ZenviNia.Structure.SAP
             for (int i = 0; i < 8; i++)
             {
                 int nodeId = die[i];
-                SapNode node = sll.AnalysisData.mSapNodes[nodeId];
+                SapNode node = m_Model.AnalysisData.mSapNodes[nodeId];
                 if (model.PointObj.GetSpecialPoint(node.Name, ref specialPoint) != 0)
                     node.MergeIntoModel(model, null, null, scaleFactor, unitFactor);
                 name.SetValue(node.Name, i);

@@ -22,9 +22,9 @@ namespace ZenviNia.Structure.SAP
         /// </summary>
         internal string MaterialName()
         {
-            if (mMatIndex > 0 && sll != null)
+            if (mMatIndex > 0 && m_Model != null)
             {
-                StructMaterial m = sll.AnalysisData.mStructMaterials[mMatIndex];
+                StructMaterial m = m_Model.AnalysisData.mStructMaterials[mMatIndex];
                 if (m != null)
                     return m.Name;
             }

@@ -45,7 +45,7 @@ namespace ZenviNia.Structure.SAP
         {
             if (e == null)
                 return;
-            mId = e.mId; m_Name = e.m_Name; m_SapNameToRename = e.m_SapNameToRename; Status = e.Status; m_Color = e.m_Color; sll = e.sll; Guid = e.Guid;
+            mId = e.mId; m_Name = e.m_Name; m_SapNameToRename = e.m_SapNameToRename; Status = e.Status; m_Color = e.m_Color; m_Model = e.m_Model; Guid = e.Guid;
             det = e.det; die = (int[])e.die.Clone(); deu = e.deu; dic = e.dic; did = e.did;
             slr = e.slr; slm = e.slm; mAxisCurve = e.mAxisCurve; mEndRelease = e.mEndRelease; mOffsetA = e.mOffsetA; mOffsetB = e.mOffsetB;
             SAPElem s = e as SAPElem;
@@ -67,7 +67,7 @@ namespace ZenviNia.Structure.SAP
         /// </summary>
         internal Line axisLine()
         {
-            StructNode a = sll == null ? null : sll.AnalysisData.mSapNodes[NodeA], b = sll == null ? null : sll.AnalysisData.mSapNodes[NodeB];
+            StructNode a = m_Model == null ? null : m_Model.AnalysisData.mSapNodes[NodeA], b = m_Model == null ? null : m_Model.AnalysisData.mSapNodes[NodeB];
             return a == null || b == null ? new Line(Point3d.Unset, Point3d.Unset) : new Line(a.slf, b.slf);
         }
         /// <summary>
@@ -92,12 +92,12 @@ namespace ZenviNia.Structure.SAP
         {
             get
             {
-                if (sll == null || die.Length < 3)
+                if (m_Model == null || die.Length < 3)
                     return null;
                 Mesh m = new Mesh();
                 foreach (int id in die)
                 {
-                    StructNode n = sll.AnalysisData.mSapNodes[id];
+                    StructNode n = m_Model.AnalysisData.mSapNodes[id];
                     if (n == null)
                         return null;
                     m.Vertices.Add(n.slf);

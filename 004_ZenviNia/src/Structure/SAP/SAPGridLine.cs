@@ -15,7 +15,7 @@ namespace ZenviNia.Structure.SAP
         {
             // Looks up the axis by mAxisID; the result is null when that entry is not a
             // SAPGridAxis.
-            get { return sll.AnalysisData.mGridAxes[mAxisID] as SAPGridAxis; }
+            get { return m_Model.AnalysisData.mGridAxes[mAxisID] as SAPGridAxis; }
         }
         public SAPGridLine.GRIDLINETYPE mGridLineType;
         public int mAxisID = 0;

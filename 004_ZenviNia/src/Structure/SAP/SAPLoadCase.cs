@@ -31,7 +31,7 @@ namespace ZenviNia.Structure.SAP
         {
             if (pf.mPattern != null)
                 return pf.mPattern.Name;
-            SAPLoadPattern p = sll == null ? null : sll.AnalysisData.LoadPatterns[pf.mPatternID];
+            SAPLoadPattern p = m_Model == null ? null : m_Model.AnalysisData.LoadPatterns[pf.mPatternID];
             return p == null ? "" : p.Name;
         }
         /// <summary>

@@ -42,12 +42,12 @@ namespace ZenviNia.Structure.SAP
         internal List<StructLoad> getLoads(List<string> keywords)
         {
             List<StructLoad> ans = new List<StructLoad>();
-            if (sll == null)
+            if (m_Model == null)
                 return ans;
-            int n = sll.AnalysisData.mLoads.Last;
+            int n = m_Model.AnalysisData.mLoads.Last;
             for (int i = 1; i <= n; i++)
             {
-                StructLoad l = sll.AnalysisData.mLoads[i];
+                StructLoad l = m_Model.AnalysisData.mLoads[i];
                 if (l != null && l.LoadCaseIndex == mId)
                 {
                     ans.Add(l);

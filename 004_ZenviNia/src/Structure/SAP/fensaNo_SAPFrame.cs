@@ -245,7 +245,7 @@ namespace ZenviNia.Structure.SAP
             {
                 if (dic != lastSectionId)
                 {
-                    ZenviNia.Structure.Props.StructPropSec p = sll.AnalysisData.mFrameSections[dic];
+                    ZenviNia.Structure.Props.StructPropSec p = m_Model.AnalysisData.mFrameSections[dic];
                     if (p != null)
                     {
                         str += StringTable.sgk(10229) + p.Name.Replace(StringTable.sgk(10232), StringTable.sgk(9751));
@@ -288,7 +288,7 @@ namespace ZenviNia.Structure.SAP
             // the most recently resolved section.
             if (dic == lastSectionId)
                 return lastSectionName;
-            SAPSect sect = sll.AnalysisData.mFrameSections[dic];
+            SAPSect sect = m_Model.AnalysisData.mFrameSections[dic];
             if (sect != null)
             {
                 lastSectionName = sect.Name;
@@ -315,12 +315,12 @@ namespace ZenviNia.Structure.SAP
             double forceScale = options.ScaleFactor, distScale = options.UnitFactor;
             string name = Name;
             string pointa = "", pointb = "";
-            StructPropSec sapSec = sll.AnalysisData.mFrameSections[dic];
+            StructPropSec sapSec = m_Model.AnalysisData.mFrameSections[dic];
             string property = StringTable.sgk(10893);
             if (sapSec != null)
                 property = sapSec.Name;
-            SapNode n1 = sll.AnalysisData.mSapNodes[die[0]];
-            SapNode n2 = sll.AnalysisData.mSapNodes[die[1]];
+            SapNode n1 = m_Model.AnalysisData.mSapNodes[die[0]];
+            SapNode n2 = m_Model.AnalysisData.mSapNodes[die[1]];
             bool bl = true;
             // End nodes that the model does not report as points are merged in first, so that
             // adding or reconnecting the frame can find them.
@@ -454,7 +454,7 @@ namespace ZenviNia.Structure.SAP
             if (CurvedAxisPoint.IsValid)
             {
                 ArcCurve ac = mAxisCurve as ArcCurve;
-                double cosAngleExtraSpan = sll.LengthTolerance2;
+                double cosAngleExtraSpan = m_Model.LengthTolerance2;
                 // The segment count follows from the sagitta tolerance. Each chord spans 2·acos((R
                 // − t)/R). For example, R = 10 and t = 0.1 give about 0.283 rad per chord, so an
                 // arc of π/2 needs 6 segments, after rounding to the nearest whole number.
@@ -530,15 +530,15 @@ namespace ZenviNia.Structure.SAP
         public string AnalysisSection { get { return ResolveSectionName(); } }
         public StructNode PointA()
         {
-            if (sll == null)
+            if (m_Model == null)
                 return null;
-            return sll.AnalysisData.mSapNodes[NodeA];
+            return m_Model.AnalysisData.mSapNodes[NodeA];
         }
         public StructNode PointB()
         {
-            if (sll == null)
+            if (m_Model == null)
                 return null;
-            return sll.AnalysisData.mSapNodes[NodeB];
+            return m_Model.AnalysisData.mSapNodes[NodeB];
         }
         #endregion Inherited Methods
     }
@@ -556,7 +556,7 @@ namespace ZenviNia.Structure.SAP
         public override string ToString()
         {
             string str = StringTable.sgk(4489) + mId.ToString() + StringTable.sgk(4518) + die[0].ToString() + StringTable.sgk(4523) + die[1].ToString() + StringTable.sgk(4528) + slr.ToString(ggBasic.ni);
-            ZenviNia.Structure.Props.StructPropSec p = sll.AnalysisData.mFrameSections[dic];
+            ZenviNia.Structure.Props.StructPropSec p = m_Model.AnalysisData.mFrameSections[dic];
             if (p != null)
                 str += StringTable.sgk(4550) + p.Name.Replace(StringTable.sgk(4553), StringTable.sgk(4567));
             return str;
@@ -576,12 +576,12 @@ namespace ZenviNia.Structure.SAP
             double forceScale = options.ScaleFactor, distScale = options.UnitFactor;
             string name = Name;
 
-            StructPropSec sapSec = sll.AnalysisData.mFrameSections[dic];
+            StructPropSec sapSec = m_Model.AnalysisData.mFrameSections[dic];
             string property = StringTable.sgk(4426);
             if (sapSec != null)
                 property = sapSec.Name;
-            SapNode n1 = sll.AnalysisData.mSapNodes[die[0]];
-            SapNode n2 = sll.AnalysisData.mSapNodes[die[1]];
+            SapNode n1 = m_Model.AnalysisData.mSapNodes[die[0]];
+            SapNode n2 = m_Model.AnalysisData.mSapNodes[die[1]];
             bool bl = true;
             if (sapModel.PointObj.GetSpecialPoint(n1.Name, ref bl) != 0)
                 n1.MergeIntoModel(sapModel, null, null, forceScale, distScale);

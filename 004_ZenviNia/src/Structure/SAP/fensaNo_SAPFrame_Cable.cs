@@ -37,14 +37,14 @@ internal class SAPCable : SAPFrame
         double forceScale = options.ScaleFactor, distScale = options.UnitFactor;
         string name = Name;
 
-        StructPropSec sapSec = sll.AnalysisData.mFrameSections[dic];
+        StructPropSec sapSec = m_Model.AnalysisData.mFrameSections[dic];
         // With no matching section, the property name is a fixed prefix followed by the section
         // index.
         string property = StringTable.sgk(4560) + dic.ToString();
         if (sapSec != null)
             property = sapSec.Name;
-        SapNode n1 = sll.AnalysisData.mSapNodes[die[0]];
-        SapNode n2 = sll.AnalysisData.mSapNodes[die[1]];
+        SapNode n1 = m_Model.AnalysisData.mSapNodes[die[0]];
+        SapNode n2 = m_Model.AnalysisData.mSapNodes[die[1]];
         bool bl = true;
         if (sapModel.PointObj.GetSpecialPoint(n1.Name, ref bl) != 0)
             n1.MergeIntoModel(sapModel, null, null, forceScale, distScale);

@@ -22,7 +22,7 @@ namespace ZenviNia.Structure.StructLists
             if (frameIds != null) mFrameIds.AddRange(frameIds);
             if (areaIds != null) mAreaIds.AddRange(areaIds);
         }
-        private StructureAnalysisModel Model { get { return sll ?? pelnoVan.ActiveModel; } }
+        private StructureAnalysisModel Model { get { return m_Model ?? pelnoVan.ActiveModel; } }
 
         // Finds the listed objects in the model; IDs no longer in use are skipped.
         internal void GetObjects(List<StructNode> nodes, List<SAPFrame> frames, List<IStructFiniteElement> areas)

@@ -19,7 +19,7 @@ namespace ZenviNia.Structure.StructLoads
             LoadCaseIndex = loadCase;
             mAppliedTo = appliedTo;
         }
-        internal StructureAnalysisModel Model { get { return sll ?? pelnoVan.ActiveModel; } }
+        internal StructureAnalysisModel Model { get { return m_Model ?? pelnoVan.ActiveModel; } }
         internal StructLoadCase getLoadCase()
         {
             return Model == null ? null : Model.AnalysisData.LoadPatterns[LoadCaseIndex];

@@ -30,7 +30,7 @@ namespace ZenviNia.Structure.StructLoads
             mComboIds = combos.ConvertAll(x => x.ID);
             mFactorsCombos = new List<double>(factorsCombos);
         }
-        private StructureAnalysisModel Model { get { return sll ?? pelnoVan.ActiveModel; } }
+        private StructureAnalysisModel Model { get { return m_Model ?? pelnoVan.ActiveModel; } }
         internal override List<SAPLoadCase> Cases()
         {
             List<SAPLoadCase> ret = new List<SAPLoadCase>();
