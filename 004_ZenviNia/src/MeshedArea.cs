@@ -34,7 +34,7 @@ internal class MeshedArea : SAPArea
             SapNode sn = sll.AnalysisData.cus(pl[i], ref nNode, out added);
             nodeIds.Add(sn.mId);
         }
-        die = nodeIds.ToArray();
+        mNodeIds = nodeIds.ToArray();
 
     }
 }

@@ -456,14 +456,14 @@ namespace ZenviNia
                 return null;
             AnalysisData ad = ActiveModel.AnalysisData;
             MeshedArea a = new MeshedArea(ad.mSapAreas.allocateID(1), prop == null ? 0 : prop.ID, perimeter, ActiveModel) { meshOptions = options };
-            if (a.die.Length < 3)
+            if (a.mNodeIds.Length < 3)
                 return null;
-            if (normal.IsValid && polygonNormal(ad, a.die) * normal < 0)
-                Array.Reverse(a.die);
+            if (normal.IsValid && polygonNormal(ad, a.mNodeIds) * normal < 0)
+                Array.Reverse(a.mNodeIds);
             if (!string.IsNullOrEmpty(name))
                 a.Name = name;
             ad.addArea(a);
-            foreach (int id in a.die)
+            foreach (int id in a.mNodeIds)
                 nodes.Add(ad.mSapNodes[id]);
             return a;
         }

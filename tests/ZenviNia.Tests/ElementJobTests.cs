@@ -329,8 +329,8 @@ namespace ZenviNia.Tests
 
 				var s = Model.mSolids[Value<int>(solid, "Structure Solid")];
 				Assert.Equal(Value<int>(prop, "Structure Solid Property"), s.PropID);
-				Assert.Equal(8, s.die.Distinct().Count());
-				Assert.Equal(new Point3d(1, 1, 1), Model.mNodes[s.die[6]].Point);
+				Assert.Equal(8, s.mNodeIds.Distinct().Count());
+				Assert.Equal(new Point3d(1, 1, 1), Model.mNodes[s.mNodeIds[6]].Point);
 				Assert.Equal(6, s.mSolidSpring.faceIndex);
 			}
 		}

@@ -51,7 +51,7 @@ namespace ZenviNia.Tests
 			Point3d at(int id) => bd.mSapNodes[id].m_Location;
 
 			var area = bd.mSapAreas.Cast<SAPArea>().Single();
-			Assert.Equal(points.OrderBy(p => p.X * 10 + p.Y), area.die.Select(at).OrderBy(p => p.X * 10 + p.Y));
+			Assert.Equal(points.OrderBy(p => p.X * 10 + p.Y), area.mNodeIds.Select(at).OrderBy(p => p.X * 10 + p.Y));
 			var shell = bd.mAreaProps[area.dic];
 			Assert.Equal(0.2, shell.mThickness, 9);
 			Assert.Equal("C30", bd.mStructMaterials[shell.mMatIndex].Name);
@@ -62,7 +62,7 @@ namespace ZenviNia.Tests
 			Assert.Equal(("DEAD", points[2], new Vector3d(0, 0, -10000), new Vector3d(0, 500, 0), true), (pattern(node), at(node.mAppliedTo), node.mForce, node.mMoment, node.mGlobal));
 			var udl = Assert.Single(loads.OfType<StructLoadBeamUDL>());
 			var frame = bd.mFrames[udl.mAppliedTo];
-			Assert.Equal(("LIVE", points[0], points[1], DIRECTION.Z, AxisReference.GLOBAL, false), (pattern(udl), at(frame.die[0]), at(frame.die[1]), udl.mDir, udl.mAxisRef, udl.mProjected));
+			Assert.Equal(("LIVE", points[0], points[1], DIRECTION.Z, AxisReference.GLOBAL, false), (pattern(udl), at(frame.mNodeIds[0]), at(frame.mNodeIds[1]), udl.mDir, udl.mAxisRef, udl.mProjected));
 			Assert.Equal(-2.5, udl.mLoad, 9);
 			var pressure = Assert.Single(loads.OfType<SAPLoadAreaUniform>());
 			Assert.Equal(("LIVE", area.mId, DIRECTION.Z, AxisReference.LOCAL, false), (pattern(pressure), pressure.mAppliedTo, pressure.mDir, pressure.mAxisRef, pressure.mProjected));

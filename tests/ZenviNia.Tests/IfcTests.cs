@@ -46,7 +46,7 @@ namespace ZenviNia.Tests
 			Assert.True(fixedNode.structRestraint.X && fixedNode.structRestraint.ZZ);
 			var frames = back.mFrames.Cast<SAPFrame>().ToList();
 			Assert.Equal(2, frames.Count);
-			Assert.Equal(5.0 + 3.0, frames.Sum(f => back.mSapNodes[f.die[0]].m_Location.DistanceTo(back.mSapNodes[f.die[1]].m_Location)), 9);
+			Assert.Equal(5.0 + 3.0, frames.Sum(f => back.mSapNodes[f.mNodeIds[0]].m_Location.DistanceTo(back.mSapNodes[f.mNodeIds[1]].m_Location)), 9);
 			var section = back.mFrameSections.Cast<SAPSect>().Single();
 			Assert.Equal("C100", section.Name);
 			var profile = Assert.IsType<StructCProperties>(section.StructProperty);

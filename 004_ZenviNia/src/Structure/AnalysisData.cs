@@ -268,7 +268,7 @@ namespace ZenviNia.Structure
         internal void addFrame(SAPFrame frame)
         {
             mFrames.Add(frame);
-            foreach (int id in frame.die)
+            foreach (int id in frame.mNodeIds)
             {
                 SapNode n = mSapNodes[id];
                 List<int> to = n == null ? null : frame is SAPLink ? n.cou : n.cor;
@@ -281,7 +281,7 @@ namespace ZenviNia.Structure
         internal void addArea(SAPArea area)
         {
             mSapAreas.Add(area);
-            foreach (int id in area.die)
+            foreach (int id in area.mNodeIds)
             {
                 SapNode n = mSapNodes[id];
                 if (n != null && !n.cot.Contains(area.mId))
@@ -296,7 +296,7 @@ namespace ZenviNia.Structure
             if (mFrames[frame.mId] != frame)
                 return;
             mFrames[frame.mId] = null;
-            foreach (int id in frame.die)
+            foreach (int id in frame.mNodeIds)
             {
                 SapNode n = mSapNodes[id];
                 if (n != null) { n.cor.Remove(frame.mId); n.cou.Remove(frame.mId); }
@@ -308,7 +308,7 @@ namespace ZenviNia.Structure
             if (mSapAreas[area.mId] != area)
                 return;
             mSapAreas[area.mId] = null;
-            foreach (int id in area.die)
+            foreach (int id in area.mNodeIds)
             {
                 SapNode n = mSapNodes[id];
                 if (n != null) n.cot.Remove(area.mId);

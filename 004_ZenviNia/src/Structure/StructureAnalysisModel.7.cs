@@ -436,22 +436,22 @@ namespace ZenviNia.Structure
                 {
                     if (sl.cyh && !DocOptions.optDrawDummyNodes)
                     {
-                        int table = sl.die.GetUpperBound(0);
+                        int table = sl.mNodeIds.GetUpperBound(0);
 
                         for (int n = 0; n <= table; n++)
                         {
-                            int nFrameNode1 = sl.die[n];
+                            int nFrameNode1 = sl.mNodeIds[n];
                             if (nFrameNode1 <= lastExist && nFrameNode1 >= 0)
                                 flags2[nFrameNode1] = true;
                         }
                     }
                     else
                     {
-                        int table = sl.die.GetUpperBound(0);
+                        int table = sl.mNodeIds.GetUpperBound(0);
 
                         for (int n = 0; n <= table; n++)
                         {
-                            int nFrameNode1 = sl.die[n];
+                            int nFrameNode1 = sl.mNodeIds[n];
                             if (nFrameNode1 <= lastExist && nFrameNode1 >= 0)
                                 flags[nFrameNode1] = true;
                         }
@@ -798,7 +798,7 @@ namespace ZenviNia.Structure
                     Curve curve;
                     Vector3d vector3d;
                     double num4;
-                    if (element3.die[0] == n)
+                    if (element3.mNodeIds[0] == n)
                     {
                         curve = element3.slq;
                         curve.Transform(ZenviNia.GGRhino.GGRhino.mXformToCAD);
@@ -824,7 +824,7 @@ namespace ZenviNia.Structure
                             }
                         }
                     }
-                    if (element3.die[1] == n)
+                    if (element3.mNodeIds[1] == n)
                     {
                         curve = element3.slq;
                         curve.Transform(ZenviNia.GGRhino.GGRhino.mXformToCAD);

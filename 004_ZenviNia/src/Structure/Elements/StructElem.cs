@@ -12,7 +12,7 @@ namespace ZenviNia.Structure.Elements
 {
     /// <summary>
     /// Element of the model joining nodes: a frame (two nodes) or an area (three or more). It
-    /// holds the ids of its nodes (die) and of its property (dic), its rotation and its drawing.
+    /// holds the ids of its nodes (mNodeIds) and of its property (dic), its rotation and its drawing.
     /// </summary>
     public class StructElem : StructObj
     {
@@ -112,8 +112,8 @@ namespace ZenviNia.Structure.Elements
         }
 
         internal ELEMTYPE det = ELEMTYPE.FRAME;
-        internal int[] die = new int[2];
-        internal int deu = 2;
+        internal int[] mNodeIds = new int[2];
+        internal int mNodeCount = 2;
         internal int dic;
         internal int did;
         internal double slr;
@@ -132,14 +132,14 @@ namespace ZenviNia.Structure.Elements
         public StructElem(int id, int prop, int[] nodes) : base(id, "")
         {
             dic = prop;
-            die = nodes;
-            deu = nodes.Length;
+            mNodeIds = nodes;
+            mNodeCount = nodes.Length;
         }
 
         internal StructElementRelease[] dii { get { return mEndRelease; } set { mEndRelease = value; } }
-        internal int[] joints { get { return die; } set { die = value; deu = value.Length; } }
-        public int NodeA { get { return die.Length > 0 ? die[0] : -1; } }
-        public int NodeB { get { return die.Length > 1 ? die[1] : -1; } }
+        internal int[] joints { get { return mNodeIds; } set { mNodeIds = value; mNodeCount = value.Length; } }
+        public int NodeA { get { return mNodeIds.Length > 0 ? mNodeIds[0] : -1; } }
+        public int NodeB { get { return mNodeIds.Length > 1 ? mNodeIds[1] : -1; } }
         public int PropID { get { return dic; } }
 
         internal bool isTendon { get { return this is SAP.SAPTendon; } }
@@ -191,7 +191,7 @@ namespace ZenviNia.Structure.Elements
         /// </summary>
         internal void flipElem()
         {
-            Array.Reverse(die);
+            Array.Reverse(mNodeIds);
             // The stored axis no longer matches the reversed nodes; the line between them is used.
             mAxisCurve = null;
             if (mEndRelease != null)
@@ -249,9 +249,9 @@ namespace ZenviNia.Structure.Elements
             Vector3d x = c.PointAtEnd - c.PointAtStart;
             if (!x.Unitize())
                 return Plane.Unset;
-            if (dfh() && die.Length > 2)
+            if (dfh() && mNodeIds.Length > 2)
             {
-                Vector3d n = pelnoVan.polygonNormal(m_Model.AnalysisData, die);
+                Vector3d n = pelnoVan.polygonNormal(m_Model.AnalysisData, mNodeIds);
                 x.Rotate(slr * Math.PI / 180.0, n);
                 return new Plane(c.PointAtStart, x, Vector3d.CrossProduct(n, x));
             }
@@ -439,7 +439,7 @@ namespace ZenviNia.Structure.Elements
             if (det != ELEMTYPE.AREA || holders.Count == 0 || (cyh && options.IgnoreDummyElements))
                 return;
             List<Point3d> pts = new List<Point3d>();
-            foreach (int id in die)
+            foreach (int id in mNodeIds)
             {
                 StructNode n = m_Model.AnalysisData.mSapNodes[id];
                 if (n != null)

@@ -25,8 +25,8 @@ namespace ZenviNia.Structure.SAP
         {
             det = StructElem.ELEMTYPE.AREA;
         }
-        public SAPArea() : base() { det = StructElem.ELEMTYPE.AREA; die = new int[4]; }
-        internal SAPArea(int guid, int node, int[] nodeIds) : base(guid, node, nodeIds) { det = StructElem.ELEMTYPE.AREA; deu = nodeIds.Length; }
+        public SAPArea() : base() { det = StructElem.ELEMTYPE.AREA; mNodeIds = new int[4]; }
+        internal SAPArea(int guid, int node, int[] nodeIds) : base(guid, node, nodeIds) { det = StructElem.ELEMTYPE.AREA; mNodeCount = nodeIds.Length; }
 
         /// <summary>
         /// Reads an area from "KEY=value" lines. The first line must carry the unique-name
@@ -55,7 +55,7 @@ namespace ZenviNia.Structure.SAP
                 if (strs[j].StartsWith("NUMPOINTS=", true, System.Globalization.CultureInfo.CurrentCulture))
                 {
                     int nUM = int.Parse(strs[j].Substring(10));
-                    m.die = new int[nUM];
+                    m.mNodeIds = new int[nUM];
                     // Each matched key advances j so the next check sees the following line; the
                     // loop's own j++ then skips one more.
                     j++;
@@ -64,28 +64,28 @@ namespace ZenviNia.Structure.SAP
                 }
                 if (strs[j].StartsWith("POINTA=", true, System.Globalization.CultureInfo.CurrentCulture))
                 {
-                    m.die[0] = int.Parse(strs[j].Substring(7));
+                    m.mNodeIds[0] = int.Parse(strs[j].Substring(7));
                     j++;
                     if (j >= nC)
                         break;
                 }
                 if (strs[j].StartsWith("POINTB=", true, System.Globalization.CultureInfo.CurrentCulture))
                 {
-                    m.die[1] = int.Parse(strs[j].Substring(7));
+                    m.mNodeIds[1] = int.Parse(strs[j].Substring(7));
                     j++;
                     if (j >= nC)
                         break;
                 }
                 if (strs[j].StartsWith("POINTC=", true, System.Globalization.CultureInfo.CurrentCulture))
                 {
-                    m.die[2] = int.Parse(strs[j].Substring(7));
+                    m.mNodeIds[2] = int.Parse(strs[j].Substring(7));
                     j++;
                     if (j >= nC)
                         break;
                 }
                 if (strs[j].StartsWith("POINTD=", true, System.Globalization.CultureInfo.CurrentCulture))
                 {
-                    m.die[3] = int.Parse(strs[j].Substring(7));
+                    m.mNodeIds[3] = int.Parse(strs[j].Substring(7));
                     j++;
                     if (j >= nC)
                         break;
@@ -95,10 +95,10 @@ namespace ZenviNia.Structure.SAP
         }
         public override string ToString()
         {
-            int N = die.GetUpperBound(0) + 1;
+            int N = mNodeIds.GetUpperBound(0) + 1;
             string ans = "Uniquename=" + mId.ToString() + "NumPoints=" + N.ToString();
             for (int i = 1; i <= N; i++)
-                ans += "POINT" + i.ToString() + "=" + die[i - 1].ToString();
+                ans += "POINT" + i.ToString() + "=" + mNodeIds[i - 1].ToString();
             return ans;
         }
 
@@ -115,11 +115,11 @@ namespace ZenviNia.Structure.SAP
             // A section index of zero or below uses the program's "Default" property.
             Struct2DProp sp = dic > 0 ? m_Model.AnalysisData.mAreaProps[dic] : null;
             String propName = sp == null ? "Default" : sp.Name;
-            int n = die.Length;
+            int n = mNodeIds.Length;
             string[] names = new string[n];
             
             for (int i = 0; i < n; i++)
-                names.SetValue(m_Model.AnalysisData.mSapNodes[die[i]].Name, i);
+                names.SetValue(m_Model.AnalysisData.mSapNodes[mNodeIds[i]].Name, i);
             if (etf)
             {
                 model.EditArea.ChangeConnectivity(Name, names.Length, ref names);
@@ -201,8 +201,8 @@ namespace ZenviNia.Structure.SAP
             return true;
         }
 
-        public int NodeC { get { return die[2]; } }
-        public int NodeD { get { return die.Length > 3 ? die[3] : 0; } }
+        public int NodeC { get { return mNodeIds[2]; } }
+        public int NodeD { get { return mNodeIds.Length > 3 ? mNodeIds[3] : 0; } }
         /// <summary>
         /// Builds a closed outline through the nodes in order. When arc data exists, segment i runs
         /// from node i to node i+1, with the last one wrapping to node 0, and an arc passes through
@@ -212,15 +212,15 @@ namespace ZenviNia.Structure.SAP
         {
             PolyCurve pc = new PolyCurve();
             StructureArrayAdvanced<SapNode> nodes = m_Model.AnalysisData.mSapNodes;
-            Point3d ptStart = nodes[die[0]].slf;
+            Point3d ptStart = nodes[mNodeIds[0]].slf;
             Point3d ptL = ptStart;
             if(arcSegments != null && arcSegments.Count > 0)
             {
-                int nC = die.Length;
+                int nC = mNodeIds.Length;
                 for (int i=0; i<arcSegments.Count; i++)
                 {
                     int iN = (i + 1 >= nC ? 0 : i + 1);
-                    int nid = die[iN];
+                    int nid = mNodeIds[iN];
                     Point3d thisPt = nodes[nid].slf;
                     EdgeSegment d = arcSegments[i];
                     if(d == null || d.Kind != EdgeSegment.EdgeKind.Arc)
@@ -235,7 +235,7 @@ namespace ZenviNia.Structure.SAP
             }
             else
             {
-                foreach (int id in die.Skip(1))
+                foreach (int id in mNodeIds.Skip(1))
                 {
                     Point3d thisPt = nodes[id].slf;
                     pc.Append(new Line(ptL, thisPt));
@@ -259,12 +259,12 @@ namespace ZenviNia.Structure.SAP
             return null;
         }
         internal List<EdgeSegment> arcSegments = null;
-        public List<int> Nodes() { return die.ToList(); }
+        public List<int> Nodes() { return mNodeIds.ToList(); }
 
         internal override IfcStructuralMember ToIfcMember(IfcStructuralAnalysisModel m, StructureAnalysisModel.ConvertToIfcOptions opt, StructureModel.IfcObjectRegistry gh)
         {
             List<IfcVertexPoint> nodes = new List<IfcVertexPoint>();
-            foreach (int inx in die)
+            foreach (int inx in mNodeIds)
             {
                 SapNode node = m_Model.AnalysisData.mSapNodes[inx];
                 nodes.Add(node.coy.Vertex);
@@ -424,10 +424,10 @@ namespace ZenviNia.Structure.SAP
     public class SAPSolid : SAPElem
     {
         public SAPSolidSpring mSolidSpring = null;
-        public SAPSolid() : base() { die = new int[8]; }
+        public SAPSolid() : base() { mNodeIds = new int[8]; }
         internal SAPSolid(int guid, int node, int[] nodeIds) : base(guid, node, nodeIds) { }
         /// <summary>
-        /// Solids always use die[0..7] as their eight corners. Missing nodes are created before
+        /// Solids always use mNodeIds[0..7] as their eight corners. Missing nodes are created before
         /// AddByPoint refers to them.
         /// </summary>
         internal override bool Bake(SAP2000v1.cSapModel model, StructureAnalysisModel.BakeOptions opt, StructureAnalysisModel.BakeFactory factory)
@@ -443,7 +443,7 @@ namespace ZenviNia.Structure.SAP
             bool specialPoint = false;
             for (int i = 0; i < 8; i++)
             {
-                int nodeId = die[i];
+                int nodeId = mNodeIds[i];
                 SapNode node = m_Model.AnalysisData.mSapNodes[nodeId];
                 if (model.PointObj.GetSpecialPoint(node.Name, ref specialPoint) != 0)
                     node.MergeIntoModel(model, null, null, scaleFactor, unitFactor);

@@ -46,7 +46,7 @@ namespace ZenviNia.Structure.SAP
             if (e == null)
                 return;
             mId = e.mId; m_Name = e.m_Name; m_SapNameToRename = e.m_SapNameToRename; Status = e.Status; m_Color = e.m_Color; m_Model = e.m_Model; Guid = e.Guid;
-            det = e.det; die = (int[])e.die.Clone(); deu = e.deu; dic = e.dic; did = e.did;
+            det = e.det; mNodeIds = (int[])e.mNodeIds.Clone(); mNodeCount = e.mNodeCount; dic = e.dic; did = e.did;
             slr = e.slr; slm = e.slm; mAxisCurve = e.mAxisCurve; mEndRelease = e.mEndRelease; mOffsetA = e.mOffsetA; mOffsetB = e.mOffsetB;
             SAPElem s = e as SAPElem;
             if (s != null)
@@ -56,9 +56,9 @@ namespace ZenviNia.Structure.SAP
         /// True when the element is already in the analysis program, so a bake updates it.
         /// </summary>
         internal bool SapExists { get { return etf; } set { etf = value; } }
-        internal int[] mPIndex { get { return die; } set { die = value; } }
-        internal int[] mNodes { get { return die; } }
-        internal int num_dims { get { return deu; } set { deu = value; } }
+        internal int[] mPIndex { get { return mNodeIds; } set { mNodeIds = value; } }
+        internal int[] mNodes { get { return mNodeIds; } }
+        internal int num_dims { get { return mNodeCount; } set { mNodeCount = value; } }
         internal int mSectionIndex { get { return dic; } set { dic = value; } }
         internal double mBetaAngle { get { return slr; } set { slr = value; } }
         internal Vector3d[] mEccentricityVectors { get { return dih; } set { dih = value; } }
@@ -92,17 +92,17 @@ namespace ZenviNia.Structure.SAP
         {
             get
             {
-                if (m_Model == null || die.Length < 3)
+                if (m_Model == null || mNodeIds.Length < 3)
                     return null;
                 Mesh m = new Mesh();
-                foreach (int id in die)
+                foreach (int id in mNodeIds)
                 {
                     StructNode n = m_Model.AnalysisData.mSapNodes[id];
                     if (n == null)
                         return null;
                     m.Vertices.Add(n.slf);
                 }
-                for (int i = 1; i < die.Length - 1; i++)
+                for (int i = 1; i < mNodeIds.Length - 1; i++)
                     m.Faces.AddFace(0, i, i + 1);
                 return m;
             }

@@ -36,9 +36,9 @@ namespace ZenviNia.Structure.SAP
             string sectionName = "UNDEFINED-" + dic.ToString();
             if (sps != null) sectionName = sps.Name;
 
-            // die holds the node indices; only the first two are read, so a tendon always spans
-            // die[0] to die[1].
-            SapNode en = m_Model.AnalysisData.mSapNodes[die[0]], en2 = m_Model.AnalysisData.mSapNodes[die[1]];
+            // mNodeIds holds the node indices; only the first two are read, so a tendon always spans
+            // mNodeIds[0] to mNodeIds[1].
+            SapNode en = m_Model.AnalysisData.mSapNodes[mNodeIds[0]], en2 = m_Model.AnalysisData.mSapNodes[mNodeIds[1]];
             bool dummy = true;
             // A non-zero return from GetSpecialPoint is taken to mean the point name is unknown to
             // the model, so the node is merged before AddByPoint refers to it.

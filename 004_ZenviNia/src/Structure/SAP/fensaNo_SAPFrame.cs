@@ -181,7 +181,7 @@ namespace ZenviNia.Structure.SAP
                     if (n == null)
                         n = sm.AnalysisData.mSapNodes.establishByName(str);
                     if (n != null)
-                        f.die[0] = n.mId;
+                        f.mNodeIds[0] = n.mId;
                     x++;
                     if (x >= max)
                         break;
@@ -199,7 +199,7 @@ namespace ZenviNia.Structure.SAP
                     if (n == null)
                         n = sm.AnalysisData.mSapNodes.establishByName(str);
                     if (n != null)
-                        f.die[1] = n.mId;
+                        f.mNodeIds[1] = n.mId;
                     x++;
                     if (x >= max)
                         break;
@@ -237,7 +237,7 @@ namespace ZenviNia.Structure.SAP
         #region Methods
         public override string ToString()
         {
-            string str = StringTable.sgk(10074) + mId.ToString() + StringTable.sgk(10171) + die[0].ToString() + StringTable.sgk(10176) + die[1].ToString() + StringTable.sgk(10197) + (CurvedAxisPoint.IsValid ? StringTable.sgk(10213) : StringTable.sgk(10200)) + StringTable.sgk(10223) + slr.ToString(ggBasic.niDOT);
+            string str = StringTable.sgk(10074) + mId.ToString() + StringTable.sgk(10171) + mNodeIds[0].ToString() + StringTable.sgk(10176) + mNodeIds[1].ToString() + StringTable.sgk(10197) + (CurvedAxisPoint.IsValid ? StringTable.sgk(10213) : StringTable.sgk(10200)) + StringTable.sgk(10223) + slr.ToString(ggBasic.niDOT);
             // This shares the static section cache with the parser. When the section index equals
             // the cached one, the cached name is substituted and written without another
             // lookup.
@@ -260,7 +260,7 @@ namespace ZenviNia.Structure.SAP
         }
         internal string BuildDefinitionString()
         {
-            return StringTable.sgk(9835) + mId.ToString() + StringTable.sgk(10476) + die[0].ToString() + StringTable.sgk(10481) + die[1].ToString() + StringTable.sgk(11020);
+            return StringTable.sgk(9835) + mId.ToString() + StringTable.sgk(10476) + mNodeIds[0].ToString() + StringTable.sgk(10481) + mNodeIds[1].ToString() + StringTable.sgk(11020);
         }
         internal string BuildLocalAxisString()
         {
@@ -319,8 +319,8 @@ namespace ZenviNia.Structure.SAP
             string property = StringTable.sgk(10893);
             if (sapSec != null)
                 property = sapSec.Name;
-            SapNode n1 = m_Model.AnalysisData.mSapNodes[die[0]];
-            SapNode n2 = m_Model.AnalysisData.mSapNodes[die[1]];
+            SapNode n1 = m_Model.AnalysisData.mSapNodes[mNodeIds[0]];
+            SapNode n2 = m_Model.AnalysisData.mSapNodes[mNodeIds[1]];
             bool bl = true;
             // End nodes that the model does not report as points are merged in first, so that
             // adding or reconnecting the frame can find them.
@@ -555,7 +555,7 @@ namespace ZenviNia.Structure.SAP
         #region Methods
         public override string ToString()
         {
-            string str = StringTable.sgk(4489) + mId.ToString() + StringTable.sgk(4518) + die[0].ToString() + StringTable.sgk(4523) + die[1].ToString() + StringTable.sgk(4528) + slr.ToString(ggBasic.ni);
+            string str = StringTable.sgk(4489) + mId.ToString() + StringTable.sgk(4518) + mNodeIds[0].ToString() + StringTable.sgk(4523) + mNodeIds[1].ToString() + StringTable.sgk(4528) + slr.ToString(ggBasic.ni);
             ZenviNia.Structure.Props.StructPropSec p = m_Model.AnalysisData.mFrameSections[dic];
             if (p != null)
                 str += StringTable.sgk(4550) + p.Name.Replace(StringTable.sgk(4553), StringTable.sgk(4567));
@@ -580,8 +580,8 @@ namespace ZenviNia.Structure.SAP
             string property = StringTable.sgk(4426);
             if (sapSec != null)
                 property = sapSec.Name;
-            SapNode n1 = m_Model.AnalysisData.mSapNodes[die[0]];
-            SapNode n2 = m_Model.AnalysisData.mSapNodes[die[1]];
+            SapNode n1 = m_Model.AnalysisData.mSapNodes[mNodeIds[0]];
+            SapNode n2 = m_Model.AnalysisData.mSapNodes[mNodeIds[1]];
             bool bl = true;
             if (sapModel.PointObj.GetSpecialPoint(n1.Name, ref bl) != 0)
                 n1.MergeIntoModel(sapModel, null, null, forceScale, distScale);

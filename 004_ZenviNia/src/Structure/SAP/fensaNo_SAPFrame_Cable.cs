@@ -43,8 +43,8 @@ internal class SAPCable : SAPFrame
         string property = StringTable.sgk(4560) + dic.ToString();
         if (sapSec != null)
             property = sapSec.Name;
-        SapNode n1 = m_Model.AnalysisData.mSapNodes[die[0]];
-        SapNode n2 = m_Model.AnalysisData.mSapNodes[die[1]];
+        SapNode n1 = m_Model.AnalysisData.mSapNodes[mNodeIds[0]];
+        SapNode n2 = m_Model.AnalysisData.mSapNodes[mNodeIds[1]];
         bool bl = true;
         if (sapModel.PointObj.GetSpecialPoint(n1.Name, ref bl) != 0)
             n1.MergeIntoModel(sapModel, null, null, forceScale, distScale);
