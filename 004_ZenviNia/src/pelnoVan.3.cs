@@ -493,7 +493,7 @@ namespace ZenviNia
             }
             int n1 = elementNode(nodeIDOne, pt1, loNode, tol, true), n2 = elementNode(nodeIDTwo, pt2, loNode, tol, true);
             SAPCable c = new SAPCable(ActiveModel.AnalysisData.mFrames.allocateID(Math.Max(1, loElem)), n1, n2, type, numSegs, value, weight, load, deform, frame);
-            c.dic = prop == null ? 0 : prop.ID;
+            c.mPropId = prop == null ? 0 : prop.ID;
             ActiveModel.AnalysisData.addFrame(c);
             return c;
         }
@@ -521,7 +521,7 @@ namespace ZenviNia
                 return null;
             int n1 = allocateNode(transformed(ad.mSapNodes[f.NodeA].m_Location, xf), null, nodeID, tol, false).ID;
             int n2 = allocateNode(transformed(ad.mSapNodes[f.NodeB].m_Location, xf), null, nodeID, tol, false).ID;
-            SAPFrame t = new SAPFrame(ad.mFrames.allocateID(Math.Max(1, elemID)), f.dic, n1, n2);
+            SAPFrame t = new SAPFrame(ad.mFrames.allocateID(Math.Max(1, elemID)), f.mPropId, n1, n2);
             t.slr = f.slr;
             // The copy keeps the name, colour, end releases, cardinal point and the settings of its attributes,
             // with a GUID of its own; its end offsets turn with it.

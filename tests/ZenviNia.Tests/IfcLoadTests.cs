@@ -52,7 +52,7 @@ namespace ZenviNia.Tests
 
 			var area = bd.mSapAreas.Cast<SAPArea>().Single();
 			Assert.Equal(points.OrderBy(p => p.X * 10 + p.Y), area.mNodeIds.Select(at).OrderBy(p => p.X * 10 + p.Y));
-			var shell = bd.mAreaProps[area.dic];
+			var shell = bd.mAreaProps[area.mPropId];
 			Assert.Equal(0.2, shell.mThickness, 9);
 			Assert.Equal("C30", bd.mStructMaterials[shell.mMatIndex].Name);
 

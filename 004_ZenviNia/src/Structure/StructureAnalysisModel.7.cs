@@ -562,7 +562,7 @@ namespace ZenviNia.Structure
                     if (sh3 != null)
                     {
                         // A frame whose section is missing is drawn on layer index 0.
-                        Props.StructPropSec ssPropSection = AnalysisData.mFrameSections[sh3.dic];
+                        Props.StructPropSec ssPropSection = AnalysisData.mFrameSections[sh3.mPropId];
                         int nNewLayer = 0;
                         if (ssPropSection != null)
                             nNewLayer = ssPropSection.get3DLayer(doc);
@@ -588,7 +588,7 @@ namespace ZenviNia.Structure
                     Elements.StructElem sh3 = AnalysisData.mFrames[j];
                     if (sh3 != null)
                     {
-                        Props.StructPropSec ssPropSection = AnalysisData.mFrameSections[sh3.dic];
+                        Props.StructPropSec ssPropSection = AnalysisData.mFrameSections[sh3.mPropId];
                         int nNewLayer = 0;
                         if (ssPropSection != null)
                             nNewLayer = ssPropSection.get3DLayer(doc);

@@ -12,7 +12,8 @@ namespace ZenviNia.Structure.Elements
 {
     /// <summary>
     /// Element of the model joining nodes: a frame (two nodes) or an area (three or more). It
-    /// holds the ids of its nodes (mNodeIds) and of its property (dic), its rotation and its drawing.
+    /// holds the ids of its nodes (mNodeIds) and of its property (mPropId), its rotation and its
+    /// drawing.
     /// </summary>
     public class StructElem : StructObj
     {
@@ -114,7 +115,7 @@ namespace ZenviNia.Structure.Elements
         internal ELEMTYPE det = ELEMTYPE.FRAME;
         internal int[] mNodeIds = new int[2];
         internal int mNodeCount = 2;
-        internal int dic;
+        internal int mPropId;
         internal int did;
         internal double slr;
         internal Vector3d slm = Vector3d.Unset;
@@ -131,7 +132,7 @@ namespace ZenviNia.Structure.Elements
         public StructElem() { }
         public StructElem(int id, int prop, int[] nodes) : base(id, "")
         {
-            dic = prop;
+            mPropId = prop;
             mNodeIds = nodes;
             mNodeCount = nodes.Length;
         }
@@ -140,7 +141,7 @@ namespace ZenviNia.Structure.Elements
         internal int[] joints { get { return mNodeIds; } set { mNodeIds = value; mNodeCount = value.Length; } }
         public int NodeA { get { return mNodeIds.Length > 0 ? mNodeIds[0] : -1; } }
         public int NodeB { get { return mNodeIds.Length > 1 ? mNodeIds[1] : -1; } }
-        public int PropID { get { return dic; } }
+        public int PropID { get { return mPropId; } }
 
         internal bool isTendon { get { return this is SAP.SAPTendon; } }
 
@@ -263,7 +264,7 @@ namespace ZenviNia.Structure.Elements
             return new Plane(c.PointAtStart, x, y * Math.Cos(r) + z * Math.Sin(r));
         }
 
-        private StructPropSec section { get { return m_Model == null ? null : m_Model.AnalysisData.mFrameSections[dic]; } }
+        private StructPropSec section { get { return m_Model == null ? null : m_Model.AnalysisData.mFrameSections[mPropId]; } }
 
         /// <summary>
         /// Solid of the element in drawing units: its section profile, placed on the local axes,
@@ -391,7 +392,7 @@ namespace ZenviNia.Structure.Elements
                     m.ObjectType = predType;
             }
             IfcMaterialProfileSet set;
-            if (!reg.MaterialProfileSets.TryGetValue(dic, out set))
+            if (!reg.MaterialProfileSets.TryGetValue(mPropId, out set))
             {
                 StructPropSec sec = section;
                 StructMaterial mat = sec == null ? null : m_Model.AnalysisData.mStructMaterials[sec.mMatIndex] ?? m_Model.AnalysisData.mStructMaterials.getByName(sec.mStrMaterial);
@@ -399,10 +400,10 @@ namespace ZenviNia.Structure.Elements
                 if (mat != null && prof != null)
                 {
                     IfcMaterialProfile mp = new IfcMaterialProfile(sec.Name, mat.createIfcMaterial(sam.Database, reg), prof);
-                    reg.MaterialProfiles[dic] = mp;
+                    reg.MaterialProfiles[mPropId] = mp;
                     set = new IfcMaterialProfileSet(sec.Name, mp);
                 }
-                reg.MaterialProfileSets[dic] = set;
+                reg.MaterialProfileSets[mPropId] = set;
             }
             if (set != null)
                 m.MaterialSelect = set;
@@ -423,7 +424,7 @@ namespace ZenviNia.Structure.Elements
             for (int i = 0; i < nodes.Count; i++)
                 edges.Add(new IfcOrientedEdge(new IfcEdge(nodes[i], nodes[(i + 1) % nodes.Count]), true));
             IfcFace face = new IfcFace(new IfcFaceOuterBound(new IfcEdgeLoop(edges), true));
-            SAPAreaProp prop = m_Model.AnalysisData.mAreaProps[dic];
+            SAPAreaProp prop = m_Model.AnalysisData.mAreaProps[mPropId];
             StructMaterial mat = prop == null ? null : m_Model.AnalysisData.mStructMaterials[prop.mMatIndex];
             IfcMaterialLayer layer = mat == null ? null : new IfcMaterialLayer(mat.createIfcMaterial(sam.Database, reg), prop.mThickness, prop.Name);
             dfe = new IfcStructuralSurfaceMember(sam, face, IfcStructuralSurfaceMemberTypeEnum.SHELL, layer, mId);
@@ -460,10 +461,10 @@ namespace ZenviNia.Structure.Elements
             DatabaseIfc db = project.Database;
             IfcFace face = new IfcFace(new IfcFaceOuterBound(new IfcPolyLoop(pts.ConvertAll(q => new IfcCartesianPoint(db, q))), true));
             IfcConnectedFaceSet cfs;
-            if (holder.mSlabsInternal.TryGetValue(dic, out cfs))
+            if (holder.mSlabsInternal.TryGetValue(mPropId, out cfs))
                 cfs.CfsFaces.Add(face);
             else
-                holder.mSlabsInternal[dic] = new IfcConnectedFaceSet(new IfcFace[] { face });
+                holder.mSlabsInternal[mPropId] = new IfcConnectedFaceSet(new IfcFace[] { face });
             dfd = face;
         }
         #endregion

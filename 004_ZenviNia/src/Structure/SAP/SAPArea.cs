@@ -113,7 +113,7 @@ namespace ZenviNia.Structure.SAP
             double scaleFactor = opt.ScaleFactor, unitFactor = opt.UnitFactor;
             int retVal = 0;
             // A section index of zero or below uses the program's "Default" property.
-            Struct2DProp sp = dic > 0 ? m_Model.AnalysisData.mAreaProps[dic] : null;
+            Struct2DProp sp = mPropId > 0 ? m_Model.AnalysisData.mAreaProps[mPropId] : null;
             String propName = sp == null ? "Default" : sp.Name;
             int n = mNodeIds.Length;
             string[] names = new string[n];
@@ -138,7 +138,7 @@ namespace ZenviNia.Structure.SAP
             string[] jt2 = new string[] { "Global", "Global" };
             double[] v = new double[] { p.XAxis.X, p.XAxis.Y, p.XAxis.Z }; // creating Objects coordinate system definition with given orientation plane
             // A negative section index marks the area as an opening.
-            if (dic < 0)
+            if (mPropId < 0)
                 retVal = ao.SetOpening(m_Name, true, StructObj.cym);
             // Axis option 31 with a single vector defines local axis 1 from the orientation
             // plane's X axis in global coordinates.
@@ -282,14 +282,14 @@ namespace ZenviNia.Structure.SAP
         /// </summary>
         internal string ResolveSectionName()
         {
-            int index = dic;
+            int index = mPropId;
             if (index == preferenceOrientation)
                 return atrPropName;
-            SAPAreaProp g = m_Model.AnalysisData.mAreaProps[dic];
+            SAPAreaProp g = m_Model.AnalysisData.mAreaProps[mPropId];
             if (g == null)
                 return "";
             atrPropName = g.Name;
-            preferenceOrientation = dic;
+            preferenceOrientation = mPropId;
             return g.Name;
         }
 
@@ -434,8 +434,8 @@ namespace ZenviNia.Structure.SAP
         {
             double scaleFactor = opt.ScaleFactor, unitFactor = opt.UnitFactor;
             string loc01 = genName();
-            Solid3dProperty sps = m_Model.AnalysisData.mSolidProps[dic];
-            string sectionName = "SOLID-" + dic.ToString();
+            Solid3dProperty sps = m_Model.AnalysisData.mSolidProps[mPropId];
+            string sectionName = "SOLID-" + mPropId.ToString();
             if (sps != null) sectionName = sps.Name;
 
             string[] name = new string[8];

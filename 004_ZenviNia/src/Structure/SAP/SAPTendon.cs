@@ -32,8 +32,8 @@ namespace ZenviNia.Structure.SAP
         {
             double scaleFactor = opt.ScaleFactor, unitFactor = opt.UnitFactor;
             string loc01 = Name;
-            StructPropSec sps = m_Model.AnalysisData.mFrameSections[dic];
-            string sectionName = "UNDEFINED-" + dic.ToString();
+            StructPropSec sps = m_Model.AnalysisData.mFrameSections[mPropId];
+            string sectionName = "UNDEFINED-" + mPropId.ToString();
             if (sps != null) sectionName = sps.Name;
 
             // mNodeIds holds the node indices; only the first two are read, so a tendon always spans

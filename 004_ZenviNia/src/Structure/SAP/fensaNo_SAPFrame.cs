@@ -211,13 +211,13 @@ namespace ZenviNia.Structure.SAP
                     // A run of frames using the same section, compared without regard to case,
                     // then skips the lookup.
                     if (string.Compare(name, lastSectionName, true) == 0 && sm.AnalysisData.mFrameSections[lastSectionId] != null && string.Compare(sm.AnalysisData.mFrameSections[lastSectionId].Name, name, true) == 0)
-                        f.dic = lastSectionId;
+                        f.mPropId = lastSectionId;
                     else
                     {
                         StructPropSec p = sm.AnalysisData.mFrameSections.getByName(name);
                         if (p != null)
                         {
-                            f.dic = p.mId;
+                            f.mPropId = p.mId;
                             lastSectionId = p.mId;
                             lastSectionName = p.Name;
                         }
@@ -241,16 +241,16 @@ namespace ZenviNia.Structure.SAP
             // This shares the static section cache with the parser. When the section index equals
             // the cached one, the cached name is substituted and written without another
             // lookup.
-            if (dic > 0)
+            if (mPropId > 0)
             {
-                if (dic != lastSectionId)
+                if (mPropId != lastSectionId)
                 {
-                    ZenviNia.Structure.Props.StructPropSec p = m_Model.AnalysisData.mFrameSections[dic];
+                    ZenviNia.Structure.Props.StructPropSec p = m_Model.AnalysisData.mFrameSections[mPropId];
                     if (p != null)
                     {
                         str += StringTable.sgk(10229) + p.Name.Replace(StringTable.sgk(10232), StringTable.sgk(9751));
                         lastSectionName = p.Name;
-                        lastSectionId = dic;
+                        lastSectionId = mPropId;
                     }
                 }
                 else
@@ -273,7 +273,7 @@ namespace ZenviNia.Structure.SAP
         {
             string str = null;
             // Null is returned when no section is assigned, meaning an index of zero or less.
-            if (dic > 0)
+            if (mPropId > 0)
             {
                 str = StringTable.sgk(11064) + mId.ToString();
                 string secName = ResolveSectionName();
@@ -286,13 +286,13 @@ namespace ZenviNia.Structure.SAP
         {
             // This uses the same static cache as parsing and string output, so every frame sees
             // the most recently resolved section.
-            if (dic == lastSectionId)
+            if (mPropId == lastSectionId)
                 return lastSectionName;
-            SAPSect sect = m_Model.AnalysisData.mFrameSections[dic];
+            SAPSect sect = m_Model.AnalysisData.mFrameSections[mPropId];
             if (sect != null)
             {
                 lastSectionName = sect.Name;
-                lastSectionId = dic;
+                lastSectionId = mPropId;
                 return sect.Name;
             }
             return "";
@@ -315,7 +315,7 @@ namespace ZenviNia.Structure.SAP
             double forceScale = options.ScaleFactor, distScale = options.UnitFactor;
             string name = Name;
             string pointa = "", pointb = "";
-            StructPropSec sapSec = m_Model.AnalysisData.mFrameSections[dic];
+            StructPropSec sapSec = m_Model.AnalysisData.mFrameSections[mPropId];
             string property = StringTable.sgk(10893);
             if (sapSec != null)
                 property = sapSec.Name;
@@ -556,7 +556,7 @@ namespace ZenviNia.Structure.SAP
         public override string ToString()
         {
             string str = StringTable.sgk(4489) + mId.ToString() + StringTable.sgk(4518) + mNodeIds[0].ToString() + StringTable.sgk(4523) + mNodeIds[1].ToString() + StringTable.sgk(4528) + slr.ToString(ggBasic.ni);
-            ZenviNia.Structure.Props.StructPropSec p = m_Model.AnalysisData.mFrameSections[dic];
+            ZenviNia.Structure.Props.StructPropSec p = m_Model.AnalysisData.mFrameSections[mPropId];
             if (p != null)
                 str += StringTable.sgk(4550) + p.Name.Replace(StringTable.sgk(4553), StringTable.sgk(4567));
             return str;
@@ -576,7 +576,7 @@ namespace ZenviNia.Structure.SAP
             double forceScale = options.ScaleFactor, distScale = options.UnitFactor;
             string name = Name;
 
-            StructPropSec sapSec = m_Model.AnalysisData.mFrameSections[dic];
+            StructPropSec sapSec = m_Model.AnalysisData.mFrameSections[mPropId];
             string property = StringTable.sgk(4426);
             if (sapSec != null)
                 property = sapSec.Name;

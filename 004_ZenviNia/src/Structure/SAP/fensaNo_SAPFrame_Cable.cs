@@ -37,10 +37,10 @@ internal class SAPCable : SAPFrame
         double forceScale = options.ScaleFactor, distScale = options.UnitFactor;
         string name = Name;
 
-        StructPropSec sapSec = m_Model.AnalysisData.mFrameSections[dic];
+        StructPropSec sapSec = m_Model.AnalysisData.mFrameSections[mPropId];
         // With no matching section, the property name is a fixed prefix followed by the section
         // index.
-        string property = StringTable.sgk(4560) + dic.ToString();
+        string property = StringTable.sgk(4560) + mPropId.ToString();
         if (sapSec != null)
             property = sapSec.Name;
         SapNode n1 = m_Model.AnalysisData.mSapNodes[mNodeIds[0]];
