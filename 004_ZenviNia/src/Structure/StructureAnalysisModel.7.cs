@@ -720,9 +720,9 @@ namespace ZenviNia.Structure
                             Elements.StructElem sh3;
                             if ((sh3 = ssFrame) != null)
                             {
-                                // Elements for which dfh() is true are extruded only when
+                                // Elements for which isArea() is true are extruded only when
                                 // optExtrude2d is set. All others are always extruded.
-                                if (sh3.dfh())
+                                if (sh3.isArea())
                                 {
                                     if (DocOptions.optExtrude2d)
                                         sh3.__n63af4b98098c7671d356ce63(doc);
@@ -793,7 +793,7 @@ namespace ZenviNia.Structure
             for (int index = 1; index <= structFrame; index++)
             {
                 ZenviNia.Structure.Elements.StructElem element3 = this.AnalysisData.mFrames[index];
-                if (((element3 != null) && element3.dfg()) && (element3.mId != l))
+                if (((element3 != null) && element3.isFrame()) && (element3.mId != l))
                 {
                     Curve curve;
                     Vector3d vector3d;

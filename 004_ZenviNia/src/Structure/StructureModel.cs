@@ -169,7 +169,7 @@ namespace ZenviNia.Structure
             for (int i = 0; i <= m; i++)
             {
                 ZenviNia.Structure.SAP.SAPFrame s = AnalysisData.mFrames[i];
-                if (s != null && s.dfg() && iDelCase.Contains(s.mPropId))
+                if (s != null && s.isFrame() && iDelCase.Contains(s.mPropId))
                 {
                     if (!drawFrames.Contains(s.Id))
                         drawFrames.Add(s.Id);

@@ -112,7 +112,7 @@ namespace ZenviNia.Structure.Elements
             }
         }
 
-        internal ELEMTYPE det = ELEMTYPE.FRAME;
+        internal ELEMTYPE mElemType = ELEMTYPE.FRAME;
         internal int[] mNodeIds = new int[2];
         internal int mNodeCount = 2;
         internal int mPropId;
@@ -158,11 +158,11 @@ namespace ZenviNia.Structure.Elements
         /// <summary>
         /// True for a curve element.
         /// </summary>
-        internal bool dfg() { return det == ELEMTYPE.FRAME; }
+        internal bool isFrame() { return mElemType == ELEMTYPE.FRAME; }
         /// <summary>
         /// True for an element drawn as a surface (its extrusion is optional).
         /// </summary>
-        internal bool dfh() { return det == ELEMTYPE.AREA; }
+        internal bool isArea() { return mElemType == ELEMTYPE.AREA; }
 
         internal virtual void setAtts(StructCurveElemAtts atts)
         {
@@ -250,7 +250,7 @@ namespace ZenviNia.Structure.Elements
             Vector3d x = c.PointAtEnd - c.PointAtStart;
             if (!x.Unitize())
                 return Plane.Unset;
-            if (dfh() && mNodeIds.Length > 2)
+            if (isArea() && mNodeIds.Length > 2)
             {
                 Vector3d n = pelnoVan.polygonNormal(m_Model.AnalysisData, mNodeIds);
                 x.Rotate(slr * Math.PI / 180.0, n);
@@ -437,7 +437,7 @@ namespace ZenviNia.Structure.Elements
         /// </summary>
         internal void createIFC(IfcSpatialElement project, StructureAnalysisModel.ConvertToIfcOptions options, StructureModel.IfcObjectRegistry reg, List<IfcStructuralSurfaceMember.HolderSurface> holders)
         {
-            if (det != ELEMTYPE.AREA || holders.Count == 0 || (cyh && options.IgnoreDummyElements))
+            if (mElemType != ELEMTYPE.AREA || holders.Count == 0 || (cyh && options.IgnoreDummyElements))
                 return;
             List<Point3d> pts = new List<Point3d>();
             foreach (int id in mNodeIds)

@@ -23,10 +23,10 @@ namespace ZenviNia.Structure.SAP
 
         internal SAPArea(IStructFiniteElement o) :  base(o) 
         {
-            det = StructElem.ELEMTYPE.AREA;
+            mElemType = StructElem.ELEMTYPE.AREA;
         }
-        public SAPArea() : base() { det = StructElem.ELEMTYPE.AREA; mNodeIds = new int[4]; }
-        internal SAPArea(int guid, int node, int[] nodeIds) : base(guid, node, nodeIds) { det = StructElem.ELEMTYPE.AREA; mNodeCount = nodeIds.Length; }
+        public SAPArea() : base() { mElemType = StructElem.ELEMTYPE.AREA; mNodeIds = new int[4]; }
+        internal SAPArea(int guid, int node, int[] nodeIds) : base(guid, node, nodeIds) { mElemType = StructElem.ELEMTYPE.AREA; mNodeCount = nodeIds.Length; }
 
         /// <summary>
         /// Reads an area from "KEY=value" lines. The first line must carry the unique-name
