@@ -325,8 +325,8 @@ namespace ZenviNia
             // An orientation point comes measured from the middle of ends given as points or curve,
             // else from the origin.
             if (o.IsValid)
-                f.slm = o - (orient == null && !(nPt1.IsValid && nPt2.IsValid) ? Point3d.Origin : ad.mSapNodes[n1].m_Location);
-            f.slr = angle;
+                f.mOrientationVector = o - (orient == null && !(nPt1.IsValid && nPt2.IsValid) ? Point3d.Origin : ad.mSapNodes[n1].m_Location);
+            f.mRotationAngle = angle;
             ad.addFrame(f);
             return f;
         }
@@ -383,7 +383,7 @@ namespace ZenviNia
                 SAPArea a = new SAPArea(ad.mSapAreas.allocateID(Math.Max(1, att.mLoElem)), propID, part);
                 if (!string.IsNullOrEmpty(att.mName))
                     a.Name = att.mName;
-                a.slr = angle;
+                a.mRotationAngle = angle;
                 ad.addArea(a);
                 if (first == null)
                     first = a;
@@ -426,9 +426,9 @@ namespace ZenviNia
                 {
                     SAPArea a = new SAPArea(ad.mSapAreas.allocateID(Math.Max(1, atts.mLoElem)), props[Math.Min(f, props.Count - 1)], part);
                     if (orients != null && orients.Count > 0)
-                        a.slm = orients[Math.Min(f, orients.Count - 1)];
+                        a.mOrientationVector = orients[Math.Min(f, orients.Count - 1)];
                     if (angles != null && angles.Count > 0)
-                        a.slr = angles[Math.Min(f, angles.Count - 1)];
+                        a.mRotationAngle = angles[Math.Min(f, angles.Count - 1)];
                     if (names != null && names.Count > 0)
                         a.Name = names[Math.Min(f, names.Count - 1)];
                     ad.addArea(a);
@@ -522,7 +522,7 @@ namespace ZenviNia
             int n1 = allocateNode(transformed(ad.mSapNodes[f.NodeA].m_Location, xf), null, nodeID, tol, false).ID;
             int n2 = allocateNode(transformed(ad.mSapNodes[f.NodeB].m_Location, xf), null, nodeID, tol, false).ID;
             SAPFrame t = new SAPFrame(ad.mFrames.allocateID(Math.Max(1, elemID)), f.mPropId, n1, n2);
-            t.slr = f.slr;
+            t.mRotationAngle = f.mRotationAngle;
             // The copy keeps the name, colour, end releases, cardinal point and the settings of its attributes,
             // with a GUID of its own; its end offsets turn with it.
             t.Name = f.Name;
@@ -543,8 +543,8 @@ namespace ZenviNia
             t.LateralBracings.AddRange(f.LateralBracings);
             t.HingeAssignments.AddRange(f.HingeAssignments);
             t.Guid = Guid.NewGuid();
-            if (f.slm.IsValid)
-                t.slm = xf * f.slm;
+            if (f.mOrientationVector.IsValid)
+                t.mOrientationVector = xf * f.mOrientationVector;
             if (f.mAxisCurve != null)
             {
                 t.mAxisCurve = f.mAxisCurve.DuplicateCurve();

@@ -93,8 +93,8 @@ namespace ZenviNia
             SapNode orient = ad.mSapNodes[nodeIDOrient];
             Point3d o = orient != null ? orient.m_Location : ptOrient.IsValid ? ptOrient * ggRhino.mScaleFromCAD : Point3d.Unset;
             if (o.IsValid)
-                t.slm = o - (orient == null && !(nPt1.IsValid && nPt2.IsValid) ? Point3d.Origin : ad.mSapNodes[n1].m_Location);
-            t.slr = angle;
+                t.mOrientationVector = o - (orient == null && !(nPt1.IsValid && nPt2.IsValid) ? Point3d.Origin : ad.mSapNodes[n1].m_Location);
+            t.mRotationAngle = angle;
             ad.addFrame(t);
             return t;
         }

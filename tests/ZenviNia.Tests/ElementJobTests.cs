@@ -95,7 +95,7 @@ namespace ZenviNia.Tests
 				Assert.EndsWith("L1", l.Name);
 				Assert.Equal(0.5, Model.mNodes[l.NodeB].Point.Z, 9);
 				// The orientation point lies one metre along the unit vector from the link's middle.
-				Assert.Equal(new Vector3d(0, 1, 0.25), l.slm);
+				Assert.Equal(new Vector3d(0, 1, 0.25), l.mOrientationVector);
 				int count = 0;
 				string[] names = null;
 				sap.LinkObj.GetNameList(ref count, ref names);

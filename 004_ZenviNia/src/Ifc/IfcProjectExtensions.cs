@@ -182,7 +182,7 @@ namespace ZenviNia.Ifc
 						SAPFrame f = new SAPFrame(ad.mFrames.allocateID(Math.Max(1, m.ID)), sect == null ? 0 : sect.mId, ends[i - 1].mId, ends[i].mId);
 						// The axis is the member's local z; the model orients by its local y.
 						if (axis.IsValid)
-							f.slm = Vector3d.CrossProduct(axis, ends[i].m_Location - ends[i - 1].m_Location);
+							f.mOrientationVector = Vector3d.CrossProduct(axis, ends[i].m_Location - ends[i - 1].m_Location);
 						ad.addFrame(f);
 						frameIds[m].Add(f.mId);
 					}

@@ -117,8 +117,8 @@ namespace ZenviNia.Structure.Elements
         internal int mNodeCount = 2;
         internal int mPropId;
         internal int did;
-        internal double slr;
-        internal Vector3d slm = Vector3d.Unset;
+        internal double mRotationAngle;
+        internal Vector3d mOrientationVector = Vector3d.Unset;
         internal Curve mAxisCurve;
         internal bool cyh;
         internal Guid cyk = Guid.Empty;
@@ -238,9 +238,10 @@ namespace ZenviNia.Structure.Elements
         /// <summary>
         /// Local axes at the start: X along the element, Y the local 2 axis and Z the local 3 axis.
         /// Local 2 lies in the vertical plane through the element pointing up (global X for a
-        /// vertical element), or follows the orientation vector slm when set, and is then turned
-        /// by slr degrees about the element. For an area, X is its local 1 axis: the first edge
-        /// turned by slr degrees about the normal of the whole polygon, which is Z.
+        /// vertical element), or follows the orientation vector mOrientationVector when set, and is
+        /// then turned by mRotationAngle degrees about the element. For an area, X is its local 1 axis:
+        /// the first edge turned by mRotationAngle degrees about the normal of the whole polygon, which
+        /// is Z.
         /// </summary>
         public Plane OrientationPlane()
         {
@@ -253,14 +254,14 @@ namespace ZenviNia.Structure.Elements
             if (isArea() && mNodeIds.Length > 2)
             {
                 Vector3d n = pelnoVan.polygonNormal(m_Model.AnalysisData, mNodeIds);
-                x.Rotate(slr * Math.PI / 180.0, n);
+                x.Rotate(mRotationAngle * Math.PI / 180.0, n);
                 return new Plane(c.PointAtStart, x, Vector3d.CrossProduct(n, x));
             }
-            Vector3d up = slm.IsValid && slm.Length > 0 ? slm : (Math.Abs(x.Z) > 0.999 ? Vector3d.XAxis : Vector3d.ZAxis);
+            Vector3d up = mOrientationVector.IsValid && mOrientationVector.Length > 0 ? mOrientationVector : (Math.Abs(x.Z) > 0.999 ? Vector3d.XAxis : Vector3d.ZAxis);
             Vector3d y = up - (up * x) * x;
             y.Unitize();
             Vector3d z = Vector3d.CrossProduct(x, y);
-            double r = slr * Math.PI / 180.0;
+            double r = mRotationAngle * Math.PI / 180.0;
             return new Plane(c.PointAtStart, x, y * Math.Cos(r) + z * Math.Sin(r));
         }
 

@@ -47,7 +47,7 @@ namespace ZenviNia.Structure.SAP
                 return;
             mId = e.mId; m_Name = e.m_Name; m_SapNameToRename = e.m_SapNameToRename; Status = e.Status; m_Color = e.m_Color; m_Model = e.m_Model; Guid = e.Guid;
             mElemType = e.mElemType; mNodeIds = (int[])e.mNodeIds.Clone(); mNodeCount = e.mNodeCount; mPropId = e.mPropId; did = e.did;
-            slr = e.slr; slm = e.slm; mAxisCurve = e.mAxisCurve; mEndRelease = e.mEndRelease; mOffsetA = e.mOffsetA; mOffsetB = e.mOffsetB;
+            mRotationAngle = e.mRotationAngle; mOrientationVector = e.mOrientationVector; mAxisCurve = e.mAxisCurve; mEndRelease = e.mEndRelease; mOffsetA = e.mOffsetA; mOffsetB = e.mOffsetB;
             SAPElem s = e as SAPElem;
             if (s != null)
                 etf = s.etf;
@@ -60,7 +60,7 @@ namespace ZenviNia.Structure.SAP
         internal int[] mNodes { get { return mNodeIds; } }
         internal int num_dims { get { return mNodeCount; } set { mNodeCount = value; } }
         internal int mSectionIndex { get { return mPropId; } set { mPropId = value; } }
-        internal double mBetaAngle { get { return slr; } set { slr = value; } }
+        internal double mBetaAngle { get { return mRotationAngle; } set { mRotationAngle = value; } }
         internal Vector3d[] mEccentricityVectors { get { return dih; } set { dih = value; } }
         /// <summary>
         /// The straight line from the first to the second node.
@@ -75,8 +75,8 @@ namespace ZenviNia.Structure.SAP
         /// </summary>
         internal void setOrientation(Vector3d normal, double angle)
         {
-            slm = normal;
-            slr = angle;
+            mOrientationVector = normal;
+            mRotationAngle = angle;
         }
         /// <summary>
         /// A name for the element: its own, else one made from its kind and id.

@@ -49,8 +49,8 @@ namespace ZenviNia.Structure.SAP
             // m_Name is passed by reference and receives the name the program assigns, which may
             // differ from loc01.
             model.TendonObj.AddByPoint(en.Name, en2.Name, ref m_Name, sectionName, loc01);
-            if (slr != 0)
-                model.TendonObj.SetLocalAxes(m_Name, slr, StructObj.cym);
+            if (mRotationAngle != 0)
+                model.TendonObj.SetLocalAxes(m_Name, mRotationAngle, StructObj.cym);
             if (Guid != System.Guid.Empty)
                 model.TendonObj.SetGUID(m_Name, Guid.ToString());
             if (mDiscretization > 0)

@@ -118,7 +118,7 @@ namespace ZenviNia.Structure.SAP
                 // untyped Y axis with the typed Y axis, and is converted to degrees before it is
                 // added to the rotation.
                 double angle = BasicOpenNurbs.calcAngleBetweenVectors(p2.XAxis, p1.YAxis, p2.YAxis);
-                slr += angle * ggBasic.RADIANS_TO_DEGREES;
+                mRotationAngle += angle * ggBasic.RADIANS_TO_DEGREES;
                 did = 0;
             }
         }
@@ -229,7 +229,7 @@ namespace ZenviNia.Structure.SAP
                         break;
                 }
                 if (list[x].StartsWith(StringTable.sgk(10001), true, System.Globalization.CultureInfo.CurrentCulture))
-                    f.slr = double.Parse(list[x].Substring(6), ggBasic.ni);
+                    f.mRotationAngle = double.Parse(list[x].Substring(6), ggBasic.ni);
             }
             return f;
         }
@@ -237,7 +237,7 @@ namespace ZenviNia.Structure.SAP
         #region Methods
         public override string ToString()
         {
-            string str = StringTable.sgk(10074) + mId.ToString() + StringTable.sgk(10171) + mNodeIds[0].ToString() + StringTable.sgk(10176) + mNodeIds[1].ToString() + StringTable.sgk(10197) + (CurvedAxisPoint.IsValid ? StringTable.sgk(10213) : StringTable.sgk(10200)) + StringTable.sgk(10223) + slr.ToString(ggBasic.niDOT);
+            string str = StringTable.sgk(10074) + mId.ToString() + StringTable.sgk(10171) + mNodeIds[0].ToString() + StringTable.sgk(10176) + mNodeIds[1].ToString() + StringTable.sgk(10197) + (CurvedAxisPoint.IsValid ? StringTable.sgk(10213) : StringTable.sgk(10200)) + StringTable.sgk(10223) + mRotationAngle.ToString(ggBasic.niDOT);
             // This shares the static section cache with the parser. When the section index equals
             // the cached one, the cached name is substituted and written without another
             // lookup.
@@ -265,8 +265,8 @@ namespace ZenviNia.Structure.SAP
         internal string BuildLocalAxisString()
         {
             // A zero rotation writes nothing, so callers get an empty string rather than a line.
-            if (slr != 0)
-                return StringTable.sgk(11037) + mId.ToString() + StringTable.sgk(11043) + slr.ToString(ggBasic.ni);
+            if (mRotationAngle != 0)
+                return StringTable.sgk(11037) + mId.ToString() + StringTable.sgk(11043) + mRotationAngle.ToString(ggBasic.ni);
             return "";
         }
         internal string BuildSectionString()
@@ -368,7 +368,7 @@ namespace ZenviNia.Structure.SAP
                 frame.SetAutoMesh(name, false, false, false, 0, 0, StructObj.cym);
             else
                 frame.SetAutoMesh(name, true, mAutoMesh.AtPoints, mAutoMesh.AtLines, Math.Max(0, mAutoMesh.NumSegments), Math.Max(0, mAutoMesh.MaxLength), StructObj.cym);
-            Vector3d vec = slm;
+            Vector3d vec = mOrientationVector;
             // A valid orientation vector takes priority over the plain rotation angle. A zero
             // angle leaves the local axes untouched.
             if (vec.IsValid)
@@ -378,8 +378,8 @@ namespace ZenviNia.Structure.SAP
                 double[] angles = new double[3] { vec.X, vec.Y, vec.Z };
                 frame.SetLocalAxesAdvanced(name, true, 12, 3, StringTable.sgk(11556), ref axes, ref active, ref angles, StructObj.cym);
             }
-            else if (slr != 0)
-                frame.SetLocalAxes(name, slr, StructObj.cym);
+            else if (mRotationAngle != 0)
+                frame.SetLocalAxes(name, mRotationAngle, StructObj.cym);
             if (dii != null)
             {
                 StructElementRelease elA = dii[0];
@@ -555,7 +555,7 @@ namespace ZenviNia.Structure.SAP
         #region Methods
         public override string ToString()
         {
-            string str = StringTable.sgk(4489) + mId.ToString() + StringTable.sgk(4518) + mNodeIds[0].ToString() + StringTable.sgk(4523) + mNodeIds[1].ToString() + StringTable.sgk(4528) + slr.ToString(ggBasic.ni);
+            string str = StringTable.sgk(4489) + mId.ToString() + StringTable.sgk(4518) + mNodeIds[0].ToString() + StringTable.sgk(4523) + mNodeIds[1].ToString() + StringTable.sgk(4528) + mRotationAngle.ToString(ggBasic.ni);
             ZenviNia.Structure.Props.StructPropSec p = m_Model.AnalysisData.mFrameSections[mPropId];
             if (p != null)
                 str += StringTable.sgk(4550) + p.Name.Replace(StringTable.sgk(4553), StringTable.sgk(4567));
@@ -601,7 +601,7 @@ namespace ZenviNia.Structure.SAP
                 return false;
             }
             Name = name;
-            Vector3d vec = slm;
+            Vector3d vec = mOrientationVector;
             // A grounded link never gets advanced axes. Its rotation is applied only when it
             // exceeds 0.001.
             if (!ground && vec.IsValid)
@@ -611,8 +611,8 @@ namespace ZenviNia.Structure.SAP
                 double[] angles = new double[3] { vec.X, vec.Y, vec.Z };
                 sapModel.LinkObj.SetLocalAxesAdvanced(name, true, 3, StringTable.sgk(4468), ref axes, ref active, ref angles, 12, 3, StringTable.sgk(4468), ref axes, ref active, ref angles, StructObj.cym);
             }
-            else if (Math.Abs(slr) > 0.001)
-                sapModel.LinkObj.SetLocalAxes(name, slr, StructObj.cym);
+            else if (Math.Abs(mRotationAngle) > 0.001)
+                sapModel.LinkObj.SetLocalAxes(name, mRotationAngle, StructObj.cym);
             // The identifier is written through the frame object interface, not the link
             // interface.
             if (Guid != Guid.Empty)
