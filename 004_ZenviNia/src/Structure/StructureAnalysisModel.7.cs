@@ -800,7 +800,7 @@ namespace ZenviNia.Structure
                     double num4;
                     if (element3.mNodeIds[0] == n)
                     {
-                        curve = element3.slq;
+                        curve = element3.ModelCurve;
                         curve.Transform(ZenviNia.GGRhino.GGRhino.mXformToCAD);
                         if (curve.PointAtStart.DistanceTo(p) < DocOptions.dNodeTol)
                         {
@@ -826,7 +826,7 @@ namespace ZenviNia.Structure
                     }
                     if (element3.mNodeIds[1] == n)
                     {
-                        curve = element3.slq;
+                        curve = element3.ModelCurve;
                         curve.Transform(ZenviNia.GGRhino.GGRhino.mXformToCAD);
                         if (curve.PointAtEnd.DistanceTo(p) < DocOptions.dNodeTol)
                         {

@@ -209,7 +209,7 @@ namespace ZenviNia.Structure.Elements
         /// Centre line in model units: the stored axis curve, else the line between the end nodes.
         /// A copy, so callers may transform it.
         /// </summary>
-        internal Curve slq
+        internal Curve ModelCurve
         {
             get
             {
@@ -228,7 +228,7 @@ namespace ZenviNia.Structure.Elements
         {
             get
             {
-                Curve c = slq;
+                Curve c = ModelCurve;
                 if (c != null)
                     c.Transform(GGRhino.GGRhino.mXformToCAD);
                 return c;
@@ -245,7 +245,7 @@ namespace ZenviNia.Structure.Elements
         /// </summary>
         public Plane OrientationPlane()
         {
-            Curve c = slq;
+            Curve c = ModelCurve;
             if (c == null)
                 return Plane.Unset;
             Vector3d x = c.PointAtEnd - c.PointAtStart;
@@ -275,7 +275,7 @@ namespace ZenviNia.Structure.Elements
         {
             StructPropSec s = section;
             Plane p = OrientationPlane();
-            Curve c = slq;
+            Curve c = ModelCurve;
             if (s == null || s.drf == null || !p.IsValid)
                 return null;
             Curve prof = s.drf.Profile(s.mTol, s.IP, fillets);
