@@ -425,8 +425,8 @@ namespace ZenviNia.Structure
             int lastExist2 = AnalysisData.mFrames.Last;
             // Node IDs start at 1, so the arrays are sized Last + 1. The bound checks below skip
             // IDs outside this range. flags marks nodes used by ordinary frames or by the entries
-            // in mUsedNodePairs. flags2 marks nodes used by frames for which cyh is true, but only when dummy
-            // nodes are hidden.
+            // in mUsedNodePairs. flags2 marks nodes used by frames for which mIsDummy is true, but only
+            // when dummy nodes are hidden.
             bool[] flags = new bool[lastExist + 1];
             bool[] flags2 = new bool[lastExist + 1];
             for (int i = 1; i <= lastExist2; i++)
@@ -434,7 +434,7 @@ namespace ZenviNia.Structure
                 SAP.SAPFrame sl = AnalysisData.mFrames[i];
                 if (sl != null)
                 {
-                    if (sl.cyh && !DocOptions.optDrawDummyNodes)
+                    if (sl.mIsDummy && !DocOptions.optDrawDummyNodes)
                     {
                         int table = sl.mNodeIds.GetUpperBound(0);
 
@@ -881,7 +881,7 @@ namespace ZenviNia.Structure
                         // For a frame, the object linked to the matching frame in mFrames is shown as
                         // well.
                         if ((se1 = AnalysisData.mFrames[ssFrame.mId]) != null)
-                            doc.Objects.Show(se1.cyk, true);
+                            doc.Objects.Show(se1.mSolidGuid, true);
                     }
                     else if (NodeRecord.Parse(this, strArray[0]) != null)
                         doc.Objects.Show(obj1, true);

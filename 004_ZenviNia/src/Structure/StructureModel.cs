@@ -197,7 +197,7 @@ namespace ZenviNia.Structure
                             if (f.__nd569f65ac7be64108c26cf33(doc, li))
                                 doc.Objects.Delete(guid, true);
                         }
-                        el = doc.Objects.Find(f.cyk);
+                        el = doc.Objects.Find(f.mSolidGuid);
                         if (el != null)
                         {
                             del = el.Attributes.GetUserString(UserDataKeys.AttributeKey);

@@ -120,8 +120,8 @@ namespace ZenviNia.Structure.Elements
         internal double mRotationAngle;
         internal Vector3d mOrientationVector = Vector3d.Unset;
         internal Curve mAxisCurve;
-        internal bool cyh;
-        internal Guid cyk = Guid.Empty;
+        internal bool mIsDummy;
+        internal Guid mSolidGuid = Guid.Empty;
         internal StructElementRelease[] mEndRelease;
         internal Vector3d mOffsetA;
         internal Vector3d mOffsetB;
@@ -345,19 +345,19 @@ namespace ZenviNia.Structure.Elements
             return Guid != Guid.Empty;
         }
         /// <summary>
-        /// Draws the element's solid (replacing the one drawn before, kept in cyk). Returns the
-        /// element's id.
+        /// Draws the element's solid (replacing the one drawn before, kept in mSolidGuid). Returns
+        /// the element's id.
         /// </summary>
         internal int __n63af4b98098c7671d356ce63(RhinoDoc doc)
         {
             Brep b = GetBrep(true);
             if (doc != null && b != null)
             {
-                if (cyk != Guid.Empty)
-                    doc.Objects.Delete(cyk, true);
+                if (mSolidGuid != Guid.Empty)
+                    doc.Objects.Delete(mSolidGuid, true);
                 ObjectAttributes attr = doc.CreateDefaultAttributes();
                 attr.Name = m_Name;
-                cyk = doc.Objects.AddBrep(b, attr);
+                mSolidGuid = doc.Objects.AddBrep(b, attr);
             }
             return mId;
         }
@@ -377,7 +377,7 @@ namespace ZenviNia.Structure.Elements
         /// </summary>
         internal virtual IfcStructuralMember ToIfcMember(IfcStructuralAnalysisModel sam, StructureAnalysisModel.ConvertToIfcOptions opt, StructureModel.IfcObjectRegistry reg)
         {
-            if (cyh && opt.IgnoreDummyElements)
+            if (mIsDummy && opt.IgnoreDummyElements)
                 return null;
             IfcStructuralPointConnection a = connection(sam, opt, NodeA), b = connection(sam, opt, NodeB);
             Plane p = OrientationPlane();
@@ -438,7 +438,7 @@ namespace ZenviNia.Structure.Elements
         /// </summary>
         internal void createIFC(IfcSpatialElement project, StructureAnalysisModel.ConvertToIfcOptions options, StructureModel.IfcObjectRegistry reg, List<IfcStructuralSurfaceMember.HolderSurface> holders)
         {
-            if (mElemType != ELEMTYPE.AREA || holders.Count == 0 || (cyh && options.IgnoreDummyElements))
+            if (mElemType != ELEMTYPE.AREA || holders.Count == 0 || (mIsDummy && options.IgnoreDummyElements))
                 return;
             List<Point3d> pts = new List<Point3d>();
             foreach (int id in mNodeIds)
