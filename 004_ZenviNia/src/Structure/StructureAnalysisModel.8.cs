@@ -406,9 +406,9 @@ namespace ZenviNia.Structure
                 StructElem bc = AnalysisData.frames[i];
                 if (bc != null)
                 {
-                    // dfe and dfd are reset so each export starts them from null.
-                    bc.dfe = null;
-                    bc.dfd = null;
+                    // mIfcMember and mIfcFace are reset so each export starts them from null.
+                    bc.mIfcMember = null;
+                    bc.mIfcFace = null;
                     if (options.GenerateStructureAnalysis)
                         bc.ToIfcMember(sam, options, section2Material);
                     // Tendons still get an analysis member above but are never given a physical
@@ -428,7 +428,7 @@ namespace ZenviNia.Structure
                 SAPArea area = AnalysisData.mAreas[i];
                 if (area == null)
                     continue;
-                area.dfe = null; area.dfd = null;
+                area.mIfcMember = null; area.mIfcFace = null;
 
                 area.ToIfcMember(sam, options, section2Material);
                 area.createIFC(ifcProject, options, section2Material, surfaceHolders);

@@ -126,8 +126,8 @@ namespace ZenviNia.Structure.Elements
         internal Vector3d mOffsetA;
         internal Vector3d mOffsetB;
         // What the last IFC export made for the element: its analysis member and its face.
-        internal IfcStructuralMember dfe;
-        internal BaseClassIfc dfd;
+        internal IfcStructuralMember mIfcMember;
+        internal BaseClassIfc mIfcFace;
 
         public StructElem() { }
         public StructElem(int id, int prop, int[] nodes) : base(id, "")
@@ -408,7 +408,7 @@ namespace ZenviNia.Structure.Elements
             }
             if (set != null)
                 m.MaterialSelect = set;
-            dfe = m;
+            mIfcMember = m;
             return m;
         }
 
@@ -428,8 +428,8 @@ namespace ZenviNia.Structure.Elements
             SAPAreaProp prop = m_Model.AnalysisData.mAreaProps[mPropId];
             StructMaterial mat = prop == null ? null : m_Model.AnalysisData.mStructMaterials[prop.mMatIndex];
             IfcMaterialLayer layer = mat == null ? null : new IfcMaterialLayer(mat.createIfcMaterial(sam.Database, reg), prop.mThickness, prop.Name);
-            dfe = new IfcStructuralSurfaceMember(sam, face, IfcStructuralSurfaceMemberTypeEnum.SHELL, layer, mId);
-            return dfe;
+            mIfcMember = new IfcStructuralSurfaceMember(sam, face, IfcStructuralSurfaceMemberTypeEnum.SHELL, layer, mId);
+            return mIfcMember;
         }
 
         /// <summary>
@@ -466,7 +466,7 @@ namespace ZenviNia.Structure.Elements
                 cfs.CfsFaces.Add(face);
             else
                 holder.mSlabsInternal[mPropId] = new IfcConnectedFaceSet(new IfcFace[] { face });
-            dfd = face;
+            mIfcFace = face;
         }
         #endregion
     }

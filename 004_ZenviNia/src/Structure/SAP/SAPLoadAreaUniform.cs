@@ -42,7 +42,7 @@ namespace ZenviNia.Structure.SAP
         internal override IfcStructuralActivity CreateIfcLoad(IfcStructuralAnalysisModel sam, IfcStructuralLoadGroup group)
         {
             SAPArea area = Area;
-            IfcStructuralSurfaceMember member = area == null ? null : area.dfe as IfcStructuralSurfaceMember;
+            IfcStructuralSurfaceMember member = area == null ? null : area.mIfcMember as IfcStructuralSurfaceMember;
             if (member == null || member.Database != sam.Database || (mDir >= DIRECTION.XX && mDir <= DIRECTION.ZZ))
                 return null;
             double[] c = IfcComponents(mDir, mLoad);

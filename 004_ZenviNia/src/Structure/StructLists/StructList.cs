@@ -57,10 +57,10 @@ namespace ZenviNia.Structure.StructLists
             List<SAPFrame> frames = new List<SAPFrame>();
             List<IStructFiniteElement> areas = new List<IStructFiniteElement>();
             GetObjects(nodes, frames, areas);
-            // dfe holds the analysis member made for an element by the current export.
+            // mIfcMember holds the analysis member made for an element by the current export.
             List<IfcObjectDefinition> members = new List<IfcObjectDefinition>();
-            foreach (SAPFrame f in frames) if (f.dfe is IfcObjectDefinition m) members.Add(m);
-            foreach (IStructFiniteElement a in areas) if (a is SAPArea sa && sa.dfe is IfcObjectDefinition m) members.Add(m);
+            foreach (SAPFrame f in frames) if (f.mIfcMember is IfcObjectDefinition m) members.Add(m);
+            foreach (IStructFiniteElement a in areas) if (a is SAPArea sa && sa.mIfcMember is IfcObjectDefinition m) members.Add(m);
             if (members.Count == 0) return null;
             IfcGroup grp = new IfcGroup(members);
             grp.Name = mName;

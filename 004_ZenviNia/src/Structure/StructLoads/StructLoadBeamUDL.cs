@@ -35,7 +35,7 @@ namespace ZenviNia.Structure.StructLoads
         // frame's curve member.
         internal override IfcStructuralActivity CreateIfcLoad(IfcStructuralAnalysisModel sam, IfcStructuralLoadGroup group)
         {
-            IfcStructuralMember member = Frame == null ? null : Frame.dfe;
+            IfcStructuralMember member = Frame == null ? null : Frame.mIfcMember;
             if (member == null || member.Database != sam.Database)
                 return null;
             double[] c = IfcComponents(mDir, mLoad * 1000);
