@@ -271,7 +271,7 @@ namespace ZenviNia.Structure
             foreach (int id in frame.mNodeIds)
             {
                 SapNode n = mSapNodes[id];
-                List<int> to = n == null ? null : frame is SAPLink ? n.cou : n.cor;
+                List<int> to = n == null ? null : frame is SAPLink ? n.mLinkIds : n.mFrameIds;
                 if (to != null && !to.Contains(frame.mId))
                     to.Add(frame.mId);
             }
@@ -284,8 +284,8 @@ namespace ZenviNia.Structure
             foreach (int id in area.mNodeIds)
             {
                 SapNode n = mSapNodes[id];
-                if (n != null && !n.cot.Contains(area.mId))
-                    n.cot.Add(area.mId);
+                if (n != null && !n.mAreaIds.Contains(area.mId))
+                    n.mAreaIds.Add(area.mId);
             }
         }
         /// <summary>
@@ -299,7 +299,7 @@ namespace ZenviNia.Structure
             foreach (int id in frame.mNodeIds)
             {
                 SapNode n = mSapNodes[id];
-                if (n != null) { n.cor.Remove(frame.mId); n.cou.Remove(frame.mId); }
+                if (n != null) { n.mFrameIds.Remove(frame.mId); n.mLinkIds.Remove(frame.mId); }
             }
             removeDrawn(frame.Guid, deleteDrawn);
         }
@@ -311,7 +311,7 @@ namespace ZenviNia.Structure
             foreach (int id in area.mNodeIds)
             {
                 SapNode n = mSapNodes[id];
-                if (n != null) n.cot.Remove(area.mId);
+                if (n != null) n.mAreaIds.Remove(area.mId);
             }
             removeDrawn(area.Guid, deleteDrawn);
         }

@@ -22,9 +22,9 @@ namespace ZenviNia.Structure
         internal List<int> StructuralFEs = new List<int>();
         internal List<int> associatedStructElems = new List<int>();
         // Ids of the frames, links and areas that use this node.
-        internal List<int> cor = new List<int>();
-        internal List<int> cou = new List<int>();
-        internal List<int> cot = new List<int>();
+        internal List<int> mFrameIds = new List<int>();
+        internal List<int> mLinkIds = new List<int>();
+        internal List<int> mAreaIds = new List<int>();
         // The structural connection made for this node by the last IFC export.
         internal IfcStructuralPointConnection coy;
 

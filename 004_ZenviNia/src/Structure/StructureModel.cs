@@ -143,23 +143,23 @@ namespace ZenviNia.Structure
                 NodeRecord p = AnalysisData.mSapNodes[nodes[i].Id];
                 if (p != null)
                 {
-                    int kn = p.cor.Count;
+                    int kn = p.mFrameIds.Count;
                     for (int oo = 0; oo < kn; oo++)
                     {
-                        if (!drawFrames.Contains(p.cor[oo]))
-                            drawFrames.Add(p.cor[oo]);
+                        if (!drawFrames.Contains(p.mFrameIds[oo]))
+                            drawFrames.Add(p.mFrameIds[oo]);
                     }
-                    kn = p.cou.Count;
+                    kn = p.mLinkIds.Count;
                     for (int oo = 0; oo < kn; oo++)
                     {
-                        if (!drawFrames.Contains(p.cou[oo]))
-                            drawFrames.Add(p.cou[oo]);
+                        if (!drawFrames.Contains(p.mLinkIds[oo]))
+                            drawFrames.Add(p.mLinkIds[oo]);
                     }
-                    kn = p.cot.Count;
+                    kn = p.mAreaIds.Count;
                     for (int oo = 0; oo < kn; oo++)
                     {
-                        if (!drawAreas.Contains(p.cot[oo]))
-                            drawAreas.Add(p.cot[oo]);
+                        if (!drawAreas.Contains(p.mAreaIds[oo]))
+                            drawAreas.Add(p.mAreaIds[oo]);
                     }
                 }
             }
