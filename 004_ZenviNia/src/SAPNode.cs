@@ -200,10 +200,10 @@ internal class SapNode : StructNode
         {
             model.PointObj.SetMergeNumber(m_Name, MergeNumber, StructObj.cym);
         }
-        if (cox.IsValid)
+        if (mLocalPlane.IsValid)
         {
             // The second axis handed over as zv is taken from the plane's Y axis.
-            Vector3d x = cox.XAxis, z = cox.YAxis;
+            Vector3d x = mLocalPlane.XAxis, z = mLocalPlane.YAxis;
             int[] propad = { 0, 0 };
             int[] ia = { 0, 0 };
             string[] ap = { "", "" }, sa = { "", "" };
@@ -211,7 +211,7 @@ internal class SapNode : StructNode
             double[] zv = { z.X, z.Y, z.Z };
             model.PointObj.SetLocalAxesAdvanced(nm, true, 3, StringTable.sgk(51545), ref ia, ref ap, ref xv, 12, 3, StringTable.sgk(51545), ref propad, ref sa, ref zv, StructObj.cym);
         }
-        StructNodeRestraint r = com;
+        StructNodeRestraint r = mRestraint;
         if (r != null)
         {
             // The restraint is only set when at least one degree of freedom is fixed.
@@ -222,12 +222,12 @@ internal class SapNode : StructNode
                     ggBasic.printMessage("Problem setting restraint for joint:" + m_Name);
             }
         }
-        StructNodeSupport ns = con;
+        StructNodeSupport ns = mSupport;
         if (ns != null)
         {
             // Spring stiffnesses in the order X, Y, Z, XX, YY, ZZ.
             double[] sup = { ns.X, ns.Y, ns.Z, ns.XX, ns.YY, ns.ZZ };
-            if (model.PointObj.SetSpring(m_Name, ref sup, StructObj.cym, cop, true) != 0)
+            if (model.PointObj.SetSpring(m_Name, ref sup, StructObj.cym, mLocalAxisSupport, true) != 0)
                 ggBasic.printMessage("Problem setting springs for joint:" + m_Name);
         }
 

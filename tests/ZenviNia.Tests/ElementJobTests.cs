@@ -35,7 +35,7 @@ namespace ZenviNia.Tests
 			doc.NewSolution(false);
 
 			var node = Model.mNodes[Value<StructNode>(point, "Point").ID];
-			Assert.Equal(new[] { 0, 0, 2000.0, 0, 0, 0 }, new[] { node.con.X, node.con.Y, node.con.Z, node.con.XX, node.con.YY, node.con.ZZ });
+			Assert.Equal(new[] { 0, 0, 2000.0, 0, 0, 0 }, new[] { node.mSupport.X, node.mSupport.Y, node.mSupport.Z, node.mSupport.XX, node.mSupport.YY, node.mSupport.ZZ });
 			// One mass given fills all three directions; inertias only where given.
 			var m = node.PointMass;
 			Assert.Equal(new[] { 3.0, 3, 3, 0, 0, 0.5 }, new[] { m.MassTranslation1, m.MassTranslation2, m.MassTranslation3, m.MassMomentInertia1, m.MassMomentInertia2, m.MassMomentInertia3 });
@@ -58,7 +58,7 @@ namespace ZenviNia.Tests
 
 			var node = Model.mNodes[Value<StructNode>(point, "Point").ID];
 			Assert.True(node.ID >= 100);
-			Assert.Equal((Vector3d.XAxis, true, 3), (node.local.ZAxis, node.cop, node.MergeNumber));
+			Assert.Equal((Vector3d.XAxis, true, 3), (node.local.ZAxis, node.mLocalAxisSupport, node.MergeNumber));
 		}
 
 		[Fact]

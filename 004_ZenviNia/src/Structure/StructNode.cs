@@ -14,10 +14,10 @@ namespace ZenviNia.Structure
     public class StructNode : StructObj, IStructNode
     {
         internal Point3d m_Location = Point3d.Origin;
-        internal Plane cox = Plane.Unset;
-        internal StructNodeRestraint com;
-        internal StructNodeSupport con;
-        internal bool cop;
+        internal Plane mLocalPlane = Plane.Unset;
+        internal StructNodeRestraint mRestraint;
+        internal StructNodeSupport mSupport;
+        internal bool mLocalAxisSupport;
         internal int ReferenceCount;
         internal List<int> StructuralFEs = new List<int>();
         internal List<int> associatedStructElems = new List<int>();
@@ -50,10 +50,10 @@ namespace ZenviNia.Structure
             m_Name = sn.m_Name;
             m_AnalyticalName = sn.m_AnalyticalName;
             m_Location = sn.m_Location;
-            cox = sn.cox;
-            com = sn.com;
-            con = sn.con;
-            cop = sn.cop;
+            mLocalPlane = sn.mLocalPlane;
+            mRestraint = sn.mRestraint;
+            mSupport = sn.mSupport;
+            mLocalAxisSupport = sn.mLocalAxisSupport;
             m_Color = sn.m_Color;
             Status = sn.Status;
             m_Model = sn.m_Model;
@@ -61,21 +61,21 @@ namespace ZenviNia.Structure
 
         public Point3d Point { get { return m_Location; } set { m_Location = value; } }
         internal Point3d slf { get { return m_Location; } set { m_Location = value; } }
-        internal Plane local { get { return cox; } set { cox = value; } }
-        internal StructNodeRestraint structRestraint { get { return com; } set { com = value; } }
-        internal StructNodeRestraint Restraint { get { return com; } set { com = value; } }
-        internal StructNodeSupport structSupport { get { return con; } set { con = value; } }
+        internal Plane local { get { return mLocalPlane; } set { mLocalPlane = value; } }
+        internal StructNodeRestraint structRestraint { get { return mRestraint; } set { mRestraint = value; } }
+        internal StructNodeRestraint Restraint { get { return mRestraint; } set { mRestraint = value; } }
+        internal StructNodeSupport structSupport { get { return mSupport; } set { mSupport = value; } }
         internal int Identifier { get { return mId; } }
 
         internal void setAttributes(StructNodeAttributes atts)
         {
             if (atts.Restraint != null)
-                com = atts.Restraint;
+                mRestraint = atts.Restraint;
             if (atts.SupportStiffness != null)
-                con = atts.SupportStiffness;
-            cop = atts.mLocalAxisSupport;
+                mSupport = atts.SupportStiffness;
+            mLocalAxisSupport = atts.mLocalAxisSupport;
             if (atts.mPlane.IsValid)
-                cox = atts.mPlane;
+                mLocalPlane = atts.mPlane;
             SapNode sn = this as SapNode;
             if (sn != null)
             {
@@ -127,8 +127,8 @@ namespace ZenviNia.Structure
         internal IfcStructuralPointConnection createIfcStructuralPointConnection(IfcStructuralAnalysisModel sam, StructureAnalysisModel.ConvertToIfcOptions options, List<int> ids)
         {
             coy = new IfcStructuralPointConnection(sam, m_Location, mId);
-            StructNodeRestraint r = com ?? new StructNodeRestraint();
-            StructNodeSupport k = con ?? new StructNodeSupport();
+            StructNodeRestraint r = mRestraint ?? new StructNodeRestraint();
+            StructNodeSupport k = mSupport ?? new StructNodeSupport();
             if (r.X || r.Y || r.Z || r.XX || r.YY || r.ZZ || k.X != 0 || k.Y != 0 || k.Z != 0 || k.XX != 0 || k.YY != 0 || k.ZZ != 0)
             {
                 coy.AppliedCondition = new IfcBoundaryNodeCondition(sam.Database, m_Name, tr(r.X, k.X), tr(r.Y, k.Y), tr(r.Z, k.Z), rot(r.XX, k.XX), rot(r.YY, k.YY), rot(r.ZZ, k.ZZ));
