@@ -26,7 +26,7 @@ namespace ZenviNia.Structure
         internal List<int> mLinkIds = new List<int>();
         internal List<int> mAreaIds = new List<int>();
         // The structural connection made for this node by the last IFC export.
-        internal IfcStructuralPointConnection coy;
+        internal IfcStructuralPointConnection mIfcConnection;
 
         public StructNode() { }
         public StructNode(int id, Point3d pt) : this(id, "", pt) { }
@@ -126,15 +126,15 @@ namespace ZenviNia.Structure
         /// </summary>
         internal IfcStructuralPointConnection createIfcStructuralPointConnection(IfcStructuralAnalysisModel sam, StructureAnalysisModel.ConvertToIfcOptions options, List<int> ids)
         {
-            coy = new IfcStructuralPointConnection(sam, m_Location, mId);
+            mIfcConnection = new IfcStructuralPointConnection(sam, m_Location, mId);
             StructNodeRestraint r = mRestraint ?? new StructNodeRestraint();
             StructNodeSupport k = mSupport ?? new StructNodeSupport();
             if (r.X || r.Y || r.Z || r.XX || r.YY || r.ZZ || k.X != 0 || k.Y != 0 || k.Z != 0 || k.XX != 0 || k.YY != 0 || k.ZZ != 0)
             {
-                coy.AppliedCondition = new IfcBoundaryNodeCondition(sam.Database, m_Name, tr(r.X, k.X), tr(r.Y, k.Y), tr(r.Z, k.Z), rot(r.XX, k.XX), rot(r.YY, k.YY), rot(r.ZZ, k.ZZ));
+                mIfcConnection.AppliedCondition = new IfcBoundaryNodeCondition(sam.Database, m_Name, tr(r.X, k.X), tr(r.Y, k.Y), tr(r.Z, k.Z), rot(r.XX, k.XX), rot(r.YY, k.YY), rot(r.ZZ, k.ZZ));
             }
-            ids.Add(coy.StepId);
-            return coy;
+            ids.Add(mIfcConnection.StepId);
+            return mIfcConnection;
         }
         private static IfcTranslationalStiffnessSelect tr(bool fixedDof, double k)
         {

@@ -367,7 +367,7 @@ namespace ZenviNia.Structure.Elements
             StructNode n = m_Model == null ? null : m_Model.AnalysisData.mSapNodes[id];
             if (n == null)
                 return null;
-            return n.coy ?? n.createIfcStructuralPointConnection(sam, opt, new List<int>());
+            return n.mIfcConnection ?? n.createIfcStructuralPointConnection(sam, opt, new List<int>());
         }
 
         /// <summary>

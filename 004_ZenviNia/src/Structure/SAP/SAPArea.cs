@@ -267,7 +267,7 @@ namespace ZenviNia.Structure.SAP
             foreach (int inx in mNodeIds)
             {
                 SapNode node = m_Model.AnalysisData.mSapNodes[inx];
-                nodes.Add(node.coy.Vertex);
+                nodes.Add(node.mIfcConnection.Vertex);
             }
             return dgv(m, nodes, gh);
         }

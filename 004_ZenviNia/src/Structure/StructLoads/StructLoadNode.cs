@@ -28,9 +28,9 @@ namespace ZenviNia.Structure.StructLoads
         internal override IfcStructuralActivity CreateIfcLoad(IfcStructuralAnalysisModel sam, IfcStructuralLoadGroup group)
         {
             SapNode n = Model == null ? null : Model.AnalysisData.mSapNodes[mAppliedTo];
-            if (n == null || n.coy == null || n.coy.Database != sam.Database)
+            if (n == null || n.mIfcConnection == null || n.mIfcConnection.Database != sam.Database)
                 return null;
-            return new IfcStructuralPointAction(group, n.coy, new IfcStructuralLoadSingleForce(sam.Database) { Force = mForce, Moment = mMoment }, mGlobal);
+            return new IfcStructuralPointAction(group, n.mIfcConnection, new IfcStructuralLoadSingleForce(sam.Database) { Force = mForce, Moment = mMoment }, mGlobal);
         }
     }
 }
