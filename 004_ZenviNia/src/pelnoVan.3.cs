@@ -82,7 +82,7 @@ namespace ZenviNia
             {
                 SAPFrame f = ActiveModel.AnalysisData.mFrames[id];
                 if (f != null)
-                    ActiveModel.AnalysisData.cwa(f, false);
+                    ActiveModel.AnalysisData.deAllocateFrame(f, false);
             }
             catch (Exception e) { ggBasic.printMessage("releaseElement: Error " + id.ToString() + " - " + e.Message + " - " + e.StackTrace); }
         }
@@ -92,7 +92,7 @@ namespace ZenviNia
             {
                 SAPArea a = ActiveModel.AnalysisData.mSapAreas[id];
                 if (a != null)
-                    ActiveModel.AnalysisData.cvw(a, false);
+                    ActiveModel.AnalysisData.deAllocateArea(a, false);
             }
             catch (Exception e) { ggBasic.printMessage("releaseFE: Error " + id.ToString() + " - " + e.Message + " - " + e.StackTrace); }
         }

@@ -232,9 +232,9 @@ namespace ZenviNia.Structure
             // A node found again by another caller stays until each caller has released it.
             if (--node.ReferenceCount > 0)
                 return;
-            cvk(node.mId, false);
+            deAllocateNode(node.mId, false);
         }
-        internal void cvk(int id, bool deleteDrawn)
+        internal void deAllocateNode(int id, bool deleteDrawn)
         {
             SapNode sn = mSapNodes[id];
             if (sn == null)
@@ -291,7 +291,7 @@ namespace ZenviNia.Structure
         /// <summary>
         /// Removes the frame and its record on its nodes; deleteDrawn also removes its drawing.
         /// </summary>
-        internal void cwa(SAPFrame frame, bool deleteDrawn)
+        internal void deAllocateFrame(SAPFrame frame, bool deleteDrawn)
         {
             if (mFrames[frame.mId] != frame)
                 return;
@@ -303,7 +303,7 @@ namespace ZenviNia.Structure
             }
             removeDrawn(frame.Guid, deleteDrawn);
         }
-        internal void cvw(SAPArea area, bool deleteDrawn)
+        internal void deAllocateArea(SAPArea area, bool deleteDrawn)
         {
             if (mSapAreas[area.mId] != area)
                 return;
@@ -330,13 +330,13 @@ namespace ZenviNia.Structure
             if (uuid == Guid.Empty)
                 return;
             foreach (SapNode n in mSapNodes)
-                if (n.Guid == uuid) { cvk(n.mId, false); return; }
+                if (n.Guid == uuid) { deAllocateNode(n.mId, false); return; }
             foreach (StructNode n in mPoints)
                 if (n.Guid == uuid) { releasePoint(n, false); return; }
             foreach (SAPFrame f in mFrames)
-                if (f.Guid == uuid) { cwa(f, false); return; }
+                if (f.Guid == uuid) { deAllocateFrame(f, false); return; }
             foreach (SAPArea a in mSapAreas)
-                if (a.Guid == uuid) { cvw(a, false); return; }
+                if (a.Guid == uuid) { deAllocateArea(a, false); return; }
         }
         #endregion
     }

@@ -402,21 +402,21 @@ namespace ZenviNia.Structure
 			{
 				ZenviNia.Structure.SAP.SAPFrame el = AnalysisData.mFrames[i];
 				if (el != null && el.Status == StructObj.STATUS.EXTERNAL)
-					AnalysisData.cwa(el, false);
+					AnalysisData.deAllocateFrame(el, false);
 			}
 			count = AnalysisData.mSapAreas.Last + 1;
 			for (int i = 1; i < count; i++)
 			{
 				ZenviNia.Structure.SAP.SAPArea el = AnalysisData.mSapAreas[i];
 				if (el != null && el.Status == StructObj.STATUS.EXTERNAL)
-					AnalysisData.cvw(el, false);
+					AnalysisData.deAllocateArea(el, false);
 			}
 			count = AnalysisData.mSapNodes.Last + 1;
 			for (int i = 1; i < count; i++)
 			{
 				StructNode el = AnalysisData.mSapNodes[i];
 				if (el != null && el.Status == StructObj.STATUS.EXTERNAL)
-					AnalysisData.cvk(el.mId, false);
+					AnalysisData.deAllocateNode(el.mId, false);
 			}
 			count = AnalysisData.mLoadPatterns.Last + 1;
 			for (int i = 1; i < count; i++)
