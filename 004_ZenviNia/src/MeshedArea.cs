@@ -31,7 +31,7 @@ internal class MeshedArea : SAPArea
         {
             if (i == pl.Count - 1 && pl.IsClosed)
                 break;
-            SapNode sn = sll.AnalysisData.cus(pl[i], ref nNode, out added);
+            SapNode sn = sll.AnalysisData.findOrAddNode(pl[i], ref nNode, out added);
             nodeIds.Add(sn.mId);
         }
         mNodeIds = nodeIds.ToArray();

@@ -58,7 +58,7 @@ namespace ZenviNia.Structure
         public AnalysisData(StructureAnalysisModel model)
         {
             mModel = model;
-            cuq(true);
+            clearTables(true);
         }
         /// <summary>
         /// Copy bound to another model: every table holds the same objects as the source's.
@@ -85,7 +85,7 @@ namespace ZenviNia.Structure
         /// Empties every table. The layout tables (grid lines, axes, grid planes, stories) are
         /// emptied only when bLayout is set, or when they do not exist yet.
         /// </summary>
-        internal void cuq(bool bLayout)
+        internal void clearTables(bool bLayout)
         {
             StructureAnalysisModel m = mModel;
             mSapNodes = new StructureArrayAdvanced<SapNode>(m); mPoints = new StructureArrayAdvanced<StructNode>(m);
@@ -201,7 +201,7 @@ namespace ZenviNia.Structure
         /// The node at pt within the collapse tolerance, or a new one under the first free id
         /// from nNode.
         /// </summary>
-        internal SapNode cus(Point3d pt, ref int nNode, out bool added)
+        internal SapNode findOrAddNode(Point3d pt, ref int nNode, out bool added)
         {
             bool found;
             SapNode sn = allocateNode(pt, ref nNode, mCollapseTolerance, out found);

@@ -309,7 +309,7 @@ namespace ZenviNia.Structure
             if (doc != null)
                 StructureModel.LayerState.cwr(doc, StructureAnalysisModel.InstallSubfolder, false);
             if (AnalysisData != null)
-                this.AnalysisData.cuq(bLayout);
+                this.AnalysisData.clearTables(bLayout);
             StructureModel.LayerState.cwp = false;
             return 0;
         }

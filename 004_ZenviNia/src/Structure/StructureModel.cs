@@ -63,7 +63,7 @@ namespace ZenviNia.Structure
             // The cast yields null when this instance is not a StructureAnalysisModel, so
             // AnalysisData then receives null.
             AnalysisData = new AnalysisData(this as StructureAnalysisModel);
-            AnalysisData.cuq(false); AnalysisData.mCollapseTolerance = collapseTol;
+            AnalysisData.clearTables(false); AnalysisData.mCollapseTolerance = collapseTol;
         }
         internal double AngleCosineTolerance;
         internal double LengthTolerance;
