@@ -80,7 +80,7 @@ namespace ZenviNia.Structure
                                     prop.SDShape.GetSolidRect(name, sname, ref smatname, ref fd, ref ConcCol, ref x2, ref y2, ref fa, ref fb, ref ang2, ref fe, ref frebarDesignName);
                                     // The rectangle is wrapped in a SAPSect with index -1 and is
                                     // held only inside this designer section, never added to mFrameSections.
-                                    SAPSectDesignerShape srsp = new SAPSectDesignerShape(new SAPSect(-1, sname,smatname) { drf = new Props.StructRectProperties(sname, fa * scaille_length, fb * scaille_length) }, x2 * scaille_length, y2* scaille_length, ang2);
+                                    SAPSectDesignerShape srsp = new SAPSectDesignerShape(new SAPSect(-1, sname,smatname) { mSectionProps = new Props.StructRectProperties(sname, fa * scaille_length, fb * scaille_length) }, x2 * scaille_length, y2* scaille_length, ang2);
                                     sdsa.Add(srsp);
                                 }
                             }
@@ -96,10 +96,10 @@ namespace ZenviNia.Structure
                             SAPSectDesignerProp ssas = new SAPSectDesignerProp(sectionColor, name, null,  d,  pa, sdsa);
                             ssas.cyv(ConcCol);
                             ssas.drm = false;
-                            // drf is null-checked only here; every other type assigns drf before
-                            // calling ToString.
-                            if (ssas.drf != null)
-                                ssas.drn = ssas.drf.ToString();
+                            // mSectionProps is null-checked only here; every other type assigns mSectionProps
+                            // before calling ToString.
+                            if (ssas.mSectionProps != null)
+                                ssas.drn = ssas.mSectionProps.ToString();
                             ssas.Status = status;
                             if (!string.IsNullOrEmpty(material))
                             {
@@ -129,11 +129,11 @@ namespace ZenviNia.Structure
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
                         ssas.cyv(ConcCol);
                         if (t2b == t2 && tfb == tf)
-                            ssas.drf = new Props.StructIProperties(name, t3 * scaille_length, t2 * scaille_length, tw * scaille_length, tf * scaille_length, 0);
+                            ssas.mSectionProps = new Props.StructIProperties(name, t3 * scaille_length, t2 * scaille_length, tw * scaille_length, tf * scaille_length, 0);
                         else
-                            ssas.drf = new Props.StructTapIProperties(name, t3 * scaille_length, t2 * scaille_length, t2b * scaille_length, tw * scaille_length, tw * scaille_length, tf * scaille_length, tfb * scaille_length);
+                            ssas.mSectionProps = new Props.StructTapIProperties(name, t3 * scaille_length, t2 * scaille_length, t2b * scaille_length, tw * scaille_length, tw * scaille_length, tf * scaille_length, tfb * scaille_length);
                         ssas.drm = false;
-                        ssas.drn = ssas.drf.ToString();
+                        ssas.drn = ssas.mSectionProps.ToString();
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
@@ -157,9 +157,9 @@ namespace ZenviNia.Structure
                         sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
                         ssas.cyv(ConcCol);
-                        ssas.drf = new Props.StructChannelProperties("", t3 * scaille_length, t2 * scaille_length, tw * scaille_length, tf * scaille_length);
+                        ssas.mSectionProps = new Props.StructChannelProperties("", t3 * scaille_length, t2 * scaille_length, tw * scaille_length, tf * scaille_length);
                         ssas.drm = false;
-                        ssas.drn = ssas.drf.ToString();
+                        ssas.drn = ssas.mSectionProps.ToString();
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
@@ -182,9 +182,9 @@ namespace ZenviNia.Structure
                         sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
                         ssas.cyv(ConcCol);
-                        ssas.drf = new Props.StructTapTeeProperties(name, t3 * scaille_length, t2 * scaille_length, tw * scaille_length, tw * scaille_length, tf * scaille_length);
+                        ssas.mSectionProps = new Props.StructTapTeeProperties(name, t3 * scaille_length, t2 * scaille_length, tw * scaille_length, tw * scaille_length, tf * scaille_length);
                         ssas.drm = false;
-                        ssas.drn = ssas.drf.ToString();
+                        ssas.drn = ssas.mSectionProps.ToString();
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
@@ -207,9 +207,9 @@ namespace ZenviNia.Structure
                         sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
                         ssas.cyv(ConcCol);
-                        ssas.drf = new Props.StructAngleProperties(name, t3 * scaille_length, t2 * scaille_length, tw * scaille_length, tf * scaille_length);
+                        ssas.mSectionProps = new Props.StructAngleProperties(name, t3 * scaille_length, t2 * scaille_length, tw * scaille_length, tf * scaille_length);
                         ssas.drm = false;
-                        ssas.drn = ssas.drf.ToString();
+                        ssas.drn = ssas.mSectionProps.ToString();
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
@@ -237,9 +237,9 @@ namespace ZenviNia.Structure
                         // gap gives 95 before scaling. tw and tf are passed to GetDblAngle in the
                         // reverse order from GetAngle; keep that pairing with the constructor
                         // arguments below.
-                        ssas.drf = new Props.StructAngleDoubleProperties(name, t3 * scaille_length, (t2 - tfb) / 2 * scaille_length, tf * scaille_length, tw * scaille_length, tfb * scaille_length);
+                        ssas.mSectionProps = new Props.StructAngleDoubleProperties(name, t3 * scaille_length, (t2 - tfb) / 2 * scaille_length, tf * scaille_length, tw * scaille_length, tfb * scaille_length);
                         ssas.drm = false;
-                        ssas.drn = ssas.drf.ToString();
+                        ssas.drn = ssas.mSectionProps.ToString();
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
@@ -262,9 +262,9 @@ namespace ZenviNia.Structure
                         sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
                         ssas.cyv(ConcCol);
-                        ssas.drf = new Props.StructRHSProperties(name, t3 * scaille_length, t2 * scaille_length, tw * scaille_length, tf * scaille_length);
+                        ssas.mSectionProps = new Props.StructRHSProperties(name, t3 * scaille_length, t2 * scaille_length, tw * scaille_length, tf * scaille_length);
                         ssas.drm = false;
-                        ssas.drn = ssas.drf.ToString();
+                        ssas.drn = ssas.mSectionProps.ToString();
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
@@ -287,9 +287,9 @@ namespace ZenviNia.Structure
                         sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
                         ssas.cyv(ConcCol);
-                        ssas.drf = new Props.StructCHSProperties(name, t3 * scaille_length, tw * scaille_length);
+                        ssas.mSectionProps = new Props.StructCHSProperties(name, t3 * scaille_length, tw * scaille_length);
                         ssas.drm = false;
-                        ssas.drn = ssas.drf.ToString();
+                        ssas.drn = ssas.mSectionProps.ToString();
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
@@ -312,9 +312,9 @@ namespace ZenviNia.Structure
                         sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
                         ssas.cyv(ConcCol);
-                        ssas.drf = new Props.StructRectProperties(name, t3 * scaille_length, t2 * scaille_length);
+                        ssas.mSectionProps = new Props.StructRectProperties(name, t3 * scaille_length, t2 * scaille_length);
                         ssas.drm = false;
-                        ssas.drn = ssas.drf.ToString();
+                        ssas.drn = ssas.mSectionProps.ToString();
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
@@ -337,9 +337,9 @@ namespace ZenviNia.Structure
                         sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
                         ssas.cyv(ConcCol);
-                        ssas.drf = new Props.StructCircProperties(name, t3 * scaille_length);
+                        ssas.mSectionProps = new Props.StructCircProperties(name, t3 * scaille_length);
                         ssas.drm = false;
-                        ssas.drn = ssas.drf.ToString();
+                        ssas.drn = ssas.mSectionProps.ToString();
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
@@ -364,9 +364,9 @@ namespace ZenviNia.Structure
                         ssas.cyv(ConcCol);
                         // Same split as the double angle: overall width 300 with a 20 gap gives
                         // (300 - 20) / 2 = 140 per channel before scaling.
-                        ssas.drf = new Props.StructChannelDoubleProperties(name, t3 * scaille_length, (t2 - tfb) / 2 * scaille_length, tw * scaille_length, tf * scaille_length, 0, 0, tfb * scaille_length);
+                        ssas.mSectionProps = new Props.StructChannelDoubleProperties(name, t3 * scaille_length, (t2 - tfb) / 2 * scaille_length, tw * scaille_length, tf * scaille_length, 0, 0, tfb * scaille_length);
                         ssas.drm = false;
-                        ssas.drn = ssas.drf.ToString();
+                        ssas.drn = ssas.mSectionProps.ToString();
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
@@ -406,13 +406,13 @@ namespace ZenviNia.Structure
                             ggBasic.printMessage("fensaNo failed to fetch section " + facS);
                         else
                         {
-                            // The new entry takes its material lookup, color and drf from the
+                            // The new entry takes its material lookup, color and mSectionProps from the
                             // resolved section, not from the auto-select list itself.
                             StructMaterial sm = AnalysisData.mStructMaterials[ss1.mMatIndex];
                             SAPSect sas = new SAPSect(sectionColor, name, sm.m_Name);
                             sas.Color = ss1.m_Color;
-                            sas.drf = ss1.drf;
-                            sas.drm = false; sas.drn = sas.drf.ToString();
+                            sas.mSectionProps = ss1.mSectionProps;
+                            sas.drm = false; sas.drn = sas.mSectionProps.ToString();
                             sas.Status = status;
                             AnalysisData.mFrameSections.Add(sas);
                             ApplySectionProperties(SapObject.SapModel, sas, scaille_length);
@@ -430,8 +430,8 @@ namespace ZenviNia.Structure
                             StructMaterial sm = AnalysisData.mStructMaterials[ss1.mMatIndex];
                             SAPSect sas = new SAPSect(sectionColor, name, sm.m_Name);
                             sas.Color = ss1.m_Color;
-                            sas.drf = ss1.drf;
-                            sas.drm = false; sas.drn = sas.drf.ToString();
+                            sas.mSectionProps = ss1.mSectionProps;
+                            sas.drm = false; sas.drn = sas.mSectionProps.ToString();
                             sas.Status = status;
                             ApplySectionProperties(SapObject.SapModel, sas, scaille_length);
                             AnalysisData.mFrameSections.Add(sas);
@@ -449,8 +449,8 @@ namespace ZenviNia.Structure
                             StructMaterial sm = AnalysisData.mStructMaterials[ss1.mMatIndex];
                             SAPSect sas = new SAPSect(sectionColor, name, sm.m_Name);
                             sas.Color = ss1.m_Color;
-                            sas.drf = ss1.drf;
-                            sas.drm = false; sas.drn = sas.drf.ToString();
+                            sas.mSectionProps = ss1.mSectionProps;
+                            sas.drm = false; sas.drn = sas.mSectionProps.ToString();
                             sas.Status = status;
                             ApplySectionProperties(SapObject.SapModel, sas, scaille_length);
                             AnalysisData.mFrameSections.Add(sas);
@@ -468,8 +468,8 @@ namespace ZenviNia.Structure
                     ssas.cyv(ConcCol);
                     // No joist dimensions are read. The section gets all-zero base properties and
                     // is registered by name only.
-                    ssas.drf = new Props.StructBaseProperties("", 0, 0, 0, 0, 0, 0);
-                    ssas.drm = false; ssas.drn = ssas.drf.ToString();
+                    ssas.mSectionProps = new Props.StructBaseProperties("", 0, 0, 0, 0, 0, 0);
+                    ssas.drm = false; ssas.drn = ssas.mSectionProps.ToString();
                     ssas.Status = status;
                     if (!string.IsNullOrEmpty(material))
                     {
@@ -491,8 +491,8 @@ namespace ZenviNia.Structure
                         sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
                         ssas.cyv(ConcCol);
-                        ssas.drf = new Props.StructCProperties(name, t3 * scaille_length, t2 * scaille_length, t2b * scaille_length, tf * scaille_length, tw * scaille_length);
-                        ssas.drm = false; ssas.drn = ssas.drf.ToString();
+                        ssas.mSectionProps = new Props.StructCProperties(name, t3 * scaille_length, t2 * scaille_length, t2b * scaille_length, tf * scaille_length, tw * scaille_length);
+                        ssas.drm = false; ssas.drn = ssas.mSectionProps.ToString();
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
@@ -515,8 +515,8 @@ namespace ZenviNia.Structure
                         sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
                         ssas.cyv(ConcCol);
-                        ssas.drf = new Props.StructZProperties(name, t3 * scaille_length, t2 * scaille_length, t2b * scaille_length, tf * scaille_length, tw * scaille_length, tw * scaille_length);
-                        ssas.drm = false; ssas.drn = ssas.drf.ToString();
+                        ssas.mSectionProps = new Props.StructZProperties(name, t3 * scaille_length, t2 * scaille_length, t2b * scaille_length, tf * scaille_length, tw * scaille_length, tw * scaille_length);
+                        ssas.drm = false; ssas.drn = ssas.mSectionProps.ToString();
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
@@ -539,8 +539,8 @@ namespace ZenviNia.Structure
                         sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
                         ssas.cyv(ConcCol);
-                        ssas.drf = new Props.StructAngleProperties(name, t3 * scaille_length, t2 * scaille_length, tw * scaille_length, tf * scaille_length);
-                        ssas.drm = false; ssas.drn = ssas.drf.ToString();
+                        ssas.mSectionProps = new Props.StructAngleProperties(name, t3 * scaille_length, t2 * scaille_length, tw * scaille_length, tf * scaille_length);
+                        ssas.drm = false; ssas.drn = ssas.mSectionProps.ToString();
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
@@ -566,9 +566,9 @@ namespace ZenviNia.Structure
                         sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
                         ssas.cyv(ConcCol);
-                        ssas.drf = new Props.StructBaseProperties(name, area, i33, i22, torsion, shearArea2, shearArea3);
+                        ssas.mSectionProps = new Props.StructBaseProperties(name, area, i33, i22, torsion, shearArea2, shearArea3);
                         ssas.drm = false;
-                        ssas.drn = ssas.drf.ToString();
+                        ssas.drn = ssas.mSectionProps.ToString();
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {

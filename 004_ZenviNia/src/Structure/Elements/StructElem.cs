@@ -276,9 +276,9 @@ namespace ZenviNia.Structure.Elements
             StructPropSec s = section;
             Plane p = OrientationPlane();
             Curve c = ModelCurve;
-            if (s == null || s.drf == null || !p.IsValid)
+            if (s == null || s.mSectionProps == null || !p.IsValid)
                 return null;
-            Curve prof = s.drf.Profile(s.mTol, s.IP, fillets);
+            Curve prof = s.mSectionProps.Profile(s.mTol, s.IP, fillets);
             Polyline pl;
             if (prof == null || !prof.TryGetPolyline(out pl) || pl.Count < 3)
                 return null;
@@ -397,7 +397,7 @@ namespace ZenviNia.Structure.Elements
             {
                 StructPropSec sec = section;
                 StructMaterial mat = sec == null ? null : m_Model.AnalysisData.mStructMaterials[sec.mMatIndex] ?? m_Model.AnalysisData.mStructMaterials.getByName(sec.mStrMaterial);
-                IfcProfileDef prof = sec == null || sec.drf == null ? null : sec.drf.CreateIfcProfileDef(sam.Database, sec.Name, 1, new List<int>());
+                IfcProfileDef prof = sec == null || sec.mSectionProps == null ? null : sec.mSectionProps.CreateIfcProfileDef(sam.Database, sec.Name, 1, new List<int>());
                 if (mat != null && prof != null)
                 {
                     IfcMaterialProfile mp = new IfcMaterialProfile(sec.Name, mat.createIfcMaterial(sam.Database, reg), prof);

@@ -66,7 +66,7 @@ namespace ZenviNia.Structure.Props
         internal string mStrMaterial = "";
         internal int mMatIndex = 0;
         internal string mStructType = "";
-        internal StructBaseProperties drf = null;
+        internal StructBaseProperties mSectionProps = null;
         internal Section_Analysis SectionAnalysis = null;
         internal IfcCardinalPointReference IP = IfcCardinalPointReference.DEFAULT;
         internal Guid Guid = Guid.Empty;
@@ -81,9 +81,9 @@ namespace ZenviNia.Structure.Props
         internal bool IsImported = false;
         internal double mTol = 0.01;
 
-        public StructBaseProperties StructProperties { get { return drf; } set { drf = value; } }
-        public StructBaseProperties SectionProperties { get { return drf; } set { drf = value; } }
-        public StructBaseProperties StructProperty { get { return drf; } set { drf = value; } }
+        public StructBaseProperties StructProperties { get { return mSectionProps; } set { mSectionProps = value; } }
+        public StructBaseProperties SectionProperties { get { return mSectionProps; } set { mSectionProps = value; } }
+        public StructBaseProperties StructProperty { get { return mSectionProps; } set { mSectionProps = value; } }
         public string Material { get { return mStrMaterial; } set { mStrMaterial = value; } }
         public Color Color { get { return mColor; } set { mColor = value; } }
         public Color DisplayColor { get { return replaceColour.IsEmpty ? mColor : replaceColour; } }
@@ -117,7 +117,7 @@ namespace ZenviNia.Structure.Props
             mStrMaterial = s.mStrMaterial;
             mMatIndex = s.mMatIndex;
             mStructType = s.mStructType;
-            drf = s.drf;
+            mSectionProps = s.mSectionProps;
             SectionAnalysis = s.SectionAnalysis;
             IP = s.IP;
             Guid = s.Guid;
@@ -136,9 +136,9 @@ namespace ZenviNia.Structure.Props
         // Builds the outline of the profile, centred on its centroid.
         public virtual void initSection(bool genGeometry)
         {
-            if (drf == null) return;
-            if (genGeometry || drf.mGeom == null)
-                drf.genGeomXSect(true, mTol);
+            if (mSectionProps == null) return;
+            if (genGeometry || mSectionProps.mGeom == null)
+                mSectionProps.genGeomXSect(true, mTol);
             mTransformsAppliedToStructuralProperties = true;
         }
         // The layer the extruded frames of this section are drawn on, one per section name,

@@ -46,7 +46,7 @@ namespace ZenviNia.Structure.SAP
                 string shapeName = string.IsNullOrEmpty(shape.Name) ? "Shape" + i.ToString() : shape.Name;
                 i++;
                 SAPSectDesignerShapePlate plate = shape as SAPSectDesignerShapePlate;
-                StructBaseProperties p = shape.drf;
+                StructBaseProperties p = shape.mSectionProps;
                 StructRHSProperties tube = p as StructRHSProperties;
                 StructCHSProperties pipe = p as StructCHSProperties;
                 StructAngleDoubleProperties dbl = p as StructAngleDoubleProperties;
