@@ -86,7 +86,7 @@ namespace ZenviNia.Structure
                             }
                             // The returned value is fed into the next call, so sectionColor
                             // threads through every section in load order.
-                            sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
+                            sectionColor = AnalysisData.mFrameSections.nextColor(sectionColor);
                             // dt is cast straight to DesignType, so the enum's numeric values must
                             // match the API's design type codes.
                             SAPSectDesignerProp.DesignType d = (SAPSectDesignerProp.DesignType)dt;
@@ -94,7 +94,7 @@ namespace ZenviNia.Structure
                             // Material is passed as null here and resolved afterwards into
                             // mMatIndex.
                             SAPSectDesignerProp ssas = new SAPSectDesignerProp(sectionColor, name, null,  d,  pa, sdsa);
-                            ssas.cyv(ConcCol);
+                            ssas.setSapColor(ConcCol);
                             ssas.drm = false;
                             // mSectionProps is null-checked only here; every other type assigns mSectionProps
                             // before calling ToString.
@@ -125,9 +125,9 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     if (prop.GetISection(name, ref shape, ref material, ref t3, ref t2, ref tf, ref tw, ref t2b, ref tfb, ref ConcCol, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.nextColor(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
-                        ssas.cyv(ConcCol);
+                        ssas.setSapColor(ConcCol);
                         if (t2b == t2 && tfb == tf)
                             ssas.mSectionProps = new Props.StructIProperties(name, t3 * scaille_length, t2 * scaille_length, tw * scaille_length, tf * scaille_length, 0);
                         else
@@ -154,9 +154,9 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     if (prop.GetChannel(name, ref shape, ref material, ref t3, ref t2, ref tf, ref tw, ref ConcCol, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.nextColor(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
-                        ssas.cyv(ConcCol);
+                        ssas.setSapColor(ConcCol);
                         ssas.mSectionProps = new Props.StructChannelProperties("", t3 * scaille_length, t2 * scaille_length, tw * scaille_length, tf * scaille_length);
                         ssas.drm = false;
                         ssas.drn = ssas.mSectionProps.ToString();
@@ -179,9 +179,9 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     if (prop.GetTee(name, ref shape, ref material, ref t3, ref t2, ref tf, ref tw, ref ConcCol, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.nextColor(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
-                        ssas.cyv(ConcCol);
+                        ssas.setSapColor(ConcCol);
                         ssas.mSectionProps = new Props.StructTapTeeProperties(name, t3 * scaille_length, t2 * scaille_length, tw * scaille_length, tw * scaille_length, tf * scaille_length);
                         ssas.drm = false;
                         ssas.drn = ssas.mSectionProps.ToString();
@@ -204,9 +204,9 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     if (prop.GetAngle(name, ref shape, ref material, ref t3, ref t2, ref tf, ref tw, ref ConcCol, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.nextColor(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
-                        ssas.cyv(ConcCol);
+                        ssas.setSapColor(ConcCol);
                         ssas.mSectionProps = new Props.StructAngleProperties(name, t3 * scaille_length, t2 * scaille_length, tw * scaille_length, tf * scaille_length);
                         ssas.drm = false;
                         ssas.drn = ssas.mSectionProps.ToString();
@@ -229,9 +229,9 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     if (prop.GetDblAngle(name, ref shape, ref material, ref t3, ref t2, ref tw, ref tf, ref tfb, ref ConcCol, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.nextColor(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
-                        ssas.cyv(ConcCol);
+                        ssas.setSapColor(ConcCol);
                         // t2 is the overall width of the pair and tfb the distance between them,
                         // so each angle's leg is (t2 - tfb) / 2. For example, 200 wide with a 10
                         // gap gives 95 before scaling. tw and tf are passed to GetDblAngle in the
@@ -259,9 +259,9 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     if (prop.GetTube(name, ref shape, ref material, ref t3, ref t2, ref tf, ref tw, ref ConcCol, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.nextColor(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
-                        ssas.cyv(ConcCol);
+                        ssas.setSapColor(ConcCol);
                         ssas.mSectionProps = new Props.StructRHSProperties(name, t3 * scaille_length, t2 * scaille_length, tw * scaille_length, tf * scaille_length);
                         ssas.drm = false;
                         ssas.drn = ssas.mSectionProps.ToString();
@@ -284,9 +284,9 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     if (prop.GetPipe(name, ref shape, ref material, ref t3, ref tw, ref ConcCol, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.nextColor(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
-                        ssas.cyv(ConcCol);
+                        ssas.setSapColor(ConcCol);
                         ssas.mSectionProps = new Props.StructCHSProperties(name, t3 * scaille_length, tw * scaille_length);
                         ssas.drm = false;
                         ssas.drn = ssas.mSectionProps.ToString();
@@ -309,9 +309,9 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     if (prop.GetRectangle(name, ref shape, ref material, ref t3, ref t2, ref ConcCol, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.nextColor(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
-                        ssas.cyv(ConcCol);
+                        ssas.setSapColor(ConcCol);
                         ssas.mSectionProps = new Props.StructRectProperties(name, t3 * scaille_length, t2 * scaille_length);
                         ssas.drm = false;
                         ssas.drn = ssas.mSectionProps.ToString();
@@ -334,9 +334,9 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     if (SapObject.SapModel.PropFrame.GetCircle(name, ref shape, ref material, ref t3, ref ConcCol, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.nextColor(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
-                        ssas.cyv(ConcCol);
+                        ssas.setSapColor(ConcCol);
                         ssas.mSectionProps = new Props.StructCircProperties(name, t3 * scaille_length);
                         ssas.drm = false;
                         ssas.drn = ssas.mSectionProps.ToString();
@@ -359,9 +359,9 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     if (prop.GetDblChannel(name, ref shape, ref material, ref t3, ref t2, ref tf, ref tw, ref tfb, ref ConcCol, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.nextColor(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
-                        ssas.cyv(ConcCol);
+                        ssas.setSapColor(ConcCol);
                         // Same split as the double angle: overall width 300 with a 20 gap gives
                         // (300 - 20) / 2 = 140 per channel before scaling.
                         ssas.mSectionProps = new Props.StructChannelDoubleProperties(name, t3 * scaille_length, (t2 - tfb) / 2 * scaille_length, tw * scaille_length, tf * scaille_length, 0, 0, tfb * scaille_length);
@@ -388,7 +388,7 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     // Advanced before the auto-select kind is known, so a name that none of the
                     // three getters accepts still consumes a value.
-                    sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
+                    sectionColor = AnalysisData.mFrameSections.nextColor(sectionColor);
                     // Steel is tried first, then aluminum, then cold formed; the first getter that
                     // returns 0 decides which branch builds the section.
                     if (prop.GetAutoSelectSteel(name, ref noSections, ref names, ref facS, ref rebar, ref spColor) == 0)
@@ -463,9 +463,9 @@ namespace ZenviNia.Structure
                 for (int i = 0; i < numberNames; i++)
                 {
                     name = ((string)change.GetValue(i));
-                    sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
+                    sectionColor = AnalysisData.mFrameSections.nextColor(sectionColor);
                     SAPSect ssas = new SAPSect(sectionColor, name, material);
-                    ssas.cyv(ConcCol);
+                    ssas.setSapColor(ConcCol);
                     // No joist dimensions are read. The section gets all-zero base properties and
                     // is registered by name only.
                     ssas.mSectionProps = new Props.StructBaseProperties("", 0, 0, 0, 0, 0, 0);
@@ -488,9 +488,9 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     if (prop.GetColdC(name, ref shape, ref material, ref t3, ref t2, ref tf, ref tw, ref t2b, ref ConcCol, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.nextColor(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
-                        ssas.cyv(ConcCol);
+                        ssas.setSapColor(ConcCol);
                         ssas.mSectionProps = new Props.StructCProperties(name, t3 * scaille_length, t2 * scaille_length, t2b * scaille_length, tf * scaille_length, tw * scaille_length);
                         ssas.drm = false; ssas.drn = ssas.mSectionProps.ToString();
                         ssas.Status = status;
@@ -512,9 +512,9 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     if (prop.GetColdZ(name,  ref shape, ref material, ref t3, ref t2, ref tf, ref tw, ref t2b, ref shear3, ref ConcCol, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.nextColor(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
-                        ssas.cyv(ConcCol);
+                        ssas.setSapColor(ConcCol);
                         ssas.mSectionProps = new Props.StructZProperties(name, t3 * scaille_length, t2 * scaille_length, t2b * scaille_length, tf * scaille_length, tw * scaille_length, tw * scaille_length);
                         ssas.drm = false; ssas.drn = ssas.mSectionProps.ToString();
                         ssas.Status = status;
@@ -536,9 +536,9 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     if (prop.GetAngle(name, ref shape, ref material, ref t3, ref t2, ref tf, ref tw, ref ConcCol, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.nextColor(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
-                        ssas.cyv(ConcCol);
+                        ssas.setSapColor(ConcCol);
                         ssas.mSectionProps = new Props.StructAngleProperties(name, t3 * scaille_length, t2 * scaille_length, tw * scaille_length, tf * scaille_length);
                         ssas.drm = false; ssas.drn = ssas.mSectionProps.ToString();
                         ssas.Status = status;
@@ -563,9 +563,9 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     if (prop.GetGeneral(name, ref shape, ref material, ref depth, ref width, ref area, ref shearArea2, ref shearArea3, ref torsion, ref i22, ref i33, ref s22, ref s33, ref z22, ref z33, ref r22, ref r33, ref generalColor, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.nextColor(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
-                        ssas.cyv(ConcCol);
+                        ssas.setSapColor(ConcCol);
                         ssas.mSectionProps = new Props.StructBaseProperties(name, area, i33, i22, torsion, shearArea2, shearArea3);
                         ssas.drm = false;
                         ssas.drn = ssas.mSectionProps.ToString();
@@ -597,7 +597,7 @@ namespace ZenviNia.Structure
                     // entry per segment.
                     if (prop.GetNonPrismatic(name, ref i50, ref names1, ref names2, ref sss, ref cg, ref cg1, ref cg2, ref ConcCol, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.mFrameSections.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.nextColor(sectionColor);
                         List<SAPSect> se1 = new List<SAPSect>(i50);
                         List<SAPSect> se2 = new List<SAPSect>(i50);
                         List<bool> ae1 = new List<bool>(i50);
@@ -628,7 +628,7 @@ namespace ZenviNia.Structure
                         if (se1.Count == 0 || se2.Count != se1.Count)
                         {
                             SAPSect sas = new SAPSect(sectionColor, name, material);
-                            sas.cyv(ConcCol);
+                            sas.setSapColor(ConcCol);
                             ApplySectionProperties(SapObject.SapModel, sas, scaille_length);
                             AnalysisData.mFrameSections.Add(sas);
                         }
@@ -637,7 +637,7 @@ namespace ZenviNia.Structure
                             // sss is copied into a new list, so the array handed to the next
                             // GetNonPrismatic call does not alter this section.
                             SapSectNonPrismatic sas = new SapSectNonPrismatic(sectionColor, name, null, se1, se2, new List<double>(sss), ae1, ae2, ae3);
-                            sas.cyv(ConcCol);
+                            sas.setSapColor(ConcCol);
                             ApplySectionProperties(SapObject.SapModel, sas, scaille_length);
                             AnalysisData.mFrameSections.Add(sas);
                         }

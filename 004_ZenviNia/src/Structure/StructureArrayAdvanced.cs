@@ -117,7 +117,7 @@ namespace ZenviNia.Structure
         /// Colour code (0xBBGGRR) for the next item loaded after one coloured c: the hue turns on
         /// by the golden angle, so neighbouring items get distinct colours.
         /// </summary>
-        public int cim(int c)
+        public int nextColor(int c)
         {
             System.Drawing.Color col = System.Drawing.Color.FromArgb(c & 0xFF, (c >> 8) & 0xFF, (c >> 16) & 0xFF);
             double h = (col.GetHue() + 137.508) % 360, x = 1 - Math.Abs(h / 60 % 2 - 1);

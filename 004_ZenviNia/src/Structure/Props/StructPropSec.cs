@@ -129,7 +129,7 @@ namespace ZenviNia.Structure.Props
         }
 
         // Takes the colour the program reports (0x00BBGGRR); a negative value leaves it unset.
-        internal void cyv(int color)
+        internal void setSapColor(int color)
         {
             mColor = color < 0 ? Color.Empty : Color.FromArgb(color & 0xFF, (color >> 8) & 0xFF, (color >> 16) & 0xFF);
         }
