@@ -99,7 +99,7 @@ namespace ZenviNia.Structure
                             // mSectionProps is null-checked only here; every other type assigns mSectionProps
                             // before calling ToString.
                             if (ssas.mSectionProps != null)
-                                ssas.drn = ssas.mSectionProps.ToString();
+                                ssas.mUsage = ssas.mSectionProps.ToString();
                             ssas.Status = status;
                             if (!string.IsNullOrEmpty(material))
                             {
@@ -133,7 +133,7 @@ namespace ZenviNia.Structure
                         else
                             ssas.mSectionProps = new Props.StructTapIProperties(name, t3 * scaille_length, t2 * scaille_length, t2b * scaille_length, tw * scaille_length, tw * scaille_length, tf * scaille_length, tfb * scaille_length);
                         ssas.drm = false;
-                        ssas.drn = ssas.mSectionProps.ToString();
+                        ssas.mUsage = ssas.mSectionProps.ToString();
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
@@ -159,7 +159,7 @@ namespace ZenviNia.Structure
                         ssas.setSapColor(ConcCol);
                         ssas.mSectionProps = new Props.StructChannelProperties("", t3 * scaille_length, t2 * scaille_length, tw * scaille_length, tf * scaille_length);
                         ssas.drm = false;
-                        ssas.drn = ssas.mSectionProps.ToString();
+                        ssas.mUsage = ssas.mSectionProps.ToString();
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
@@ -184,7 +184,7 @@ namespace ZenviNia.Structure
                         ssas.setSapColor(ConcCol);
                         ssas.mSectionProps = new Props.StructTapTeeProperties(name, t3 * scaille_length, t2 * scaille_length, tw * scaille_length, tw * scaille_length, tf * scaille_length);
                         ssas.drm = false;
-                        ssas.drn = ssas.mSectionProps.ToString();
+                        ssas.mUsage = ssas.mSectionProps.ToString();
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
@@ -209,7 +209,7 @@ namespace ZenviNia.Structure
                         ssas.setSapColor(ConcCol);
                         ssas.mSectionProps = new Props.StructAngleProperties(name, t3 * scaille_length, t2 * scaille_length, tw * scaille_length, tf * scaille_length);
                         ssas.drm = false;
-                        ssas.drn = ssas.mSectionProps.ToString();
+                        ssas.mUsage = ssas.mSectionProps.ToString();
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
@@ -239,7 +239,7 @@ namespace ZenviNia.Structure
                         // arguments below.
                         ssas.mSectionProps = new Props.StructAngleDoubleProperties(name, t3 * scaille_length, (t2 - tfb) / 2 * scaille_length, tf * scaille_length, tw * scaille_length, tfb * scaille_length);
                         ssas.drm = false;
-                        ssas.drn = ssas.mSectionProps.ToString();
+                        ssas.mUsage = ssas.mSectionProps.ToString();
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
@@ -264,7 +264,7 @@ namespace ZenviNia.Structure
                         ssas.setSapColor(ConcCol);
                         ssas.mSectionProps = new Props.StructRHSProperties(name, t3 * scaille_length, t2 * scaille_length, tw * scaille_length, tf * scaille_length);
                         ssas.drm = false;
-                        ssas.drn = ssas.mSectionProps.ToString();
+                        ssas.mUsage = ssas.mSectionProps.ToString();
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
@@ -289,7 +289,7 @@ namespace ZenviNia.Structure
                         ssas.setSapColor(ConcCol);
                         ssas.mSectionProps = new Props.StructCHSProperties(name, t3 * scaille_length, tw * scaille_length);
                         ssas.drm = false;
-                        ssas.drn = ssas.mSectionProps.ToString();
+                        ssas.mUsage = ssas.mSectionProps.ToString();
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
@@ -314,7 +314,7 @@ namespace ZenviNia.Structure
                         ssas.setSapColor(ConcCol);
                         ssas.mSectionProps = new Props.StructRectProperties(name, t3 * scaille_length, t2 * scaille_length);
                         ssas.drm = false;
-                        ssas.drn = ssas.mSectionProps.ToString();
+                        ssas.mUsage = ssas.mSectionProps.ToString();
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
@@ -339,7 +339,7 @@ namespace ZenviNia.Structure
                         ssas.setSapColor(ConcCol);
                         ssas.mSectionProps = new Props.StructCircProperties(name, t3 * scaille_length);
                         ssas.drm = false;
-                        ssas.drn = ssas.mSectionProps.ToString();
+                        ssas.mUsage = ssas.mSectionProps.ToString();
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
@@ -366,7 +366,7 @@ namespace ZenviNia.Structure
                         // (300 - 20) / 2 = 140 per channel before scaling.
                         ssas.mSectionProps = new Props.StructChannelDoubleProperties(name, t3 * scaille_length, (t2 - tfb) / 2 * scaille_length, tw * scaille_length, tf * scaille_length, 0, 0, tfb * scaille_length);
                         ssas.drm = false;
-                        ssas.drn = ssas.mSectionProps.ToString();
+                        ssas.mUsage = ssas.mSectionProps.ToString();
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
@@ -412,7 +412,7 @@ namespace ZenviNia.Structure
                             SAPSect sas = new SAPSect(sectionColor, name, sm.m_Name);
                             sas.Color = ss1.m_Color;
                             sas.mSectionProps = ss1.mSectionProps;
-                            sas.drm = false; sas.drn = sas.mSectionProps.ToString();
+                            sas.drm = false; sas.mUsage = sas.mSectionProps.ToString();
                             sas.Status = status;
                             AnalysisData.mFrameSections.Add(sas);
                             ApplySectionProperties(SapObject.SapModel, sas, scaille_length);
@@ -431,7 +431,7 @@ namespace ZenviNia.Structure
                             SAPSect sas = new SAPSect(sectionColor, name, sm.m_Name);
                             sas.Color = ss1.m_Color;
                             sas.mSectionProps = ss1.mSectionProps;
-                            sas.drm = false; sas.drn = sas.mSectionProps.ToString();
+                            sas.drm = false; sas.mUsage = sas.mSectionProps.ToString();
                             sas.Status = status;
                             ApplySectionProperties(SapObject.SapModel, sas, scaille_length);
                             AnalysisData.mFrameSections.Add(sas);
@@ -450,7 +450,7 @@ namespace ZenviNia.Structure
                             SAPSect sas = new SAPSect(sectionColor, name, sm.m_Name);
                             sas.Color = ss1.m_Color;
                             sas.mSectionProps = ss1.mSectionProps;
-                            sas.drm = false; sas.drn = sas.mSectionProps.ToString();
+                            sas.drm = false; sas.mUsage = sas.mSectionProps.ToString();
                             sas.Status = status;
                             ApplySectionProperties(SapObject.SapModel, sas, scaille_length);
                             AnalysisData.mFrameSections.Add(sas);
@@ -469,7 +469,7 @@ namespace ZenviNia.Structure
                     // No joist dimensions are read. The section gets all-zero base properties and
                     // is registered by name only.
                     ssas.mSectionProps = new Props.StructBaseProperties("", 0, 0, 0, 0, 0, 0);
-                    ssas.drm = false; ssas.drn = ssas.mSectionProps.ToString();
+                    ssas.drm = false; ssas.mUsage = ssas.mSectionProps.ToString();
                     ssas.Status = status;
                     if (!string.IsNullOrEmpty(material))
                     {
@@ -492,7 +492,7 @@ namespace ZenviNia.Structure
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
                         ssas.setSapColor(ConcCol);
                         ssas.mSectionProps = new Props.StructCProperties(name, t3 * scaille_length, t2 * scaille_length, t2b * scaille_length, tf * scaille_length, tw * scaille_length);
-                        ssas.drm = false; ssas.drn = ssas.mSectionProps.ToString();
+                        ssas.drm = false; ssas.mUsage = ssas.mSectionProps.ToString();
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
@@ -516,7 +516,7 @@ namespace ZenviNia.Structure
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
                         ssas.setSapColor(ConcCol);
                         ssas.mSectionProps = new Props.StructZProperties(name, t3 * scaille_length, t2 * scaille_length, t2b * scaille_length, tf * scaille_length, tw * scaille_length, tw * scaille_length);
-                        ssas.drm = false; ssas.drn = ssas.mSectionProps.ToString();
+                        ssas.drm = false; ssas.mUsage = ssas.mSectionProps.ToString();
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
@@ -540,7 +540,7 @@ namespace ZenviNia.Structure
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
                         ssas.setSapColor(ConcCol);
                         ssas.mSectionProps = new Props.StructAngleProperties(name, t3 * scaille_length, t2 * scaille_length, tw * scaille_length, tf * scaille_length);
-                        ssas.drm = false; ssas.drn = ssas.mSectionProps.ToString();
+                        ssas.drm = false; ssas.mUsage = ssas.mSectionProps.ToString();
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
@@ -568,7 +568,7 @@ namespace ZenviNia.Structure
                         ssas.setSapColor(ConcCol);
                         ssas.mSectionProps = new Props.StructBaseProperties(name, area, i33, i22, torsion, shearArea2, shearArea3);
                         ssas.drm = false;
-                        ssas.drn = ssas.mSectionProps.ToString();
+                        ssas.mUsage = ssas.mSectionProps.ToString();
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {

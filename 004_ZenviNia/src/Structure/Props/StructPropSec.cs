@@ -72,7 +72,7 @@ namespace ZenviNia.Structure.Props
         internal Guid Guid = Guid.Empty;
         internal Color mColor = Color.Empty;
         internal Color replaceColour = Color.Empty;
-        internal string drn = "";
+        internal string mUsage = "";
         internal bool drm = true;
         internal bool mTransformsAppliedToStructuralProperties = true;
         internal bool mSapMaterial = true;
@@ -90,7 +90,7 @@ namespace ZenviNia.Structure.Props
         internal int mCyc { get { return mId; } set { mId = value; } }
         internal string m_AnalyticalName { get { return mName; } }
         internal string SapName { get { return mName; } }
-        internal string Usage { get { return string.IsNullOrEmpty(drn) ? mStructType : drn; } }
+        internal string Usage { get { return string.IsNullOrEmpty(mUsage) ? mStructType : mUsage; } }
 
         public StructPropSec() { }
         public StructPropSec(int id) : base(id, "") { }
@@ -123,7 +123,7 @@ namespace ZenviNia.Structure.Props
             Guid = s.Guid;
             mColor = s.mColor;
             replaceColour = s.replaceColour;
-            drn = s.drn;
+            mUsage = s.mUsage;
             drm = s.drm;
             mTol = s.mTol;
         }
