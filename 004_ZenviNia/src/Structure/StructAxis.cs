@@ -4,7 +4,7 @@ using ZenviNia.Structure.Elements;
 namespace ZenviNia.Structure
 {
     /// <summary>
-    /// Coordinate system of the model (global, grid or local), given by its plane czc. The
+    /// Coordinate system of the model (global, grid or local), given by its plane mPlane. The
     /// names below are the table and field names an axis is written to the analysis program with.
     /// </summary>
     public class StructAxis : StructObj, IStructAxis
@@ -14,21 +14,21 @@ namespace ZenviNia.Structure
         internal const string CSI_COLUMN_GLOBALCSYSNAME = "GlobalCSys", CSI_COLUMN_TYPE = "Type", CSI_COLUMN_GLOBALX = "GlobalX", CSI_COLUMN_GLOBALY = "GlobalY";
         internal const string CSI_COLUMN_ANGLE = "Angle", CSI_COLUMN_ALIASSTORY = "AliasStory", CSI_COLUMN_VISIBLE = "Visible", CSI_COLUMN_BUBBLELOCPOINT = "BubbleLoc", CSI_COLUMN_BUBBLESIZE = "BubbleSize";
 
-        internal Plane czc = Plane.WorldXY;
+        internal Plane mPlane = Plane.WorldXY;
         internal STRUCTAXISTYPE mType = STRUCTAXISTYPE.CART;
 
         public StructAxis() { }
         public StructAxis(int id, string name, STRUCTAXISTYPE type, Plane plane) : base(id, name)
         {
             mType = type;
-            czc = plane;
+            mPlane = plane;
         }
 
-        public Plane Axis { get { return czc; } set { czc = value; } }
+        public Plane Axis { get { return mPlane; } set { mPlane = value; } }
 
         public override string ToString()
         {
-            return "Axis " + m_Name + " type=" + mType.ToString() + " origin=" + czc.Origin.ToString();
+            return "Axis " + m_Name + " type=" + mType.ToString() + " origin=" + mPlane.Origin.ToString();
         }
     }
 }

@@ -33,7 +33,7 @@ namespace ZenviNia.Structure.SAP
         /// <summary>
         /// Angle from world X to the axis X direction, measured about world Z, in radians.
         /// </summary>
-        internal double RotationAngle { get { return BasicOpenNurbs.calcAngleBetweenVectors(Vector3d.ZAxis, Vector3d.XAxis, this.czc.XAxis); } }
+        internal double RotationAngle { get { return BasicOpenNurbs.calcAngleBetweenVectors(Vector3d.ZAxis, Vector3d.XAxis, this.mPlane.XAxis); } }
         #endregion
 
         #region Constructors
@@ -48,11 +48,11 @@ namespace ZenviNia.Structure.SAP
 
         internal bool ExportAxisToTable(cSapModel model, double forceFactor, ExportContext help)
         {
-            if (czc.IsValid)
+            if (mPlane.IsValid)
             {
                 // Only axes whose Z points the same way as world Z are exported; others are
                 // reported and skipped with a true result.
-                if (Vector3d.ZAxis.IsParallelTo(czc.ZAxis) != 1)
+                if (Vector3d.ZAxis.IsParallelTo(mPlane.ZAxis) != 1)
                 {
                     ggBasic.printMessage("vertical axes not yet supported" + m_Name);
                     return true;
@@ -65,7 +65,7 @@ namespace ZenviNia.Structure.SAP
                     lowStoryName = SAP_BASE;
                 else
                     lowStoryName = mLowerStory.m_Name;
-                Point3d pos = czc.Origin;
+                Point3d pos = mPlane.Origin;
                 // The origin is scaled about the world origin, e.g. (2,3) with factor 1000 becomes
                 // (2000,3000).
                 Transform scale = Transform.Scale(Point3d.Origin, forceFactor);
@@ -90,7 +90,7 @@ namespace ZenviNia.Structure.SAP
         }
         public override string ToString()
         {
-            return StringTable.sgk(12233) + m_Name + " type=" + mType.ToString() + " origin_x=" + czc.Origin.X.ToString() + " origin_y=" + czc.Origin.Y.ToString() + " angle=" + RotationAngle.ToString() + " story=" + mUserStory + " upstory=" + (mUpperStory==null ? "" : mUpperStory.m_Name) + " lowstory=" + (mLowerStory == null? "" : mLowerStory.m_Name); 
+            return StringTable.sgk(12233) + m_Name + " type=" + mType.ToString() + " origin_x=" + mPlane.Origin.X.ToString() + " origin_y=" + mPlane.Origin.Y.ToString() + " angle=" + RotationAngle.ToString() + " story=" + mUserStory + " upstory=" + (mUpperStory==null ? "" : mUpperStory.m_Name) + " lowstory=" + (mLowerStory == null? "" : mLowerStory.m_Name); 
         }
     }
 }

@@ -38,8 +38,8 @@ namespace ZenviNia.Structure.SAP
                     Curve crv = mCurve.DuplicateCurve();
                     // Rotating by the negative axis angle about the axis origin gives coordinates
                     // relative to the axis.
-                    crv.Rotate(-1 * Axis.RotationAngle, Axis.czc.ZAxis, Axis.czc.Origin);
-                    return crv.PointAtStart.X - Axis.czc.Origin.X;
+                    crv.Rotate(-1 * Axis.RotationAngle, Axis.mPlane.ZAxis, Axis.mPlane.Origin);
+                    return crv.PointAtStart.X - Axis.mPlane.Origin.X;
                 }
                 return 0;
             }
@@ -51,8 +51,8 @@ namespace ZenviNia.Structure.SAP
                 if (mCurve != null)
                 {
                     Curve crv = mCurve.DuplicateCurve();
-                    crv.Rotate(-1 * Axis.RotationAngle, Axis.czc.ZAxis, Axis.czc.Origin);
-                    return crv.PointAtEnd.X - Axis.czc.Origin.X;
+                    crv.Rotate(-1 * Axis.RotationAngle, Axis.mPlane.ZAxis, Axis.mPlane.Origin);
+                    return crv.PointAtEnd.X - Axis.mPlane.Origin.X;
                 }
                 return 0;
             }
@@ -64,8 +64,8 @@ namespace ZenviNia.Structure.SAP
                 if (mCurve != null)
                 {
                     Curve crv = mCurve.DuplicateCurve();
-                    crv.Rotate(-1 * Axis.RotationAngle, Axis.czc.ZAxis, Axis.czc.Origin);
-                    return crv.PointAtStart.Y - Axis.czc.Origin.Y;
+                    crv.Rotate(-1 * Axis.RotationAngle, Axis.mPlane.ZAxis, Axis.mPlane.Origin);
+                    return crv.PointAtStart.Y - Axis.mPlane.Origin.Y;
                 }
                 return 0;
             }
@@ -77,8 +77,8 @@ namespace ZenviNia.Structure.SAP
                 if (mCurve != null)
                 {
                     Curve crv = mCurve.DuplicateCurve();
-                    crv.Rotate(-1 * Axis.RotationAngle, Axis.czc.ZAxis, Axis.czc.Origin);
-                    return crv.PointAtEnd.Y - Axis.czc.Origin.Y;
+                    crv.Rotate(-1 * Axis.RotationAngle, Axis.mPlane.ZAxis, Axis.mPlane.Origin);
+                    return crv.PointAtEnd.Y - Axis.mPlane.Origin.Y;
                 }
                 return 0;
             }
