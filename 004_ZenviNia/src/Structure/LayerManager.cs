@@ -6,14 +6,15 @@ namespace ZenviNia.Structure
 {
     /// <summary>
     /// The document layers the model is drawn on: a model layer named after the install
-    /// subfolder, with sublayers for frames and areas (cwj), polylines (cwl), lines (cwm) and
-    /// sections (cwi). cwp is true once they are set up for the current drawing.
+    /// subfolder, with sublayers for frames and areas (frameAttributes), polylines
+    /// (polyLineAttributes), lines (lineAttributes) and sections (sectionsLayer). bLayersReady is
+    /// true once they are set up for the current drawing.
     /// </summary>
     internal class LayerManager
     {
-        internal bool bSuspendEvents, cwp;
-        internal Layer modelLayer, cwi;
-        internal ObjectAttributes cwj, cwl, cwm;
+        internal bool bSuspendEvents, bLayersReady;
+        internal Layer modelLayer, sectionsLayer;
+        internal ObjectAttributes frameAttributes, polyLineAttributes, lineAttributes;
 
         internal void cwq(RhinoDoc doc, StructureModel model, bool create, bool purge)
         {
@@ -30,19 +31,19 @@ namespace ZenviNia.Structure
             bSuspendEvents = true;
             string root = StructureAnalysisModel.InstallSubfolder ?? ggAssemblyInfo.mName;
             modelLayer = FindLayer(doc, root, create);
-            cwi = FindLayer(doc, root + "::Sections", create);
-            cwj = Attributes(doc, FindLayer(doc, root + "::Frames", create));
-            cwl = Attributes(doc, FindLayer(doc, root + "::PolyLines", create));
-            cwm = Attributes(doc, FindLayer(doc, root + "::Lines", create));
+            sectionsLayer = FindLayer(doc, root + "::Sections", create);
+            frameAttributes = Attributes(doc, FindLayer(doc, root + "::Frames", create));
+            polyLineAttributes = Attributes(doc, FindLayer(doc, root + "::PolyLines", create));
+            lineAttributes = Attributes(doc, FindLayer(doc, root + "::Lines", create));
             if (purge && modelLayer != null)
                 LayerAssigner.purgeLayerContents(model, modelLayer, doc);
-            cwp = modelLayer != null;
+            bLayersReady = modelLayer != null;
             bSuspendEvents = false;
         }
         /// <summary>
         /// Deletes every object on the named layer and its sublayers.
         /// </summary>
-        internal void cwr(RhinoDoc doc, string layerName, bool create)
+        internal void purgeLayer(RhinoDoc doc, string layerName, bool create)
         {
             Layer layer = FindLayer(doc, layerName ?? ggAssemblyInfo.mName, create);
             if (layer != null)

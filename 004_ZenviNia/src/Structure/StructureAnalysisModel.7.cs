@@ -307,10 +307,10 @@ namespace ZenviNia.Structure
         internal int ResetDrawing(RhinoDoc doc, bool bLayout)
         {
             if (doc != null)
-                StructureModel.LayerState.cwr(doc, StructureAnalysisModel.InstallSubfolder, false);
+                StructureModel.LayerState.purgeLayer(doc, StructureAnalysisModel.InstallSubfolder, false);
             if (AnalysisData != null)
                 this.AnalysisData.clearTables(bLayout);
-            StructureModel.LayerState.cwp = false;
+            StructureModel.LayerState.bLayersReady = false;
             return 0;
         }
 
@@ -511,7 +511,7 @@ namespace ZenviNia.Structure
                     {
                         Elements.StructElem sh3 = AnalysisData.mFrames[j];
                         if (sh3 != null)
-                            sh3.__nd569f65ac7be64108c26cf33(doc, StructureAnalysisModel.LayerState.cwj.LayerIndex);
+                            sh3.__nd569f65ac7be64108c26cf33(doc, StructureAnalysisModel.LayerState.frameAttributes.LayerIndex);
                     }
                     if (DocOptions.optDraw2DCL)
                     {
@@ -520,7 +520,7 @@ namespace ZenviNia.Structure
                         {
                             SAP.SAPArea ssArea = AnalysisData.mSapAreas[j];
                             if (ssArea != null)
-                                ssArea.__nd569f65ac7be64108c26cf33(doc, StructureAnalysisModel.LayerState.cwj.LayerIndex);
+                                ssArea.__nd569f65ac7be64108c26cf33(doc, StructureAnalysisModel.LayerState.frameAttributes.LayerIndex);
                         }
                     }
                 }
@@ -532,7 +532,7 @@ namespace ZenviNia.Structure
                         Elements.StructElem sh3 = AnalysisData.mFrames[j];
                         if (sh3 != null)
                         {
-                            sh3.__nd569f65ac7be64108c26cf33(doc, StructureAnalysisModel.LayerState.cwj.LayerIndex);
+                            sh3.__nd569f65ac7be64108c26cf33(doc, StructureAnalysisModel.LayerState.frameAttributes.LayerIndex);
                             lastElement++;
                             if (lastElement > LIMITElement)
                                 return false;
@@ -546,7 +546,7 @@ namespace ZenviNia.Structure
                             SAP.SAPArea ssArea = AnalysisData.mSapAreas[j];
                             if (ssArea != null)
                             {
-                                ssArea.__nd569f65ac7be64108c26cf33(doc, StructureAnalysisModel.LayerState.cwj.LayerIndex);
+                                ssArea.__nd569f65ac7be64108c26cf33(doc, StructureAnalysisModel.LayerState.frameAttributes.LayerIndex);
                                 if (lastElement > LIMITElement)
                                     return false;
                             }
@@ -576,7 +576,7 @@ namespace ZenviNia.Structure
                     {
                         SAP.SAPArea ssArea = AnalysisData.mSapAreas[j];
                         if (ssArea != null)
-                            ssArea.__nd569f65ac7be64108c26cf33(doc, StructureAnalysisModel.LayerState.cwj.LayerIndex);
+                            ssArea.__nd569f65ac7be64108c26cf33(doc, StructureAnalysisModel.LayerState.frameAttributes.LayerIndex);
                     }
                 }
             }
@@ -606,7 +606,7 @@ namespace ZenviNia.Structure
                         SAP.SAPArea ssArea = AnalysisData.mSapAreas[j];
                         if (ssArea != null)
                         {
-                            ssArea.__nd569f65ac7be64108c26cf33(doc, StructureAnalysisModel.LayerState.cwj.LayerIndex);
+                            ssArea.__nd569f65ac7be64108c26cf33(doc, StructureAnalysisModel.LayerState.frameAttributes.LayerIndex);
                             if (lastElement > LIMITElement)
                                 return false;
                         }
@@ -639,7 +639,7 @@ namespace ZenviNia.Structure
                 StructPolyLine entity = AnalysisData.mPolyLines[i];
                 StructPolyLine se2;
                 if ((se2 = entity) != null)
-                    se2.AddToDocument(doc, StructureAnalysisModel.LayerState.cwl.LayerIndex);
+                    se2.AddToDocument(doc, StructureAnalysisModel.LayerState.polyLineAttributes.LayerIndex);
             }
             doc.Views.Redraw();
             return true;
@@ -746,8 +746,8 @@ namespace ZenviNia.Structure
             }
             if (DocOptions.optContourLayers)
             {
-                // Colours the sublayers of layer cwi over the range 0 to 1.
-                GGRhino.GGRhino.contourSubLayers(doc, StructureAnalysisModel.LayerState.cwi, true, 0.0, 1.0);
+                // Colours the sublayers of layer sectionsLayer over the range 0 to 1.
+                GGRhino.GGRhino.contourSubLayers(doc, StructureAnalysisModel.LayerState.sectionsLayer, true, 0.0, 1.0);
             }
             doc.Views.Redraw();
             return true;

@@ -179,9 +179,9 @@ namespace ZenviNia.Structure
             // The layer state is set up lazily, only when there is something to draw.
             if (m > 0)
             {
-                if (!LayerState.cwp)
+                if (!LayerState.bLayersReady)
                     LayerState.cwq(doc, this, true, false);
-                int li = LayerState.cwj.LayerIndex;
+                int li = LayerState.frameAttributes.LayerIndex;
                 // The bound m is fixed before the loop, so ids appended below are not revisited in
                 // this pass but are still drawn by the 3D step further down.
                 for (int i = 0; i < m; i++)
@@ -226,9 +226,9 @@ namespace ZenviNia.Structure
             m = drawAreas.Count;
             if (m > 0)
             {
-                if (!LayerState.cwp)
+                if (!LayerState.bLayersReady)
                     LayerState.cwq(doc, this, true, false);
-                int li = LayerState.cwj.LayerIndex;
+                int li = LayerState.frameAttributes.LayerIndex;
                 for (int i = 0; i < m; i++)
                 {
                     ZenviNia.Structure.SAP.SAPArea a = AnalysisData.mSapAreas[drawAreas[i]];
@@ -246,9 +246,9 @@ namespace ZenviNia.Structure
                 m = AnalysisData.mStructLines.Last;
                 if (m > 0)
                 {
-                    if (!LayerState.cwp)
+                    if (!LayerState.bLayersReady)
                         LayerState.cwq(doc, this, true, false);
-                    int ld = LayerState.cwm.LayerIndex;
+                    int ld = LayerState.lineAttributes.LayerIndex;
                     // Line ids start at 1, so slot 0 is never read; nothing is drawn when Last is
                     // 0.
                     for (int i = 1; i <= m; i++)
