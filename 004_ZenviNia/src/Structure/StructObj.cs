@@ -20,7 +20,7 @@ namespace ZenviNia.Structure
             Created
         }
         internal static eItemType cym = eItemType.Objects;
-        internal static eItemType cyn = eItemType.Group;
+        internal static eItemType GroupItemType = eItemType.Group;
         internal static eItemType GG_RESERVED = eItemType.Objects;
         internal static eItemType DefaultItemType = eItemType.Objects;
         internal static eItemType ObjectItemType = eItemType.Objects;

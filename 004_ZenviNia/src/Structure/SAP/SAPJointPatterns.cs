@@ -28,7 +28,7 @@ namespace ZenviNia.Structure.SAP
         private string mPatternName = "";
         private double mX = 0, mY = 0, mZ = 0, mValue = 0;
         private Restriction mRestriction = Restriction.AllValues;
-        private eItemType mItemType = StructObj.cyn;
+        private eItemType mItemType = StructObj.GroupItemType;
 
         public JointPatternByXYZ() : base() { }
         /// <summary>
@@ -40,7 +40,7 @@ namespace ZenviNia.Structure.SAP
         {
             mGroupName = SAP_RGRID;
             mPatternName = "";
-            mItemType = StructObj.cyn;
+            mItemType = StructObj.GroupItemType;
             mPatternName = pattern.Name;
             mX = x;
             mY = y;
@@ -52,7 +52,7 @@ namespace ZenviNia.Structure.SAP
             : this(id, pattern, x, y, z, val, restriction) 
         {
             mGroupName = groupName;
-            mItemType = StructObj.cyn;
+            mItemType = StructObj.GroupItemType;
         }
 
         internal bool ApplyToModel(cSapModel model)
