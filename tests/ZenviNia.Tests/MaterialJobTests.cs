@@ -27,9 +27,9 @@ namespace ZenviNia.Tests
 
 			var m = Value<StructMaterial>(lib, "Material");
 			Assert.Equal("3000Psi", m.Name);
-			Assert.Equal(StructMaterial.MaterialTypes.CONCRETE, m.cqk);
+			Assert.Equal(StructMaterial.MaterialTypes.CONCRETE, m.mMaterialType);
 			Assert.Same(m, pelnoVan.ActiveModel.AnalysisData.mMaterials[m.mId]);
-			Assert.Equal(StructMaterial.MaterialTypes.STEEL, Value<StructMaterial>(byDefault, "Material").cqk);
+			Assert.Equal(StructMaterial.MaterialTypes.STEEL, Value<StructMaterial>(byDefault, "Material").mMaterialType);
 			Assert.Empty(Host.Output(unknown, "Material"));
 			Assert.NotEmpty(unknown.RuntimeMessages(GH_RuntimeMessageLevel.Error));
 		}

@@ -97,7 +97,7 @@ namespace ZenviNia.Ifc
 				{
 					sm = m.convert();
 					sm.mId = ad.mStructMaterials.allocateID(1);
-					Enum.TryParse(m.Category ?? "", true, out sm.cqk);
+					Enum.TryParse(m.Category ?? "", true, out sm.mMaterialType);
 				}
 				ad.mStructMaterials.Add(sm);
 				return materials[m] = sm;

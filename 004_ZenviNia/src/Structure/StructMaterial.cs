@@ -7,8 +7,9 @@ using ZenviNia.Structure.SAP;
 namespace ZenviNia.Structure
 {
     /// <summary>
-    /// Isotropic material: type, elastic modulus E (cqa), Poisson's ratio ν (cqb), mass density
-    /// ρ (cqd), thermal coefficient (cqe), shear modulus G and yield stress Fy, in SI units.
+    /// Isotropic material: type, elastic modulus E (mElasticModulus), Poisson's ratio ν
+    /// (mPoisson), mass density ρ (mDensity), thermal coefficient (mThermalCoeff), shear modulus G
+    /// and yield stress Fy, in SI units.
     /// </summary>
     public class StructMaterial : StructObj
     {
@@ -19,11 +20,11 @@ namespace ZenviNia.Structure
             CONCRETE,
             ALUMINIUM
         }
-        internal MaterialTypes cqk = MaterialTypes.UNDEF;
-        internal double cqa;
-        internal double cqb;
-        internal double cqd;
-        internal double cqe;
+        internal MaterialTypes mMaterialType = MaterialTypes.UNDEF;
+        internal double mElasticModulus;
+        internal double mPoisson;
+        internal double mDensity;
+        internal double mThermalCoeff;
         internal double mG;
         internal double mFy;
         /// <summary>
@@ -34,13 +35,13 @@ namespace ZenviNia.Structure
         public StructMaterial() { }
         public StructMaterial(int id, string name) : base(id, name) { }
 
-        public double E { get { return cqa; } set { cqa = value; } }
-        public double ν { get { return cqb; } set { cqb = value; } }
-        internal double mν { get { return cqb; } set { cqb = value; } }
-        public double ρ { get { return cqd; } set { cqd = value; } }
+        public double E { get { return mElasticModulus; } set { mElasticModulus = value; } }
+        public double ν { get { return mPoisson; } set { mPoisson = value; } }
+        internal double mν { get { return mPoisson; } set { mPoisson = value; } }
+        public double ρ { get { return mDensity; } set { mDensity = value; } }
         public double G { get { return mG; } set { mG = value; } }
         public double Fy { get { return mFy; } set { mFy = value; } }
-        public double α { get { return cqe; } set { cqe = value; } }
+        public double α { get { return mThermalCoeff; } set { mThermalCoeff = value; } }
 
         /// <summary>
         /// A new material of undefined type and no properties.
@@ -60,11 +61,11 @@ namespace ZenviNia.Structure
             SapMaterial sm = this as SapMaterial;
             if (sm != null)
                 return sm.BakeToModel(model, scaleFactor, unitFactor, factory);
-            eMatType t = cqk == MaterialTypes.STEEL ? eMatType.Steel : cqk == MaterialTypes.CONCRETE ? eMatType.Concrete : cqk == MaterialTypes.ALUMINIUM ? eMatType.Aluminum : eMatType.NoDesign;
+            eMatType t = mMaterialType == MaterialTypes.STEEL ? eMatType.Steel : mMaterialType == MaterialTypes.CONCRETE ? eMatType.Concrete : mMaterialType == MaterialTypes.ALUMINIUM ? eMatType.Aluminum : eMatType.NoDesign;
             double stress = unitFactor / scaleFactor / scaleFactor;
             int ret = model.PropMaterial.SetMaterial(m_Name, t, m_Color.IsEmpty ? -1 : ggBasic.ToRGB(m_Color), "", Guid == System.Guid.Empty ? "" : Guid.ToString());
-            model.PropMaterial.SetMPIsotropic(m_Name, cqa * stress, cqb, cqe, 0);
-            model.PropMaterial.SetWeightAndMass(m_Name, 2, cqd * stress / scaleFactor / scaleFactor, 0);
+            model.PropMaterial.SetMPIsotropic(m_Name, mElasticModulus * stress, mPoisson, mThermalCoeff, 0);
+            model.PropMaterial.SetWeightAndMass(m_Name, 2, mDensity * stress / scaleFactor / scaleFactor, 0);
             return ret == 0;
         }
 
@@ -79,11 +80,11 @@ namespace ZenviNia.Structure
                 return null;
             StructMaterial m = new StructMaterial(id, f[2]);
             if (f.Count > 3)
-                Enum.TryParse(f[3], true, out m.cqk);
+                Enum.TryParse(f[3], true, out m.mMaterialType);
             double[] v = new double[6];
             for (int i = 0; i < 6 && i + 4 < f.Count; i++)
                 double.TryParse(f[i + 4], System.Globalization.NumberStyles.Float, ggBasic.ni, out v[i]);
-            m.cqa = v[0]; m.cqb = v[1]; m.cqd = v[2]; m.mG = v[3]; m.cqe = v[4]; m.mFy = v[5];
+            m.mElasticModulus = v[0]; m.mPoisson = v[1]; m.mDensity = v[2]; m.mG = v[3]; m.mThermalCoeff = v[4]; m.mFy = v[5];
             return m;
         }
 
@@ -97,19 +98,19 @@ namespace ZenviNia.Structure
             if (reg.MaterialsByName.TryGetValue(Name, out m))
                 return m;
             m = new IfcMaterial(db, Name);
-            m.Category = cqk.ToString();
-            double g = mG < 1e-5 && cqb > -1 ? cqa / (2 * (1 + cqb)) : mG;
+            m.Category = mMaterialType.ToString();
+            double g = mG < 1e-5 && mPoisson > -1 ? mElasticModulus / (2 * (1 + mPoisson)) : mG;
             if (mFy > 0)
-                m.SetSteel(0, cqa, g, cqb, cqe, cqd, mFy, 0, 0, 0, 0, 0, new List<int>());
+                m.SetSteel(0, mElasticModulus, g, mPoisson, mThermalCoeff, mDensity, mFy, 0, 0, 0, 0, 0, new List<int>());
             else
-                m.SetMechanical(0, cqa, g, cqb, cqe, cqd, new List<int>());
+                m.SetMechanical(0, mElasticModulus, g, mPoisson, mThermalCoeff, mDensity, new List<int>());
             reg.MaterialsByName[Name] = m;
             return m;
         }
 
         public override string ToString()
         {
-            return "MAT " + mId.ToString() + " " + m_Name + " " + cqk.ToString() + " " + cqa.ToString(ggBasic.ni) + " " + cqb.ToString(ggBasic.ni) + " " + cqd.ToString(ggBasic.ni) + " " + mG.ToString(ggBasic.ni) + " " + cqe.ToString(ggBasic.ni) + " " + mFy.ToString(ggBasic.ni);
+            return "MAT " + mId.ToString() + " " + m_Name + " " + mMaterialType.ToString() + " " + mElasticModulus.ToString(ggBasic.ni) + " " + mPoisson.ToString(ggBasic.ni) + " " + mDensity.ToString(ggBasic.ni) + " " + mG.ToString(ggBasic.ni) + " " + mThermalCoeff.ToString(ggBasic.ni) + " " + mFy.ToString(ggBasic.ni);
         }
     }
 }

@@ -170,7 +170,7 @@ namespace ZenviNia.Structure
                         SAP.SapMaterial sapMaterial = new SAP.SapMaterial(id++, name, elasticModulus * scales.ScaleMoment / scales.ScaleLength / scales.ScaleLength, poissonRatio, shearModulus * scales.ScaleMoment / scales.ScaleLength / scales.ScaleLength, weight * scales.ScaleDisplacement, thermalCoefficient, 0.0)
                         {
                             Status = status,
-                            cqk = StructMaterial.MaterialTypes.STEEL
+                            mMaterialType = StructMaterial.MaterialTypes.STEEL
                         };
                         AnalysisData.mStructMaterials.Add(sapMaterial);
                     }
@@ -198,7 +198,7 @@ namespace ZenviNia.Structure
                         SAP.SapMaterial sapMaterial = new SAP.SapMaterial(id++, name, elasticModulus * scales.ScaleMoment / scales.ScaleLength / scales.ScaleLength, poissonRatio, shearModulus * scales.ScaleMoment / scales.ScaleLength / scales.ScaleLength, weight * scales.ScaleDisplacement, thermalCoefficient, 0.0)
                         {
                             Status = status,
-                            cqk = StructMaterial.MaterialTypes.CONCRETE
+                            mMaterialType = StructMaterial.MaterialTypes.CONCRETE
                         };
                         AnalysisData.mStructMaterials.Add(sapMaterial);
                     }
@@ -229,7 +229,7 @@ namespace ZenviNia.Structure
                         SAP.SapMaterial sapMaterial = new SAP.SapMaterial(id++, name, elasticModulus * scales.ScaleMoment / scales.ScaleLength / scales.ScaleLength, poissonRatio, shearModulus * scales.ScaleMoment / scales.ScaleLength / scales.ScaleLength, weight * scales.ScaleDisplacement, thermalCoefficient, 0.0)
                         {
                             Status = status,
-                            cqk = StructMaterial.MaterialTypes.ALUMINIUM
+                            mMaterialType = StructMaterial.MaterialTypes.ALUMINIUM
                         };
                         AnalysisData.mStructMaterials.Add(sapMaterial);
                     }
@@ -253,7 +253,7 @@ namespace ZenviNia.Structure
                         SAP.SapMaterial sapMaterial = new SAP.SapMaterial(id++, name, elasticModulus * scales.ScaleMoment / scales.ScaleLength / scales.ScaleLength, poissonRatio, shearModulus * scales.ScaleMoment / scales.ScaleLength / scales.ScaleLength, weight * scales.ScaleDisplacement, thermalCoefficient, 0.0)
                         {
                             Status = status,
-                            cqk = StructMaterial.MaterialTypes.STEEL
+                            mMaterialType = StructMaterial.MaterialTypes.STEEL
                         };
                         AnalysisData.mStructMaterials.Add(sapMaterial);
                     }
@@ -276,7 +276,7 @@ namespace ZenviNia.Structure
                         SAP.SapMaterial sapMaterial = new SAP.SapMaterial(id++, name, elasticModulus * scales.ScaleMoment / scales.ScaleLength / scales.ScaleLength, poissonRatio, shearModulus * scales.ScaleMoment / scales.ScaleLength / scales.ScaleLength, weight * scales.ScaleDisplacement, thermalCoefficient, 0.0)
                         {
                             Status = status,
-                            cqk = StructMaterial.MaterialTypes.STEEL
+                            mMaterialType = StructMaterial.MaterialTypes.STEEL
                         };
                         AnalysisData.mStructMaterials.Add(sapMaterial);
                     }
@@ -299,7 +299,7 @@ namespace ZenviNia.Structure
                         SAP.SapMaterial sapMaterial = new SAP.SapMaterial(id++, name, elasticModulus * scales.ScaleMoment / scales.ScaleLength / scales.ScaleLength, poissonRatio, shearModulus * scales.ScaleMoment / scales.ScaleLength / scales.ScaleLength, weight * scales.ScaleDisplacement, thermalCoefficient, 0.0)
                         {
                             Status = status,
-                            cqk = StructMaterial.MaterialTypes.STEEL
+                            mMaterialType = StructMaterial.MaterialTypes.STEEL
                         };
                         AnalysisData.mStructMaterials.Add(sapMaterial);
                     }
@@ -322,7 +322,7 @@ namespace ZenviNia.Structure
                         SAP.SapMaterial sapMaterial = new SAP.SapMaterial(id++, name, elasticModulus * scales.ScaleMoment / scales.ScaleLength / scales.ScaleLength, poissonRatio, shearModulus * scales.ScaleMoment / scales.ScaleLength / scales.ScaleLength, weight * scales.ScaleDisplacement, thermalCoefficient, 0.0)
                         {
                             Status = status,
-                            cqk = StructMaterial.MaterialTypes.UNDEF
+                            mMaterialType = StructMaterial.MaterialTypes.UNDEF
                         };
                         AnalysisData.mStructMaterials.Add(sapMaterial);
                     }

@@ -160,21 +160,21 @@ namespace ZenviNia.Structure
                             for (int k = 2; k < ary2.Count; k += 2)
                             {
                                 if (string.Compare(ary2[k], StringTable.sgk(259), true) == 0)
-                                    Enum.TryParse<StructMaterial.MaterialTypes>(ary2[k + 1], true, out smi.cqk);
+                                    Enum.TryParse<StructMaterial.MaterialTypes>(ary2[k + 1], true, out smi.mMaterialType);
                                 else if (string.Compare(ary2[k], StringTable.sgk(299), true) == 0)
                                 {
                                     if (double.TryParse(ary2[k + 1], out num))
-                                        smi.cqd = num * masScaler;
+                                        smi.mDensity = num * masScaler;
                                 }
                                 else if (string.Compare(ary2[k], StringTable.sgk(315), true) == 0)
                                 {
                                     if (double.TryParse(ary2[k + 1], out num))
-                                        smi.cqa = num * force / m / m;
+                                        smi.mElasticModulus = num * force / m / m;
                                 }
                                 else if (string.Compare(ary2[k], StringTable.sgk(313), true) == 0)
-                                    double.TryParse(ary2[k + 1], out smi.cqb);
+                                    double.TryParse(ary2[k + 1], out smi.mPoisson);
                                 else if (string.Compare(ary2[k], StringTable.sgk(327), true) == 0)
-                                    double.TryParse(ary2[k + 1], out smi.cqe);
+                                    double.TryParse(ary2[k + 1], out smi.mThermalCoeff);
                             }
                         }
                         ary = text[++i].Trim();

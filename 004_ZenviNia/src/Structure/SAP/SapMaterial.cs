@@ -25,7 +25,7 @@ namespace ZenviNia.Structure.SAP
         public SapMaterial() { }
         public SapMaterial(int id, string Name, double E, double ν, double G, double ρ, double α, double DampingRatio) : base(id, Name)
         {
-            cqa = E; cqb = ν; mG = G; cqd = ρ; cqe = α;
+            mElasticModulus = E; mPoisson = ν; mG = G; mDensity = ρ; mThermalCoeff = α;
             mDampingRatio = DampingRatio;
         }
         public SapMaterial(int id, string Name, double E, double ν, double G, double ρ, double α, double DampingRatio, SapMaterialParams parameters)
@@ -43,7 +43,7 @@ namespace ZenviNia.Structure.SAP
             {
                 if (mParams != null && mParams.mSAPMaterialType != SAPMaterialType.NoDesign)
                     return mParams.mSAPMaterialType;
-                return cqk == MaterialTypes.STEEL ? SAPMaterialType.Steel : cqk == MaterialTypes.CONCRETE ? SAPMaterialType.Concrete : SAPMaterialType.NoDesign;
+                return mMaterialType == MaterialTypes.STEEL ? SAPMaterialType.Steel : mMaterialType == MaterialTypes.CONCRETE ? SAPMaterialType.Concrete : SAPMaterialType.NoDesign;
             }
         }
         /// <summary>
@@ -56,7 +56,7 @@ namespace ZenviNia.Structure.SAP
             StructMaterial m = parseFields(f);
             if (m == null)
                 return null;
-            SapMaterial s = new SapMaterial(m.mId, m.Name, m.cqa, m.cqb, m.mG, m.cqd, m.cqe, 0) { cqk = m.cqk, mFy = m.mFy };
+            SapMaterial s = new SapMaterial(m.mId, m.Name, m.mElasticModulus, m.mPoisson, m.mG, m.mDensity, m.mThermalCoeff, 0) { mMaterialType = m.mMaterialType, mFy = m.mFy };
             if (f.Count > 10)
                 double.TryParse(f[10], System.Globalization.NumberStyles.Float, ggBasic.ni, out s.mDampingRatio);
             if (f.Count > 11)
@@ -65,8 +65,8 @@ namespace ZenviNia.Structure.SAP
         }
         public override string ToString()
         {
-            return string.Join(SAP_NDELIMITER, "MAT", mId.ToString(), m_Name, cqk.ToString(), cqa.ToString(ggBasic.ni), cqb.ToString(ggBasic.ni), cqd.ToString(ggBasic.ni),
-                mG.ToString(ggBasic.ni), cqe.ToString(ggBasic.ni), mFy.ToString(ggBasic.ni), mDampingRatio.ToString(ggBasic.ni), cpz);
+            return string.Join(SAP_NDELIMITER, "MAT", mId.ToString(), m_Name, mMaterialType.ToString(), mElasticModulus.ToString(ggBasic.ni), mPoisson.ToString(ggBasic.ni), mDensity.ToString(ggBasic.ni),
+                mG.ToString(ggBasic.ni), mThermalCoeff.ToString(ggBasic.ni), mFy.ToString(ggBasic.ni), mDampingRatio.ToString(ggBasic.ni), cpz);
         }
         /// <summary>
         /// Defines the material: type, isotropic properties (the modulus multiplied by
@@ -78,11 +78,11 @@ namespace ZenviNia.Structure.SAP
             cPropMaterial pm = model.PropMaterial;
             double stress = LengthFactor / ForceFactor / ForceFactor;
             int ret = pm.SetMaterial(m_Name, (eMatType)(int)mSAPMaterialType, m_Color.IsEmpty ? -1 : ggBasic.ToRGB(m_Color), cpz, Guid == System.Guid.Empty ? "" : Guid.ToString());
-            pm.SetMPIsotropic(m_Name, cqa * stress, cqb, cqe, 0);
+            pm.SetMPIsotropic(m_Name, mElasticModulus * stress, mPoisson, mThermalCoeff, 0);
             if (mParams != null && mParams.mSetByWeight)
                 pm.SetWeightAndMass(m_Name, 1, mParams.mWeight * stress / ForceFactor, 0);
             else
-                pm.SetWeightAndMass(m_Name, 2, cqd * stress / ForceFactor / ForceFactor, 0);
+                pm.SetWeightAndMass(m_Name, 2, mDensity * stress / ForceFactor / ForceFactor, 0);
             if (mDampingRatio != 0)
                 pm.SetDamping(m_Name, mDampingRatio, 0, 0, 0);
             if (mParams != null)

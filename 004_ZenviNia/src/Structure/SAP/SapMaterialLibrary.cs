@@ -40,7 +40,7 @@ namespace ZenviNia.Structure.SAP
         {
             foreach (var k in kinds.Where(x => string.IsNullOrEmpty(region) || same(x.region, region)))
                 foreach (string g in Enum.GetNames(k.grades).Where(x => !string.IsNullOrEmpty(grade) && named(x, grade)))
-                    return new SapMaterialLibrary(k.region, g.TrimStart('_'), k.type) { cqk = k.kind };
+                    return new SapMaterialLibrary(k.region, g.TrimStart('_'), k.type) { mMaterialType = k.kind };
             return null;
         }
         internal static SapMaterialLibrary Find(Enum grade)

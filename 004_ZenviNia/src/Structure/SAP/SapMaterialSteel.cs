@@ -46,9 +46,9 @@ namespace ZenviNia.Structure.SAP
             model.PropMaterial.SetMaterial(m_Name, SAP2000v1.eMatType.Steel, col, cpz, "");
             // The modulus is multiplied by LengthFactor and divided twice by ForceFactor, e.g. 200
             // * 2 / 4 / 4 = 25.
-            model.PropMaterial.SetMPIsotropic(m_Name, cqa * LengthFactor / ForceFactor / ForceFactor, cqb, cqe, 0);
+            model.PropMaterial.SetMPIsotropic(m_Name, mElasticModulus * LengthFactor / ForceFactor / ForceFactor, mPoisson, mThermalCoeff, 0);
             // Option 2 gives the value as mass per unit volume, not weight.
-            model.PropMaterial.SetWeightAndMass(m_Name, 2, cqd, 0);
+            model.PropMaterial.SetWeightAndMass(m_Name, 2, mDensity, 0);
             return true;
         }
         public static SapMaterial parseFields(string[] fields)
