@@ -103,8 +103,8 @@ namespace ZenviNia.Structure.SAP
         }
 
         /// <summary>
-        /// Either rewires an existing area (etf) or adds a new one, then applies opening, local
-        /// axes, offsets, springs, modifiers and edge constraint in order. Only a failure of the
+        /// Either rewires an existing area (mSapExists) or adds a new one, then applies opening,
+        /// local axes, offsets, springs, modifiers and edge constraint in order. Only a failure of the
         /// create or rewire step returns false.
         /// </summary>
         internal override bool Bake(SAP2000v1.cSapModel model, StructureAnalysisModel.BakeOptions opt, StructureAnalysisModel.BakeFactory factory)
@@ -120,7 +120,7 @@ namespace ZenviNia.Structure.SAP
             
             for (int i = 0; i < n; i++)
                 names.SetValue(m_Model.AnalysisData.mSapNodes[mNodeIds[i]].Name, i);
-            if (etf)
+            if (mSapExists)
             {
                 model.EditArea.ChangeConnectivity(Name, names.Length, ref names);
                 retVal = model.AreaObj.SetProperty(Name, propName, StructObj.cym);
@@ -193,7 +193,7 @@ namespace ZenviNia.Structure.SAP
         {
             int retVal = model.AreaObj.SetGroupAssign(m_Name, groupName, false, StructObj.cym);
             // For an area that is being edited, a failed assignment is tolerated.
-            if (retVal != 0 && !etf)
+            if (retVal != 0 && !mSapExists)
             {
                 valleBex.printMessage("Error:  Failed to assign Mesh Option " + groupName + " to " + m_Name);
                 return false;

@@ -20,7 +20,7 @@ namespace ZenviNia.Structure.SAP
         /// </summary>
         internal static int[] ete = { 0, 1, 1, 1 };
         internal static string atrUniqueName = "UniqueName";
-        internal bool etf = false;
+        internal bool mSapExists = false;
         // The end offsets, as the bake reads them.
         internal Vector3d[] dih { get { return new[] { mOffsetA, mOffsetB }; } set { mOffsetA = value[0]; mOffsetB = value[1]; } }
         internal List<int> mFaceIds = new List<int>();
@@ -50,12 +50,12 @@ namespace ZenviNia.Structure.SAP
             mRotationAngle = e.mRotationAngle; mOrientationVector = e.mOrientationVector; mAxisCurve = e.mAxisCurve; mEndRelease = e.mEndRelease; mOffsetA = e.mOffsetA; mOffsetB = e.mOffsetB;
             SAPElem s = e as SAPElem;
             if (s != null)
-                etf = s.etf;
+                mSapExists = s.mSapExists;
         }
         /// <summary>
         /// True when the element is already in the analysis program, so a bake updates it.
         /// </summary>
-        internal bool SapExists { get { return etf; } set { etf = value; } }
+        internal bool SapExists { get { return mSapExists; } set { mSapExists = value; } }
         internal int[] mPIndex { get { return mNodeIds; } set { mNodeIds = value; } }
         internal int[] mNodes { get { return mNodeIds; } }
         internal int num_dims { get { return mNodeCount; } set { mNodeCount = value; } }

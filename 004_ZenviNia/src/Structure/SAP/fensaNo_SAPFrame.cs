@@ -302,7 +302,7 @@ namespace ZenviNia.Structure.SAP
             int ret = sapModel.FrameObj.SetGroupAssign(Name, groupname, false, StructObj.cym);
             // A failure is reported only for frames that are new to the model. For existing frames
             // the result is ignored and the call still counts as success.
-            if (ret != 0 && !etf)
+            if (ret != 0 && !mSapExists)
             {
                 ggBasic.printMessage(StringTable.sgk(11142) + groupname + StringTable.sgk(10895) + Name);
                 return false;
@@ -331,7 +331,7 @@ namespace ZenviNia.Structure.SAP
             // An existing frame is renamed, if it had a previous name, and then reconnected only
             // when its current end points differ by name, compared without regard to case. Its
             // section is reassigned either way.
-            if (etf)
+            if (mSapExists)
             {
                 if (!(string.IsNullOrEmpty(m_SapNameToRename)))
                     frame.ChangeName(m_SapNameToRename, Name);
@@ -564,7 +564,7 @@ namespace ZenviNia.Structure.SAP
         internal override bool AssignToGroup(cSapModel sapModel, string groupname)
         {
             int ret = sapModel.LinkObj.SetGroupAssign(Name, groupname, false, StructObj.cym);
-            if (ret != 0 && !etf)
+            if (ret != 0 && !mSapExists)
             {
                 ggBasic.printMessage(StringTable.sgk(4407) + groupname + StringTable.sgk(4428) + Name);
                 return false;

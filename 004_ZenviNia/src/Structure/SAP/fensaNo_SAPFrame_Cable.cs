@@ -67,7 +67,7 @@ internal class SAPCable : SAPFrame
         int ret = sapModel.CableObj.SetGroupAssign(Name, groupname, false, StructObj.cym);
         // As with frames, a grouping failure is an error only for cables that are new to the
         // model.
-        if (ret != 0 && !etf)
+        if (ret != 0 && !mSapExists)
         {
             ggBasic.printMessage(StringTable.sgk(4606) + groupname + StringTable.sgk(4111) + Name);
             return false;
