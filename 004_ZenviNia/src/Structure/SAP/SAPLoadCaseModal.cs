@@ -7,19 +7,19 @@ namespace ZenviNia.Structure.SAP
     /// </summary>
     public class SAPLoadCaseModal : SAPLoadCase
     {
-        internal int eoe = 12, eof = 1;
-        internal SAPLoadCase eog = null;
-        internal List<SAPModalCaseAppliedLoad> eoh = new List<SAPModalCaseAppliedLoad>();
+        internal int mMaxModes = 12, mMinModes = 1;
+        internal SAPLoadCase mInitialCase = null;
+        internal List<SAPModalCaseAppliedLoad> mAppliedLoads = new List<SAPModalCaseAppliedLoad>();
 
         public SAPLoadCaseModal() { }
         public SAPLoadCaseModal(string name) : base(name) { }
         public SAPLoadCaseModal(string name, int maxModes, int minModes, SAPLoadCase initial, List<SAPModalCaseAppliedLoad> appliedLoads) : base(name)
         {
-            eoe = maxModes;
-            eof = minModes;
-            eog = initial;
+            mMaxModes = maxModes;
+            mMinModes = minModes;
+            mInitialCase = initial;
             if (appliedLoads != null)
-                eoh.AddRange(appliedLoads);
+                mAppliedLoads.AddRange(appliedLoads);
         }
     }
 }

@@ -24,23 +24,23 @@ namespace ZenviNia.Structure.SAP
         {
             // Defines the case before any setter, since each later call addresses it by name.
             Model.LoadCases.ModalEigen.SetCase(Name);
-            // eoe and eof go through unchanged to the mode-count call in that order.
-            Model.LoadCases.ModalEigen.SetNumberModes(Name, eoe, eof);
+            // mMaxModes and mMinModes go through unchanged to the mode-count call in that order.
+            Model.LoadCases.ModalEigen.SetNumberModes(Name, mMaxModes, mMinModes);
             // The flag is sent as 1 or 0 because the call takes an integer, not a bool.
             Model.LoadCases.ModalEigen.SetParameters(Name, EigenShift, EigenCutoff, Convergence, AllowEigenShift ? 1 : 0);
-            if (eog != null)
-                Model.LoadCases.ModalEigen.SetInitialCase(Name, eog.Name);
+            if (mInitialCase != null)
+                Model.LoadCases.ModalEigen.SetInitialCase(Name, mInitialCase.Name);
             // SetLoads is skipped for an empty list, so loads already on the case in the model
             // stay unchanged.
-            if (eoh.Count > 0)
+            if (mAppliedLoads.Count > 0)
             {
                 // Every array is built from the same list in the same order, so index i describes
                 // one load in all four.
-                string[] typ = eoh.Select(x => x.mLoadType.ToString()).ToArray();
-                string[] loadname = eoh.Select(x => x.BuildDescription()).ToArray();
-                bool[] sfact = eoh.Select(x => x.mStaticCorrection).ToArray();
-                double[] dpr = eoh.Select(x => x.mDynamicParRatio).ToArray();
-                Model.LoadCases.ModalEigen.SetLoads(Name, eoh.Count, ref typ, ref loadname, ref dpr, ref sfact);
+                string[] typ = mAppliedLoads.Select(x => x.mLoadType.ToString()).ToArray();
+                string[] loadname = mAppliedLoads.Select(x => x.BuildDescription()).ToArray();
+                bool[] sfact = mAppliedLoads.Select(x => x.mStaticCorrection).ToArray();
+                double[] dpr = mAppliedLoads.Select(x => x.mDynamicParRatio).ToArray();
+                Model.LoadCases.ModalEigen.SetLoads(Name, mAppliedLoads.Count, ref typ, ref loadname, ref dpr, ref sfact);
             }
             return true;
         }

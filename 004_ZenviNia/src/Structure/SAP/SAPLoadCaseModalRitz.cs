@@ -21,19 +21,19 @@ namespace ZenviNia.Structure.SAP
         {
             // Defines the case first, because every following call refers to it by Name.
             Model.LoadCases.ModalRitz.SetCase(Name);
-            Model.LoadCases.ModalRitz.SetNumberModes(Name, eoe, eof);
-            if (eog != null)
-                Model.LoadCases.ModalRitz.SetInitialCase(Name, eog.Name);
+            Model.LoadCases.ModalRitz.SetNumberModes(Name, mMaxModes, mMinModes);
+            if (mInitialCase != null)
+                Model.LoadCases.ModalRitz.SetInitialCase(Name, mInitialCase.Name);
             // With no loads the call is skipped, leaving any loads already on the case untouched.
-            if (eoh.Count > 0)
+            if (mAppliedLoads.Count > 0)
             {
-                string[] typ = eoh.Select(x => x.mLoadType.ToString()).ToArray();
-                string[] loadname = eoh.Select(x => x.BuildDescription()).ToArray();
+                string[] typ = mAppliedLoads.Select(x => x.mLoadType.ToString()).ToArray();
+                string[] loadname = mAppliedLoads.Select(x => x.BuildDescription()).ToArray();
                 // The maximum cycles go in the integer array and the dynamic participation ratio
                 // in the double array; the four arrays share one index per load.
-                int[] type = eoh.Select(x => x.mMaximumCycles).ToArray();
-                double[] sfact = eoh.Select(x => x.mDynamicParRatio).ToArray();
-                Model.LoadCases.ModalRitz.SetLoads(Name, eoh.Count, ref typ, ref loadname, ref type, ref sfact);
+                int[] type = mAppliedLoads.Select(x => x.mMaximumCycles).ToArray();
+                double[] sfact = mAppliedLoads.Select(x => x.mDynamicParRatio).ToArray();
+                Model.LoadCases.ModalRitz.SetLoads(Name, mAppliedLoads.Count, ref typ, ref loadname, ref type, ref sfact);
             }
             return true;
         }
