@@ -599,7 +599,7 @@ namespace ZenviNia.Structure
 		internal bool StartDesignRun(SAPDesignCode prop, SAPDesignCode.SAPDesignInputs analysis)
 		{
 			int ret;
-			switch (prop.ekp)
+			switch (prop.mDesignType)
 			{
 				case SAPDesignCode.Material.ConcreteFrame:
 					ret = SapObject.SapModel.DesignConcrete.StartDesign();

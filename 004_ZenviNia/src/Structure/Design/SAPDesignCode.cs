@@ -54,19 +54,19 @@ namespace ZenviNia.Structure.Design
                     ret |= setOverwrite(ow.mName, Convert.ToInt32(ow.mNature) + first, ow.mValue, ow.mIsGroup ? eItemType.Group : eItemType.Objects);
             return ret == 0;
         }
-        internal Material ekp;
+        internal Material mDesignType;
         internal string mCodeName;
-        public Material DesignType { get { return ekp; } }
+        public Material DesignType { get { return mDesignType; } }
 
         public SAPDesignCode(Material material, string codeName)
         {
-            ekp = material;
+            mDesignType = material;
             mCodeName = codeName;
         }
         // Selects the code in the program; subclasses then send their preferences and overwrites.
         internal virtual bool ApplyToModel(cSapModel model)
         {
-            switch (ekp)
+            switch (mDesignType)
             {
                 case Material.Steel: return model.DesignSteel.SetCode(mCodeName) == 0;
                 case Material.ColdFormed: return model.DesignColdFormed.SetCode(mCodeName) == 0;
@@ -80,18 +80,18 @@ namespace ZenviNia.Structure.Design
             int ret = 0;
             foreach (StructList l in inputs.DesignGroups)
                 if (l != null)
-                    ret |= ekp == Material.Steel ? model.DesignSteel.SetGroup(l.Name, true) : ekp == Material.ColdFormed ? model.DesignColdFormed.SetGroup(l.Name, true) : model.DesignConcrete.SetGroup(l.Name, true);
+                    ret |= mDesignType == Material.Steel ? model.DesignSteel.SetGroup(l.Name, true) : mDesignType == Material.ColdFormed ? model.DesignColdFormed.SetGroup(l.Name, true) : model.DesignConcrete.SetGroup(l.Name, true);
             foreach (StructLoadCaseCombination c in inputs.StrengthCombinations)
                 if (c != null)
-                    ret |= ekp == Material.Steel ? model.DesignSteel.SetComboStrength(c.Name, true) : ekp == Material.ColdFormed ? model.DesignColdFormed.SetComboStrength(c.Name, true) : model.DesignConcrete.SetComboStrength(c.Name, true);
+                    ret |= mDesignType == Material.Steel ? model.DesignSteel.SetComboStrength(c.Name, true) : mDesignType == Material.ColdFormed ? model.DesignColdFormed.SetComboStrength(c.Name, true) : model.DesignConcrete.SetComboStrength(c.Name, true);
             foreach (StructLoadCaseCombination c in inputs.DeflectionCombinations)
                 if (c != null)
-                    ret |= ekp == Material.Steel ? model.DesignSteel.SetComboDeflection(c.Name, true) : ekp == Material.ColdFormed ? model.DesignColdFormed.SetComboDeflection(c.Name, true) : 0;
+                    ret |= mDesignType == Material.Steel ? model.DesignSteel.SetComboDeflection(c.Name, true) : mDesignType == Material.ColdFormed ? model.DesignColdFormed.SetComboDeflection(c.Name, true) : 0;
             return ret == 0;
         }
         public override string ToString()
         {
-            return ekp.ToString() + " " + mCodeName;
+            return mDesignType.ToString() + " " + mCodeName;
         }
     }
 }
