@@ -7,27 +7,27 @@ using Rhino.Geometry;
 namespace ZenviNia.Structure
 {
     /// <summary>
-    /// Planar area of the model bounded by the nodes cnt, with a thickness used when it is
+    /// Planar area of the model bounded by the nodes mNodeIds, with a thickness used when it is
     /// extruded.
     /// </summary>
     public class StructArea : StructObj, IStructArea
     {
-        internal int[] cnt;
+        internal int[] mNodeIds;
         internal double mThickness;
         internal Guid mExtrusion = Guid.Empty;
 
         public StructArea() { }
         public StructArea(int id, string name, int[] nodes, double thickness) : base(id, name)
         {
-            cnt = nodes;
+            mNodeIds = nodes;
             mThickness = thickness;
         }
 
         private Polyline outline()
         {
             Polyline pl = new Polyline();
-            if (cnt != null && m_Model != null)
-                foreach (int id in cnt)
+            if (mNodeIds != null && m_Model != null)
+                foreach (int id in mNodeIds)
                 {
                     StructNode n = m_Model.AnalysisData.mSapNodes[id];
                     if (n != null)
@@ -108,7 +108,7 @@ namespace ZenviNia.Structure
 
         public override string ToString()
         {
-            return "Area " + mId.ToString() + " " + m_Name + (cnt == null ? "" : " nodes=" + string.Join(",", cnt)) + " t=" + mThickness.ToString(ggBasic.ni);
+            return "Area " + mId.ToString() + " " + m_Name + (mNodeIds == null ? "" : " nodes=" + string.Join(",", mNodeIds)) + " t=" + mThickness.ToString(ggBasic.ni);
         }
     }
 }

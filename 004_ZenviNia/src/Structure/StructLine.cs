@@ -6,16 +6,16 @@ using ZenviNia.Structure.Elements;
 namespace ZenviNia.Structure
 {
     /// <summary>
-    /// Construction line of the model through the nodes cnt.
+    /// Construction line of the model through the nodes mNodeIds.
     /// </summary>
     public class StructLine : StructObj, IStructLine
     {
-        internal int[] cnt;
+        internal int[] mNodeIds;
 
         public StructLine() { }
         public StructLine(int id, string name, int[] nodes) : base(id, name)
         {
-            cnt = nodes;
+            mNodeIds = nodes;
         }
 
         /// <summary>
@@ -25,10 +25,10 @@ namespace ZenviNia.Structure
         {
             get
             {
-                if (cnt == null || m_Model == null)
+                if (mNodeIds == null || m_Model == null)
                     return null;
                 Polyline pl = new Polyline();
-                foreach (int id in cnt)
+                foreach (int id in mNodeIds)
                 {
                     StructNode n = m_Model.AnalysisData.mSapNodes[id];
                     if (n != null)
@@ -60,7 +60,7 @@ namespace ZenviNia.Structure
 
         public override string ToString()
         {
-            return "Line " + mId.ToString() + " " + m_Name + (cnt == null ? "" : " nodes=" + string.Join(",", cnt));
+            return "Line " + mId.ToString() + " " + m_Name + (mNodeIds == null ? "" : " nodes=" + string.Join(",", mNodeIds));
         }
     }
 }

@@ -265,15 +265,15 @@ namespace ZenviNia.Structure
                             }
                             else
                             {
-                                if (l.cnt != null)
+                                if (l.mNodeIds != null)
                                 {
-                                    int n = l.cnt.Length;
+                                    int n = l.mNodeIds.Length;
                                     for (int e = 0; e < n; e++)
                                     {
                                         // There is no break, so a line that shares several nodes
                                         // with the changed set is redrawn and appended once per
                                         // shared node.
-                                        if (nodeids.Contains(l.cnt[e]))
+                                        if (nodeids.Contains(l.mNodeIds[e]))
                                         {
                                             l.coh(doc);
                                             lines.Add(i);
