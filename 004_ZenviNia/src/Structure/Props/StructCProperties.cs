@@ -15,7 +15,7 @@ namespace ZenviNia.Structure.Props
         internal override bool CreateSapSection(SAP2000v1.cSapModel model, string name, string notes, int color, string GUID, string modifiers, StructureAnalysisModel.BakeOptions opt, StructureAnalysisModel.BakeFactory factory)
         {
             double scale = opt.ScaleFactor;
-            return model.PropFrame.SetColdC(name, notes, h * scale, b * scale, tw * scale, dly * scale, Girth * scale, color, GUID, modifiers) == 0;
+            return model.PropFrame.SetColdC(name, notes, h * scale, b * scale, tw * scale, mRootRadius * scale, Girth * scale, color, GUID, modifiers) == 0;
         }
         internal override bool UpdateSapSection(SAP2000v1.cSapModel model, string name, string concreteMat, string steelMat, string rebarMat, int color, double cover, double topBarSize, double botBarSize, double numBars) { return false; }
 
@@ -26,7 +26,7 @@ namespace ZenviNia.Structure.Props
         public StructCProperties(StructCProperties p) : base(p)
         {            
             Girth = p.Girth;
-            dly = p.dly;
+            mRootRadius = p.mRootRadius;
         }
 
         /// <summary>
@@ -45,7 +45,7 @@ namespace ZenviNia.Structure.Props
             Girth = girth;
             // A NaN root radius leaves the radius set by the base constructor unchanged.
             if (!double.IsNaN(rootRadius))
-                dly = rootRadius;
+                mRootRadius = rootRadius;
         }
 
         /// <summary>
@@ -64,7 +64,7 @@ namespace ZenviNia.Structure.Props
             double scale2 = c1.mb - mb;
             double b2 = mb + scale2 * scale;
             // Girth, thickness and root radius are carried over unchanged.
-            return new StructCProperties("", h2, b2, Girth, dpq, dly);
+            return new StructCProperties("", h2, b2, Girth, mtw, mRootRadius);
         }
 
         /// <summary>
@@ -73,7 +73,7 @@ namespace ZenviNia.Structure.Props
         /// <param name="scale">Scale factor.</param>
         public override StructBaseProperties extrapSect2d(double scale)
         {
-            return new StructCProperties("", mh * scale, mb * scale, Girth * scale, dpq * scale, dly);
+            return new StructCProperties("", mh * scale, mb * scale, Girth * scale, mtw * scale, mRootRadius);
         }
 
         /// <summary>
@@ -83,13 +83,13 @@ namespace ZenviNia.Structure.Props
         public override StructBaseProperties scale(double scale)
         {
             // The root radius is not scaled here, while girth and thickness are.
-            return new StructCProperties("", mh * scale, mb * scale, Girth * scale, dpq * scale, dly);
+            return new StructCProperties("", mh * scale, mb * scale, Girth * scale, mtw * scale, mRootRadius);
         }
 
         protected override Curve getCurve(bool fillets)
         {
             double girth = Girth;
-            double thickness = dpq;
+            double thickness = mtw;
             // A girth smaller than the plate thickness cannot form a lip, so the plain channel
             // outline from the base class is used.
             if (girth < thickness)
@@ -97,22 +97,22 @@ namespace ZenviNia.Structure.Props
 
             // The lip runs from the flange down by the girth, so lipZ is the height where it ends;
             // with depth 200 and girth 20 that is 100 - 20 = 80.
-            double halfWidth = mb / 2, halfDepth = mh / 2, lipZ = halfDepth - Girth, innerY = halfWidth - dpq, innerZ = halfDepth - dpq;
+            double halfWidth = mb / 2, halfDepth = mh / 2, lipZ = halfDepth - Girth, innerY = halfWidth - mtw, innerZ = halfDepth - mtw;
             Curve curve;
             // Rounded corners are drawn only for a positive root radius and when fillets are
             // requested; otherwise the sharp polyline below is used.
-            if (dly > 0 && fillets)
+            if (mRootRadius > 0 && fillets)
             {
                 // Each arc is given by its two ends and one middle point; the middle point sits
                 // inward from the corner by radius times this factor, so it lies on the arc when
                 // the factor is one minus cos 45°.
-                double outerRadius = dly + dpq, factor = 1 - aa.ajr;
+                double outerRadius = mRootRadius + mtw, factor = 1 - aa.ajr;
                 // The outer corner radius is the inner radius plus the thickness, so both sides of
                 // the bend share one centre.
                 double outerMidY = halfWidth - outerRadius * factor, outerMidZ = halfDepth - outerRadius * factor;
-                double innerMidY = innerY - dly * factor, innerMidZ = innerZ - dly * factor;
+                double innerMidY = innerY - mRootRadius * factor, innerMidZ = innerZ - mRootRadius * factor;
                 double outerEndY = halfWidth - outerRadius, outerEndZ = halfDepth - outerRadius;
-                double innerEndY = innerY - dly, innerEndZ = innerZ - dly;
+                double innerEndY = innerY - mRootRadius, innerEndZ = innerZ - mRootRadius;
                 PolyCurve polyCurve = new PolyCurve();
                 // The outline starts at the lower end of the outer back, runs clockwise round the
                 // top flange and lip, back along the inside, and closes at the starting point.
@@ -212,8 +212,8 @@ namespace ZenviNia.Structure.Props
         {
             // The lip length passed to the IFC profile is the girth, and its fillet is the same
             // inner root radius used for the SAP section.
-            IfcCShapeProfileDef c = new IfcCShapeProfileDef(d, profileName, mh * scale, mb * scale, dpq * scale, Girth * scale);
-            c.InternalFilletRadius = dly * scale;
+            IfcCShapeProfileDef c = new IfcCShapeProfileDef(d, profileName, mh * scale, mb * scale, mtw * scale, Girth * scale);
+            c.InternalFilletRadius = mRootRadius * scale;
             entities.Add(c.StepId);
             return c;
         }

@@ -62,10 +62,10 @@ namespace ZenviNia.Structure.Props
             mName = name;
             mh = dims[0];
             mb = dims[1];
-            dpq = dims[2];
-            dpr = dims[3];
-            dly = dims[4];
-            dlz = dims[5];
+            mtw = dims[2];
+            mtf = dims[3];
+            mRootRadius = dims[4];
+            mToeRadius = dims[5];
             Spacing = dims[6];
         }
 
@@ -82,7 +82,7 @@ namespace ZenviNia.Structure.Props
             double b2 = mb + (ch.mb - mb) * scale;
             // Only depth and width are interpolated; thickness, radii and spacing are copied from
             // this section. For example, depth 200 to 300 at scale 0.5 gives 250.
-            return new StructChannelDoubleProperties("", h2, b2, this.tw, this.tf, dly, dlz, Spacing);
+            return new StructChannelDoubleProperties("", h2, b2, this.tw, this.tf, mRootRadius, mToeRadius, Spacing);
         }
 
         /// <summary>
@@ -93,7 +93,7 @@ namespace ZenviNia.Structure.Props
         {
             // Only depth and width are scaled here; plate thicknesses, radii and spacing are kept,
             // unlike scale().
-            return new StructChannelDoubleProperties("", mh * scale, mb * scale, this.tw, this.tf, dly, dlz, Spacing);
+            return new StructChannelDoubleProperties("", mh * scale, mb * scale, this.tw, this.tf, mRootRadius, mToeRadius, Spacing);
         }
 
         /// <summary>
@@ -104,7 +104,7 @@ namespace ZenviNia.Structure.Props
         {
             // Every dimension including spacing is scaled, so the result is a geometrically
             // similar section.
-            return new StructChannelDoubleProperties("", mh * scale, mb * scale, tw * scale, tf * scale, dly * scale, dlz * scale, Spacing * scale);
+            return new StructChannelDoubleProperties("", mh * scale, mb * scale, tw * scale, tf * scale, mRootRadius * scale, mToeRadius * scale, Spacing * scale);
         }
 
         protected override void genGeomXSectWorker(bool forceSecCentroid, double tol)
@@ -166,8 +166,8 @@ namespace ZenviNia.Structure.Props
             localPoss.Add(place.StepId);
 
             IfcUShapeProfileDef us = new IfcUShapeProfileDef(d, StringTable.sgk(18017), mh * scale, mb * scale, tw * scale, tf * scale);
-            us.FilletRadius = dly * scale;
-            us.EdgeRadius = dlz * scale;
+            us.FilletRadius = mRootRadius * scale;
+            us.EdgeRadius = mToeRadius * scale;
             us.Position = place;
             entities.Add(us.StepId);
             
