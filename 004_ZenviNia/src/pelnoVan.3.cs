@@ -622,12 +622,12 @@ namespace ZenviNia
         public static Guid bakeArea(RhinoDoc doc, IStructArea area)
         {
             StructArea a = area as StructArea;
-            return a == null ? Guid.Empty : bake(doc, () => a.clz(doc) ? a.Guid : Guid.Empty);
+            return a == null ? Guid.Empty : bake(doc, () => a.draw(doc) ? a.Guid : Guid.Empty);
         }
         public static Guid bakeLine(RhinoDoc doc, IStructLine line)
         {
             StructLine l = line as StructLine;
-            return l == null ? Guid.Empty : bake(doc, () => l.coh(doc) ? l.Guid : Guid.Empty);
+            return l == null ? Guid.Empty : bake(doc, () => l.draw(doc) ? l.Guid : Guid.Empty);
         }
         #endregion
 

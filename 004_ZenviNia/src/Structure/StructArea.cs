@@ -57,7 +57,7 @@ namespace ZenviNia.Structure
         /// <summary>
         /// Draws the area as a planar surface, replacing the one drawn before.
         /// </summary>
-        internal bool clz(RhinoDoc doc)
+        internal bool draw(RhinoDoc doc)
         {
             Brep b = face(Vector3d.Zero);
             if (doc == null || b == null)

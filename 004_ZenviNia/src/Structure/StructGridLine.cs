@@ -39,7 +39,7 @@ namespace ZenviNia.Structure
         /// <summary>
         /// Draws the grid line, named after it, replacing the one drawn before.
         /// </summary>
-        internal bool czk(RhinoDoc doc)
+        internal bool draw(RhinoDoc doc)
         {
             Curve c = getCurve(true);
             if (doc == null || c == null)

@@ -45,7 +45,7 @@ namespace ZenviNia.Structure
         /// <summary>
         /// Draws the line, named after it, replacing the one drawn before.
         /// </summary>
-        internal bool coh(RhinoDoc doc)
+        internal bool draw(RhinoDoc doc)
         {
             Curve c = CentLine;
             if (doc == null || c == null)

@@ -625,7 +625,7 @@ namespace ZenviNia.Structure
                 StructLine entity = AnalysisData.mStructLines[i];
                 StructLine se1;
                 if ((se1 = entity) != null)
-                    se1.coh(doc);
+                    se1.draw(doc);
             }
             doc.Views.Redraw();
             return true;
@@ -654,7 +654,7 @@ namespace ZenviNia.Structure
                 StructGridLine sg;
                 if ((sg = entity) != null)
                 {
-                    sg.czk(doc);
+                    sg.draw(doc);
                     Curve curve = sg.getCurve(true);
                     if (curve != null)
                     {
@@ -691,7 +691,7 @@ namespace ZenviNia.Structure
                 StructArea area;
                 if ((area = entity) != null)
                 {
-                    area.clz(doc);
+                    area.draw(doc);
                     // Areas are extruded only when both 3D drawing and area extrusion are turned
                     // on.
                     if (DocOptions.optDraw3D && DocOptions.optExtrudeArea)

@@ -260,7 +260,7 @@ namespace ZenviNia.Structure
                             // so the list can hold duplicates on return.
                             if (lines.Contains(i))
                             {
-                                l.coh(doc);
+                                l.draw(doc);
                                 lines.Add(i);
                             }
                             else
@@ -275,7 +275,7 @@ namespace ZenviNia.Structure
                                         // shared node.
                                         if (nodeids.Contains(l.mNodeIds[e]))
                                         {
-                                            l.coh(doc);
+                                            l.draw(doc);
                                             lines.Add(i);
                                         }
                                     }
