@@ -258,7 +258,7 @@ namespace ZenviNia.Structure
                                                     // loop increment then moves on to the next field.
                                                     k += 2;
                                                 }
-                                                lc.env.Add(new SAP.PatternAndFactor(sp.ID, factor));
+                                                lc.mPatternFactors.Add(new SAP.PatternAndFactor(sp.ID, factor));
                                             }
                                         }
                                     }

@@ -10,7 +10,7 @@ namespace ZenviNia.Structure.SAP
     /// </summary>
     public class SAPLoadCase : StructLoadAggregate
     {
-        internal List<PatternAndFactor> env = new List<PatternAndFactor>();
+        internal List<PatternAndFactor> mPatternFactors = new List<PatternAndFactor>();
         // A case is applied to the analysis program under its own name.
         internal new string m_AnalyticalName { get { return Name; } }
 
@@ -22,7 +22,7 @@ namespace ZenviNia.Structure.SAP
         internal SAPLoadCase(string name, List<SAPLoadPattern> patterns, List<double> factors) : this(name)
         {
             for (int i = 0; i < patterns.Count; i++)
-                env.Add(new PatternAndFactor(patterns[i], i < factors.Count ? factors[i] : 1));
+                mPatternFactors.Add(new PatternAndFactor(patterns[i], i < factors.Count ? factors[i] : 1));
         }
         /// <summary>
         /// The pattern's name: the pattern held, else the pattern with that id in the model.
@@ -39,10 +39,10 @@ namespace ZenviNia.Structure.SAP
         /// </summary>
         internal int LoadArrays(out string[] types, out string[] names, out double[] factors)
         {
-            types = env.Select(x => "Load").ToArray();
-            names = env.Select(x => PatternName(x)).ToArray();
-            factors = env.Select(x => x.mFactor).ToArray();
-            return env.Count;
+            types = mPatternFactors.Select(x => "Load").ToArray();
+            names = mPatternFactors.Select(x => PatternName(x)).ToArray();
+            factors = mPatternFactors.Select(x => x.mFactor).ToArray();
+            return mPatternFactors.Count;
         }
         /// <summary>
         /// Arrays of the applied loads of a response analysis: a load type, the pattern or the

@@ -15,7 +15,7 @@ namespace ZenviNia.Structure.SAP
         public SAPLoadCaseMultiStepStatic(string name, List<PatternAndFactorMultiStep> loads) : base(name)
         {
             Loads.AddRange(loads);
-            env.AddRange(loads);
+            mPatternFactors.AddRange(loads);
         }
         public override string ToString()
         {
