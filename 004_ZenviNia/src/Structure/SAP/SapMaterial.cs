@@ -18,7 +18,7 @@ namespace ZenviNia.Structure.SAP
         public enum SapMaterialStdColdFormed { ColdFormedA500GR = 1, STEEL }
         internal static string SAP_NDELIMITER = "|";
         internal static double cdDefaultE = 2.05e11;
-        internal string cpz = "";
+        internal string mDescription = "";
         internal double mDampingRatio = 0;
         internal SapMaterialParams mParams = null;
 
@@ -33,7 +33,7 @@ namespace ZenviNia.Structure.SAP
         {
             mParams = parameters;
         }
-        public string Description { get { return cpz; } set { cpz = value ?? ""; } }
+        public string Description { get { return mDescription; } set { mDescription = value ?? ""; } }
         /// <summary>
         /// Type in the analysis program: that of the type-specific data, else from the material type.
         /// </summary>
@@ -60,13 +60,13 @@ namespace ZenviNia.Structure.SAP
             if (f.Count > 10)
                 double.TryParse(f[10], System.Globalization.NumberStyles.Float, ggBasic.ni, out s.mDampingRatio);
             if (f.Count > 11)
-                s.cpz = f[11];
+                s.mDescription = f[11];
             return s;
         }
         public override string ToString()
         {
             return string.Join(SAP_NDELIMITER, "MAT", mId.ToString(), m_Name, mMaterialType.ToString(), mElasticModulus.ToString(ggBasic.ni), mPoisson.ToString(ggBasic.ni), mDensity.ToString(ggBasic.ni),
-                mG.ToString(ggBasic.ni), mThermalCoeff.ToString(ggBasic.ni), mFy.ToString(ggBasic.ni), mDampingRatio.ToString(ggBasic.ni), cpz);
+                mG.ToString(ggBasic.ni), mThermalCoeff.ToString(ggBasic.ni), mFy.ToString(ggBasic.ni), mDampingRatio.ToString(ggBasic.ni), mDescription);
         }
         /// <summary>
         /// Defines the material: type, isotropic properties (the modulus multiplied by
@@ -77,7 +77,7 @@ namespace ZenviNia.Structure.SAP
         {
             cPropMaterial pm = model.PropMaterial;
             double stress = LengthFactor / ForceFactor / ForceFactor;
-            int ret = pm.SetMaterial(m_Name, (eMatType)(int)mSAPMaterialType, m_Color.IsEmpty ? -1 : ggBasic.ToRGB(m_Color), cpz, Guid == System.Guid.Empty ? "" : Guid.ToString());
+            int ret = pm.SetMaterial(m_Name, (eMatType)(int)mSAPMaterialType, m_Color.IsEmpty ? -1 : ggBasic.ToRGB(m_Color), mDescription, Guid == System.Guid.Empty ? "" : Guid.ToString());
             pm.SetMPIsotropic(m_Name, mElasticModulus * stress, mPoisson, mThermalCoeff, 0);
             if (mParams != null && mParams.mSetByWeight)
                 pm.SetWeightAndMass(m_Name, 1, mParams.mWeight * stress / ForceFactor, 0);

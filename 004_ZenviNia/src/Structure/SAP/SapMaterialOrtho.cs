@@ -23,7 +23,7 @@ namespace ZenviNia.Structure.SAP
         internal override bool BakeToModel(cSapModel model, double ForceFactor, double LengthFactor, StructureAnalysisModel.BakeFactory bf)
         {
             double stress = LengthFactor / ForceFactor / ForceFactor;
-            int ret = model.PropMaterial.SetMaterial(m_Name, eMatType.NoDesign, m_Color.IsEmpty ? -1 : ggBasic.ToRGB(m_Color), cpz, "");
+            int ret = model.PropMaterial.SetMaterial(m_Name, eMatType.NoDesign, m_Color.IsEmpty ? -1 : ggBasic.ToRGB(m_Color), mDescription, "");
             double[] e = { mE[0] * stress, mE[1] * stress, mE[2] * stress }, u = (double[])mU.Clone(), a = (double[])mA.Clone(), g = { mGs[0] * stress, mGs[1] * stress, mGs[2] * stress };
             model.PropMaterial.SetMPOrthotropic(m_Name, ref e, ref u, ref a, ref g, 0);
             model.PropMaterial.SetWeightAndMass(m_Name, 2, mDensity * stress / ForceFactor / ForceFactor, 0);

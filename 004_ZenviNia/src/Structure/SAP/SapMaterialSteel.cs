@@ -43,7 +43,7 @@ namespace ZenviNia.Structure.SAP
             if (model.PropMaterial.GetOSteel_1(m_Name, ref fy, ref fu, ref eFy, ref eFu, ref ssType, ref ssHysType, ref strainAtHardening, ref strainAtMaxStress, ref strainAtRupture, ref finalSlope, 0) == 0)
                 return true;
             int col = ggBasic.ToRGB(m_Color);
-            model.PropMaterial.SetMaterial(m_Name, SAP2000v1.eMatType.Steel, col, cpz, "");
+            model.PropMaterial.SetMaterial(m_Name, SAP2000v1.eMatType.Steel, col, mDescription, "");
             // The modulus is multiplied by LengthFactor and divided twice by ForceFactor, e.g. 200
             // * 2 / 4 / 4 = 25.
             model.PropMaterial.SetMPIsotropic(m_Name, mElasticModulus * LengthFactor / ForceFactor / ForceFactor, mPoisson, mThermalCoeff, 0);
