@@ -19,23 +19,23 @@ namespace ZenviNia.Structure.Props
         // torsion, inertia 2, inertia 3, mass, weight. Each defaults to 1.
         public class Section_Analysis
         {
-            internal double dtk = 1, dto = 1, dtp = 1, dtn = 1, dtl = 1, dtm = 1, dtq = 1, dts = 1;
-            public double ModAreaAxial { get { return dtk; } set { dtk = value; } }
-            public double ModShear2 { get { return dto; } set { dto = value; } }
-            public double ModShear3 { get { return dtp; } set { dtp = value; } }
-            public double ModSTorsion { get { return dtn; } set { dtn = value; } }
-            public double ModInertia2 { get { return dtl; } set { dtl = value; } }
-            public double ModInertia3 { get { return dtm; } set { dtm = value; } }
-            public double ModMass { get { return dtq; } set { dtq = value; } }
-            public double ModWeight { get { return dts; } set { dts = value; } }
+            internal double mAreaAxial = 1, mShear2 = 1, mShear3 = 1, mTorsion = 1, mInertia2 = 1, mInertia3 = 1, mMass = 1, mWeight = 1;
+            public double ModAreaAxial { get { return mAreaAxial; } set { mAreaAxial = value; } }
+            public double ModShear2 { get { return mShear2; } set { mShear2 = value; } }
+            public double ModShear3 { get { return mShear3; } set { mShear3 = value; } }
+            public double ModSTorsion { get { return mTorsion; } set { mTorsion = value; } }
+            public double ModInertia2 { get { return mInertia2; } set { mInertia2 = value; } }
+            public double ModInertia3 { get { return mInertia3; } set { mInertia3 = value; } }
+            public double ModMass { get { return mMass; } set { mMass = value; } }
+            public double ModWeight { get { return mWeight; } set { mWeight = value; } }
             public Section_Analysis() { }
             public Section_Analysis(double area, double shear2, double shear3, double torsion, double inertia2, double inertia3, double mass, double weight)
             {
-                dtk = area; dto = shear2; dtp = shear3; dtn = torsion; dtl = inertia2; dtm = inertia3; dtq = mass; dts = weight;
+                mAreaAxial = area; mShear2 = shear2; mShear3 = shear3; mTorsion = torsion; mInertia2 = inertia2; mInertia3 = inertia3; mMass = mass; mWeight = weight;
             }
             public override string ToString()
             {
-                return string.Join(" ", new double[] { dtk, dto, dtp, dtn, dtl, dtm, dtq, dts });
+                return string.Join(" ", new double[] { mAreaAxial, mShear2, mShear3, mTorsion, mInertia2, mInertia3, mMass, mWeight });
             }
         }
         // The optional settings a section is created with.

@@ -497,7 +497,7 @@ namespace ZenviNia.Structure.SAP
             StructPropSec.Section_Analysis mod = PropertyModifier;
             if (mod != null)
             {
-                double[] mods = new double[] { mod.dtk, mod.dto, mod.dtp, mod.dtn, mod.dtl, mod.dtm, mod.dtq, mod.dts };
+                double[] mods = new double[] { mod.mAreaAxial, mod.mShear2, mod.mShear3, mod.mTorsion, mod.mInertia2, mod.mInertia3, mod.mMass, mod.mWeight };
                 frame.SetModifiers(name, ref mods, eItemType.Objects);
             }
             return true;
