@@ -12,7 +12,7 @@ internal static class ElementParser
     /// Fields are separated by runs of spaces, or by single commas or tabs (so two commas give
     /// an empty field). Text in double quotes stays in one field, quotes included.
     /// </summary>
-    internal static List<string> cky(string line)
+    internal static List<string> splitFields(string line)
     {
         List<string> fields = new List<string>();
         StringBuilder sb = new StringBuilder();
@@ -51,9 +51,9 @@ internal static class ElementParser
     }
     internal static List<string> getComponents(string line)
     {
-        return cky(line);
+        return splitFields(line);
     }
-    internal static List<string> ckz(string line, char separator)
+    internal static List<string> splitOn(string line, char separator)
     {
         return new List<string>(line.Split(new char[] { separator }, StringSplitOptions.RemoveEmptyEntries));
     }
@@ -61,7 +61,7 @@ internal static class ElementParser
     /// Splits a record keyword such as "GRID_SURFACE.1" into its name, returned, and its
     /// version number, set in version when the part after the last dot is an integer.
     /// </summary>
-    internal static string ckq(string keyword, ref int version)
+    internal static string splitKeyword(string keyword, ref int version)
     {
         int i = keyword.LastIndexOf('.');
         if (i < 0)

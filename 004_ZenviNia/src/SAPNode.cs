@@ -45,7 +45,7 @@ internal class SapNode : StructNode
 
     internal static SapNode Parse(StructureAnalysisModel mb, string strDef)
     {
-        return CreateFromFields(mb, ElementParser.cky(strDef));
+        return CreateFromFields(mb, ElementParser.splitFields(strDef));
     }
     internal static SapNode CreateFromFields(StructureAnalysisModel mb, List<string> strs)
     {

@@ -101,7 +101,7 @@ namespace ZenviNia.Structure
 			while (fields != null)
 			{
 				int temp = 0;
-				string format = ElementParser.ckq(fields[0], ref temp);
+				string format = ElementParser.splitKeyword(fields[0], ref temp);
 				Polyline pl = new Polyline();
 				if (string.Compare("PL", format, true) == 0)
 				{
@@ -330,7 +330,7 @@ namespace ZenviNia.Structure
 			while (fields != null)
 			{
 				int temp = 0;
-				string format = ElementParser.ckq(fields[0], ref temp);
+				string format = ElementParser.splitKeyword(fields[0], ref temp);
 				// Any record type other than the grid-surface one returns null. Within that type,
 				// only sub-format 1 is read; other sub-formats fall through and also return null.
 				if (string.Compare(format, StringTable.sgk(23592), true) != 0)

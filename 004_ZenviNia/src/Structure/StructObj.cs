@@ -78,7 +78,7 @@ namespace ZenviNia.Structure
         /// </summary>
         internal static List<string> getFields(string str)
         {
-            return ElementParser.cky(str);
+            return ElementParser.splitFields(str);
         }
 
         public override string ToString()

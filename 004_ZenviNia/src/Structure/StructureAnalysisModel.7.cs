@@ -118,7 +118,7 @@ namespace ZenviNia.Structure
                 string ary = text[i].Trim();
                 if (string.IsNullOrEmpty(ary))
                     continue;
-                List<string> ary2 = ElementParser.cky(ary);
+                List<string> ary2 = ElementParser.splitFields(ary);
                 // The comparison ignores case. Fields 1 to 3 give the force, length and
                 // temperature units. Any field that fails to parse leaves that unit unchanged.
                 if (string.Compare(ary2[0], StringTable.sgk(11896), true) == 0)
@@ -139,7 +139,7 @@ namespace ZenviNia.Structure
                     StructMaterialElasticIso smi = null;
                     while (!string.IsNullOrEmpty(ary.Trim()))
                     {
-                        ary2 = ElementParser.cky(ary);
+                        ary2 = ElementParser.splitFields(ary);
                         if (string.Compare(ary2[0], StringTable.sgk(7932), true) == 0)
                         {
                             string tag = ary2[1];
@@ -185,7 +185,7 @@ namespace ZenviNia.Structure
                     ary = text[++i].Trim();
                     while (!string.IsNullOrEmpty(ary.Trim()))
                     {
-                        ary2 = ElementParser.cky(ary);
+                        ary2 = ElementParser.splitFields(ary);
                         if (string.Compare(ary2[0], StringTable.sgk(341), true) == 0)
                         {
                             string tag = ary2[1];
@@ -211,7 +211,7 @@ namespace ZenviNia.Structure
                     SAP.SAPLoadCase lc = null;
                     while (!string.IsNullOrEmpty(ary.Trim()))
                     {
-                        ary2 = ElementParser.cky(ary);
+                        ary2 = ElementParser.splitFields(ary);
                         if (string.Compare(ary2[0], StringTable.sgk(364), true) == 0)
                         {
                             string tag = ary2[1];

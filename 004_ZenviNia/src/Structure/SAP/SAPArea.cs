@@ -34,7 +34,7 @@ namespace ZenviNia.Structure.SAP
         /// </summary>
         internal static SAPArea Parse(string strDef, StructureAnalysisModel mb, double scale)
         {
-            return ParseFromLines(ElementParser.cky(strDef), mb, scale);
+            return ParseFromLines(ElementParser.splitFields(strDef), mb, scale);
         }
         internal static SAPArea ParseFromLines(List<string> strs, StructureAnalysisModel mb, double scale)
         {

@@ -149,7 +149,7 @@ namespace ZenviNia.Structure.SAP
 
         internal static SAPSect Parse(StructureAnalysisModel mb, string strDef)
         {
-            return ParseSectionDefinition(mb, cky(strDef));
+            return ParseSectionDefinition(mb, splitFields(strDef));
         }
         /// <summary>
         /// The first line must start with the section keyword, or null is returned. The name is

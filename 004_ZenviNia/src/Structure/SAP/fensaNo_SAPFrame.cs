@@ -130,7 +130,7 @@ namespace ZenviNia.Structure.SAP
         /// <returns>Parsed object</returns>
         internal static SAPFrame Parse(string strDef, StructureAnalysisModel sm)
         {
-            List<string> list = ElementParser.ckz(strDef, ' ');
+            List<string> list = ElementParser.splitOn(strDef, ' ');
             return ParseFromTokens(list, sm);
         }
         internal static SAPFrame ParseFromTokens(List<String> list, StructureAnalysisModel sm)
