@@ -6,8 +6,8 @@ namespace ZenviNia.Structure
 {
     /// <summary>
     /// Edits one table of the analysis program: the rows already there (after LoadExisting) and
-    /// the records added here (foe). Commit writes the whole table back; with apply set, every
-    /// table edited on the model so far is applied at once.
+    /// the records added here (mAddedRows). Commit writes the whole table back; with apply set,
+    /// every table edited on the model so far is applied at once.
     /// </summary>
     public class ExportContext
     {
@@ -19,7 +19,7 @@ namespace ZenviNia.Structure
         internal cSapModel mModel;
         internal string TableKey;
         internal string[] Schema;
-        internal List<TableRecord> foe = new List<TableRecord>();
+        internal List<TableRecord> mAddedRows = new List<TableRecord>();
         internal List<TableRecord> mRows = new List<TableRecord>();
         internal bool mLoaded;
         private int mVersion;
@@ -56,18 +56,18 @@ namespace ZenviNia.Structure
         internal TableRecord AddRecord()
         {
             TableRecord r = new TableRecord();
-            foe.Add(r);
+            mAddedRows.Add(r);
             return r;
         }
         internal TableRecord AddRow() { return AddRecord(); }
 
         internal void Clear()
         {
-            foe.Clear();
+            mAddedRows.Clear();
             mRows.Clear();
             mLoaded = false;
         }
-        internal void ClearRows() { foe.Clear(); }
+        internal void ClearRows() { mAddedRows.Clear(); }
 
         /// <summary>
         /// Reads the rows the table holds now.
@@ -90,7 +90,7 @@ namespace ZenviNia.Structure
             return true;
         }
 
-        private IEnumerable<TableRecord> all { get { return mRows.Concat(foe); } }
+        private IEnumerable<TableRecord> all { get { return mRows.Concat(mAddedRows); } }
         /// <summary>
         /// The handle of a field, as RemoveRows and the wind bakers take it.
         /// </summary>
@@ -116,7 +116,7 @@ namespace ZenviNia.Structure
         internal void RemoveRows(string field, ICollection<string> values)
         {
             mRows.RemoveAll(r => values.Contains(r[field]));
-            foe.RemoveAll(r => values.Contains(r[field]));
+            mAddedRows.RemoveAll(r => values.Contains(r[field]));
         }
 
         /// <summary>

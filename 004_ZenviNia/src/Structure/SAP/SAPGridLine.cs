@@ -113,7 +113,7 @@ namespace ZenviNia.Structure.SAP
                 rw[SAP_GRIDLINE] = m_Name;
                 // Colour and bubble size are written only while the context holds exactly one
                 // record.
-                if (help.foe.Count == 1)
+                if (help.mAddedRows.Count == 1)
                 {
                     rw[SAP_COLOURTYPE] = SAP_FROMFIRST;
                     rw[SAP_BUBBLESIZE] = (1.5 * forceFactor).ToString(ggBasic.ni);
