@@ -604,7 +604,7 @@ namespace ZenviNia
         public static Guid bakeElement(RhinoDoc doc, IStructBeam beam)
         {
             SAPFrame f = ActiveModel.AnalysisData.mFrames[beam.ID];
-            return f == null ? Guid.Empty : bake(doc, () => f.__nd569f65ac7be64108c26cf33(doc, StructureModel.LayerState.frameAttributes.LayerIndex) ? f.Guid : Guid.Empty);
+            return f == null ? Guid.Empty : bake(doc, () => f.drawCentreLine(doc, StructureModel.LayerState.frameAttributes.LayerIndex) ? f.Guid : Guid.Empty);
         }
         // The element's outline, in CAD units, on the frames and areas layer.
         public static Guid bakeFE(RhinoDoc doc, IStructFiniteElement fe)

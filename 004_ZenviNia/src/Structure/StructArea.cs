@@ -73,7 +73,7 @@ namespace ZenviNia.Structure
         /// <summary>
         /// Draws the area thickened about its plane by mThickness. Returns the area's id.
         /// </summary>
-        internal int __n63af4b98098c7671d356ce63(RhinoDoc doc)
+        internal int drawSolid(RhinoDoc doc)
         {
             Polyline pl = outline();
             if (doc == null || pl.Count < 4 || mThickness <= 0)

@@ -511,7 +511,7 @@ namespace ZenviNia.Structure
                     {
                         Elements.StructElem sh3 = AnalysisData.mFrames[j];
                         if (sh3 != null)
-                            sh3.__nd569f65ac7be64108c26cf33(doc, StructureAnalysisModel.LayerState.frameAttributes.LayerIndex);
+                            sh3.drawCentreLine(doc, StructureAnalysisModel.LayerState.frameAttributes.LayerIndex);
                     }
                     if (DocOptions.optDraw2DCL)
                     {
@@ -520,7 +520,7 @@ namespace ZenviNia.Structure
                         {
                             SAP.SAPArea ssArea = AnalysisData.mSapAreas[j];
                             if (ssArea != null)
-                                ssArea.__nd569f65ac7be64108c26cf33(doc, StructureAnalysisModel.LayerState.frameAttributes.LayerIndex);
+                                ssArea.drawCentreLine(doc, StructureAnalysisModel.LayerState.frameAttributes.LayerIndex);
                         }
                     }
                 }
@@ -532,7 +532,7 @@ namespace ZenviNia.Structure
                         Elements.StructElem sh3 = AnalysisData.mFrames[j];
                         if (sh3 != null)
                         {
-                            sh3.__nd569f65ac7be64108c26cf33(doc, StructureAnalysisModel.LayerState.frameAttributes.LayerIndex);
+                            sh3.drawCentreLine(doc, StructureAnalysisModel.LayerState.frameAttributes.LayerIndex);
                             lastElement++;
                             if (lastElement > LIMITElement)
                                 return false;
@@ -546,7 +546,7 @@ namespace ZenviNia.Structure
                             SAP.SAPArea ssArea = AnalysisData.mSapAreas[j];
                             if (ssArea != null)
                             {
-                                ssArea.__nd569f65ac7be64108c26cf33(doc, StructureAnalysisModel.LayerState.frameAttributes.LayerIndex);
+                                ssArea.drawCentreLine(doc, StructureAnalysisModel.LayerState.frameAttributes.LayerIndex);
                                 if (lastElement > LIMITElement)
                                     return false;
                             }
@@ -566,7 +566,7 @@ namespace ZenviNia.Structure
                         int nNewLayer = 0;
                         if (ssPropSection != null)
                             nNewLayer = ssPropSection.get3DLayer(doc);
-                        sh3.__nd569f65ac7be64108c26cf33(doc, nNewLayer);
+                        sh3.drawCentreLine(doc, nNewLayer);
                     }
                 }
                 if (DocOptions.optDraw2DCL)
@@ -576,7 +576,7 @@ namespace ZenviNia.Structure
                     {
                         SAP.SAPArea ssArea = AnalysisData.mSapAreas[j];
                         if (ssArea != null)
-                            ssArea.__nd569f65ac7be64108c26cf33(doc, StructureAnalysisModel.LayerState.frameAttributes.LayerIndex);
+                            ssArea.drawCentreLine(doc, StructureAnalysisModel.LayerState.frameAttributes.LayerIndex);
                     }
                 }
             }
@@ -592,7 +592,7 @@ namespace ZenviNia.Structure
                         int nNewLayer = 0;
                         if (ssPropSection != null)
                             nNewLayer = ssPropSection.get3DLayer(doc);
-                        sh3.__nd569f65ac7be64108c26cf33(doc, nNewLayer);
+                        sh3.drawCentreLine(doc, nNewLayer);
                         lastElement++;
                         if (lastElement > LIMITElement)
                             return false;
@@ -606,7 +606,7 @@ namespace ZenviNia.Structure
                         SAP.SAPArea ssArea = AnalysisData.mSapAreas[j];
                         if (ssArea != null)
                         {
-                            ssArea.__nd569f65ac7be64108c26cf33(doc, StructureAnalysisModel.LayerState.frameAttributes.LayerIndex);
+                            ssArea.drawCentreLine(doc, StructureAnalysisModel.LayerState.frameAttributes.LayerIndex);
                             if (lastElement > LIMITElement)
                                 return false;
                         }
@@ -695,7 +695,7 @@ namespace ZenviNia.Structure
                     // Areas are extruded only when both 3D drawing and area extrusion are turned
                     // on.
                     if (DocOptions.optDraw3D && DocOptions.optExtrudeArea)
-                        area.__n63af4b98098c7671d356ce63(doc);
+                        area.drawSolid(doc);
                 }
             }
             doc.Views.Redraw();
@@ -725,10 +725,10 @@ namespace ZenviNia.Structure
                                 if (sh3.isArea())
                                 {
                                     if (DocOptions.optExtrude2d)
-                                        sh3.__n63af4b98098c7671d356ce63(doc);
+                                        sh3.drawSolid(doc);
                                 }
                                 else
-                                    j = sh3.__n63af4b98098c7671d356ce63(doc);
+                                    j = sh3.drawSolid(doc);
                             }
                         }
                         if (DocOptions.optExtrude2d)
@@ -738,7 +738,7 @@ namespace ZenviNia.Structure
                             {
                                 SAP.SAPArea ssArea = AnalysisData.mSapAreas[j];
                                 if (ssArea != null)
-                                    ssArea.__n63af4b98098c7671d356ce63(doc);
+                                    ssArea.drawSolid(doc);
                             }
                         }
                         break;

@@ -194,7 +194,7 @@ namespace ZenviNia.Structure
                             Guid guid = f.Guid;
                             // The old object is deleted by the Guid read before the call, since
                             // the call may give the frame a new Guid.
-                            if (f.__nd569f65ac7be64108c26cf33(doc, li))
+                            if (f.drawCentreLine(doc, li))
                                 doc.Objects.Delete(guid, true);
                         }
                         el = doc.Objects.Find(f.mSolidGuid);
@@ -236,7 +236,7 @@ namespace ZenviNia.Structure
                     if (a != null && DocOptions.optDrawCL)
                     {
                         Guid guid = a.Guid;
-                        if (a.__nd569f65ac7be64108c26cf33(doc, li))
+                        if (a.drawCentreLine(doc, li))
                             doc.Objects.Delete(guid, true);
                     }
                 }
@@ -297,7 +297,7 @@ namespace ZenviNia.Structure
                         {
                             // The loop index takes the returned value, so the next frame checked
                             // depends on what the call returns.
-                            i = e.__n63af4b98098c7671d356ce63(doc);
+                            i = e.drawSolid(doc);
                         }
                     }
                 }
@@ -309,7 +309,7 @@ namespace ZenviNia.Structure
                     {
                         ZenviNia.Structure.SAP.SAPArea a = AnalysisData.mSapAreas[drawAreas[i]];
                         if (a != null)
-                            a.__n63af4b98098c7671d356ce63(doc);
+                            a.drawSolid(doc);
                     }
                 }
             }

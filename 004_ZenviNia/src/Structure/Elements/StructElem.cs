@@ -332,7 +332,7 @@ namespace ZenviNia.Structure.Elements
         /// Draws the centre line on the given layer and keeps its id in Guid. Returns true when a
         /// line was drawn; the caller then deletes the one drawn before.
         /// </summary>
-        internal bool __nd569f65ac7be64108c26cf33(RhinoDoc doc, int layerIndex)
+        internal bool drawCentreLine(RhinoDoc doc, int layerIndex)
         {
             Curve c = Curve;
             if (doc == null || c == null)
@@ -348,7 +348,7 @@ namespace ZenviNia.Structure.Elements
         /// Draws the element's solid (replacing the one drawn before, kept in mSolidGuid). Returns
         /// the element's id.
         /// </summary>
-        internal int __n63af4b98098c7671d356ce63(RhinoDoc doc)
+        internal int drawSolid(RhinoDoc doc)
         {
             Brep b = GetBrep(true);
             if (doc != null && b != null)

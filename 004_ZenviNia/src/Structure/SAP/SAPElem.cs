@@ -118,7 +118,7 @@ namespace ZenviNia.Structure.SAP
         /// </summary>
         internal virtual int GetObjectId(RhinoDoc doc)
         {
-            return __n63af4b98098c7671d356ce63(doc);
+            return drawSolid(doc);
         }
         internal virtual bool BakeToModel(cSapModel sapModel, StructureAnalysisModel.BakeOptions options, StructureAnalysisModel.BakeFactory factory)
         {
