@@ -416,7 +416,7 @@ namespace ZenviNia.Structure.Elements
         /// Makes the element's surface member in the IFC analysis model over the face through
         /// the given vertices, with its area section's thickness and material.
         /// </summary>
-        internal IfcStructuralMember dgv(IfcStructuralAnalysisModel sam, List<IfcVertexPoint> nodes, StructureModel.IfcObjectRegistry reg)
+        internal IfcStructuralMember createIfcSurfaceMember(IfcStructuralAnalysisModel sam, List<IfcVertexPoint> nodes, StructureModel.IfcObjectRegistry reg)
         {
             nodes.RemoveAll(x => x == null);
             if (nodes.Count < 3)

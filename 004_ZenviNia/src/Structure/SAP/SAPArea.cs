@@ -269,7 +269,7 @@ namespace ZenviNia.Structure.SAP
                 SapNode node = m_Model.AnalysisData.mSapNodes[inx];
                 nodes.Add(node.mIfcConnection.Vertex);
             }
-            return dgv(m, nodes, gh);
+            return createIfcSurfaceMember(m, nodes, gh);
         }
 
         internal static string labelText = "ORIENTATION";
