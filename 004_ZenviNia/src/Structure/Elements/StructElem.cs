@@ -116,7 +116,7 @@ namespace ZenviNia.Structure.Elements
         internal int[] mNodeIds = new int[2];
         internal int mNodeCount = 2;
         internal int mPropId;
-        internal int did;
+        internal int mOrientationType;
         internal double mRotationAngle;
         internal Vector3d mOrientationVector = Vector3d.Unset;
         internal Curve mAxisCurve;

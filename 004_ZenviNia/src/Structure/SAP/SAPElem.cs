@@ -46,7 +46,7 @@ namespace ZenviNia.Structure.SAP
             if (e == null)
                 return;
             mId = e.mId; m_Name = e.m_Name; m_SapNameToRename = e.m_SapNameToRename; Status = e.Status; m_Color = e.m_Color; m_Model = e.m_Model; Guid = e.Guid;
-            mElemType = e.mElemType; mNodeIds = (int[])e.mNodeIds.Clone(); mNodeCount = e.mNodeCount; mPropId = e.mPropId; did = e.did;
+            mElemType = e.mElemType; mNodeIds = (int[])e.mNodeIds.Clone(); mNodeCount = e.mNodeCount; mPropId = e.mPropId; mOrientationType = e.mOrientationType;
             mRotationAngle = e.mRotationAngle; mOrientationVector = e.mOrientationVector; mAxisCurve = e.mAxisCurve; mEndRelease = e.mEndRelease; mOffsetA = e.mOffsetA; mOffsetB = e.mOffsetB;
             SAPElem s = e as SAPElem;
             if (s != null)

@@ -106,12 +106,12 @@ namespace ZenviNia.Structure.SAP
         /// </summary>
         private void LocalAxisRotation()
         {
-            int type = did;
+            int type = mOrientationType;
             if (type > 0)
             {
                 SAPFrame frame1 = new SAPFrame(0, 0, NodeA, NodeB);
                 SAPFrame frame2 = new SAPFrame(0, 0, NodeA, NodeB);
-                frame2.did = did;
+                frame2.mOrientationType = mOrientationType;
                 Plane p1 = frame1.OrientationPlane();
                 Plane p2 = frame2.OrientationPlane();
                 // The angle is measured in radians from the typed plane's X axis, comparing the
@@ -119,7 +119,7 @@ namespace ZenviNia.Structure.SAP
                 // added to the rotation.
                 double angle = BasicOpenNurbs.calcAngleBetweenVectors(p2.XAxis, p1.YAxis, p2.YAxis);
                 mRotationAngle += angle * ggBasic.RADIANS_TO_DEGREES;
-                did = 0;
+                mOrientationType = 0;
             }
         }
         /// <summary>
