@@ -18,7 +18,7 @@ namespace ZenviNia.Structure.SAP
         /// <summary>
         /// Program design procedure code of each DESIGNPROCEDURE value.
         /// </summary>
-        internal static int[] ete = { 0, 1, 1, 1 };
+        internal static int[] SapDesignProcedures = { 0, 1, 1, 1 };
         internal static string atrUniqueName = "UniqueName";
         internal bool mSapExists = false;
         // The end offsets, as the bake reads them.

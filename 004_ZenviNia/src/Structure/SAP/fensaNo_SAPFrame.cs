@@ -475,7 +475,7 @@ namespace ZenviNia.Structure.SAP
             }
             if (DesignProcedure != SAPElem.DESIGNPROCEDURE.NONE)
             {
-                int procedure = SAPElem.ete[(int)DesignProcedure];
+                int procedure = SAPElem.SapDesignProcedures[(int)DesignProcedure];
                 frame.SetDesignProcedure(name, procedure, StructObj.cym);
             }
             // When the maximum spacing is NaN, the minimum-stations mode (2) is used with a
