@@ -466,9 +466,9 @@ namespace ZenviNia.Structure
                 if (p != null)
                 {
                     int nWF;
-                    if ((nWF = p.cni) >= 0 && nWF <= lastExist)
+                    if ((nWF = p.mNodeA) >= 0 && nWF <= lastExist)
                         flags[nWF] = true;
-                    if ((nWF = p.cnh) >= 0 && nWF <= lastExist)
+                    if ((nWF = p.mNodeB) >= 0 && nWF <= lastExist)
                         flags[nWF] = true;
                 }
             }

@@ -1,11 +1,11 @@
 namespace ZenviNia.Structure
 {
     /// <summary>
-    /// Pair of node ids (cni, cnh) that count as used when nodes are drawn.
+    /// Pair of node ids (mNodeA, mNodeB) that count as used when nodes are drawn.
     /// </summary>
     public class ep
     {
-        internal int cni = -1;
-        internal int cnh = -1;
+        internal int mNodeA = -1;
+        internal int mNodeB = -1;
     }
 }
