@@ -118,9 +118,9 @@ namespace ZenviNia.Structure
             return true;
         }
         /// <summary>
-        /// Adds one SapMaterial to AnalysisData.mStructMaterials for every material of each listed type. Ids
-        /// start at 1 and keep counting across all types, so each material gets a unique id in the
-        /// order it was read.
+        /// Adds one SapMaterial to AnalysisData.mStructMaterials for every material of each listed
+        /// type. Ids start at 1 and keep counting across all types, so each material gets a unique
+        /// id in the order it was read.
         /// </summary>
         private bool ImportMaterials(StructureModel.ScaleFactors scales, StructObj.STATUS status, List<string> messages)
         {

@@ -12,11 +12,11 @@ namespace ZenviNia.Structure
     public partial class StructureAnalysisModel : StructureModel
     {
         /// <summary>
-        /// Reads every frame section type from the open model into AnalysisData.mFrameSections. The order of
-        /// the blocks matters. Auto and Variable sections look up their member sections by name in
-        /// mFrameSections, so those members must already be added. Only the section designer loop catches
-        /// exceptions; a throw in any other loop leaves the method. Every path that completes
-        /// returns true.
+        /// Reads every frame section type from the open model into AnalysisData.mFrameSections. The
+        /// order of the blocks matters. Auto and Variable sections look up their member sections by
+        /// name in mFrameSections, so those members must already be added. Only the section
+        /// designer loop catches exceptions; a throw in any other loop leaves the method. Every
+        /// path that completes returns true.
         /// </summary>
         private bool LoadFrameSections(StructureModel.ScaleFactors scaleFactors, StructObj.STATUS status, List<string> errors)
         {
@@ -79,7 +79,8 @@ namespace ZenviNia.Structure
                                     string fd = "", frebarDesignName = "";
                                     prop.SDShape.GetSolidRect(name, sname, ref smatname, ref fd, ref ConcCol, ref x2, ref y2, ref fa, ref fb, ref ang2, ref fe, ref frebarDesignName);
                                     // The rectangle is wrapped in a SAPSect with index -1 and is
-                                    // held only inside this designer section, never added to mFrameSections.
+                                    // held only inside this designer section, never added to
+                                    // mFrameSections.
                                     SAPSectDesignerShape srsp = new SAPSectDesignerShape(new SAPSect(-1, sname,smatname) { mSectionProps = new Props.StructRectProperties(sname, fa * scaille_length, fb * scaille_length) }, x2 * scaille_length, y2* scaille_length, ang2);
                                     sdsa.Add(srsp);
                                 }
@@ -96,8 +97,8 @@ namespace ZenviNia.Structure
                             SAPSectDesignerProp ssas = new SAPSectDesignerProp(sectionColor, name, null,  d,  pa, sdsa);
                             ssas.setSapColor(ConcCol);
                             ssas.drm = false;
-                            // mSectionProps is null-checked only here; every other type assigns mSectionProps
-                            // before calling ToString.
+                            // mSectionProps is null-checked only here; every other type assigns
+                            // mSectionProps before calling ToString.
                             if (ssas.mSectionProps != null)
                                 ssas.mUsage = ssas.mSectionProps.ToString();
                             ssas.Status = status;
@@ -398,16 +399,16 @@ namespace ZenviNia.Structure
                         // With 0 candidates the index is out of range and throws.
                         if (string.Compare(facS, "null", true) == 0)
                             facS = names[noSections / 2];
-                        // The chosen section must already be in mFrameSections. A section of a type loaded
-                        // further down this method, such as General or Variable, is not found
-                        // here, and only a message is printed.
+                        // The chosen section must already be in mFrameSections. A section of a type
+                        // loaded further down this method, such as General or Variable, is not
+                        // found here, and only a message is printed.
                         SAPSect ss1 = AnalysisData.mFrameSections.getByName(facS);
                         if (ss1 == null)
                             ggBasic.printMessage("fensaNo failed to fetch section " + facS);
                         else
                         {
-                            // The new entry takes its material lookup, color and mSectionProps from the
-                            // resolved section, not from the auto-select list itself.
+                            // The new entry takes its material lookup, color and mSectionProps from
+                            // the resolved section, not from the auto-select list itself.
                             StructMaterial sm = AnalysisData.mStructMaterials[ss1.mMatIndex];
                             SAPSect sas = new SAPSect(sectionColor, name, sm.m_Name);
                             sas.Color = ss1.m_Color;
@@ -655,9 +656,9 @@ namespace ZenviNia.Structure
             return true;
         }
         /// <summary>
-        /// Reads shell properties (type 1) and plane properties (type 2) into AnalysisData.mAreaProps.
-        /// Each entry is wrapped separately, so a failure is logged with its name and the loop
-        /// continues. Every path that completes returns true.
+        /// Reads shell properties (type 1) and plane properties (type 2) into
+        /// AnalysisData.mAreaProps. Each entry is wrapped separately, so a failure is logged with
+        /// its name and the loop continues. Every path that completes returns true.
         /// </summary>
         private bool LoadAreaSections(StructureModel.ScaleFactors scaleFactors, StructObj.STATUS status, List<string> errors)
         {

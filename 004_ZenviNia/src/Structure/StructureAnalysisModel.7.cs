@@ -82,8 +82,8 @@ namespace ZenviNia.Structure
                         {
                         }
                     }
-                    // The new list takes its ID from mStructLists.chz(1) and keeps the SAP2000 group name
-                    // unchanged.
+                    // The new list takes its ID from mStructLists.chz(1) and keeps the SAP2000
+                    // group name unchanged.
                     StructLists.StructList sl1 = new StructLists.StructList(AnalysisData.mStructLists.chz(1), name, indexNodes
                       , indexLines, indexAreas);
                     AnalysisData.mStructLists.Add(sl1);
@@ -144,8 +144,8 @@ namespace ZenviNia.Structure
                         {
                             string tag = ary2[1];
                             // Rows that follow each other with the same material name update one
-                            // material. A name not yet in mStructMaterials creates a new isotropic material
-                            // with ID Last + 1.
+                            // material. A name not yet in mStructMaterials creates a new isotropic
+                            // material with ID Last + 1.
                             if (null == smi || string.Compare(smi.Name, tag, true) != 0)
                             {
                                 smi = AnalysisData.mStructMaterials[tag] as StructMaterialElasticIso;
@@ -425,8 +425,8 @@ namespace ZenviNia.Structure
             int lastExist2 = AnalysisData.mFrames.Last;
             // Node IDs start at 1, so the arrays are sized Last + 1. The bound checks below skip
             // IDs outside this range. flags marks nodes used by ordinary frames or by the entries
-            // in mUsedNodePairs. flags2 marks nodes used by frames for which mIsDummy is true, but only
-            // when dummy nodes are hidden.
+            // in mUsedNodePairs. flags2 marks nodes used by frames for which mIsDummy is true, but
+            // only when dummy nodes are hidden.
             bool[] flags = new bool[lastExist + 1];
             bool[] flags2 = new bool[lastExist + 1];
             for (int i = 1; i <= lastExist2; i++)
@@ -663,9 +663,9 @@ namespace ZenviNia.Structure
                         // tangent and the y axis points up the world Z direction.
                         Plane namedConstructionPlanes = new Plane(point3d, point3d + curve.TangentAt(curve.Domain.Min), point3d + new Vector3d(0, 0, 1));
                         string str = StringTable.sgk(601) + sg.m_Name;
-                        // The plane name comes from a prefix and the grid line's m_Name. A plane that
-                        // already exists under that name is overwritten, so importing again does
-                        // not create duplicates.
+                        // The plane name comes from a prefix and the grid line's m_Name. A plane
+                        // that already exists under that name is overwritten, so importing again
+                        // does not create duplicates.
                         int planeIndex = doc.NamedConstructionPlanes.Find(str);
                         if (planeIndex < 0)
                         {
@@ -878,8 +878,8 @@ namespace ZenviNia.Structure
                     {
                         doc.Objects.Show(obj1, true);
                         SAP.SAPFrame se1;
-                        // For a frame, the object linked to the matching frame in mFrames is shown as
-                        // well.
+                        // For a frame, the object linked to the matching frame in mFrames is shown
+                        // as well.
                         if ((se1 = AnalysisData.mFrames[ssFrame.mId]) != null)
                             doc.Objects.Show(se1.mSolidGuid, true);
                     }

@@ -164,8 +164,8 @@ namespace ZenviNia.Structure
                 }
             }
             m = AnalysisData.mFrames.Last;
-            // Loop runs to Last inclusive, so mFrames is indexed from 0 to Last and empty slots come
-            // back null.
+            // Loop runs to Last inclusive, so mFrames is indexed from 0 to Last and empty slots
+            // come back null.
             for (int i = 0; i <= m; i++)
             {
                 ZenviNia.Structure.SAP.SAPFrame s = AnalysisData.mFrames[i];

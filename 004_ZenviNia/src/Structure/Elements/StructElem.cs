@@ -239,9 +239,9 @@ namespace ZenviNia.Structure.Elements
         /// Local axes at the start: X along the element, Y the local 2 axis and Z the local 3 axis.
         /// Local 2 lies in the vertical plane through the element pointing up (global X for a
         /// vertical element), or follows the orientation vector mOrientationVector when set, and is
-        /// then turned by mRotationAngle degrees about the element. For an area, X is its local 1 axis:
-        /// the first edge turned by mRotationAngle degrees about the normal of the whole polygon, which
-        /// is Z.
+        /// then turned by mRotationAngle degrees about the element. For an area, X is its local 1
+        /// axis: the first edge turned by mRotationAngle degrees about the normal of the whole
+        /// polygon, which is Z.
         /// </summary>
         public Plane OrientationPlane()
         {

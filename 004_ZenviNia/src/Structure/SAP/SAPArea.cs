@@ -104,8 +104,8 @@ namespace ZenviNia.Structure.SAP
 
         /// <summary>
         /// Either rewires an existing area (mSapExists) or adds a new one, then applies opening,
-        /// local axes, offsets, springs, modifiers and edge constraint in order. Only a failure of the
-        /// create or rewire step returns false.
+        /// local axes, offsets, springs, modifiers and edge constraint in order. Only a failure of
+        /// the create or rewire step returns false.
         /// </summary>
         internal override bool Bake(SAP2000v1.cSapModel model, StructureAnalysisModel.BakeOptions opt, StructureAnalysisModel.BakeFactory factory)
         {
@@ -427,8 +427,8 @@ namespace ZenviNia.Structure.SAP
         public SAPSolid() : base() { mNodeIds = new int[8]; }
         internal SAPSolid(int guid, int node, int[] nodeIds) : base(guid, node, nodeIds) { }
         /// <summary>
-        /// Solids always use mNodeIds[0..7] as their eight corners. Missing nodes are created before
-        /// AddByPoint refers to them.
+        /// Solids always use mNodeIds[0..7] as their eight corners. Missing nodes are created
+        /// before AddByPoint refers to them.
         /// </summary>
         internal override bool Bake(SAP2000v1.cSapModel model, StructureAnalysisModel.BakeOptions opt, StructureAnalysisModel.BakeFactory factory)
         {

@@ -36,8 +36,8 @@ namespace ZenviNia.Structure.SAP
             string sectionName = "UNDEFINED-" + mPropId.ToString();
             if (sps != null) sectionName = sps.Name;
 
-            // mNodeIds holds the node indices; only the first two are read, so a tendon always spans
-            // mNodeIds[0] to mNodeIds[1].
+            // mNodeIds holds the node indices; only the first two are read, so a tendon always
+            // spans mNodeIds[0] to mNodeIds[1].
             SapNode en = m_Model.AnalysisData.mSapNodes[mNodeIds[0]], en2 = m_Model.AnalysisData.mSapNodes[mNodeIds[1]];
             bool dummy = true;
             // A non-zero return from GetSpecialPoint is taken to mean the point name is unknown to
