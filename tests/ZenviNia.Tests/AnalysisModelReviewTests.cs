@@ -6,7 +6,7 @@ using static ZenviNia.Tests.Host;
 
 namespace ZenviNia.Tests
 {
-	/// <summary>Review of the analysis model's own classes: mends that no job test catches.</summary>
+	/// <summary>Checks of the analysis model's own classes that no job test covers.</summary>
 	public class AnalysisModelReviewTests
 	{
 		[Fact]
