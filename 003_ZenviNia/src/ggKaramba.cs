@@ -1129,7 +1129,7 @@ namespace ZenviNia
                         IfcMaterialProfile mp = null;
                         // With the option on, members within 1° of vertical are written as
                         // columns.
-                        if (mExportOptions.GenerateVerticalColumns && Vector3d.ZAxis.IsParallelTo(l.To - l.From, Math.PI / 180) != 0)
+                        if (mExportOptions.GenerateVerticalColumns && Vector3d.ZAxis.IsParallelTo(l.To - l.From, ggBasic.DEGREES_TO_RADIANS) != 0)
                         {
                             IfcColumnType colType;
                             if (!columnTypes.TryGetValue(key, out colType))

@@ -87,7 +87,7 @@ namespace ZenviNia.Geometry
 			if (!a.Plane.IsValid || a.Radius < minTol)
 				return false;
 			if (closed)
-				a = new Arc(new Circle(a.Plane, a.Radius), 2 * Math.PI);
+				a = new Arc(new Circle(a.Plane, a.Radius), ggBasic.TWOPI);
 			if (new ArcCurve(a).AngleRadians < angTol)
 				return false;
 			for (int i = 0; i <= 16; i++)

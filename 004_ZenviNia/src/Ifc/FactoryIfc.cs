@@ -18,7 +18,7 @@ namespace ZenviNia.Ifc
 		public IfcConversionBasedUnit ConversionUnit(IfcConversionBasedUnit.CommonUnitName name)
 		{
 			if (name == IfcConversionBasedUnit.CommonUnitName.DEGREE)
-				return new IfcConversionBasedUnit(IfcUnitEnum.PLANEANGLEUNIT, "DEGREE", new IfcMeasureWithUnit("IFCPLANEANGLEMEASURE", Math.PI / 180, SIUnit(IfcUnitEnum.PLANEANGLEUNIT, IfcSIPrefix.NONE, IfcSIUnitName.RADIAN)));
+				return new IfcConversionBasedUnit(IfcUnitEnum.PLANEANGLEUNIT, "DEGREE", new IfcMeasureWithUnit("IFCPLANEANGLEMEASURE", ggBasic.DEGREES_TO_RADIANS, SIUnit(IfcUnitEnum.PLANEANGLEUNIT, IfcSIPrefix.NONE, IfcSIUnitName.RADIAN)));
 			return new IfcConversionBasedUnit(IfcUnitEnum.LENGTHUNIT, name.ToString(), new IfcMeasureWithUnit("IFCLENGTHMEASURE", name == IfcConversionBasedUnit.CommonUnitName.FOOT ? 0.3048 : 0.0254, SILength));
 		}
 		// One condition for each combination of stiffnesses, named as a support or a member end release.

@@ -121,7 +121,7 @@ namespace ZenviNia.Ifc
 			private bool Inside(Point3d p)
 			{
 				if (!Curve.TryGetPolyline(out Polyline pl))
-					pl = PlaneTools.ToPolyline(Curve, PlanTolerance, PlanTolerance, 0, 1, Math.PI / 180);
+					pl = PlaneTools.ToPolyline(Curve, PlanTolerance, PlanTolerance, 0, 1, ggBasic.DEGREES_TO_RADIANS);
 				double x = (p - Plane.Origin) * Plane.XAxis, y = (p - Plane.Origin) * Plane.YAxis;
 				List<Point2d> pts = pl.Select(q => new Point2d((q - Plane.Origin) * Plane.XAxis, (q - Plane.Origin) * Plane.YAxis)).ToList();
 				bool inside = false;

@@ -284,7 +284,7 @@ namespace ZenviNia.Structure
                 LengthTolerance = DocOptions.pointTol;
             // Cosine of 1°, about 0.99985. Directions whose cosine is above this are treated as
             // parallel.
-            this.AngleCosineTolerance = Math.Cos(Math.PI / 180);
+            this.AngleCosineTolerance = Math.Cos(ggBasic.DEGREES_TO_RADIANS);
             InitVersionText();
             // DocOptions is replaced only after its point tolerance has been read above. Swapping
             // the order would always read the default options.

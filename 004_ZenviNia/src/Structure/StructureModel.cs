@@ -49,7 +49,7 @@ namespace ZenviNia.Structure
         {
             // Cosine of one degree, about 0.99985; two directions whose dot-product cosine exceeds
             // this are within one degree of each other.
-            AngleCosineTolerance = Math.Cos(Math.PI / 180);
+            AngleCosineTolerance = Math.Cos(ggBasic.DEGREES_TO_RADIANS);
             LengthTolerance = 0.001;
             // Five degrees in radians, about 0.0873.
             AngleTolerance = 5 * Math.PI / 180;// Angle +-5 degrees

@@ -50,7 +50,7 @@ namespace ZenviNia.Structure.SAP
             #endregion
         }
         #region Static Variables
-        internal static double OneDegreeCosine = Math.Cos(Math.PI / 180.0);
+        internal static double OneDegreeCosine = Math.Cos(ggBasic.DEGREES_TO_RADIANS);
         internal static string PrimaryLabel = StringTable.sgk(12266);
         internal static string SecondaryLabel = StringTable.sgk(11797);
         internal static string TertiaryLabel = StringTable.sgk(11825);
