@@ -26,9 +26,8 @@ namespace ZenviNia.GH.Structure
         {
             ParameterCableType enumParameter0 = new ParameterCableType();
             ggGHBasic.setIntParameterWithEnum(enumParameter0, Enum.GetNames(typeof(SAPCableType)));
-            // The default selects the cable type whose integer value is 2. This is an index into
-            // SAPCableType, not a name.
-            enumParameter0.SetPersistentData(2);
+            // The default cable type is stored as its integer value, not its name.
+            enumParameter0.SetPersistentData((int)SAPCableType.TensionI);
             pManager.AddParameter(enumParameter0, "Cable Type", "T", "Cable Type " + ggGHBasic.summarizeEnum(Enum.GetNames(typeof(SAPCableType))), GH_ParamAccess.item);
 
             pManager.AddNumberParameter("Cable Type Value", "V", "Cable Type Value\r\nMinTensionI , MinTensionJ: Not Used\r\nTensionI,TensionJ: Tension at End [F]\r\nHorizontal tension component [F]\r\nMaximum vertical sag [L]\r\nLow-point vertical sag [L]\r\nUndeformed length [L]\r\nRelative undeformed length", GH_ParamAccess.item, 0);

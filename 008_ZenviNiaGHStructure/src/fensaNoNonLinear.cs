@@ -182,9 +182,8 @@ namespace ZenviNia.GH.Structure
             // Graft mapping is applied to the stages input (index 7).
             pManager[7].DataMapping = GH_DataMapping.Graft;
             string[] options = Enum.GetNames(typeof(SAPLoadCaseStagedConstruction.ResultsSaved));
-            pManager.AddIntegerParameter("Results Saved", "R", "Result Saved Options: " + ggGHBasic.summarizeEnum(options), GH_ParamAccess.item, 0);
-            // Index 8 is the results-saved integer just added. The enum names give its value list,
-            // and its default of 0 is the first enum member.
+            pManager.AddIntegerParameter("Results Saved", "R", "Result Saved Options: " + ggGHBasic.summarizeEnum(options), GH_ParamAccess.item, (int)SAPLoadCaseStagedConstruction.ResultsSaved.EndOfEachStage);
+            // Index 8 is the results-saved integer just added. The enum names give its value list.
             ggGHBasic.setIntParameterWithEnum(pManager[8] as Param_Integer, options);
             pManager.AddBooleanParameter("Mat Props T Dependent", "T", "Material Properties are time dependent", GH_ParamAccess.item, true);
             // The name, stages, results-saved mode and time-dependence flag are not marked
@@ -299,9 +298,8 @@ namespace ZenviNia.GH.Structure
             pManager.AddGenericParameter("Target Force Iteration", "T", "Target Force Iteration", GH_ParamAccess.item);
 
             options = Enum.GetNames(typeof(SAPHingeUnloading));
-            pManager.AddIntegerParameter("HingeUnloading", "U", "Hinge Unloading " + ggGHBasic.summarizeEnum(options), GH_ParamAccess.item, 0);
-            // Index 6 is the hinge-unloading integer. Its default of 0 is the first
-            // SAPHingeUnloading member.
+            pManager.AddIntegerParameter("HingeUnloading", "U", "Hinge Unloading " + ggGHBasic.summarizeEnum(options), GH_ParamAccess.item, (int)SAPHingeUnloading.Unloadx);
+            // Index 6 is the hinge-unloading integer.
             ggGHBasic.setIntParameterWithEnum(pManager[6] as Param_Integer, options);
             pManager.AddGenericParameter("Mass Source", "M", "Mass Source", GH_ParamAccess.item);
             pManager.AddGenericParameter("Struct Load Patterns", "P", "Struct Load Patterns", GH_ParamAccess.list);

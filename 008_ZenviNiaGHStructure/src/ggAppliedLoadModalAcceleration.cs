@@ -18,7 +18,7 @@ namespace ZenviNia.GH.Structure
 		protected override void RegisterInputParams(GH_InputParamManager pManager)
 		{
 			string[] dirs = Enum.GetNames(typeof(SAPResponseAnalysisAppliedLoad.DIRECTION));// enums with AddIntegerParameter https://discourse.mcneel.com/t/using-c-gh-how-to-add-dropdown-list-to-gh-component/103612
-			pManager.AddIntegerParameter("Load Name Dir", "L", "Load Direction:" + ggGHBasic.summarizeEnum(dirs), GH_ParamAccess.item, 0);
+			pManager.AddIntegerParameter("Load Name Dir", "L", "Load Direction:" + ggGHBasic.summarizeEnum(dirs), GH_ParamAccess.item, (int)SAPResponseAnalysisAppliedLoad.DIRECTION.U1);
 			ggGHBasic.setIntParameterWithEnum(pManager[0] as Grasshopper.Kernel.Parameters.Param_Integer, dirs);
 			pManager.AddIntegerParameter("Max Cycles", "C", "Maximum Number of Cycles. XXX Only used for Modal Ritz Load Cases", GH_ParamAccess.item, 0);
 			pManager.AddNumberParameter("Target Dyn Par", "C", "Target Dyn. Par Ratio Between 0 and 100", GH_ParamAccess.item, 99);
@@ -59,7 +59,7 @@ namespace ZenviNia.GH.Structure
 		protected override void RegisterInputParams(GH_InputParamManager pManager)
 		{
 			string[] dirs = Enum.GetNames(typeof(SAPResponseAnalysisAppliedLoad.DIRECTION));// enums with AddIntegerParameter https://discourse.mcneel.com/t/using-c-gh-how-to-add-dropdown-list-to-gh-component/103612
-			pManager.AddIntegerParameter("Load Name Dir", "L", "Load Direction:" + ggGHBasic.summarizeEnum(dirs), GH_ParamAccess.item, 0);
+			pManager.AddIntegerParameter("Load Name Dir", "L", "Load Direction:" + ggGHBasic.summarizeEnum(dirs), GH_ParamAccess.item, (int)SAPResponseAnalysisAppliedLoad.DIRECTION.U1);
 			ggGHBasic.setIntParameterWithEnum(pManager[0] as Grasshopper.Kernel.Parameters.Param_Integer, dirs);
 			pManager.AddGenericParameter("Load Pattern", "P", "Optional Load Pattern which will OVERRIDE the Load Direction with a specified load Pattern", GH_ParamAccess.item);
 			pManager.AddBooleanParameter("Link Type", "L", "If Link Load Type the Load Direction and Load Pattern are Overriden", GH_ParamAccess.item, false);
@@ -121,7 +121,7 @@ namespace ZenviNia.GH.Structure
 		{
 			pManager.AddGenericParameter("Function", "F", "The response spectrum function in-which the load should be applied", GH_ParamAccess.item);
 			string[] dirs = Enum.GetNames(typeof(SAPResponseAnalysisAppliedLoad.DIRECTION));// enums with AddIntegerParameter https://discourse.mcneel.com/t/using-c-gh-how-to-add-dropdown-list-to-gh-component/103612
-			pManager.AddIntegerParameter("Load Name Dir", "L", "Load Direction:" + ggGHBasic.summarizeEnum(dirs), GH_ParamAccess.item, 0);
+			pManager.AddIntegerParameter("Load Name Dir", "L", "Load Direction:" + ggGHBasic.summarizeEnum(dirs), GH_ParamAccess.item, (int)SAPResponseAnalysisAppliedLoad.DIRECTION.U1);
 			ggGHBasic.setIntParameterWithEnum(pManager[1] as Grasshopper.Kernel.Parameters.Param_Integer, dirs);
 			pManager.AddGenericParameter("Load Pattern", "P", "Optional Load Pattern which will OVERRIDE the Load Direction with a specified load Pattern", GH_ParamAccess.item);
 			pManager.AddNumberParameter("Scale Factor", "F", "Scale Factor to be applied. " +
@@ -201,7 +201,7 @@ namespace ZenviNia.GH.Structure
 		{
 			pManager.AddGenericParameter("Function", "F", "The response spectrum function in-which the load should be applied", GH_ParamAccess.item);
 			string[] dirs = Enum.GetNames(typeof(SAPResponseAnalysisAppliedLoad.DIRECTION));// enums with AddIntegerParameter https://discourse.mcneel.com/t/using-c-gh-how-to-add-dropdown-list-to-gh-component/103612
-			pManager.AddIntegerParameter("Load Name Dir", "L", "Load Direction:" + ggGHBasic.summarizeEnum(dirs), GH_ParamAccess.item, 0);
+			pManager.AddIntegerParameter("Load Name Dir", "L", "Load Direction:" + ggGHBasic.summarizeEnum(dirs), GH_ParamAccess.item, (int)SAPResponseAnalysisAppliedLoad.DIRECTION.U1);
 			ggGHBasic.setIntParameterWithEnum(pManager[1] as Grasshopper.Kernel.Parameters.Param_Integer, dirs);
 			pManager.AddGenericParameter("Load Pattern", "P", "Optional Load Pattern which will OVERRIDE the Load Direction with a specified load Pattern", GH_ParamAccess.item);
 			pManager.AddNumberParameter("Scale Factor", "F", "Scale Factor to be applied. " +
@@ -277,7 +277,7 @@ namespace ZenviNia.GH.Structure
 		{
 			pManager.AddGenericParameter("Function", "F", "The response spectrum function in-which the load should be applied", GH_ParamAccess.item);
 			string[] dirs = Enum.GetNames(typeof(SAPResponseAnalysisAppliedLoad.DIRECTION));// enums with AddIntegerParameter https://discourse.mcneel.com/t/using-c-gh-how-to-add-dropdown-list-to-gh-component/103612
-			pManager.AddIntegerParameter("Load Name Dir", "L", "Load Direction:" + ggGHBasic.summarizeEnum(dirs), GH_ParamAccess.item, 0);
+			pManager.AddIntegerParameter("Load Name Dir", "L", "Load Direction:" + ggGHBasic.summarizeEnum(dirs), GH_ParamAccess.item, (int)SAPResponseAnalysisAppliedLoad.DIRECTION.U1);
 			ggGHBasic.setIntParameterWithEnum(pManager[1] as Grasshopper.Kernel.Parameters.Param_Integer, dirs);
 			pManager.AddGenericParameter("Load Pattern", "P", "Optional Load Pattern which will OVERRIDE the Load Direction with a specified load Pattern", GH_ParamAccess.item);
 			pManager.AddNumberParameter("Scale Factor", "F", "Scale Factor to be applied. " +

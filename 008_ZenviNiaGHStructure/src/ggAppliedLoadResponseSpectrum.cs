@@ -26,7 +26,7 @@ namespace ZenviNia.GH.Structure
 		{
 			pManager.AddGenericParameter("Function", "F", "The response spectrum function in-which the load should be applied", GH_ParamAccess.item);
 			string[] dirs = Enum.GetNames(typeof(SAPResponseAnalysisAppliedLoad.DIRECTION));// enums with AddIntegerParameter https://discourse.mcneel.com/t/using-c-gh-how-to-add-dropdown-list-to-gh-component/103612
-			pManager.AddIntegerParameter("Load Name Dir", "L", "Load Direction:" + ggGHBasic.summarizeEnum(dirs), GH_ParamAccess.item, 0);
+			pManager.AddIntegerParameter("Load Name Dir", "L", "Load Direction:" + ggGHBasic.summarizeEnum(dirs), GH_ParamAccess.item, (int)SAPResponseAnalysisAppliedLoad.DIRECTION.U1);
 			ggGHBasic.setIntParameterWithEnum(pManager[1] as Param_Integer, dirs);
 			pManager.AddNumberParameter("Scale Factor", "F", "Scale Factor to be applied. " +
 				"The scale factor of each load assigned to the load case. [L/s2] for U1 U2 and U3; otherwise unitless", GH_ParamAccess.item, 1);
