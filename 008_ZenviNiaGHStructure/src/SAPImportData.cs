@@ -332,7 +332,7 @@ namespace ZenviNia.GH.Structure
                 // The second argument is passed as an empty string in every version.
                 List<SAPArea> sapAreas = new List<SAPArea>();
                 pelnoVan.extractModel(filePath, "", append, nodes, beams, sapAreas, mss, secs, pans, lsts, patterns, cases, combs, errors);
-                areas.AddRange(sapAreas.ConvertAll(x => (IStructFiniteElement)x));
+                areas.AddRange(sapAreas);
                 foreach (string s in errors)
                     AddRuntimeMessage(GH_RuntimeMessageLevel.Remark, s);
                 DA.SetDataList(0, nodes.ConvertAll(x => new GH_Node(x)));
