@@ -146,7 +146,7 @@ namespace ZenviNia.GH.Structure
 			SAPResponseAnalysisAppliedLoad.SAPAPPLIEDLOADTYPE SAPType = SAPResponseAnalysisAppliedLoad.SAPAPPLIEDLOADTYPE.ACCEL;
 			string sCase = "";
 			double dScale = 1;
-			double angle = 0, dPhase = 0;
+			double dPhase = 0, angle = 0;
 			int nDir = 0;
 			// No output is produced until a function is wired.
 			if (DA.GetData(0, ref function))
@@ -169,8 +169,8 @@ namespace ZenviNia.GH.Structure
 					sCase = lc.Value.Name;
 				}
 				DA.GetData(3, ref dScale);
-				DA.GetData(4, ref angle);
-				DA.GetData(6, ref dPhase);
+				DA.GetData(4, ref dPhase);
+				DA.GetData(6, ref angle);
 				double l = GGRhino.GGRhino.mScaleFromCAD;
 				// The length conversion applies only to translational accelerations with no
 				// pattern. A pattern-driven load keeps its scale unchanged, so with a factor of
@@ -180,7 +180,7 @@ namespace ZenviNia.GH.Structure
 					if (string.IsNullOrEmpty(sCase))
 						dScale *= l;
 				}
-				GH_PSDAppliedLoading goo = new GH_PSDAppliedLoading(new SAPResponseAnalysisAppliedLoad(psd.Name, SAPType, dScale, sCase, (SAPResponseAnalysisAppliedLoad.DIRECTION)nDir, angle, dPhase));
+				GH_PSDAppliedLoading goo = new GH_PSDAppliedLoading(new SAPResponseAnalysisAppliedLoad(psd.Name, SAPType, dScale, sCase, (SAPResponseAnalysisAppliedLoad.DIRECTION)nDir, dPhase, angle));
 				DA.SetData(0, goo);
 			}
 		}
@@ -224,7 +224,7 @@ namespace ZenviNia.GH.Structure
 			SAPResponseAnalysisAppliedLoad.SAPAPPLIEDLOADTYPE SAPType = SAPResponseAnalysisAppliedLoad.SAPAPPLIEDLOADTYPE.ACCEL;
 			string sCase = "";
 			double dScale = 1;
-			double angle = 0, dPhase = 0;
+			double dPhase = 0, angle = 0;
 			int nDir = 0;
 			if (DA.GetData(0, ref function))
 			{
@@ -246,8 +246,8 @@ namespace ZenviNia.GH.Structure
 					sCase = lc.Value.Name;
 				}
 				DA.GetData(3, ref dScale);
-				DA.GetData(4, ref angle);
-				DA.GetData(6, ref dPhase);
+				DA.GetData(4, ref dPhase);
+				DA.GetData(6, ref angle);
 				double l = GGRhino.GGRhino.mScaleFromCAD;
 				// As for PSD, the scale is converted to model length units only for U1 to U3 and
 				// only when no pattern was given.
@@ -256,7 +256,7 @@ namespace ZenviNia.GH.Structure
 					if (string.IsNullOrEmpty(sCase))
 						dScale *= l;
 				}
-				GH_SteadyStateAppliedLoading goo = new GH_SteadyStateAppliedLoading(new SAPResponseAnalysisAppliedLoad(SS.Name, SAPType, dScale, sCase, (SAPResponseAnalysisAppliedLoad.DIRECTION)nDir, angle, dPhase));
+				GH_SteadyStateAppliedLoading goo = new GH_SteadyStateAppliedLoading(new SAPResponseAnalysisAppliedLoad(SS.Name, SAPType, dScale, sCase, (SAPResponseAnalysisAppliedLoad.DIRECTION)nDir, dPhase, angle));
 				DA.SetData(0, goo);
 			}
 		}
