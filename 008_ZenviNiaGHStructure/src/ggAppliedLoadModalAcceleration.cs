@@ -303,7 +303,7 @@ namespace ZenviNia.GH.Structure
 			SAPResponseAnalysisAppliedLoad.SAPAPPLIEDLOADTYPE SAPType = SAPResponseAnalysisAppliedLoad.SAPAPPLIEDLOADTYPE.ACCEL;
 			string sCase = "";
 			double dScale = 1;
-			double angle = 1, dArrivalTime = 0, dPhase = 0;
+			double dTimeFactor = 1, dArrivalTime = 0, angle = 0;
 			int nDir = 0;
 			if (DA.GetData(0, ref function))
 			{
@@ -324,9 +324,9 @@ namespace ZenviNia.GH.Structure
 					sCase = lc.Value.Name;
 				}
 				DA.GetData(3, ref dScale);
-				DA.GetData(4, ref angle);
+				DA.GetData(4, ref dTimeFactor);
 				DA.GetData(5, ref dArrivalTime);
-				DA.GetData(7, ref dPhase);
+				DA.GetData(7, ref angle);
 				double l = GGRhino.GGRhino.mScaleFromCAD;
 				// The scale is only multiplied by the CAD length factor for translational
 				// accelerations without a pattern, since only those are in length per second
@@ -336,9 +336,9 @@ namespace ZenviNia.GH.Structure
 					if (string.IsNullOrEmpty(sCase))
 						dScale *= l;
 				}
-				// This constructor overload differs from the PSD and steady state ones by taking
-				// the arrival time before the phase.
-				GH_ModalTimeHistoryAppliedLoading goo = new GH_ModalTimeHistoryAppliedLoading(new SAPResponseAnalysisAppliedLoad(SS.Name, SAPType, dScale, sCase, (SAPResponseAnalysisAppliedLoad.DIRECTION)nDir, angle, dArrivalTime, dPhase));
+				// This constructor overload differs from the PSD and steady state ones by taking a
+				// time factor and an arrival time in place of the phase angle.
+				GH_ModalTimeHistoryAppliedLoading goo = new GH_ModalTimeHistoryAppliedLoading(new SAPResponseAnalysisAppliedLoad(SS.Name, SAPType, dScale, sCase, (SAPResponseAnalysisAppliedLoad.DIRECTION)nDir, dTimeFactor, dArrivalTime, angle));
 				DA.SetData(0, goo);
 			}
 		}
