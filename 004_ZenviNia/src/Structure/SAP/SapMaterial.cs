@@ -70,19 +70,19 @@ namespace ZenviNia.Structure.SAP
         }
         /// <summary>
         /// Defines the material: type, isotropic properties (the modulus multiplied by
-        /// LengthFactor and divided twice by ForceFactor), mass per volume (that factor divided twice
-        /// more by ForceFactor) or weight, damping and type-specific data.
+        /// ForceFactor and divided twice by LengthFactor), mass per volume (that factor divided twice
+        /// more by LengthFactor) or weight, damping and type-specific data.
         /// </summary>
-        internal virtual bool BakeToModel(cSapModel model, double ForceFactor, double LengthFactor, StructureAnalysisModel.BakeFactory bf)
+        internal virtual bool BakeToModel(cSapModel model, double LengthFactor, double ForceFactor, StructureAnalysisModel.BakeFactory bf)
         {
             cPropMaterial pm = model.PropMaterial;
-            double stress = LengthFactor / ForceFactor / ForceFactor;
+            double stress = ForceFactor / LengthFactor / LengthFactor;
             int ret = pm.SetMaterial(cye, (eMatType)(int)mSAPMaterialType, cyi.IsEmpty ? -1 : ggBasic.ToRGB(cyi), cpz, Guid == System.Guid.Empty ? "" : Guid.ToString());
             pm.SetMPIsotropic(cye, cqa * stress, cqb, cqe, 0);
             if (mParams != null && mParams.mSetByWeight)
-                pm.SetWeightAndMass(cye, 1, mParams.mWeight * stress / ForceFactor, 0);
+                pm.SetWeightAndMass(cye, 1, mParams.mWeight * stress / LengthFactor, 0);
             else
-                pm.SetWeightAndMass(cye, 2, cqd * stress / ForceFactor / ForceFactor, 0);
+                pm.SetWeightAndMass(cye, 2, cqd * stress / LengthFactor / LengthFactor, 0);
             if (mDampingRatio != 0)
                 pm.SetDamping(cye, mDampingRatio, 0, 0, 0);
             if (mParams != null)

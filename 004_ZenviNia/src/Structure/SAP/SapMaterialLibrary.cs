@@ -49,7 +49,7 @@ namespace ZenviNia.Structure.SAP
             return k.grades == null || !Enum.IsDefined(k.grades, grade) ? null : Find(k.region, grade.ToString());
         }
         // Added once: a material of this name already in the program is left as it is.
-        internal override bool BakeToModel(cSapModel model, double ForceFactor, double LengthFactor, StructureAnalysisModel.BakeFactory bf)
+        internal override bool BakeToModel(cSapModel model, double LengthFactor, double ForceFactor, StructureAnalysisModel.BakeFactory bf)
         {
             int n = 0;
             string[] names = new string[0];

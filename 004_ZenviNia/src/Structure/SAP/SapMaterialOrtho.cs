@@ -20,13 +20,13 @@ namespace ZenviNia.Structure.SAP
             mGs = new double[] { g12, g13, g23 };
         }
         public Color Color { get { return cyi; } set { cyi = value; } }
-        internal override bool BakeToModel(cSapModel model, double ForceFactor, double LengthFactor, StructureAnalysisModel.BakeFactory bf)
+        internal override bool BakeToModel(cSapModel model, double LengthFactor, double ForceFactor, StructureAnalysisModel.BakeFactory bf)
         {
-            double stress = LengthFactor / ForceFactor / ForceFactor;
+            double stress = ForceFactor / LengthFactor / LengthFactor;
             int ret = model.PropMaterial.SetMaterial(cye, eMatType.NoDesign, cyi.IsEmpty ? -1 : ggBasic.ToRGB(cyi), cpz, "");
             double[] e = { mE[0] * stress, mE[1] * stress, mE[2] * stress }, u = (double[])mU.Clone(), a = (double[])mA.Clone(), g = { mGs[0] * stress, mGs[1] * stress, mGs[2] * stress };
             model.PropMaterial.SetMPOrthotropic(cye, ref e, ref u, ref a, ref g, 0);
-            model.PropMaterial.SetWeightAndMass(cye, 2, cqd * stress / ForceFactor / ForceFactor, 0);
+            model.PropMaterial.SetWeightAndMass(cye, 2, cqd * stress / LengthFactor / LengthFactor, 0);
             return ret == 0;
         }
     }

@@ -33,7 +33,7 @@ namespace ZenviNia.Structure.SAP
         /// Split treats every character of the delimiter string as a separator on its own.
         /// </summary>
         public static new SapMaterial Parse(string str) { return parseFields(str.Split(SAP_NDELIMITER.ToCharArray())); }
-        internal override bool BakeToModel(cSapModel model, double ForceFactor, double LengthFactor, StructureAnalysisModel.BakeFactory bf)
+        internal override bool BakeToModel(cSapModel model, double LengthFactor, double ForceFactor, StructureAnalysisModel.BakeFactory bf)
         {
             double fy = 0, fu = 0, eFy = 0, eFu = 0;
             double strainAtHardening = 0, strainAtMaxStress = 0, strainAtRupture = 0, finalSlope = 0;
@@ -44,9 +44,9 @@ namespace ZenviNia.Structure.SAP
                 return true;
             int col = ggBasic.ToRGB(cyi);
             model.PropMaterial.SetMaterial(cye, SAP2000v1.eMatType.Steel, col, cpz, "");
-            // The modulus is multiplied by LengthFactor and divided twice by ForceFactor, e.g. 200
+            // The modulus is multiplied by ForceFactor and divided twice by LengthFactor, e.g. 200
             // * 2 / 4 / 4 = 25.
-            model.PropMaterial.SetMPIsotropic(cye, cqa * LengthFactor / ForceFactor / ForceFactor, cqb, cqe, 0);
+            model.PropMaterial.SetMPIsotropic(cye, cqa * ForceFactor / LengthFactor / LengthFactor, cqb, cqe, 0);
             // Option 2 gives the value as mass per unit volume, not weight.
             model.PropMaterial.SetWeightAndMass(cye, 2, cqd, 0);
             return true;
