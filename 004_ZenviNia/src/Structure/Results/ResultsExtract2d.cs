@@ -36,17 +36,17 @@ namespace ZenviNia.Structure.Results
         internal class AreaStressResult
         {
             internal string Name;
-            internal List<double> S11Top, S22Top, S12Top, SMaxTop, SMinTop, SAngleTop, SVmTop;
-            internal List<double> S11Bottom, S22Bottom, S12Bottom, SMaxBottom, SMinBottom, SAngleBottom, SVmBottom;
-            internal List<double> MembraneS11, MembraneS22, MembraneS12, MembraneVm;
-            internal AreaStressResult(string name, List<double> s11Top, List<double> s22Top, List<double> s12Top, List<double> sMaxTop, List<double> sMinTop, List<double> sAngleTop, List<double> sVmTop,
-                List<double> s11Bottom, List<double> s22Bottom, List<double> s12Bottom, List<double> sMaxBottom, List<double> sMinBottom, List<double> sAngleBottom, List<double> sVmBottom,
-                List<double> membraneS11, List<double> membraneS22, List<double> membraneS12, List<double> membraneVm)
+            internal List<double> S11Top, S22Top, S12Top, S11Bottom, S22Bottom, S12Bottom, SMaxTop;
+            internal List<double> SMinTop, SMaxBottom, SMinBottom, SAngleTop, SAngleBottom, SVmTop, SVmBottom;
+            internal List<double> S13Avg, S23Avg, SMaxAvg, SAngleAvg;
+            internal AreaStressResult(string name, List<double> s11Top, List<double> s22Top, List<double> s12Top, List<double> s11Bottom, List<double> s22Bottom, List<double> s12Bottom, List<double> sMaxTop,
+                List<double> sMinTop, List<double> sMaxBottom, List<double> sMinBottom, List<double> sAngleTop, List<double> sAngleBottom, List<double> sVmTop, List<double> sVmBottom,
+                List<double> s13Avg, List<double> s23Avg, List<double> sMaxAvg, List<double> sAngleAvg)
             {
                 Name = name;
-                S11Top = s11Top; S22Top = s22Top; S12Top = s12Top; SMaxTop = sMaxTop; SMinTop = sMinTop; SAngleTop = sAngleTop; SVmTop = sVmTop;
-                S11Bottom = s11Bottom; S22Bottom = s22Bottom; S12Bottom = s12Bottom; SMaxBottom = sMaxBottom; SMinBottom = sMinBottom; SAngleBottom = sAngleBottom; SVmBottom = sVmBottom;
-                MembraneS11 = membraneS11; MembraneS22 = membraneS22; MembraneS12 = membraneS12; MembraneVm = membraneVm;
+                S11Top = s11Top; S22Top = s22Top; S12Top = s12Top; S11Bottom = s11Bottom; S22Bottom = s22Bottom; S12Bottom = s12Bottom; SMaxTop = sMaxTop;
+                SMinTop = sMinTop; SMaxBottom = sMaxBottom; SMinBottom = sMinBottom; SAngleTop = sAngleTop; SAngleBottom = sAngleBottom; SVmTop = sVmTop; SVmBottom = sVmBottom;
+                S13Avg = s13Avg; S23Avg = s23Avg; SMaxAvg = sMaxAvg; SAngleAvg = sAngleAvg;
             }
             /// <summary>
             /// Reads shell stresses for one area element under whatever cases and combos are
@@ -86,17 +86,17 @@ namespace ZenviNia.Structure.Results
         internal class AreaStrainResult
         {
             internal string Name;
-            internal List<double> Strain11Top, Strain22Top, Strain12Top, StrainMaxTop, StrainMinTop, StrainAngleTop, StrainVmTop;
-            internal List<double> Strain11Bottom, Strain22Bottom, Strain12Bottom, StrainMaxBottom, StrainMinBottom, StrainAngleBottom, StrainVmBottom;
-            internal List<double> MembraneStrain11, MembraneStrain22, MembraneStrain12, MembraneStrainVm;
-            internal AreaStrainResult(string name, List<double> strain11Top, List<double> strain22Top, List<double> strain12Top, List<double> strainMaxTop, List<double> strainMinTop, List<double> strainAngleTop, List<double> strainVmTop,
-                List<double> strain11Bottom, List<double> strain22Bottom, List<double> strain12Bottom, List<double> strainMaxBottom, List<double> strainMinBottom, List<double> strainAngleBottom, List<double> strainVmBottom,
-                List<double> membraneStrain11, List<double> membraneStrain22, List<double> membraneStrain12, List<double> membraneStrainVm)
+            internal List<double> Strain11Top, Strain22Top, Strain12Top, Strain11Bottom, Strain22Bottom, Strain12Bottom, StrainMaxTop;
+            internal List<double> StrainMinTop, StrainMaxBottom, StrainMinBottom, StrainAngleTop, StrainAngleBottom, StrainVmTop, StrainVmBottom;
+            internal List<double> Strain13Avg, Strain23Avg, StrainMaxAvg, StrainAngleAvg;
+            internal AreaStrainResult(string name, List<double> strain11Top, List<double> strain22Top, List<double> strain12Top, List<double> strain11Bottom, List<double> strain22Bottom, List<double> strain12Bottom, List<double> strainMaxTop,
+                List<double> strainMinTop, List<double> strainMaxBottom, List<double> strainMinBottom, List<double> strainAngleTop, List<double> strainAngleBottom, List<double> strainVmTop, List<double> strainVmBottom,
+                List<double> strain13Avg, List<double> strain23Avg, List<double> strainMaxAvg, List<double> strainAngleAvg)
             {
                 Name = name;
-                Strain11Top = strain11Top; Strain22Top = strain22Top; Strain12Top = strain12Top; StrainMaxTop = strainMaxTop; StrainMinTop = strainMinTop; StrainAngleTop = strainAngleTop; StrainVmTop = strainVmTop;
-                Strain11Bottom = strain11Bottom; Strain22Bottom = strain22Bottom; Strain12Bottom = strain12Bottom; StrainMaxBottom = strainMaxBottom; StrainMinBottom = strainMinBottom; StrainAngleBottom = strainAngleBottom; StrainVmBottom = strainVmBottom;
-                MembraneStrain11 = membraneStrain11; MembraneStrain22 = membraneStrain22; MembraneStrain12 = membraneStrain12; MembraneStrainVm = membraneStrainVm;
+                Strain11Top = strain11Top; Strain22Top = strain22Top; Strain12Top = strain12Top; Strain11Bottom = strain11Bottom; Strain22Bottom = strain22Bottom; Strain12Bottom = strain12Bottom; StrainMaxTop = strainMaxTop;
+                StrainMinTop = strainMinTop; StrainMaxBottom = strainMaxBottom; StrainMinBottom = strainMinBottom; StrainAngleTop = strainAngleTop; StrainAngleBottom = strainAngleBottom; StrainVmTop = strainVmTop; StrainVmBottom = strainVmBottom;
+                Strain13Avg = strain13Avg; Strain23Avg = strain23Avg; StrainMaxAvg = strainMaxAvg; StrainAngleAvg = strainAngleAvg;
             }
             /// <summary>
             /// Same contract as ReadAreaStress, but reading shell strains. Returns null on a
@@ -133,16 +133,16 @@ namespace ZenviNia.Structure.Results
             /// Every list holds one entry per API result row. For one area they all have the same
             /// length, which is the numberResults the API returned.
             /// </summary>
-            internal List<double> M11, M22, M12, V13, V23, MMax, MMin, MAngle, VMax, VMin, VAngle;
-            internal List<double> MembraneF11, MembraneF22, MembraneF12, ShellForceMax, ShellForceMin, ShellForceAngle;
-            internal AreaForceResult(string name, List<double> m11, List<double> m22, List<double> m12, List<double> v13, List<double> v23, List<double> mMax, List<double> mMin, List<double> mAngle,
-                List<double> vMax, List<double> vMin, List<double> vAngle, List<double> membraneF11, List<double> membraneF22, List<double> membraneF12,
-                List<double> shellForceMax, List<double> shellForceMin, List<double> shellForceAngle)
+            internal List<double> F11, F22, F12, FMax, FMin, FAngle, FVm, M11, M22, M12, MMax;
+            internal List<double> MMin, MAngle, V13, V23, VMax, VAngle;
+            internal AreaForceResult(string name, List<double> f11, List<double> f22, List<double> f12, List<double> fMax, List<double> fMin, List<double> fAngle, List<double> fVm, List<double> m11,
+                List<double> m22, List<double> m12, List<double> mMax, List<double> mMin, List<double> mAngle, List<double> v13,
+                List<double> v23, List<double> vMax, List<double> vAngle)
             {
                 Name = name;
-                M11 = m11; M22 = m22; M12 = m12; V13 = v13; V23 = v23; MMax = mMax; MMin = mMin; MAngle = mAngle;
-                VMax = vMax; VMin = vMin; VAngle = vAngle; MembraneF11 = membraneF11; MembraneF22 = membraneF22; MembraneF12 = membraneF12;
-                ShellForceMax = shellForceMax; ShellForceMin = shellForceMin; ShellForceAngle = shellForceAngle;
+                F11 = f11; F22 = f22; F12 = f12; FMax = fMax; FMin = fMin; FAngle = fAngle; FVm = fVm; M11 = m11;
+                M22 = m22; M12 = m12; MMax = mMax; MMin = mMin; MAngle = mAngle; V13 = v13;
+                V23 = v23; VMax = vMax; VAngle = vAngle;
             }
             /// <summary>
             /// Same contract as the other readers, but for shell forces, moments and shears.

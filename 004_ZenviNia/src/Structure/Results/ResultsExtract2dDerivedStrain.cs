@@ -18,7 +18,7 @@ namespace ZenviNia.Structure.Results
         {
             bool top = Options != null && Options.mGlobal;
             return ResultsExtract2dProjectStress.Collect(this, model, "", new[] { "EMax", "EMin", "EVM", "GMaxV" }, mShow, (a, c) => AreaStrainResult.ReadAreaStrain(model, mSAP, a, c), d => d.Name,
-                d => top ? d.StrainVmTop : d.Strain22Bottom, d => top ? d.Strain11Bottom : d.Strain12Bottom, d => top ? d.StrainAngleBottom : d.StrainVmBottom, d => d.MembraneStrain12);
+                d => top ? d.StrainMaxTop : d.StrainMaxBottom, d => top ? d.StrainMinTop : d.StrainMinBottom, d => top ? d.StrainVmTop : d.StrainVmBottom, d => d.StrainMaxAvg);
         }
     }
 }

@@ -17,7 +17,7 @@ namespace ZenviNia.Structure.Results
         {
             bool top = Options != null && Options.mGlobal;
             return ResultsExtract2dProjectStress.Collect(this, model, "", new[] { "E11", "E22", "G12", "G13", "G23" }, mShow, (a, c) => AreaStrainResult.ReadAreaStrain(model, mSAP, a, c), d => d.Name,
-                d => top ? d.Strain11Top : d.StrainMaxTop, d => top ? d.Strain22Top : d.StrainMinTop, d => top ? d.Strain12Top : d.StrainAngleTop, d => d.MembraneStrain11, d => d.MembraneStrain22);
+                d => top ? d.Strain11Top : d.Strain11Bottom, d => top ? d.Strain22Top : d.Strain22Bottom, d => top ? d.Strain12Top : d.Strain12Bottom, d => d.Strain13Avg, d => d.Strain23Avg);
         }
     }
 }

@@ -20,7 +20,7 @@ namespace ZenviNia.Structure.Results
         {
             bool top = Options != null && Options.mGlobal;
             return Collect(this, model, unit + "/" + loadcase + "2", new[] { "S11", "S22", "S12", "S13", "S23" }, mShow, (a, c) => AreaStressResult.ReadAreaStress(model, mSAP, a, c), d => d.Name,
-                d => top ? d.S11Top : d.SMaxTop, d => top ? d.S22Top : d.SMinTop, d => top ? d.S12Top : d.SAngleTop, d => d.MembraneS11, d => d.MembraneS22);
+                d => top ? d.S11Top : d.S11Bottom, d => top ? d.S22Top : d.S22Bottom, d => top ? d.S12Top : d.S12Bottom, d => d.S13Avg, d => d.S23Avg);
         }
         // Shared by the 2d stress and strain queries: one labelled set per shown result, filled
         // shell by shell (a missing shell is reported, a failed read skipped) with the values

@@ -94,7 +94,7 @@ namespace ZenviNia.Structure.Results
 
                         if (ShowMax)
                         {
-                            List<double> maxgGlobalResult = Options.mGlobal ? data.SVmTop : data.S22Bottom;
+                            List<double> maxgGlobalResult = Options.mGlobal ? data.SMaxTop : data.SMaxBottom;
                             // With mSI on, values are made absolute before the range is updated.
                             // For example, [-3, 2] becomes [3, 2], so that element contributes max
                             // 3 and min 2, and the overall minimum can never be negative.
@@ -111,7 +111,7 @@ namespace ZenviNia.Structure.Results
                         }
                         if (ShowMin)
                         {
-                            List<double> mingGlobalResult = Options.mGlobal ? data.S11Bottom : data.S12Bottom;
+                            List<double> mingGlobalResult = Options.mGlobal ? data.SMinTop : data.SMinBottom;
                             if (Options.mSI)
                                 mingGlobalResult = mingGlobalResult.ConvertAll(x => Math.Abs(x));
                             tMin.mResults.Add(mingGlobalResult);
@@ -121,7 +121,7 @@ namespace ZenviNia.Structure.Results
                         }
                         if (ShowVonMises)
                         {
-                            List<double> VMGlobalResult = Options.mGlobal ? data.SAngleBottom : data.SVmBottom;
+                            List<double> VMGlobalResult = Options.mGlobal ? data.SVmTop : data.SVmBottom;
                             if (Options.mSI)
                                 VMGlobalResult = VMGlobalResult.ConvertAll(x => Math.Abs(x));
                             tVM.mResults.Add(VMGlobalResult);
@@ -131,7 +131,7 @@ namespace ZenviNia.Structure.Results
                         }
                         if (ShowShear)
                         {
-                            List<double> shearResult = data.MembraneS12;
+                            List<double> shearResult = data.SMaxAvg;
                             if (Options.mSI)
                                 shearResult = shearResult.ConvertAll(x => Math.Abs(x));
                             tShear.mResults.Add(shearResult);
@@ -232,7 +232,7 @@ namespace ZenviNia.Structure.Results
                 List<int> nodes = shellObj.mNodes.ToList();
                 if (ShowF11)
                 {
-                    List<double> tf11 = data.M11;
+                    List<double> tf11 = data.F11;
                     // Absolute mode runs before the range update, so each set's min and max
                     // describe magnitudes. The overall minimum is then zero or greater.
                     if (Options.mSI)
@@ -246,7 +246,7 @@ namespace ZenviNia.Structure.Results
                 }
                 if (ShowF22)
                 {
-                    List<double> tf22 = data.M22;
+                    List<double> tf22 = data.F22;
                     if (Options.mSI)
                         tf22 = tf22.ConvertAll(x => Math.Abs(x));
                     result_f22.mResults.Add(tf22);
@@ -256,7 +256,7 @@ namespace ZenviNia.Structure.Results
                 }
                 if (ShowF12)
                 {
-                    List<double> tf12 = data.M12;
+                    List<double> tf12 = data.F12;
                     if (Options.mSI)
                         tf12 = tf12.ConvertAll(x => Math.Abs(x));
                     result_f12.mResults.Add(tf12);
@@ -266,7 +266,7 @@ namespace ZenviNia.Structure.Results
                 }
                 if (ShowM11)
                 {
-                    List<double> tm11 = data.MAngle;
+                    List<double> tm11 = data.M11;
                     if (Options.mSI)
                         tm11 = tm11.ConvertAll(x => Math.Abs(x));
                     result_m11.mResults.Add(tm11);
@@ -276,7 +276,7 @@ namespace ZenviNia.Structure.Results
                 }
                 if (ShowM22)
                 {
-                    List<double> tm22 = data.VMax;
+                    List<double> tm22 = data.M22;
                     if (Options.mSI)
                         tm22 = tm22.ConvertAll(x => Math.Abs(x));
                     result_m22.mResults.Add(tm22);
@@ -286,7 +286,7 @@ namespace ZenviNia.Structure.Results
                 }
                 if (ShowM12)
                 {
-                    List<double> tm12 = data.VMin;
+                    List<double> tm12 = data.M12;
                     if (Options.mSI)
                         tm12 = tm12.ConvertAll(x => Math.Abs(x));
                     result_m12.mResults.Add(tm12);
@@ -296,7 +296,7 @@ namespace ZenviNia.Structure.Results
                 }
                 if (ShowV13)
                 {
-                    List<double> tv13 = data.MembraneF12;
+                    List<double> tv13 = data.V13;
                     if (Options.mSI)
                         tv13 = tv13.ConvertAll(x => Math.Abs(x));
                     result_v13.mResults.Add(tv13);
@@ -306,7 +306,7 @@ namespace ZenviNia.Structure.Results
                 }
                 if (ShowV23)
                 {
-                    List<double> tv23 = data.ShellForceMax;
+                    List<double> tv23 = data.V23;
                     if (Options.mSI)
                         tv23 = tv23.ConvertAll(x => Math.Abs(x));
                     result_v23.mResults.Add(tv23);
@@ -401,7 +401,7 @@ namespace ZenviNia.Structure.Results
 
                     if (ShowFmin)
                     {
-                        List<double> mingGlobalResult = data.V23;
+                        List<double> mingGlobalResult = data.FMin;
                         // With mSI on, values become magnitudes before entering the set. For
                         // example, [-5, 1] gives max 5 and min 1 for that element.
                         if (Options.mSI)
@@ -415,7 +415,7 @@ namespace ZenviNia.Structure.Results
                     }
                     if (ShowFmax)
                     {
-                        List<double> maxgGlobalResult = data.V13;
+                        List<double> maxgGlobalResult = data.FMax;
                         if (Options.mSI)
                             maxgGlobalResult = maxgGlobalResult.ConvertAll(x => Math.Abs(x));
                         tMaxF.mResults.Add(maxgGlobalResult);
@@ -425,7 +425,7 @@ namespace ZenviNia.Structure.Results
                     }
                     if (ShowFvm)
                     {
-                        List<double> VMGlobalResult = data.MMin;
+                        List<double> VMGlobalResult = data.FVm;
                         if (Options.mSI)
                             VMGlobalResult = VMGlobalResult.ConvertAll(x => Math.Abs(x));
                         tVMF.mResults.Add(VMGlobalResult);
@@ -435,7 +435,7 @@ namespace ZenviNia.Structure.Results
                     }
                     if (ShowMmax)
                     {
-                        List<double> maxgGlobalResult = data.VAngle;
+                        List<double> maxgGlobalResult = data.MMax;
                         if (Options.mSI)
                             maxgGlobalResult = maxgGlobalResult.ConvertAll(x => Math.Abs(x));
                         tMaxM.mResults.Add(maxgGlobalResult);
@@ -445,7 +445,7 @@ namespace ZenviNia.Structure.Results
                     }
                     if (ShowMmin)
                     {
-                        List<double> mingGlobalResult = data.MembraneF11;
+                        List<double> mingGlobalResult = data.MMin;
                         if (Options.mSI)
                             mingGlobalResult = mingGlobalResult.ConvertAll(x => Math.Abs(x));
                         tMinM.mResults.Add(mingGlobalResult);
@@ -455,7 +455,7 @@ namespace ZenviNia.Structure.Results
                     }
                     if (ShowMvmax)
                     {
-                        List<double> VMGlobalResult = data.ShellForceMin;
+                        List<double> VMGlobalResult = data.VMax;
                         if (Options.mSI)
                             VMGlobalResult = VMGlobalResult.ConvertAll(x => Math.Abs(x));
                         tMxM.mResults.Add(VMGlobalResult);
