@@ -18,7 +18,7 @@ namespace ZenviNia.GH.Structure
 		protected override void RegisterInputParams(GH_InputParamManager pManager)
 		{
 			string[] dirs = Enum.GetNames(typeof(SAPResponseAnalysisAppliedLoad.DIRECTION));// enums with AddIntegerParameter https://discourse.mcneel.com/t/using-c-gh-how-to-add-dropdown-list-to-gh-component/103612
-			pManager.AddIntegerParameter("Load Name Dir", "L", "Load Direction:" + ggGHBasic.summarizeEnum(dirs), GH_ParamAccess.item, 0);
+			pManager.AddIntegerParameter("Load Name Dir", "L", "Load Direction:" + ggGHBasic.summarizeEnum(dirs), GH_ParamAccess.item, (int)SAPResponseAnalysisAppliedLoad.DIRECTION.U1);
 			ggGHBasic.setIntParameterWithEnum(pManager[0] as Grasshopper.Kernel.Parameters.Param_Integer, dirs);
 			pManager.AddIntegerParameter("Max Cycles", "C", "Maximum Number of Cycles. XXX Only used for Modal Ritz Load Cases", GH_ParamAccess.item, 0);
 			pManager.AddNumberParameter("Target Dyn Par", "C", "Target Dyn. Par Ratio Between 0 and 100", GH_ParamAccess.item, 99);
@@ -59,7 +59,7 @@ namespace ZenviNia.GH.Structure
 		protected override void RegisterInputParams(GH_InputParamManager pManager)
 		{
 			string[] dirs = Enum.GetNames(typeof(SAPResponseAnalysisAppliedLoad.DIRECTION));// enums with AddIntegerParameter https://discourse.mcneel.com/t/using-c-gh-how-to-add-dropdown-list-to-gh-component/103612
-			pManager.AddIntegerParameter("Load Name Dir", "L", "Load Direction:" + ggGHBasic.summarizeEnum(dirs), GH_ParamAccess.item, 0);
+			pManager.AddIntegerParameter("Load Name Dir", "L", "Load Direction:" + ggGHBasic.summarizeEnum(dirs), GH_ParamAccess.item, (int)SAPResponseAnalysisAppliedLoad.DIRECTION.U1);
 			ggGHBasic.setIntParameterWithEnum(pManager[0] as Grasshopper.Kernel.Parameters.Param_Integer, dirs);
 			pManager.AddGenericParameter("Load Pattern", "P", "Optional Load Pattern which will OVERRIDE the Load Direction with a specified load Pattern", GH_ParamAccess.item);
 			pManager.AddBooleanParameter("Link Type", "L", "If Link Load Type the Load Direction and Load Pattern are Overriden", GH_ParamAccess.item, false);
@@ -121,7 +121,7 @@ namespace ZenviNia.GH.Structure
 		{
 			pManager.AddGenericParameter("Function", "F", "The response spectrum function in-which the load should be applied", GH_ParamAccess.item);
 			string[] dirs = Enum.GetNames(typeof(SAPResponseAnalysisAppliedLoad.DIRECTION));// enums with AddIntegerParameter https://discourse.mcneel.com/t/using-c-gh-how-to-add-dropdown-list-to-gh-component/103612
-			pManager.AddIntegerParameter("Load Name Dir", "L", "Load Direction:" + ggGHBasic.summarizeEnum(dirs), GH_ParamAccess.item, 0);
+			pManager.AddIntegerParameter("Load Name Dir", "L", "Load Direction:" + ggGHBasic.summarizeEnum(dirs), GH_ParamAccess.item, (int)SAPResponseAnalysisAppliedLoad.DIRECTION.U1);
 			ggGHBasic.setIntParameterWithEnum(pManager[1] as Grasshopper.Kernel.Parameters.Param_Integer, dirs);
 			pManager.AddGenericParameter("Load Pattern", "P", "Optional Load Pattern which will OVERRIDE the Load Direction with a specified load Pattern", GH_ParamAccess.item);
 			pManager.AddNumberParameter("Scale Factor", "F", "Scale Factor to be applied. " +
@@ -146,7 +146,7 @@ namespace ZenviNia.GH.Structure
 			SAPResponseAnalysisAppliedLoad.SAPAPPLIEDLOADTYPE SAPType = SAPResponseAnalysisAppliedLoad.SAPAPPLIEDLOADTYPE.ACCEL;
 			string sCase = "";
 			double dScale = 1;
-			double angle = 0, dPhase = 0;
+			double dPhase = 0, angle = 0;
 			int nDir = 0;
 			// No output is produced until a function is wired.
 			if (DA.GetData(0, ref function))
@@ -169,8 +169,8 @@ namespace ZenviNia.GH.Structure
 					sCase = lc.Value.Name;
 				}
 				DA.GetData(3, ref dScale);
-				DA.GetData(4, ref angle);
-				DA.GetData(6, ref dPhase);
+				DA.GetData(4, ref dPhase);
+				DA.GetData(6, ref angle);
 				double l = GGRhino.GGRhino.mScaleFromCAD;
 				// The length conversion applies only to translational accelerations with no
 				// pattern. A pattern-driven load keeps its scale unchanged, so with a factor of
@@ -180,7 +180,7 @@ namespace ZenviNia.GH.Structure
 					if (string.IsNullOrEmpty(sCase))
 						dScale *= l;
 				}
-				GH_PSDAppliedLoading goo = new GH_PSDAppliedLoading(new SAPResponseAnalysisAppliedLoad(psd.Name, SAPType, dScale, sCase, (SAPResponseAnalysisAppliedLoad.DIRECTION)nDir, angle, dPhase));
+				GH_PSDAppliedLoading goo = new GH_PSDAppliedLoading(new SAPResponseAnalysisAppliedLoad(psd.Name, SAPType, dScale, sCase, (SAPResponseAnalysisAppliedLoad.DIRECTION)nDir, dPhase, angle));
 				DA.SetData(0, goo);
 			}
 		}
@@ -201,7 +201,7 @@ namespace ZenviNia.GH.Structure
 		{
 			pManager.AddGenericParameter("Function", "F", "The response spectrum function in-which the load should be applied", GH_ParamAccess.item);
 			string[] dirs = Enum.GetNames(typeof(SAPResponseAnalysisAppliedLoad.DIRECTION));// enums with AddIntegerParameter https://discourse.mcneel.com/t/using-c-gh-how-to-add-dropdown-list-to-gh-component/103612
-			pManager.AddIntegerParameter("Load Name Dir", "L", "Load Direction:" + ggGHBasic.summarizeEnum(dirs), GH_ParamAccess.item, 0);
+			pManager.AddIntegerParameter("Load Name Dir", "L", "Load Direction:" + ggGHBasic.summarizeEnum(dirs), GH_ParamAccess.item, (int)SAPResponseAnalysisAppliedLoad.DIRECTION.U1);
 			ggGHBasic.setIntParameterWithEnum(pManager[1] as Grasshopper.Kernel.Parameters.Param_Integer, dirs);
 			pManager.AddGenericParameter("Load Pattern", "P", "Optional Load Pattern which will OVERRIDE the Load Direction with a specified load Pattern", GH_ParamAccess.item);
 			pManager.AddNumberParameter("Scale Factor", "F", "Scale Factor to be applied. " +
@@ -224,7 +224,7 @@ namespace ZenviNia.GH.Structure
 			SAPResponseAnalysisAppliedLoad.SAPAPPLIEDLOADTYPE SAPType = SAPResponseAnalysisAppliedLoad.SAPAPPLIEDLOADTYPE.ACCEL;
 			string sCase = "";
 			double dScale = 1;
-			double angle = 0, dPhase = 0;
+			double dPhase = 0, angle = 0;
 			int nDir = 0;
 			if (DA.GetData(0, ref function))
 			{
@@ -246,8 +246,8 @@ namespace ZenviNia.GH.Structure
 					sCase = lc.Value.Name;
 				}
 				DA.GetData(3, ref dScale);
-				DA.GetData(4, ref angle);
-				DA.GetData(6, ref dPhase);
+				DA.GetData(4, ref dPhase);
+				DA.GetData(6, ref angle);
 				double l = GGRhino.GGRhino.mScaleFromCAD;
 				// As for PSD, the scale is converted to model length units only for U1 to U3 and
 				// only when no pattern was given.
@@ -256,7 +256,7 @@ namespace ZenviNia.GH.Structure
 					if (string.IsNullOrEmpty(sCase))
 						dScale *= l;
 				}
-				GH_SteadyStateAppliedLoading goo = new GH_SteadyStateAppliedLoading(new SAPResponseAnalysisAppliedLoad(SS.Name, SAPType, dScale, sCase, (SAPResponseAnalysisAppliedLoad.DIRECTION)nDir, angle, dPhase));
+				GH_SteadyStateAppliedLoading goo = new GH_SteadyStateAppliedLoading(new SAPResponseAnalysisAppliedLoad(SS.Name, SAPType, dScale, sCase, (SAPResponseAnalysisAppliedLoad.DIRECTION)nDir, dPhase, angle));
 				DA.SetData(0, goo);
 			}
 		}
@@ -277,7 +277,7 @@ namespace ZenviNia.GH.Structure
 		{
 			pManager.AddGenericParameter("Function", "F", "The response spectrum function in-which the load should be applied", GH_ParamAccess.item);
 			string[] dirs = Enum.GetNames(typeof(SAPResponseAnalysisAppliedLoad.DIRECTION));// enums with AddIntegerParameter https://discourse.mcneel.com/t/using-c-gh-how-to-add-dropdown-list-to-gh-component/103612
-			pManager.AddIntegerParameter("Load Name Dir", "L", "Load Direction:" + ggGHBasic.summarizeEnum(dirs), GH_ParamAccess.item, 0);
+			pManager.AddIntegerParameter("Load Name Dir", "L", "Load Direction:" + ggGHBasic.summarizeEnum(dirs), GH_ParamAccess.item, (int)SAPResponseAnalysisAppliedLoad.DIRECTION.U1);
 			ggGHBasic.setIntParameterWithEnum(pManager[1] as Grasshopper.Kernel.Parameters.Param_Integer, dirs);
 			pManager.AddGenericParameter("Load Pattern", "P", "Optional Load Pattern which will OVERRIDE the Load Direction with a specified load Pattern", GH_ParamAccess.item);
 			pManager.AddNumberParameter("Scale Factor", "F", "Scale Factor to be applied. " +
@@ -303,7 +303,7 @@ namespace ZenviNia.GH.Structure
 			SAPResponseAnalysisAppliedLoad.SAPAPPLIEDLOADTYPE SAPType = SAPResponseAnalysisAppliedLoad.SAPAPPLIEDLOADTYPE.ACCEL;
 			string sCase = "";
 			double dScale = 1;
-			double angle = 1, dArrivalTime = 0, dPhase = 0;
+			double dTimeFactor = 1, dArrivalTime = 0, angle = 0;
 			int nDir = 0;
 			if (DA.GetData(0, ref function))
 			{
@@ -324,9 +324,9 @@ namespace ZenviNia.GH.Structure
 					sCase = lc.Value.Name;
 				}
 				DA.GetData(3, ref dScale);
-				DA.GetData(4, ref angle);
+				DA.GetData(4, ref dTimeFactor);
 				DA.GetData(5, ref dArrivalTime);
-				DA.GetData(7, ref dPhase);
+				DA.GetData(7, ref angle);
 				double l = GGRhino.GGRhino.mScaleFromCAD;
 				// The scale is only multiplied by the CAD length factor for translational
 				// accelerations without a pattern, since only those are in length per second
@@ -336,9 +336,9 @@ namespace ZenviNia.GH.Structure
 					if (string.IsNullOrEmpty(sCase))
 						dScale *= l;
 				}
-				// This constructor overload differs from the PSD and steady state ones by taking
-				// the arrival time before the phase.
-				GH_ModalTimeHistoryAppliedLoading goo = new GH_ModalTimeHistoryAppliedLoading(new SAPResponseAnalysisAppliedLoad(SS.Name, SAPType, dScale, sCase, (SAPResponseAnalysisAppliedLoad.DIRECTION)nDir, angle, dArrivalTime, dPhase));
+				// This constructor overload differs from the PSD and steady state ones by taking a
+				// time factor and an arrival time in place of the phase angle.
+				GH_ModalTimeHistoryAppliedLoading goo = new GH_ModalTimeHistoryAppliedLoading(new SAPResponseAnalysisAppliedLoad(SS.Name, SAPType, dScale, sCase, (SAPResponseAnalysisAppliedLoad.DIRECTION)nDir, dTimeFactor, dArrivalTime, angle));
 				DA.SetData(0, goo);
 			}
 		}
