@@ -388,7 +388,7 @@ namespace ZenviNia.Structure.Elements
             if (se != null)
             {
                 string predType = "";
-                m.PredefinedType = se.__nb50c70715eb4c08cb9cacfe3(ref predType);
+                m.PredefinedType = se.ifcCurveMemberType(ref predType);
                 if (!string.IsNullOrEmpty(predType))
                     m.ObjectType = predType;
             }

@@ -108,7 +108,7 @@ namespace ZenviNia.Structure.SAP
             }
         }
         internal virtual IfcCardinalPointReference CardinalPointReference { get { return IfcCardinalPointReference.DEFAULT; } }
-        internal virtual IfcStructuralCurveMemberTypeEnum __nb50c70715eb4c08cb9cacfe3(ref string predType)
+        internal virtual IfcStructuralCurveMemberTypeEnum ifcCurveMemberType(ref string predType)
         {
             predType = "";
             return IfcStructuralCurveMemberTypeEnum.RIGID_JOINED_MEMBER;

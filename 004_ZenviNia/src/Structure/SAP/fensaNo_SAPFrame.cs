@@ -623,7 +623,7 @@ namespace ZenviNia.Structure.SAP
         {
             return mId;
         }
-        internal override Ifc.IfcStructuralCurveMemberTypeEnum __nb50c70715eb4c08cb9cacfe3(ref string predType)
+        internal override Ifc.IfcStructuralCurveMemberTypeEnum ifcCurveMemberType(ref string predType)
         {
             predType = StringTable.sgk(4565);
             return Ifc.IfcStructuralCurveMemberTypeEnum.USERDEFINED;
