@@ -23,7 +23,7 @@ internal class MeshedArea : SAPArea
     /// </summary>
     internal MeshedArea(int cyc, int cyd, Polyline pl, StructureAnalysisModel sll) : base(cyc, cyd, new int[0])
     {
-        this.sll = sll;
+        this.m_Model = sll;
         List<int> nodeIds = new List<int>();
         int nNode = 1;
         bool added = false;
@@ -31,10 +31,10 @@ internal class MeshedArea : SAPArea
         {
             if (i == pl.Count - 1 && pl.IsClosed)
                 break;
-            SapNode sn = sll.AnalysisData.cus(pl[i], ref nNode, out added);
-            nodeIds.Add(sn.cyc);
+            SapNode sn = sll.AnalysisData.findOrAddNode(pl[i], ref nNode, out added);
+            nodeIds.Add(sn.mId);
         }
-        die = nodeIds.ToArray();
+        mNodeIds = nodeIds.ToArray();
 
     }
 }

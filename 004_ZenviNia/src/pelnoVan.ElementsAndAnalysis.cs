@@ -46,7 +46,7 @@ namespace ZenviNia
             catch (Exception e) { ggBasic.printMessage(what + ": Error " + id.ToString() + " - " + e.Message + " - " + e.StackTrace); }
         }
         public static void releaseAnalysisCase(int id) { release(ActiveModel.AnalysisData.loadCases, id, "releaseAnalysisCase"); }
-        public static void releaseLoadCase(int id) { release(ActiveModel.AnalysisData.ctr, id, "releaseLoadCase"); }
+        public static void releaseLoadCase(int id) { release(ActiveModel.AnalysisData.mLoadPatterns, id, "releaseLoadCase"); }
         public static void releaseCaseCombination(int id) { release(ActiveModel.AnalysisData.mLoadCombos, id, "releaseCaseCombination"); }
         public static void releaseMassSource(int id) { release(ActiveModel.AnalysisData.MassSources, id, "releaseMassSource"); }
         public static void releaseResponseFunction(int id) { release(ActiveModel.AnalysisData.mStructResponseSpectrums, id, "releaseResponseFunction"); }
@@ -59,12 +59,12 @@ namespace ZenviNia
             foreach (int id in ids)
                 release(ActiveModel.AnalysisData.JointPatternsByXYZ, id, "releasePatternByXYZ");
         }
-        public static void releaseList(int id) { release(ActiveModel.AnalysisData.cun, id, "releaseList"); }
-        public static void releaseSectionCut(int id) { release(ActiveModel.AnalysisData.cui, id, "releaseSectionCut"); }
-        public static void releaseSectionProperty(int id) { release(ActiveModel.AnalysisData.csw, id, "releaseSectionProperty"); }
+        public static void releaseList(int id) { release(ActiveModel.AnalysisData.mStructLists, id, "releaseList"); }
+        public static void releaseSectionCut(int id) { release(ActiveModel.AnalysisData.mSectionCuts, id, "releaseSectionCut"); }
+        public static void releaseSectionProperty(int id) { release(ActiveModel.AnalysisData.mFrameSections, id, "releaseSectionProperty"); }
         public static void releaseSectionProperty(List<int> ids) { foreach (int id in ids) releaseSectionProperty(id); }
-        public static void releaseAxis(int id) { release(ActiveModel.AnalysisData.ctj, id, "releaseAxis"); }
-        public static void releaseGridLine(int id) { release(ActiveModel.AnalysisData.ctd, id, "releaseGridLine"); }
+        public static void releaseAxis(int id) { release(ActiveModel.AnalysisData.mGridAxes, id, "releaseAxis"); }
+        public static void releaseGridLine(int id) { release(ActiveModel.AnalysisData.mGridLines, id, "releaseGridLine"); }
         /// <summary>
         /// Releases the loads with these IDs; a failure is printed and the remaining IDs still go.
         /// </summary>
@@ -80,9 +80,9 @@ namespace ZenviNia
         {
             try
             {
-                SAPFrame f = ActiveModel.AnalysisData.ctb[id];
+                SAPFrame f = ActiveModel.AnalysisData.mFrames[id];
                 if (f != null)
-                    ActiveModel.AnalysisData.cwa(f, false);
+                    ActiveModel.AnalysisData.deAllocateFrame(f, false);
             }
             catch (Exception e) { ggBasic.printMessage("releaseElement: Error " + id.ToString() + " - " + e.Message + " - " + e.StackTrace); }
         }
@@ -90,9 +90,9 @@ namespace ZenviNia
         {
             try
             {
-                SAPArea a = ActiveModel.AnalysisData.ctz[id];
+                SAPArea a = ActiveModel.AnalysisData.mSapAreas[id];
                 if (a != null)
-                    ActiveModel.AnalysisData.cvw(a, false);
+                    ActiveModel.AnalysisData.deAllocateArea(a, false);
             }
             catch (Exception e) { ggBasic.printMessage("releaseFE: Error " + id.ToString() + " - " + e.Message + " - " + e.StackTrace); }
         }
@@ -109,18 +109,18 @@ namespace ZenviNia
         // The object keeps its ID when that slot is free, else it takes the next free one above.
         private static T allocate<T>(StructureArrayAdvanced<T> table, T item) where T : StructObj
         {
-            item.cyc = table.allocateID(Math.Max(1, item.cyc));
+            item.mId = table.allocateID(Math.Max(1, item.mId));
             table.Add(item);
             return item;
         }
         public static void allocateAnalysisCase(SAPLoadCase lc) { allocate(ActiveModel.AnalysisData.loadCases, lc); }
-        public static void allocateLoadCase(SAPLoadPattern lp) { allocate(ActiveModel.AnalysisData.ctr, lp); }
+        public static void allocateLoadCase(SAPLoadPattern lp) { allocate(ActiveModel.AnalysisData.mLoadPatterns, lp); }
         public static void allocateStage(SAPStage stage) { allocate<StructObj>(ActiveModel.AnalysisData.mStructProps, stage); }
         public static void allocateVehicle(SAPVehicle vehicle) { allocate(ActiveModel.AnalysisData.Vehicles, vehicle); }
         public static void allocateMovingLoadPath(SAPMovingLoadPath path) { allocate(ActiveModel.AnalysisData.MovingLoadPaths, path); }
-        public static int allocateResponseFunction(ResponseSpectra function) { return allocate(ActiveModel.AnalysisData.mStructResponseSpectrums, function).cyc; }
+        public static int allocateResponseFunction(ResponseSpectra function) { return allocate(ActiveModel.AnalysisData.mStructResponseSpectrums, function).mId; }
         // The ID is the cookie releasePatternByXYZ takes back.
-        public static int allocateJointPatternByXYZ(JointPatternByXYZ pattern) { return allocate(ActiveModel.AnalysisData.JointPatternsByXYZ, pattern).cyc; }
+        public static int allocateJointPatternByXYZ(JointPatternByXYZ pattern) { return allocate(ActiveModel.AnalysisData.JointPatternsByXYZ, pattern).mId; }
         public static JointPattern allocateJointPattern(string name) { return allocate(ActiveModel.AnalysisData.JointPatterns, new JointPattern(name)); }
         /// <summary>
         /// Like allocateMaterial, a reference source is marked external after it is stored.
@@ -140,11 +140,11 @@ namespace ZenviNia
         }
         public static StructList allocateList(int loID, string name, IEnumerable<int> nodes, IEnumerable<int> frames, IEnumerable<int> areas, SAPListOptions options, System.Drawing.Color color)
         {
-            StructureArrayAdvanced<StructList> table = ActiveModel.AnalysisData.cun;
+            StructureArrayAdvanced<StructList> table = ActiveModel.AnalysisData.mStructLists;
             StructList list = new StructList(table.allocateID(Math.Max(1, loID)), name, nodes.ToList(), frames.ToList(), areas.ToList());
             if (options != null)
                 list.mOptions = options;
-            list.cyi = color;
+            list.m_Color = color;
             table.Add(list);
             return list;
         }
@@ -153,26 +153,26 @@ namespace ZenviNia
         #region Grids and axes
         public static SAPGridAxis allocateGridAxis(int loID, string name, Plane plane, STRUCTAXISTYPE type = STRUCTAXISTYPE.GRID, BuildingStory upperStory = null, BuildingStory lowerStory = null)
         {
-            SAPGridAxis axis = new SAPGridAxis(ActiveModel.AnalysisData.ctj.allocateID(Math.Max(1, loID)), name, type, plane, upperStory, lowerStory);
-            ActiveModel.AnalysisData.ctj.Add(axis);
+            SAPGridAxis axis = new SAPGridAxis(ActiveModel.AnalysisData.mGridAxes.allocateID(Math.Max(1, loID)), name, type, plane, upperStory, lowerStory);
+            ActiveModel.AnalysisData.mGridAxes.Add(axis);
             return axis;
         }
         public static IStructAxis allocateAxis(int loID, string name, Plane plane, STRUCTAXISTYPE type)
         {
             // An axis of the analysis program's model: baked as a coordinate system, like a grid axis.
-            StructAxis axis = new SAPGridAxis(ActiveModel.AnalysisData.ctj.allocateID(Math.Max(1, loID)), name, type, plane, null, null);
-            ActiveModel.AnalysisData.ctj.Add(axis);
+            StructAxis axis = new SAPGridAxis(ActiveModel.AnalysisData.mGridAxes.allocateID(Math.Max(1, loID)), name, type, plane, null, null);
+            ActiveModel.AnalysisData.mGridAxes.Add(axis);
             return axis as IStructAxis;
         }
         public static SAPGridLine allocateGridLine(int loID, string name, int axisID, SAPGridLine.GRIDLINETYPE type, double ordinate, Curve curve)
         {
-            SAPGridLine line = new SAPGridLine(ActiveModel.AnalysisData.ctd.allocateID(Math.Max(1, loID)), name, axisID, type, ordinate, curve);
-            ActiveModel.AnalysisData.ctd.Add(line);
+            SAPGridLine line = new SAPGridLine(ActiveModel.AnalysisData.mGridLines.allocateID(Math.Max(1, loID)), name, axisID, type, ordinate, curve);
+            ActiveModel.AnalysisData.mGridLines.Add(line);
             return line;
         }
         public static List<SAPGridLine> retrieveGridLines(int axisID)
         {
-            return ActiveModel.AnalysisData.ctd.OfType<SAPGridLine>().Where(g => g.mAxisID == axisID).ToList();
+            return ActiveModel.AnalysisData.mGridLines.OfType<SAPGridLine>().Where(g => g.mAxisID == axisID).ToList();
         }
         /// <summary>
         /// A cut through a four-point polyline, or else through a plane, or else by its group alone.
@@ -183,10 +183,10 @@ namespace ZenviNia
             bool quad = boundary != null && boundary.Count == 4;
             if (quad && !plane.IsValid)
                 plane = new Plane(boundary[0], boundary[1], boundary[3]);
-            SAPSectionCut cut = new SAPSectionCut(ActiveModel.AnalysisData.cui.allocateID(1), name, groupName, quad ? boundary : null, plane);
+            SAPSectionCut cut = new SAPSectionCut(ActiveModel.AnalysisData.mSectionCuts.allocateID(1), name, groupName, quad ? boundary : null, plane);
             cut.cutType = type;
             cut.SetAxisAngle(direction, 0);
-            ActiveModel.AnalysisData.cui.Add(cut);
+            ActiveModel.AnalysisData.mSectionCuts.Add(cut);
             return cut;
         }
         #endregion
@@ -194,7 +194,7 @@ namespace ZenviNia
         #region Constraints
         private static T allocateConstraint<T>(T c) where T : StructConstraint
         {
-            c.cyc = ActiveModel.AnalysisData.constraints.allocateID(1);
+            c.mId = ActiveModel.AnalysisData.constraints.allocateID(1);
             ActiveModel.AnalysisData.constraints.Add(c);
             return c;
         }
@@ -213,14 +213,14 @@ namespace ZenviNia
         #endregion
 
         #region Properties
-        public static StructMaterial findMaterial(string name) { return ActiveModel.AnalysisData.ctm.getByName(name); }
-        public static StructPropSec findSection(string name) { return ActiveModel.AnalysisData.csw.getByName(name); }
+        public static StructMaterial findMaterial(string name) { return ActiveModel.AnalysisData.mStructMaterials.getByName(name); }
+        public static StructPropSec findSection(string name) { return ActiveModel.AnalysisData.mFrameSections.getByName(name); }
         // Every section kind shares the section table; properties are licensed like allocate2dProp.
         // An unnamed section is named, as an unnamed element is, from its kind and ID.
         private static T allocateSection<T>(T section) where T : SAPSect
         {
             ValidateLicense();
-            allocate(ActiveModel.AnalysisData.csw, section);
+            allocate(ActiveModel.AnalysisData.mFrameSections, section);
             if (string.IsNullOrEmpty(section.Name))
                 section.Name = section.GetType().Name.ToUpper() + section.ID.ToString();
             return section;
@@ -288,7 +288,7 @@ namespace ZenviNia
         public static int allocate3dProp(string name, string material, double a, double b, double c, bool incompatible, System.Drawing.Color color)
         {
             ValidateLicense();
-            return allocate(ActiveModel.AnalysisData.cue, new Solid3dProperty(name, material, a, b, c, incompatible, color)).cyc;
+            return allocate(ActiveModel.AnalysisData.mSolidProps, new Solid3dProperty(name, material, a, b, c, incompatible, color)).mId;
         }
         public static int allocate3dProp(string name, StructMaterial material, double a, double b, double c, bool incompatible, System.Drawing.Color color)
         {
@@ -315,24 +315,24 @@ namespace ZenviNia
                 axis.Transform(ggRhino.mXformFromCAD);
             }
             int n1 = frameNode(nodeIDOne, nPt1, atts), n2 = frameNode(nodeIDTwo, nPt2, atts);
-            int id = ad.ctb.allocateID(Math.Max(1, atts.mLoElem));
+            int id = ad.mFrames.allocateID(Math.Max(1, atts.mLoElem));
             // A link property makes a link.
-            SAPFrame f = ad.csw[prop] is SAPSectLink ? new SAPLink(id, prop, n1, n2) : new SAPFrame(id, prop, n1, n2);
+            SAPFrame f = ad.mFrameSections[prop] is SAPSectLink ? new SAPLink(id, prop, n1, n2) : new SAPFrame(id, prop, n1, n2);
             f.setAtts(atts);
             f.mAxisCurve = axis;
-            SapNode orient = ad.ctf[nodeIDOrient];
+            SapNode orient = ad.mSapNodes[nodeIDOrient];
             Point3d o = orient != null ? orient.m_Location : ptOrient.IsValid ? ptOrient * ggRhino.mScaleFromCAD : Point3d.Unset;
             // An orientation point comes measured from the middle of ends given as points or curve,
             // else from the origin.
             if (o.IsValid)
-                f.slm = o - (orient == null && !(nPt1.IsValid && nPt2.IsValid) ? Point3d.Origin : ad.ctf[n1].m_Location);
-            f.slr = angle;
+                f.mOrientationVector = o - (orient == null && !(nPt1.IsValid && nPt2.IsValid) ? Point3d.Origin : ad.mSapNodes[n1].m_Location);
+            f.mRotationAngle = angle;
             ad.addFrame(f);
             return f;
         }
         private static int frameNode(int id, Point3d pt, StructElem.StructCurveElemAtts atts)
         {
-            if (ActiveModel.AnalysisData.ctf[id] != null)
+            if (ActiveModel.AnalysisData.mSapNodes[id] != null)
                 return id;
             // The tolerance comes in model units; allocateNode takes it in CAD units, as the point.
             return allocateNode(pt, null, atts.mLoNode, atts.mForceNewNodes ? -1 : atts.mTol * ggRhino.mScaleToCAD, true).ID;
@@ -340,7 +340,7 @@ namespace ZenviNia
         // The node with this ID, or else a node at the point (none when the point is unset too).
         private static int elementNode(int id, Point3d pt, int loNode, double tol, bool scaleToSI)
         {
-            if (ActiveModel.AnalysisData.ctf[id] != null)
+            if (ActiveModel.AnalysisData.mSapNodes[id] != null)
                 return id;
             return pt.IsValid ? allocateNode(pt, null, loNode, tol, scaleToSI).ID : -1;
         }
@@ -349,7 +349,7 @@ namespace ZenviNia
         {
             Vector3d n = Vector3d.Zero;
             for (int i = 0; i < nodes.Length; i++)
-                n += Vector3d.CrossProduct(ad.ctf[nodes[i]].m_Location - Point3d.Origin, ad.ctf[nodes[(i + 1) % nodes.Length]].m_Location - Point3d.Origin);
+                n += Vector3d.CrossProduct(ad.mSapNodes[nodes[i]].m_Location - Point3d.Origin, ad.mSapNodes[nodes[(i + 1) % nodes.Length]].m_Location - Point3d.Origin);
             return n;
         }
         /// <summary>
@@ -375,15 +375,15 @@ namespace ZenviNia
             if (normal.HasValue && normal.Value.IsValid && polygonNormal(ad, nodes.ToArray()) * normal.Value < 0)
                 nodes.Reverse();
             SAPArea first = null;
-            SAPAreaProp prop = ad.csx.getByName(propName);
-            int propID = prop == null ? 0 : prop.cyc;
+            SAPAreaProp prop = ad.mAreaProps.getByName(propName);
+            int propID = prop == null ? 0 : prop.mId;
             List<int[]> parts = att.mDummy && nodes.Count == 4 ? new List<int[]> { new int[] { nodes[0], nodes[1], nodes[2] }, new int[] { nodes[0], nodes[2], nodes[3] } } : new List<int[]> { nodes.ToArray() };
             foreach (int[] part in parts)
             {
-                SAPArea a = new SAPArea(ad.ctz.allocateID(Math.Max(1, att.mLoElem)), propID, part);
+                SAPArea a = new SAPArea(ad.mSapAreas.allocateID(Math.Max(1, att.mLoElem)), propID, part);
                 if (!string.IsNullOrEmpty(att.mName))
                     a.Name = att.mName;
-                a.slr = angle;
+                a.mRotationAngle = angle;
                 ad.addArea(a);
                 if (first == null)
                     first = a;
@@ -406,7 +406,7 @@ namespace ZenviNia
             int[] ids = v.Select(p => allocateNode(p, null, atts.mLoNode, atts.mTol * ggRhino.mScaleToCAD, true).ID).ToArray();
             if (nodes == null)
                 nodes = new List<StructNode>();
-            nodes.AddRange(ids.Distinct().Select(id => (StructNode)ad.ctf[id]));
+            nodes.AddRange(ids.Distinct().Select(id => (StructNode)ad.mSapNodes[id]));
             List<SAPArea> fes = new List<SAPArea>();
             for (int f = 0; f < mesh.Faces.Count; f++)
             {
@@ -424,11 +424,11 @@ namespace ZenviNia
                 }
                 foreach (int[] part in quads || n.Length == 3 ? new List<int[]> { n } : new List<int[]> { new int[] { n[0], n[1], n[2] }, new int[] { n[0], n[2], n[3] } })
                 {
-                    SAPArea a = new SAPArea(ad.ctz.allocateID(Math.Max(1, atts.mLoElem)), props[Math.Min(f, props.Count - 1)], part);
+                    SAPArea a = new SAPArea(ad.mSapAreas.allocateID(Math.Max(1, atts.mLoElem)), props[Math.Min(f, props.Count - 1)], part);
                     if (orients != null && orients.Count > 0)
-                        a.slm = orients[Math.Min(f, orients.Count - 1)];
+                        a.mOrientationVector = orients[Math.Min(f, orients.Count - 1)];
                     if (angles != null && angles.Count > 0)
-                        a.slr = angles[Math.Min(f, angles.Count - 1)];
+                        a.mRotationAngle = angles[Math.Min(f, angles.Count - 1)];
                     if (names != null && names.Count > 0)
                         a.Name = names[Math.Min(f, names.Count - 1)];
                     ad.addArea(a);
@@ -440,10 +440,10 @@ namespace ZenviNia
         // The property by name and a tolerance in model units.
         public static List<SAPArea> MeshGenFE(string propName, Mesh mesh, double tol, ref List<StructNode> nodes, bool quads)
         {
-            SAPAreaProp prop = ActiveModel.AnalysisData.csx.getByName(propName);
+            SAPAreaProp prop = ActiveModel.AnalysisData.mAreaProps.getByName(propName);
             Mesh highlight = new Mesh();
             StructElem.StructFiniteElemAtts atts = new StructElem.StructFiniteElemAtts(1, "", 1, System.Drawing.Color.Empty, false, 1, null, null, tol, 0);
-            return MeshGenFE(new List<int> { prop == null ? 0 : prop.cyc }, mesh, atts, ref nodes, quads, null, null, null, ref highlight);
+            return MeshGenFE(new List<int> { prop == null ? 0 : prop.mId }, mesh, atts, ref nodes, quads, null, null, null, ref highlight);
         }
         /// <summary>
         /// An area through the vertices of a polyline in model units (a closed polyline's last
@@ -455,16 +455,16 @@ namespace ZenviNia
             if (perimeter == null || perimeter.Count < 3)
                 return null;
             AnalysisData ad = ActiveModel.AnalysisData;
-            MeshedArea a = new MeshedArea(ad.ctz.allocateID(1), prop == null ? 0 : prop.ID, perimeter, ActiveModel) { meshOptions = options };
-            if (a.die.Length < 3)
+            MeshedArea a = new MeshedArea(ad.mSapAreas.allocateID(1), prop == null ? 0 : prop.ID, perimeter, ActiveModel) { meshOptions = options };
+            if (a.mNodeIds.Length < 3)
                 return null;
-            if (normal.IsValid && polygonNormal(ad, a.die) * normal < 0)
-                Array.Reverse(a.die);
+            if (normal.IsValid && polygonNormal(ad, a.mNodeIds) * normal < 0)
+                Array.Reverse(a.mNodeIds);
             if (!string.IsNullOrEmpty(name))
                 a.Name = name;
             ad.addArea(a);
-            foreach (int id in a.die)
-                nodes.Add(ad.ctf[id]);
+            foreach (int id in a.mNodeIds)
+                nodes.Add(ad.mSapNodes[id]);
             return a;
         }
         // A solid on eight nodes (IDs that exist, else nodes at the points, in CAD units).
@@ -492,8 +492,8 @@ namespace ZenviNia
                 pt2 = curve.PointAtEnd;
             }
             int n1 = elementNode(nodeIDOne, pt1, loNode, tol, true), n2 = elementNode(nodeIDTwo, pt2, loNode, tol, true);
-            SAPCable c = new SAPCable(ActiveModel.AnalysisData.ctb.allocateID(Math.Max(1, loElem)), n1, n2, type, numSegs, value, weight, load, deform, frame);
-            c.dic = prop == null ? 0 : prop.ID;
+            SAPCable c = new SAPCable(ActiveModel.AnalysisData.mFrames.allocateID(Math.Max(1, loElem)), n1, n2, type, numSegs, value, weight, load, deform, frame);
+            c.mPropId = prop == null ? 0 : prop.ID;
             ActiveModel.AnalysisData.addFrame(c);
             return c;
         }
@@ -516,19 +516,19 @@ namespace ZenviNia
         public static IStructBeam TransformBeam(int id, int elemID, int nodeID, int materialID, Transform xf, double tol)
         {
             AnalysisData ad = ActiveModel.AnalysisData;
-            SAPFrame f = ad.ctb[id];
+            SAPFrame f = ad.mFrames[id];
             if (f == null)
                 return null;
-            int n1 = allocateNode(transformed(ad.ctf[f.NodeA].m_Location, xf), null, nodeID, tol, false).ID;
-            int n2 = allocateNode(transformed(ad.ctf[f.NodeB].m_Location, xf), null, nodeID, tol, false).ID;
-            SAPFrame t = new SAPFrame(ad.ctb.allocateID(Math.Max(1, elemID)), f.dic, n1, n2);
-            t.slr = f.slr;
+            int n1 = allocateNode(transformed(ad.mSapNodes[f.NodeA].m_Location, xf), null, nodeID, tol, false).ID;
+            int n2 = allocateNode(transformed(ad.mSapNodes[f.NodeB].m_Location, xf), null, nodeID, tol, false).ID;
+            SAPFrame t = new SAPFrame(ad.mFrames.allocateID(Math.Max(1, elemID)), f.mPropId, n1, n2);
+            t.mRotationAngle = f.mRotationAngle;
             // The copy keeps the name, colour, end releases, cardinal point and the settings of its attributes,
             // with a GUID of its own; its end offsets turn with it.
             t.Name = f.Name;
             t.mEndRelease = (StructElementRelease[])f.mEndRelease?.Clone();
             t.CardinalPoint = f.CardinalPoint;
-            t.cyi = f.cyi;
+            t.m_Color = f.m_Color;
             t.dih = new[] { xf * f.mOffsetA, xf * f.mOffsetB };
             t.TensionLimit = f.TensionLimit;
             t.CompressionLimit = f.CompressionLimit;
@@ -543,8 +543,8 @@ namespace ZenviNia
             t.LateralBracings.AddRange(f.LateralBracings);
             t.HingeAssignments.AddRange(f.HingeAssignments);
             t.Guid = Guid.NewGuid();
-            if (f.slm.IsValid)
-                t.slm = xf * f.slm;
+            if (f.mOrientationVector.IsValid)
+                t.mOrientationVector = xf * f.mOrientationVector;
             if (f.mAxisCurve != null)
             {
                 t.mAxisCurve = f.mAxisCurve.DuplicateCurve();
@@ -555,7 +555,7 @@ namespace ZenviNia
         }
         public static IStructBeam duplicateBeam(IStructBeam beam)
         {
-            SAPFrame old = ActiveModel.AnalysisData.ctb[beam.ID];
+            SAPFrame old = ActiveModel.AnalysisData.mFrames[beam.ID];
             return old != null ? new SAPFrame((IStructBeam)old) : new SAPFrame(beam);
         }
         #endregion
@@ -564,26 +564,26 @@ namespace ZenviNia
         public static List<StructLoad> allocateLoadAreaUniform(StructList elems, StructLoadCase lc, AxisReference axis, bool projected, CARTAXIS dir, double load)
         {
             ValidateLicense();
-            return elems.mAreaIds.Select(id => allocateLoad(new SAPLoadAreaUniform(id, lc.cyc, load, axis, projected, dir))).ToList();
+            return elems.mAreaIds.Select(id => allocateLoad(new SAPLoadAreaUniform(id, lc.mId, load, axis, projected, dir))).ToList();
         }
         public static StructLoad allocateLoadAreaUniform(IStructFiniteElement area, StructLoadCase lc, AxisReference axis, bool projected, CARTAXIS dir, double load)
         {
             ValidateLicense();
-            return allocateLoad(new SAPLoadAreaUniform(area.ID, lc.cyc, load, axis, projected, dir));
+            return allocateLoad(new SAPLoadAreaUniform(area.ID, lc.mId, load, axis, projected, dir));
         }
         public static List<StructLoad> allocateLoadTendonForce(StructList elems, StructLoadCase lc, SAPLoadTendonForce.SAPJACKPOSITION jack, SAPLoadTendonForce.SAPTENDONLOADTYPE type, double value, SAPTendonForceAtts atts, bool replace)
         {
             ValidateLicense();
-            return elems.mFrameIds.Select(id => allocateLoad(new SAPLoadTendonForce(lc.cyc, id, jack, type, value, atts))).ToList();
+            return elems.mFrameIds.Select(id => allocateLoad(new SAPLoadTendonForce(lc.mId, id, jack, type, value, atts))).ToList();
         }
         public static StructLoad allocateLoadTendonForce(IStructBeam tendon, StructLoadCase lc, SAPLoadTendonForce.SAPJACKPOSITION jack, SAPLoadTendonForce.SAPTENDONLOADTYPE type, double value, SAPTendonForceAtts atts, bool replace)
         {
             ValidateLicense();
-            return allocateLoad(new SAPLoadTendonForce(lc.cyc, tendon.ID, jack, type, value, atts));
+            return allocateLoad(new SAPLoadTendonForce(lc.mId, tendon.ID, jack, type, value, atts));
         }
         private static StructLoad allocateLoad(StructLoad load)
         {
-            load.cyc = ActiveModel.AnalysisData.mStructLoads.allocateID(1);
+            load.mId = ActiveModel.AnalysisData.mStructLoads.allocateID(1);
             ActiveModel.AnalysisData.mStructLoads.Add(load);
             return load;
         }
@@ -603,18 +603,18 @@ namespace ZenviNia
         }
         public static Guid bakeElement(RhinoDoc doc, IStructBeam beam)
         {
-            SAPFrame f = ActiveModel.AnalysisData.ctb[beam.ID];
-            return f == null ? Guid.Empty : bake(doc, () => f.__nd569f65ac7be64108c26cf33(doc, StructureModel.LayerState.cwj.LayerIndex) ? f.Guid : Guid.Empty);
+            SAPFrame f = ActiveModel.AnalysisData.mFrames[beam.ID];
+            return f == null ? Guid.Empty : bake(doc, () => f.drawCentreLine(doc, StructureModel.LayerState.frameAttributes.LayerIndex) ? f.Guid : Guid.Empty);
         }
         // The element's outline, in CAD units, on the frames and areas layer.
         public static Guid bakeFE(RhinoDoc doc, IStructFiniteElement fe)
         {
-            SAPArea a = ActiveModel.AnalysisData.ctz[fe.ID];
+            SAPArea a = ActiveModel.AnalysisData.mSapAreas[fe.ID];
             return a == null ? Guid.Empty : bake(doc, () =>
             {
                 Curve c = a.Perimeter();
                 c.Transform(ggRhino.mXformToCAD);
-                Rhino.DocObjects.ObjectAttributes attr = StructureModel.LayerState.cwj ?? doc.CreateDefaultAttributes();
+                Rhino.DocObjects.ObjectAttributes attr = StructureModel.LayerState.frameAttributes ?? doc.CreateDefaultAttributes();
                 attr.Name = a.Name;
                 return a.Guid = doc.Objects.AddCurve(c, attr);
             });
@@ -622,12 +622,12 @@ namespace ZenviNia
         public static Guid bakeArea(RhinoDoc doc, IStructArea area)
         {
             StructArea a = area as StructArea;
-            return a == null ? Guid.Empty : bake(doc, () => a.clz(doc) ? a.Guid : Guid.Empty);
+            return a == null ? Guid.Empty : bake(doc, () => a.draw(doc) ? a.Guid : Guid.Empty);
         }
         public static Guid bakeLine(RhinoDoc doc, IStructLine line)
         {
             StructLine l = line as StructLine;
-            return l == null ? Guid.Empty : bake(doc, () => l.coh(doc) ? l.Guid : Guid.Empty);
+            return l == null ? Guid.Empty : bake(doc, () => l.draw(doc) ? l.Guid : Guid.Empty);
         }
         #endregion
 

@@ -35,7 +35,7 @@ namespace ZenviNia.Tests
 			doc.NewSolution(false);
 
 			var node = Model.mNodes[Value<StructNode>(point, "Point").ID];
-			Assert.Equal(new[] { 0, 0, 2000.0, 0, 0, 0 }, new[] { node.con.X, node.con.Y, node.con.Z, node.con.XX, node.con.YY, node.con.ZZ });
+			Assert.Equal(new[] { 0, 0, 2000.0, 0, 0, 0 }, new[] { node.mSupport.X, node.mSupport.Y, node.mSupport.Z, node.mSupport.XX, node.mSupport.YY, node.mSupport.ZZ });
 			// One mass given fills all three directions; inertias only where given.
 			var m = node.PointMass;
 			Assert.Equal(new[] { 3.0, 3, 3, 0, 0, 0.5 }, new[] { m.MassTranslation1, m.MassTranslation2, m.MassTranslation3, m.MassMomentInertia1, m.MassMomentInertia2, m.MassMomentInertia3 });
@@ -58,7 +58,7 @@ namespace ZenviNia.Tests
 
 			var node = Model.mNodes[Value<StructNode>(point, "Point").ID];
 			Assert.True(node.ID >= 100);
-			Assert.Equal((Vector3d.XAxis, true, 3), (node.local.ZAxis, node.cop, node.MergeNumber));
+			Assert.Equal((Vector3d.XAxis, true, 3), (node.local.ZAxis, node.mLocalAxisSupport, node.MergeNumber));
 		}
 
 		[Fact]
@@ -95,7 +95,7 @@ namespace ZenviNia.Tests
 				Assert.EndsWith("L1", l.Name);
 				Assert.Equal(0.5, Model.mNodes[l.NodeB].Point.Z, 9);
 				// The orientation point lies one metre along the unit vector from the link's middle.
-				Assert.Equal(new Vector3d(0, 1, 0.25), l.slm);
+				Assert.Equal(new Vector3d(0, 1, 0.25), l.mOrientationVector);
 				int count = 0;
 				string[] names = null;
 				sap.LinkObj.GetNameList(ref count, ref names);
@@ -154,7 +154,7 @@ namespace ZenviNia.Tests
 				Assert.Equal(new[] { 0, 3.0, 6 }, t.mLayoutPoints.Select(p => p.mPoint.X));
 				Assert.Equal(-0.2, t.mLayoutPoints[1].mPoint.Z, 9);
 				Assert.All(t.mLayoutPoints, p => Assert.Equal(SAPTendonLayoutPoint.TENDONPOINTTYPE.LINEAR_SEGMENT_PRIOR, p.mPointType));
-				Assert.Same(t, Model.ctb[t.ID]);
+				Assert.Same(t, Model.mFrames[t.ID]);
 			}
 		}
 
@@ -179,7 +179,7 @@ namespace ZenviNia.Tests
 			Assert.Equal(4, Host.Output(area, "Structure Model Nodes").Length);
 			Assert.Equal(a.Nodes(), Values(area, "Structure Model Nodes").Cast<StructNode>().Select(n => n.ID));
 			Assert.Equal(new Point3d(4, 3, 0), Model.mNodes[a.NodeC].Point);
-			Assert.Same(a, Model.ctz[a.ID]);
+			Assert.Same(a, Model.mSapAreas[a.ID]);
 			Assert.Equal(10.0, a.mAreaSprings.Single().stiffness);
 		}
 
@@ -196,8 +196,8 @@ namespace ZenviNia.Tests
 			doc.NewSolution(false);
 			doc.NewSolution(true);
 
-			Assert.Equal((1, 1), (Model.ctb.Count(), Model.ctz.Count()));
-			Assert.Same(Model.ctb.Single(), Value<SAPFrame>(link, "Link"));
+			Assert.Equal((1, 1), (Model.mFrames.Count(), Model.mSapAreas.Count()));
+			Assert.Same(Model.mFrames.Single(), Value<SAPFrame>(link, "Link"));
 		}
 
 		[Fact]
@@ -329,8 +329,8 @@ namespace ZenviNia.Tests
 
 				var s = Model.mSolids[Value<int>(solid, "Structure Solid")];
 				Assert.Equal(Value<int>(prop, "Structure Solid Property"), s.PropID);
-				Assert.Equal(8, s.die.Distinct().Count());
-				Assert.Equal(new Point3d(1, 1, 1), Model.mNodes[s.die[6]].Point);
+				Assert.Equal(8, s.mNodeIds.Distinct().Count());
+				Assert.Equal(new Point3d(1, 1, 1), Model.mNodes[s.mNodeIds[6]].Point);
 				Assert.Equal(6, s.mSolidSpring.faceIndex);
 			}
 		}
@@ -422,7 +422,7 @@ namespace ZenviNia.Tests
 			Host.Set(link, "Point 1/CL", new LineCurve(new Point3d(0, 0, 0), new Point3d(0, 0, 500)));
 			doc.NewSolution(false);
 
-			Assert.Same(Model.ctb.Single(), Value<SAPFrame>(link, "Link"));
+			Assert.Same(Model.mFrames.Single(), Value<SAPFrame>(link, "Link"));
 		}
 	}
 }

@@ -100,7 +100,7 @@ namespace ZenviNia.Tests
 			Assert.Equal(STRUCTAXISTYPE.Local, a.mType);
 			Assert.Equal(new Point3d(1, 2, 0), a.Axis.Origin);
 			Assert.Equal(Vector3d.YAxis, a.Axis.XAxis);
-			Assert.Same(a, pelnoVan.ActiveModel.AnalysisData.ctj[a.ID]);
+			Assert.Same(a, pelnoVan.ActiveModel.AnalysisData.mGridAxes[a.ID]);
 		}
 
 		[Fact]
@@ -173,7 +173,7 @@ namespace ZenviNia.Tests
 			Assert.Equal(new[] { ((GH_Beam)Host.Output(frame, "Frame Element").Single()).Value.ID }, list.mFrameIds);
 			Assert.False(list.mOptions.mSelection);
 			Assert.True(list.mOptions.mAutoWindOutput && list.mOptions.mSectionCut && !list.mOptions.mAutoSeismicOutput);
-			Assert.Same(list, pelnoVan.ActiveModel.AnalysisData.cun[list.ID]);
+			Assert.Same(list, pelnoVan.ActiveModel.AnalysisData.mStructLists[list.ID]);
 		}
 
 		[Fact]
@@ -192,7 +192,7 @@ namespace ZenviNia.Tests
 			Assert.Equal("CUT1", c.Name);
 			Assert.Equal(1.5, c.localAxis.Origin.Z, 9);
 			Assert.Equal(2, c.ResultSide);
-			Assert.Same(c, pelnoVan.ActiveModel.AnalysisData.cui[c.ID]);
+			Assert.Same(c, pelnoVan.ActiveModel.AnalysisData.mSectionCuts[c.ID]);
 			// Baked into Rhino as a surface, with its id.
 			var baked = (IGH_BakeAwareData)Host.Output(cut, "Section Cut").Single();
 			Assert.True(baked.BakeGeometry(Rhino.RhinoDoc.ActiveDoc, new Rhino.DocObjects.ObjectAttributes(), out Guid id));
@@ -266,7 +266,7 @@ namespace ZenviNia.Tests
 			Assert.Equal("LIVE", p.Name);
 			Assert.Equal(SAPLoadPattern.LOADTYPE.WIND, p.mLoadType);
 			Assert.Equal(1.0, p.mSelfWeightMltpr);
-			Assert.Same(p, pelnoVan.ActiveModel.AnalysisData.ctr[p.ID]);
+			Assert.Same(p, pelnoVan.ActiveModel.AnalysisData.mLoadPatterns[p.ID]);
 		}
 
 		[Fact]

@@ -17,58 +17,58 @@ namespace ZenviNia.Structure
     public class AnalysisData
     {
         internal StructureAnalysisModel mModel;
-        internal double ctc = 5e-4;
+        internal double mCollapseTolerance = 5e-4;
         internal double DistanceScale = 1;
         internal List<string> LogLines = new List<string>();
-        internal List<ep> cuc = new List<ep>();
+        internal List<ep> mUsedNodePairs = new List<ep>();
 
-        internal StructureArrayAdvanced<SapNode> ctf;
-        internal StructureArrayAdvanced<StructNode> cth;
+        internal StructureArrayAdvanced<SapNode> mSapNodes;
+        internal StructureArrayAdvanced<StructNode> mPoints;
         internal StructureArrayAdvanced<SapNode> mFaces;
-        internal StructureArrayAdvanced<SAPFrame> ctb;
-        internal StructureArrayAdvanced<SAPArea> ctz;
+        internal StructureArrayAdvanced<SAPFrame> mFrames;
+        internal StructureArrayAdvanced<SAPArea> mSapAreas;
         internal StructureArrayAdvanced<SAPSolid> mSolids;
-        internal StructureArrayAdvanced<SAPSect> csw;
-        internal StructureArrayAdvanced<SAPAreaProp> csx;
-        internal StructureArrayAdvanced<Solid3dProperty> cue;
+        internal StructureArrayAdvanced<SAPSect> mFrameSections;
+        internal StructureArrayAdvanced<SAPAreaProp> mAreaProps;
+        internal StructureArrayAdvanced<Solid3dProperty> mSolidProps;
         internal StructureArrayAdvanced<StructObj> mStructProps;
-        internal StructureArrayAdvanced<StructMaterial> ctm;
+        internal StructureArrayAdvanced<StructMaterial> mStructMaterials;
         internal StructureArrayAdvanced<StructLoad> mStructLoads;
-        internal StructureArrayAdvanced<SAPLoadPattern> ctr;
+        internal StructureArrayAdvanced<SAPLoadPattern> mLoadPatterns;
         internal StructureArrayAdvanced<SAPLoadCase> loadCases;
-        internal StructureArrayAdvanced<StructAnalysisCase> ctu;
+        internal StructureArrayAdvanced<StructAnalysisCase> mAnalysisCases;
         internal StructureArrayAdvanced<StructLoadCaseCombination> mLoadCombos;
         internal StructureArrayAdvanced<ResponseSpectra> mStructResponseSpectrums;
         internal StructureArrayAdvanced<SAPMassSource> MassSources;
-        internal StructureArrayAdvanced<StructList> cun;
+        internal StructureArrayAdvanced<StructList> mStructLists;
         internal StructureArrayAdvanced<StructConstraint> constraints;
         internal StructureArrayAdvanced<JointPattern> JointPatterns;
         internal StructureArrayAdvanced<JointPatternByXYZ> JointPatternsByXYZ;
-        internal StructureArrayAdvanced<SAPSectionCut> cui;
+        internal StructureArrayAdvanced<SAPSectionCut> mSectionCuts;
         internal StructureArrayAdvanced<SAPVehicle> Vehicles;
         internal StructureArrayAdvanced<SAPMovingLoadPath> MovingLoadPaths;
-        internal StructureArrayAdvanced<StructLine> ctg;
-        internal StructureArrayAdvanced<StructArea> ctl;
-        internal StructureArrayAdvanced<StructPolyLine> ctp;
-        internal StructureArrayAdvanced<StructGridLine> ctd;
-        internal StructureArrayAdvanced<StructAxis> ctj;
+        internal StructureArrayAdvanced<StructLine> mStructLines;
+        internal StructureArrayAdvanced<StructArea> mStructAreas;
+        internal StructureArrayAdvanced<StructPolyLine> mPolyLines;
+        internal StructureArrayAdvanced<StructGridLine> mGridLines;
+        internal StructureArrayAdvanced<StructAxis> mGridAxes;
         internal StructureArrayAdvanced<StructGridPlane> mGrids;
         internal StructureArrayAdvanced<BuildingStory> mStories;
 
         public AnalysisData(StructureAnalysisModel model)
         {
             mModel = model;
-            cuq(true);
+            clearTables(true);
         }
         /// <summary>
         /// Copy bound to another model: every table holds the same objects as the source's.
         /// </summary>
         public AnalysisData(StructureAnalysisModel model, AnalysisData source) : this(model)
         {
-            ctc = source.ctc;
+            mCollapseTolerance = source.mCollapseTolerance;
             DistanceScale = source.DistanceScale;
             LogLines.AddRange(source.LogLines);
-            cuc.AddRange(source.cuc);
+            mUsedNodePairs.AddRange(source.mUsedNodePairs);
             foreach (System.Reflection.FieldInfo f in typeof(AnalysisData).GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic))
             {
                 if (!f.FieldType.IsGenericType || f.FieldType.GetGenericTypeDefinition() != typeof(StructureArrayAdvanced<>))
@@ -77,7 +77,7 @@ namespace ZenviNia.Structure
                 object to = f.GetValue(this);
                 System.Reflection.PropertyInfo item = f.FieldType.GetProperty("Item", new Type[] { typeof(int) });
                 foreach (object o in from)
-                    item.SetValue(to, o, new object[] { ((StructObj)o).cyc });
+                    item.SetValue(to, o, new object[] { ((StructObj)o).mId });
             }
         }
 
@@ -85,83 +85,83 @@ namespace ZenviNia.Structure
         /// Empties every table. The layout tables (grid lines, axes, grid planes, stories) are
         /// emptied only when bLayout is set, or when they do not exist yet.
         /// </summary>
-        internal void cuq(bool bLayout)
+        internal void clearTables(bool bLayout)
         {
             StructureAnalysisModel m = mModel;
-            ctf = new StructureArrayAdvanced<SapNode>(m); cth = new StructureArrayAdvanced<StructNode>(m);
-            mFaces = new StructureArrayAdvanced<SapNode>(m); ctb = new StructureArrayAdvanced<SAPFrame>(m);
-            ctz = new StructureArrayAdvanced<SAPArea>(m); mSolids = new StructureArrayAdvanced<SAPSolid>(m);
-            csw = new StructureArrayAdvanced<SAPSect>(m); csx = new StructureArrayAdvanced<SAPAreaProp>(m);
-            cue = new StructureArrayAdvanced<Solid3dProperty>(m); mStructProps = new StructureArrayAdvanced<StructObj>(m);
-            ctm = new StructureArrayAdvanced<StructMaterial>(m); mStructLoads = new StructureArrayAdvanced<StructLoad>(m);
-            ctr = new StructureArrayAdvanced<SAPLoadPattern>(m); loadCases = new StructureArrayAdvanced<SAPLoadCase>(m);
-            ctu = new StructureArrayAdvanced<StructAnalysisCase>(m); mLoadCombos = new StructureArrayAdvanced<StructLoadCaseCombination>(m);
+            mSapNodes = new StructureArrayAdvanced<SapNode>(m); mPoints = new StructureArrayAdvanced<StructNode>(m);
+            mFaces = new StructureArrayAdvanced<SapNode>(m); mFrames = new StructureArrayAdvanced<SAPFrame>(m);
+            mSapAreas = new StructureArrayAdvanced<SAPArea>(m); mSolids = new StructureArrayAdvanced<SAPSolid>(m);
+            mFrameSections = new StructureArrayAdvanced<SAPSect>(m); mAreaProps = new StructureArrayAdvanced<SAPAreaProp>(m);
+            mSolidProps = new StructureArrayAdvanced<Solid3dProperty>(m); mStructProps = new StructureArrayAdvanced<StructObj>(m);
+            mStructMaterials = new StructureArrayAdvanced<StructMaterial>(m); mStructLoads = new StructureArrayAdvanced<StructLoad>(m);
+            mLoadPatterns = new StructureArrayAdvanced<SAPLoadPattern>(m); loadCases = new StructureArrayAdvanced<SAPLoadCase>(m);
+            mAnalysisCases = new StructureArrayAdvanced<StructAnalysisCase>(m); mLoadCombos = new StructureArrayAdvanced<StructLoadCaseCombination>(m);
             mStructResponseSpectrums = new StructureArrayAdvanced<ResponseSpectra>(m); MassSources = new StructureArrayAdvanced<SAPMassSource>(m);
-            cun = new StructureArrayAdvanced<StructList>(m); constraints = new StructureArrayAdvanced<StructConstraint>(m);
+            mStructLists = new StructureArrayAdvanced<StructList>(m); constraints = new StructureArrayAdvanced<StructConstraint>(m);
             JointPatterns = new StructureArrayAdvanced<JointPattern>(m); JointPatternsByXYZ = new StructureArrayAdvanced<JointPatternByXYZ>(m);
-            cui = new StructureArrayAdvanced<SAPSectionCut>(m); Vehicles = new StructureArrayAdvanced<SAPVehicle>(m);
-            MovingLoadPaths = new StructureArrayAdvanced<SAPMovingLoadPath>(m); ctg = new StructureArrayAdvanced<StructLine>(m);
-            ctl = new StructureArrayAdvanced<StructArea>(m); ctp = new StructureArrayAdvanced<StructPolyLine>(m);
-            cuc.Clear();
+            mSectionCuts = new StructureArrayAdvanced<SAPSectionCut>(m); Vehicles = new StructureArrayAdvanced<SAPVehicle>(m);
+            MovingLoadPaths = new StructureArrayAdvanced<SAPMovingLoadPath>(m); mStructLines = new StructureArrayAdvanced<StructLine>(m);
+            mStructAreas = new StructureArrayAdvanced<StructArea>(m); mPolyLines = new StructureArrayAdvanced<StructPolyLine>(m);
+            mUsedNodePairs.Clear();
             LogLines.Clear();
-            if (bLayout || ctd == null)
+            if (bLayout || mGridLines == null)
             {
-                ctd = new StructureArrayAdvanced<StructGridLine>(m); ctj = new StructureArrayAdvanced<StructAxis>(m);
+                mGridLines = new StructureArrayAdvanced<StructGridLine>(m); mGridAxes = new StructureArrayAdvanced<StructAxis>(m);
                 mGrids = new StructureArrayAdvanced<StructGridPlane>(m); mStories = new StructureArrayAdvanced<BuildingStory>(m);
             }
         }
 
-        internal double ModelTolerance { get { return ctc; } }
+        internal double ModelTolerance { get { return mCollapseTolerance; } }
 
         // Other names of the same tables.
-        internal StructureArrayAdvanced<SapNode> mNodes { get { return ctf; } }
-        internal StructureArrayAdvanced<SapNode> Nodes { get { return ctf; } }
-        internal StructureArrayAdvanced<SapNode> allNodes { get { return ctf; } }
-        internal StructureArrayAdvanced<SapNode> joints { get { return ctf; } }
-        internal StructureArrayAdvanced<SapNode> structNodes { get { return ctf; } }
-        internal StructureArrayAdvanced<StructNode> allPoints { get { return cth; } }
-        internal StructureArrayAdvanced<SAPFrame> frames { get { return ctb; } }
-        internal StructureArrayAdvanced<SAPFrame> Frames { get { return ctb; } }
-        internal StructureArrayAdvanced<SAPFrame> mStructFrames { get { return ctb; } }
-        internal StructureArrayAdvanced<SAPFrame> Elements { get { return ctb; } }
-        internal StructureArrayAdvanced<SAPFrame> structBeams { get { return ctb; } }
-        internal StructureArrayAdvanced<SAPArea> Areas { get { return ctz; } }
-        internal StructureArrayAdvanced<SAPArea> mAreas { get { return ctz; } }
-        internal StructureArrayAdvanced<SAPArea> Shells { get { return ctz; } }
-        internal StructureArrayAdvanced<SAPArea> mStructPlates { get { return ctz; } }
-        internal StructureArrayAdvanced<SAPArea> structPanels { get { return ctz; } }
-        internal StructureArrayAdvanced<SAPArea> finiteElements { get { return ctz; } }
+        internal StructureArrayAdvanced<SapNode> mNodes { get { return mSapNodes; } }
+        internal StructureArrayAdvanced<SapNode> Nodes { get { return mSapNodes; } }
+        internal StructureArrayAdvanced<SapNode> allNodes { get { return mSapNodes; } }
+        internal StructureArrayAdvanced<SapNode> joints { get { return mSapNodes; } }
+        internal StructureArrayAdvanced<SapNode> structNodes { get { return mSapNodes; } }
+        internal StructureArrayAdvanced<StructNode> allPoints { get { return mPoints; } }
+        internal StructureArrayAdvanced<SAPFrame> frames { get { return mFrames; } }
+        internal StructureArrayAdvanced<SAPFrame> Frames { get { return mFrames; } }
+        internal StructureArrayAdvanced<SAPFrame> mStructFrames { get { return mFrames; } }
+        internal StructureArrayAdvanced<SAPFrame> Elements { get { return mFrames; } }
+        internal StructureArrayAdvanced<SAPFrame> structBeams { get { return mFrames; } }
+        internal StructureArrayAdvanced<SAPArea> Areas { get { return mSapAreas; } }
+        internal StructureArrayAdvanced<SAPArea> mAreas { get { return mSapAreas; } }
+        internal StructureArrayAdvanced<SAPArea> Shells { get { return mSapAreas; } }
+        internal StructureArrayAdvanced<SAPArea> mStructPlates { get { return mSapAreas; } }
+        internal StructureArrayAdvanced<SAPArea> structPanels { get { return mSapAreas; } }
+        internal StructureArrayAdvanced<SAPArea> finiteElements { get { return mSapAreas; } }
         internal StructureArrayAdvanced<SAPSolid> Solids { get { return mSolids; } }
-        internal StructureArrayAdvanced<SAPSect> mSections { get { return csw; } }
-        internal StructureArrayAdvanced<SAPSect> Sections { get { return csw; } }
-        internal StructureArrayAdvanced<SAPSect> ProfileSAP { get { return csw; } }
-        internal StructureArrayAdvanced<SAPAreaProp> mProp2Ds { get { return csx; } }
-        internal StructureArrayAdvanced<SAPAreaProp> mAreaSections { get { return csx; } }
-        internal StructureArrayAdvanced<SAPAreaProp> AreaProperties { get { return csx; } }
-        internal StructureArrayAdvanced<Solid3dProperty> mProp3Ds { get { return cue; } }
-        internal StructureArrayAdvanced<StructMaterial> materials { get { return ctm; } }
-        internal StructureArrayAdvanced<StructMaterial> mMaterials { get { return ctm; } }
-        internal StructureArrayAdvanced<StructMaterial> Materials { get { return ctm; } }
+        internal StructureArrayAdvanced<SAPSect> mSections { get { return mFrameSections; } }
+        internal StructureArrayAdvanced<SAPSect> Sections { get { return mFrameSections; } }
+        internal StructureArrayAdvanced<SAPSect> ProfileSAP { get { return mFrameSections; } }
+        internal StructureArrayAdvanced<SAPAreaProp> mProp2Ds { get { return mAreaProps; } }
+        internal StructureArrayAdvanced<SAPAreaProp> mAreaSections { get { return mAreaProps; } }
+        internal StructureArrayAdvanced<SAPAreaProp> AreaProperties { get { return mAreaProps; } }
+        internal StructureArrayAdvanced<Solid3dProperty> mProp3Ds { get { return mSolidProps; } }
+        internal StructureArrayAdvanced<StructMaterial> materials { get { return mStructMaterials; } }
+        internal StructureArrayAdvanced<StructMaterial> mMaterials { get { return mStructMaterials; } }
+        internal StructureArrayAdvanced<StructMaterial> Materials { get { return mStructMaterials; } }
         internal StructureArrayAdvanced<StructLoad> structLoads { get { return mStructLoads; } }
         internal StructureArrayAdvanced<StructLoad> mLoads { get { return mStructLoads; } }
         internal StructureArrayAdvanced<StructLoad> Loads { get { return mStructLoads; } }
-        internal StructureArrayAdvanced<SAPLoadPattern> LoadPatterns { get { return ctr; } }
-        internal StructureArrayAdvanced<SAPLoadPattern> loadPatterns { get { return ctr; } }
-        internal StructureArrayAdvanced<SAPLoadPattern> mAppMaterialLoadCases { get { return ctr; } }
+        internal StructureArrayAdvanced<SAPLoadPattern> LoadPatterns { get { return mLoadPatterns; } }
+        internal StructureArrayAdvanced<SAPLoadPattern> loadPatterns { get { return mLoadPatterns; } }
+        internal StructureArrayAdvanced<SAPLoadPattern> mAppMaterialLoadCases { get { return mLoadPatterns; } }
         internal StructureArrayAdvanced<SAPLoadCase> LoadCases { get { return loadCases; } }
         internal StructureArrayAdvanced<StructLoadCaseCombination> LoadCombinations { get { return mLoadCombos; } }
         internal StructureArrayAdvanced<StructLoadCaseCombination> structLoadCombinationsByName { get { return mLoadCombos; } }
         internal StructureArrayAdvanced<ResponseSpectra> ResponseSpectra { get { return mStructResponseSpectrums; } }
         internal StructureArrayAdvanced<ResponseSpectra> responseSpectra { get { return mStructResponseSpectrums; } }
-        internal StructureArrayAdvanced<StructList> mLists { get { return cun; } }
-        internal StructureArrayAdvanced<StructList> StructLists { get { return cun; } }
+        internal StructureArrayAdvanced<StructList> mLists { get { return mStructLists; } }
+        internal StructureArrayAdvanced<StructList> StructLists { get { return mStructLists; } }
         internal StructureArrayAdvanced<StructConstraint> Constraints { get { return constraints; } }
-        internal StructureArrayAdvanced<SAPSectionCut> SectionCuts { get { return cui; } }
-        internal StructureArrayAdvanced<StructLine> Lines { get { return ctg; } }
-        internal StructureArrayAdvanced<StructArea> StructAreas { get { return ctl; } }
-        internal StructureArrayAdvanced<StructGridLine> gridLines { get { return ctd; } }
-        internal StructureArrayAdvanced<StructGridLine> GridLines { get { return ctd; } }
-        internal StructureArrayAdvanced<StructAxis> GridAxes { get { return ctj; } }
+        internal StructureArrayAdvanced<SAPSectionCut> SectionCuts { get { return mSectionCuts; } }
+        internal StructureArrayAdvanced<StructLine> Lines { get { return mStructLines; } }
+        internal StructureArrayAdvanced<StructArea> StructAreas { get { return mStructAreas; } }
+        internal StructureArrayAdvanced<StructGridLine> gridLines { get { return mGridLines; } }
+        internal StructureArrayAdvanced<StructGridLine> GridLines { get { return mGridLines; } }
+        internal StructureArrayAdvanced<StructAxis> GridAxes { get { return mGridAxes; } }
 
         #region nodes and points
         /// <summary>
@@ -171,40 +171,40 @@ namespace ZenviNia.Structure
         /// </summary>
         internal SapNode allocateNode(Point3d pt, ref int level, double tol, out bool isRhinoNode)
         {
-            SapNode sn = tol < 0 ? null : findNear(ctf, pt, tol);
+            SapNode sn = tol < 0 ? null : findNear(mSapNodes, pt, tol);
             isRhinoNode = sn != null;
             if (sn == null)
             {
-                level = ctf.getFreeCyc(level);
+                level = mSapNodes.getFreeCyc(level);
                 sn = new SapNode(level, pt);
                 addNode(sn);
             }
             else
-                level = sn.cyc;
+                level = sn.mId;
             return sn;
         }
         internal StructNode allocatePoint(Point3d pt, ref int level, double tol, out bool isRhinoNode)
         {
-            StructNode sn = tol < 0 ? null : findNear(cth, pt, tol);
+            StructNode sn = tol < 0 ? null : findNear(mPoints, pt, tol);
             isRhinoNode = sn != null;
             if (sn == null)
             {
-                level = cth.getFreeCyc(level);
+                level = mPoints.getFreeCyc(level);
                 sn = new StructNode(level, pt);
                 addPoint(sn);
             }
             else
-                level = sn.cyc;
+                level = sn.mId;
             return sn;
         }
         /// <summary>
         /// The node at pt within the collapse tolerance, or a new one under the first free id
         /// from nNode.
         /// </summary>
-        internal SapNode cus(Point3d pt, ref int nNode, out bool added)
+        internal SapNode findOrAddNode(Point3d pt, ref int nNode, out bool added)
         {
             bool found;
-            SapNode sn = allocateNode(pt, ref nNode, ctc, out found);
+            SapNode sn = allocateNode(pt, ref nNode, mCollapseTolerance, out found);
             added = !found;
             return sn;
         }
@@ -221,38 +221,38 @@ namespace ZenviNia.Structure
         }
         internal void addNode(SapNode node)
         {
-            ctf.Add(node);
+            mSapNodes.Add(node);
         }
         internal void addPoint(StructNode node)
         {
-            cth.Add(node);
+            mPoints.Add(node);
         }
         internal void releaseNode(StructNode node)
         {
             // A node found again by another caller stays until each caller has released it.
             if (--node.ReferenceCount > 0)
                 return;
-            cvk(node.cyc, false);
+            deAllocateNode(node.mId, false);
         }
-        internal void cvk(int id, bool deleteDrawn)
+        internal void deAllocateNode(int id, bool deleteDrawn)
         {
-            SapNode sn = ctf[id];
+            SapNode sn = mSapNodes[id];
             if (sn == null)
                 return;
             removeDrawn(sn.Guid, deleteDrawn);
-            ctf[id] = null;
+            mSapNodes[id] = null;
         }
         internal void releasePoint(StructNode node, bool deleteDrawn)
         {
-            if (cth[node.cyc] != node)
+            if (mPoints[node.mId] != node)
                 return;
             removeDrawn(node.Guid, deleteDrawn);
-            cth[node.cyc] = null;
+            mPoints[node.mId] = null;
         }
         internal void deAllocateFace(SapNode face)
         {
-            if (mFaces[face.cyc] == face)
-                mFaces[face.cyc] = null;
+            if (mFaces[face.mId] == face)
+                mFaces[face.mId] = null;
         }
         private static void removeDrawn(Guid guid, bool delete)
         {
@@ -267,58 +267,58 @@ namespace ZenviNia.Structure
         /// </summary>
         internal void addFrame(SAPFrame frame)
         {
-            ctb.Add(frame);
-            foreach (int id in frame.die)
+            mFrames.Add(frame);
+            foreach (int id in frame.mNodeIds)
             {
-                SapNode n = ctf[id];
-                List<int> to = n == null ? null : frame is SAPLink ? n.cou : n.cor;
-                if (to != null && !to.Contains(frame.cyc))
-                    to.Add(frame.cyc);
+                SapNode n = mSapNodes[id];
+                List<int> to = n == null ? null : frame is SAPLink ? n.mLinkIds : n.mFrameIds;
+                if (to != null && !to.Contains(frame.mId))
+                    to.Add(frame.mId);
             }
         }
         internal void add(SAPFrame frame) { addFrame(frame); }
         internal void cvg(SAPFrame frame) { addFrame(frame); }
         internal void addArea(SAPArea area)
         {
-            ctz.Add(area);
-            foreach (int id in area.die)
+            mSapAreas.Add(area);
+            foreach (int id in area.mNodeIds)
             {
-                SapNode n = ctf[id];
-                if (n != null && !n.cot.Contains(area.cyc))
-                    n.cot.Add(area.cyc);
+                SapNode n = mSapNodes[id];
+                if (n != null && !n.mAreaIds.Contains(area.mId))
+                    n.mAreaIds.Add(area.mId);
             }
         }
         /// <summary>
         /// Removes the frame and its record on its nodes; deleteDrawn also removes its drawing.
         /// </summary>
-        internal void cwa(SAPFrame frame, bool deleteDrawn)
+        internal void deAllocateFrame(SAPFrame frame, bool deleteDrawn)
         {
-            if (ctb[frame.cyc] != frame)
+            if (mFrames[frame.mId] != frame)
                 return;
-            ctb[frame.cyc] = null;
-            foreach (int id in frame.die)
+            mFrames[frame.mId] = null;
+            foreach (int id in frame.mNodeIds)
             {
-                SapNode n = ctf[id];
-                if (n != null) { n.cor.Remove(frame.cyc); n.cou.Remove(frame.cyc); }
+                SapNode n = mSapNodes[id];
+                if (n != null) { n.mFrameIds.Remove(frame.mId); n.mLinkIds.Remove(frame.mId); }
             }
             removeDrawn(frame.Guid, deleteDrawn);
         }
-        internal void cvw(SAPArea area, bool deleteDrawn)
+        internal void deAllocateArea(SAPArea area, bool deleteDrawn)
         {
-            if (ctz[area.cyc] != area)
+            if (mSapAreas[area.mId] != area)
                 return;
-            ctz[area.cyc] = null;
-            foreach (int id in area.die)
+            mSapAreas[area.mId] = null;
+            foreach (int id in area.mNodeIds)
             {
-                SapNode n = ctf[id];
-                if (n != null) n.cot.Remove(area.cyc);
+                SapNode n = mSapNodes[id];
+                if (n != null) n.mAreaIds.Remove(area.mId);
             }
             removeDrawn(area.Guid, deleteDrawn);
         }
         internal void deAllocateSolid(SAPSolid solid, bool deleteDrawn)
         {
-            if (mSolids[solid.cyc] == solid)
-                mSolids[solid.cyc] = null;
+            if (mSolids[solid.mId] == solid)
+                mSolids[solid.mId] = null;
             removeDrawn(solid.Guid, deleteDrawn);
         }
         /// <summary>
@@ -329,14 +329,14 @@ namespace ZenviNia.Structure
         {
             if (uuid == Guid.Empty)
                 return;
-            foreach (SapNode n in ctf)
-                if (n.Guid == uuid) { cvk(n.cyc, false); return; }
-            foreach (StructNode n in cth)
+            foreach (SapNode n in mSapNodes)
+                if (n.Guid == uuid) { deAllocateNode(n.mId, false); return; }
+            foreach (StructNode n in mPoints)
                 if (n.Guid == uuid) { releasePoint(n, false); return; }
-            foreach (SAPFrame f in ctb)
-                if (f.Guid == uuid) { cwa(f, false); return; }
-            foreach (SAPArea a in ctz)
-                if (a.Guid == uuid) { cvw(a, false); return; }
+            foreach (SAPFrame f in mFrames)
+                if (f.Guid == uuid) { deAllocateFrame(f, false); return; }
+            foreach (SAPArea a in mSapAreas)
+                if (a.Guid == uuid) { deAllocateArea(a, false); return; }
         }
         #endregion
     }

@@ -60,7 +60,7 @@ namespace ZenviNia.Structure
 		/// </summary>
 		internal StructPolyLine(int rhID, string str, Polyline pl)
 		{
-			cyc = rhID;
+			mId = rhID;
 			Label = str;
 			Vertices = new Polyline();
 			for (int i = 0; i < pl.Count; i++)
@@ -71,11 +71,11 @@ namespace ZenviNia.Structure
 		}
 		internal StructPolyLine(int rhID, string str, Polyline pl, int level, System.Drawing.Color color, PolyLineStyle sec)
 		{
-			cyc = rhID;
+			mId = rhID;
 			Label = str;
 			Layer = level;
 			LineType = sec;
-			cyi = color;
+			m_Color = color;
 			Vertices = new Polyline();
 			for (int i = 0; i < pl.Count; i++)
 			{
@@ -101,7 +101,7 @@ namespace ZenviNia.Structure
 			while (fields != null)
 			{
 				int temp = 0;
-				string format = ElementParser.ckq(fields[0], ref temp);
+				string format = ElementParser.splitKeyword(fields[0], ref temp);
 				Polyline pl = new Polyline();
 				if (string.Compare("PL", format, true) == 0)
 				{
@@ -181,7 +181,7 @@ namespace ZenviNia.Structure
 				// elevation instead of being looked up in the axis list.
 				if (AxisIndex == 0)
 					return new StructAxis(0, "GCS", STRUCTAXISTYPE.CART, new Plane(new Point3d(0, 0, Elevation), Vector3d.ZAxis));
-				return sll.AnalysisData.ctj[AxisIndex];
+				return m_Model.AnalysisData.mGridAxes[AxisIndex];
 			}
 		}
 		public StructList Elements
@@ -244,8 +244,8 @@ namespace ZenviNia.Structure
 		public StructGridPlane() { }
 		internal StructGridPlane(int id, string name, int axisID, double z)
 		{
-			cyc = id;
-			cye = name;
+			mId = id;
+			m_Name = name;
 			AxisIndex = axisID;
 			Elevation = z;
 		}
@@ -317,8 +317,8 @@ namespace ZenviNia.Structure
 		public StructGridSurface() { }
 		internal StructGridSurface(int id, string name, int axisID)
 		{
-			cyc = id;
-			cye = name;
+			mId = id;
+			m_Name = name;
 			SurfaceIndex = axisID;
 		}
 		internal static StructGridSurface Parse(string str)
@@ -330,7 +330,7 @@ namespace ZenviNia.Structure
 			while (fields != null)
 			{
 				int temp = 0;
-				string format = ElementParser.ckq(fields[0], ref temp);
+				string format = ElementParser.splitKeyword(fields[0], ref temp);
 				// Any record type other than the grid-surface one returns null. Within that type,
 				// only sub-format 1 is read; other sub-formats fall through and also return null.
 				if (string.Compare(format, StringTable.sgk(23592), true) != 0)

@@ -7,29 +7,29 @@ using Rhino.Geometry;
 namespace ZenviNia.Structure
 {
     /// <summary>
-    /// Planar area of the model bounded by the nodes cnt, with a thickness used when it is
+    /// Planar area of the model bounded by the nodes mNodeIds, with a thickness used when it is
     /// extruded.
     /// </summary>
     public class StructArea : StructObj, IStructArea
     {
-        internal int[] cnt;
+        internal int[] mNodeIds;
         internal double mThickness;
         internal Guid mExtrusion = Guid.Empty;
 
         public StructArea() { }
         public StructArea(int id, string name, int[] nodes, double thickness) : base(id, name)
         {
-            cnt = nodes;
+            mNodeIds = nodes;
             mThickness = thickness;
         }
 
         private Polyline outline()
         {
             Polyline pl = new Polyline();
-            if (cnt != null && sll != null)
-                foreach (int id in cnt)
+            if (mNodeIds != null && m_Model != null)
+                foreach (int id in mNodeIds)
                 {
-                    StructNode n = sll.AnalysisData.ctf[id];
+                    StructNode n = m_Model.AnalysisData.mSapNodes[id];
                     if (n != null)
                         pl.Add(n.m_Location);
                 }
@@ -57,7 +57,7 @@ namespace ZenviNia.Structure
         /// <summary>
         /// Draws the area as a planar surface, replacing the one drawn before.
         /// </summary>
-        internal bool clz(RhinoDoc doc)
+        internal bool draw(RhinoDoc doc)
         {
             Brep b = face(Vector3d.Zero);
             if (doc == null || b == null)
@@ -65,7 +65,7 @@ namespace ZenviNia.Structure
             if (Guid != Guid.Empty)
                 doc.Objects.Delete(Guid, true);
             ObjectAttributes attr = doc.CreateDefaultAttributes();
-            attr.Name = cye;
+            attr.Name = m_Name;
             Guid = doc.Objects.AddBrep(b, attr);
             return true;
         }
@@ -73,17 +73,17 @@ namespace ZenviNia.Structure
         /// <summary>
         /// Draws the area thickened about its plane by mThickness. Returns the area's id.
         /// </summary>
-        internal int __n63af4b98098c7671d356ce63(RhinoDoc doc)
+        internal int drawSolid(RhinoDoc doc)
         {
             Polyline pl = outline();
             if (doc == null || pl.Count < 4 || mThickness <= 0)
-                return cyc;
+                return mId;
             // Normal of the outline by Newell's method.
             Vector3d n = Vector3d.Zero;
             for (int i = 0; i < pl.Count - 1; i++)
                 n += Vector3d.CrossProduct(pl[i] - Point3d.Origin, pl[i + 1] - Point3d.Origin);
             if (!n.Unitize())
-                return cyc;
+                return mId;
             Vector3d h = n * (mThickness / 2);
             List<Brep> faces = new List<Brep>();
             Brep top = face(h), bottom = face(-h);
@@ -97,18 +97,18 @@ namespace ZenviNia.Structure
             }
             Brep[] solid = Brep.JoinBreps(faces, 1e-6);
             if (solid == null || solid.Length == 0)
-                return cyc;
+                return mId;
             if (mExtrusion != Guid.Empty)
                 doc.Objects.Delete(mExtrusion, true);
             ObjectAttributes attr = doc.CreateDefaultAttributes();
-            attr.Name = cye;
+            attr.Name = m_Name;
             mExtrusion = doc.Objects.AddBrep(solid[0], attr);
-            return cyc;
+            return mId;
         }
 
         public override string ToString()
         {
-            return "Area " + cyc.ToString() + " " + cye + (cnt == null ? "" : " nodes=" + string.Join(",", cnt)) + " t=" + mThickness.ToString(ggBasic.ni);
+            return "Area " + mId.ToString() + " " + m_Name + (mNodeIds == null ? "" : " nodes=" + string.Join(",", mNodeIds)) + " t=" + mThickness.ToString(ggBasic.ni);
         }
     }
 }

@@ -6,16 +6,16 @@ using ZenviNia.Structure.Elements;
 namespace ZenviNia.Structure
 {
     /// <summary>
-    /// Construction line of the model through the nodes cnt.
+    /// Construction line of the model through the nodes mNodeIds.
     /// </summary>
     public class StructLine : StructObj, IStructLine
     {
-        internal int[] cnt;
+        internal int[] mNodeIds;
 
         public StructLine() { }
         public StructLine(int id, string name, int[] nodes) : base(id, name)
         {
-            cnt = nodes;
+            mNodeIds = nodes;
         }
 
         /// <summary>
@@ -25,12 +25,12 @@ namespace ZenviNia.Structure
         {
             get
             {
-                if (cnt == null || sll == null)
+                if (mNodeIds == null || m_Model == null)
                     return null;
                 Polyline pl = new Polyline();
-                foreach (int id in cnt)
+                foreach (int id in mNodeIds)
                 {
-                    StructNode n = sll.AnalysisData.ctf[id];
+                    StructNode n = m_Model.AnalysisData.mSapNodes[id];
                     if (n != null)
                         pl.Add(n.m_Location);
                 }
@@ -45,7 +45,7 @@ namespace ZenviNia.Structure
         /// <summary>
         /// Draws the line, named after it, replacing the one drawn before.
         /// </summary>
-        internal bool coh(RhinoDoc doc)
+        internal bool draw(RhinoDoc doc)
         {
             Curve c = CentLine;
             if (doc == null || c == null)
@@ -53,14 +53,14 @@ namespace ZenviNia.Structure
             if (Guid != System.Guid.Empty)
                 doc.Objects.Delete(Guid, true);
             ObjectAttributes attr = doc.CreateDefaultAttributes();
-            attr.Name = cye;
+            attr.Name = m_Name;
             Guid = doc.Objects.AddCurve(c, attr);
             return true;
         }
 
         public override string ToString()
         {
-            return "Line " + cyc.ToString() + " " + cye + (cnt == null ? "" : " nodes=" + string.Join(",", cnt));
+            return "Line " + mId.ToString() + " " + m_Name + (mNodeIds == null ? "" : " nodes=" + string.Join(",", mNodeIds));
         }
     }
 }

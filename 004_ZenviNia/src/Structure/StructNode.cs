@@ -9,24 +9,24 @@ namespace ZenviNia.Structure
 {
     /// <summary>
     /// Node of the model: a location with an optional local axis, restraint and spring support,
-    /// and the ids of the elements connected to it. Its name in the analysis program is cye.
+    /// and the ids of the elements connected to it. Its name in the analysis program is m_Name.
     /// </summary>
     public class StructNode : StructObj, IStructNode
     {
         internal Point3d m_Location = Point3d.Origin;
-        internal Plane cox = Plane.Unset;
-        internal StructNodeRestraint com;
-        internal StructNodeSupport con;
-        internal bool cop;
+        internal Plane mLocalPlane = Plane.Unset;
+        internal StructNodeRestraint mRestraint;
+        internal StructNodeSupport mSupport;
+        internal bool mLocalAxisSupport;
         internal int ReferenceCount;
         internal List<int> StructuralFEs = new List<int>();
         internal List<int> associatedStructElems = new List<int>();
         // Ids of the frames, links and areas that use this node.
-        internal List<int> cor = new List<int>();
-        internal List<int> cou = new List<int>();
-        internal List<int> cot = new List<int>();
+        internal List<int> mFrameIds = new List<int>();
+        internal List<int> mLinkIds = new List<int>();
+        internal List<int> mAreaIds = new List<int>();
         // The structural connection made for this node by the last IFC export.
-        internal IfcStructuralPointConnection coy;
+        internal IfcStructuralPointConnection mIfcConnection;
 
         public StructNode() { }
         public StructNode(int id, Point3d pt) : this(id, "", pt) { }
@@ -46,36 +46,36 @@ namespace ZenviNia.Structure
         }
         private void copyFrom(StructNode sn)
         {
-            cyc = sn.cyc;
-            cye = sn.cye;
+            mId = sn.mId;
+            m_Name = sn.m_Name;
             m_AnalyticalName = sn.m_AnalyticalName;
             m_Location = sn.m_Location;
-            cox = sn.cox;
-            com = sn.com;
-            con = sn.con;
-            cop = sn.cop;
-            cyi = sn.cyi;
+            mLocalPlane = sn.mLocalPlane;
+            mRestraint = sn.mRestraint;
+            mSupport = sn.mSupport;
+            mLocalAxisSupport = sn.mLocalAxisSupport;
+            m_Color = sn.m_Color;
             Status = sn.Status;
-            sll = sn.sll;
+            m_Model = sn.m_Model;
         }
 
         public Point3d Point { get { return m_Location; } set { m_Location = value; } }
         internal Point3d slf { get { return m_Location; } set { m_Location = value; } }
-        internal Plane local { get { return cox; } set { cox = value; } }
-        internal StructNodeRestraint structRestraint { get { return com; } set { com = value; } }
-        internal StructNodeRestraint Restraint { get { return com; } set { com = value; } }
-        internal StructNodeSupport structSupport { get { return con; } set { con = value; } }
-        internal int Identifier { get { return cyc; } }
+        internal Plane local { get { return mLocalPlane; } set { mLocalPlane = value; } }
+        internal StructNodeRestraint structRestraint { get { return mRestraint; } set { mRestraint = value; } }
+        internal StructNodeRestraint Restraint { get { return mRestraint; } set { mRestraint = value; } }
+        internal StructNodeSupport structSupport { get { return mSupport; } set { mSupport = value; } }
+        internal int Identifier { get { return mId; } }
 
         internal void setAttributes(StructNodeAttributes atts)
         {
             if (atts.Restraint != null)
-                com = atts.Restraint;
+                mRestraint = atts.Restraint;
             if (atts.SupportStiffness != null)
-                con = atts.SupportStiffness;
-            cop = atts.mLocalAxisSupport;
+                mSupport = atts.SupportStiffness;
+            mLocalAxisSupport = atts.mLocalAxisSupport;
             if (atts.mPlane.IsValid)
-                cox = atts.mPlane;
+                mLocalPlane = atts.mPlane;
             SapNode sn = this as SapNode;
             if (sn != null)
             {
@@ -91,10 +91,10 @@ namespace ZenviNia.Structure
         /// </summary>
         internal StructNode hasMatchingElevation(int id)
         {
-            StructNode other = sll == null ? null : sll.AnalysisData.ctf[id];
+            StructNode other = m_Model == null ? null : m_Model.AnalysisData.mSapNodes[id];
             if (other == null || other == this)
                 return null;
-            return Math.Abs(other.m_Location.Z - m_Location.Z) <= sll.AnalysisData.ctc ? other : null;
+            return Math.Abs(other.m_Location.Z - m_Location.Z) <= m_Model.AnalysisData.mCollapseTolerance ? other : null;
         }
 
         /// <summary>
@@ -110,7 +110,7 @@ namespace ZenviNia.Structure
             Point3d pt = m_Location;
             pt.Transform(GGRhino.GGRhino.mXformToCAD);
             ObjectAttributes attr = doc.CreateDefaultAttributes();
-            attr.Name = cye;
+            attr.Name = m_Name;
             attr.SetUserString(StructureAnalysisModel.can, ToString());
             Guid = doc.Objects.AddPoint(pt, attr);
             return Guid != Guid.Empty;
@@ -126,15 +126,15 @@ namespace ZenviNia.Structure
         /// </summary>
         internal IfcStructuralPointConnection createIfcStructuralPointConnection(IfcStructuralAnalysisModel sam, StructureAnalysisModel.ConvertToIfcOptions options, List<int> ids)
         {
-            coy = new IfcStructuralPointConnection(sam, m_Location, cyc);
-            StructNodeRestraint r = com ?? new StructNodeRestraint();
-            StructNodeSupport k = con ?? new StructNodeSupport();
+            mIfcConnection = new IfcStructuralPointConnection(sam, m_Location, mId);
+            StructNodeRestraint r = mRestraint ?? new StructNodeRestraint();
+            StructNodeSupport k = mSupport ?? new StructNodeSupport();
             if (r.X || r.Y || r.Z || r.XX || r.YY || r.ZZ || k.X != 0 || k.Y != 0 || k.Z != 0 || k.XX != 0 || k.YY != 0 || k.ZZ != 0)
             {
-                coy.AppliedCondition = new IfcBoundaryNodeCondition(sam.Database, cye, tr(r.X, k.X), tr(r.Y, k.Y), tr(r.Z, k.Z), rot(r.XX, k.XX), rot(r.YY, k.YY), rot(r.ZZ, k.ZZ));
+                mIfcConnection.AppliedCondition = new IfcBoundaryNodeCondition(sam.Database, m_Name, tr(r.X, k.X), tr(r.Y, k.Y), tr(r.Z, k.Z), rot(r.XX, k.XX), rot(r.YY, k.YY), rot(r.ZZ, k.ZZ));
             }
-            ids.Add(coy.StepId);
-            return coy;
+            ids.Add(mIfcConnection.StepId);
+            return mIfcConnection;
         }
         private static IfcTranslationalStiffnessSelect tr(bool fixedDof, double k)
         {
@@ -147,7 +147,7 @@ namespace ZenviNia.Structure
 
         public override string ToString()
         {
-            return "Node_" + cyc.ToString() + " " + cye + " x=" + m_Location.X.ToString(ggBasic.ni) + " y=" + m_Location.Y.ToString(ggBasic.ni) + " z=" + m_Location.Z.ToString(ggBasic.ni);
+            return "Node_" + mId.ToString() + " " + m_Name + " x=" + m_Location.X.ToString(ggBasic.ni) + " y=" + m_Location.Y.ToString(ggBasic.ni) + " z=" + m_Location.Z.ToString(ggBasic.ni);
         }
     }
 }

@@ -383,54 +383,54 @@ namespace ZenviNia.Structure
 		{
 			// Collections are indexed from 1 up to and including Last; slot 0 is never read. Only
 			// items whose status is EXTERNAL are removed.
-			int count = AnalysisData.csw.Last + 1;
+			int count = AnalysisData.mFrameSections.Last + 1;
 			for (int i = 1; i < count; i++)
 			{
-				ZenviNia.Structure.SAP.SAPSect sec = AnalysisData.csw[i];
+				ZenviNia.Structure.SAP.SAPSect sec = AnalysisData.mFrameSections[i];
 				if (sec != null && sec.Status == StructObj.STATUS.EXTERNAL)
-					AnalysisData.csw[sec.cyc] = null;
+					AnalysisData.mFrameSections[sec.mId] = null;
 			}
-			count = AnalysisData.csx.Last + 1;
+			count = AnalysisData.mAreaProps.Last + 1;
 			for (int i = 1; i < count; i++)
 			{
-				ZenviNia.Structure.Props.Struct2DProp sec = AnalysisData.csx[i];
+				ZenviNia.Structure.Props.Struct2DProp sec = AnalysisData.mAreaProps[i];
 				if (sec != null && sec.Status == StructObj.STATUS.EXTERNAL)
-					AnalysisData.csx.cib(sec.cyc, false);
+					AnalysisData.mAreaProps.cib(sec.mId, false);
 			}
-			count = AnalysisData.ctb.Last + 1;
+			count = AnalysisData.mFrames.Last + 1;
 			for (int i = 1; i < count; i++)
 			{
-				ZenviNia.Structure.SAP.SAPFrame el = AnalysisData.ctb[i];
+				ZenviNia.Structure.SAP.SAPFrame el = AnalysisData.mFrames[i];
 				if (el != null && el.Status == StructObj.STATUS.EXTERNAL)
-					AnalysisData.cwa(el, false);
+					AnalysisData.deAllocateFrame(el, false);
 			}
-			count = AnalysisData.ctz.Last + 1;
+			count = AnalysisData.mSapAreas.Last + 1;
 			for (int i = 1; i < count; i++)
 			{
-				ZenviNia.Structure.SAP.SAPArea el = AnalysisData.ctz[i];
+				ZenviNia.Structure.SAP.SAPArea el = AnalysisData.mSapAreas[i];
 				if (el != null && el.Status == StructObj.STATUS.EXTERNAL)
-					AnalysisData.cvw(el, false);
+					AnalysisData.deAllocateArea(el, false);
 			}
-			count = AnalysisData.ctf.Last + 1;
+			count = AnalysisData.mSapNodes.Last + 1;
 			for (int i = 1; i < count; i++)
 			{
-				StructNode el = AnalysisData.ctf[i];
+				StructNode el = AnalysisData.mSapNodes[i];
 				if (el != null && el.Status == StructObj.STATUS.EXTERNAL)
-					AnalysisData.cvk(el.cyc, false);
+					AnalysisData.deAllocateNode(el.mId, false);
 			}
-			count = AnalysisData.ctr.Last + 1;
+			count = AnalysisData.mLoadPatterns.Last + 1;
 			for (int i = 1; i < count; i++)
 			{
-				ZenviNia.Structure.StructLoads.StructLoadCase loadCase = AnalysisData.ctr[i];
+				ZenviNia.Structure.StructLoads.StructLoadCase loadCase = AnalysisData.mLoadPatterns[i];
 				if (loadCase != null && loadCase.Status == StructObj.STATUS.EXTERNAL)
-					AnalysisData.ctr.cib(loadCase.cyc, false);
+					AnalysisData.mLoadPatterns.cib(loadCase.mId, false);
 			}
-			count = AnalysisData.ctu.Last + 1;
+			count = AnalysisData.mAnalysisCases.Last + 1;
 			for (int i = 1; i < count; i++)
 			{
-				ZenviNia.Structure.StructLoads.StructAnalysisCase loadCase = AnalysisData.ctu[i];
+				ZenviNia.Structure.StructLoads.StructAnalysisCase loadCase = AnalysisData.mAnalysisCases[i];
 				if (loadCase != null && loadCase.Status == StructObj.STATUS.EXTERNAL)
-					AnalysisData.ctu.cib(loadCase.cyc, false);
+					AnalysisData.mAnalysisCases.cib(loadCase.mId, false);
 			}
 		}
 		/// <summary>
@@ -599,7 +599,7 @@ namespace ZenviNia.Structure
 		internal bool StartDesignRun(SAPDesignCode prop, SAPDesignCode.SAPDesignInputs analysis)
 		{
 			int ret;
-			switch (prop.ekp)
+			switch (prop.mDesignType)
 			{
 				case SAPDesignCode.Material.ConcreteFrame:
 					ret = SapObject.SapModel.DesignConcrete.StartDesign();
@@ -628,7 +628,7 @@ namespace ZenviNia.Structure
 				ggBasic.printMessage(er);
 				return false;
 			}
-			StructNode s = mod.AnalysisData.ctf[id];
+			StructNode s = mod.AnalysisData.mSapNodes[id];
 			if (s != null)
 			{
 				Point3d pt = s.slf;
@@ -639,20 +639,20 @@ namespace ZenviNia.Structure
 					MoveNodesRecursive(i + 1, mod, fac, childTree.awt, tree, ints);
 				// A pending rename is applied before moving, and the old name is cleared so it
 				// runs only once.
-				if (s.cyo != "")
+				if (s.m_SapNameToRename != "")
 				{
-					SapObject.SapModel.PointObj.ChangeName(s.cyo, s.cye);
-					s.cyo = "";
+					SapObject.SapModel.PointObj.ChangeName(s.m_SapNameToRename, s.m_Name);
+					s.m_SapNameToRename = "";
 				}
 				int mergenumber = 0;
 				// The merge number is saved, replaced by a fixed value for the move, then
 				// restored, so the node's stored merge number stays unchanged afterwards.
-				SapObject.SapModel.PointObj.GetMergeNumber(s.cye, ref mergenumber);
-				SapObject.SapModel.PointObj.SetMergeNumber(s.cye, 1977, StructObj.cym);
-				int err = SapObject.SapModel.EditPoint.ChangeCoordinates_1(s.cye, pt.X * fac, pt.Y * fac, pt.Z * fac, true);
+				SapObject.SapModel.PointObj.GetMergeNumber(s.m_Name, ref mergenumber);
+				SapObject.SapModel.PointObj.SetMergeNumber(s.m_Name, 1977, StructObj.cym);
+				int err = SapObject.SapModel.EditPoint.ChangeCoordinates_1(s.m_Name, pt.X * fac, pt.Y * fac, pt.Z * fac, true);
 				if (err != 0)
-					ggBasic.printMessage(s.cye + StringTable.sgk(22504));
-				SapObject.SapModel.PointObj.SetMergeNumber(s.cye, mergenumber, StructObj.cym);
+					ggBasic.printMessage(s.m_Name + StringTable.sgk(22504));
+				SapObject.SapModel.PointObj.SetMergeNumber(s.m_Name, mergenumber, StructObj.cym);
 				return true;
 			}
 			StructNode pn = ints[id];
@@ -660,12 +660,12 @@ namespace ZenviNia.Structure
 			{
 				Point3d pt = pn.slf;
 				int mergenumber = 0;
-				SapObject.SapModel.PointObj.GetMergeNumber(pn.cye, ref mergenumber);
-				SapObject.SapModel.PointObj.SetMergeNumber(pn.cye, 1977, StructObj.cym);
+				SapObject.SapModel.PointObj.GetMergeNumber(pn.m_Name, ref mergenumber);
+				SapObject.SapModel.PointObj.SetMergeNumber(pn.m_Name, 1977, StructObj.cym);
 				// Nodes from ints are placed one unit above their Z, scaled: Z = 3 with fac = 1000
 				// gives (3 + 1) * 1000 = 4000.
-				SapObject.SapModel.EditPoint.ChangeCoordinates_1(pn.cye, pt.X * fac, pt.Y * fac, (pt.Z + 1) * fac, true);
-				SapObject.SapModel.PointObj.SetMergeNumber(pn.cye, mergenumber, StructObj.cym);
+				SapObject.SapModel.EditPoint.ChangeCoordinates_1(pn.m_Name, pt.X * fac, pt.Y * fac, (pt.Z + 1) * fac, true);
+				SapObject.SapModel.PointObj.SetMergeNumber(pn.m_Name, mergenumber, StructObj.cym);
 				return true;
 			}
 			return true;
@@ -809,10 +809,10 @@ namespace ZenviNia.Structure
 			// Groups that already exist in SAP are skipped by name. Only NEW lists are baked,
 			// unless BakeAll is set.
 			HashSet<string> set = count == 0 ? new HashSet<string>() : new HashSet<string>(names);
-			count = AnalysisData.cun.Last;
+			count = AnalysisData.mStructLists.Last;
 			for (int i = 1; i <= count; i++)
 			{
-				ZenviNia.Structure.StructLists.StructList list = AnalysisData.cun[i];
+				ZenviNia.Structure.StructLists.StructList list = AnalysisData.mStructLists[i];
 				if (list == null || (list.Status != StructObj.STATUS.NEW && !options.BakeAll))
 					continue;
 				if (set.Contains(list.Name))

@@ -61,19 +61,19 @@ namespace ZenviNia.Structure
                             string objName = (string)objNames.GetValue(j);
                             if (objType == (int)eObject.JOINT)
                             {
-                                StructNode sn = AnalysisData.cth.getByName(objName);
+                                StructNode sn = AnalysisData.mPoints.getByName(objName);
                                 if (sn != null)
                                     indexNodes.Add(sn.ID);
                             }
                             else if (objType == (int)eObject.FRAME)
                             {
-                                SAP.SAPFrame sl = AnalysisData.ctb.getByName(objName);
+                                SAP.SAPFrame sl = AnalysisData.mFrames.getByName(objName);
                                 if (sl != null)
                                     indexLines.Add(sl.ID);
                             }
                             else if (objType == (int)eObject.SHELL)
                             {
-                                SAP.SAPArea sa = AnalysisData.ctz.getByName(objName);
+                                SAP.SAPArea sa = AnalysisData.mSapAreas.getByName(objName);
                                 if (sa != null)
                                     indexAreas.Add(sa.ID);
                             }
@@ -82,11 +82,11 @@ namespace ZenviNia.Structure
                         {
                         }
                     }
-                    // The new list takes its ID from cun.chz(1) and keeps the SAP2000 group name
-                    // unchanged.
-                    StructLists.StructList sl1 = new StructLists.StructList(AnalysisData.cun.chz(1), name, indexNodes
+                    // The new list takes its ID from mStructLists.chz(1) and keeps the SAP2000
+                    // group name unchanged.
+                    StructLists.StructList sl1 = new StructLists.StructList(AnalysisData.mStructLists.chz(1), name, indexNodes
                       , indexLines, indexAreas);
-                    AnalysisData.cun.Add(sl1);
+                    AnalysisData.mStructLists.Add(sl1);
                 }
             }
 
@@ -118,7 +118,7 @@ namespace ZenviNia.Structure
                 string ary = text[i].Trim();
                 if (string.IsNullOrEmpty(ary))
                     continue;
-                List<string> ary2 = ElementParser.cky(ary);
+                List<string> ary2 = ElementParser.splitFields(ary);
                 // The comparison ignores case. Fields 1 to 3 give the force, length and
                 // temperature units. Any field that fails to parse leaves that unit unchanged.
                 if (string.Compare(ary2[0], StringTable.sgk(11896), true) == 0)
@@ -139,19 +139,19 @@ namespace ZenviNia.Structure
                     StructMaterialElasticIso smi = null;
                     while (!string.IsNullOrEmpty(ary.Trim()))
                     {
-                        ary2 = ElementParser.cky(ary);
+                        ary2 = ElementParser.splitFields(ary);
                         if (string.Compare(ary2[0], StringTable.sgk(7932), true) == 0)
                         {
                             string tag = ary2[1];
                             // Rows that follow each other with the same material name update one
-                            // material. A name not yet in ctm creates a new isotropic material
-                            // with ID Last + 1.
+                            // material. A name not yet in mStructMaterials creates a new isotropic
+                            // material with ID Last + 1.
                             if (null == smi || string.Compare(smi.Name, tag, true) != 0)
                             {
-                                smi = AnalysisData.ctm[tag] as StructMaterialElasticIso;
+                                smi = AnalysisData.mStructMaterials[tag] as StructMaterialElasticIso;
                                 if (smi == null)
                                 {
-                                    AnalysisData.ctm.Add(smi = new StructMaterialElasticIso(AnalysisData.ctm.Last + 1) { Name = tag });
+                                    AnalysisData.mStructMaterials.Add(smi = new StructMaterialElasticIso(AnalysisData.mStructMaterials.Last + 1) { Name = tag });
                                 }
                             }
                             // From field 2 on, fields come in key/value pairs. Unknown keys are
@@ -160,21 +160,21 @@ namespace ZenviNia.Structure
                             for (int k = 2; k < ary2.Count; k += 2)
                             {
                                 if (string.Compare(ary2[k], StringTable.sgk(259), true) == 0)
-                                    Enum.TryParse<StructMaterial.MaterialTypes>(ary2[k + 1], true, out smi.cqk);
+                                    Enum.TryParse<StructMaterial.MaterialTypes>(ary2[k + 1], true, out smi.mMaterialType);
                                 else if (string.Compare(ary2[k], StringTable.sgk(299), true) == 0)
                                 {
                                     if (double.TryParse(ary2[k + 1], out num))
-                                        smi.cqd = num * masScaler;
+                                        smi.mDensity = num * masScaler;
                                 }
                                 else if (string.Compare(ary2[k], StringTable.sgk(315), true) == 0)
                                 {
                                     if (double.TryParse(ary2[k + 1], out num))
-                                        smi.cqa = num * force / m / m;
+                                        smi.mElasticModulus = num * force / m / m;
                                 }
                                 else if (string.Compare(ary2[k], StringTable.sgk(313), true) == 0)
-                                    double.TryParse(ary2[k + 1], out smi.cqb);
+                                    double.TryParse(ary2[k + 1], out smi.mPoisson);
                                 else if (string.Compare(ary2[k], StringTable.sgk(327), true) == 0)
-                                    double.TryParse(ary2[k + 1], out smi.cqe);
+                                    double.TryParse(ary2[k + 1], out smi.mThermalCoeff);
                             }
                         }
                         ary = text[++i].Trim();
@@ -185,7 +185,7 @@ namespace ZenviNia.Structure
                     ary = text[++i].Trim();
                     while (!string.IsNullOrEmpty(ary.Trim()))
                     {
-                        ary2 = ElementParser.cky(ary);
+                        ary2 = ElementParser.splitFields(ary);
                         if (string.Compare(ary2[0], StringTable.sgk(341), true) == 0)
                         {
                             string tag = ary2[1];
@@ -200,7 +200,7 @@ namespace ZenviNia.Structure
                             // Patterns get sequential IDs, Last + 1, in file order. Load cases
                             // later look them up by name, so this section must come before the
                             // load case section.
-                            AnalysisData.ctr.Add(new SAP.SAPLoadPattern(AnalysisData.ctr.Last + 1, tag, lt, selfW));
+                            AnalysisData.mLoadPatterns.Add(new SAP.SAPLoadPattern(AnalysisData.mLoadPatterns.Last + 1, tag, lt, selfW));
                         }
                         ary = text[++i].Trim();
                     }
@@ -211,7 +211,7 @@ namespace ZenviNia.Structure
                     SAP.SAPLoadCase lc = null;
                     while (!string.IsNullOrEmpty(ary.Trim()))
                     {
-                        ary2 = ElementParser.cky(ary);
+                        ary2 = ElementParser.splitFields(ary);
                         if (string.Compare(ary2[0], StringTable.sgk(364), true) == 0)
                         {
                             string tag = ary2[1];
@@ -229,9 +229,9 @@ namespace ZenviNia.Structure
                                 if (lc != null)
                                 {
                                     // The case ID is set before Add so that it matches its
-                                    // position in ctu.
-                                    lc.cyc = AnalysisData.ctu.Last + 1;
-                                    AnalysisData.ctu.Add(lc);
+                                    // position in mAnalysisCases.
+                                    lc.mId = AnalysisData.mAnalysisCases.Last + 1;
+                                    AnalysisData.mAnalysisCases.Add(lc);
                                 }
                             }
                             if (lc != null)
@@ -241,12 +241,12 @@ namespace ZenviNia.Structure
                                         // Each pattern keyword is followed by a pattern name. That
                                         // name may be followed by a factor keyword and a value.
                                         // Without a factor, the factor is 1. A pattern name not
-                                        // found in ctr is left out of the case.
+                                        // found in mLoadPatterns is left out of the case.
                                         if (string.Compare(ary2[k], StringTable.sgk(392), true) == 0)
                                         {
                                             k++;
                                             string loadPat = ary2[k];
-                                            SAP.SAPLoadPattern sp = AnalysisData.ctr[loadPat];
+                                            SAP.SAPLoadPattern sp = AnalysisData.mLoadPatterns[loadPat];
                                             if (sp != null)
                                             {
                                                 double factor = 1;
@@ -258,7 +258,7 @@ namespace ZenviNia.Structure
                                                     // loop increment then moves on to the next field.
                                                     k += 2;
                                                 }
-                                                lc.env.Add(new SAP.PatternAndFactor(sp.ID, factor));
+                                                lc.mPatternFactors.Add(new SAP.PatternAndFactor(sp.ID, factor));
                                             }
                                         }
                                     }
@@ -296,7 +296,7 @@ namespace ZenviNia.Structure
         /// analysis data bound to this instance.
         /// </summary>
         internal StructureAnalysisModel(StructureAnalysisModel scope)
-          : this(scope.AnalysisData.ctc)
+          : this(scope.AnalysisData.mCollapseTolerance)
         {
             AnalysisData = new AnalysisData(this, scope.AnalysisData);
         }
@@ -307,10 +307,10 @@ namespace ZenviNia.Structure
         internal int ResetDrawing(RhinoDoc doc, bool bLayout)
         {
             if (doc != null)
-                StructureModel.LayerState.cwr(doc, StructureAnalysisModel.InstallSubfolder, false);
+                StructureModel.LayerState.purgeLayer(doc, StructureAnalysisModel.InstallSubfolder, false);
             if (AnalysisData != null)
-                this.AnalysisData.cuq(bLayout);
-            StructureModel.LayerState.cwp = false;
+                this.AnalysisData.clearTables(bLayout);
+            StructureModel.LayerState.bLayersReady = false;
             return 0;
         }
 
@@ -334,13 +334,13 @@ namespace ZenviNia.Structure
             }
             StructureModel.LayerState.cwq(doc, this, true, false);
             // Nodes are drawn when either the node table or the joint table has entries.
-            if (DocOptions.optDrawNodes && AnalysisData.ctf.Last + AnalysisData.cth.Last > 0)
+            if (DocOptions.optDrawNodes && AnalysisData.mSapNodes.Last + AnalysisData.mPoints.Last > 0)
             {
                 this.DrawNodes(doc);
                 if (doc != null)
                     doc.Views.Redraw();
             }
-            if (AnalysisData.ctb.Last > 0 || AnalysisData.ctz.Last > 0)
+            if (AnalysisData.mFrames.Last > 0 || AnalysisData.mSapAreas.Last > 0)
             {
                 if (DocOptions.optDrawCL)
                 {
@@ -361,13 +361,13 @@ namespace ZenviNia.Structure
                         doc.Views.Redraw();
                 }
             }
-            if (AnalysisData.ctg.Last > 0 && DocOptions.optDrawLines)
+            if (AnalysisData.mStructLines.Last > 0 && DocOptions.optDrawLines)
                 this.DrawLines(doc);
-            if (this.AnalysisData.ctl.Last > 0 && DocOptions.optDrawArea)
+            if (this.AnalysisData.mStructAreas.Last > 0 && DocOptions.optDrawArea)
                 this.DrawAreas(doc);
-            if (AnalysisData.ctp.Last > 0)
+            if (AnalysisData.mPolyLines.Last > 0)
                 this.DrawPolyLines(doc);
-            if (AnalysisData.ctd.Last > 0)
+            if (AnalysisData.mGridLines.Last > 0)
                 this.DrawGridLines(doc);
             if (pausedRealtime)
                 GGRhinoUtil.Instance.amu.aqw(true);
@@ -382,7 +382,7 @@ namespace ZenviNia.Structure
         /// </summary>
         internal bool DrawNodes(RhinoDoc doc)
         {
-            int lastExist = AnalysisData.ctf.Last;
+            int lastExist = AnalysisData.mSapNodes.Last;
             string s = "";
             Validation.VALIDATE v = Validation.bqb.brt(ref s);
             if (v != Validation.VALIDATE.VALID)
@@ -393,7 +393,7 @@ namespace ZenviNia.Structure
                 int length = lastExist;
                 while (i <= length)
                 {
-                    NodeRecord p = this.AnalysisData.ctf[i];
+                    NodeRecord p = this.AnalysisData.mSapNodes[i];
                     if (p != null)
                     {
                         p.__nffdd50dda2e596e1a951fe52(doc);
@@ -415,43 +415,43 @@ namespace ZenviNia.Structure
                 int length = lastExist;
                 while (j <= length)
                 {
-                    NodeRecord p = this.AnalysisData.ctf[j];
+                    NodeRecord p = this.AnalysisData.mSapNodes[j];
                     if (p != null)
                         p.__nffdd50dda2e596e1a951fe52(doc);
                     j++;
                 }
                 return true;
             }
-            int lastExist2 = AnalysisData.ctb.Last;
+            int lastExist2 = AnalysisData.mFrames.Last;
             // Node IDs start at 1, so the arrays are sized Last + 1. The bound checks below skip
             // IDs outside this range. flags marks nodes used by ordinary frames or by the entries
-            // in cuc. flags2 marks nodes used by frames for which cyh is true, but only when dummy
-            // nodes are hidden.
+            // in mUsedNodePairs. flags2 marks nodes used by frames for which mIsDummy is true, but
+            // only when dummy nodes are hidden.
             bool[] flags = new bool[lastExist + 1];
             bool[] flags2 = new bool[lastExist + 1];
             for (int i = 1; i <= lastExist2; i++)
             {
-                SAP.SAPFrame sl = AnalysisData.ctb[i];
+                SAP.SAPFrame sl = AnalysisData.mFrames[i];
                 if (sl != null)
                 {
-                    if (sl.cyh && !DocOptions.optDrawDummyNodes)
+                    if (sl.mIsDummy && !DocOptions.optDrawDummyNodes)
                     {
-                        int table = sl.die.GetUpperBound(0);
+                        int table = sl.mNodeIds.GetUpperBound(0);
 
                         for (int n = 0; n <= table; n++)
                         {
-                            int nFrameNode1 = sl.die[n];
+                            int nFrameNode1 = sl.mNodeIds[n];
                             if (nFrameNode1 <= lastExist && nFrameNode1 >= 0)
                                 flags2[nFrameNode1] = true;
                         }
                     }
                     else
                     {
-                        int table = sl.die.GetUpperBound(0);
+                        int table = sl.mNodeIds.GetUpperBound(0);
 
                         for (int n = 0; n <= table; n++)
                         {
-                            int nFrameNode1 = sl.die[n];
+                            int nFrameNode1 = sl.mNodeIds[n];
                             if (nFrameNode1 <= lastExist && nFrameNode1 >= 0)
                                 flags[nFrameNode1] = true;
                         }
@@ -459,16 +459,16 @@ namespace ZenviNia.Structure
                 }
             }
 
-            int lastExist3 = AnalysisData.cuc.Count;
+            int lastExist3 = AnalysisData.mUsedNodePairs.Count;
             for (int j = 0; j < lastExist3; j++)
             {
-                ep p = AnalysisData.cuc[j];
+                ep p = AnalysisData.mUsedNodePairs[j];
                 if (p != null)
                 {
                     int nWF;
-                    if ((nWF = p.cni) >= 0 && nWF <= lastExist)
+                    if ((nWF = p.mNodeA) >= 0 && nWF <= lastExist)
                         flags[nWF] = true;
-                    if ((nWF = p.cnh) >= 0 && nWF <= lastExist)
+                    if ((nWF = p.mNodeB) >= 0 && nWF <= lastExist)
                         flags[nWF] = true;
                 }
             }
@@ -478,7 +478,7 @@ namespace ZenviNia.Structure
             int length3 = lastExist;
             while (k <= length3)
             {
-                NodeRecord p = this.AnalysisData.ctf[k];
+                NodeRecord p = this.AnalysisData.mSapNodes[k];
                 if (p != null)
                 {
                     // A node is drawn if it is used by an ordinary frame, if it is a dummy node
@@ -500,7 +500,7 @@ namespace ZenviNia.Structure
         /// </summary>
         internal bool DrawFrames(RhinoDoc doc, bool b2DOnly, bool b3DLayer)
         {
-            int lastFrame = AnalysisData.ctb.Last;
+            int lastFrame = AnalysisData.mFrames.Last;
             int LIMITElement = 150;
             bool nd = Validation.bqb.brj() == Validation.VALIDATE.VALID;
             if (!b3DLayer)
@@ -509,18 +509,18 @@ namespace ZenviNia.Structure
                 {
                     for (int j = 1; j <= lastFrame; j++)
                     {
-                        Elements.StructElem sh3 = AnalysisData.ctb[j];
+                        Elements.StructElem sh3 = AnalysisData.mFrames[j];
                         if (sh3 != null)
-                            sh3.__nd569f65ac7be64108c26cf33(doc, StructureAnalysisModel.LayerState.cwj.LayerIndex);
+                            sh3.drawCentreLine(doc, StructureAnalysisModel.LayerState.frameAttributes.LayerIndex);
                     }
                     if (DocOptions.optDraw2DCL)
                     {
-                        lastFrame = AnalysisData.ctz.Last;
+                        lastFrame = AnalysisData.mSapAreas.Last;
                         for (int j = 1; j <= lastFrame; j++)
                         {
-                            SAP.SAPArea ssArea = AnalysisData.ctz[j];
+                            SAP.SAPArea ssArea = AnalysisData.mSapAreas[j];
                             if (ssArea != null)
-                                ssArea.__nd569f65ac7be64108c26cf33(doc, StructureAnalysisModel.LayerState.cwj.LayerIndex);
+                                ssArea.drawCentreLine(doc, StructureAnalysisModel.LayerState.frameAttributes.LayerIndex);
                         }
                     }
                 }
@@ -529,10 +529,10 @@ namespace ZenviNia.Structure
                     int lastElement = 0;
                     for (int j = 1; j <= lastFrame; j++)
                     {
-                        Elements.StructElem sh3 = AnalysisData.ctb[j];
+                        Elements.StructElem sh3 = AnalysisData.mFrames[j];
                         if (sh3 != null)
                         {
-                            sh3.__nd569f65ac7be64108c26cf33(doc, StructureAnalysisModel.LayerState.cwj.LayerIndex);
+                            sh3.drawCentreLine(doc, StructureAnalysisModel.LayerState.frameAttributes.LayerIndex);
                             lastElement++;
                             if (lastElement > LIMITElement)
                                 return false;
@@ -540,13 +540,13 @@ namespace ZenviNia.Structure
                     }
                     if (DocOptions.optDraw2DCL)
                     {
-                        lastFrame = AnalysisData.ctz.Last;
+                        lastFrame = AnalysisData.mSapAreas.Last;
                         for (int j = 1; j <= lastFrame; j++)
                         {
-                            SAP.SAPArea ssArea = AnalysisData.ctz[j];
+                            SAP.SAPArea ssArea = AnalysisData.mSapAreas[j];
                             if (ssArea != null)
                             {
-                                ssArea.__nd569f65ac7be64108c26cf33(doc, StructureAnalysisModel.LayerState.cwj.LayerIndex);
+                                ssArea.drawCentreLine(doc, StructureAnalysisModel.LayerState.frameAttributes.LayerIndex);
                                 if (lastElement > LIMITElement)
                                     return false;
                             }
@@ -558,25 +558,25 @@ namespace ZenviNia.Structure
             {
                 for (int j = 1; j <= lastFrame; j++)
                 {
-                    Elements.StructElem sh3 = AnalysisData.ctb[j];
+                    Elements.StructElem sh3 = AnalysisData.mFrames[j];
                     if (sh3 != null)
                     {
                         // A frame whose section is missing is drawn on layer index 0.
-                        Props.StructPropSec ssPropSection = AnalysisData.csw[sh3.dic];
+                        Props.StructPropSec ssPropSection = AnalysisData.mFrameSections[sh3.mPropId];
                         int nNewLayer = 0;
                         if (ssPropSection != null)
                             nNewLayer = ssPropSection.get3DLayer(doc);
-                        sh3.__nd569f65ac7be64108c26cf33(doc, nNewLayer);
+                        sh3.drawCentreLine(doc, nNewLayer);
                     }
                 }
                 if (DocOptions.optDraw2DCL)
                 {
-                    lastFrame = AnalysisData.ctz.Last;
+                    lastFrame = AnalysisData.mSapAreas.Last;
                     for (int j = 1; j <= lastFrame; j++)
                     {
-                        SAP.SAPArea ssArea = AnalysisData.ctz[j];
+                        SAP.SAPArea ssArea = AnalysisData.mSapAreas[j];
                         if (ssArea != null)
-                            ssArea.__nd569f65ac7be64108c26cf33(doc, StructureAnalysisModel.LayerState.cwj.LayerIndex);
+                            ssArea.drawCentreLine(doc, StructureAnalysisModel.LayerState.frameAttributes.LayerIndex);
                     }
                 }
             }
@@ -585,14 +585,14 @@ namespace ZenviNia.Structure
                 int lastElement = 0;
                 for (int j = 1; j <= lastFrame; j++)
                 {
-                    Elements.StructElem sh3 = AnalysisData.ctb[j];
+                    Elements.StructElem sh3 = AnalysisData.mFrames[j];
                     if (sh3 != null)
                     {
-                        Props.StructPropSec ssPropSection = AnalysisData.csw[sh3.dic];
+                        Props.StructPropSec ssPropSection = AnalysisData.mFrameSections[sh3.mPropId];
                         int nNewLayer = 0;
                         if (ssPropSection != null)
                             nNewLayer = ssPropSection.get3DLayer(doc);
-                        sh3.__nd569f65ac7be64108c26cf33(doc, nNewLayer);
+                        sh3.drawCentreLine(doc, nNewLayer);
                         lastElement++;
                         if (lastElement > LIMITElement)
                             return false;
@@ -600,13 +600,13 @@ namespace ZenviNia.Structure
                 }
                 if (DocOptions.optDraw2DCL)
                 {
-                    lastFrame = AnalysisData.ctz.Last;
+                    lastFrame = AnalysisData.mSapAreas.Last;
                     for (int j = 1; j <= lastFrame; j++)
                     {
-                        SAP.SAPArea ssArea = AnalysisData.ctz[j];
+                        SAP.SAPArea ssArea = AnalysisData.mSapAreas[j];
                         if (ssArea != null)
                         {
-                            ssArea.__nd569f65ac7be64108c26cf33(doc, StructureAnalysisModel.LayerState.cwj.LayerIndex);
+                            ssArea.drawCentreLine(doc, StructureAnalysisModel.LayerState.frameAttributes.LayerIndex);
                             if (lastElement > LIMITElement)
                                 return false;
                         }
@@ -619,13 +619,13 @@ namespace ZenviNia.Structure
 
         internal bool DrawLines(RhinoDoc doc)
         {
-            int lastEntity = AnalysisData.ctg.Last;
+            int lastEntity = AnalysisData.mStructLines.Last;
             for (int i = 1; i <= lastEntity; i++)
             {
-                StructLine entity = AnalysisData.ctg[i];
+                StructLine entity = AnalysisData.mStructLines[i];
                 StructLine se1;
                 if ((se1 = entity) != null)
-                    se1.coh(doc);
+                    se1.draw(doc);
             }
             doc.Views.Redraw();
             return true;
@@ -633,13 +633,13 @@ namespace ZenviNia.Structure
 
         internal bool DrawPolyLines(RhinoDoc doc)
         {
-            int lastEntity = AnalysisData.ctp.Last;
+            int lastEntity = AnalysisData.mPolyLines.Last;
             for (int i = 1; i <= lastEntity; i++)
             {
-                StructPolyLine entity = AnalysisData.ctp[i];
+                StructPolyLine entity = AnalysisData.mPolyLines[i];
                 StructPolyLine se2;
                 if ((se2 = entity) != null)
-                    se2.AddToDocument(doc, StructureAnalysisModel.LayerState.cwl.LayerIndex);
+                    se2.AddToDocument(doc, StructureAnalysisModel.LayerState.polyLineAttributes.LayerIndex);
             }
             doc.Views.Redraw();
             return true;
@@ -647,14 +647,14 @@ namespace ZenviNia.Structure
 
         internal bool DrawGridLines(RhinoDoc doc)
         {
-            int lastExist = AnalysisData.ctd.Last;
+            int lastExist = AnalysisData.mGridLines.Last;
             for (int i = 1; i <= lastExist; i++)
             {
-                StructGridLine entity = AnalysisData.ctd[i];
+                StructGridLine entity = AnalysisData.mGridLines[i];
                 StructGridLine sg;
                 if ((sg = entity) != null)
                 {
-                    sg.czk(doc);
+                    sg.draw(doc);
                     Curve curve = sg.getCurve(true);
                     if (curve != null)
                     {
@@ -662,14 +662,14 @@ namespace ZenviNia.Structure
                         // Builds a vertical plane. The x axis runs along the grid line's start
                         // tangent and the y axis points up the world Z direction.
                         Plane namedConstructionPlanes = new Plane(point3d, point3d + curve.TangentAt(curve.Domain.Min), point3d + new Vector3d(0, 0, 1));
-                        string str = StringTable.sgk(601) + sg.cye;
-                        // The plane name comes from a prefix and the grid line's cye. A plane that
-                        // already exists under that name is overwritten, so importing again does
-                        // not create duplicates.
+                        string str = StringTable.sgk(601) + sg.m_Name;
+                        // The plane name comes from a prefix and the grid line's m_Name. A plane
+                        // that already exists under that name is overwritten, so importing again
+                        // does not create duplicates.
                         int planeIndex = doc.NamedConstructionPlanes.Find(str);
                         if (planeIndex < 0)
                         {
-                            doc.NamedConstructionPlanes.Add(StringTable.sgk(601) + sg.cye, namedConstructionPlanes);
+                            doc.NamedConstructionPlanes.Add(StringTable.sgk(601) + sg.m_Name, namedConstructionPlanes);
                         }
                         else
                         {
@@ -684,18 +684,18 @@ namespace ZenviNia.Structure
 
         internal bool DrawAreas(RhinoDoc doc)
         {
-            int lastArea = AnalysisData.ctl.Last;
+            int lastArea = AnalysisData.mStructAreas.Last;
             for (int j = 1; j <= lastArea; j++)
             {
-                StructArea entity = AnalysisData.ctl[j];
+                StructArea entity = AnalysisData.mStructAreas[j];
                 StructArea area;
                 if ((area = entity) != null)
                 {
-                    area.clz(doc);
+                    area.draw(doc);
                     // Areas are extruded only when both 3D drawing and area extrusion are turned
                     // on.
                     if (DocOptions.optDraw3D && DocOptions.optExtrudeArea)
-                        area.__n63af4b98098c7671d356ce63(doc);
+                        area.drawSolid(doc);
                 }
             }
             doc.Views.Redraw();
@@ -713,32 +713,32 @@ namespace ZenviNia.Structure
             {
                 case Validation.VALIDATE.VALID:
                     {
-                        int lastFrame = AnalysisData.ctb.Last;
+                        int lastFrame = AnalysisData.mFrames.Last;
                         for (int j = 1; j <= lastFrame; j++)
                         {
-                            SAP.SAPFrame ssFrame = AnalysisData.ctb[j];
+                            SAP.SAPFrame ssFrame = AnalysisData.mFrames[j];
                             Elements.StructElem sh3;
                             if ((sh3 = ssFrame) != null)
                             {
-                                // Elements for which dfh() is true are extruded only when
+                                // Elements for which isArea() is true are extruded only when
                                 // optExtrude2d is set. All others are always extruded.
-                                if (sh3.dfh())
+                                if (sh3.isArea())
                                 {
                                     if (DocOptions.optExtrude2d)
-                                        sh3.__n63af4b98098c7671d356ce63(doc);
+                                        sh3.drawSolid(doc);
                                 }
                                 else
-                                    j = sh3.__n63af4b98098c7671d356ce63(doc);
+                                    j = sh3.drawSolid(doc);
                             }
                         }
                         if (DocOptions.optExtrude2d)
                         {
-                            int lastShell = this.AnalysisData.ctz.Last + 1;
+                            int lastShell = this.AnalysisData.mSapAreas.Last + 1;
                             for (int j = 1; j < lastShell; j++)
                             {
-                                SAP.SAPArea ssArea = AnalysisData.ctz[j];
+                                SAP.SAPArea ssArea = AnalysisData.mSapAreas[j];
                                 if (ssArea != null)
-                                    ssArea.__n63af4b98098c7671d356ce63(doc);
+                                    ssArea.drawSolid(doc);
                             }
                         }
                         break;
@@ -746,8 +746,8 @@ namespace ZenviNia.Structure
             }
             if (DocOptions.optContourLayers)
             {
-                // Colours the sublayers of layer cwi over the range 0 to 1.
-                GGRhino.GGRhino.contourSubLayers(doc, StructureAnalysisModel.LayerState.cwi, true, 0.0, 1.0);
+                // Colours the sublayers of layer sectionsLayer over the range 0 to 1.
+                GGRhino.GGRhino.contourSubLayers(doc, StructureAnalysisModel.LayerState.sectionsLayer, true, 0.0, 1.0);
             }
             doc.Views.Redraw();
             return true;
@@ -789,18 +789,18 @@ namespace ZenviNia.Structure
             // x must be a unit vector, because the angle below is taken as Acos(x · v).
             x.Unitize();
             ZenviNia.Structure.Elements.StructElem element2 = null;
-            int structFrame = AnalysisData.ctb.Last;
+            int structFrame = AnalysisData.mFrames.Last;
             for (int index = 1; index <= structFrame; index++)
             {
-                ZenviNia.Structure.Elements.StructElem element3 = this.AnalysisData.ctb[index];
-                if (((element3 != null) && element3.dfg()) && (element3.cyc != l))
+                ZenviNia.Structure.Elements.StructElem element3 = this.AnalysisData.mFrames[index];
+                if (((element3 != null) && element3.isFrame()) && (element3.mId != l))
                 {
                     Curve curve;
                     Vector3d vector3d;
                     double num4;
-                    if (element3.die[0] == n)
+                    if (element3.mNodeIds[0] == n)
                     {
-                        curve = element3.slq;
+                        curve = element3.ModelCurve;
                         curve.Transform(ZenviNia.GGRhino.GGRhino.mXformToCAD);
                         if (curve.PointAtStart.DistanceTo(p) < DocOptions.dNodeTol)
                         {
@@ -824,9 +824,9 @@ namespace ZenviNia.Structure
                             }
                         }
                     }
-                    if (element3.die[1] == n)
+                    if (element3.mNodeIds[1] == n)
                     {
-                        curve = element3.slq;
+                        curve = element3.ModelCurve;
                         curve.Transform(ZenviNia.GGRhino.GGRhino.mXformToCAD);
                         if (curve.PointAtEnd.DistanceTo(p) < DocOptions.dNodeTol)
                         {
@@ -878,10 +878,10 @@ namespace ZenviNia.Structure
                     {
                         doc.Objects.Show(obj1, true);
                         SAP.SAPFrame se1;
-                        // For a frame, the object linked to the matching frame in ctb is shown as
-                        // well.
-                        if ((se1 = AnalysisData.ctb[ssFrame.cyc]) != null)
-                            doc.Objects.Show(se1.cyk, true);
+                        // For a frame, the object linked to the matching frame in mFrames is shown
+                        // as well.
+                        if ((se1 = AnalysisData.mFrames[ssFrame.mId]) != null)
+                            doc.Objects.Show(se1.mSolidGuid, true);
                     }
                     else if (NodeRecord.Parse(this, strArray[0]) != null)
                         doc.Objects.Show(obj1, true);

@@ -118,9 +118,9 @@ namespace ZenviNia.Structure
             return true;
         }
         /// <summary>
-        /// Adds one SapMaterial to AnalysisData.ctm for every material of each listed type. Ids
-        /// start at 1 and keep counting across all types, so each material gets a unique id in the
-        /// order it was read.
+        /// Adds one SapMaterial to AnalysisData.mStructMaterials for every material of each listed
+        /// type. Ids start at 1 and keep counting across all types, so each material gets a unique
+        /// id in the order it was read.
         /// </summary>
         private bool ImportMaterials(StructureModel.ScaleFactors scales, StructObj.STATUS status, List<string> messages)
         {
@@ -170,9 +170,9 @@ namespace ZenviNia.Structure
                         SAP.SapMaterial sapMaterial = new SAP.SapMaterial(id++, name, elasticModulus * scales.ScaleMoment / scales.ScaleLength / scales.ScaleLength, poissonRatio, shearModulus * scales.ScaleMoment / scales.ScaleLength / scales.ScaleLength, weight * scales.ScaleDisplacement, thermalCoefficient, 0.0)
                         {
                             Status = status,
-                            cqk = StructMaterial.MaterialTypes.STEEL
+                            mMaterialType = StructMaterial.MaterialTypes.STEEL
                         };
-                        AnalysisData.ctm.Add(sapMaterial);
+                        AnalysisData.mStructMaterials.Add(sapMaterial);
                     }
                 }
                 catch (Exception ex)
@@ -198,9 +198,9 @@ namespace ZenviNia.Structure
                         SAP.SapMaterial sapMaterial = new SAP.SapMaterial(id++, name, elasticModulus * scales.ScaleMoment / scales.ScaleLength / scales.ScaleLength, poissonRatio, shearModulus * scales.ScaleMoment / scales.ScaleLength / scales.ScaleLength, weight * scales.ScaleDisplacement, thermalCoefficient, 0.0)
                         {
                             Status = status,
-                            cqk = StructMaterial.MaterialTypes.CONCRETE
+                            mMaterialType = StructMaterial.MaterialTypes.CONCRETE
                         };
-                        AnalysisData.ctm.Add(sapMaterial);
+                        AnalysisData.mStructMaterials.Add(sapMaterial);
                     }
                     catch (Exception ex)
                     {
@@ -229,9 +229,9 @@ namespace ZenviNia.Structure
                         SAP.SapMaterial sapMaterial = new SAP.SapMaterial(id++, name, elasticModulus * scales.ScaleMoment / scales.ScaleLength / scales.ScaleLength, poissonRatio, shearModulus * scales.ScaleMoment / scales.ScaleLength / scales.ScaleLength, weight * scales.ScaleDisplacement, thermalCoefficient, 0.0)
                         {
                             Status = status,
-                            cqk = StructMaterial.MaterialTypes.ALUMINIUM
+                            mMaterialType = StructMaterial.MaterialTypes.ALUMINIUM
                         };
-                        AnalysisData.ctm.Add(sapMaterial);
+                        AnalysisData.mStructMaterials.Add(sapMaterial);
                     }
                     catch (Exception ex)
                     {
@@ -253,9 +253,9 @@ namespace ZenviNia.Structure
                         SAP.SapMaterial sapMaterial = new SAP.SapMaterial(id++, name, elasticModulus * scales.ScaleMoment / scales.ScaleLength / scales.ScaleLength, poissonRatio, shearModulus * scales.ScaleMoment / scales.ScaleLength / scales.ScaleLength, weight * scales.ScaleDisplacement, thermalCoefficient, 0.0)
                         {
                             Status = status,
-                            cqk = StructMaterial.MaterialTypes.STEEL
+                            mMaterialType = StructMaterial.MaterialTypes.STEEL
                         };
-                        AnalysisData.ctm.Add(sapMaterial);
+                        AnalysisData.mStructMaterials.Add(sapMaterial);
                     }
                     catch (Exception ex)
                     {
@@ -276,9 +276,9 @@ namespace ZenviNia.Structure
                         SAP.SapMaterial sapMaterial = new SAP.SapMaterial(id++, name, elasticModulus * scales.ScaleMoment / scales.ScaleLength / scales.ScaleLength, poissonRatio, shearModulus * scales.ScaleMoment / scales.ScaleLength / scales.ScaleLength, weight * scales.ScaleDisplacement, thermalCoefficient, 0.0)
                         {
                             Status = status,
-                            cqk = StructMaterial.MaterialTypes.STEEL
+                            mMaterialType = StructMaterial.MaterialTypes.STEEL
                         };
-                        AnalysisData.ctm.Add(sapMaterial);
+                        AnalysisData.mStructMaterials.Add(sapMaterial);
                     }
                     catch (Exception ex)
                     {
@@ -299,9 +299,9 @@ namespace ZenviNia.Structure
                         SAP.SapMaterial sapMaterial = new SAP.SapMaterial(id++, name, elasticModulus * scales.ScaleMoment / scales.ScaleLength / scales.ScaleLength, poissonRatio, shearModulus * scales.ScaleMoment / scales.ScaleLength / scales.ScaleLength, weight * scales.ScaleDisplacement, thermalCoefficient, 0.0)
                         {
                             Status = status,
-                            cqk = StructMaterial.MaterialTypes.STEEL
+                            mMaterialType = StructMaterial.MaterialTypes.STEEL
                         };
-                        AnalysisData.ctm.Add(sapMaterial);
+                        AnalysisData.mStructMaterials.Add(sapMaterial);
                     }
                     catch (Exception ex)
                     {
@@ -322,9 +322,9 @@ namespace ZenviNia.Structure
                         SAP.SapMaterial sapMaterial = new SAP.SapMaterial(id++, name, elasticModulus * scales.ScaleMoment / scales.ScaleLength / scales.ScaleLength, poissonRatio, shearModulus * scales.ScaleMoment / scales.ScaleLength / scales.ScaleLength, weight * scales.ScaleDisplacement, thermalCoefficient, 0.0)
                         {
                             Status = status,
-                            cqk = StructMaterial.MaterialTypes.UNDEF
+                            mMaterialType = StructMaterial.MaterialTypes.UNDEF
                         };
-                        AnalysisData.ctm.Add(sapMaterial);
+                        AnalysisData.mStructMaterials.Add(sapMaterial);
                     }
                     catch (Exception ex)
                     {

@@ -12,11 +12,11 @@ namespace ZenviNia.Structure
     public partial class StructureAnalysisModel : StructureModel
     {
         /// <summary>
-        /// Reads every frame section type from the open model into AnalysisData.csw. The order of
-        /// the blocks matters. Auto and Variable sections look up their member sections by name in
-        /// csw, so those members must already be added. Only the section designer loop catches
-        /// exceptions; a throw in any other loop leaves the method. Every path that completes
-        /// returns true.
+        /// Reads every frame section type from the open model into AnalysisData.mFrameSections. The
+        /// order of the blocks matters. Auto and Variable sections look up their member sections by
+        /// name in mFrameSections, so those members must already be added. Only the section
+        /// designer loop catches exceptions; a throw in any other loop leaves the method. Every
+        /// path that completes returns true.
         /// </summary>
         private bool LoadFrameSections(StructureModel.ScaleFactors scaleFactors, StructObj.STATUS status, List<string> errors)
         {
@@ -79,14 +79,15 @@ namespace ZenviNia.Structure
                                     string fd = "", frebarDesignName = "";
                                     prop.SDShape.GetSolidRect(name, sname, ref smatname, ref fd, ref ConcCol, ref x2, ref y2, ref fa, ref fb, ref ang2, ref fe, ref frebarDesignName);
                                     // The rectangle is wrapped in a SAPSect with index -1 and is
-                                    // held only inside this designer section, never added to csw.
-                                    SAPSectDesignerShape srsp = new SAPSectDesignerShape(new SAPSect(-1, sname,smatname) { drf = new Props.StructRectProperties(sname, fa * scaille_length, fb * scaille_length) }, x2 * scaille_length, y2* scaille_length, ang2);
+                                    // held only inside this designer section, never added to
+                                    // mFrameSections.
+                                    SAPSectDesignerShape srsp = new SAPSectDesignerShape(new SAPSect(-1, sname,smatname) { mSectionProps = new Props.StructRectProperties(sname, fa * scaille_length, fb * scaille_length) }, x2 * scaille_length, y2* scaille_length, ang2);
                                     sdsa.Add(srsp);
                                 }
                             }
                             // The returned value is fed into the next call, so sectionColor
                             // threads through every section in load order.
-                            sectionColor = AnalysisData.csw.cim(sectionColor);
+                            sectionColor = AnalysisData.mFrameSections.nextColor(sectionColor);
                             // dt is cast straight to DesignType, so the enum's numeric values must
                             // match the API's design type codes.
                             SAPSectDesignerProp.DesignType d = (SAPSectDesignerProp.DesignType)dt;
@@ -94,22 +95,22 @@ namespace ZenviNia.Structure
                             // Material is passed as null here and resolved afterwards into
                             // mMatIndex.
                             SAPSectDesignerProp ssas = new SAPSectDesignerProp(sectionColor, name, null,  d,  pa, sdsa);
-                            ssas.cyv(ConcCol);
+                            ssas.setSapColor(ConcCol);
                             ssas.drm = false;
-                            // drf is null-checked only here; every other type assigns drf before
-                            // calling ToString.
-                            if (ssas.drf != null)
-                                ssas.drn = ssas.drf.ToString();
+                            // mSectionProps is null-checked only here; every other type assigns
+                            // mSectionProps before calling ToString.
+                            if (ssas.mSectionProps != null)
+                                ssas.mUsage = ssas.mSectionProps.ToString();
                             ssas.Status = status;
                             if (!string.IsNullOrEmpty(material))
                             {
                                 // Only looked up for a non-empty material name; a null result
                                 // leaves mMatIndex unchanged.
-                                StructMaterial sm = AnalysisData.ctm.establishByName(material);
+                                StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                                 if (sm != null)
-                                    ssas.mMatIndex = sm.cyc;
+                                    ssas.mMatIndex = sm.mId;
                             }
-                            AnalysisData.csw.Add(ssas);
+                            AnalysisData.mFrameSections.Add(ssas);
                         }
                     }
                     catch (Exception e)
@@ -125,28 +126,28 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     if (prop.GetISection(name, ref shape, ref material, ref t3, ref t2, ref tf, ref tw, ref t2b, ref tfb, ref ConcCol, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.csw.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.nextColor(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
-                        ssas.cyv(ConcCol);
+                        ssas.setSapColor(ConcCol);
                         if (t2b == t2 && tfb == tf)
-                            ssas.drf = new Props.StructIProperties(name, t3 * scaille_length, t2 * scaille_length, tw * scaille_length, tf * scaille_length, 0);
+                            ssas.mSectionProps = new Props.StructIProperties(name, t3 * scaille_length, t2 * scaille_length, tw * scaille_length, tf * scaille_length, 0);
                         else
-                            ssas.drf = new Props.StructTapIProperties(name, t3 * scaille_length, t2 * scaille_length, t2b * scaille_length, tw * scaille_length, tw * scaille_length, tf * scaille_length, tfb * scaille_length);
+                            ssas.mSectionProps = new Props.StructTapIProperties(name, t3 * scaille_length, t2 * scaille_length, t2b * scaille_length, tw * scaille_length, tw * scaille_length, tf * scaille_length, tfb * scaille_length);
                         ssas.drm = false;
-                        ssas.drn = ssas.drf.ToString();
+                        ssas.mUsage = ssas.mSectionProps.ToString();
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
-                            StructMaterial sm = AnalysisData.ctm.establishByName(material);
+                            StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                             if (sm != null)
-                                ssas.mMatIndex = sm.cyc;
+                                ssas.mMatIndex = sm.mId;
                         }
                         ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
-                        AnalysisData.csw.Add(ssas);
+                        AnalysisData.mFrameSections.Add(ssas);
                     }
                 }
             }
-            AnalysisData.ctm.cic();
+            AnalysisData.mStructMaterials.cic();
             if (prop.GetNameList(ref numberNames, ref change, eFramePropType.Channel) == 0)
             {
                 for (int i = 0; i < numberNames; i++)
@@ -154,21 +155,21 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     if (prop.GetChannel(name, ref shape, ref material, ref t3, ref t2, ref tf, ref tw, ref ConcCol, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.csw.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.nextColor(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
-                        ssas.cyv(ConcCol);
-                        ssas.drf = new Props.StructChannelProperties("", t3 * scaille_length, t2 * scaille_length, tw * scaille_length, tf * scaille_length);
+                        ssas.setSapColor(ConcCol);
+                        ssas.mSectionProps = new Props.StructChannelProperties("", t3 * scaille_length, t2 * scaille_length, tw * scaille_length, tf * scaille_length);
                         ssas.drm = false;
-                        ssas.drn = ssas.drf.ToString();
+                        ssas.mUsage = ssas.mSectionProps.ToString();
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
-                            StructMaterial sm = AnalysisData.ctm.establishByName(material);
+                            StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                             if (sm != null)
-                                ssas.mMatIndex = sm.cyc;
+                                ssas.mMatIndex = sm.mId;
                         }
                         ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
-                        AnalysisData.csw.Add(ssas);
+                        AnalysisData.mFrameSections.Add(ssas);
                     }
                 }
             }
@@ -179,21 +180,21 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     if (prop.GetTee(name, ref shape, ref material, ref t3, ref t2, ref tf, ref tw, ref ConcCol, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.csw.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.nextColor(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
-                        ssas.cyv(ConcCol);
-                        ssas.drf = new Props.StructTapTeeProperties(name, t3 * scaille_length, t2 * scaille_length, tw * scaille_length, tw * scaille_length, tf * scaille_length);
+                        ssas.setSapColor(ConcCol);
+                        ssas.mSectionProps = new Props.StructTapTeeProperties(name, t3 * scaille_length, t2 * scaille_length, tw * scaille_length, tw * scaille_length, tf * scaille_length);
                         ssas.drm = false;
-                        ssas.drn = ssas.drf.ToString();
+                        ssas.mUsage = ssas.mSectionProps.ToString();
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
-                            StructMaterial sm = AnalysisData.ctm.establishByName(material);
+                            StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                             if (sm != null)
-                                ssas.mMatIndex = sm.cyc;
+                                ssas.mMatIndex = sm.mId;
                         }
                         ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
-                        AnalysisData.csw.Add(ssas);
+                        AnalysisData.mFrameSections.Add(ssas);
                     }
                 }
             }
@@ -204,21 +205,21 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     if (prop.GetAngle(name, ref shape, ref material, ref t3, ref t2, ref tf, ref tw, ref ConcCol, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.csw.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.nextColor(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
-                        ssas.cyv(ConcCol);
-                        ssas.drf = new Props.StructAngleProperties(name, t3 * scaille_length, t2 * scaille_length, tw * scaille_length, tf * scaille_length);
+                        ssas.setSapColor(ConcCol);
+                        ssas.mSectionProps = new Props.StructAngleProperties(name, t3 * scaille_length, t2 * scaille_length, tw * scaille_length, tf * scaille_length);
                         ssas.drm = false;
-                        ssas.drn = ssas.drf.ToString();
+                        ssas.mUsage = ssas.mSectionProps.ToString();
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
-                            StructMaterial sm = AnalysisData.ctm.establishByName(material);
+                            StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                             if (sm != null)
-                                ssas.mMatIndex = sm.cyc;
+                                ssas.mMatIndex = sm.mId;
                         }
                         ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
-                        AnalysisData.csw.Add(ssas);
+                        AnalysisData.mFrameSections.Add(ssas);
                     }
                 }
             }
@@ -229,26 +230,26 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     if (prop.GetDblAngle(name, ref shape, ref material, ref t3, ref t2, ref tw, ref tf, ref tfb, ref ConcCol, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.csw.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.nextColor(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
-                        ssas.cyv(ConcCol);
+                        ssas.setSapColor(ConcCol);
                         // t2 is the overall width of the pair and tfb the distance between them,
                         // so each angle's leg is (t2 - tfb) / 2. For example, 200 wide with a 10
                         // gap gives 95 before scaling. tw and tf are passed to GetDblAngle in the
                         // reverse order from GetAngle; keep that pairing with the constructor
                         // arguments below.
-                        ssas.drf = new Props.StructAngleDoubleProperties(name, t3 * scaille_length, (t2 - tfb) / 2 * scaille_length, tf * scaille_length, tw * scaille_length, tfb * scaille_length);
+                        ssas.mSectionProps = new Props.StructAngleDoubleProperties(name, t3 * scaille_length, (t2 - tfb) / 2 * scaille_length, tf * scaille_length, tw * scaille_length, tfb * scaille_length);
                         ssas.drm = false;
-                        ssas.drn = ssas.drf.ToString();
+                        ssas.mUsage = ssas.mSectionProps.ToString();
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
-                            StructMaterial sm = AnalysisData.ctm.establishByName(material);
+                            StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                             if (sm != null)
-                                ssas.mMatIndex = sm.cyc;
+                                ssas.mMatIndex = sm.mId;
                         }
                         ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
-                        AnalysisData.csw.Add(ssas);
+                        AnalysisData.mFrameSections.Add(ssas);
                     }
                 }
             }
@@ -259,21 +260,21 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     if (prop.GetTube(name, ref shape, ref material, ref t3, ref t2, ref tf, ref tw, ref ConcCol, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.csw.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.nextColor(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
-                        ssas.cyv(ConcCol);
-                        ssas.drf = new Props.StructRHSProperties(name, t3 * scaille_length, t2 * scaille_length, tw * scaille_length, tf * scaille_length);
+                        ssas.setSapColor(ConcCol);
+                        ssas.mSectionProps = new Props.StructRHSProperties(name, t3 * scaille_length, t2 * scaille_length, tw * scaille_length, tf * scaille_length);
                         ssas.drm = false;
-                        ssas.drn = ssas.drf.ToString();
+                        ssas.mUsage = ssas.mSectionProps.ToString();
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
-                            StructMaterial sm = AnalysisData.ctm.establishByName(material);
+                            StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                             if (sm != null)
-                                ssas.mMatIndex = sm.cyc;
+                                ssas.mMatIndex = sm.mId;
                         }
                         ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
-                        AnalysisData.csw.Add(ssas);
+                        AnalysisData.mFrameSections.Add(ssas);
                     }
                 }
             }
@@ -284,21 +285,21 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     if (prop.GetPipe(name, ref shape, ref material, ref t3, ref tw, ref ConcCol, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.csw.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.nextColor(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
-                        ssas.cyv(ConcCol);
-                        ssas.drf = new Props.StructCHSProperties(name, t3 * scaille_length, tw * scaille_length);
+                        ssas.setSapColor(ConcCol);
+                        ssas.mSectionProps = new Props.StructCHSProperties(name, t3 * scaille_length, tw * scaille_length);
                         ssas.drm = false;
-                        ssas.drn = ssas.drf.ToString();
+                        ssas.mUsage = ssas.mSectionProps.ToString();
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
-                            StructMaterial sm = AnalysisData.ctm.establishByName(material);
+                            StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                             if (sm != null)
-                                ssas.mMatIndex = sm.cyc;
+                                ssas.mMatIndex = sm.mId;
                         }
                         ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
-                        AnalysisData.csw.Add(ssas);
+                        AnalysisData.mFrameSections.Add(ssas);
                     }
                 }
             }
@@ -309,21 +310,21 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     if (prop.GetRectangle(name, ref shape, ref material, ref t3, ref t2, ref ConcCol, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.csw.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.nextColor(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
-                        ssas.cyv(ConcCol);
-                        ssas.drf = new Props.StructRectProperties(name, t3 * scaille_length, t2 * scaille_length);
+                        ssas.setSapColor(ConcCol);
+                        ssas.mSectionProps = new Props.StructRectProperties(name, t3 * scaille_length, t2 * scaille_length);
                         ssas.drm = false;
-                        ssas.drn = ssas.drf.ToString();
+                        ssas.mUsage = ssas.mSectionProps.ToString();
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
-                            StructMaterial sm = AnalysisData.ctm.establishByName(material);
+                            StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                             if (sm != null)
-                                ssas.mMatIndex = sm.cyc;
+                                ssas.mMatIndex = sm.mId;
                         }
                         ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
-                        AnalysisData.csw.Add(ssas);
+                        AnalysisData.mFrameSections.Add(ssas);
                     }
                 }
             }
@@ -334,21 +335,21 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     if (SapObject.SapModel.PropFrame.GetCircle(name, ref shape, ref material, ref t3, ref ConcCol, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.csw.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.nextColor(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
-                        ssas.cyv(ConcCol);
-                        ssas.drf = new Props.StructCircProperties(name, t3 * scaille_length);
+                        ssas.setSapColor(ConcCol);
+                        ssas.mSectionProps = new Props.StructCircProperties(name, t3 * scaille_length);
                         ssas.drm = false;
-                        ssas.drn = ssas.drf.ToString();
+                        ssas.mUsage = ssas.mSectionProps.ToString();
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
-                            StructMaterial sm = AnalysisData.ctm.establishByName(material);
+                            StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                             if (sm != null)
-                                ssas.mMatIndex = sm.cyc;
+                                ssas.mMatIndex = sm.mId;
                         }
                         ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
-                        AnalysisData.csw.Add(ssas);
+                        AnalysisData.mFrameSections.Add(ssas);
                     }
                 }
             }
@@ -359,23 +360,23 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     if (prop.GetDblChannel(name, ref shape, ref material, ref t3, ref t2, ref tf, ref tw, ref tfb, ref ConcCol, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.csw.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.nextColor(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
-                        ssas.cyv(ConcCol);
+                        ssas.setSapColor(ConcCol);
                         // Same split as the double angle: overall width 300 with a 20 gap gives
                         // (300 - 20) / 2 = 140 per channel before scaling.
-                        ssas.drf = new Props.StructChannelDoubleProperties(name, t3 * scaille_length, (t2 - tfb) / 2 * scaille_length, tw * scaille_length, tf * scaille_length, 0, 0, tfb * scaille_length);
+                        ssas.mSectionProps = new Props.StructChannelDoubleProperties(name, t3 * scaille_length, (t2 - tfb) / 2 * scaille_length, tw * scaille_length, tf * scaille_length, 0, 0, tfb * scaille_length);
                         ssas.drm = false;
-                        ssas.drn = ssas.drf.ToString();
+                        ssas.mUsage = ssas.mSectionProps.ToString();
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
-                            StructMaterial sm = AnalysisData.ctm.establishByName(material);
+                            StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                             if (sm != null)
-                                ssas.mMatIndex = sm.cyc;
+                                ssas.mMatIndex = sm.mId;
                         }
                         ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
-                        AnalysisData.csw.Add(ssas);
+                        AnalysisData.mFrameSections.Add(ssas);
                     }
                 }
             }
@@ -388,7 +389,7 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     // Advanced before the auto-select kind is known, so a name that none of the
                     // three getters accepts still consumes a value.
-                    sectionColor = AnalysisData.csw.cim(sectionColor);
+                    sectionColor = AnalysisData.mFrameSections.nextColor(sectionColor);
                     // Steel is tried first, then aluminum, then cold formed; the first getter that
                     // returns 0 decides which branch builds the section.
                     if (prop.GetAutoSelectSteel(name, ref noSections, ref names, ref facS, ref rebar, ref spColor) == 0)
@@ -398,23 +399,23 @@ namespace ZenviNia.Structure
                         // With 0 candidates the index is out of range and throws.
                         if (string.Compare(facS, "null", true) == 0)
                             facS = names[noSections / 2];
-                        // The chosen section must already be in csw. A section of a type loaded
-                        // further down this method, such as General or Variable, is not found
-                        // here, and only a message is printed.
-                        SAPSect ss1 = AnalysisData.csw.getByName(facS);
+                        // The chosen section must already be in mFrameSections. A section of a type
+                        // loaded further down this method, such as General or Variable, is not
+                        // found here, and only a message is printed.
+                        SAPSect ss1 = AnalysisData.mFrameSections.getByName(facS);
                         if (ss1 == null)
                             ggBasic.printMessage("fensaNo failed to fetch section " + facS);
                         else
                         {
-                            // The new entry takes its material lookup, color and drf from the
-                            // resolved section, not from the auto-select list itself.
-                            StructMaterial sm = AnalysisData.ctm[ss1.mMatIndex];
-                            SAPSect sas = new SAPSect(sectionColor, name, sm.cye);
-                            sas.Color = ss1.cyi;
-                            sas.drf = ss1.drf;
-                            sas.drm = false; sas.drn = sas.drf.ToString();
+                            // The new entry takes its material lookup, color and mSectionProps from
+                            // the resolved section, not from the auto-select list itself.
+                            StructMaterial sm = AnalysisData.mStructMaterials[ss1.mMatIndex];
+                            SAPSect sas = new SAPSect(sectionColor, name, sm.m_Name);
+                            sas.Color = ss1.m_Color;
+                            sas.mSectionProps = ss1.mSectionProps;
+                            sas.drm = false; sas.mUsage = sas.mSectionProps.ToString();
                             sas.Status = status;
-                            AnalysisData.csw.Add(sas);
+                            AnalysisData.mFrameSections.Add(sas);
                             ApplySectionProperties(SapObject.SapModel, sas, scaille_length);
                         }
                     }
@@ -422,38 +423,38 @@ namespace ZenviNia.Structure
                     {
                         if (string.Compare(facS, "null", true) == 0)
                             facS = names[noSections / 2];
-                        SAPSect ss1 = AnalysisData.csw.getByName(facS);
+                        SAPSect ss1 = AnalysisData.mFrameSections.getByName(facS);
                         if (ss1 == null)
                             ggBasic.printMessage("fensaNo failed to fetch section " + facS);
                         else
                         {
-                            StructMaterial sm = AnalysisData.ctm[ss1.mMatIndex];
-                            SAPSect sas = new SAPSect(sectionColor, name, sm.cye);
-                            sas.Color = ss1.cyi;
-                            sas.drf = ss1.drf;
-                            sas.drm = false; sas.drn = sas.drf.ToString();
+                            StructMaterial sm = AnalysisData.mStructMaterials[ss1.mMatIndex];
+                            SAPSect sas = new SAPSect(sectionColor, name, sm.m_Name);
+                            sas.Color = ss1.m_Color;
+                            sas.mSectionProps = ss1.mSectionProps;
+                            sas.drm = false; sas.mUsage = sas.mSectionProps.ToString();
                             sas.Status = status;
                             ApplySectionProperties(SapObject.SapModel, sas, scaille_length);
-                            AnalysisData.csw.Add(sas);
+                            AnalysisData.mFrameSections.Add(sas);
                         }
                     }
                     else if (prop.GetAutoSelectColdFormed(name, ref noSections, ref names, ref facS, ref rebar, ref spColor) == 0)
                     {
                         if (string.Compare(facS, "null", true) == 0)
                             facS = names[noSections / 2];
-                        SAPSect ss1 = AnalysisData.csw.getByName(facS);
+                        SAPSect ss1 = AnalysisData.mFrameSections.getByName(facS);
                         if (ss1 == null)
                             ggBasic.printMessage("fensaNo failed to fetch section " + facS);
                         else
                         {
-                            StructMaterial sm = AnalysisData.ctm[ss1.mMatIndex];
-                            SAPSect sas = new SAPSect(sectionColor, name, sm.cye);
-                            sas.Color = ss1.cyi;
-                            sas.drf = ss1.drf;
-                            sas.drm = false; sas.drn = sas.drf.ToString();
+                            StructMaterial sm = AnalysisData.mStructMaterials[ss1.mMatIndex];
+                            SAPSect sas = new SAPSect(sectionColor, name, sm.m_Name);
+                            sas.Color = ss1.m_Color;
+                            sas.mSectionProps = ss1.mSectionProps;
+                            sas.drm = false; sas.mUsage = sas.mSectionProps.ToString();
                             sas.Status = status;
                             ApplySectionProperties(SapObject.SapModel, sas, scaille_length);
-                            AnalysisData.csw.Add(sas);
+                            AnalysisData.mFrameSections.Add(sas);
                         }
                     }
                 }
@@ -463,22 +464,22 @@ namespace ZenviNia.Structure
                 for (int i = 0; i < numberNames; i++)
                 {
                     name = ((string)change.GetValue(i));
-                    sectionColor = AnalysisData.csw.cim(sectionColor);
+                    sectionColor = AnalysisData.mFrameSections.nextColor(sectionColor);
                     SAPSect ssas = new SAPSect(sectionColor, name, material);
-                    ssas.cyv(ConcCol);
+                    ssas.setSapColor(ConcCol);
                     // No joist dimensions are read. The section gets all-zero base properties and
                     // is registered by name only.
-                    ssas.drf = new Props.StructBaseProperties("", 0, 0, 0, 0, 0, 0);
-                    ssas.drm = false; ssas.drn = ssas.drf.ToString();
+                    ssas.mSectionProps = new Props.StructBaseProperties("", 0, 0, 0, 0, 0, 0);
+                    ssas.drm = false; ssas.mUsage = ssas.mSectionProps.ToString();
                     ssas.Status = status;
                     if (!string.IsNullOrEmpty(material))
                     {
-                        StructMaterial sm = AnalysisData.ctm.establishByName(material);
+                        StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                         if (sm != null)
-                            ssas.mMatIndex = sm.cyc;
+                            ssas.mMatIndex = sm.mId;
                     }
                     ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
-                    AnalysisData.csw.Add(ssas);
+                    AnalysisData.mFrameSections.Add(ssas);
                 }
             }
             if (prop.GetNameList(ref numberNames, ref change, eFramePropType.Cold_C) == 0)
@@ -488,20 +489,20 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     if (prop.GetColdC(name, ref shape, ref material, ref t3, ref t2, ref tf, ref tw, ref t2b, ref ConcCol, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.csw.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.nextColor(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
-                        ssas.cyv(ConcCol);
-                        ssas.drf = new Props.StructCProperties(name, t3 * scaille_length, t2 * scaille_length, t2b * scaille_length, tf * scaille_length, tw * scaille_length);
-                        ssas.drm = false; ssas.drn = ssas.drf.ToString();
+                        ssas.setSapColor(ConcCol);
+                        ssas.mSectionProps = new Props.StructCProperties(name, t3 * scaille_length, t2 * scaille_length, t2b * scaille_length, tf * scaille_length, tw * scaille_length);
+                        ssas.drm = false; ssas.mUsage = ssas.mSectionProps.ToString();
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
-                            StructMaterial sm = AnalysisData.ctm.establishByName(material);
+                            StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                             if (sm != null)
-                                ssas.mMatIndex = sm.cyc;
+                                ssas.mMatIndex = sm.mId;
                         }
                         ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
-                        AnalysisData.csw.Add(ssas);
+                        AnalysisData.mFrameSections.Add(ssas);
                     }
                 }
             }
@@ -512,20 +513,20 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     if (prop.GetColdZ(name,  ref shape, ref material, ref t3, ref t2, ref tf, ref tw, ref t2b, ref shear3, ref ConcCol, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.csw.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.nextColor(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
-                        ssas.cyv(ConcCol);
-                        ssas.drf = new Props.StructZProperties(name, t3 * scaille_length, t2 * scaille_length, t2b * scaille_length, tf * scaille_length, tw * scaille_length, tw * scaille_length);
-                        ssas.drm = false; ssas.drn = ssas.drf.ToString();
+                        ssas.setSapColor(ConcCol);
+                        ssas.mSectionProps = new Props.StructZProperties(name, t3 * scaille_length, t2 * scaille_length, t2b * scaille_length, tf * scaille_length, tw * scaille_length, tw * scaille_length);
+                        ssas.drm = false; ssas.mUsage = ssas.mSectionProps.ToString();
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
-                            StructMaterial sm = AnalysisData.ctm.establishByName(material);
+                            StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                             if (sm != null)
-                                ssas.mMatIndex = sm.cyc;
+                                ssas.mMatIndex = sm.mId;
                         }
                         ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
-                        AnalysisData.csw.Add(ssas);
+                        AnalysisData.mFrameSections.Add(ssas);
                     }
                 }
             }
@@ -536,20 +537,20 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     if (prop.GetAngle(name, ref shape, ref material, ref t3, ref t2, ref tf, ref tw, ref ConcCol, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.csw.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.nextColor(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
-                        ssas.cyv(ConcCol);
-                        ssas.drf = new Props.StructAngleProperties(name, t3 * scaille_length, t2 * scaille_length, tw * scaille_length, tf * scaille_length);
-                        ssas.drm = false; ssas.drn = ssas.drf.ToString();
+                        ssas.setSapColor(ConcCol);
+                        ssas.mSectionProps = new Props.StructAngleProperties(name, t3 * scaille_length, t2 * scaille_length, tw * scaille_length, tf * scaille_length);
+                        ssas.drm = false; ssas.mUsage = ssas.mSectionProps.ToString();
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
-                            StructMaterial sm = AnalysisData.ctm.establishByName(material);
+                            StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                             if (sm != null)
-                                ssas.mMatIndex = sm.cyc;
+                                ssas.mMatIndex = sm.mId;
                         }
                         ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
-                        AnalysisData.csw.Add(ssas);
+                        AnalysisData.mFrameSections.Add(ssas);
                     }
                 }
             }
@@ -563,21 +564,21 @@ namespace ZenviNia.Structure
                     name = ((string)change.GetValue(i));
                     if (prop.GetGeneral(name, ref shape, ref material, ref depth, ref width, ref area, ref shearArea2, ref shearArea3, ref torsion, ref i22, ref i33, ref s22, ref s33, ref z22, ref z33, ref r22, ref r33, ref generalColor, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.csw.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.nextColor(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
-                        ssas.cyv(ConcCol);
-                        ssas.drf = new Props.StructBaseProperties(name, area, i33, i22, torsion, shearArea2, shearArea3);
+                        ssas.setSapColor(ConcCol);
+                        ssas.mSectionProps = new Props.StructBaseProperties(name, area, i33, i22, torsion, shearArea2, shearArea3);
                         ssas.drm = false;
-                        ssas.drn = ssas.drf.ToString();
+                        ssas.mUsage = ssas.mSectionProps.ToString();
                         ssas.Status = status;
                         if (!string.IsNullOrEmpty(material))
                         {
-                            StructMaterial sm = AnalysisData.ctm.establishByName(material);
+                            StructMaterial sm = AnalysisData.mStructMaterials.establishByName(material);
                             if (sm != null)
-                                ssas.mMatIndex = sm.cyc;
+                                ssas.mMatIndex = sm.mId;
                         }
                         ApplySectionProperties(SapObject.SapModel, ssas, scaille_length);
-                        AnalysisData.csw.Add(ssas);
+                        AnalysisData.mFrameSections.Add(ssas);
                     }
                 }
             }
@@ -597,7 +598,7 @@ namespace ZenviNia.Structure
                     // entry per segment.
                     if (prop.GetNonPrismatic(name, ref i50, ref names1, ref names2, ref sss, ref cg, ref cg1, ref cg2, ref ConcCol, ref spColor, ref rebar) == 0)
                     {
-                        sectionColor = AnalysisData.csw.cim(sectionColor);
+                        sectionColor = AnalysisData.mFrameSections.nextColor(sectionColor);
                         List<SAPSect> se1 = new List<SAPSect>(i50);
                         List<SAPSect> se2 = new List<SAPSect>(i50);
                         List<bool> ae1 = new List<bool>(i50);
@@ -608,11 +609,11 @@ namespace ZenviNia.Structure
                         // end after a found start leaves se2 one shorter than se1.
                         for (int j = 0; j < i50; j++)
                         {
-                            SAPSect ss = AnalysisData.csw.getByName(names1[j]);
+                            SAPSect ss = AnalysisData.mFrameSections.getByName(names1[j]);
                             if (ss == null)
                                 break;
                             se1.Add(ss);
-                            ss = AnalysisData.csw.getByName(names2[j]);
+                            ss = AnalysisData.mFrameSections.getByName(names2[j]);
                             if (ss == null)
                                 break;
                             se2.Add(ss);
@@ -628,23 +629,23 @@ namespace ZenviNia.Structure
                         if (se1.Count == 0 || se2.Count != se1.Count)
                         {
                             SAPSect sas = new SAPSect(sectionColor, name, material);
-                            sas.cyv(ConcCol);
+                            sas.setSapColor(ConcCol);
                             ApplySectionProperties(SapObject.SapModel, sas, scaille_length);
-                            AnalysisData.csw.Add(sas);
+                            AnalysisData.mFrameSections.Add(sas);
                         }
                         else
                         {
                             // sss is copied into a new list, so the array handed to the next
                             // GetNonPrismatic call does not alter this section.
                             SapSectNonPrismatic sas = new SapSectNonPrismatic(sectionColor, name, null, se1, se2, new List<double>(sss), ae1, ae2, ae3);
-                            sas.cyv(ConcCol);
+                            sas.setSapColor(ConcCol);
                             ApplySectionProperties(SapObject.SapModel, sas, scaille_length);
-                            AnalysisData.csw.Add(sas);
+                            AnalysisData.mFrameSections.Add(sas);
                         }
                     }
                 }
             }
-            AnalysisData.csw.cin();
+            AnalysisData.mFrameSections.cin();
             if (SapObject.SapModel.PropLink.GetNameList(ref numberNames, ref change, eLinkPropType.Hook) == 0)
             {
                 for (int i = 0; i < numberNames; i++)
@@ -655,9 +656,9 @@ namespace ZenviNia.Structure
             return true;
         }
         /// <summary>
-        /// Reads shell properties (type 1) and plane properties (type 2) into AnalysisData.csx.
-        /// Each entry is wrapped separately, so a failure is logged with its name and the loop
-        /// continues. Every path that completes returns true.
+        /// Reads shell properties (type 1) and plane properties (type 2) into
+        /// AnalysisData.mAreaProps. Each entry is wrapped separately, so a failure is logged with
+        /// its name and the loop continues. Every path that completes returns true.
         /// </summary>
         private bool LoadAreaSections(StructureModel.ScaleFactors scaleFactors, StructObj.STATUS status, List<string> errors)
         {
@@ -684,9 +685,9 @@ namespace ZenviNia.Structure
                             // The API gives the display color as an integer, which is converted
                             // before the shell is built.
                             Color sc = ggBasic.ColorFromRGB(sectionColor1);
-                            SAPShell bs = new SAPShell(AnalysisData.csx.chz(1), name, p == 6 ? ShellType.ShellLayered : p == 1 ? ShellType.Shell : (ShellType)p, p2, fnams, d1, Za, d2, sc, null);
+                            SAPShell bs = new SAPShell(AnalysisData.mAreaProps.chz(1), name, p == 6 ? ShellType.ShellLayered : p == 1 ? ShellType.Shell : (ShellType)p, p2, fnams, d1, Za, d2, sc, null);
                             bs.Status = status;
-                            AnalysisData.csx.Add(bs);
+                            AnalysisData.mAreaProps.Add(bs);
                         }
                     }
                     catch (System.Exception e)
@@ -711,9 +712,9 @@ namespace ZenviNia.Structure
                         {
                             Color sc = ggBasic.ColorFromRGB(sectionColor);
                             SAPPlane bs = new SAPPlane(name, (PlaneType)q, fnams, e1, Za, q2, sc);
-                            bs.cyc = AnalysisData.csx.chz(1);
+                            bs.mId = AnalysisData.mAreaProps.chz(1);
                             bs.Status = status;
-                            AnalysisData.csx.Add(bs);
+                            AnalysisData.mAreaProps.Add(bs);
                         }
                     }
                     catch (System.Exception e)
@@ -722,7 +723,7 @@ namespace ZenviNia.Structure
                     }
                 }
             }
-            AnalysisData.csx.cic();
+            AnalysisData.mAreaProps.cic();
             return true;
         }
         private bool CheckSolidProperties(StructureModel.ScaleFactors scaleFactors, StructObj.STATUS status)

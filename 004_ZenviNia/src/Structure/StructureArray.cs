@@ -58,9 +58,9 @@ namespace ZenviNia.Structure
             StructObj so = item as StructObj;
             if (so == null)
                 return;
-            if (mModel != null && so.sll == null)
-                so.sll = mModel;
-            this[so.cyc] = item;
+            if (mModel != null && so.m_Model == null)
+                so.m_Model = mModel;
+            this[so.mId] = item;
         }
 
         public IEnumerator<T> GetEnumerator()

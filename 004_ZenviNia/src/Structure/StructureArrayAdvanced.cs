@@ -65,7 +65,7 @@ namespace ZenviNia.Structure
                 return t;
             if (item == null)
                 item = (T)Activator.CreateInstance(typeof(T), true);
-            (item as StructObj).cyc = id;
+            (item as StructObj).mId = id;
             Add(item);
             return item;
         }
@@ -81,7 +81,7 @@ namespace ZenviNia.Structure
                 return t;
             t = (T)Activator.CreateInstance(typeof(T), true);
             StructObj so = t as StructObj;
-            so.cyc = getFreeCyc(1);
+            so.mId = getFreeCyc(1);
             so.mName = name;
             so.Status = StructObj.STATUS.UNDEFINED;
             Add(t);
@@ -97,8 +97,8 @@ namespace ZenviNia.Structure
             foreach (T t in mEstablished)
             {
                 StructObj so = t as StructObj;
-                if (so.Status == StructObj.STATUS.UNDEFINED && this[so.cyc] == t)
-                    this[so.cyc] = null;
+                if (so.Status == StructObj.STATUS.UNDEFINED && this[so.mId] == t)
+                    this[so.mId] = null;
             }
             mEstablished.Clear();
         }
@@ -117,7 +117,7 @@ namespace ZenviNia.Structure
         /// Colour code (0xBBGGRR) for the next item loaded after one coloured c: the hue turns on
         /// by the golden angle, so neighbouring items get distinct colours.
         /// </summary>
-        public int cim(int c)
+        public int nextColor(int c)
         {
             System.Drawing.Color col = System.Drawing.Color.FromArgb(c & 0xFF, (c >> 8) & 0xFF, (c >> 16) & 0xFF);
             double h = (col.GetHue() + 137.508) % 360, x = 1 - Math.Abs(h / 60 % 2 - 1);

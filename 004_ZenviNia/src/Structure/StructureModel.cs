@@ -63,7 +63,7 @@ namespace ZenviNia.Structure
             // The cast yields null when this instance is not a StructureAnalysisModel, so
             // AnalysisData then receives null.
             AnalysisData = new AnalysisData(this as StructureAnalysisModel);
-            AnalysisData.cuq(false); AnalysisData.ctc = collapseTol;
+            AnalysisData.clearTables(false); AnalysisData.mCollapseTolerance = collapseTol;
         }
         internal double AngleCosineTolerance;
         internal double LengthTolerance;
@@ -140,36 +140,36 @@ namespace ZenviNia.Structure
             // each id listed once.
             for (int i = 0; i < m; i++)
             {
-                NodeRecord p = AnalysisData.ctf[nodes[i].Id];
+                NodeRecord p = AnalysisData.mSapNodes[nodes[i].Id];
                 if (p != null)
                 {
-                    int kn = p.cor.Count;
+                    int kn = p.mFrameIds.Count;
                     for (int oo = 0; oo < kn; oo++)
                     {
-                        if (!drawFrames.Contains(p.cor[oo]))
-                            drawFrames.Add(p.cor[oo]);
+                        if (!drawFrames.Contains(p.mFrameIds[oo]))
+                            drawFrames.Add(p.mFrameIds[oo]);
                     }
-                    kn = p.cou.Count;
+                    kn = p.mLinkIds.Count;
                     for (int oo = 0; oo < kn; oo++)
                     {
-                        if (!drawFrames.Contains(p.cou[oo]))
-                            drawFrames.Add(p.cou[oo]);
+                        if (!drawFrames.Contains(p.mLinkIds[oo]))
+                            drawFrames.Add(p.mLinkIds[oo]);
                     }
-                    kn = p.cot.Count;
+                    kn = p.mAreaIds.Count;
                     for (int oo = 0; oo < kn; oo++)
                     {
-                        if (!drawAreas.Contains(p.cot[oo]))
-                            drawAreas.Add(p.cot[oo]);
+                        if (!drawAreas.Contains(p.mAreaIds[oo]))
+                            drawAreas.Add(p.mAreaIds[oo]);
                     }
                 }
             }
-            m = AnalysisData.ctb.Last;
-            // Loop runs to Last inclusive, so ctb is indexed from 0 to Last and empty slots come
-            // back null.
+            m = AnalysisData.mFrames.Last;
+            // Loop runs to Last inclusive, so mFrames is indexed from 0 to Last and empty slots
+            // come back null.
             for (int i = 0; i <= m; i++)
             {
-                ZenviNia.Structure.SAP.SAPFrame s = AnalysisData.ctb[i];
-                if (s != null && s.dfg() && iDelCase.Contains(s.dic))
+                ZenviNia.Structure.SAP.SAPFrame s = AnalysisData.mFrames[i];
+                if (s != null && s.isFrame() && iDelCase.Contains(s.mPropId))
                 {
                     if (!drawFrames.Contains(s.Id))
                         drawFrames.Add(s.Id);
@@ -179,14 +179,14 @@ namespace ZenviNia.Structure
             // The layer state is set up lazily, only when there is something to draw.
             if (m > 0)
             {
-                if (!LayerState.cwp)
+                if (!LayerState.bLayersReady)
                     LayerState.cwq(doc, this, true, false);
-                int li = LayerState.cwj.LayerIndex;
+                int li = LayerState.frameAttributes.LayerIndex;
                 // The bound m is fixed before the loop, so ids appended below are not revisited in
                 // this pass but are still drawn by the 3D step further down.
                 for (int i = 0; i < m; i++)
                 {
-                    ZenviNia.Structure.SAP.SAPFrame f = AnalysisData.ctb[drawFrames[i]];
+                    ZenviNia.Structure.SAP.SAPFrame f = AnalysisData.mFrames[drawFrames[i]];
                     if (f != null)
                     {
                         if (DocOptions.optDrawCL)
@@ -194,10 +194,10 @@ namespace ZenviNia.Structure
                             Guid guid = f.Guid;
                             // The old object is deleted by the Guid read before the call, since
                             // the call may give the frame a new Guid.
-                            if (f.__nd569f65ac7be64108c26cf33(doc, li))
+                            if (f.drawCentreLine(doc, li))
                                 doc.Objects.Delete(guid, true);
                         }
-                        el = doc.Objects.Find(f.cyk);
+                        el = doc.Objects.Find(f.mSolidGuid);
                         if (el != null)
                         {
                             del = el.Attributes.GetUserString(UserDataKeys.AttributeKey);
@@ -226,56 +226,56 @@ namespace ZenviNia.Structure
             m = drawAreas.Count;
             if (m > 0)
             {
-                if (!LayerState.cwp)
+                if (!LayerState.bLayersReady)
                     LayerState.cwq(doc, this, true, false);
-                int li = LayerState.cwj.LayerIndex;
+                int li = LayerState.frameAttributes.LayerIndex;
                 for (int i = 0; i < m; i++)
                 {
-                    ZenviNia.Structure.SAP.SAPArea a = AnalysisData.ctz[drawAreas[i]];
+                    ZenviNia.Structure.SAP.SAPArea a = AnalysisData.mSapAreas[drawAreas[i]];
                     // An area is redrawn here only when centre-line drawing is on.
                     if (a != null && DocOptions.optDrawCL)
                     {
                         Guid guid = a.Guid;
-                        if (a.__nd569f65ac7be64108c26cf33(doc, li))
+                        if (a.drawCentreLine(doc, li))
                             doc.Objects.Delete(guid, true);
                     }
                 }
             }
             if (DocOptions.optDrawLines)
             {
-                m = AnalysisData.ctg.Last;
+                m = AnalysisData.mStructLines.Last;
                 if (m > 0)
                 {
-                    if (!LayerState.cwp)
+                    if (!LayerState.bLayersReady)
                         LayerState.cwq(doc, this, true, false);
-                    int ld = LayerState.cwm.LayerIndex;
+                    int ld = LayerState.lineAttributes.LayerIndex;
                     // Line ids start at 1, so slot 0 is never read; nothing is drawn when Last is
                     // 0.
                     for (int i = 1; i <= m; i++)
                     {
-                        StructLine l = AnalysisData.ctg[i];
+                        StructLine l = AnalysisData.mStructLines[i];
                         if (l != null)
                         {
                             // Lines already requested are redrawn and their id is appended again,
                             // so the list can hold duplicates on return.
                             if (lines.Contains(i))
                             {
-                                l.coh(doc);
+                                l.draw(doc);
                                 lines.Add(i);
                             }
                             else
                             {
-                                if (l.cnt != null)
+                                if (l.mNodeIds != null)
                                 {
-                                    int n = l.cnt.Length;
+                                    int n = l.mNodeIds.Length;
                                     for (int e = 0; e < n; e++)
                                     {
                                         // There is no break, so a line that shares several nodes
                                         // with the changed set is redrawn and appended once per
                                         // shared node.
-                                        if (nodeids.Contains(l.cnt[e]))
+                                        if (nodeids.Contains(l.mNodeIds[e]))
                                         {
-                                            l.coh(doc);
+                                            l.draw(doc);
                                             lines.Add(i);
                                         }
                                     }
@@ -287,17 +287,17 @@ namespace ZenviNia.Structure
             }
             if (DocOptions.optDraw3D)
             {
-                m = AnalysisData.ctb.Last;
+                m = AnalysisData.mFrames.Last;
                 for (int i = 0; i <= m; i++)
                 {
-                    ZenviNia.Structure.Elements.StructElem e = AnalysisData.ctb[i];
+                    ZenviNia.Structure.Elements.StructElem e = AnalysisData.mFrames[i];
                     if (e != null)
                     {
                         if (drawFrames.Contains(i))
                         {
                             // The loop index takes the returned value, so the next frame checked
                             // depends on what the call returns.
-                            i = e.__n63af4b98098c7671d356ce63(doc);
+                            i = e.drawSolid(doc);
                         }
                     }
                 }
@@ -307,9 +307,9 @@ namespace ZenviNia.Structure
                     m = drawAreas.Count;
                     for (int i = 0; i < m; i++)
                     {
-                        ZenviNia.Structure.SAP.SAPArea a = AnalysisData.ctz[drawAreas[i]];
+                        ZenviNia.Structure.SAP.SAPArea a = AnalysisData.mSapAreas[drawAreas[i]];
                         if (a != null)
-                            a.__n63af4b98098c7671d356ce63(doc);
+                            a.drawSolid(doc);
                     }
                 }
             }

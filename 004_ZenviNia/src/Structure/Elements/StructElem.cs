@@ -12,7 +12,8 @@ namespace ZenviNia.Structure.Elements
 {
     /// <summary>
     /// Element of the model joining nodes: a frame (two nodes) or an area (three or more). It
-    /// holds the ids of its nodes (die) and of its property (dic), its rotation and its drawing.
+    /// holds the ids of its nodes (mNodeIds) and of its property (mPropId), its rotation and its
+    /// drawing.
     /// </summary>
     public class StructElem : StructObj
     {
@@ -111,36 +112,36 @@ namespace ZenviNia.Structure.Elements
             }
         }
 
-        internal ELEMTYPE det = ELEMTYPE.FRAME;
-        internal int[] die = new int[2];
-        internal int deu = 2;
-        internal int dic;
-        internal int did;
-        internal double slr;
-        internal Vector3d slm = Vector3d.Unset;
+        internal ELEMTYPE mElemType = ELEMTYPE.FRAME;
+        internal int[] mNodeIds = new int[2];
+        internal int mNodeCount = 2;
+        internal int mPropId;
+        internal int mOrientationType;
+        internal double mRotationAngle;
+        internal Vector3d mOrientationVector = Vector3d.Unset;
         internal Curve mAxisCurve;
-        internal bool cyh;
-        internal Guid cyk = Guid.Empty;
+        internal bool mIsDummy;
+        internal Guid mSolidGuid = Guid.Empty;
         internal StructElementRelease[] mEndRelease;
         internal Vector3d mOffsetA;
         internal Vector3d mOffsetB;
         // What the last IFC export made for the element: its analysis member and its face.
-        internal IfcStructuralMember dfe;
-        internal BaseClassIfc dfd;
+        internal IfcStructuralMember mIfcMember;
+        internal BaseClassIfc mIfcFace;
 
         public StructElem() { }
         public StructElem(int id, int prop, int[] nodes) : base(id, "")
         {
-            dic = prop;
-            die = nodes;
-            deu = nodes.Length;
+            mPropId = prop;
+            mNodeIds = nodes;
+            mNodeCount = nodes.Length;
         }
 
         internal StructElementRelease[] dii { get { return mEndRelease; } set { mEndRelease = value; } }
-        internal int[] joints { get { return die; } set { die = value; deu = value.Length; } }
-        public int NodeA { get { return die.Length > 0 ? die[0] : -1; } }
-        public int NodeB { get { return die.Length > 1 ? die[1] : -1; } }
-        public int PropID { get { return dic; } }
+        internal int[] joints { get { return mNodeIds; } set { mNodeIds = value; mNodeCount = value.Length; } }
+        public int NodeA { get { return mNodeIds.Length > 0 ? mNodeIds[0] : -1; } }
+        public int NodeB { get { return mNodeIds.Length > 1 ? mNodeIds[1] : -1; } }
+        public int PropID { get { return mPropId; } }
 
         internal bool isTendon { get { return this is SAP.SAPTendon; } }
 
@@ -157,18 +158,18 @@ namespace ZenviNia.Structure.Elements
         /// <summary>
         /// True for a curve element.
         /// </summary>
-        internal bool dfg() { return det == ELEMTYPE.FRAME; }
+        internal bool isFrame() { return mElemType == ELEMTYPE.FRAME; }
         /// <summary>
         /// True for an element drawn as a surface (its extrusion is optional).
         /// </summary>
-        internal bool dfh() { return det == ELEMTYPE.AREA; }
+        internal bool isArea() { return mElemType == ELEMTYPE.AREA; }
 
         internal virtual void setAtts(StructCurveElemAtts atts)
         {
             if (!string.IsNullOrEmpty(atts.mName))
-                cye = atts.mName;
+                m_Name = atts.mName;
             if (!atts.mColor.IsEmpty)
-                cyi = atts.mColor;
+                m_Color = atts.mColor;
             if (atts.mReleaseA != null || atts.mReleaseB != null)
                 mEndRelease = new StructElementRelease[] { atts.mReleaseA ?? new StructElementRelease(), atts.mReleaseB ?? new StructElementRelease() };
             mOffsetA = atts.mOffsetA;
@@ -191,7 +192,7 @@ namespace ZenviNia.Structure.Elements
         /// </summary>
         internal void flipElem()
         {
-            Array.Reverse(die);
+            Array.Reverse(mNodeIds);
             // The stored axis no longer matches the reversed nodes; the line between them is used.
             mAxisCurve = null;
             if (mEndRelease != null)
@@ -201,14 +202,14 @@ namespace ZenviNia.Structure.Elements
 
         private Point3d nodePoint(int id)
         {
-            StructNode n = sll == null ? null : sll.AnalysisData.ctf[id];
+            StructNode n = m_Model == null ? null : m_Model.AnalysisData.mSapNodes[id];
             return n == null ? Point3d.Unset : n.m_Location;
         }
         /// <summary>
         /// Centre line in model units: the stored axis curve, else the line between the end nodes.
         /// A copy, so callers may transform it.
         /// </summary>
-        internal Curve slq
+        internal Curve ModelCurve
         {
             get
             {
@@ -227,7 +228,7 @@ namespace ZenviNia.Structure.Elements
         {
             get
             {
-                Curve c = slq;
+                Curve c = ModelCurve;
                 if (c != null)
                     c.Transform(GGRhino.GGRhino.mXformToCAD);
                 return c;
@@ -237,33 +238,34 @@ namespace ZenviNia.Structure.Elements
         /// <summary>
         /// Local axes at the start: X along the element, Y the local 2 axis and Z the local 3 axis.
         /// Local 2 lies in the vertical plane through the element pointing up (global X for a
-        /// vertical element), or follows the orientation vector slm when set, and is then turned
-        /// by slr degrees about the element. For an area, X is its local 1 axis: the first edge
-        /// turned by slr degrees about the normal of the whole polygon, which is Z.
+        /// vertical element), or follows the orientation vector mOrientationVector when set, and is
+        /// then turned by mRotationAngle degrees about the element. For an area, X is its local 1
+        /// axis: the first edge turned by mRotationAngle degrees about the normal of the whole
+        /// polygon, which is Z.
         /// </summary>
         public Plane OrientationPlane()
         {
-            Curve c = slq;
+            Curve c = ModelCurve;
             if (c == null)
                 return Plane.Unset;
             Vector3d x = c.PointAtEnd - c.PointAtStart;
             if (!x.Unitize())
                 return Plane.Unset;
-            if (dfh() && die.Length > 2)
+            if (isArea() && mNodeIds.Length > 2)
             {
-                Vector3d n = pelnoVan.polygonNormal(sll.AnalysisData, die);
-                x.Rotate(slr * Math.PI / 180.0, n);
+                Vector3d n = pelnoVan.polygonNormal(m_Model.AnalysisData, mNodeIds);
+                x.Rotate(mRotationAngle * Math.PI / 180.0, n);
                 return new Plane(c.PointAtStart, x, Vector3d.CrossProduct(n, x));
             }
-            Vector3d up = slm.IsValid && slm.Length > 0 ? slm : (Math.Abs(x.Z) > 0.999 ? Vector3d.XAxis : Vector3d.ZAxis);
+            Vector3d up = mOrientationVector.IsValid && mOrientationVector.Length > 0 ? mOrientationVector : (Math.Abs(x.Z) > 0.999 ? Vector3d.XAxis : Vector3d.ZAxis);
             Vector3d y = up - (up * x) * x;
             y.Unitize();
             Vector3d z = Vector3d.CrossProduct(x, y);
-            double r = slr * Math.PI / 180.0;
+            double r = mRotationAngle * Math.PI / 180.0;
             return new Plane(c.PointAtStart, x, y * Math.Cos(r) + z * Math.Sin(r));
         }
 
-        private StructPropSec section { get { return sll == null ? null : sll.AnalysisData.csw[dic]; } }
+        private StructPropSec section { get { return m_Model == null ? null : m_Model.AnalysisData.mFrameSections[mPropId]; } }
 
         /// <summary>
         /// Solid of the element in drawing units: its section profile, placed on the local axes,
@@ -273,10 +275,10 @@ namespace ZenviNia.Structure.Elements
         {
             StructPropSec s = section;
             Plane p = OrientationPlane();
-            Curve c = slq;
-            if (s == null || s.drf == null || !p.IsValid)
+            Curve c = ModelCurve;
+            if (s == null || s.mSectionProps == null || !p.IsValid)
                 return null;
-            Curve prof = s.drf.Profile(s.mTol, s.IP, fillets);
+            Curve prof = s.mSectionProps.Profile(s.mTol, s.IP, fillets);
             Polyline pl;
             if (prof == null || !prof.TryGetPolyline(out pl) || pl.Count < 3)
                 return null;
@@ -330,42 +332,42 @@ namespace ZenviNia.Structure.Elements
         /// Draws the centre line on the given layer and keeps its id in Guid. Returns true when a
         /// line was drawn; the caller then deletes the one drawn before.
         /// </summary>
-        internal bool __nd569f65ac7be64108c26cf33(RhinoDoc doc, int layerIndex)
+        internal bool drawCentreLine(RhinoDoc doc, int layerIndex)
         {
             Curve c = Curve;
             if (doc == null || c == null)
                 return false;
             ObjectAttributes attr = doc.CreateDefaultAttributes();
-            attr.Name = cye;
+            attr.Name = m_Name;
             attr.LayerIndex = layerIndex;
             attr.SetUserString(StructureAnalysisModel.can, ToString());
             Guid = doc.Objects.AddCurve(c, attr);
             return Guid != Guid.Empty;
         }
         /// <summary>
-        /// Draws the element's solid (replacing the one drawn before, kept in cyk). Returns the
-        /// element's id.
+        /// Draws the element's solid (replacing the one drawn before, kept in mSolidGuid). Returns
+        /// the element's id.
         /// </summary>
-        internal int __n63af4b98098c7671d356ce63(RhinoDoc doc)
+        internal int drawSolid(RhinoDoc doc)
         {
             Brep b = GetBrep(true);
             if (doc != null && b != null)
             {
-                if (cyk != Guid.Empty)
-                    doc.Objects.Delete(cyk, true);
+                if (mSolidGuid != Guid.Empty)
+                    doc.Objects.Delete(mSolidGuid, true);
                 ObjectAttributes attr = doc.CreateDefaultAttributes();
-                attr.Name = cye;
-                cyk = doc.Objects.AddBrep(b, attr);
+                attr.Name = m_Name;
+                mSolidGuid = doc.Objects.AddBrep(b, attr);
             }
-            return cyc;
+            return mId;
         }
             #region IFC
         private IfcStructuralPointConnection connection(IfcStructuralAnalysisModel sam, StructureAnalysisModel.ConvertToIfcOptions opt, int id)
         {
-            StructNode n = sll == null ? null : sll.AnalysisData.ctf[id];
+            StructNode n = m_Model == null ? null : m_Model.AnalysisData.mSapNodes[id];
             if (n == null)
                 return null;
-            return n.coy ?? n.createIfcStructuralPointConnection(sam, opt, new List<int>());
+            return n.mIfcConnection ?? n.createIfcStructuralPointConnection(sam, opt, new List<int>());
         }
 
         /// <summary>
@@ -375,38 +377,38 @@ namespace ZenviNia.Structure.Elements
         /// </summary>
         internal virtual IfcStructuralMember ToIfcMember(IfcStructuralAnalysisModel sam, StructureAnalysisModel.ConvertToIfcOptions opt, StructureModel.IfcObjectRegistry reg)
         {
-            if (cyh && opt.IgnoreDummyElements)
+            if (mIsDummy && opt.IgnoreDummyElements)
                 return null;
             IfcStructuralPointConnection a = connection(sam, opt, NodeA), b = connection(sam, opt, NodeB);
             Plane p = OrientationPlane();
             if (a == null || b == null || !p.IsValid)
                 return null;
-            IfcStructuralCurveMember m = new IfcStructuralCurveMember(sam, a, b, new IfcDirection(sam.Database, p.ZAxis), cyc);
+            IfcStructuralCurveMember m = new IfcStructuralCurveMember(sam, a, b, new IfcDirection(sam.Database, p.ZAxis), mId);
             SAPElem se = this as SAPElem;
             if (se != null)
             {
                 string predType = "";
-                m.PredefinedType = se.__nb50c70715eb4c08cb9cacfe3(ref predType);
+                m.PredefinedType = se.ifcCurveMemberType(ref predType);
                 if (!string.IsNullOrEmpty(predType))
                     m.ObjectType = predType;
             }
             IfcMaterialProfileSet set;
-            if (!reg.MaterialProfileSets.TryGetValue(dic, out set))
+            if (!reg.MaterialProfileSets.TryGetValue(mPropId, out set))
             {
                 StructPropSec sec = section;
-                StructMaterial mat = sec == null ? null : sll.AnalysisData.ctm[sec.mMatIndex] ?? sll.AnalysisData.ctm.getByName(sec.mStrMaterial);
-                IfcProfileDef prof = sec == null || sec.drf == null ? null : sec.drf.CreateIfcProfileDef(sam.Database, sec.Name, 1, new List<int>());
+                StructMaterial mat = sec == null ? null : m_Model.AnalysisData.mStructMaterials[sec.mMatIndex] ?? m_Model.AnalysisData.mStructMaterials.getByName(sec.mStrMaterial);
+                IfcProfileDef prof = sec == null || sec.mSectionProps == null ? null : sec.mSectionProps.CreateIfcProfileDef(sam.Database, sec.Name, 1, new List<int>());
                 if (mat != null && prof != null)
                 {
                     IfcMaterialProfile mp = new IfcMaterialProfile(sec.Name, mat.createIfcMaterial(sam.Database, reg), prof);
-                    reg.MaterialProfiles[dic] = mp;
+                    reg.MaterialProfiles[mPropId] = mp;
                     set = new IfcMaterialProfileSet(sec.Name, mp);
                 }
-                reg.MaterialProfileSets[dic] = set;
+                reg.MaterialProfileSets[mPropId] = set;
             }
             if (set != null)
                 m.MaterialSelect = set;
-            dfe = m;
+            mIfcMember = m;
             return m;
         }
 
@@ -414,7 +416,7 @@ namespace ZenviNia.Structure.Elements
         /// Makes the element's surface member in the IFC analysis model over the face through
         /// the given vertices, with its area section's thickness and material.
         /// </summary>
-        internal IfcStructuralMember dgv(IfcStructuralAnalysisModel sam, List<IfcVertexPoint> nodes, StructureModel.IfcObjectRegistry reg)
+        internal IfcStructuralMember createIfcSurfaceMember(IfcStructuralAnalysisModel sam, List<IfcVertexPoint> nodes, StructureModel.IfcObjectRegistry reg)
         {
             nodes.RemoveAll(x => x == null);
             if (nodes.Count < 3)
@@ -423,11 +425,11 @@ namespace ZenviNia.Structure.Elements
             for (int i = 0; i < nodes.Count; i++)
                 edges.Add(new IfcOrientedEdge(new IfcEdge(nodes[i], nodes[(i + 1) % nodes.Count]), true));
             IfcFace face = new IfcFace(new IfcFaceOuterBound(new IfcEdgeLoop(edges), true));
-            SAPAreaProp prop = sll.AnalysisData.csx[dic];
-            StructMaterial mat = prop == null ? null : sll.AnalysisData.ctm[prop.mMatIndex];
+            SAPAreaProp prop = m_Model.AnalysisData.mAreaProps[mPropId];
+            StructMaterial mat = prop == null ? null : m_Model.AnalysisData.mStructMaterials[prop.mMatIndex];
             IfcMaterialLayer layer = mat == null ? null : new IfcMaterialLayer(mat.createIfcMaterial(sam.Database, reg), prop.mThickness, prop.Name);
-            dfe = new IfcStructuralSurfaceMember(sam, face, IfcStructuralSurfaceMemberTypeEnum.SHELL, layer, cyc);
-            return dfe;
+            mIfcMember = new IfcStructuralSurfaceMember(sam, face, IfcStructuralSurfaceMemberTypeEnum.SHELL, layer, mId);
+            return mIfcMember;
         }
 
         /// <summary>
@@ -436,12 +438,12 @@ namespace ZenviNia.Structure.Elements
         /// </summary>
         internal void createIFC(IfcSpatialElement project, StructureAnalysisModel.ConvertToIfcOptions options, StructureModel.IfcObjectRegistry reg, List<IfcStructuralSurfaceMember.HolderSurface> holders)
         {
-            if (det != ELEMTYPE.AREA || holders.Count == 0 || (cyh && options.IgnoreDummyElements))
+            if (mElemType != ELEMTYPE.AREA || holders.Count == 0 || (mIsDummy && options.IgnoreDummyElements))
                 return;
             List<Point3d> pts = new List<Point3d>();
-            foreach (int id in die)
+            foreach (int id in mNodeIds)
             {
-                StructNode n = sll.AnalysisData.ctf[id];
+                StructNode n = m_Model.AnalysisData.mSapNodes[id];
                 if (n != null)
                     pts.Add(n.m_Location);
             }
@@ -454,17 +456,17 @@ namespace ZenviNia.Structure.Elements
             foreach (IfcStructuralSurfaceMember.HolderSurface h in holders)
             {
                 IfcBuildingStorey st = h.mStorey as IfcBuildingStorey;
-                if (st != null && st.Elevation <= z + sll.AnalysisData.ctc)
+                if (st != null && st.Elevation <= z + m_Model.AnalysisData.mCollapseTolerance)
                     holder = h;
             }
             DatabaseIfc db = project.Database;
             IfcFace face = new IfcFace(new IfcFaceOuterBound(new IfcPolyLoop(pts.ConvertAll(q => new IfcCartesianPoint(db, q))), true));
             IfcConnectedFaceSet cfs;
-            if (holder.mSlabsInternal.TryGetValue(dic, out cfs))
+            if (holder.mSlabsInternal.TryGetValue(mPropId, out cfs))
                 cfs.CfsFaces.Add(face);
             else
-                holder.mSlabsInternal[dic] = new IfcConnectedFaceSet(new IfcFace[] { face });
-            dfd = face;
+                holder.mSlabsInternal[mPropId] = new IfcConnectedFaceSet(new IfcFace[] { face });
+            mIfcFace = face;
         }
         #endregion
     }

@@ -19,23 +19,23 @@ namespace ZenviNia.Structure.Props
         // torsion, inertia 2, inertia 3, mass, weight. Each defaults to 1.
         public class Section_Analysis
         {
-            internal double dtk = 1, dto = 1, dtp = 1, dtn = 1, dtl = 1, dtm = 1, dtq = 1, dts = 1;
-            public double ModAreaAxial { get { return dtk; } set { dtk = value; } }
-            public double ModShear2 { get { return dto; } set { dto = value; } }
-            public double ModShear3 { get { return dtp; } set { dtp = value; } }
-            public double ModSTorsion { get { return dtn; } set { dtn = value; } }
-            public double ModInertia2 { get { return dtl; } set { dtl = value; } }
-            public double ModInertia3 { get { return dtm; } set { dtm = value; } }
-            public double ModMass { get { return dtq; } set { dtq = value; } }
-            public double ModWeight { get { return dts; } set { dts = value; } }
+            internal double mAreaAxial = 1, mShear2 = 1, mShear3 = 1, mTorsion = 1, mInertia2 = 1, mInertia3 = 1, mMass = 1, mWeight = 1;
+            public double ModAreaAxial { get { return mAreaAxial; } set { mAreaAxial = value; } }
+            public double ModShear2 { get { return mShear2; } set { mShear2 = value; } }
+            public double ModShear3 { get { return mShear3; } set { mShear3 = value; } }
+            public double ModSTorsion { get { return mTorsion; } set { mTorsion = value; } }
+            public double ModInertia2 { get { return mInertia2; } set { mInertia2 = value; } }
+            public double ModInertia3 { get { return mInertia3; } set { mInertia3 = value; } }
+            public double ModMass { get { return mMass; } set { mMass = value; } }
+            public double ModWeight { get { return mWeight; } set { mWeight = value; } }
             public Section_Analysis() { }
             public Section_Analysis(double area, double shear2, double shear3, double torsion, double inertia2, double inertia3, double mass, double weight)
             {
-                dtk = area; dto = shear2; dtp = shear3; dtn = torsion; dtl = inertia2; dtm = inertia3; dtq = mass; dts = weight;
+                mAreaAxial = area; mShear2 = shear2; mShear3 = shear3; mTorsion = torsion; mInertia2 = inertia2; mInertia3 = inertia3; mMass = mass; mWeight = weight;
             }
             public override string ToString()
             {
-                return string.Join(" ", new double[] { dtk, dto, dtp, dtn, dtl, dtm, dtq, dts });
+                return string.Join(" ", new double[] { mAreaAxial, mShear2, mShear3, mTorsion, mInertia2, mInertia3, mMass, mWeight });
             }
         }
         // The optional settings a section is created with.
@@ -66,13 +66,13 @@ namespace ZenviNia.Structure.Props
         internal string mStrMaterial = "";
         internal int mMatIndex = 0;
         internal string mStructType = "";
-        internal StructBaseProperties drf = null;
+        internal StructBaseProperties mSectionProps = null;
         internal Section_Analysis SectionAnalysis = null;
         internal IfcCardinalPointReference IP = IfcCardinalPointReference.DEFAULT;
         internal Guid Guid = Guid.Empty;
         internal Color mColor = Color.Empty;
         internal Color replaceColour = Color.Empty;
-        internal string drn = "";
+        internal string mUsage = "";
         internal bool drm = true;
         internal bool mTransformsAppliedToStructuralProperties = true;
         internal bool mSapMaterial = true;
@@ -81,16 +81,16 @@ namespace ZenviNia.Structure.Props
         internal bool IsImported = false;
         internal double mTol = 0.01;
 
-        public StructBaseProperties StructProperties { get { return drf; } set { drf = value; } }
-        public StructBaseProperties SectionProperties { get { return drf; } set { drf = value; } }
-        public StructBaseProperties StructProperty { get { return drf; } set { drf = value; } }
+        public StructBaseProperties StructProperties { get { return mSectionProps; } set { mSectionProps = value; } }
+        public StructBaseProperties SectionProperties { get { return mSectionProps; } set { mSectionProps = value; } }
+        public StructBaseProperties StructProperty { get { return mSectionProps; } set { mSectionProps = value; } }
         public string Material { get { return mStrMaterial; } set { mStrMaterial = value; } }
         public Color Color { get { return mColor; } set { mColor = value; } }
         public Color DisplayColor { get { return replaceColour.IsEmpty ? mColor : replaceColour; } }
-        internal int mCyc { get { return cyc; } set { cyc = value; } }
+        internal int mCyc { get { return mId; } set { mId = value; } }
         internal string m_AnalyticalName { get { return mName; } }
         internal string SapName { get { return mName; } }
-        internal string Usage { get { return string.IsNullOrEmpty(drn) ? mStructType : drn; } }
+        internal string Usage { get { return string.IsNullOrEmpty(mUsage) ? mStructType : mUsage; } }
 
         public StructPropSec() { }
         public StructPropSec(int id) : base(id, "") { }
@@ -111,34 +111,34 @@ namespace ZenviNia.Structure.Props
                 mTol = parameters.mTol;
             }
         }
-        public StructPropSec(StructPropSec s) : base(s.cyc, s.mName)
+        public StructPropSec(StructPropSec s) : base(s.mId, s.mName)
         {
             Status = s.Status;
             mStrMaterial = s.mStrMaterial;
             mMatIndex = s.mMatIndex;
             mStructType = s.mStructType;
-            drf = s.drf;
+            mSectionProps = s.mSectionProps;
             SectionAnalysis = s.SectionAnalysis;
             IP = s.IP;
             Guid = s.Guid;
             mColor = s.mColor;
             replaceColour = s.replaceColour;
-            drn = s.drn;
+            mUsage = s.mUsage;
             drm = s.drm;
             mTol = s.mTol;
         }
 
         // Takes the colour the program reports (0x00BBGGRR); a negative value leaves it unset.
-        internal void cyv(int color)
+        internal void setSapColor(int color)
         {
             mColor = color < 0 ? Color.Empty : Color.FromArgb(color & 0xFF, (color >> 8) & 0xFF, (color >> 16) & 0xFF);
         }
         // Builds the outline of the profile, centred on its centroid.
         public virtual void initSection(bool genGeometry)
         {
-            if (drf == null) return;
-            if (genGeometry || drf.mGeom == null)
-                drf.genGeomXSect(true, mTol);
+            if (mSectionProps == null) return;
+            if (genGeometry || mSectionProps.mGeom == null)
+                mSectionProps.genGeomXSect(true, mTol);
             mTransformsAppliedToStructuralProperties = true;
         }
         // The layer the extruded frames of this section are drawn on, one per section name,

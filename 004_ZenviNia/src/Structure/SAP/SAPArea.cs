@@ -23,10 +23,10 @@ namespace ZenviNia.Structure.SAP
 
         internal SAPArea(IStructFiniteElement o) :  base(o) 
         {
-            det = StructElem.ELEMTYPE.AREA;
+            mElemType = StructElem.ELEMTYPE.AREA;
         }
-        public SAPArea() : base() { det = StructElem.ELEMTYPE.AREA; die = new int[4]; }
-        internal SAPArea(int guid, int node, int[] nodeIds) : base(guid, node, nodeIds) { det = StructElem.ELEMTYPE.AREA; deu = nodeIds.Length; }
+        public SAPArea() : base() { mElemType = StructElem.ELEMTYPE.AREA; mNodeIds = new int[4]; }
+        internal SAPArea(int guid, int node, int[] nodeIds) : base(guid, node, nodeIds) { mElemType = StructElem.ELEMTYPE.AREA; mNodeCount = nodeIds.Length; }
 
         /// <summary>
         /// Reads an area from "KEY=value" lines. The first line must carry the unique-name
@@ -34,7 +34,7 @@ namespace ZenviNia.Structure.SAP
         /// </summary>
         internal static SAPArea Parse(string strDef, StructureAnalysisModel mb, double scale)
         {
-            return ParseFromLines(ElementParser.cky(strDef), mb, scale);
+            return ParseFromLines(ElementParser.splitFields(strDef), mb, scale);
         }
         internal static SAPArea ParseFromLines(List<string> strs, StructureAnalysisModel mb, double scale)
         {
@@ -47,7 +47,7 @@ namespace ZenviNia.Structure.SAP
             SAPArea m = new SAPArea(guid, -1, new int[4]);
             // May return an existing area already registered under this ID instead of the new
             // instance.
-            m = mb.AnalysisData.ctz.establishByID(guid, m);
+            m = mb.AnalysisData.mSapAreas.establishByID(guid, m);
             for (int j = 1; j < nC; j++)
             {
                 // The keys are expected in the order NUMPOINTS, POINTA to POINTD within one pass.
@@ -55,7 +55,7 @@ namespace ZenviNia.Structure.SAP
                 if (strs[j].StartsWith("NUMPOINTS=", true, System.Globalization.CultureInfo.CurrentCulture))
                 {
                     int nUM = int.Parse(strs[j].Substring(10));
-                    m.die = new int[nUM];
+                    m.mNodeIds = new int[nUM];
                     // Each matched key advances j so the next check sees the following line; the
                     // loop's own j++ then skips one more.
                     j++;
@@ -64,28 +64,28 @@ namespace ZenviNia.Structure.SAP
                 }
                 if (strs[j].StartsWith("POINTA=", true, System.Globalization.CultureInfo.CurrentCulture))
                 {
-                    m.die[0] = int.Parse(strs[j].Substring(7));
+                    m.mNodeIds[0] = int.Parse(strs[j].Substring(7));
                     j++;
                     if (j >= nC)
                         break;
                 }
                 if (strs[j].StartsWith("POINTB=", true, System.Globalization.CultureInfo.CurrentCulture))
                 {
-                    m.die[1] = int.Parse(strs[j].Substring(7));
+                    m.mNodeIds[1] = int.Parse(strs[j].Substring(7));
                     j++;
                     if (j >= nC)
                         break;
                 }
                 if (strs[j].StartsWith("POINTC=", true, System.Globalization.CultureInfo.CurrentCulture))
                 {
-                    m.die[2] = int.Parse(strs[j].Substring(7));
+                    m.mNodeIds[2] = int.Parse(strs[j].Substring(7));
                     j++;
                     if (j >= nC)
                         break;
                 }
                 if (strs[j].StartsWith("POINTD=", true, System.Globalization.CultureInfo.CurrentCulture))
                 {
-                    m.die[3] = int.Parse(strs[j].Substring(7));
+                    m.mNodeIds[3] = int.Parse(strs[j].Substring(7));
                     j++;
                     if (j >= nC)
                         break;
@@ -95,17 +95,17 @@ namespace ZenviNia.Structure.SAP
         }
         public override string ToString()
         {
-            int N = die.GetUpperBound(0) + 1;
-            string ans = "Uniquename=" + cyc.ToString() + "NumPoints=" + N.ToString();
+            int N = mNodeIds.GetUpperBound(0) + 1;
+            string ans = "Uniquename=" + mId.ToString() + "NumPoints=" + N.ToString();
             for (int i = 1; i <= N; i++)
-                ans += "POINT" + i.ToString() + "=" + die[i - 1].ToString();
+                ans += "POINT" + i.ToString() + "=" + mNodeIds[i - 1].ToString();
             return ans;
         }
 
         /// <summary>
-        /// Either rewires an existing area (etf) or adds a new one, then applies opening, local
-        /// axes, offsets, springs, modifiers and edge constraint in order. Only a failure of the
-        /// create or rewire step returns false.
+        /// Either rewires an existing area (mSapExists) or adds a new one, then applies opening,
+        /// local axes, offsets, springs, modifiers and edge constraint in order. Only a failure of
+        /// the create or rewire step returns false.
         /// </summary>
         internal override bool Bake(SAP2000v1.cSapModel model, StructureAnalysisModel.BakeOptions opt, StructureAnalysisModel.BakeFactory factory)
         {
@@ -113,23 +113,23 @@ namespace ZenviNia.Structure.SAP
             double scaleFactor = opt.ScaleFactor, unitFactor = opt.UnitFactor;
             int retVal = 0;
             // A section index of zero or below uses the program's "Default" property.
-            Struct2DProp sp = dic > 0 ? sll.AnalysisData.csx[dic] : null;
+            Struct2DProp sp = mPropId > 0 ? m_Model.AnalysisData.mAreaProps[mPropId] : null;
             String propName = sp == null ? "Default" : sp.Name;
-            int n = die.Length;
+            int n = mNodeIds.Length;
             string[] names = new string[n];
             
             for (int i = 0; i < n; i++)
-                names.SetValue(sll.AnalysisData.ctf[die[i]].Name, i);
-            if (etf)
+                names.SetValue(m_Model.AnalysisData.mSapNodes[mNodeIds[i]].Name, i);
+            if (mSapExists)
             {
                 model.EditArea.ChangeConnectivity(Name, names.Length, ref names);
                 retVal = model.AreaObj.SetProperty(Name, propName, StructObj.cym);
             }
             else
-                retVal = ao.AddByPoint(n, ref names, ref cye, propName, Name);
+                retVal = ao.AddByPoint(n, ref names, ref m_Name, propName, Name);
             if (retVal != 0)
             {
-                valleBex.printMessage("SAP2000ToolKit Error:  Failed to make SAP Area <" + cye + "> guid " + cyc.ToString() + " with nodes " + n.ToString() + " [" + string.Join(",", names));
+                valleBex.printMessage("SAP2000ToolKit Error:  Failed to make SAP Area <" + m_Name + "> guid " + mId.ToString() + " with nodes " + n.ToString() + " [" + string.Join(",", names));
                 return false;
             }
 
@@ -138,11 +138,11 @@ namespace ZenviNia.Structure.SAP
             string[] jt2 = new string[] { "Global", "Global" };
             double[] v = new double[] { p.XAxis.X, p.XAxis.Y, p.XAxis.Z }; // creating Objects coordinate system definition with given orientation plane
             // A negative section index marks the area as an opening.
-            if (dic < 0)
-                retVal = ao.SetOpening(cye, true, StructObj.cym);
+            if (mPropId < 0)
+                retVal = ao.SetOpening(m_Name, true, StructObj.cym);
             // Axis option 31 with a single vector defines local axis 1 from the orientation
             // plane's X axis in global coordinates.
-            retVal = ao.SetLocalAxesAdvanced(cye, true, 31 ,
+            retVal = ao.SetLocalAxesAdvanced(m_Name, true, 31 ,
                 3, "Global", ref nc, ref jt2, ref v, StructObj.cym); // tells it to use given orientation plane
             if(JointOffsets != null && JointOffsets.Count > 0)
             {
@@ -152,7 +152,7 @@ namespace ZenviNia.Structure.SAP
                 if(jo.Count == 3)
                     jo.Add(0);
                 double[] os = jo.ToArray();
-                retVal = ao.SetOffsets(cye, 2, "", 1, ref os, StructObj.cym);
+                retVal = ao.SetOffsets(m_Name, 2, "", 1, ref os, StructObj.cym);
             }
             
             if (mAreaSprings.Count > 0)
@@ -170,39 +170,39 @@ namespace ZenviNia.Structure.SAP
                     // times the unit factor. With a scale of 0.001 and a unit factor of 1 this
                     // gives 1e-9.
                     double l = ss.stiffness * (ss.useSiScale ? scaleFactor * scaleFactor * scaleFactor * unitFactor : 1);
-                    j = model.AreaObj.SetSpring(cye, (int)ss.springKind, l, (int)ss.springType + 1,
+                    j = model.AreaObj.SetSpring(m_Name, (int)ss.springKind, l, (int)ss.springType + 1,
                              ss.linkName, ss.faceIndex, stn, sn, ss.outwardFacing,
                              ref d , ss.angle, false, ss.label, StructObj.cym);
                 }
                 // Only the last spring's return code is checked, so an earlier failure goes
                 // unreported.
                 if(j != 0)
-                    valleBex.printMessage("SAPArea.SetSping failed for " + cye);
+                    valleBex.printMessage("SAPArea.SetSping failed for " + m_Name);
             }
             if(mModifier != null)
             {
                 // The order must match the ten stiffness modifier slots expected by SetModifiers.
                 double[] d = new double[] { mModifier.mMembraneXF , mModifier.mMembraneYF , mModifier.mMembraneXYF , mModifier.mBendingXM, mModifier.mBendingYM,
                     mModifier.mBendingXYM , mModifier.mShearXV , mModifier.mShearYV , mModifier.mMassPerArea , mModifier.mWeightPerArea};
-                ao.SetModifiers(cye, ref d, eItemType.Objects);
+                ao.SetModifiers(m_Name, ref d, eItemType.Objects);
             }
-            retVal = ao.SetEdgeConstraint(cye, mGenerateEdgeConstraint, StructObj.cym);
+            retVal = ao.SetEdgeConstraint(m_Name, mGenerateEdgeConstraint, StructObj.cym);
             return true;
         }
         internal bool AssignGroup(SAP2000v1.cSapModel model, string groupName)
         {
-            int retVal = model.AreaObj.SetGroupAssign(cye, groupName, false, StructObj.cym);
+            int retVal = model.AreaObj.SetGroupAssign(m_Name, groupName, false, StructObj.cym);
             // For an area that is being edited, a failed assignment is tolerated.
-            if (retVal != 0 && !etf)
+            if (retVal != 0 && !mSapExists)
             {
-                valleBex.printMessage("Error:  Failed to assign Mesh Option " + groupName + " to " + cye);
+                valleBex.printMessage("Error:  Failed to assign Mesh Option " + groupName + " to " + m_Name);
                 return false;
             }
             return true;
         }
 
-        public int NodeC { get { return die[2]; } }
-        public int NodeD { get { return die.Length > 3 ? die[3] : 0; } }
+        public int NodeC { get { return mNodeIds[2]; } }
+        public int NodeD { get { return mNodeIds.Length > 3 ? mNodeIds[3] : 0; } }
         /// <summary>
         /// Builds a closed outline through the nodes in order. When arc data exists, segment i runs
         /// from node i to node i+1, with the last one wrapping to node 0, and an arc passes through
@@ -211,16 +211,16 @@ namespace ZenviNia.Structure.SAP
         public PolyCurve Perimeter()
         {
             PolyCurve pc = new PolyCurve();
-            StructureArrayAdvanced<SapNode> nodes = sll.AnalysisData.ctf;
-            Point3d ptStart = nodes[die[0]].slf;
+            StructureArrayAdvanced<SapNode> nodes = m_Model.AnalysisData.mSapNodes;
+            Point3d ptStart = nodes[mNodeIds[0]].slf;
             Point3d ptL = ptStart;
             if(arcSegments != null && arcSegments.Count > 0)
             {
-                int nC = die.Length;
+                int nC = mNodeIds.Length;
                 for (int i=0; i<arcSegments.Count; i++)
                 {
                     int iN = (i + 1 >= nC ? 0 : i + 1);
-                    int nid = die[iN];
+                    int nid = mNodeIds[iN];
                     Point3d thisPt = nodes[nid].slf;
                     EdgeSegment d = arcSegments[i];
                     if(d == null || d.Kind != EdgeSegment.EdgeKind.Arc)
@@ -235,7 +235,7 @@ namespace ZenviNia.Structure.SAP
             }
             else
             {
-                foreach (int id in die.Skip(1))
+                foreach (int id in mNodeIds.Skip(1))
                 {
                     Point3d thisPt = nodes[id].slf;
                     pc.Append(new Line(ptL, thisPt));
@@ -259,17 +259,17 @@ namespace ZenviNia.Structure.SAP
             return null;
         }
         internal List<EdgeSegment> arcSegments = null;
-        public List<int> Nodes() { return die.ToList(); }
+        public List<int> Nodes() { return mNodeIds.ToList(); }
 
         internal override IfcStructuralMember ToIfcMember(IfcStructuralAnalysisModel m, StructureAnalysisModel.ConvertToIfcOptions opt, StructureModel.IfcObjectRegistry gh)
         {
             List<IfcVertexPoint> nodes = new List<IfcVertexPoint>();
-            foreach (int inx in die)
+            foreach (int inx in mNodeIds)
             {
-                SapNode node = sll.AnalysisData.ctf[inx];
-                nodes.Add(node.coy.Vertex);
+                SapNode node = m_Model.AnalysisData.mSapNodes[inx];
+                nodes.Add(node.mIfcConnection.Vertex);
             }
-            return dgv(m, nodes, gh);
+            return createIfcSurfaceMember(m, nodes, gh);
         }
 
         internal static string labelText = "ORIENTATION";
@@ -282,14 +282,14 @@ namespace ZenviNia.Structure.SAP
         /// </summary>
         internal string ResolveSectionName()
         {
-            int index = dic;
+            int index = mPropId;
             if (index == preferenceOrientation)
                 return atrPropName;
-            SAPAreaProp g = sll.AnalysisData.csx[dic];
+            SAPAreaProp g = m_Model.AnalysisData.mAreaProps[mPropId];
             if (g == null)
                 return "";
             atrPropName = g.Name;
-            preferenceOrientation = dic;
+            preferenceOrientation = mPropId;
             return g.Name;
         }
 
@@ -404,7 +404,7 @@ namespace ZenviNia.Structure.SAP
             {
                 string grpName = "";
                 if (mGroup > 0)
-                    grpName = a.AnalysisData.cun[mGroup].Name;
+                    grpName = a.AnalysisData.mStructLists[mGroup].Name;
                 int retVal = model.AreaObj.SetAutoMesh(name, (int)meshType, mN1, mN2, mMaxSize1 * scale,
                     mMaxSize2 * scale, mPointOnEdgeFromLine, mPointOnEdgeFromPoint,
                     mExtendCookieCutLines, mRotation,mMaxSizeGeneral * scale, mLocalAxesOnEdge, mLocalAxesOnFace,
@@ -424,18 +424,18 @@ namespace ZenviNia.Structure.SAP
     public class SAPSolid : SAPElem
     {
         public SAPSolidSpring mSolidSpring = null;
-        public SAPSolid() : base() { die = new int[8]; }
+        public SAPSolid() : base() { mNodeIds = new int[8]; }
         internal SAPSolid(int guid, int node, int[] nodeIds) : base(guid, node, nodeIds) { }
         /// <summary>
-        /// Solids always use die[0..7] as their eight corners. Missing nodes are created before
-        /// AddByPoint refers to them.
+        /// Solids always use mNodeIds[0..7] as their eight corners. Missing nodes are created
+        /// before AddByPoint refers to them.
         /// </summary>
         internal override bool Bake(SAP2000v1.cSapModel model, StructureAnalysisModel.BakeOptions opt, StructureAnalysisModel.BakeFactory factory)
         {
             double scaleFactor = opt.ScaleFactor, unitFactor = opt.UnitFactor;
             string loc01 = genName();
-            Solid3dProperty sps = sll.AnalysisData.cue[dic];
-            string sectionName = "SOLID-" + dic.ToString();
+            Solid3dProperty sps = m_Model.AnalysisData.mSolidProps[mPropId];
+            string sectionName = "SOLID-" + mPropId.ToString();
             if (sps != null) sectionName = sps.Name;
 
             string[] name = new string[8];
@@ -443,8 +443,8 @@ namespace ZenviNia.Structure.SAP
             bool specialPoint = false;
             for (int i = 0; i < 8; i++)
             {
-                int nodeId = die[i];
-                SapNode node = sll.AnalysisData.ctf[nodeId];
+                int nodeId = mNodeIds[i];
+                SapNode node = m_Model.AnalysisData.mSapNodes[nodeId];
                 if (model.PointObj.GetSpecialPoint(node.Name, ref specialPoint) != 0)
                     node.MergeIntoModel(model, null, null, scaleFactor, unitFactor);
                 name.SetValue(node.Name, i);
@@ -452,7 +452,7 @@ namespace ZenviNia.Structure.SAP
                 y[i] = node.slf.Y * scaleFactor;
                 z[i] = node.slf.Z * scaleFactor;
             }
-            if (model.SolidObj.AddByPoint(ref name, ref loc01, sectionName, atrUniqueName + " = " + cyc.ToString() ) == 0)
+            if (model.SolidObj.AddByPoint(ref name, ref loc01, sectionName, atrUniqueName + " = " + mId.ToString() ) == 0)
             {
                 if (mSolidSpring != null)
                 {

@@ -32,16 +32,16 @@ namespace ZenviNia.Structure.SAP
         /// </summary>
         internal bool AssignPoints(cSapModel model, string name)
         {
-            StructList sel = sll.crl.cun[listId];
+            StructList sel = m_Model.crl.mStructLists[listId];
             if (sel != null)
             {
                 int i = 0;
                 // Node ids with no record are skipped without any message.
                 foreach(int id in sel.mPointIds)
                 {
-                    NodeRecord node = sll.crl.ctf[id];
+                    NodeRecord node = m_Model.crl.mSapNodes[id];
                     if (node != null)
-                        i = model.PointObj.SetConstraint(node.cye, ref name, cym, replaceExisting);
+                        i = model.PointObj.SetConstraint(node.m_Name, ref name, cym, replaceExisting);
                 }
                 return i == 0;
             }
@@ -82,9 +82,9 @@ namespace ZenviNia.Structure.SAP
             string prefix = "";
             // When the flag is set or the name is empty, a prefix built from the object id keeps
             // the constraint name unique.
-            if (sll.cat || string.IsNullOrEmpty(cye))
-                prefix = StringTable.sgk(4260) + cyc.ToString() + StringTable.sgk(4271);
-            string name = prefix + cye;
+            if (m_Model.cat || string.IsNullOrEmpty(m_Name))
+                prefix = StringTable.sgk(4260) + mId.ToString() + StringTable.sgk(4271);
+            string name = prefix + m_Name;
             // The AXIS enum is zero-based against the API's axis enum, so it is shifted by one;
             // AUTO maps to the last value.
             eConstraintAxis ax = (eConstraintAxis)(axis + 1);
@@ -154,9 +154,9 @@ namespace ZenviNia.Structure.SAP
         internal override bool DefineInModel(cSapModel model)
         {
             string prefix = "";
-            if (sll.cat || string.IsNullOrEmpty(cye))
-                prefix = StringTable.sgk(4312) + cyc.ToString() + StringTable.sgk(5731);
-            string name = prefix + cye;
+            if (m_Model.cat || string.IsNullOrEmpty(m_Name))
+                prefix = StringTable.sgk(4312) + mId.ToString() + StringTable.sgk(5731);
+            string name = prefix + m_Name;
             int i = 1;
             // Checks run from the most specific type down, and anything unmatched falls back to a
             // local constraint.

@@ -18,9 +18,9 @@ namespace ZenviNia.Structure.SAP
         /// <summary>
         /// Program design procedure code of each DESIGNPROCEDURE value.
         /// </summary>
-        internal static int[] ete = { 0, 1, 1, 1 };
+        internal static int[] SapDesignProcedures = { 0, 1, 1, 1 };
         internal static string atrUniqueName = "UniqueName";
-        internal bool etf = false;
+        internal bool mSapExists = false;
         // The end offsets, as the bake reads them.
         internal Vector3d[] dih { get { return new[] { mOffsetA, mOffsetB }; } set { mOffsetA = value[0]; mOffsetB = value[1]; } }
         internal List<int> mFaceIds = new List<int>();
@@ -39,35 +39,35 @@ namespace ZenviNia.Structure.SAP
         }
         internal SAPElem(IStructFiniteElement st) : this(st as IStructElement)
         {
-            cyc = st.ID;
+            mId = st.ID;
         }
         private void CopyFrom(StructElem e)
         {
             if (e == null)
                 return;
-            cyc = e.cyc; cye = e.cye; cyo = e.cyo; Status = e.Status; cyi = e.cyi; sll = e.sll; Guid = e.Guid;
-            det = e.det; die = (int[])e.die.Clone(); deu = e.deu; dic = e.dic; did = e.did;
-            slr = e.slr; slm = e.slm; mAxisCurve = e.mAxisCurve; mEndRelease = e.mEndRelease; mOffsetA = e.mOffsetA; mOffsetB = e.mOffsetB;
+            mId = e.mId; m_Name = e.m_Name; m_SapNameToRename = e.m_SapNameToRename; Status = e.Status; m_Color = e.m_Color; m_Model = e.m_Model; Guid = e.Guid;
+            mElemType = e.mElemType; mNodeIds = (int[])e.mNodeIds.Clone(); mNodeCount = e.mNodeCount; mPropId = e.mPropId; mOrientationType = e.mOrientationType;
+            mRotationAngle = e.mRotationAngle; mOrientationVector = e.mOrientationVector; mAxisCurve = e.mAxisCurve; mEndRelease = e.mEndRelease; mOffsetA = e.mOffsetA; mOffsetB = e.mOffsetB;
             SAPElem s = e as SAPElem;
             if (s != null)
-                etf = s.etf;
+                mSapExists = s.mSapExists;
         }
         /// <summary>
         /// True when the element is already in the analysis program, so a bake updates it.
         /// </summary>
-        internal bool SapExists { get { return etf; } set { etf = value; } }
-        internal int[] mPIndex { get { return die; } set { die = value; } }
-        internal int[] mNodes { get { return die; } }
-        internal int num_dims { get { return deu; } set { deu = value; } }
-        internal int mSectionIndex { get { return dic; } set { dic = value; } }
-        internal double mBetaAngle { get { return slr; } set { slr = value; } }
+        internal bool SapExists { get { return mSapExists; } set { mSapExists = value; } }
+        internal int[] mPIndex { get { return mNodeIds; } set { mNodeIds = value; } }
+        internal int[] mNodes { get { return mNodeIds; } }
+        internal int num_dims { get { return mNodeCount; } set { mNodeCount = value; } }
+        internal int mSectionIndex { get { return mPropId; } set { mPropId = value; } }
+        internal double mBetaAngle { get { return mRotationAngle; } set { mRotationAngle = value; } }
         internal Vector3d[] mEccentricityVectors { get { return dih; } set { dih = value; } }
         /// <summary>
         /// The straight line from the first to the second node.
         /// </summary>
         internal Line axisLine()
         {
-            StructNode a = sll == null ? null : sll.AnalysisData.ctf[NodeA], b = sll == null ? null : sll.AnalysisData.ctf[NodeB];
+            StructNode a = m_Model == null ? null : m_Model.AnalysisData.mSapNodes[NodeA], b = m_Model == null ? null : m_Model.AnalysisData.mSapNodes[NodeB];
             return a == null || b == null ? new Line(Point3d.Unset, Point3d.Unset) : new Line(a.slf, b.slf);
         }
         /// <summary>
@@ -75,15 +75,15 @@ namespace ZenviNia.Structure.SAP
         /// </summary>
         internal void setOrientation(Vector3d normal, double angle)
         {
-            slm = normal;
-            slr = angle;
+            mOrientationVector = normal;
+            mRotationAngle = angle;
         }
         /// <summary>
         /// A name for the element: its own, else one made from its kind and id.
         /// </summary>
         internal string genName()
         {
-            return string.IsNullOrEmpty(cye) ? GetType().Name.ToUpper() + cyc.ToString() : cye;
+            return string.IsNullOrEmpty(m_Name) ? GetType().Name.ToUpper() + mId.ToString() : m_Name;
         }
         /// <summary>
         /// The face of an area element as a mesh: a fan of triangles over its nodes.
@@ -92,23 +92,23 @@ namespace ZenviNia.Structure.SAP
         {
             get
             {
-                if (sll == null || die.Length < 3)
+                if (m_Model == null || mNodeIds.Length < 3)
                     return null;
                 Mesh m = new Mesh();
-                foreach (int id in die)
+                foreach (int id in mNodeIds)
                 {
-                    StructNode n = sll.AnalysisData.ctf[id];
+                    StructNode n = m_Model.AnalysisData.mSapNodes[id];
                     if (n == null)
                         return null;
                     m.Vertices.Add(n.slf);
                 }
-                for (int i = 1; i < die.Length - 1; i++)
+                for (int i = 1; i < mNodeIds.Length - 1; i++)
                     m.Faces.AddFace(0, i, i + 1);
                 return m;
             }
         }
         internal virtual IfcCardinalPointReference CardinalPointReference { get { return IfcCardinalPointReference.DEFAULT; } }
-        internal virtual IfcStructuralCurveMemberTypeEnum __nb50c70715eb4c08cb9cacfe3(ref string predType)
+        internal virtual IfcStructuralCurveMemberTypeEnum ifcCurveMemberType(ref string predType)
         {
             predType = "";
             return IfcStructuralCurveMemberTypeEnum.RIGID_JOINED_MEMBER;
@@ -118,7 +118,7 @@ namespace ZenviNia.Structure.SAP
         /// </summary>
         internal virtual int GetObjectId(RhinoDoc doc)
         {
-            return __n63af4b98098c7671d356ce63(doc);
+            return drawSolid(doc);
         }
         internal virtual bool BakeToModel(cSapModel sapModel, StructureAnalysisModel.BakeOptions options, StructureAnalysisModel.BakeFactory factory)
         {

@@ -15,7 +15,7 @@ namespace ZenviNia.Structure.SAP
         {
             // Looks up the axis by mAxisID; the result is null when that entry is not a
             // SAPGridAxis.
-            get { return sll.AnalysisData.ctj[mAxisID] as SAPGridAxis; }
+            get { return m_Model.AnalysisData.mGridAxes[mAxisID] as SAPGridAxis; }
         }
         public SAPGridLine.GRIDLINETYPE mGridLineType;
         public int mAxisID = 0;
@@ -38,8 +38,8 @@ namespace ZenviNia.Structure.SAP
                     Curve crv = mCurve.DuplicateCurve();
                     // Rotating by the negative axis angle about the axis origin gives coordinates
                     // relative to the axis.
-                    crv.Rotate(-1 * Axis.RotationAngle, Axis.czc.ZAxis, Axis.czc.Origin);
-                    return crv.PointAtStart.X - Axis.czc.Origin.X;
+                    crv.Rotate(-1 * Axis.RotationAngle, Axis.mPlane.ZAxis, Axis.mPlane.Origin);
+                    return crv.PointAtStart.X - Axis.mPlane.Origin.X;
                 }
                 return 0;
             }
@@ -51,8 +51,8 @@ namespace ZenviNia.Structure.SAP
                 if (mCurve != null)
                 {
                     Curve crv = mCurve.DuplicateCurve();
-                    crv.Rotate(-1 * Axis.RotationAngle, Axis.czc.ZAxis, Axis.czc.Origin);
-                    return crv.PointAtEnd.X - Axis.czc.Origin.X;
+                    crv.Rotate(-1 * Axis.RotationAngle, Axis.mPlane.ZAxis, Axis.mPlane.Origin);
+                    return crv.PointAtEnd.X - Axis.mPlane.Origin.X;
                 }
                 return 0;
             }
@@ -64,8 +64,8 @@ namespace ZenviNia.Structure.SAP
                 if (mCurve != null)
                 {
                     Curve crv = mCurve.DuplicateCurve();
-                    crv.Rotate(-1 * Axis.RotationAngle, Axis.czc.ZAxis, Axis.czc.Origin);
-                    return crv.PointAtStart.Y - Axis.czc.Origin.Y;
+                    crv.Rotate(-1 * Axis.RotationAngle, Axis.mPlane.ZAxis, Axis.mPlane.Origin);
+                    return crv.PointAtStart.Y - Axis.mPlane.Origin.Y;
                 }
                 return 0;
             }
@@ -77,8 +77,8 @@ namespace ZenviNia.Structure.SAP
                 if (mCurve != null)
                 {
                     Curve crv = mCurve.DuplicateCurve();
-                    crv.Rotate(-1 * Axis.RotationAngle, Axis.czc.ZAxis, Axis.czc.Origin);
-                    return crv.PointAtEnd.Y - Axis.czc.Origin.Y;
+                    crv.Rotate(-1 * Axis.RotationAngle, Axis.mPlane.ZAxis, Axis.mPlane.Origin);
+                    return crv.PointAtEnd.Y - Axis.mPlane.Origin.Y;
                 }
                 return 0;
             }
@@ -106,14 +106,14 @@ namespace ZenviNia.Structure.SAP
             SAPGridAxis sx = Axis;
             if (sx != null)
             {
-                TableRecord rw = help.fph(SAP_GRIDLINE, cye);
-                rw[StringTable.sgk(11375)] = Axis.cye;
+                TableRecord rw = help.fph(SAP_GRIDLINE, m_Name);
+                rw[StringTable.sgk(11375)] = Axis.m_Name;
                 rw[SAP_AXISTYPE] = SAP_BOTH;
                 rw[StringTable.sgk(11401)] = StringTable.sgk(11423);
-                rw[SAP_GRIDLINE] = cye;
+                rw[SAP_GRIDLINE] = m_Name;
                 // Colour and bubble size are written only while the context holds exactly one
                 // record.
-                if (help.foe.Count == 1)
+                if (help.mAddedRows.Count == 1)
                 {
                     rw[SAP_COLOURTYPE] = SAP_FROMFIRST;
                     rw[SAP_BUBBLESIZE] = (1.5 * forceFactor).ToString(ggBasic.ni);

@@ -26,7 +26,7 @@ namespace ZenviNia.Structure.SAP
 
         public SAPLoadPattern(int id, string name, LOADTYPE type, double selfWeightMultiplier)
         {
-            cyc = id;
+            mId = id;
             Name = name;
             mLoadType = type;
             mSelfWeightMltpr = selfWeightMultiplier;
@@ -42,13 +42,13 @@ namespace ZenviNia.Structure.SAP
         internal List<StructLoad> getLoads(List<string> keywords)
         {
             List<StructLoad> ans = new List<StructLoad>();
-            if (sll == null)
+            if (m_Model == null)
                 return ans;
-            int n = sll.AnalysisData.mLoads.Last;
+            int n = m_Model.AnalysisData.mLoads.Last;
             for (int i = 1; i <= n; i++)
             {
-                StructLoad l = sll.AnalysisData.mLoads[i];
-                if (l != null && l.LoadCaseIndex == cyc)
+                StructLoad l = m_Model.AnalysisData.mLoads[i];
+                if (l != null && l.LoadCaseIndex == mId)
                 {
                     ans.Add(l);
                     keywords.Add(l.ToString());

@@ -32,13 +32,13 @@ namespace ZenviNia.Structure.SAP
         {
             double scaleFactor = opt.ScaleFactor, unitFactor = opt.UnitFactor;
             string loc01 = Name;
-            StructPropSec sps = sll.AnalysisData.csw[dic];
-            string sectionName = "UNDEFINED-" + dic.ToString();
+            StructPropSec sps = m_Model.AnalysisData.mFrameSections[mPropId];
+            string sectionName = "UNDEFINED-" + mPropId.ToString();
             if (sps != null) sectionName = sps.Name;
 
-            // die holds the node indices; only the first two are read, so a tendon always spans
-            // die[0] to die[1].
-            SapNode en = sll.AnalysisData.ctf[die[0]], en2 = sll.AnalysisData.ctf[die[1]];
+            // mNodeIds holds the node indices; only the first two are read, so a tendon always
+            // spans mNodeIds[0] to mNodeIds[1].
+            SapNode en = m_Model.AnalysisData.mSapNodes[mNodeIds[0]], en2 = m_Model.AnalysisData.mSapNodes[mNodeIds[1]];
             bool dummy = true;
             // A non-zero return from GetSpecialPoint is taken to mean the point name is unknown to
             // the model, so the node is merged before AddByPoint refers to it.
@@ -46,17 +46,17 @@ namespace ZenviNia.Structure.SAP
                 en.MergeIntoModel(model, null, null, scaleFactor, unitFactor);
             if (model.PointObj.GetSpecialPoint(en2.Name, ref dummy) != 0)
                 en2.MergeIntoModel(model, null, null, scaleFactor, unitFactor);
-            // cye is passed by reference and receives the name the program assigns, which may
+            // m_Name is passed by reference and receives the name the program assigns, which may
             // differ from loc01.
-            model.TendonObj.AddByPoint(en.Name, en2.Name, ref cye, sectionName, loc01);
-            if (slr != 0)
-                model.TendonObj.SetLocalAxes(cye, slr, StructObj.cym);
+            model.TendonObj.AddByPoint(en.Name, en2.Name, ref m_Name, sectionName, loc01);
+            if (mRotationAngle != 0)
+                model.TendonObj.SetLocalAxes(m_Name, mRotationAngle, StructObj.cym);
             if (Guid != System.Guid.Empty)
-                model.TendonObj.SetGUID(cye, Guid.ToString());
+                model.TendonObj.SetGUID(m_Name, Guid.ToString());
             if (mDiscretization > 0)
-                model.TendonObj.SetDiscretization(cye, mDiscretization, eItemType.Objects);
+                model.TendonObj.SetDiscretization(m_Name, mDiscretization, eItemType.Objects);
             if (!string.IsNullOrEmpty(mGroupLoadedByTendon))
-                model.TendonObj.SetLoadedGroup(cye, mGroupLoadedByTendon, StructObj.cym);
+                model.TendonObj.SetLoadedGroup(m_Name, mGroupLoadedByTendon, StructObj.cym);
 
             // Without layout points the tendon becomes a straight run from the start node to the
             // end node.

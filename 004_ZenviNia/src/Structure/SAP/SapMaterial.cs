@@ -18,14 +18,14 @@ namespace ZenviNia.Structure.SAP
         public enum SapMaterialStdColdFormed { ColdFormedA500GR = 1, STEEL }
         internal static string SAP_NDELIMITER = "|";
         internal static double cdDefaultE = 2.05e11;
-        internal string cpz = "";
+        internal string mDescription = "";
         internal double mDampingRatio = 0;
         internal SapMaterialParams mParams = null;
 
         public SapMaterial() { }
         public SapMaterial(int id, string Name, double E, double ν, double G, double ρ, double α, double DampingRatio) : base(id, Name)
         {
-            cqa = E; cqb = ν; mG = G; cqd = ρ; cqe = α;
+            mElasticModulus = E; mPoisson = ν; mG = G; mDensity = ρ; mThermalCoeff = α;
             mDampingRatio = DampingRatio;
         }
         public SapMaterial(int id, string Name, double E, double ν, double G, double ρ, double α, double DampingRatio, SapMaterialParams parameters)
@@ -33,7 +33,7 @@ namespace ZenviNia.Structure.SAP
         {
             mParams = parameters;
         }
-        public string Description { get { return cpz; } set { cpz = value ?? ""; } }
+        public string Description { get { return mDescription; } set { mDescription = value ?? ""; } }
         /// <summary>
         /// Type in the analysis program: that of the type-specific data, else from the material type.
         /// </summary>
@@ -43,7 +43,7 @@ namespace ZenviNia.Structure.SAP
             {
                 if (mParams != null && mParams.mSAPMaterialType != SAPMaterialType.NoDesign)
                     return mParams.mSAPMaterialType;
-                return cqk == MaterialTypes.STEEL ? SAPMaterialType.Steel : cqk == MaterialTypes.CONCRETE ? SAPMaterialType.Concrete : SAPMaterialType.NoDesign;
+                return mMaterialType == MaterialTypes.STEEL ? SAPMaterialType.Steel : mMaterialType == MaterialTypes.CONCRETE ? SAPMaterialType.Concrete : SAPMaterialType.NoDesign;
             }
         }
         /// <summary>
@@ -56,17 +56,17 @@ namespace ZenviNia.Structure.SAP
             StructMaterial m = parseFields(f);
             if (m == null)
                 return null;
-            SapMaterial s = new SapMaterial(m.cyc, m.Name, m.cqa, m.cqb, m.mG, m.cqd, m.cqe, 0) { cqk = m.cqk, mFy = m.mFy };
+            SapMaterial s = new SapMaterial(m.mId, m.Name, m.mElasticModulus, m.mPoisson, m.mG, m.mDensity, m.mThermalCoeff, 0) { mMaterialType = m.mMaterialType, mFy = m.mFy };
             if (f.Count > 10)
                 double.TryParse(f[10], System.Globalization.NumberStyles.Float, ggBasic.ni, out s.mDampingRatio);
             if (f.Count > 11)
-                s.cpz = f[11];
+                s.mDescription = f[11];
             return s;
         }
         public override string ToString()
         {
-            return string.Join(SAP_NDELIMITER, "MAT", cyc.ToString(), cye, cqk.ToString(), cqa.ToString(ggBasic.ni), cqb.ToString(ggBasic.ni), cqd.ToString(ggBasic.ni),
-                mG.ToString(ggBasic.ni), cqe.ToString(ggBasic.ni), mFy.ToString(ggBasic.ni), mDampingRatio.ToString(ggBasic.ni), cpz);
+            return string.Join(SAP_NDELIMITER, "MAT", mId.ToString(), m_Name, mMaterialType.ToString(), mElasticModulus.ToString(ggBasic.ni), mPoisson.ToString(ggBasic.ni), mDensity.ToString(ggBasic.ni),
+                mG.ToString(ggBasic.ni), mThermalCoeff.ToString(ggBasic.ni), mFy.ToString(ggBasic.ni), mDampingRatio.ToString(ggBasic.ni), mDescription);
         }
         /// <summary>
         /// Defines the material: type, isotropic properties (the modulus multiplied by
@@ -77,16 +77,16 @@ namespace ZenviNia.Structure.SAP
         {
             cPropMaterial pm = model.PropMaterial;
             double stress = ForceFactor / LengthFactor / LengthFactor;
-            int ret = pm.SetMaterial(cye, (eMatType)(int)mSAPMaterialType, cyi.IsEmpty ? -1 : ggBasic.ToRGB(cyi), cpz, Guid == System.Guid.Empty ? "" : Guid.ToString());
-            pm.SetMPIsotropic(cye, cqa * stress, cqb, cqe, 0);
+            int ret = pm.SetMaterial(m_Name, (eMatType)(int)mSAPMaterialType, m_Color.IsEmpty ? -1 : ggBasic.ToRGB(m_Color), mDescription, Guid == System.Guid.Empty ? "" : Guid.ToString());
+            pm.SetMPIsotropic(m_Name, mElasticModulus * stress, mPoisson, mThermalCoeff, 0);
             if (mParams != null && mParams.mSetByWeight)
-                pm.SetWeightAndMass(cye, 1, mParams.mWeight * stress / LengthFactor, 0);
+                pm.SetWeightAndMass(m_Name, 1, mParams.mWeight * stress / LengthFactor, 0);
             else
-                pm.SetWeightAndMass(cye, 2, cqd * stress / LengthFactor / LengthFactor, 0);
+                pm.SetWeightAndMass(m_Name, 2, mDensity * stress / LengthFactor / LengthFactor, 0);
             if (mDampingRatio != 0)
-                pm.SetDamping(cye, mDampingRatio, 0, 0, 0);
+                pm.SetDamping(m_Name, mDampingRatio, 0, 0, 0);
             if (mParams != null)
-                mParams.Apply(model, cye, stress);
+                mParams.Apply(model, m_Name, stress);
             return ret == 0;
         }
     }

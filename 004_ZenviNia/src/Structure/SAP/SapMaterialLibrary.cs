@@ -40,7 +40,7 @@ namespace ZenviNia.Structure.SAP
         {
             foreach (var k in kinds.Where(x => string.IsNullOrEmpty(region) || same(x.region, region)))
                 foreach (string g in Enum.GetNames(k.grades).Where(x => !string.IsNullOrEmpty(grade) && named(x, grade)))
-                    return new SapMaterialLibrary(k.region, g.TrimStart('_'), k.type) { cqk = k.kind };
+                    return new SapMaterialLibrary(k.region, g.TrimStart('_'), k.type) { mMaterialType = k.kind };
             return null;
         }
         internal static SapMaterialLibrary Find(Enum grade)
@@ -53,10 +53,10 @@ namespace ZenviNia.Structure.SAP
         {
             int n = 0;
             string[] names = new string[0];
-            if (model.PropMaterial.GetNameList(ref n, ref names, 0) == 0 && names.Any(x => string.Compare(x, cye, true) == 0))
+            if (model.PropMaterial.GetNameList(ref n, ref names, 0) == 0 && names.Any(x => string.Compare(x, m_Name, true) == 0))
                 return true;
             string name = "";
-            return model.PropMaterial.AddMaterial(ref name, mMatType, mRegion, "", mGrade, cye) == 0;
+            return model.PropMaterial.AddMaterial(ref name, mMatType, mRegion, "", mGrade, m_Name) == 0;
         }
     }
 }

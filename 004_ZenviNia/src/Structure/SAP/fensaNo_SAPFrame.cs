@@ -106,20 +106,20 @@ namespace ZenviNia.Structure.SAP
         /// </summary>
         private void LocalAxisRotation()
         {
-            int type = did;
+            int type = mOrientationType;
             if (type > 0)
             {
                 SAPFrame frame1 = new SAPFrame(0, 0, NodeA, NodeB);
                 SAPFrame frame2 = new SAPFrame(0, 0, NodeA, NodeB);
-                frame2.did = did;
+                frame2.mOrientationType = mOrientationType;
                 Plane p1 = frame1.OrientationPlane();
                 Plane p2 = frame2.OrientationPlane();
                 // The angle is measured in radians from the typed plane's X axis, comparing the
                 // untyped Y axis with the typed Y axis, and is converted to degrees before it is
                 // added to the rotation.
                 double angle = BasicOpenNurbs.calcAngleBetweenVectors(p2.XAxis, p1.YAxis, p2.YAxis);
-                slr += angle * ggBasic.RADIANS_TO_DEGREES;
-                did = 0;
+                mRotationAngle += angle * ggBasic.RADIANS_TO_DEGREES;
+                mOrientationType = 0;
             }
         }
         /// <summary>
@@ -130,7 +130,7 @@ namespace ZenviNia.Structure.SAP
         /// <returns>Parsed object</returns>
         internal static SAPFrame Parse(string strDef, StructureAnalysisModel sm)
         {
-            List<string> list = ElementParser.ckz(strDef, ' ');
+            List<string> list = ElementParser.splitOn(strDef, ' ');
             return ParseFromTokens(list, sm);
         }
         internal static SAPFrame ParseFromTokens(List<String> list, StructureAnalysisModel sm)
@@ -147,13 +147,13 @@ namespace ZenviNia.Structure.SAP
             // an integer, a fresh identifier is drawn from the element table instead, while the
             // raw text is still kept as the name.
             if (!int.TryParse(list[0].Substring(6), out id))
-                id = sm.AnalysisData.ctb.chz(1);
+                id = sm.AnalysisData.mFrames.chz(1);
             SAPFrame f = new SAPFrame(id, -1, -2, -3);
             f.Name = list[0].Substring(6);
             // An element already registered under this identifier is reused when it is a frame, so
             // a repeated definition updates that frame. Otherwise the new frame is added to the
             // analysis data.
-            SAPElem el = sm.AnalysisData.ctb.establishByID(id, f);
+            SAPElem el = sm.AnalysisData.mFrames.establishByID(id, f);
             if (el is SAPFrame)
                 f = (SAPFrame)el;
             else
@@ -174,14 +174,14 @@ namespace ZenviNia.Structure.SAP
                         // A numeric node token is first looked up by index. The hit is kept only
                         // when that node's name ends with the same digits; otherwise the token is
                         // resolved by name.
-                        n = sm.AnalysisData.ctf[i];
+                        n = sm.AnalysisData.mSapNodes[i];
                         if (n != null && !n.Name.EndsWith(i.ToString()))
                             n = null;
                     }
                     if (n == null)
-                        n = sm.AnalysisData.ctf.establishByName(str);
+                        n = sm.AnalysisData.mSapNodes.establishByName(str);
                     if (n != null)
-                        f.die[0] = n.cyc;
+                        f.mNodeIds[0] = n.mId;
                     x++;
                     if (x >= max)
                         break;
@@ -192,14 +192,14 @@ namespace ZenviNia.Structure.SAP
                     SapNode n = null;
                     if (int.TryParse(str, out i))
                     {
-                        n = sm.AnalysisData.ctf[i];
+                        n = sm.AnalysisData.mSapNodes[i];
                         if (n != null && !n.Name.EndsWith(i.ToString()))
                             n = null;
                     }
                     if (n == null)
-                        n = sm.AnalysisData.ctf.establishByName(str);
+                        n = sm.AnalysisData.mSapNodes.establishByName(str);
                     if (n != null)
-                        f.die[1] = n.cyc;
+                        f.mNodeIds[1] = n.mId;
                     x++;
                     if (x >= max)
                         break;
@@ -210,26 +210,26 @@ namespace ZenviNia.Structure.SAP
                     // The last resolved section is cached in static fields shared by every frame.
                     // A run of frames using the same section, compared without regard to case,
                     // then skips the lookup.
-                    if (string.Compare(name, lastSectionName, true) == 0 && sm.AnalysisData.csw[lastSectionId] != null && string.Compare(sm.AnalysisData.csw[lastSectionId].Name, name, true) == 0)
-                        f.dic = lastSectionId;
+                    if (string.Compare(name, lastSectionName, true) == 0 && sm.AnalysisData.mFrameSections[lastSectionId] != null && string.Compare(sm.AnalysisData.mFrameSections[lastSectionId].Name, name, true) == 0)
+                        f.mPropId = lastSectionId;
                     else
                     {
-                        StructPropSec p = sm.AnalysisData.csw.getByName(name);
+                        StructPropSec p = sm.AnalysisData.mFrameSections.getByName(name);
                         if (p != null)
                         {
-                            f.dic = p.cyc;
-                            lastSectionId = p.cyc;
+                            f.mPropId = p.mId;
+                            lastSectionId = p.mId;
                             lastSectionName = p.Name;
                         }
                         else
-                            ggBasic.printMessage(StringTable.sgk(9449) + name + StringTable.sgk(9471) + f.cyc.ToString() + StringTable.sgk(10003));
+                            ggBasic.printMessage(StringTable.sgk(9449) + name + StringTable.sgk(9471) + f.mId.ToString() + StringTable.sgk(10003));
                     }
                     x++;
                     if (x >= max)
                         break;
                 }
                 if (list[x].StartsWith(StringTable.sgk(10001), true, System.Globalization.CultureInfo.CurrentCulture))
-                    f.slr = double.Parse(list[x].Substring(6), ggBasic.ni);
+                    f.mRotationAngle = double.Parse(list[x].Substring(6), ggBasic.ni);
             }
             return f;
         }
@@ -237,45 +237,45 @@ namespace ZenviNia.Structure.SAP
         #region Methods
         public override string ToString()
         {
-            string str = StringTable.sgk(10074) + cyc.ToString() + StringTable.sgk(10171) + die[0].ToString() + StringTable.sgk(10176) + die[1].ToString() + StringTable.sgk(10197) + (CurvedAxisPoint.IsValid ? StringTable.sgk(10213) : StringTable.sgk(10200)) + StringTable.sgk(10223) + slr.ToString(ggBasic.niDOT);
+            string str = StringTable.sgk(10074) + mId.ToString() + StringTable.sgk(10171) + mNodeIds[0].ToString() + StringTable.sgk(10176) + mNodeIds[1].ToString() + StringTable.sgk(10197) + (CurvedAxisPoint.IsValid ? StringTable.sgk(10213) : StringTable.sgk(10200)) + StringTable.sgk(10223) + mRotationAngle.ToString(ggBasic.niDOT);
             // This shares the static section cache with the parser. When the section index equals
             // the cached one, the cached name is substituted and written without another
             // lookup.
-            if (dic > 0)
+            if (mPropId > 0)
             {
-                if (dic != lastSectionId)
+                if (mPropId != lastSectionId)
                 {
-                    ZenviNia.Structure.Props.StructPropSec p = sll.AnalysisData.csw[dic];
+                    ZenviNia.Structure.Props.StructPropSec p = m_Model.AnalysisData.mFrameSections[mPropId];
                     if (p != null)
                     {
                         str += StringTable.sgk(10229) + p.Name.Replace(StringTable.sgk(10232), StringTable.sgk(9751));
                         lastSectionName = p.Name;
-                        lastSectionId = dic;
+                        lastSectionId = mPropId;
                     }
                 }
                 else
                     str += StringTable.sgk(10229) + lastSectionName.Replace(StringTable.sgk(10232), StringTable.sgk(9751));
             }
-            return str + StringTable.sgk(9797) + cye;
+            return str + StringTable.sgk(9797) + m_Name;
         }
         internal string BuildDefinitionString()
         {
-            return StringTable.sgk(9835) + cyc.ToString() + StringTable.sgk(10476) + die[0].ToString() + StringTable.sgk(10481) + die[1].ToString() + StringTable.sgk(11020);
+            return StringTable.sgk(9835) + mId.ToString() + StringTable.sgk(10476) + mNodeIds[0].ToString() + StringTable.sgk(10481) + mNodeIds[1].ToString() + StringTable.sgk(11020);
         }
         internal string BuildLocalAxisString()
         {
             // A zero rotation writes nothing, so callers get an empty string rather than a line.
-            if (slr != 0)
-                return StringTable.sgk(11037) + cyc.ToString() + StringTable.sgk(11043) + slr.ToString(ggBasic.ni);
+            if (mRotationAngle != 0)
+                return StringTable.sgk(11037) + mId.ToString() + StringTable.sgk(11043) + mRotationAngle.ToString(ggBasic.ni);
             return "";
         }
         internal string BuildSectionString()
         {
             string str = null;
             // Null is returned when no section is assigned, meaning an index of zero or less.
-            if (dic > 0)
+            if (mPropId > 0)
             {
-                str = StringTable.sgk(11064) + cyc.ToString();
+                str = StringTable.sgk(11064) + mId.ToString();
                 string secName = ResolveSectionName();
                 if (!string.IsNullOrEmpty(secName))
                     str += StringTable.sgk(11080) + secName + StringTable.sgk(11104);
@@ -286,13 +286,13 @@ namespace ZenviNia.Structure.SAP
         {
             // This uses the same static cache as parsing and string output, so every frame sees
             // the most recently resolved section.
-            if (dic == lastSectionId)
+            if (mPropId == lastSectionId)
                 return lastSectionName;
-            SAPSect sect = sll.AnalysisData.csw[dic];
+            SAPSect sect = m_Model.AnalysisData.mFrameSections[mPropId];
             if (sect != null)
             {
                 lastSectionName = sect.Name;
-                lastSectionId = dic;
+                lastSectionId = mPropId;
                 return sect.Name;
             }
             return "";
@@ -302,7 +302,7 @@ namespace ZenviNia.Structure.SAP
             int ret = sapModel.FrameObj.SetGroupAssign(Name, groupname, false, StructObj.cym);
             // A failure is reported only for frames that are new to the model. For existing frames
             // the result is ignored and the call still counts as success.
-            if (ret != 0 && !etf)
+            if (ret != 0 && !mSapExists)
             {
                 ggBasic.printMessage(StringTable.sgk(11142) + groupname + StringTable.sgk(10895) + Name);
                 return false;
@@ -315,12 +315,12 @@ namespace ZenviNia.Structure.SAP
             double forceScale = options.ScaleFactor, distScale = options.UnitFactor;
             string name = Name;
             string pointa = "", pointb = "";
-            StructPropSec sapSec = sll.AnalysisData.csw[dic];
+            StructPropSec sapSec = m_Model.AnalysisData.mFrameSections[mPropId];
             string property = StringTable.sgk(10893);
             if (sapSec != null)
                 property = sapSec.Name;
-            SapNode n1 = sll.AnalysisData.ctf[die[0]];
-            SapNode n2 = sll.AnalysisData.ctf[die[1]];
+            SapNode n1 = m_Model.AnalysisData.mSapNodes[mNodeIds[0]];
+            SapNode n2 = m_Model.AnalysisData.mSapNodes[mNodeIds[1]];
             bool bl = true;
             // End nodes that the model does not report as points are merged in first, so that
             // adding or reconnecting the frame can find them.
@@ -331,10 +331,10 @@ namespace ZenviNia.Structure.SAP
             // An existing frame is renamed, if it had a previous name, and then reconnected only
             // when its current end points differ by name, compared without regard to case. Its
             // section is reassigned either way.
-            if (etf)
+            if (mSapExists)
             {
-                if (!(string.IsNullOrEmpty(cyo)))
-                    frame.ChangeName(cyo, Name);
+                if (!(string.IsNullOrEmpty(m_SapNameToRename)))
+                    frame.ChangeName(m_SapNameToRename, Name);
                 int ret = frame.GetPoints(Name, ref pointa, ref pointb);
                 if (ret != 0)
                 {
@@ -368,7 +368,7 @@ namespace ZenviNia.Structure.SAP
                 frame.SetAutoMesh(name, false, false, false, 0, 0, StructObj.cym);
             else
                 frame.SetAutoMesh(name, true, mAutoMesh.AtPoints, mAutoMesh.AtLines, Math.Max(0, mAutoMesh.NumSegments), Math.Max(0, mAutoMesh.MaxLength), StructObj.cym);
-            Vector3d vec = slm;
+            Vector3d vec = mOrientationVector;
             // A valid orientation vector takes priority over the plain rotation angle. A zero
             // angle leaves the local axes untouched.
             if (vec.IsValid)
@@ -378,8 +378,8 @@ namespace ZenviNia.Structure.SAP
                 double[] angles = new double[3] { vec.X, vec.Y, vec.Z };
                 frame.SetLocalAxesAdvanced(name, true, 12, 3, StringTable.sgk(11556), ref axes, ref active, ref angles, StructObj.cym);
             }
-            else if (slr != 0)
-                frame.SetLocalAxes(name, slr, StructObj.cym);
+            else if (mRotationAngle != 0)
+                frame.SetLocalAxes(name, mRotationAngle, StructObj.cym);
             if (dii != null)
             {
                 StructElementRelease elA = dii[0];
@@ -454,7 +454,7 @@ namespace ZenviNia.Structure.SAP
             if (CurvedAxisPoint.IsValid)
             {
                 ArcCurve ac = mAxisCurve as ArcCurve;
-                double cosAngleExtraSpan = sll.LengthTolerance2;
+                double cosAngleExtraSpan = m_Model.LengthTolerance2;
                 // The segment count follows from the sagitta tolerance. Each chord spans 2·acos((R
                 // − t)/R). For example, R = 10 and t = 0.1 give about 0.283 rad per chord, so an
                 // arc of π/2 needs 6 segments, after rounding to the nearest whole number.
@@ -475,7 +475,7 @@ namespace ZenviNia.Structure.SAP
             }
             if (DesignProcedure != SAPElem.DESIGNPROCEDURE.NONE)
             {
-                int procedure = SAPElem.ete[(int)DesignProcedure];
+                int procedure = SAPElem.SapDesignProcedures[(int)DesignProcedure];
                 frame.SetDesignProcedure(name, procedure, StructObj.cym);
             }
             // When the maximum spacing is NaN, the minimum-stations mode (2) is used with a
@@ -497,7 +497,7 @@ namespace ZenviNia.Structure.SAP
             StructPropSec.Section_Analysis mod = PropertyModifier;
             if (mod != null)
             {
-                double[] mods = new double[] { mod.dtk, mod.dto, mod.dtp, mod.dtn, mod.dtl, mod.dtm, mod.dtq, mod.dts };
+                double[] mods = new double[] { mod.mAreaAxial, mod.mShear2, mod.mShear3, mod.mTorsion, mod.mInertia2, mod.mInertia3, mod.mMass, mod.mWeight };
                 frame.SetModifiers(name, ref mods, eItemType.Objects);
             }
             return true;
@@ -530,15 +530,15 @@ namespace ZenviNia.Structure.SAP
         public string AnalysisSection { get { return ResolveSectionName(); } }
         public StructNode PointA()
         {
-            if (sll == null)
+            if (m_Model == null)
                 return null;
-            return sll.AnalysisData.ctf[NodeA];
+            return m_Model.AnalysisData.mSapNodes[NodeA];
         }
         public StructNode PointB()
         {
-            if (sll == null)
+            if (m_Model == null)
                 return null;
-            return sll.AnalysisData.ctf[NodeB];
+            return m_Model.AnalysisData.mSapNodes[NodeB];
         }
         #endregion Inherited Methods
     }
@@ -555,8 +555,8 @@ namespace ZenviNia.Structure.SAP
         #region Methods
         public override string ToString()
         {
-            string str = StringTable.sgk(4489) + cyc.ToString() + StringTable.sgk(4518) + die[0].ToString() + StringTable.sgk(4523) + die[1].ToString() + StringTable.sgk(4528) + slr.ToString(ggBasic.ni);
-            ZenviNia.Structure.Props.StructPropSec p = sll.AnalysisData.csw[dic];
+            string str = StringTable.sgk(4489) + mId.ToString() + StringTable.sgk(4518) + mNodeIds[0].ToString() + StringTable.sgk(4523) + mNodeIds[1].ToString() + StringTable.sgk(4528) + mRotationAngle.ToString(ggBasic.ni);
+            ZenviNia.Structure.Props.StructPropSec p = m_Model.AnalysisData.mFrameSections[mPropId];
             if (p != null)
                 str += StringTable.sgk(4550) + p.Name.Replace(StringTable.sgk(4553), StringTable.sgk(4567));
             return str;
@@ -564,7 +564,7 @@ namespace ZenviNia.Structure.SAP
         internal override bool AssignToGroup(cSapModel sapModel, string groupname)
         {
             int ret = sapModel.LinkObj.SetGroupAssign(Name, groupname, false, StructObj.cym);
-            if (ret != 0 && !etf)
+            if (ret != 0 && !mSapExists)
             {
                 ggBasic.printMessage(StringTable.sgk(4407) + groupname + StringTable.sgk(4428) + Name);
                 return false;
@@ -576,12 +576,12 @@ namespace ZenviNia.Structure.SAP
             double forceScale = options.ScaleFactor, distScale = options.UnitFactor;
             string name = Name;
 
-            StructPropSec sapSec = sll.AnalysisData.csw[dic];
+            StructPropSec sapSec = m_Model.AnalysisData.mFrameSections[mPropId];
             string property = StringTable.sgk(4426);
             if (sapSec != null)
                 property = sapSec.Name;
-            SapNode n1 = sll.AnalysisData.ctf[die[0]];
-            SapNode n2 = sll.AnalysisData.ctf[die[1]];
+            SapNode n1 = m_Model.AnalysisData.mSapNodes[mNodeIds[0]];
+            SapNode n2 = m_Model.AnalysisData.mSapNodes[mNodeIds[1]];
             bool bl = true;
             if (sapModel.PointObj.GetSpecialPoint(n1.Name, ref bl) != 0)
                 n1.MergeIntoModel(sapModel, null, null, forceScale, distScale);
@@ -601,7 +601,7 @@ namespace ZenviNia.Structure.SAP
                 return false;
             }
             Name = name;
-            Vector3d vec = slm;
+            Vector3d vec = mOrientationVector;
             // A grounded link never gets advanced axes. Its rotation is applied only when it
             // exceeds 0.001.
             if (!ground && vec.IsValid)
@@ -611,8 +611,8 @@ namespace ZenviNia.Structure.SAP
                 double[] angles = new double[3] { vec.X, vec.Y, vec.Z };
                 sapModel.LinkObj.SetLocalAxesAdvanced(name, true, 3, StringTable.sgk(4468), ref axes, ref active, ref angles, 12, 3, StringTable.sgk(4468), ref axes, ref active, ref angles, StructObj.cym);
             }
-            else if (Math.Abs(slr) > 0.001)
-                sapModel.LinkObj.SetLocalAxes(name, slr, StructObj.cym);
+            else if (Math.Abs(mRotationAngle) > 0.001)
+                sapModel.LinkObj.SetLocalAxes(name, mRotationAngle, StructObj.cym);
             // The identifier is written through the frame object interface, not the link
             // interface.
             if (Guid != Guid.Empty)
@@ -621,9 +621,9 @@ namespace ZenviNia.Structure.SAP
         }
         internal override int GetObjectId(RhinoDoc doc)
         {
-            return cyc;
+            return mId;
         }
-        internal override Ifc.IfcStructuralCurveMemberTypeEnum __nb50c70715eb4c08cb9cacfe3(ref string predType)
+        internal override Ifc.IfcStructuralCurveMemberTypeEnum ifcCurveMemberType(ref string predType)
         {
             predType = StringTable.sgk(4565);
             return Ifc.IfcStructuralCurveMemberTypeEnum.USERDEFINED;

@@ -37,14 +37,14 @@ internal class SAPCable : SAPFrame
         double forceScale = options.ScaleFactor, distScale = options.UnitFactor;
         string name = Name;
 
-        StructPropSec sapSec = sll.AnalysisData.csw[dic];
+        StructPropSec sapSec = m_Model.AnalysisData.mFrameSections[mPropId];
         // With no matching section, the property name is a fixed prefix followed by the section
         // index.
-        string property = StringTable.sgk(4560) + dic.ToString();
+        string property = StringTable.sgk(4560) + mPropId.ToString();
         if (sapSec != null)
             property = sapSec.Name;
-        SapNode n1 = sll.AnalysisData.ctf[die[0]];
-        SapNode n2 = sll.AnalysisData.ctf[die[1]];
+        SapNode n1 = m_Model.AnalysisData.mSapNodes[mNodeIds[0]];
+        SapNode n2 = m_Model.AnalysisData.mSapNodes[mNodeIds[1]];
         bool bl = true;
         if (sapModel.PointObj.GetSpecialPoint(n1.Name, ref bl) != 0)
             n1.MergeIntoModel(sapModel, null, null, forceScale, distScale);
@@ -67,7 +67,7 @@ internal class SAPCable : SAPFrame
         int ret = sapModel.CableObj.SetGroupAssign(Name, groupname, false, StructObj.cym);
         // As with frames, a grouping failure is an error only for cables that are new to the
         // model.
-        if (ret != 0 && !etf)
+        if (ret != 0 && !mSapExists)
         {
             ggBasic.printMessage(StringTable.sgk(4606) + groupname + StringTable.sgk(4111) + Name);
             return false;

@@ -22,21 +22,21 @@ namespace ZenviNia.Structure.StructLists
             if (frameIds != null) mFrameIds.AddRange(frameIds);
             if (areaIds != null) mAreaIds.AddRange(areaIds);
         }
-        private StructureAnalysisModel Model { get { return sll ?? pelnoVan.ActiveModel; } }
+        private StructureAnalysisModel Model { get { return m_Model ?? pelnoVan.ActiveModel; } }
 
         // Finds the listed objects in the model; IDs no longer in use are skipped.
         internal void GetObjects(List<StructNode> nodes, List<SAPFrame> frames, List<IStructFiniteElement> areas)
         {
             AnalysisData data = Model.AnalysisData;
-            foreach (int i in mPointIds) { StructNode n = (StructNode)data.ctf[i] ?? data.cth[i]; if (n != null) nodes.Add(n); }
-            foreach (int i in mFrameIds) { SAPFrame f = data.ctb[i]; if (f != null) frames.Add(f); }
-            foreach (int i in mAreaIds) { SAPArea a = data.ctz[i]; if (a != null) areas.Add(a); }
+            foreach (int i in mPointIds) { StructNode n = (StructNode)data.mSapNodes[i] ?? data.mPoints[i]; if (n != null) nodes.Add(n); }
+            foreach (int i in mFrameIds) { SAPFrame f = data.mFrames[i]; if (f != null) frames.Add(f); }
+            foreach (int i in mAreaIds) { SAPArea a = data.mSapAreas[i]; if (a != null) areas.Add(a); }
         }
         // Defines the group with its options and colour, then assigns the listed objects to it.
         internal bool AddToModel(cSapModel model)
         {
             SAPListOptions o = mOptions ?? new SAPListOptions();
-            if (model.GroupDef.SetGroup_1(mName, cyi.IsEmpty ? -1 : ggBasic.ToRGB(cyi), o.mSelection, o.mSectionCut, o.mSteelDesign, o.mConcreteDesign, o.mAluminumDesign, o.mColdFormedDesign,
+            if (model.GroupDef.SetGroup_1(mName, m_Color.IsEmpty ? -1 : ggBasic.ToRGB(m_Color), o.mSelection, o.mSectionCut, o.mSteelDesign, o.mConcreteDesign, o.mAluminumDesign, o.mColdFormedDesign,
                 o.mStaticNLActiveStage, o.mBridgeResponseOutput, o.mAutoSeismicOutput, o.mAutoWindOutput, o.mMassAndWeight) != 0)
                 return false;
             List<StructNode> nodes = new List<StructNode>();
@@ -57,10 +57,10 @@ namespace ZenviNia.Structure.StructLists
             List<SAPFrame> frames = new List<SAPFrame>();
             List<IStructFiniteElement> areas = new List<IStructFiniteElement>();
             GetObjects(nodes, frames, areas);
-            // dfe holds the analysis member made for an element by the current export.
+            // mIfcMember holds the analysis member made for an element by the current export.
             List<IfcObjectDefinition> members = new List<IfcObjectDefinition>();
-            foreach (SAPFrame f in frames) if (f.dfe is IfcObjectDefinition m) members.Add(m);
-            foreach (IStructFiniteElement a in areas) if (a is SAPArea sa && sa.dfe is IfcObjectDefinition m) members.Add(m);
+            foreach (SAPFrame f in frames) if (f.mIfcMember is IfcObjectDefinition m) members.Add(m);
+            foreach (IStructFiniteElement a in areas) if (a is SAPArea sa && sa.mIfcMember is IfcObjectDefinition m) members.Add(m);
             if (members.Count == 0) return null;
             IfcGroup grp = new IfcGroup(members);
             grp.Name = mName;

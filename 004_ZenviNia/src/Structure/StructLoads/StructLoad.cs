@@ -11,7 +11,7 @@ namespace ZenviNia.Structure.StructLoads
         internal int LoadCaseIndex;
         internal int mAppliedTo;
         internal string loadName = "";
-        public int Index { get { return cyc; } set { cyc = value; } }
+        public int Index { get { return mId; } set { mId = value; } }
 
         public StructLoad() { }
         public StructLoad(int loadCase, int appliedTo)
@@ -19,21 +19,21 @@ namespace ZenviNia.Structure.StructLoads
             LoadCaseIndex = loadCase;
             mAppliedTo = appliedTo;
         }
-        internal StructureAnalysisModel Model { get { return sll ?? pelnoVan.ActiveModel; } }
+        internal StructureAnalysisModel Model { get { return m_Model ?? pelnoVan.ActiveModel; } }
         internal StructLoadCase getLoadCase()
         {
             return Model == null ? null : Model.AnalysisData.LoadPatterns[LoadCaseIndex];
         }
         internal string LoadCaseName { get { StructLoadCase lc = getLoadCase(); return lc == null ? "" : lc.Name; } }
         // The frame this load acts on, or null when it is not in the model.
-        internal SAPFrame Frame { get { return Model == null ? null : Model.AnalysisData.ctb[mAppliedTo]; } }
-        internal SAPArea Area { get { return Model == null ? null : Model.AnalysisData.ctz[mAppliedTo]; } }
+        internal SAPFrame Frame { get { return Model == null ? null : Model.AnalysisData.mFrames[mAppliedTo]; } }
+        internal SAPArea Area { get { return Model == null ? null : Model.AnalysisData.mSapAreas[mAppliedTo]; } }
         internal string NodeName
         {
             get
             {
                 if (Model == null) return "";
-                StructNode n = (StructNode)Model.AnalysisData.ctf[mAppliedTo] ?? Model.AnalysisData.cth[mAppliedTo];
+                StructNode n = (StructNode)Model.AnalysisData.mSapNodes[mAppliedTo] ?? Model.AnalysisData.mPoints[mAppliedTo];
                 return n == null ? "" : n.Name;
             }
         }
@@ -71,7 +71,7 @@ namespace ZenviNia.Structure.StructLoads
         }
         public override string ToString()
         {
-            return GetType().Name + " " + cyc + " (" + LoadCaseName + ")";
+            return GetType().Name + " " + mId + " (" + LoadCaseName + ")";
         }
     }
 }

@@ -27,10 +27,10 @@ namespace ZenviNia.Structure.StructLoads
         // A point action with the force (N) and moment (N m) on the node's point connection.
         internal override IfcStructuralActivity CreateIfcLoad(IfcStructuralAnalysisModel sam, IfcStructuralLoadGroup group)
         {
-            SapNode n = Model == null ? null : Model.AnalysisData.ctf[mAppliedTo];
-            if (n == null || n.coy == null || n.coy.Database != sam.Database)
+            SapNode n = Model == null ? null : Model.AnalysisData.mSapNodes[mAppliedTo];
+            if (n == null || n.mIfcConnection == null || n.mIfcConnection.Database != sam.Database)
                 return null;
-            return new IfcStructuralPointAction(group, n.coy, new IfcStructuralLoadSingleForce(sam.Database) { Force = mForce, Moment = mMoment }, mGlobal);
+            return new IfcStructuralPointAction(group, n.mIfcConnection, new IfcStructuralLoadSingleForce(sam.Database) { Force = mForce, Moment = mMoment }, mGlobal);
         }
     }
 }
