@@ -737,7 +737,7 @@ namespace ZenviNia.Ifc
             ArcCurve arcCurve = revSurface.Curve as ArcCurve;
             // Only profiles that are arcs and sweep the full circle, within the angle tolerance,
             // take the slicing path.
-            if (arcCurve != null && revSurface.Angle.Min < angTol && revSurface.Angle.Max + angTol > valleBex.TWOPI)
+            if (arcCurve != null && revSurface.Angle.Min < angTol && revSurface.Angle.Max + angTol > ggBasic.TWOPI)
             {
                 Line axis = revSurface.Axis;
                 Vector3d axisDirection = axis.UnitTangent;
@@ -1450,7 +1450,7 @@ namespace ZenviNia.Ifc
                                             Point3d pta = edge.PointAtStart, e0a = edge.PointAtEnd;
                                             bool appended = pta.DistanceTo(arc.Center) < e0a.DistanceTo(arc.Center);
                                             Vector3d v = (appended ? edge.PointAtStart : edge.PointAtEnd) - arc.Center;
-                                            arcPolyline = PlaneTools.ArcToPolyline(new Arc(new Circle(new Plane(arc.Center, v, Vector3d.CrossProduct(arc.Plane.Normal, v)), arc.Radius), valleBex.TWOPI), 1, maxTol / 2.0);
+                                            arcPolyline = PlaneTools.ArcToPolyline(new Arc(new Circle(new Plane(arc.Center, v, Vector3d.CrossProduct(arc.Plane.Normal, v)), arc.Radius), ggBasic.TWOPI), 1, maxTol / 2.0);
                                             BuildVertex v1 = cIfc.Vertices[appended ? edge.StartVertex.VertexIndex : edge.EndVertex.VertexIndex];
 
                                             vIds.Add(appended ? edge.StartVertex.VertexIndex : edge.EndVertex.VertexIndex);
@@ -1881,11 +1881,11 @@ namespace ZenviNia.Ifc
             // null. A limit of zero or less disables the check.
             if (options.MaxFacesFacetedAsBrep > 0 && mCfsFaces.Count > options.MaxFacesFacetedAsBrep)
             {
-                valleBex.printMessage("Conversion of BREP to Rhino geometry omitted due to faces count: " + mCfsFaces.Count.ToString() + " > limit of " + options.MaxFacesFacetedAsBrep.ToString() + " allowed. (Step ID= " + StepId.ToString());
+                ggBasic.printMessage("Conversion of BREP to Rhino geometry omitted due to faces count: " + mCfsFaces.Count.ToString() + " > limit of " + options.MaxFacesFacetedAsBrep.ToString() + " allowed. (Step ID= " + StepId.ToString());
                 return null;
             }
             else if (options.MaxFacesFacetedAsBrep < int.MaxValue && mCfsFaces.Count > 1000)
-                valleBex.printMessage("BREP conversion:" + mCfsFaces.Count.ToString() + " faces on object with Step ID = " + StepId.ToString() + " may take a long time, consider using MaxFacesFaceted option to break and trigger automatic creation of faceted brep (DPI)");
+                ggBasic.printMessage("BREP conversion:" + mCfsFaces.Count.ToString() + " faces on object with Step ID = " + StepId.ToString() + " may take a long time, consider using MaxFacesFaceted option to break and trigger automatic creation of faceted brep (DPI)");
             brep = calcBrep(options, attemptSolid, cache);
             if (brep != null && brep.IsValid)
             {

@@ -34,11 +34,11 @@ namespace ZenviNia.Structure
                 bool rel = Pos1 < 0 || Pos1 == 0 && Pos2 < 0;
                 double d1 = rel ? -Pos1 : Pos1 * m_LengthFactor, d2 = rel ? Math.Abs(Pos2) : Pos2 * m_LengthFactor;
                 if (SapModel.FrameObj.SetLoadDistributed(Name, Pattern, myType, code, d1, d2, Load1 * f, Load2 * f, csys, rel, false, IsGroup ? eItemType.Group : eItemType.Objects) != 0)
-                    output = output + "Failed to add distributed load to " + Name + valleBex.GG_LINE_TERM;
+                    output = output + "Failed to add distributed load to " + Name + ggBasic.GG_LINE_TERM;
             }
             catch (Exception e)
             {
-                output = output + e.Message + valleBex.GG_LINE_TERM;
+                output = output + e.Message + ggBasic.GG_LINE_TERM;
             }
         }
     }

@@ -32,11 +32,11 @@ namespace ZenviNia.Structure
                 double f = 1000 * (myType == 2 ? m_ForceFactor * m_LengthFactor : m_ForceFactor);
                 bool rel = Pos < 0;
                 if (SapModel.FrameObj.SetLoadPoint(Name, Pattern, myType, code, rel ? -Pos : Pos * m_LengthFactor, Load * f, csys, rel, false, IsGroup ? eItemType.Group : eItemType.Objects) != 0)
-                    output = output + "Failed to add point load to " + Name + valleBex.GG_LINE_TERM;
+                    output = output + "Failed to add point load to " + Name + ggBasic.GG_LINE_TERM;
             }
             catch (Exception e)
             {
-                output = output + e.Message + valleBex.GG_LINE_TERM;
+                output = output + e.Message + ggBasic.GG_LINE_TERM;
             }
         }
     }

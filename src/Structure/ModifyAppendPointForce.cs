@@ -25,11 +25,11 @@ namespace ZenviNia.Structure
                 double f = 1000 * m_ForceFactor;
                 double[] v = { Force.X * f, Force.Y * f, Force.Z * f, 0, 0, 0 };
                 if (SapModel.PointObj.SetLoadForce(Name, Pattern, ref v, false, "Global", IsGroup ? eItemType.Group : eItemType.Objects) != 0)
-                    output = output + "Failed to add force to " + Name + valleBex.GG_LINE_TERM;
+                    output = output + "Failed to add force to " + Name + ggBasic.GG_LINE_TERM;
             }
             catch (Exception e)
             {
-                output = output + e.Message + valleBex.GG_LINE_TERM;
+                output = output + e.Message + ggBasic.GG_LINE_TERM;
             }
         }
     }

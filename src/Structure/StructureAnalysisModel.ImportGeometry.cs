@@ -151,12 +151,12 @@ namespace ZenviNia.Structure
                         {
                             NodeRecord node = AnalysisData.mNodes.getByName(name1);
                             if (node == null)
-                                valleBex.printMessage("Could not find node: " + name1);
+                                ggBasic.printMessage("Could not find node: " + name1);
                             else
                                 frame.mPIndex[0] = node.mCyc;
                             node = AnalysisData.mNodes.getByName(name2);
                             if (node == null)
-                                valleBex.printMessage("Could not find node: " + name2);
+                                ggBasic.printMessage("Could not find node: " + name2);
                             else
                                 frame.mPIndex[1] = node.mCyc;
                         }
@@ -344,12 +344,12 @@ namespace ZenviNia.Structure
                         {
                             NodeRecord node = AnalysisData.mNodes.getByName(name1);
                             if (node == null)
-                                valleBex.printMessage("Could not find node: " + name1);
+                                ggBasic.printMessage("Could not find node: " + name1);
                             else
                                 link.mPIndex[0] = node.mCyc;
                             node = AnalysisData.mNodes.getByName(name2);
                             if (node == null)
-                                valleBex.printMessage("Could not find node: " + name2);
+                                ggBasic.printMessage("Could not find node: " + name2);
                             else
                                 link.mPIndex[1] = node.mCyc;
                         }
@@ -361,7 +361,7 @@ namespace ZenviNia.Structure
                             SAP.SAPSect section = AnalysisData.mSections.getByName(name1);
                             if (section == null)
                             {
-                                valleBex.printMessage("Could not find SectionProperty: " + name1 + ": " + name2);
+                                ggBasic.printMessage("Could not find SectionProperty: " + name1 + ": " + name2);
                                 section = new SAP.SAPSect(AnalysisData.mSections.getFreeIndex(1), name1);
                                 section.mIsExplicit = true;
                                 section.mIsLinkProperty = true;

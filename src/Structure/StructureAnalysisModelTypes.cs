@@ -35,11 +35,11 @@ namespace ZenviNia.Structure
                 // Keys are lower-cased, trimmed and passed through ASCII before storing, so
                 // lookups ignore case and surrounding spaces. The stored value is only trimmed, so
                 // its case is kept.
-                normalizedEntries[valleBex.ASCII(primary.ToLower().Trim())] = alternate.Trim();
+                normalizedEntries[ggBasic.ASCII(primary.ToLower().Trim())] = alternate.Trim();
             }
             internal string Lookup(string name)
             {
-                string key = valleBex.ASCII(name.ToLower().Trim());
+                string key = ggBasic.ASCII(name.ToLower().Trim());
                 if (normalizedEntries.TryGetValue(key, out string str))
                     return str;
                 // A name that is not in the map is returned unchanged rather than as null.
@@ -160,7 +160,7 @@ namespace ZenviNia.Structure
                     if (l != "")
                     {
                         if (a.LogBuilder != null)
-                            a.LogBuilder.Append(l + valleBex.GG_LINE_TERM);
+                            a.LogBuilder.Append(l + ggBasic.GG_LINE_TERM);
                         // A spectrum whose ToString is empty is neither logged nor applied, so the
                         // empty string acts as the skip marker for each definition.
                         sapSpec.ApplyToModel(SapObject.SapModel, a.ScaleFactor);
@@ -192,7 +192,7 @@ namespace ZenviNia.Structure
                         if (l != "")
                         {
                             if (a.LogBuilder != null)
-                                a.LogBuilder.Append(l + valleBex.GG_LINE_TERM);
+                                a.LogBuilder.Append(l + ggBasic.GG_LINE_TERM);
                             if (!usedMassSources.Contains(load.Name.ToLower()))
                             {
                                 // The name is recorded before AddToModel, so a second mass source
@@ -206,7 +206,7 @@ namespace ZenviNia.Structure
                     }
                     catch (Exception e)
                     {
-                        valleBex.printMessage("Error with MassSource " + load.Name.ToString() + ": " + e.Message);
+                        ggBasic.printMessage("Error with MassSource " + load.Name.ToString() + ": " + e.Message);
                     }
             }
             // scl is not reset after the mass sources, so the LoadCases count reported below also
@@ -229,7 +229,7 @@ namespace ZenviNia.Structure
                             if (load.Status == StructObj.STATUS.EXTERNAL)
                                 continue;
                             if (a.LogBuilder != null)
-                                a.LogBuilder.Append(l + valleBex.GG_LINE_TERM);
+                                a.LogBuilder.Append(l + ggBasic.GG_LINE_TERM);
                             string name = load.Name.ToLower();
                             if(!usedLoadCases.Contains(name))
                             {
@@ -244,7 +244,7 @@ namespace ZenviNia.Structure
                     }
                     catch (Exception e)
                     {
-                        valleBex.printMessage("Error with LoadCase " + load.Name.ToString() + ": " + e.Message);
+                        ggBasic.printMessage("Error with LoadCase " + load.Name.ToString() + ": " + e.Message);
                     }
             }
             foreach (SAP.SAPLoadCase iter in missingCases)
@@ -254,7 +254,7 @@ namespace ZenviNia.Structure
                 }
                 catch (Exception e)
                 {
-                    valleBex.printMessage("Error with LoadCase " + iter.Name.ToString() + ": " + e.Message);
+                    ggBasic.printMessage("Error with LoadCase " + iter.Name.ToString() + ": " + e.Message);
                 }
             if (scl > 0)
                 a.ReportBuilder.Append("LoadCases: " + scl.ToString());
@@ -274,7 +274,7 @@ namespace ZenviNia.Structure
                         if (l != "")
                         {
                             if (a.LogBuilder != null)
-                                a.LogBuilder.Append(l + valleBex.GG_LINE_TERM);
+                                a.LogBuilder.Append(l + ggBasic.GG_LINE_TERM);
                             load.AddToModel(SapObject.SapModel);
                         }
                     }
@@ -282,7 +282,7 @@ namespace ZenviNia.Structure
                     {
                         // A failure inside one combination is reported and the loop moves on to
                         // the next, so earlier combinations stay in the model.
-                        valleBex.printMessage("Error with LoadCaseCombination " + load.ToString() + ": " + e.Message);
+                        ggBasic.printMessage("Error with LoadCaseCombination " + load.ToString() + ": " + e.Message);
                     }
             }
             if (scl > 0)
@@ -442,7 +442,7 @@ namespace ZenviNia.Structure
                         if (load.ApplyToModel(SapObject.SapModel, a.ScaleFactor, a.UnitFactor))
                             scl++;
                         else
-                            valleBex.printMessage("Error with " + load.ToString());
+                            ggBasic.printMessage("Error with " + load.ToString());
                     }
             }
             if (scl > 0)
@@ -531,7 +531,7 @@ namespace ZenviNia.Structure
             }
             catch (Exception e)
             {
-                output = output + e.Message + valleBex.GG_LINE_TERM;
+                output = output + e.Message + ggBasic.GG_LINE_TERM;
             }
         }
     }
@@ -556,12 +556,12 @@ namespace ZenviNia.Structure
                 double[] kvals = new double[] { ef.X, ef.Y, ef.Z, ef.XX, ef.YY, ef.ZZ };
                 if (SapModel.PointObj.SetSpring(Node.Name, ref kvals, StructObj.DefaultItemType, LocalAxis, true) != 0)
                 {
-                    valleBex.printMessage("Error assigning StructNodeSupport to node " + Node.Label);
+                    ggBasic.printMessage("Error assigning StructNodeSupport to node " + Node.Label);
                 }
             }
             catch (Exception e)
             {
-                output = output + e.Message + " in AssignPointSpring method#" + valleBex.GG_LINE_TERM;
+                output = output + e.Message + " in AssignPointSpring method#" + ggBasic.GG_LINE_TERM;
             }
         }
     }
@@ -588,7 +588,7 @@ namespace ZenviNia.Structure
             }
             catch (Exception e)
             {
-                output = output + e.Message + " in SectionAssignmentByName method#" + valleBex.GG_LINE_TERM;
+                output = output + e.Message + " in SectionAssignmentByName method#" + ggBasic.GG_LINE_TERM;
             }
         }
     }
@@ -612,7 +612,7 @@ namespace ZenviNia.Structure
             }
             catch (Exception e)
             {
-                output = output + e.Message + " in SectionAssignmentByGroup method#" + valleBex.GG_LINE_TERM;
+                output = output + e.Message + " in SectionAssignmentByGroup method#" + ggBasic.GG_LINE_TERM;
             }
         }
     }
@@ -670,7 +670,7 @@ namespace ZenviNia.Structure
             }
             catch (Exception e)
             {
-                output = output + e.Message + " in SetDesignSection method#" + valleBex.GG_LINE_TERM;
+                output = output + e.Message + " in SetDesignSection method#" + ggBasic.GG_LINE_TERM;
             }
         }
     }
@@ -688,7 +688,7 @@ namespace ZenviNia.Structure
             }
             catch (Exception e)
             {
-                output = output + e.Message + " in DeleteFrameElement method#" + valleBex.GG_LINE_TERM;
+                output = output + e.Message + " in DeleteFrameElement method#" + ggBasic.GG_LINE_TERM;
             }
         }
     }

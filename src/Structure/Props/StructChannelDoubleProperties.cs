@@ -12,7 +12,7 @@ namespace ZenviNia.Structure.Props
 
         internal override string __nbc07fdc0d074166add6118ab()
         {
-            return StringTable.sgk(18267) + h.ToString(valleBex.ni) + StringTable.sgk(18294) + b.ToString(valleBex.ni) + StringTable.sgk(18308) + tf.ToString(valleBex.ni) + StringTable.sgk(17934) + tw.ToString(valleBex.ni);
+            return StringTable.sgk(18267) + h.ToString(ggBasic.ni) + StringTable.sgk(18294) + b.ToString(ggBasic.ni) + StringTable.sgk(18308) + tf.ToString(ggBasic.ni) + StringTable.sgk(17934) + tw.ToString(ggBasic.ni);
         }
 
         internal override bool CreateSapSection(SAP2000v1.cSapModel model, string name, string notes, int color, string GUID, string modifiers, StructureAnalysisModel.BakeOptions opt, StructureAnalysisModel.BakeFactory factory)
@@ -149,7 +149,7 @@ namespace ZenviNia.Structure.Props
             // Catalogue sections display only their name instead of the dimension list.
             if (mIsCatalogue)
                 return mName;
-            return StringTable.sgk(17985) + mh.ToString(valleBex.ni) + StringTable.sgk(18019) + mb.ToString(valleBex.ni) + StringTable.sgk(18019) + tw.ToString(valleBex.ni) + StringTable.sgk(18019) + tf.ToString(valleBex.ni);
+            return StringTable.sgk(17985) + mh.ToString(ggBasic.ni) + StringTable.sgk(18019) + mb.ToString(ggBasic.ni) + StringTable.sgk(18019) + tw.ToString(ggBasic.ni) + StringTable.sgk(18019) + tf.ToString(ggBasic.ni);
         }
         
         internal override ZenviNia.Ifc.IfcProfileDef CreateIfcProfileDef(DatabaseIfc d, string profileName, double scale, List<int> entities)

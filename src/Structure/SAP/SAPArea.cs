@@ -129,7 +129,7 @@ namespace ZenviNia.Structure.SAP
                 retVal = ao.AddByPoint(n, ref names, ref m_Name, propName, Name);
             if (retVal != 0)
             {
-                valleBex.printMessage("SAP2000ToolKit Error:  Failed to make SAP Area <" + m_Name + "> guid " + mId.ToString() + " with nodes " + n.ToString() + " [" + string.Join(",", names));
+                ggBasic.printMessage("SAP2000ToolKit Error:  Failed to make SAP Area <" + m_Name + "> guid " + mId.ToString() + " with nodes " + n.ToString() + " [" + string.Join(",", names));
                 return false;
             }
 
@@ -177,7 +177,7 @@ namespace ZenviNia.Structure.SAP
                 // Only the last spring's return code is checked, so an earlier failure goes
                 // unreported.
                 if(j != 0)
-                    valleBex.printMessage("SAPArea.SetSping failed for " + m_Name);
+                    ggBasic.printMessage("SAPArea.SetSping failed for " + m_Name);
             }
             if(mModifier != null)
             {
@@ -195,7 +195,7 @@ namespace ZenviNia.Structure.SAP
             // For an area that is being edited, a failed assignment is tolerated.
             if (retVal != 0 && !mSapExists)
             {
-                valleBex.printMessage("Error:  Failed to assign Mesh Option " + groupName + " to " + m_Name);
+                ggBasic.printMessage("Error:  Failed to assign Mesh Option " + groupName + " to " + m_Name);
                 return false;
             }
             return true;
@@ -410,7 +410,7 @@ namespace ZenviNia.Structure.SAP
                     mExtendCookieCutLines, mRotation,mMaxSizeGeneral * scale, mLocalAxesOnEdge, mLocalAxesOnFace,
                     mRestraintsOnEdge, mRestraintsOnFace, grpName, mSubMeshSize > 0, mSubMeshSize < 0 ? 0 : mSubMeshSize * scale, StructObj.cym);
                 if (retVal != 0)
-                { valleBex.printMessage("Error: Failed to assign mesh options"); }
+                { ggBasic.printMessage("Error: Failed to assign mesh options"); }
             }
                 
             return true;

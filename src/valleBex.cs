@@ -1,9 +1,0 @@
-namespace ZenviNia
-{
-    /// <summary>
-    /// The same helpers as ggBasic under the name some files use.
-    /// </summary>
-    public class valleBex : ggBasic
-    {
-    }
-}
