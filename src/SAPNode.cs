@@ -64,9 +64,9 @@ internal class SapNode : StructNode
                 int j = strs.Count - 1;
                 int id = 0;
                 // The id is the text after the first six characters; when that is not an integer a
-                // new id is taken from chz(1).
+                // new id is taken from getFreeCyc(1).
                 if (!int.TryParse(strs[0].Substring(6), out id))
-                    id = mb.AnalysisData.mSapNodes.chz(1);
+                    id = mb.AnalysisData.mSapNodes.getFreeCyc(1);
                 SapNode nd = null;
                 nd = mb.AnalysisData.mSapNodes.establishByID(id) as SapNode;
                 // The name is always that suffix, even when the id had to be generated.

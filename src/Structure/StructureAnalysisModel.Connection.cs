@@ -395,7 +395,7 @@ namespace ZenviNia.Structure
 			{
 				ZenviNia.Structure.Props.Struct2DProp sec = AnalysisData.mAreaProps[i];
 				if (sec != null && sec.Status == StructObj.STATUS.EXTERNAL)
-					AnalysisData.mAreaProps.cib(sec.mId, false);
+					AnalysisData.mAreaProps.allocate(sec.mId, false);
 			}
 			count = AnalysisData.mFrames.Last + 1;
 			for (int i = 1; i < count; i++)
@@ -423,14 +423,14 @@ namespace ZenviNia.Structure
 			{
 				ZenviNia.Structure.StructLoads.StructLoadCase loadCase = AnalysisData.mLoadPatterns[i];
 				if (loadCase != null && loadCase.Status == StructObj.STATUS.EXTERNAL)
-					AnalysisData.mLoadPatterns.cib(loadCase.mId, false);
+					AnalysisData.mLoadPatterns.allocate(loadCase.mId, false);
 			}
 			count = AnalysisData.mAnalysisCases.Last + 1;
 			for (int i = 1; i < count; i++)
 			{
 				ZenviNia.Structure.StructLoads.StructAnalysisCase loadCase = AnalysisData.mAnalysisCases[i];
 				if (loadCase != null && loadCase.Status == StructObj.STATUS.EXTERNAL)
-					AnalysisData.mAnalysisCases.cib(loadCase.mId, false);
+					AnalysisData.mAnalysisCases.allocate(loadCase.mId, false);
 			}
 		}
 		/// <summary>

@@ -82,9 +82,9 @@ namespace ZenviNia.Structure
                         {
                         }
                     }
-                    // The new list takes its ID from mStructLists.chz(1) and keeps the SAP2000
-                    // group name unchanged.
-                    StructLists.StructList sl1 = new StructLists.StructList(AnalysisData.mStructLists.chz(1), name, indexNodes
+                    // The new list takes its ID from mStructLists.getFreeCyc(1) and keeps the
+                    // SAP2000 group name unchanged.
+                    StructLists.StructList sl1 = new StructLists.StructList(AnalysisData.mStructLists.getFreeCyc(1), name, indexNodes
                       , indexLines, indexAreas);
                     AnalysisData.mStructLists.Add(sl1);
                 }

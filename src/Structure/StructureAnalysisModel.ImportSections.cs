@@ -147,7 +147,7 @@ namespace ZenviNia.Structure
                     }
                 }
             }
-            AnalysisData.mStructMaterials.cic();
+            AnalysisData.mStructMaterials.compact();
             if (prop.GetNameList(ref numberNames, ref change, eFramePropType.Channel) == 0)
             {
                 for (int i = 0; i < numberNames; i++)
@@ -645,7 +645,7 @@ namespace ZenviNia.Structure
                     }
                 }
             }
-            AnalysisData.mFrameSections.cin();
+            AnalysisData.mFrameSections.compact();
             if (SapObject.SapModel.PropLink.GetNameList(ref numberNames, ref change, eLinkPropType.Hook) == 0)
             {
                 for (int i = 0; i < numberNames; i++)
@@ -685,7 +685,7 @@ namespace ZenviNia.Structure
                             // The API gives the display color as an integer, which is converted
                             // before the shell is built.
                             Color sc = ggBasic.ColorFromRGB(sectionColor1);
-                            SAPShell bs = new SAPShell(AnalysisData.mAreaProps.chz(1), name, p == 6 ? ShellType.ShellLayered : p == 1 ? ShellType.Shell : (ShellType)p, p2, fnams, d1, Za, d2, sc, null);
+                            SAPShell bs = new SAPShell(AnalysisData.mAreaProps.getFreeCyc(1), name, p == 6 ? ShellType.ShellLayered : p == 1 ? ShellType.Shell : (ShellType)p, p2, fnams, d1, Za, d2, sc, null);
                             bs.Status = status;
                             AnalysisData.mAreaProps.Add(bs);
                         }
@@ -712,7 +712,7 @@ namespace ZenviNia.Structure
                         {
                             Color sc = ggBasic.ColorFromRGB(sectionColor);
                             SAPPlane bs = new SAPPlane(name, (PlaneType)q, fnams, e1, Za, q2, sc);
-                            bs.mId = AnalysisData.mAreaProps.chz(1);
+                            bs.mId = AnalysisData.mAreaProps.getFreeCyc(1);
                             bs.Status = status;
                             AnalysisData.mAreaProps.Add(bs);
                         }
@@ -723,7 +723,7 @@ namespace ZenviNia.Structure
                     }
                 }
             }
-            AnalysisData.mAreaProps.cic();
+            AnalysisData.mAreaProps.compact();
             return true;
         }
         private bool CheckSolidProperties(StructureModel.ScaleFactors scaleFactors, StructObj.STATUS status)

@@ -36,7 +36,6 @@ namespace ZenviNia.Structure
                 id++;
             return id;
         }
-        public int chz(int start) { return getFreeCyc(start); }
         public int getFreeIndex(int start) { return getFreeCyc(start); }
         public int allocateID(int start) { return getFreeCyc(start); }
         public int nextIndex(int start) { return getFreeCyc(start); }
@@ -52,7 +51,6 @@ namespace ZenviNia.Structure
             else if (this[id] == null)
                 establishByID(id);
         }
-        public void cib(int id, bool alloc) { allocate(id, alloc); }
         public void deAllocateID(int id, bool alloc) { allocate(id, alloc); }
 
         /// <summary>
@@ -110,8 +108,6 @@ namespace ZenviNia.Structure
         {
             mItems.TrimExcess();
         }
-        public void cic() { compact(); }
-        public void cin() { compact(); }
 
         /// <summary>
         /// Colour code (0xBBGGRR) for the next item loaded after one coloured c: the hue turns on

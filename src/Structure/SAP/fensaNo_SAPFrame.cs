@@ -147,7 +147,7 @@ namespace ZenviNia.Structure.SAP
             // an integer, a fresh identifier is drawn from the element table instead, while the
             // raw text is still kept as the name.
             if (!int.TryParse(list[0].Substring(6), out id))
-                id = sm.AnalysisData.mFrames.chz(1);
+                id = sm.AnalysisData.mFrames.getFreeCyc(1);
             SAPFrame f = new SAPFrame(id, -1, -2, -3);
             f.Name = list[0].Substring(6);
             // An element already registered under this identifier is reused when it is a frame, so
