@@ -277,7 +277,6 @@ namespace ZenviNia.Structure
             }
         }
         internal void add(SAPFrame frame) { addFrame(frame); }
-        internal void cvg(SAPFrame frame) { addFrame(frame); }
         internal void addArea(SAPArea area)
         {
             mSapAreas.Add(area);

@@ -157,7 +157,7 @@ namespace ZenviNia.Structure.SAP
             if (el is SAPFrame)
                 f = (SAPFrame)el;
             else
-                sm.AnalysisData.cvg(f);
+                sm.AnalysisData.addFrame(f);
             int i;
             string str;
             // Tokens are read in the fixed order first node, second node, section, angle. Each
