@@ -16,10 +16,6 @@ namespace ZenviNia.Structure
         internal Layer modelLayer, sectionsLayer;
         internal ObjectAttributes frameAttributes, polyLineAttributes, lineAttributes;
 
-        internal void cwq(RhinoDoc doc, StructureModel model, bool create, bool purge)
-        {
-            updateFromDocument(doc, model, create, purge);
-        }
         /// <summary>
         /// Finds the layers in the document, making missing ones when create is set, and purges
         /// the model layer's contents when purge is set.

@@ -332,7 +332,7 @@ namespace ZenviNia.Structure
                 pausedRealtime = true;
                 GGRhinoUtil.Instance.amu.aqx();
             }
-            StructureModel.LayerState.cwq(doc, this, true, false);
+            StructureModel.LayerState.updateFromDocument(doc, this, true, false);
             // Nodes are drawn when either the node table or the joint table has entries.
             if (DocOptions.optDrawNodes && AnalysisData.mSapNodes.Last + AnalysisData.mPoints.Last > 0)
             {

@@ -180,7 +180,7 @@ namespace ZenviNia.Structure
             if (m > 0)
             {
                 if (!LayerState.bLayersReady)
-                    LayerState.cwq(doc, this, true, false);
+                    LayerState.updateFromDocument(doc, this, true, false);
                 int li = LayerState.frameAttributes.LayerIndex;
                 // The bound m is fixed before the loop, so ids appended below are not revisited in
                 // this pass but are still drawn by the 3D step further down.
@@ -227,7 +227,7 @@ namespace ZenviNia.Structure
             if (m > 0)
             {
                 if (!LayerState.bLayersReady)
-                    LayerState.cwq(doc, this, true, false);
+                    LayerState.updateFromDocument(doc, this, true, false);
                 int li = LayerState.frameAttributes.LayerIndex;
                 for (int i = 0; i < m; i++)
                 {
@@ -247,7 +247,7 @@ namespace ZenviNia.Structure
                 if (m > 0)
                 {
                     if (!LayerState.bLayersReady)
-                        LayerState.cwq(doc, this, true, false);
+                        LayerState.updateFromDocument(doc, this, true, false);
                     int ld = LayerState.lineAttributes.LayerIndex;
                     // Line ids start at 1, so slot 0 is never read; nothing is drawn when Last is
                     // 0.
