@@ -529,7 +529,7 @@ namespace ZenviNia
             t.mEndRelease = (StructElementRelease[])f.mEndRelease?.Clone();
             t.CardinalPoint = f.CardinalPoint;
             t.m_Color = f.m_Color;
-            t.dih = new[] { xf * f.mOffsetA, xf * f.mOffsetB };
+            t.mEccentricityVectors = new[] { xf * f.mOffsetA, xf * f.mOffsetB };
             t.TensionLimit = f.TensionLimit;
             t.CompressionLimit = f.CompressionLimit;
             t.TransformFrameStiff = f.TransformFrameStiff;

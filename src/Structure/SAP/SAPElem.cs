@@ -22,7 +22,7 @@ namespace ZenviNia.Structure.SAP
         internal static string atrUniqueName = "UniqueName";
         internal bool mSapExists = false;
         // The end offsets, as the bake reads them.
-        internal Vector3d[] dih { get { return new[] { mOffsetA, mOffsetB }; } set { mOffsetA = value[0]; mOffsetB = value[1]; } }
+        internal Vector3d[] mEccentricityVectors { get { return new[] { mOffsetA, mOffsetB }; } set { mOffsetA = value[0]; mOffsetB = value[1]; } }
         internal List<int> mFaceIds = new List<int>();
 
         public SAPElem() { }
@@ -61,7 +61,6 @@ namespace ZenviNia.Structure.SAP
         internal int num_dims { get { return mNodeCount; } set { mNodeCount = value; } }
         internal int mSectionIndex { get { return mPropId; } set { mPropId = value; } }
         internal double mBetaAngle { get { return mRotationAngle; } set { mRotationAngle = value; } }
-        internal Vector3d[] mEccentricityVectors { get { return dih; } set { dih = value; } }
         /// <summary>
         /// The straight line from the first to the second node.
         /// </summary>

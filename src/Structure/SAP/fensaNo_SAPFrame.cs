@@ -421,13 +421,13 @@ namespace ZenviNia.Structure.SAP
                 frame.SetTCLimits(Name, bcj, CompressionLimit * distScale, bci, TensionLimit * distScale, StructObj.cym);
             double[] cardinalOffset = new double[3] { 0, 0, 0 };
             double[] cardinalOffsetEnd = new double[3] { 0, 0, 0 };
-            if (dih != null)
+            if (mEccentricityVectors != null)
             {
                 // Only an offset of nonzero length replaces the default zero offset at that end.
-                if (dih[0].Length > 0)
-                    cardinalOffset = new double[3] { dih[0].X * forceScale, dih[0].Y * forceScale, dih[0].Z * forceScale };
-                if (dih[1].Length > 0)
-                    cardinalOffsetEnd = new double[3] { dih[1].X * forceScale, dih[1].Y * forceScale, dih[1].Z * forceScale };
+                if (mEccentricityVectors[0].Length > 0)
+                    cardinalOffset = new double[3] { mEccentricityVectors[0].X * forceScale, mEccentricityVectors[0].Y * forceScale, mEccentricityVectors[0].Z * forceScale };
+                if (mEccentricityVectors[1].Length > 0)
+                    cardinalOffsetEnd = new double[3] { mEccentricityVectors[1].X * forceScale, mEccentricityVectors[1].Y * forceScale, mEccentricityVectors[1].Z * forceScale };
             }
             // Only a manual end offset is written. A null record or an automatic one leaves the
             // model setting as it is.
