@@ -102,7 +102,7 @@ namespace ZenviNia.Structure
         /// <summary>
         /// The row whose field holds value, or a new record with that value.
         /// </summary>
-        internal TableRecord fph(string field, string value)
+        internal TableRecord FindOrAddRow(string field, string value)
         {
             TableRecord r = FindRow(field, value);
             if (r == null)
@@ -112,7 +112,6 @@ namespace ZenviNia.Structure
             }
             return r;
         }
-        internal TableRecord FindOrAddRow(string field, string value) { return fph(field, value); }
         internal void RemoveRows(string field, ICollection<string> values)
         {
             mRows.RemoveAll(r => values.Contains(r[field]));

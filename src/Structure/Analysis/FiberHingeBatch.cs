@@ -15,7 +15,7 @@ namespace ZenviNia.Structure.Analysis
         {
             foreach (SAPHingeDefinitionFiberDeformation h in hinges)
             {
-                TableRecord r = fph("Type", h.Name);
+                TableRecord r = FindOrAddRow("Type", h.Name);
                 r["DOF"] = h.mDOF.ToString();
             }
         }

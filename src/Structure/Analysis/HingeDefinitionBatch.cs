@@ -18,7 +18,7 @@ namespace ZenviNia.Structure.Analysis
         {
             foreach (SAPHingeDefinitionFiber h in hinges)
             {
-                TableRecord r = fph("Type", h.Name);
+                TableRecord r = FindOrAddRow("Type", h.Name);
                 r["LengthType"] = h.mRelativeLength ? "Relative" : "Absolute";
                 r["HingeLength"] = (h.mRelativeLength ? h.mHingeLength : h.mHingeLength * scale).ToString(ggBasic.ni);
                 r["NumFibers"] = h.mFibers.Count.ToString();

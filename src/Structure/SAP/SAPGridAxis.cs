@@ -70,7 +70,7 @@ namespace ZenviNia.Structure.SAP
                 // (2000,3000).
                 Transform scale = Transform.Scale(Point3d.Origin, forceFactor);
                 pos.Transform(scale);
-                TableRecord rw = help.fph(SAP_AXES, m_Name);
+                TableRecord rw = help.FindOrAddRow(SAP_AXES, m_Name);
                 rw[CSI_COLUMN_GLOBALCSYSNAME] = SAP_CSYS;
                 rw[SAP_AXES] = m_Name;
                 rw[CSI_COLUMN_TYPE] = General ? SAP_GENERAL : SAP_CARTESIAN;

@@ -106,7 +106,7 @@ namespace ZenviNia.Structure.SAP
             SAPGridAxis sx = Axis;
             if (sx != null)
             {
-                TableRecord rw = help.fph(SAP_GRIDLINE, m_Name);
+                TableRecord rw = help.FindOrAddRow(SAP_GRIDLINE, m_Name);
                 rw[StringTable.sgk(11375)] = Axis.m_Name;
                 rw[SAP_AXISTYPE] = SAP_BOTH;
                 rw[StringTable.sgk(11401)] = StringTable.sgk(11423);
