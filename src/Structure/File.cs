@@ -161,7 +161,7 @@ namespace ZenviNia.Structure
 			curve.Transform(GGRhino.GGRhino.mXformToCAD);
 			ObjectAttributes attr = doc.CreateDefaultAttributes();
 			attr.Name = Label;
-			attr.SetUserString(StructureAnalysisModel.can, ToString());
+			attr.SetUserString(UserDataKeys.AttributeKey, ToString());
 			attr.LayerIndex = index;
 			doc.Objects.AddCurve(curve, attr);
 			return true;

@@ -111,7 +111,7 @@ namespace ZenviNia.Structure
             pt.Transform(GGRhino.GGRhino.mXformToCAD);
             ObjectAttributes attr = doc.CreateDefaultAttributes();
             attr.Name = m_Name;
-            attr.SetUserString(StructureAnalysisModel.can, ToString());
+            attr.SetUserString(UserDataKeys.AttributeKey, ToString());
             Guid = doc.Objects.AddPoint(pt, attr);
             return Guid != Guid.Empty;
         }

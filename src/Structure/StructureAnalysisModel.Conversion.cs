@@ -236,7 +236,7 @@ namespace ZenviNia.Structure
             {
                 ObjectEnumeratorSettings settings = new ObjectEnumeratorSettings();
                 foreach (RhinoObject ro in doc.Objects.GetObjectList(settings))
-                    if (string.IsNullOrEmpty(ro.Attributes.GetUserString(can)) == false)
+                    if (string.IsNullOrEmpty(ro.Attributes.GetUserString(UserDataKeys.AttributeKey)) == false)
                         doc.Objects.Select(ro.Id);
             }
             return true;

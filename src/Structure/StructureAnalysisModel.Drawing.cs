@@ -869,7 +869,7 @@ namespace ZenviNia.Structure
             {
                 // Only objects carrying the model's user string are considered. Its first token
                 // decides whether the object is a frame or a node.
-                str = obj1.Attributes.GetUserString(StructureAnalysisModel.can);
+                str = obj1.Attributes.GetUserString(UserDataKeys.AttributeKey);
                 if (str != null)
                 {
                     string[] strArray = str.Split(StringTable.sgk(624).ToCharArray());

@@ -340,7 +340,7 @@ namespace ZenviNia.Structure.Elements
             ObjectAttributes attr = doc.CreateDefaultAttributes();
             attr.Name = m_Name;
             attr.LayerIndex = layerIndex;
-            attr.SetUserString(StructureAnalysisModel.can, ToString());
+            attr.SetUserString(UserDataKeys.AttributeKey, ToString());
             Guid = doc.Objects.AddCurve(c, attr);
             return Guid != Guid.Empty;
         }

@@ -32,14 +32,14 @@ namespace ZenviNia.Structure.SAP
         /// </summary>
         internal bool AssignPoints(cSapModel model, string name)
         {
-            StructList sel = m_Model.crl.mStructLists[listId];
+            StructList sel = m_Model.AnalysisData.mStructLists[listId];
             if (sel != null)
             {
                 int i = 0;
                 // Node ids with no record are skipped without any message.
                 foreach(int id in sel.mPointIds)
                 {
-                    NodeRecord node = m_Model.crl.mSapNodes[id];
+                    NodeRecord node = m_Model.AnalysisData.mSapNodes[id];
                     if (node != null)
                         i = model.PointObj.SetConstraint(node.m_Name, ref name, cym, replaceExisting);
                 }
@@ -82,7 +82,7 @@ namespace ZenviNia.Structure.SAP
             string prefix = "";
             // When the flag is set or the name is empty, a prefix built from the object id keeps
             // the constraint name unique.
-            if (m_Model.cat || string.IsNullOrEmpty(m_Name))
+            if (m_Model.IsEnabled || string.IsNullOrEmpty(m_Name))
                 prefix = StringTable.sgk(4260) + mId.ToString() + StringTable.sgk(4271);
             string name = prefix + m_Name;
             // The AXIS enum is zero-based against the API's axis enum, so it is shifted by one;
@@ -154,7 +154,7 @@ namespace ZenviNia.Structure.SAP
         internal override bool DefineInModel(cSapModel model)
         {
             string prefix = "";
-            if (m_Model.cat || string.IsNullOrEmpty(m_Name))
+            if (m_Model.IsEnabled || string.IsNullOrEmpty(m_Name))
                 prefix = StringTable.sgk(4312) + mId.ToString() + StringTable.sgk(5731);
             string name = prefix + m_Name;
             int i = 1;

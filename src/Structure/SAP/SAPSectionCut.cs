@@ -76,7 +76,7 @@ namespace ZenviNia.Structure.SAP
                     }
                     rhinoPlane = new Plane(o, dir, yAxis);
                 }
-                else if (Math.Abs(Math.Cos(ZenviNia.Geometry.BasicOpenNurbs.calcAngleBetweenVectors(Vector3d.XAxis, zAxis))) > m_Model.crd)
+                else if (Math.Abs(Math.Cos(ZenviNia.Geometry.BasicOpenNurbs.calcAngleBetweenVectors(Vector3d.XAxis, zAxis))) > m_Model.AngleCosineTolerance)
                 {
                     // Y is taken horizontal as Z cross global Z, and X then follows as Y cross Z,
                     // which gives a right-handed frame.
