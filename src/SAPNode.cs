@@ -165,10 +165,10 @@ internal class SapNode : StructNode
                 model.PointObj.GetMergeNumber(m_Name, ref mesh);
                 // The merge number is swapped for 1977 while the coordinates change, then set back
                 // to the value read just before.
-                model.PointObj.SetMergeNumber(m_Name, 1977, StructObj.cym);
+                model.PointObj.SetMergeNumber(m_Name, 1977, StructObj.ObjectItemType);
                 if (model.EditPoint.ChangeCoordinates_1(m_Name, Math.Round(slf.X * lengthFactor, 5), Math.Round(slf.Y * lengthFactor, 5), Math.Round(slf.Z * lengthFactor, 5), true) != 0)
                     ggBasic.printMessage(m_Name + ": Problem fusing point to node " + tn.awt.ToString());
-                model.PointObj.SetMergeNumber(m_Name, mesh, StructObj.cym);
+                model.PointObj.SetMergeNumber(m_Name, mesh, StructObj.ObjectItemType);
             }
         }
         else if (model.PointObj.GetCoordCartesian(m_Name, ref oldx, ref oldy, ref oldz, StringTable.sgk(50898)) == 0)
@@ -180,10 +180,10 @@ internal class SapNode : StructNode
             if (ptnew.DistanceTo(ptlast) > minDist)
             {
                 model.PointObj.GetMergeNumber(m_Name, ref mesh);
-                model.PointObj.SetMergeNumber(m_Name, 1977, StructObj.cym);
+                model.PointObj.SetMergeNumber(m_Name, 1977, StructObj.ObjectItemType);
                 if (model.EditPoint.ChangeCoordinates_1(m_Name, Math.Round(slf.X * lengthFactor, 5), Math.Round(slf.Y * lengthFactor, 5), Math.Round(slf.Z * lengthFactor, 5), true) != 0)
                     ggBasic.printMessage(m_Name + ": Problem moving point");
-                model.PointObj.SetMergeNumber(m_Name, mesh, StructObj.cym);
+                model.PointObj.SetMergeNumber(m_Name, mesh, StructObj.ObjectItemType);
             }
         }
         else
@@ -191,14 +191,14 @@ internal class SapNode : StructNode
             // AddCartesian may give back a different name in nm, and m_Name takes that name below.
             if (model.PointObj.AddCartesian(Math.Round(slf.X * lengthFactor, 5), Math.Round(slf.Y * lengthFactor, 5), Math.Round(slf.Z * lengthFactor, 5), ref nm, m_Name, StringTable.sgk(50898), true, 0) != 0)
                 ggBasic.printMessage("Failed to add joint: " + nm + " with comments: ");
-            if (model.PointObj.SetSpecialPoint(nm, true, StructObj.cym) != 0)
+            if (model.PointObj.SetSpecialPoint(nm, true, StructObj.ObjectItemType) != 0)
                 ggBasic.printMessage("Failed to set special flag to " + nm);
             m_Name = nm;
         }
 
         if (MergeNumber != 0)
         {
-            model.PointObj.SetMergeNumber(m_Name, MergeNumber, StructObj.cym);
+            model.PointObj.SetMergeNumber(m_Name, MergeNumber, StructObj.ObjectItemType);
         }
         if (mLocalPlane.IsValid)
         {
@@ -209,7 +209,7 @@ internal class SapNode : StructNode
             string[] ap = { "", "" }, sa = { "", "" };
             double[] xv = { x.X, x.Y, x.Z };
             double[] zv = { z.X, z.Y, z.Z };
-            model.PointObj.SetLocalAxesAdvanced(nm, true, 3, StringTable.sgk(51545), ref ia, ref ap, ref xv, 12, 3, StringTable.sgk(51545), ref propad, ref sa, ref zv, StructObj.cym);
+            model.PointObj.SetLocalAxesAdvanced(nm, true, 3, StringTable.sgk(51545), ref ia, ref ap, ref xv, 12, 3, StringTable.sgk(51545), ref propad, ref sa, ref zv, StructObj.ObjectItemType);
         }
         StructNodeRestraint r = mRestraint;
         if (r != null)
@@ -218,7 +218,7 @@ internal class SapNode : StructNode
             if (r.X || r.Y || r.Z || r.XX || r.YY || r.ZZ)
             {
                 bool[] restraints = { r.X, r.Y, r.Z, r.XX, r.YY, r.ZZ };
-                if (model.PointObj.SetRestraint(m_Name, ref restraints, StructObj.cym) != 0)
+                if (model.PointObj.SetRestraint(m_Name, ref restraints, StructObj.ObjectItemType) != 0)
                     ggBasic.printMessage("Problem setting restraint for joint:" + m_Name);
             }
         }
@@ -227,7 +227,7 @@ internal class SapNode : StructNode
         {
             // Spring stiffnesses in the order X, Y, Z, XX, YY, ZZ.
             double[] sup = { ns.X, ns.Y, ns.Z, ns.XX, ns.YY, ns.ZZ };
-            if (model.PointObj.SetSpring(m_Name, ref sup, StructObj.cym, mLocalAxisSupport, true) != 0)
+            if (model.PointObj.SetSpring(m_Name, ref sup, StructObj.ObjectItemType, mLocalAxisSupport, true) != 0)
                 ggBasic.printMessage("Problem setting springs for joint:" + m_Name);
         }
 

@@ -19,7 +19,6 @@ namespace ZenviNia.Structure
             DELETED,
             Created
         }
-        internal static eItemType cym = eItemType.Objects;
         internal static eItemType GroupItemType = eItemType.Group;
         internal static eItemType GG_RESERVED = eItemType.Objects;
         internal static eItemType DefaultItemType = eItemType.Objects;

@@ -648,11 +648,11 @@ namespace ZenviNia.Structure
 				// The merge number is saved, replaced by a fixed value for the move, then
 				// restored, so the node's stored merge number stays unchanged afterwards.
 				SapObject.SapModel.PointObj.GetMergeNumber(s.m_Name, ref mergenumber);
-				SapObject.SapModel.PointObj.SetMergeNumber(s.m_Name, 1977, StructObj.cym);
+				SapObject.SapModel.PointObj.SetMergeNumber(s.m_Name, 1977, StructObj.ObjectItemType);
 				int err = SapObject.SapModel.EditPoint.ChangeCoordinates_1(s.m_Name, pt.X * fac, pt.Y * fac, pt.Z * fac, true);
 				if (err != 0)
 					ggBasic.printMessage(s.m_Name + StringTable.sgk(22504));
-				SapObject.SapModel.PointObj.SetMergeNumber(s.m_Name, mergenumber, StructObj.cym);
+				SapObject.SapModel.PointObj.SetMergeNumber(s.m_Name, mergenumber, StructObj.ObjectItemType);
 				return true;
 			}
 			StructNode pn = ints[id];
@@ -661,11 +661,11 @@ namespace ZenviNia.Structure
 				Point3d pt = pn.slf;
 				int mergenumber = 0;
 				SapObject.SapModel.PointObj.GetMergeNumber(pn.m_Name, ref mergenumber);
-				SapObject.SapModel.PointObj.SetMergeNumber(pn.m_Name, 1977, StructObj.cym);
+				SapObject.SapModel.PointObj.SetMergeNumber(pn.m_Name, 1977, StructObj.ObjectItemType);
 				// Nodes from ints are placed one unit above their Z, scaled: Z = 3 with fac = 1000
 				// gives (3 + 1) * 1000 = 4000.
 				SapObject.SapModel.EditPoint.ChangeCoordinates_1(pn.m_Name, pt.X * fac, pt.Y * fac, (pt.Z + 1) * fac, true);
-				SapObject.SapModel.PointObj.SetMergeNumber(pn.m_Name, mergenumber, StructObj.cym);
+				SapObject.SapModel.PointObj.SetMergeNumber(pn.m_Name, mergenumber, StructObj.ObjectItemType);
 				return true;
 			}
 			return true;

@@ -123,7 +123,7 @@ namespace ZenviNia.Structure.SAP
             if (mSapExists)
             {
                 model.EditArea.ChangeConnectivity(Name, names.Length, ref names);
-                retVal = model.AreaObj.SetProperty(Name, propName, StructObj.cym);
+                retVal = model.AreaObj.SetProperty(Name, propName, StructObj.ObjectItemType);
             }
             else
                 retVal = ao.AddByPoint(n, ref names, ref m_Name, propName, Name);
@@ -139,11 +139,11 @@ namespace ZenviNia.Structure.SAP
             double[] v = new double[] { p.XAxis.X, p.XAxis.Y, p.XAxis.Z }; // creating Objects coordinate system definition with given orientation plane
             // A negative section index marks the area as an opening.
             if (mPropId < 0)
-                retVal = ao.SetOpening(m_Name, true, StructObj.cym);
+                retVal = ao.SetOpening(m_Name, true, StructObj.ObjectItemType);
             // Axis option 31 with a single vector defines local axis 1 from the orientation
             // plane's X axis in global coordinates.
             retVal = ao.SetLocalAxesAdvanced(m_Name, true, 31 ,
-                3, "Global", ref nc, ref jt2, ref v, StructObj.cym); // tells it to use given orientation plane
+                3, "Global", ref nc, ref jt2, ref v, StructObj.ObjectItemType); // tells it to use given orientation plane
             if(JointOffsets != null && JointOffsets.Count > 0)
             {
                 List<double> jo = new List<double>(JointOffsets.Select(x => x * scaleFactor));
@@ -152,7 +152,7 @@ namespace ZenviNia.Structure.SAP
                 if(jo.Count == 3)
                     jo.Add(0);
                 double[] os = jo.ToArray();
-                retVal = ao.SetOffsets(m_Name, 2, "", 1, ref os, StructObj.cym);
+                retVal = ao.SetOffsets(m_Name, 2, "", 1, ref os, StructObj.ObjectItemType);
             }
             
             if (mAreaSprings.Count > 0)
@@ -172,7 +172,7 @@ namespace ZenviNia.Structure.SAP
                     double l = ss.stiffness * (ss.useSiScale ? scaleFactor * scaleFactor * scaleFactor * unitFactor : 1);
                     j = model.AreaObj.SetSpring(m_Name, (int)ss.springKind, l, (int)ss.springType + 1,
                              ss.linkName, ss.faceIndex, stn, sn, ss.outwardFacing,
-                             ref d , ss.angle, false, ss.label, StructObj.cym);
+                             ref d , ss.angle, false, ss.label, StructObj.ObjectItemType);
                 }
                 // Only the last spring's return code is checked, so an earlier failure goes
                 // unreported.
@@ -186,12 +186,12 @@ namespace ZenviNia.Structure.SAP
                     mModifier.mBendingXYM , mModifier.mShearXV , mModifier.mShearYV , mModifier.mMassPerArea , mModifier.mWeightPerArea};
                 ao.SetModifiers(m_Name, ref d, eItemType.Objects);
             }
-            retVal = ao.SetEdgeConstraint(m_Name, mGenerateEdgeConstraint, StructObj.cym);
+            retVal = ao.SetEdgeConstraint(m_Name, mGenerateEdgeConstraint, StructObj.ObjectItemType);
             return true;
         }
         internal bool AssignGroup(SAP2000v1.cSapModel model, string groupName)
         {
-            int retVal = model.AreaObj.SetGroupAssign(m_Name, groupName, false, StructObj.cym);
+            int retVal = model.AreaObj.SetGroupAssign(m_Name, groupName, false, StructObj.ObjectItemType);
             // For an area that is being edited, a failed assignment is tolerated.
             if (retVal != 0 && !mSapExists)
             {
@@ -408,7 +408,7 @@ namespace ZenviNia.Structure.SAP
                 int retVal = model.AreaObj.SetAutoMesh(name, (int)meshType, mN1, mN2, mMaxSize1 * scale,
                     mMaxSize2 * scale, mPointOnEdgeFromLine, mPointOnEdgeFromPoint,
                     mExtendCookieCutLines, mRotation,mMaxSizeGeneral * scale, mLocalAxesOnEdge, mLocalAxesOnFace,
-                    mRestraintsOnEdge, mRestraintsOnFace, grpName, mSubMeshSize > 0, mSubMeshSize < 0 ? 0 : mSubMeshSize * scale, StructObj.cym);
+                    mRestraintsOnEdge, mRestraintsOnFace, grpName, mSubMeshSize > 0, mSubMeshSize < 0 ? 0 : mSubMeshSize * scale, StructObj.ObjectItemType);
                 if (retVal != 0)
                 { ggBasic.printMessage("Error: Failed to assign mesh options"); }
             }
@@ -461,7 +461,7 @@ namespace ZenviNia.Structure.SAP
                     // Same scaling and direction coding as for area springs.
                     int ret = model.SolidObj.SetSpring(loc01, (int)ss.springKind, ss.stiffness * (ss.useSiScale ? scaleFactor * scaleFactor * scaleFactor * unitFactor : 1), (int)ss.springType + 1,
                                 ss.linkName, ss.faceIndex, (int)ss.localAxisType + 1, ((int)ss.direction + 1) * (ss.directionNegative ? -1 : 1),
-                                ss.outwardFacing, ref d, ss.angle, ss.replace, ss.label, StructObj.cym);
+                                ss.outwardFacing, ref d, ss.angle, ss.replace, ss.label, StructObj.ObjectItemType);
                 }
                 return true;
             }

@@ -41,7 +41,7 @@ namespace ZenviNia.Structure.SAP
                 {
                     NodeRecord node = m_Model.AnalysisData.mSapNodes[id];
                     if (node != null)
-                        i = model.PointObj.SetConstraint(node.m_Name, ref name, cym, replaceExisting);
+                        i = model.PointObj.SetConstraint(node.m_Name, ref name, ObjectItemType, replaceExisting);
                 }
                 return i == 0;
             }

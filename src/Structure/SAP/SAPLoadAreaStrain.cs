@@ -25,7 +25,7 @@ namespace ZenviNia.Structure.SAP
             if (area == null)
                 return false;
             bool curvature = mComponent == Component.Curvature11 || mComponent == Component.Curvature22 || mComponent == Component.Curvature12;
-            return model.AreaObj.SetLoadStrain(area.Name, LoadCaseName, (int)mComponent + 1, mValue / (curvature ? scale : 1), true, mJointPattern, StructObj.cym) == 0;
+            return model.AreaObj.SetLoadStrain(area.Name, LoadCaseName, (int)mComponent + 1, mValue / (curvature ? scale : 1), true, mJointPattern, StructObj.ObjectItemType) == 0;
         }
     }
 }

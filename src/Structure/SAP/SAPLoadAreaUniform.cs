@@ -33,7 +33,7 @@ namespace ZenviNia.Structure.SAP
             if (area == null)
                 return false;
             FrameDirection(mAxisRef, mProjected, mDir, out int myType, out int code, out string csys);
-            return model.AreaObj.SetLoadUniform(area.Name, LoadCaseName, mLoad * unitFactor / scale / scale, code, true, csys, StructObj.cym) == 0;
+            return model.AreaObj.SetLoadUniform(area.Name, LoadCaseName, mLoad * unitFactor / scale / scale, code, true, csys, StructObj.ObjectItemType) == 0;
         }
         /// <summary>
         /// A planar action with the pressure (Pa) along its direction on the area's surface

@@ -20,7 +20,7 @@ namespace ZenviNia.Structure.SAP
             if (area == null)
                 return false;
             FrameDirection(mAxisRef, mProjected, mDir, out int myType, out int code, out string csys);
-            return model.AreaObj.SetLoadUniformToFrame(area.Name, LoadCaseName, mLoad * unitFactor / scale / scale, code, mTwoWay ? 2 : 1, true, csys, StructObj.cym) == 0;
+            return model.AreaObj.SetLoadUniformToFrame(area.Name, LoadCaseName, mLoad * unitFactor / scale / scale, code, mTwoWay ? 2 : 1, true, csys, StructObj.ObjectItemType) == 0;
         }
     }
 }

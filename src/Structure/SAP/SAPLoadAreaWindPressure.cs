@@ -18,7 +18,7 @@ namespace ZenviNia.Structure.SAP
         internal override bool ApplyToModel(cSapModel model, double scale, double unitFactor)
         {
             SAPArea area = Area;
-            return area != null && model.AreaObj.SetLoadWindPressure(area.Name, LoadCaseName, mWindward ? 1 : 2, mCp, StructObj.cym) == 0;
+            return area != null && model.AreaObj.SetLoadWindPressure(area.Name, LoadCaseName, mWindward ? 1 : 2, mCp, StructObj.ObjectItemType) == 0;
         }
     }
 }

@@ -20,10 +20,10 @@ namespace ZenviNia.Structure.SAP
             if (frame == null)
                 return false;
             if (frame is SAPCable)
-                return model.CableObj.SetLoadTargetForce(frame.Name, LoadCaseName, mForce * unitFactor, mRelativeDistance, StructObj.cym) == 0;
+                return model.CableObj.SetLoadTargetForce(frame.Name, LoadCaseName, mForce * unitFactor, mRelativeDistance, StructObj.ObjectItemType) == 0;
             bool[] dof = { true, false, false, false, false, false };
             double[] f = { mForce * unitFactor, 0, 0, 0, 0, 0 }, rd = { mRelativeDistance, 0, 0, 0, 0, 0 };
-            return model.FrameObj.SetLoadTargetForce(frame.Name, LoadCaseName, ref dof, ref f, ref rd, StructObj.cym) == 0;
+            return model.FrameObj.SetLoadTargetForce(frame.Name, LoadCaseName, ref dof, ref f, ref rd, StructObj.ObjectItemType) == 0;
         }
     }
 }

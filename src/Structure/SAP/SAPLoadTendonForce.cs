@@ -34,7 +34,7 @@ namespace ZenviNia.Structure.SAP
             double v = mValue * unitFactor / (mLoadType == SAPTENDONLOADTYPE.TENDONSTRESS ? scale * scale : 1);
             SAPTendonForceAtts a = mAtts ?? new SAPTendonForceAtts(0, 0, 0, 0, 0, 0, 0);
             return model.TendonObj.SetLoadForceStress(tendon.Name, LoadCaseName, (int)mJackPosition + 1, (int)mLoadType, v, a.CurvatureCoeff, a.WobbleCoeff / scale, a.LossAnchorage * scale,
-                a.LossShortening * unitFactor / scale / scale, a.LossCreep * unitFactor / scale / scale, a.LossShrinkage * unitFactor / scale / scale, a.LossSteelRelax * unitFactor / scale / scale, true, StructObj.cym) == 0;
+                a.LossShortening * unitFactor / scale / scale, a.LossCreep * unitFactor / scale / scale, a.LossShrinkage * unitFactor / scale / scale, a.LossSteelRelax * unitFactor / scale / scale, true, StructObj.ObjectItemType) == 0;
         }
     }
 }

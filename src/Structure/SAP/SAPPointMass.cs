@@ -32,7 +32,7 @@ namespace ZenviNia.Structure.SAP
             double length = lengthFactor * lengthFactor;
             double[] mass = { MassTranslation1 * forceFactor, MassTranslation2 * forceFactor, MassTranslation3 * forceFactor, MassMomentInertia1 * length, MassMomentInertia2 * length, MassMomentInertia3 * length };
             // Returns true only when SetMass reports 0.
-            return (model.PointObj.SetMass(ptName, ref mass, StructObj.cym, LocalCoordinates, true) == 0);
+            return (model.PointObj.SetMass(ptName, ref mass, StructObj.ObjectItemType, LocalCoordinates, true) == 0);
         }
         public override string ToString()
         {

@@ -50,13 +50,13 @@ namespace ZenviNia.Structure.SAP
             // differ from loc01.
             model.TendonObj.AddByPoint(en.Name, en2.Name, ref m_Name, sectionName, loc01);
             if (mRotationAngle != 0)
-                model.TendonObj.SetLocalAxes(m_Name, mRotationAngle, StructObj.cym);
+                model.TendonObj.SetLocalAxes(m_Name, mRotationAngle, StructObj.ObjectItemType);
             if (Guid != System.Guid.Empty)
                 model.TendonObj.SetGUID(m_Name, Guid.ToString());
             if (mDiscretization > 0)
                 model.TendonObj.SetDiscretization(m_Name, mDiscretization, eItemType.Objects);
             if (!string.IsNullOrEmpty(mGroupLoadedByTendon))
-                model.TendonObj.SetLoadedGroup(m_Name, mGroupLoadedByTendon, StructObj.cym);
+                model.TendonObj.SetLoadedGroup(m_Name, mGroupLoadedByTendon, StructObj.ObjectItemType);
 
             // Without layout points the tendon becomes a straight run from the start node to the
             // end node.

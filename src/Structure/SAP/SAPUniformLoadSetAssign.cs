@@ -17,7 +17,7 @@ namespace ZenviNia.Structure.SAP
         internal override bool ApplyToModel(cSapModel model, double scale, double unitFactor)
         {
             SAPArea area = Area;
-            return area != null && model.AreaObj.SetLoadUniformLoadSet(area.Name, mLoadSet, true, StructObj.cym) == 0;
+            return area != null && model.AreaObj.SetLoadUniformLoadSet(area.Name, mLoadSet, true, StructObj.ObjectItemType) == 0;
         }
     }
 }

@@ -299,7 +299,7 @@ namespace ZenviNia.Structure.SAP
         }
         internal virtual bool AssignToGroup(cSapModel sapModel, string groupname)
         {
-            int ret = sapModel.FrameObj.SetGroupAssign(Name, groupname, false, StructObj.cym);
+            int ret = sapModel.FrameObj.SetGroupAssign(Name, groupname, false, StructObj.ObjectItemType);
             // A failure is reported only for frames that are new to the model. For existing frames
             // the result is ignored and the call still counts as success.
             if (ret != 0 && !mSapExists)
@@ -348,7 +348,7 @@ namespace ZenviNia.Structure.SAP
                         ggBasic.printMessage(StringTable.sgk(10983) + name);
                     sapModel.View.RefreshView(0, false);
                 }
-                frame.SetSection(name, property, StructObj.cym);
+                frame.SetSection(name, property, StructObj.ObjectItemType);
             }
             else
             {
@@ -365,9 +365,9 @@ namespace ZenviNia.Structure.SAP
             // With no meshing record, auto meshing is switched off explicitly so no earlier
             // setting survives. Negative segment counts and lengths are clamped to zero.
             if (mAutoMesh == null)
-                frame.SetAutoMesh(name, false, false, false, 0, 0, StructObj.cym);
+                frame.SetAutoMesh(name, false, false, false, 0, 0, StructObj.ObjectItemType);
             else
-                frame.SetAutoMesh(name, true, mAutoMesh.AtPoints, mAutoMesh.AtLines, Math.Max(0, mAutoMesh.NumSegments), Math.Max(0, mAutoMesh.MaxLength), StructObj.cym);
+                frame.SetAutoMesh(name, true, mAutoMesh.AtPoints, mAutoMesh.AtLines, Math.Max(0, mAutoMesh.NumSegments), Math.Max(0, mAutoMesh.MaxLength), StructObj.ObjectItemType);
             Vector3d vec = mOrientationVector;
             // A valid orientation vector takes priority over the plain rotation angle. A zero
             // angle leaves the local axes untouched.
@@ -376,10 +376,10 @@ namespace ZenviNia.Structure.SAP
                 int[] axes = new int[2];
                 string[] active = new string[2];
                 double[] angles = new double[3] { vec.X, vec.Y, vec.Z };
-                frame.SetLocalAxesAdvanced(name, true, 12, 3, StringTable.sgk(11556), ref axes, ref active, ref angles, StructObj.cym);
+                frame.SetLocalAxesAdvanced(name, true, 12, 3, StringTable.sgk(11556), ref axes, ref active, ref angles, StructObj.ObjectItemType);
             }
             else if (mRotationAngle != 0)
-                frame.SetLocalAxes(name, mRotationAngle, StructObj.cym);
+                frame.SetLocalAxes(name, mRotationAngle, StructObj.ObjectItemType);
             if (dii != null)
             {
                 StructElementRelease elA = dii[0];
@@ -409,7 +409,7 @@ namespace ZenviNia.Structure.SAP
 
                         curStiffA = elA.getStiffness();
                         curStiffB = elB.getStiffness();
-                        ret = frame.SetReleases(Name, ref curReleasesA, ref curReleasesB, ref curStiffA, ref curStiffB, StructObj.cym);
+                        ret = frame.SetReleases(Name, ref curReleasesA, ref curReleasesB, ref curStiffA, ref curStiffB, StructObj.ObjectItemType);
                         if (ret != 0)
                             ggBasic.printMessage(StringTable.sgk(11565) + Name + StringTable.sgk(11592));
                     }
@@ -418,7 +418,7 @@ namespace ZenviNia.Structure.SAP
             // A limit of NaN means no limit. Each flag enables only its own value.
             bool bci = !double.IsNaN(TensionLimit), bcj = !double.IsNaN(CompressionLimit);
             if (bci || bcj)
-                frame.SetTCLimits(Name, bcj, CompressionLimit * distScale, bci, TensionLimit * distScale, StructObj.cym);
+                frame.SetTCLimits(Name, bcj, CompressionLimit * distScale, bci, TensionLimit * distScale, StructObj.ObjectItemType);
             double[] cardinalOffset = new double[3] { 0, 0, 0 };
             double[] cardinalOffsetEnd = new double[3] { 0, 0, 0 };
             if (mEccentricityVectors != null)
@@ -432,7 +432,7 @@ namespace ZenviNia.Structure.SAP
             // Only a manual end offset is written. A null record or an automatic one leaves the
             // model setting as it is.
             if (EndLengthOffsets != null && !EndLengthOffsets.AutoOffset)
-                frame.SetEndLengthOffset(name, EndLengthOffsets.AutoOffset, EndLengthOffsets.Length1 * forceScale, EndLengthOffsets.Length2 * forceScale, EndLengthOffsets.RigidZoneFactor, StructObj.cym);
+                frame.SetEndLengthOffset(name, EndLengthOffsets.AutoOffset, EndLengthOffsets.Length1 * forceScale, EndLengthOffsets.Length2 * forceScale, EndLengthOffsets.RigidZoneFactor, StructObj.ObjectItemType);
             int refPoint = (int)CardinalPoint;
             // A section's own insertion point overrides the frame's cardinal point. One is added
             // because the model numbers cardinal points from 1, while the enum starts at 0.
@@ -442,7 +442,7 @@ namespace ZenviNia.Structure.SAP
             // transfer.
             try
             {
-                frame.SetInsertionPoint(name, refPoint + 1, false, TransformFrameStiff, ref cardinalOffset, ref cardinalOffsetEnd, StringTable.sgk(11556), StructObj.cym);
+                frame.SetInsertionPoint(name, refPoint + 1, false, TransformFrameStiff, ref cardinalOffset, ref cardinalOffsetEnd, StringTable.sgk(11556), StructObj.ObjectItemType);
             }
             catch (Exception)
             {
@@ -461,7 +461,7 @@ namespace ZenviNia.Structure.SAP
                 int numSegments = (int)((ac.AngleRadians / (2 * Math.Acos((ac.Radius - cosAngleExtraSpan) / ac.Radius))) + 0.5);
                 frame.SetCurved(name, 2, CurvedAxisPoint.X * forceScale, CurvedAxisPoint.Y * forceScale, CurvedAxisPoint.Z * forceScale, "", 0, numSegments, StringTable.sgk(11556));
             }
-            frame.SetLoadTransfer(name, mTransferAreaLoads, StructObj.cym);
+            frame.SetLoadTransfer(name, mTransferAreaLoads, StructObj.ObjectItemType);
             if (LineSpring != null)
             {
                 SAPLineSpring spring = LineSpring;
@@ -469,20 +469,20 @@ namespace ZenviNia.Structure.SAP
                 // When the spring uses the SI scale, its stiffness is scaled by force² × distance.
                 // The enums are shifted by one to match the model's 1-based codes, and a negative
                 // direction flips the sign of the direction code.
-                int eRet = frame.SetSpring(name, (int)spring.springKind, spring.stiffness * (spring.useSiScale ? forceScale * forceScale * distScale : 1), ((int)spring.springType) + 1, spring.linkName, ((int)spring.localAxisType) + 1, ((int)spring.direction + 1) * (spring.directionNegative ? -1 : 1), spring.localAngle, ref factors, spring.angle, spring.replace, spring.label, StructObj.cym);
+                int eRet = frame.SetSpring(name, (int)spring.springKind, spring.stiffness * (spring.useSiScale ? forceScale * forceScale * distScale : 1), ((int)spring.springType) + 1, spring.linkName, ((int)spring.localAxisType) + 1, ((int)spring.direction + 1) * (spring.directionNegative ? -1 : 1), spring.localAngle, ref factors, spring.angle, spring.replace, spring.label, StructObj.ObjectItemType);
                 if (eRet != 0)
                     ggBasic.printMessage(StringTable.sgk(11681) + Name);
             }
             if (DesignProcedure != SAPElem.DESIGNPROCEDURE.NONE)
             {
                 int procedure = SAPElem.SapDesignProcedures[(int)DesignProcedure];
-                frame.SetDesignProcedure(name, procedure, StructObj.cym);
+                frame.SetDesignProcedure(name, procedure, StructObj.ObjectItemType);
             }
             // When the maximum spacing is NaN, the minimum-stations mode (2) is used with a
             // placeholder spacing. Otherwise the spacing mode (1) is used with the scaled value.
             // The two booleans are passed negated.
             if (OutputStations != null)
-                frame.SetOutputStations(name, double.IsNaN(OutputStations.MaxSpacing) ? 2 : 1, double.IsNaN(OutputStations.MaxSpacing) ? 0.5 : OutputStations.MaxSpacing * forceScale, OutputStations.MinStations, !OutputStations.IntersectionsWithOtherElements, !OutputStations.ConcentratedLoadLocations, StructObj.cym);
+                frame.SetOutputStations(name, double.IsNaN(OutputStations.MaxSpacing) ? 2 : 1, double.IsNaN(OutputStations.MaxSpacing) ? 0.5 : OutputStations.MaxSpacing * forceScale, OutputStations.MinStations, !OutputStations.IntersectionsWithOtherElements, !OutputStations.ConcentratedLoadLocations, StructObj.ObjectItemType);
             foreach (SAPFrameLateralBracing lb in LateralBracings)
             {
                 int loadType = lb.uniformBracing ? 2 : 1;
@@ -492,7 +492,7 @@ namespace ZenviNia.Structure.SAP
                 // absolute distances are scaled.
                 double dist1 = lb.mDistance1 * (abs ? 1 : forceScale);
                 double dist2 = lb.mDistance2 * (abs ? 1 : forceScale);
-                frame.SetLateralBracing(name, loadType, dirLbType, dist1, dist2, abs, StructObj.cym);
+                frame.SetLateralBracing(name, loadType, dirLbType, dist1, dist2, abs, StructObj.ObjectItemType);
             }
             StructPropSec.Section_Analysis mod = PropertyModifier;
             if (mod != null)
@@ -563,7 +563,7 @@ namespace ZenviNia.Structure.SAP
         }
         internal override bool AssignToGroup(cSapModel sapModel, string groupname)
         {
-            int ret = sapModel.LinkObj.SetGroupAssign(Name, groupname, false, StructObj.cym);
+            int ret = sapModel.LinkObj.SetGroupAssign(Name, groupname, false, StructObj.ObjectItemType);
             if (ret != 0 && !mSapExists)
             {
                 ggBasic.printMessage(StringTable.sgk(4407) + groupname + StringTable.sgk(4428) + Name);
@@ -609,10 +609,10 @@ namespace ZenviNia.Structure.SAP
                 int[] axes = new int[2];
                 string[] active = new string[2];
                 double[] angles = new double[3] { vec.X, vec.Y, vec.Z };
-                sapModel.LinkObj.SetLocalAxesAdvanced(name, true, 3, StringTable.sgk(4468), ref axes, ref active, ref angles, 12, 3, StringTable.sgk(4468), ref axes, ref active, ref angles, StructObj.cym);
+                sapModel.LinkObj.SetLocalAxesAdvanced(name, true, 3, StringTable.sgk(4468), ref axes, ref active, ref angles, 12, 3, StringTable.sgk(4468), ref axes, ref active, ref angles, StructObj.ObjectItemType);
             }
             else if (Math.Abs(mRotationAngle) > 0.001)
-                sapModel.LinkObj.SetLocalAxes(name, mRotationAngle, StructObj.cym);
+                sapModel.LinkObj.SetLocalAxes(name, mRotationAngle, StructObj.ObjectItemType);
             // The identifier is written through the frame object interface, not the link
             // interface.
             if (Guid != Guid.Empty)

@@ -64,7 +64,7 @@ internal class SAPCable : SAPFrame
     }
     internal override bool AssignToGroup(cSapModel sapModel, string groupname)
     {
-        int ret = sapModel.CableObj.SetGroupAssign(Name, groupname, false, StructObj.cym);
+        int ret = sapModel.CableObj.SetGroupAssign(Name, groupname, false, StructObj.ObjectItemType);
         // As with frames, a grouping failure is an error only for cables that are new to the
         // model.
         if (ret != 0 && !mSapExists)
