@@ -47,7 +47,6 @@ namespace ZenviNia.Structure
         public int ID { get { return mId; } set { mId = value; } }
         public int Id { get { return mId; } set { mId = value; } }
         public int Index { get { return mId; } set { mId = value; } }
-        internal int mCyc { get { return mId; } set { mId = value; } }
         /// <summary>
         /// Id of the object drawn for this one in the document.
         /// </summary>

@@ -82,7 +82,7 @@ namespace ZenviNia.Structure
             for (int i = 0; i < tmpPoints.Count; i++)
             {
                 NodeRecord node = tmpPoints[i];
-                cyc = node.mCyc = AnalysisData.mNodes.getFreeCyc(cyc);
+                cyc = node.mId = AnalysisData.mNodes.getFreeCyc(cyc);
                 AnalysisData.mNodes.Add(node);
             }
             // Compacting runs once, after the numbered and the parked nodes are all in place.
@@ -153,12 +153,12 @@ namespace ZenviNia.Structure
                             if (node == null)
                                 ggBasic.printMessage("Could not find node: " + name1);
                             else
-                                frame.mPIndex[0] = node.mCyc;
+                                frame.mPIndex[0] = node.mId;
                             node = AnalysisData.mNodes.getByName(name2);
                             if (node == null)
                                 ggBasic.printMessage("Could not find node: " + name2);
                             else
-                                frame.mPIndex[1] = node.mCyc;
+                                frame.mPIndex[1] = node.mId;
                         }
 
                         // A section is assigned unless its name matches the table string, compared
@@ -168,13 +168,13 @@ namespace ZenviNia.Structure
                         {
                             SAP.SAPSect section = AnalysisData.mSections.getByName(sectionName);
                             if (section != null)
-                                frame.mSectionIndex = section.mCyc;
+                                frame.mSectionIndex = section.mId;
                             else
                             {
                                 section = new SAP.SAPSect(AnalysisData.mSections.getFreeIndex(1), sectionName, "");
                                 section.mSapMaterial = false;
                                 section.Status = status;
-                                frame.mSectionIndex = section.mCyc;
+                                frame.mSectionIndex = section.mId;
                                 AnalysisData.mSections.Add(section);
                             }
                         }
@@ -346,12 +346,12 @@ namespace ZenviNia.Structure
                             if (node == null)
                                 ggBasic.printMessage("Could not find node: " + name1);
                             else
-                                link.mPIndex[0] = node.mCyc;
+                                link.mPIndex[0] = node.mId;
                             node = AnalysisData.mNodes.getByName(name2);
                             if (node == null)
                                 ggBasic.printMessage("Could not find node: " + name2);
                             else
-                                link.mPIndex[1] = node.mCyc;
+                                link.mPIndex[1] = node.mId;
                         }
                         // name1 is reused here to hold the link property name. An unknown property
                         // becomes a new explicit link-property section so the link still has a
@@ -367,7 +367,7 @@ namespace ZenviNia.Structure
                                 section.mIsLinkProperty = true;
                                 AnalysisData.mSections.Add(section);
                             }
-                            link.mSectionIndex = section.mCyc;
+                            link.mSectionIndex = section.mId;
                         }
                         double localAxesOrientation = 0;
                         bool advanced = true;
@@ -389,7 +389,7 @@ namespace ZenviNia.Structure
             for (int i = 0; i < tmpBmC.Count; i++)
             {
                 var v = tmpBmC[i];
-                cyc = v.mCyc = AnalysisData.mStructFrames.getFreeCyc(cyc);
+                cyc = v.mId = AnalysisData.mStructFrames.getFreeCyc(cyc);
                 AnalysisData.addFrame(v);
             }
             AnalysisData.mStructFrames.compact();
@@ -446,7 +446,7 @@ namespace ZenviNia.Structure
                                 NodeRecord node = AnalysisData.mNodes.getByName((string)point.GetValue(j));
                                 // A corner whose node is not found keeps index 0.
                                 if (node != null)
-                                    plate.mPIndex[j] = node.mCyc;
+                                    plate.mPIndex[j] = node.mId;
                             }
                         }
 
@@ -468,7 +468,7 @@ namespace ZenviNia.Structure
                             {
                                 SAP.SAPAreaProp section = AnalysisData.mAreaSections.getByName(sectionName);
                                 if (section != null)
-                                    plate.mSectionIndex = section.mCyc;
+                                    plate.mSectionIndex = section.mId;
                             }
                         }
                         AnalysisData.addArea(plate);
@@ -535,7 +535,7 @@ namespace ZenviNia.Structure
                         loadCase.Status = status;
                         // The loop index passed to the constructor is replaced here by a free
                         // number in the spectrum list.
-                        loadCase.mCyc = AnalysisData.mStructResponseSpectrums.getFreeCyc(1);
+                        loadCase.mId = AnalysisData.mStructResponseSpectrums.getFreeCyc(1);
                         AnalysisData.mStructResponseSpectrums.Add(loadCase);
                     }
                 }

@@ -87,7 +87,6 @@ namespace ZenviNia.Structure.Props
         public string Material { get { return mStrMaterial; } set { mStrMaterial = value; } }
         public Color Color { get { return mColor; } set { mColor = value; } }
         public Color DisplayColor { get { return replaceColour.IsEmpty ? mColor : replaceColour; } }
-        internal int mCyc { get { return mId; } set { mId = value; } }
         internal string m_AnalyticalName { get { return mName; } }
         internal string SapName { get { return mName; } }
         internal string Usage { get { return string.IsNullOrEmpty(mUsage) ? mStructType : mUsage; } }
