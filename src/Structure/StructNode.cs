@@ -115,10 +115,6 @@ namespace ZenviNia.Structure
             Guid = doc.Objects.AddPoint(pt, attr);
             return Guid != Guid.Empty;
         }
-        internal bool __nffdd50dda2e596e1a951fe52(RhinoDoc doc)
-        {
-            return CreateRhinoNode(doc);
-        }
 
         /// <summary>
         /// Makes the node's structural point connection in the IFC analysis model, with a

@@ -396,7 +396,7 @@ namespace ZenviNia.Structure
                     NodeRecord p = this.AnalysisData.mSapNodes[i];
                     if (p != null)
                     {
-                        p.__nffdd50dda2e596e1a951fe52(doc);
+                        p.CreateRhinoNode(doc);
                         num3++;
                         if (num3 > limit)
                         {
@@ -417,7 +417,7 @@ namespace ZenviNia.Structure
                 {
                     NodeRecord p = this.AnalysisData.mSapNodes[j];
                     if (p != null)
-                        p.__nffdd50dda2e596e1a951fe52(doc);
+                        p.CreateRhinoNode(doc);
                     j++;
                 }
                 return true;
@@ -485,7 +485,7 @@ namespace ZenviNia.Structure
                     // and dummy nodes are shown, or if unused nodes are shown and it is not a
                     // dummy node.
                     if (flags[k] || (optDrawDummyNodes && flags2[k]) || (!flags2[k] & optDrawUnused))
-                        p.__nffdd50dda2e596e1a951fe52(doc);
+                        p.CreateRhinoNode(doc);
                 }
                 k++;
             }
