@@ -198,14 +198,13 @@ namespace ZenviNia.Structure.Props
             return CreateIfcProfileDef(d, mName, scale, new List<int>());
         }
 
-        internal virtual string __nbc07fdc0d074166add6118ab()
+        internal virtual string ToShortString()
         {
             return GetType().Name + " " + string.Join(" ", Dims.Select(x => x.ToString(CultureInfo.InvariantCulture)));
         }
-        internal string ToShortString() { return __nbc07fdc0d074166add6118ab(); }
         public override string ToString()
         {
-            return mIsCatalogue ? mName : __nbc07fdc0d074166add6118ab();
+            return mIsCatalogue ? mName : ToShortString();
         }
 
         // Reads the text written by the default ToString: the class name and then the dimensions.

@@ -10,7 +10,7 @@ namespace ZenviNia.Structure.Props
     {
         internal double Spacing;
 
-        internal override string __nbc07fdc0d074166add6118ab()
+        internal override string ToShortString()
         {
             return StringTable.sgk(18267) + h.ToString(ggBasic.ni) + StringTable.sgk(18294) + b.ToString(ggBasic.ni) + StringTable.sgk(18308) + tf.ToString(ggBasic.ni) + StringTable.sgk(17934) + tw.ToString(ggBasic.ni);
         }
