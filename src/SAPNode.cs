@@ -71,7 +71,7 @@ internal class SapNode : StructNode
                 nd = mb.AnalysisData.mSapNodes.establishByID(id) as SapNode;
                 // The name is always that suffix, even when the id had to be generated.
                 nd.m_Name = strs[0].Substring(6);
-                Point3d pt = nd.slf;
+                Point3d pt = nd.m_Location;
                 int ctr = 1;
                 // Only fields 1 to Count-2 are examined, since ctr must stay below j = Count-1.
                 while (ctr < j)
@@ -126,7 +126,7 @@ internal class SapNode : StructNode
                     ctr++;
                 }
                 // Coordinates missing from the fields keep the joint's existing values.
-                nd.slf = pt;
+                nd.m_Location = pt;
                 return nd;
             }
             return null;
@@ -136,12 +136,12 @@ internal class SapNode : StructNode
 
     public override string ToString()
     {
-        Point3d pt = this.slf;
+        Point3d pt = this.m_Location;
         return "Point_" + mId.ToString() + " x=" + pt.X.ToString() + "y=" + pt.Y.ToString() + " z=" + pt.Z.ToString() + " isSpecial=" + (IsActive ? "YES" : "NO") + " ;";
     }
     internal bool MergeIntoModel(cSapModel model, NodeOctree ntree, StructureArray<StructNode> nodes, double lengthFactor, double forceFactor)
     {
-        Point3d slf = this.slf;
+        Point3d slf = this.m_Location;
         double oldx = 0, oldy = 0, oldz = 0;
         string nm = m_Name;
         int mesh = 0;

@@ -60,7 +60,6 @@ namespace ZenviNia.Structure
         }
 
         public Point3d Point { get { return m_Location; } set { m_Location = value; } }
-        internal Point3d slf { get { return m_Location; } set { m_Location = value; } }
         internal Plane local { get { return mLocalPlane; } set { mLocalPlane = value; } }
         internal StructNodeRestraint structRestraint { get { return mRestraint; } set { mRestraint = value; } }
         internal StructNodeRestraint Restraint { get { return mRestraint; } set { mRestraint = value; } }

@@ -631,7 +631,7 @@ namespace ZenviNia.Structure
 			StructNode s = mod.AnalysisData.mSapNodes[id];
 			if (s != null)
 			{
-				Point3d pt = s.slf;
+				Point3d pt = s.m_Location;
 				// A node found in the tree at the target point is moved first, so its position is
 				// vacated before this node is moved onto it.
 				TreeNode<int, PointLocation> childTree = tree.ave(pt);
@@ -658,7 +658,7 @@ namespace ZenviNia.Structure
 			StructNode pn = ints[id];
 			if (pn != null)
 			{
-				Point3d pt = pn.slf;
+				Point3d pt = pn.m_Location;
 				int mergenumber = 0;
 				SapObject.SapModel.PointObj.GetMergeNumber(pn.m_Name, ref mergenumber);
 				SapObject.SapModel.PointObj.SetMergeNumber(pn.m_Name, 1977, StructObj.ObjectItemType);

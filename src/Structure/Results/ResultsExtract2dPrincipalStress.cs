@@ -42,7 +42,7 @@ namespace ZenviNia.Structure.Results
                 for (int i = 0; i < n; i++)
                 {
                     StructNode node = mSAP.AnalysisData.mSapNodes.getByName(pe[i]);
-                    Point3d p = node == null ? pl.Origin : node.slf;
+                    Point3d p = node == null ? pl.Origin : node.m_Location;
                     p.Transform(GGRhino.GGRhino.mXformToCAD);
                     r.mLocations.Add(p);
                     double max = top ? smax[i] : bmax[i], min = top ? smin[i] : bmin[i];

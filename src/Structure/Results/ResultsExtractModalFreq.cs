@@ -68,7 +68,7 @@ namespace ZenviNia.Structure.Results
                 if (model.Results.ModeShape(node.Name, eItemTypeElm.ObjectElm, ref k, ref obj, ref elm, ref lc, ref st, ref sn, ref u1, ref u2, ref u3, ref r1, ref r2, ref r3) != 0)
                     continue;
                 for (int i = 0; i < k && i < r.mModeShapes.Count; i++)
-                    r.mModeShapes[i].Add(node.slf + new Vector3d(u1[i], u2[i], u3[i]));
+                    r.mModeShapes[i].Add(node.m_Location + new Vector3d(u1[i], u2[i], u3[i]));
             }
             return r;
         }

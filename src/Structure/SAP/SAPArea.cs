@@ -212,7 +212,7 @@ namespace ZenviNia.Structure.SAP
         {
             PolyCurve pc = new PolyCurve();
             StructureArrayAdvanced<SapNode> nodes = m_Model.AnalysisData.mSapNodes;
-            Point3d ptStart = nodes[mNodeIds[0]].slf;
+            Point3d ptStart = nodes[mNodeIds[0]].m_Location;
             Point3d ptL = ptStart;
             if(arcSegments != null && arcSegments.Count > 0)
             {
@@ -221,7 +221,7 @@ namespace ZenviNia.Structure.SAP
                 {
                     int iN = (i + 1 >= nC ? 0 : i + 1);
                     int nid = mNodeIds[iN];
-                    Point3d thisPt = nodes[nid].slf;
+                    Point3d thisPt = nodes[nid].m_Location;
                     EdgeSegment d = arcSegments[i];
                     if(d == null || d.Kind != EdgeSegment.EdgeKind.Arc)
                         pc.Append(new Line(ptL, thisPt));
@@ -237,7 +237,7 @@ namespace ZenviNia.Structure.SAP
             {
                 foreach (int id in mNodeIds.Skip(1))
                 {
-                    Point3d thisPt = nodes[id].slf;
+                    Point3d thisPt = nodes[id].m_Location;
                     pc.Append(new Line(ptL, thisPt));
                     ptL = thisPt;
                 }
@@ -448,9 +448,9 @@ namespace ZenviNia.Structure.SAP
                 if (model.PointObj.GetSpecialPoint(node.Name, ref specialPoint) != 0)
                     node.MergeIntoModel(model, null, null, scaleFactor, unitFactor);
                 name.SetValue(node.Name, i);
-                x[i] = node.slf.X * scaleFactor;
-                y[i] = node.slf.Y * scaleFactor;
-                z[i] = node.slf.Z * scaleFactor;
+                x[i] = node.m_Location.X * scaleFactor;
+                y[i] = node.m_Location.Y * scaleFactor;
+                z[i] = node.m_Location.Z * scaleFactor;
             }
             if (model.SolidObj.AddByPoint(ref name, ref loc01, sectionName, atrUniqueName + " = " + mId.ToString() ) == 0)
             {

@@ -67,7 +67,7 @@ namespace ZenviNia.Structure.SAP
         internal Line axisLine()
         {
             StructNode a = m_Model == null ? null : m_Model.AnalysisData.mSapNodes[NodeA], b = m_Model == null ? null : m_Model.AnalysisData.mSapNodes[NodeB];
-            return a == null || b == null ? new Line(Point3d.Unset, Point3d.Unset) : new Line(a.slf, b.slf);
+            return a == null || b == null ? new Line(Point3d.Unset, Point3d.Unset) : new Line(a.m_Location, b.m_Location);
         }
         /// <summary>
         /// Orients the local axes by a vector, then turns them by angle degrees about the element.
@@ -99,7 +99,7 @@ namespace ZenviNia.Structure.SAP
                     StructNode n = m_Model.AnalysisData.mSapNodes[id];
                     if (n == null)
                         return null;
-                    m.Vertices.Add(n.slf);
+                    m.Vertices.Add(n.m_Location);
                 }
                 for (int i = 1; i < mNodeIds.Length - 1; i++)
                     m.Faces.AddFace(0, i, i + 1);
