@@ -141,7 +141,7 @@ internal class SapNode : StructNode
     }
     internal bool MergeIntoModel(cSapModel model, NodeOctree ntree, StructureArray<StructNode> nodes, double lengthFactor, double forceFactor)
     {
-        Point3d slf = this.m_Location;
+        Point3d location = this.m_Location;
         double oldx = 0, oldy = 0, oldz = 0;
         string nm = m_Name;
         int mesh = 0;
@@ -154,7 +154,7 @@ internal class SapNode : StructNode
         }
         TreeNode<int, PointLocation> tn = null;
         if (ntree != null)
-            tn = ntree.ave(slf);
+            tn = ntree.ave(location);
         // The octree found a joint at this location with a different id, so this joint is moved
         // onto it.
         if (tn != null)
@@ -166,7 +166,7 @@ internal class SapNode : StructNode
                 // The merge number is swapped for 1977 while the coordinates change, then set back
                 // to the value read just before.
                 model.PointObj.SetMergeNumber(m_Name, 1977, StructObj.ObjectItemType);
-                if (model.EditPoint.ChangeCoordinates_1(m_Name, Math.Round(slf.X * lengthFactor, 5), Math.Round(slf.Y * lengthFactor, 5), Math.Round(slf.Z * lengthFactor, 5), true) != 0)
+                if (model.EditPoint.ChangeCoordinates_1(m_Name, Math.Round(location.X * lengthFactor, 5), Math.Round(location.Y * lengthFactor, 5), Math.Round(location.Z * lengthFactor, 5), true) != 0)
                     ggBasic.printMessage(m_Name + ": Problem fusing point to node " + tn.awt.ToString());
                 model.PointObj.SetMergeNumber(m_Name, mesh, StructObj.ObjectItemType);
             }
@@ -176,12 +176,12 @@ internal class SapNode : StructNode
             // The tolerance applies after rounding to five decimals; a difference of 0.00003
             // leaves the joint where it is.
             double minDist = 5e-5;
-            Point3d ptnew = new Point3d(oldx, oldy, oldz), ptlast = new Point3d(Math.Round(slf.X * lengthFactor, 5), Math.Round(slf.Y * lengthFactor, 5), Math.Round(slf.Z * lengthFactor, 5));
+            Point3d ptnew = new Point3d(oldx, oldy, oldz), ptlast = new Point3d(Math.Round(location.X * lengthFactor, 5), Math.Round(location.Y * lengthFactor, 5), Math.Round(location.Z * lengthFactor, 5));
             if (ptnew.DistanceTo(ptlast) > minDist)
             {
                 model.PointObj.GetMergeNumber(m_Name, ref mesh);
                 model.PointObj.SetMergeNumber(m_Name, 1977, StructObj.ObjectItemType);
-                if (model.EditPoint.ChangeCoordinates_1(m_Name, Math.Round(slf.X * lengthFactor, 5), Math.Round(slf.Y * lengthFactor, 5), Math.Round(slf.Z * lengthFactor, 5), true) != 0)
+                if (model.EditPoint.ChangeCoordinates_1(m_Name, Math.Round(location.X * lengthFactor, 5), Math.Round(location.Y * lengthFactor, 5), Math.Round(location.Z * lengthFactor, 5), true) != 0)
                     ggBasic.printMessage(m_Name + ": Problem moving point");
                 model.PointObj.SetMergeNumber(m_Name, mesh, StructObj.ObjectItemType);
             }
@@ -189,7 +189,7 @@ internal class SapNode : StructNode
         else
         {
             // AddCartesian may give back a different name in nm, and m_Name takes that name below.
-            if (model.PointObj.AddCartesian(Math.Round(slf.X * lengthFactor, 5), Math.Round(slf.Y * lengthFactor, 5), Math.Round(slf.Z * lengthFactor, 5), ref nm, m_Name, StringTable.sgk(50898), true, 0) != 0)
+            if (model.PointObj.AddCartesian(Math.Round(location.X * lengthFactor, 5), Math.Round(location.Y * lengthFactor, 5), Math.Round(location.Z * lengthFactor, 5), ref nm, m_Name, StringTable.sgk(50898), true, 0) != 0)
                 ggBasic.printMessage("Failed to add joint: " + nm + " with comments: ");
             if (model.PointObj.SetSpecialPoint(nm, true, StructObj.ObjectItemType) != 0)
                 ggBasic.printMessage("Failed to set special flag to " + nm);
