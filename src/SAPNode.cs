@@ -159,15 +159,15 @@ internal class SapNode : StructNode
         // onto it.
         if (tn != null)
         {
-            if (mId != tn.awt)
+            if (mId != tn.data)
             {
-                StructureAnalysisModel.MoveNodesRecursive(0, ((StructObj)this).m_Model, lengthFactor, tn.awt, ntree, nodes);
+                StructureAnalysisModel.MoveNodesRecursive(0, ((StructObj)this).m_Model, lengthFactor, tn.data, ntree, nodes);
                 model.PointObj.GetMergeNumber(m_Name, ref mesh);
                 // The merge number is swapped for 1977 while the coordinates change, then set back
                 // to the value read just before.
                 model.PointObj.SetMergeNumber(m_Name, 1977, StructObj.ObjectItemType);
                 if (model.EditPoint.ChangeCoordinates_1(m_Name, Math.Round(location.X * lengthFactor, 5), Math.Round(location.Y * lengthFactor, 5), Math.Round(location.Z * lengthFactor, 5), true) != 0)
-                    ggBasic.printMessage(m_Name + ": Problem fusing point to node " + tn.awt.ToString());
+                    ggBasic.printMessage(m_Name + ": Problem fusing point to node " + tn.data.ToString());
                 model.PointObj.SetMergeNumber(m_Name, mesh, StructObj.ObjectItemType);
             }
         }

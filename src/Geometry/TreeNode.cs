@@ -1,7 +1,7 @@
 namespace ZenviNia.Geometry
 {
     /// <summary>
-    /// An entry of a NodeOctree: the caller's data (awt is the same value) at a location.
+    /// An entry of a NodeOctree: the caller's data at a location.
     /// </summary>
     public class TreeNode<T, L>
     {
@@ -12,6 +12,5 @@ namespace ZenviNia.Geometry
             this.data = data;
             this.point = point;
         }
-        public T awt { get { return data; } }
     }
 }

@@ -636,7 +636,7 @@ namespace ZenviNia.Structure
 				// vacated before this node is moved onto it.
 				TreeNode<int, PointLocation> childTree = tree.ave(pt);
 				if (childTree != null)
-					MoveNodesRecursive(i + 1, mod, fac, childTree.awt, tree, ints);
+					MoveNodesRecursive(i + 1, mod, fac, childTree.data, tree, ints);
 				// A pending rename is applied before moving, and the old name is cleared so it
 				// runs only once.
 				if (s.m_SapNameToRename != "")
