@@ -137,7 +137,6 @@ namespace ZenviNia.Structure.Elements
             mNodeCount = nodes.Length;
         }
 
-        internal StructElementRelease[] dii { get { return mEndRelease; } set { mEndRelease = value; } }
         internal int[] joints { get { return mNodeIds; } set { mNodeIds = value; mNodeCount = value.Length; } }
         public int NodeA { get { return mNodeIds.Length > 0 ? mNodeIds[0] : -1; } }
         public int NodeB { get { return mNodeIds.Length > 1 ? mNodeIds[1] : -1; } }

@@ -22,8 +22,6 @@ namespace ZenviNia.Structure.Results
             mCombo = combo;
             mSAP = mb ?? pelnoVan.ActiveModel;
         }
-        internal List<int> eab { get { return mElements; } }
-        internal StructureAnalysisModel eah { get { return mSAP; } }
         /// <summary>
         /// Selects only this query's case or combination for output and gives its name.
         /// </summary>
@@ -37,10 +35,6 @@ namespace ZenviNia.Structure.Results
             name = c.Name;
             model.Results.Setup.DeselectAllCasesAndCombosForOutput();
             return (mCombo ? model.Results.Setup.SetComboSelectedForOutput(name, true) : model.Results.Setup.SetCaseSelectedForOutput(name, true)) == 0;
-        }
-        internal bool eaj(cSapModel model, ref string name)
-        {
-            return GetResultCombo(model, ref name);
         }
         internal virtual object GetPlaceholderResult(cSapModel model, string unit, string loadcase)
         {

@@ -23,7 +23,7 @@ namespace ZenviNia.Structure.Results
             // Filled by reference before the loop. It is then passed to the API as the requested
             // set name and reused as the result-case label on the returned set.
             string name = "";
-            eaj(cSapModel, ref name);
+            GetResultCombo(cSapModel, ref name);
             List<int> ids = new List<int>();
             List<string> cutTypes = new List<string>(), cutNames = new List<string>();
             List<double> f1 = new List<double>(), f2 = new List<double>(), f3 = new List<double>(), m1 = new List<double>(), m2 = new List<double>(), m3 = new List<double>();
@@ -31,9 +31,9 @@ namespace ZenviNia.Structure.Results
             List<double> f13 = new List<double>(), f23 = new List<double>(), f33 = new List<double>(), m13 = new List<double>(), m23 = new List<double>(), m33 = new List<double>();
             // The output lists grow only for cuts that produced results. Skipped ids therefore
             // leave no gaps, and index k in every list refers to the same cut.
-            foreach (int i in eab)
+            foreach (int i in mElements)
             {
-                SAPSectionCut sc = eah.AnalysisData.mSectionCuts[i];
+                SAPSectionCut sc = mSAP.AnalysisData.mSectionCuts[i];
                 // Ids with no section cut in the model data are skipped silently rather than
                 // failing the whole extraction.
                 if (sc == null) continue;

@@ -380,10 +380,10 @@ namespace ZenviNia.Structure.SAP
             }
             else if (mRotationAngle != 0)
                 frame.SetLocalAxes(name, mRotationAngle, StructObj.ObjectItemType);
-            if (dii != null)
+            if (mEndRelease != null)
             {
-                StructElementRelease elA = dii[0];
-                StructElementRelease elB = dii[1];
+                StructElementRelease elA = mEndRelease[0];
+                StructElementRelease elB = mEndRelease[1];
                 bool[] curRA = new bool[6];
                 bool[] curRB = new bool[6];
                 bool[] curReleasesA = new bool[] { elA.x, elA.y, elA.z, elA.xx, elA.yy, elA.zz };
