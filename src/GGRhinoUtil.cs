@@ -21,10 +21,9 @@ namespace ZenviNia
     {
         public static GGRhinoUtil Instance { get; private set; }
         private readonly PlugIn mPlugin;
-        // One watcher serves as EventWatcher (undo recording), amu (document events) and
+        // One watcher serves as EventWatcher (undo recording and document events) and
         // processingInstance (selection handling).
         internal readonly Watcher EventWatcher = new Watcher();
-        internal Watcher amu { get { return EventWatcher; } }
         internal Watcher processingInstance { get { return EventWatcher; } }
         private readonly Dictionary<string, string> mSettings = new Dictionary<string, string>();
         // The model file last opened into Rhino; kept in the .3dm through writeDoc.

@@ -327,10 +327,10 @@ namespace ZenviNia.Structure
             bool pausedRealtime = false;
             // Realtime updates are paused while drawing. They are resumed only if this method
             // paused them.
-            if (GGRhinoUtil.Instance.amu.aqs)
+            if (GGRhinoUtil.Instance.EventWatcher.aqs)
             {
                 pausedRealtime = true;
-                GGRhinoUtil.Instance.amu.aqx();
+                GGRhinoUtil.Instance.EventWatcher.aqx();
             }
             StructureModel.LayerState.updateFromDocument(doc, this, true, false);
             // Nodes are drawn when either the node table or the joint table has entries.
@@ -370,7 +370,7 @@ namespace ZenviNia.Structure
             if (AnalysisData.mGridLines.Last > 0)
                 this.DrawGridLines(doc);
             if (pausedRealtime)
-                GGRhinoUtil.Instance.amu.aqw(true);
+                GGRhinoUtil.Instance.EventWatcher.aqw(true);
             ggBasic.ni = currentInfo;
             return Rhino.Commands.Result.Success;
         }
