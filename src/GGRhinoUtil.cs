@@ -39,7 +39,7 @@ namespace ZenviNia
             mPlugin = plugin;
             // The instance replaced stops watching, or its handlers would keep answering events.
             if (Instance != null)
-                Instance.EventWatcher.aqx();
+                Instance.EventWatcher.aqw(false);
             Instance = this;
         }
 
@@ -71,7 +71,7 @@ namespace ZenviNia
         }
         public void unload()
         {
-            EventWatcher.aqx();
+            EventWatcher.aqw(false);
             SaveAppSettings();
             if (StructureAnalysisModel.SapObject != null && Marshal.IsComObject(StructureAnalysisModel.SapObject))
                 Marshal.ReleaseComObject(StructureAnalysisModel.SapObject);
@@ -177,7 +177,7 @@ namespace ZenviNia
         }
         public void disableEventWatcher()
         {
-            EventWatcher.aqx();
+            EventWatcher.aqw(false);
         }
 
         /// <summary>
@@ -196,8 +196,6 @@ namespace ZenviNia
             internal void setUndoRecord(bool record) { UndoRecord = record; }
             internal void clearSelected() { isSelected = false; }
             internal void setSelected(bool selected) { isSelected = selected; }
-            // Stops watching.
-            internal void aqx() { aqw(false); }
             internal void aqw(bool on)
             {
                 RhinoDoc.DocumentPropertiesChanged -= OnDocumentChanged;

@@ -330,7 +330,7 @@ namespace ZenviNia.Structure
             if (GGRhinoUtil.Instance.EventWatcher.aqs)
             {
                 pausedRealtime = true;
-                GGRhinoUtil.Instance.EventWatcher.aqx();
+                GGRhinoUtil.Instance.EventWatcher.aqw(false);
             }
             StructureModel.LayerState.updateFromDocument(doc, this, true, false);
             // Nodes are drawn when either the node table or the joint table has entries.

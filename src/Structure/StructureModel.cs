@@ -122,7 +122,7 @@ namespace ZenviNia.Structure
             // Remember whether events were on before switching them off, so that only a prior on
             // state is restored at the end.
             bool eventsOn = GGRhinoUtil.Instance.EventWatcher.aqs;
-            GGRhinoUtil.Instance.EventWatcher.aqx();
+            GGRhinoUtil.Instance.EventWatcher.aqw(false);
 
             List<int> iDelCase = new List<int>();
             // A null delete-case list is treated as empty, so no frame is added by the deletion
