@@ -39,7 +39,7 @@ namespace ZenviNia
             mPlugin = plugin;
             // The instance replaced stops watching, or its handlers would keep answering events.
             if (Instance != null)
-                Instance.EventWatcher.aqw(false);
+                Instance.EventWatcher.setWatching(false);
             Instance = this;
         }
 
@@ -56,7 +56,7 @@ namespace ZenviNia
                     }
                 pelnoVan.init();
                 GGRhino.GGRhino.setScales(RhinoDoc.ActiveDoc);
-                EventWatcher.aqw(true);
+                EventWatcher.setWatching(true);
                 // The licence comes only as a lease through the plug-in's licence request.
                 ggPlugin plugin = mPlugin as ggPlugin;
                 if (plugin != null)
@@ -71,7 +71,7 @@ namespace ZenviNia
         }
         public void unload()
         {
-            EventWatcher.aqw(false);
+            EventWatcher.setWatching(false);
             SaveAppSettings();
             if (StructureAnalysisModel.SapObject != null && Marshal.IsComObject(StructureAnalysisModel.SapObject))
                 Marshal.ReleaseComObject(StructureAnalysisModel.SapObject);
@@ -177,7 +177,7 @@ namespace ZenviNia
         }
         public void disableEventWatcher()
         {
-            EventWatcher.aqw(false);
+            EventWatcher.setWatching(false);
         }
 
         /// <summary>
@@ -196,7 +196,7 @@ namespace ZenviNia
             internal void setUndoRecord(bool record) { UndoRecord = record; }
             internal void clearSelected() { isSelected = false; }
             internal void setSelected(bool selected) { isSelected = selected; }
-            internal void aqw(bool on)
+            internal void setWatching(bool on)
             {
                 RhinoDoc.DocumentPropertiesChanged -= OnDocumentChanged;
                 RhinoDoc.EndOpenDocument -= OnDocumentOpened;

@@ -330,7 +330,7 @@ namespace ZenviNia.Structure
             if (GGRhinoUtil.Instance.EventWatcher.aqs)
             {
                 pausedRealtime = true;
-                GGRhinoUtil.Instance.EventWatcher.aqw(false);
+                GGRhinoUtil.Instance.EventWatcher.setWatching(false);
             }
             StructureModel.LayerState.updateFromDocument(doc, this, true, false);
             // Nodes are drawn when either the node table or the joint table has entries.
@@ -370,7 +370,7 @@ namespace ZenviNia.Structure
             if (AnalysisData.mGridLines.Last > 0)
                 this.DrawGridLines(doc);
             if (pausedRealtime)
-                GGRhinoUtil.Instance.EventWatcher.aqw(true);
+                GGRhinoUtil.Instance.EventWatcher.setWatching(true);
             ggBasic.ni = currentInfo;
             return Rhino.Commands.Result.Success;
         }

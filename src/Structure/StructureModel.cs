@@ -122,7 +122,7 @@ namespace ZenviNia.Structure
             // Remember whether events were on before switching them off, so that only a prior on
             // state is restored at the end.
             bool eventsOn = GGRhinoUtil.Instance.EventWatcher.aqs;
-            GGRhinoUtil.Instance.EventWatcher.aqw(false);
+            GGRhinoUtil.Instance.EventWatcher.setWatching(false);
 
             List<int> iDelCase = new List<int>();
             // A null delete-case list is treated as empty, so no frame is added by the deletion
@@ -314,7 +314,7 @@ namespace ZenviNia.Structure
                 }
             }
             // Events are switched back on only if they were on at entry; otherwise they stay off.
-            if (eventsOn) { GGRhinoUtil.Instance.EventWatcher.aqw(true); }
+            if (eventsOn) { GGRhinoUtil.Instance.EventWatcher.setWatching(true); }
             return true;
         }
     }

@@ -68,7 +68,7 @@ namespace ZenviNia.Tests
 			var doc = RhinoDoc.ActiveDoc;
 			try
 			{
-				GGRhinoUtil.Instance.EventWatcher.aqw(true);
+				GGRhinoUtil.Instance.EventWatcher.setWatching(true);
 				doc.ModelUnitSystem = UnitSystem.Inches;
 				Assert.Equal(0.0254, GGRhino.GGRhino.mScaleFromCAD);
 				Assert.True(RhinoApp.RunScript("fensaNoDisableEventWatcher", false));
@@ -77,7 +77,7 @@ namespace ZenviNia.Tests
 			}
 			finally
 			{
-				GGRhinoUtil.Instance.EventWatcher.aqw(true);
+				GGRhinoUtil.Instance.EventWatcher.setWatching(true);
 				doc.ModelUnitSystem = UnitSystem.Millimeters;
 			}
 		}
