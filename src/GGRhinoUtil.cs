@@ -181,7 +181,7 @@ namespace ZenviNia
         }
 
         /// <summary>
-        /// Watches the document: while on (aqs), unit changes and opened documents reset the CAD
+        /// Watches the document: while on (isWatching), unit changes and opened documents reset the CAD
         /// scales. It also holds whether changes are recorded for undo and whether selections are
         /// being handled.
         /// </summary>
@@ -189,7 +189,7 @@ namespace ZenviNia
         {
             internal bool UndoRecord = true;
             internal bool isSelected = true;
-            internal bool aqs { get; private set; }
+            internal bool isWatching { get; private set; }
 
             internal bool getUndoRecord() { return UndoRecord; }
             internal void suspendUndoRecord() { UndoRecord = false; }
@@ -205,7 +205,7 @@ namespace ZenviNia
                     RhinoDoc.DocumentPropertiesChanged += OnDocumentChanged;
                     RhinoDoc.EndOpenDocument += OnDocumentOpened;
                 }
-                aqs = on;
+                isWatching = on;
             }
             private void OnDocumentChanged(object sender, DocumentEventArgs e) { GGRhino.GGRhino.setScales(e.Document); }
             private void OnDocumentOpened(object sender, DocumentOpenEventArgs e) { GGRhino.GGRhino.setScales(e.Document); }

@@ -327,7 +327,7 @@ namespace ZenviNia.Structure
             bool pausedRealtime = false;
             // Realtime updates are paused while drawing. They are resumed only if this method
             // paused them.
-            if (GGRhinoUtil.Instance.EventWatcher.aqs)
+            if (GGRhinoUtil.Instance.EventWatcher.isWatching)
             {
                 pausedRealtime = true;
                 GGRhinoUtil.Instance.EventWatcher.setWatching(false);

@@ -121,7 +121,7 @@ namespace ZenviNia.Structure
         {
             // Remember whether events were on before switching them off, so that only a prior on
             // state is restored at the end.
-            bool eventsOn = GGRhinoUtil.Instance.EventWatcher.aqs;
+            bool eventsOn = GGRhinoUtil.Instance.EventWatcher.isWatching;
             GGRhinoUtil.Instance.EventWatcher.setWatching(false);
 
             List<int> iDelCase = new List<int>();
