@@ -28,7 +28,5 @@ namespace ZenviNia.Structure
                 r[abs ? "AbsDist" : "RelDist"] = (abs ? h.mDistance * scale : h.mDistance).ToString(ggBasic.ni);
             }
         }
-        internal void fqf(SAPFrame frame, List<SAPHingeAssign> hinges, double scale) { AddFrameHinges(frame, hinges, scale); }
-        internal bool fpp(bool apply) { return Apply(apply); }
     }
 }

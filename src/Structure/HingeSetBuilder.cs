@@ -24,7 +24,6 @@ namespace ZenviNia.Structure
             if (hinge != null && !mHinges.Contains(hinge))
                 mHinges.Add(hinge);
         }
-        internal void fqq(SAPHinge hinge) { AddHinge(hinge); }
 
         /// <summary>
         /// Replaces the rows of the gathered hinges in the tables and applies them.
@@ -78,6 +77,5 @@ namespace ZenviNia.Structure
             }
             return d.Commit(false) & c.Commit(false) & f.Commit(true);
         }
-        internal bool fqr(cSapModel model) { return ApplyHinges(model); }
     }
 }

@@ -554,19 +554,19 @@ namespace ZenviNia.Structure
 
 			if (sh.Count > 0)
 			{
-				// All hinge definitions are gathered first and committed once by fqr.
+				// All hinge definitions are gathered first and committed once by ApplyHinges.
 				HingeSetBuilder hins = new HingeSetBuilder(SapObject.SapModel, dimFac, forceFac);
 				foreach (SetHinge s in sh)
-					hins.fqq(s.Hinge);
-				hins.fqr(SapObject.SapModel);
+					hins.AddHinge(s.Hinge);
+				hins.ApplyHinges(SapObject.SapModel);
 			}
 			if (ah.Count > 0)
 			{
 				FrameAssignBatch phins = new FrameAssignBatch(SapObject.SapModel);
 				foreach (AssignHinge a in ah)
-					phins.fqf(a.Frame, new List<ZenviNia.Structure.SAP.SAPHingeAssign> { a.HingeAssign }, dimFac);
-				// Assignments are sent to the model in one batch by fpp.
-				phins.fpp(true);
+					phins.AddFrameHinges(a.Frame, new List<ZenviNia.Structure.SAP.SAPHingeAssign> { a.HingeAssign }, dimFac);
+				// Assignments are sent to the model in one batch by Apply.
+				phins.Apply(true);
 			}
 			SapObject.SapModel.View.RefreshWindow();
 		}
@@ -817,7 +817,7 @@ namespace ZenviNia.Structure
 					continue;
 				if (set.Contains(list.Name))
 					continue;
-				list.deo(SapObject.SapModel);
+				list.AddToModel(SapObject.SapModel);
 			}
 		}
 

@@ -49,7 +49,6 @@ namespace ZenviNia.Structure.StructLists
             Status = STATUS.ACTIVE;
             return true;
         }
-        internal bool deo(cSapModel model) { return AddToModel(model); }
         // Groups the IFC members made for the listed frames and areas under this list's name.
         internal IfcGroup CreateIfcGroup(IfcStructuralAnalysisModel sam)
         {
