@@ -154,7 +154,7 @@ internal class SapNode : StructNode
         }
         TreeNode<int, PointLocation> tn = null;
         if (ntree != null)
-            tn = ntree.ave(location);
+            tn = ntree.nearestSearchPoint(location);
         // The octree found a joint at this location with a different id, so this joint is moved
         // onto it.
         if (tn != null)

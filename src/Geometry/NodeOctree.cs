@@ -71,10 +71,6 @@ namespace ZenviNia.Geometry
                     }
             return best;
         }
-        public TreeNode<int, PointLocation> ave(Point3d pt)
-        {
-            return nearestSearchPoint(pt);
-        }
         /// <summary>
         /// Moves the point with this id to the location, adding it when it is not there yet.
         /// True when an existing point was moved.

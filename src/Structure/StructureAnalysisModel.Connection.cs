@@ -634,7 +634,7 @@ namespace ZenviNia.Structure
 				Point3d pt = s.m_Location;
 				// A node found in the tree at the target point is moved first, so its position is
 				// vacated before this node is moved onto it.
-				TreeNode<int, PointLocation> childTree = tree.ave(pt);
+				TreeNode<int, PointLocation> childTree = tree.nearestSearchPoint(pt);
 				if (childTree != null)
 					MoveNodesRecursive(i + 1, mod, fac, childTree.data, tree, ints);
 				// A pending rename is applied before moving, and the old name is cleared so it
