@@ -108,11 +108,11 @@ namespace ZenviNia.Structure
 			{
 				ResultsExtract1dForce res = ext as ResultsExtract1dForce;
 				if (res != null)
-					results.Add(res.eau(SapObject.SapModel, forceUnits, displacementUnits));
+					results.Add(res.ExtractFrameForces(SapObject.SapModel, forceUnits, displacementUnits));
 				else
 				{
 					if (ext is ResultsExtract2dPrincipalStress stress)
-						results.Add(new List<object> { stress.ebc(SapObject.SapModel, forceUnits, displacementUnits) });
+						results.Add(new List<object> { stress.ExtractPrincipalStresses(SapObject.SapModel, forceUnits, displacementUnits) });
 					else
 					{
 						if (ext is ResultsExtract2d res2d)

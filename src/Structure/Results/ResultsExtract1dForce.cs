@@ -28,7 +28,7 @@ namespace ZenviNia.Structure.Results
         /// Reads the forces at each station of each frame, made absolute when the options ask;
         /// without intermediate stations only the first and last are kept.
         /// </summary>
-        internal List<object> eau(cSapModel model, string forceUnits, string lengthUnits)
+        internal List<object> ExtractFrameForces(cSapModel model, string forceUnits, string lengthUnits)
         {
             string combo = "";
             GetResultCombo(model, ref combo);

@@ -17,7 +17,7 @@ namespace ZenviNia.Structure.Results
         {
             Options = opt ?? new Results2DOption();
         }
-        internal ResultSet2dElementsPrincipalStress ebc(cSapModel model, string forceUnits, string lengthUnits)
+        internal ResultSet2dElementsPrincipalStress ExtractPrincipalStresses(cSapModel model, string forceUnits, string lengthUnits)
         {
             string combo = "";
             GetResultCombo(model, ref combo);
