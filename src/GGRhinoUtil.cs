@@ -181,9 +181,9 @@ namespace ZenviNia
         }
 
         /// <summary>
-        /// Watches the document: while on (isWatching), unit changes and opened documents reset the CAD
-        /// scales. It also holds whether changes are recorded for undo and whether selections are
-        /// being handled.
+        /// Watches the document: while on (isWatching), unit changes and opened documents reset the
+        /// CAD scales. It also holds whether changes are recorded for undo and whether selections
+        /// are being handled.
         /// </summary>
         internal class Watcher
         {
