@@ -21,10 +21,9 @@ namespace ZenviNia
     {
         public static GGRhinoUtil Instance { get; private set; }
         private readonly PlugIn mPlugin;
-        // One watcher serves as EventWatcher (undo recording), amu (document events) and
+        // One watcher serves as EventWatcher (undo recording and document events) and
         // processingInstance (selection handling).
         internal readonly Watcher EventWatcher = new Watcher();
-        internal Watcher amu { get { return EventWatcher; } }
         internal Watcher processingInstance { get { return EventWatcher; } }
         private readonly Dictionary<string, string> mSettings = new Dictionary<string, string>();
         // The model file last opened into Rhino; kept in the .3dm through writeDoc.
@@ -40,7 +39,7 @@ namespace ZenviNia
             mPlugin = plugin;
             // The instance replaced stops watching, or its handlers would keep answering events.
             if (Instance != null)
-                Instance.EventWatcher.aqx();
+                Instance.EventWatcher.setWatching(false);
             Instance = this;
         }
 
@@ -57,7 +56,7 @@ namespace ZenviNia
                     }
                 pelnoVan.init();
                 GGRhino.GGRhino.setScales(RhinoDoc.ActiveDoc);
-                EventWatcher.aqw(true);
+                EventWatcher.setWatching(true);
                 // The licence comes only as a lease through the plug-in's licence request.
                 ggPlugin plugin = mPlugin as ggPlugin;
                 if (plugin != null)
@@ -72,7 +71,7 @@ namespace ZenviNia
         }
         public void unload()
         {
-            EventWatcher.aqx();
+            EventWatcher.setWatching(false);
             SaveAppSettings();
             if (StructureAnalysisModel.SapObject != null && Marshal.IsComObject(StructureAnalysisModel.SapObject))
                 Marshal.ReleaseComObject(StructureAnalysisModel.SapObject);
@@ -178,28 +177,26 @@ namespace ZenviNia
         }
         public void disableEventWatcher()
         {
-            EventWatcher.aqx();
+            EventWatcher.setWatching(false);
         }
 
         /// <summary>
-        /// Watches the document: while on (aqs), unit changes and opened documents reset the CAD
-        /// scales. It also holds whether changes are recorded for undo and whether selections are
-        /// being handled.
+        /// Watches the document: while on (isWatching), unit changes and opened documents reset the
+        /// CAD scales. It also holds whether changes are recorded for undo and whether selections
+        /// are being handled.
         /// </summary>
         internal class Watcher
         {
             internal bool UndoRecord = true;
             internal bool isSelected = true;
-            internal bool aqs { get; private set; }
+            internal bool isWatching { get; private set; }
 
             internal bool getUndoRecord() { return UndoRecord; }
             internal void suspendUndoRecord() { UndoRecord = false; }
             internal void setUndoRecord(bool record) { UndoRecord = record; }
             internal void clearSelected() { isSelected = false; }
             internal void setSelected(bool selected) { isSelected = selected; }
-            // Stops watching.
-            internal void aqx() { aqw(false); }
-            internal void aqw(bool on)
+            internal void setWatching(bool on)
             {
                 RhinoDoc.DocumentPropertiesChanged -= OnDocumentChanged;
                 RhinoDoc.EndOpenDocument -= OnDocumentOpened;
@@ -208,7 +205,7 @@ namespace ZenviNia
                     RhinoDoc.DocumentPropertiesChanged += OnDocumentChanged;
                     RhinoDoc.EndOpenDocument += OnDocumentOpened;
                 }
-                aqs = on;
+                isWatching = on;
             }
             private void OnDocumentChanged(object sender, DocumentEventArgs e) { GGRhino.GGRhino.setScales(e.Document); }
             private void OnDocumentOpened(object sender, DocumentOpenEventArgs e) { GGRhino.GGRhino.setScales(e.Document); }

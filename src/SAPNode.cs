@@ -64,14 +64,14 @@ internal class SapNode : StructNode
                 int j = strs.Count - 1;
                 int id = 0;
                 // The id is the text after the first six characters; when that is not an integer a
-                // new id is taken from chz(1).
+                // new id is taken from getFreeCyc(1).
                 if (!int.TryParse(strs[0].Substring(6), out id))
-                    id = mb.AnalysisData.mSapNodes.chz(1);
+                    id = mb.AnalysisData.mSapNodes.getFreeCyc(1);
                 SapNode nd = null;
                 nd = mb.AnalysisData.mSapNodes.establishByID(id) as SapNode;
                 // The name is always that suffix, even when the id had to be generated.
                 nd.m_Name = strs[0].Substring(6);
-                Point3d pt = nd.slf;
+                Point3d pt = nd.m_Location;
                 int ctr = 1;
                 // Only fields 1 to Count-2 are examined, since ctr must stay below j = Count-1.
                 while (ctr < j)
@@ -126,7 +126,7 @@ internal class SapNode : StructNode
                     ctr++;
                 }
                 // Coordinates missing from the fields keep the joint's existing values.
-                nd.slf = pt;
+                nd.m_Location = pt;
                 return nd;
             }
             return null;
@@ -136,12 +136,12 @@ internal class SapNode : StructNode
 
     public override string ToString()
     {
-        Point3d pt = this.slf;
+        Point3d pt = this.m_Location;
         return "Point_" + mId.ToString() + " x=" + pt.X.ToString() + "y=" + pt.Y.ToString() + " z=" + pt.Z.ToString() + " isSpecial=" + (IsActive ? "YES" : "NO") + " ;";
     }
     internal bool MergeIntoModel(cSapModel model, NodeOctree ntree, StructureArray<StructNode> nodes, double lengthFactor, double forceFactor)
     {
-        Point3d slf = this.slf;
+        Point3d location = this.m_Location;
         double oldx = 0, oldy = 0, oldz = 0;
         string nm = m_Name;
         int mesh = 0;
@@ -154,21 +154,21 @@ internal class SapNode : StructNode
         }
         TreeNode<int, PointLocation> tn = null;
         if (ntree != null)
-            tn = ntree.ave(slf);
+            tn = ntree.nearestSearchPoint(location);
         // The octree found a joint at this location with a different id, so this joint is moved
         // onto it.
         if (tn != null)
         {
-            if (mId != tn.awt)
+            if (mId != tn.data)
             {
-                StructureAnalysisModel.MoveNodesRecursive(0, ((StructObj)this).m_Model, lengthFactor, tn.awt, ntree, nodes);
+                StructureAnalysisModel.MoveNodesRecursive(0, ((StructObj)this).m_Model, lengthFactor, tn.data, ntree, nodes);
                 model.PointObj.GetMergeNumber(m_Name, ref mesh);
                 // The merge number is swapped for 1977 while the coordinates change, then set back
                 // to the value read just before.
-                model.PointObj.SetMergeNumber(m_Name, 1977, StructObj.cym);
-                if (model.EditPoint.ChangeCoordinates_1(m_Name, Math.Round(slf.X * lengthFactor, 5), Math.Round(slf.Y * lengthFactor, 5), Math.Round(slf.Z * lengthFactor, 5), true) != 0)
-                    ggBasic.printMessage(m_Name + ": Problem fusing point to node " + tn.awt.ToString());
-                model.PointObj.SetMergeNumber(m_Name, mesh, StructObj.cym);
+                model.PointObj.SetMergeNumber(m_Name, 1977, StructObj.ObjectItemType);
+                if (model.EditPoint.ChangeCoordinates_1(m_Name, Math.Round(location.X * lengthFactor, 5), Math.Round(location.Y * lengthFactor, 5), Math.Round(location.Z * lengthFactor, 5), true) != 0)
+                    ggBasic.printMessage(m_Name + ": Problem fusing point to node " + tn.data.ToString());
+                model.PointObj.SetMergeNumber(m_Name, mesh, StructObj.ObjectItemType);
             }
         }
         else if (model.PointObj.GetCoordCartesian(m_Name, ref oldx, ref oldy, ref oldz, StringTable.sgk(50898)) == 0)
@@ -176,29 +176,29 @@ internal class SapNode : StructNode
             // The tolerance applies after rounding to five decimals; a difference of 0.00003
             // leaves the joint where it is.
             double minDist = 5e-5;
-            Point3d ptnew = new Point3d(oldx, oldy, oldz), ptlast = new Point3d(Math.Round(slf.X * lengthFactor, 5), Math.Round(slf.Y * lengthFactor, 5), Math.Round(slf.Z * lengthFactor, 5));
+            Point3d ptnew = new Point3d(oldx, oldy, oldz), ptlast = new Point3d(Math.Round(location.X * lengthFactor, 5), Math.Round(location.Y * lengthFactor, 5), Math.Round(location.Z * lengthFactor, 5));
             if (ptnew.DistanceTo(ptlast) > minDist)
             {
                 model.PointObj.GetMergeNumber(m_Name, ref mesh);
-                model.PointObj.SetMergeNumber(m_Name, 1977, StructObj.cym);
-                if (model.EditPoint.ChangeCoordinates_1(m_Name, Math.Round(slf.X * lengthFactor, 5), Math.Round(slf.Y * lengthFactor, 5), Math.Round(slf.Z * lengthFactor, 5), true) != 0)
+                model.PointObj.SetMergeNumber(m_Name, 1977, StructObj.ObjectItemType);
+                if (model.EditPoint.ChangeCoordinates_1(m_Name, Math.Round(location.X * lengthFactor, 5), Math.Round(location.Y * lengthFactor, 5), Math.Round(location.Z * lengthFactor, 5), true) != 0)
                     ggBasic.printMessage(m_Name + ": Problem moving point");
-                model.PointObj.SetMergeNumber(m_Name, mesh, StructObj.cym);
+                model.PointObj.SetMergeNumber(m_Name, mesh, StructObj.ObjectItemType);
             }
         }
         else
         {
             // AddCartesian may give back a different name in nm, and m_Name takes that name below.
-            if (model.PointObj.AddCartesian(Math.Round(slf.X * lengthFactor, 5), Math.Round(slf.Y * lengthFactor, 5), Math.Round(slf.Z * lengthFactor, 5), ref nm, m_Name, StringTable.sgk(50898), true, 0) != 0)
+            if (model.PointObj.AddCartesian(Math.Round(location.X * lengthFactor, 5), Math.Round(location.Y * lengthFactor, 5), Math.Round(location.Z * lengthFactor, 5), ref nm, m_Name, StringTable.sgk(50898), true, 0) != 0)
                 ggBasic.printMessage("Failed to add joint: " + nm + " with comments: ");
-            if (model.PointObj.SetSpecialPoint(nm, true, StructObj.cym) != 0)
+            if (model.PointObj.SetSpecialPoint(nm, true, StructObj.ObjectItemType) != 0)
                 ggBasic.printMessage("Failed to set special flag to " + nm);
             m_Name = nm;
         }
 
         if (MergeNumber != 0)
         {
-            model.PointObj.SetMergeNumber(m_Name, MergeNumber, StructObj.cym);
+            model.PointObj.SetMergeNumber(m_Name, MergeNumber, StructObj.ObjectItemType);
         }
         if (mLocalPlane.IsValid)
         {
@@ -209,7 +209,7 @@ internal class SapNode : StructNode
             string[] ap = { "", "" }, sa = { "", "" };
             double[] xv = { x.X, x.Y, x.Z };
             double[] zv = { z.X, z.Y, z.Z };
-            model.PointObj.SetLocalAxesAdvanced(nm, true, 3, StringTable.sgk(51545), ref ia, ref ap, ref xv, 12, 3, StringTable.sgk(51545), ref propad, ref sa, ref zv, StructObj.cym);
+            model.PointObj.SetLocalAxesAdvanced(nm, true, 3, StringTable.sgk(51545), ref ia, ref ap, ref xv, 12, 3, StringTable.sgk(51545), ref propad, ref sa, ref zv, StructObj.ObjectItemType);
         }
         StructNodeRestraint r = mRestraint;
         if (r != null)
@@ -218,7 +218,7 @@ internal class SapNode : StructNode
             if (r.X || r.Y || r.Z || r.XX || r.YY || r.ZZ)
             {
                 bool[] restraints = { r.X, r.Y, r.Z, r.XX, r.YY, r.ZZ };
-                if (model.PointObj.SetRestraint(m_Name, ref restraints, StructObj.cym) != 0)
+                if (model.PointObj.SetRestraint(m_Name, ref restraints, StructObj.ObjectItemType) != 0)
                     ggBasic.printMessage("Problem setting restraint for joint:" + m_Name);
             }
         }
@@ -227,7 +227,7 @@ internal class SapNode : StructNode
         {
             // Spring stiffnesses in the order X, Y, Z, XX, YY, ZZ.
             double[] sup = { ns.X, ns.Y, ns.Z, ns.XX, ns.YY, ns.ZZ };
-            if (model.PointObj.SetSpring(m_Name, ref sup, StructObj.cym, mLocalAxisSupport, true) != 0)
+            if (model.PointObj.SetSpring(m_Name, ref sup, StructObj.ObjectItemType, mLocalAxisSupport, true) != 0)
                 ggBasic.printMessage("Problem setting springs for joint:" + m_Name);
         }
 

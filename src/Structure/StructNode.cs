@@ -60,7 +60,6 @@ namespace ZenviNia.Structure
         }
 
         public Point3d Point { get { return m_Location; } set { m_Location = value; } }
-        internal Point3d slf { get { return m_Location; } set { m_Location = value; } }
         internal Plane local { get { return mLocalPlane; } set { mLocalPlane = value; } }
         internal StructNodeRestraint structRestraint { get { return mRestraint; } set { mRestraint = value; } }
         internal StructNodeRestraint Restraint { get { return mRestraint; } set { mRestraint = value; } }
@@ -111,13 +110,9 @@ namespace ZenviNia.Structure
             pt.Transform(GGRhino.GGRhino.mXformToCAD);
             ObjectAttributes attr = doc.CreateDefaultAttributes();
             attr.Name = m_Name;
-            attr.SetUserString(StructureAnalysisModel.can, ToString());
+            attr.SetUserString(UserDataKeys.AttributeKey, ToString());
             Guid = doc.Objects.AddPoint(pt, attr);
             return Guid != Guid.Empty;
-        }
-        internal bool __nffdd50dda2e596e1a951fe52(RhinoDoc doc)
-        {
-            return CreateRhinoNode(doc);
         }
 
         /// <summary>

@@ -108,11 +108,11 @@ namespace ZenviNia.Structure
 			{
 				ResultsExtract1dForce res = ext as ResultsExtract1dForce;
 				if (res != null)
-					results.Add(res.eau(SapObject.SapModel, forceUnits, displacementUnits));
+					results.Add(res.ExtractFrameForces(SapObject.SapModel, forceUnits, displacementUnits));
 				else
 				{
 					if (ext is ResultsExtract2dPrincipalStress stress)
-						results.Add(new List<object> { stress.ebc(SapObject.SapModel, forceUnits, displacementUnits) });
+						results.Add(new List<object> { stress.ExtractPrincipalStresses(SapObject.SapModel, forceUnits, displacementUnits) });
 					else
 					{
 						if (ext is ResultsExtract2d res2d)
@@ -395,7 +395,7 @@ namespace ZenviNia.Structure
 			{
 				ZenviNia.Structure.Props.Struct2DProp sec = AnalysisData.mAreaProps[i];
 				if (sec != null && sec.Status == StructObj.STATUS.EXTERNAL)
-					AnalysisData.mAreaProps.cib(sec.mId, false);
+					AnalysisData.mAreaProps.allocate(sec.mId, false);
 			}
 			count = AnalysisData.mFrames.Last + 1;
 			for (int i = 1; i < count; i++)
@@ -423,14 +423,14 @@ namespace ZenviNia.Structure
 			{
 				ZenviNia.Structure.StructLoads.StructLoadCase loadCase = AnalysisData.mLoadPatterns[i];
 				if (loadCase != null && loadCase.Status == StructObj.STATUS.EXTERNAL)
-					AnalysisData.mLoadPatterns.cib(loadCase.mId, false);
+					AnalysisData.mLoadPatterns.allocate(loadCase.mId, false);
 			}
 			count = AnalysisData.mAnalysisCases.Last + 1;
 			for (int i = 1; i < count; i++)
 			{
 				ZenviNia.Structure.StructLoads.StructAnalysisCase loadCase = AnalysisData.mAnalysisCases[i];
 				if (loadCase != null && loadCase.Status == StructObj.STATUS.EXTERNAL)
-					AnalysisData.mAnalysisCases.cib(loadCase.mId, false);
+					AnalysisData.mAnalysisCases.allocate(loadCase.mId, false);
 			}
 		}
 		/// <summary>
@@ -554,19 +554,19 @@ namespace ZenviNia.Structure
 
 			if (sh.Count > 0)
 			{
-				// All hinge definitions are gathered first and committed once by fqr.
+				// All hinge definitions are gathered first and committed once by ApplyHinges.
 				HingeSetBuilder hins = new HingeSetBuilder(SapObject.SapModel, dimFac, forceFac);
 				foreach (SetHinge s in sh)
-					hins.fqq(s.Hinge);
-				hins.fqr(SapObject.SapModel);
+					hins.AddHinge(s.Hinge);
+				hins.ApplyHinges(SapObject.SapModel);
 			}
 			if (ah.Count > 0)
 			{
 				FrameAssignBatch phins = new FrameAssignBatch(SapObject.SapModel);
 				foreach (AssignHinge a in ah)
-					phins.fqf(a.Frame, new List<ZenviNia.Structure.SAP.SAPHingeAssign> { a.HingeAssign }, dimFac);
-				// Assignments are sent to the model in one batch by fpp.
-				phins.fpp(true);
+					phins.AddFrameHinges(a.Frame, new List<ZenviNia.Structure.SAP.SAPHingeAssign> { a.HingeAssign }, dimFac);
+				// Assignments are sent to the model in one batch by Apply.
+				phins.Apply(true);
 			}
 			SapObject.SapModel.View.RefreshWindow();
 		}
@@ -631,12 +631,12 @@ namespace ZenviNia.Structure
 			StructNode s = mod.AnalysisData.mSapNodes[id];
 			if (s != null)
 			{
-				Point3d pt = s.slf;
+				Point3d pt = s.m_Location;
 				// A node found in the tree at the target point is moved first, so its position is
 				// vacated before this node is moved onto it.
-				TreeNode<int, PointLocation> childTree = tree.ave(pt);
+				TreeNode<int, PointLocation> childTree = tree.nearestSearchPoint(pt);
 				if (childTree != null)
-					MoveNodesRecursive(i + 1, mod, fac, childTree.awt, tree, ints);
+					MoveNodesRecursive(i + 1, mod, fac, childTree.data, tree, ints);
 				// A pending rename is applied before moving, and the old name is cleared so it
 				// runs only once.
 				if (s.m_SapNameToRename != "")
@@ -648,24 +648,24 @@ namespace ZenviNia.Structure
 				// The merge number is saved, replaced by a fixed value for the move, then
 				// restored, so the node's stored merge number stays unchanged afterwards.
 				SapObject.SapModel.PointObj.GetMergeNumber(s.m_Name, ref mergenumber);
-				SapObject.SapModel.PointObj.SetMergeNumber(s.m_Name, 1977, StructObj.cym);
+				SapObject.SapModel.PointObj.SetMergeNumber(s.m_Name, 1977, StructObj.ObjectItemType);
 				int err = SapObject.SapModel.EditPoint.ChangeCoordinates_1(s.m_Name, pt.X * fac, pt.Y * fac, pt.Z * fac, true);
 				if (err != 0)
 					ggBasic.printMessage(s.m_Name + StringTable.sgk(22504));
-				SapObject.SapModel.PointObj.SetMergeNumber(s.m_Name, mergenumber, StructObj.cym);
+				SapObject.SapModel.PointObj.SetMergeNumber(s.m_Name, mergenumber, StructObj.ObjectItemType);
 				return true;
 			}
 			StructNode pn = ints[id];
 			if (pn != null)
 			{
-				Point3d pt = pn.slf;
+				Point3d pt = pn.m_Location;
 				int mergenumber = 0;
 				SapObject.SapModel.PointObj.GetMergeNumber(pn.m_Name, ref mergenumber);
-				SapObject.SapModel.PointObj.SetMergeNumber(pn.m_Name, 1977, StructObj.cym);
+				SapObject.SapModel.PointObj.SetMergeNumber(pn.m_Name, 1977, StructObj.ObjectItemType);
 				// Nodes from ints are placed one unit above their Z, scaled: Z = 3 with fac = 1000
 				// gives (3 + 1) * 1000 = 4000.
 				SapObject.SapModel.EditPoint.ChangeCoordinates_1(pn.m_Name, pt.X * fac, pt.Y * fac, (pt.Z + 1) * fac, true);
-				SapObject.SapModel.PointObj.SetMergeNumber(pn.m_Name, mergenumber, StructObj.cym);
+				SapObject.SapModel.PointObj.SetMergeNumber(pn.m_Name, mergenumber, StructObj.ObjectItemType);
 				return true;
 			}
 			return true;
@@ -817,7 +817,7 @@ namespace ZenviNia.Structure
 					continue;
 				if (set.Contains(list.Name))
 					continue;
-				list.deo(SapObject.SapModel);
+				list.AddToModel(SapObject.SapModel);
 			}
 		}
 

@@ -82,9 +82,9 @@ namespace ZenviNia.Structure
                         {
                         }
                     }
-                    // The new list takes its ID from mStructLists.chz(1) and keeps the SAP2000
-                    // group name unchanged.
-                    StructLists.StructList sl1 = new StructLists.StructList(AnalysisData.mStructLists.chz(1), name, indexNodes
+                    // The new list takes its ID from mStructLists.getFreeCyc(1) and keeps the
+                    // SAP2000 group name unchanged.
+                    StructLists.StructList sl1 = new StructLists.StructList(AnalysisData.mStructLists.getFreeCyc(1), name, indexNodes
                       , indexLines, indexAreas);
                     AnalysisData.mStructLists.Add(sl1);
                 }
@@ -327,12 +327,12 @@ namespace ZenviNia.Structure
             bool pausedRealtime = false;
             // Realtime updates are paused while drawing. They are resumed only if this method
             // paused them.
-            if (GGRhinoUtil.Instance.amu.aqs)
+            if (GGRhinoUtil.Instance.EventWatcher.isWatching)
             {
                 pausedRealtime = true;
-                GGRhinoUtil.Instance.amu.aqx();
+                GGRhinoUtil.Instance.EventWatcher.setWatching(false);
             }
-            StructureModel.LayerState.cwq(doc, this, true, false);
+            StructureModel.LayerState.updateFromDocument(doc, this, true, false);
             // Nodes are drawn when either the node table or the joint table has entries.
             if (DocOptions.optDrawNodes && AnalysisData.mSapNodes.Last + AnalysisData.mPoints.Last > 0)
             {
@@ -370,7 +370,7 @@ namespace ZenviNia.Structure
             if (AnalysisData.mGridLines.Last > 0)
                 this.DrawGridLines(doc);
             if (pausedRealtime)
-                GGRhinoUtil.Instance.amu.aqw(true);
+                GGRhinoUtil.Instance.EventWatcher.setWatching(true);
             ggBasic.ni = currentInfo;
             return Rhino.Commands.Result.Success;
         }
@@ -396,7 +396,7 @@ namespace ZenviNia.Structure
                     NodeRecord p = this.AnalysisData.mSapNodes[i];
                     if (p != null)
                     {
-                        p.__nffdd50dda2e596e1a951fe52(doc);
+                        p.CreateRhinoNode(doc);
                         num3++;
                         if (num3 > limit)
                         {
@@ -417,7 +417,7 @@ namespace ZenviNia.Structure
                 {
                     NodeRecord p = this.AnalysisData.mSapNodes[j];
                     if (p != null)
-                        p.__nffdd50dda2e596e1a951fe52(doc);
+                        p.CreateRhinoNode(doc);
                     j++;
                 }
                 return true;
@@ -485,7 +485,7 @@ namespace ZenviNia.Structure
                     // and dummy nodes are shown, or if unused nodes are shown and it is not a
                     // dummy node.
                     if (flags[k] || (optDrawDummyNodes && flags2[k]) || (!flags2[k] & optDrawUnused))
-                        p.__nffdd50dda2e596e1a951fe52(doc);
+                        p.CreateRhinoNode(doc);
                 }
                 k++;
             }
@@ -869,7 +869,7 @@ namespace ZenviNia.Structure
             {
                 // Only objects carrying the model's user string are considered. Its first token
                 // decides whether the object is a frame or a node.
-                str = obj1.Attributes.GetUserString(StructureAnalysisModel.can);
+                str = obj1.Attributes.GetUserString(UserDataKeys.AttributeKey);
                 if (str != null)
                 {
                     string[] strArray = str.Split(StringTable.sgk(624).ToCharArray());

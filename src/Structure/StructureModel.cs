@@ -121,8 +121,8 @@ namespace ZenviNia.Structure
         {
             // Remember whether events were on before switching them off, so that only a prior on
             // state is restored at the end.
-            bool eventsOn = GGRhinoUtil.Instance.amu.aqs;
-            GGRhinoUtil.Instance.amu.aqx();
+            bool eventsOn = GGRhinoUtil.Instance.EventWatcher.isWatching;
+            GGRhinoUtil.Instance.EventWatcher.setWatching(false);
 
             List<int> iDelCase = new List<int>();
             // A null delete-case list is treated as empty, so no frame is added by the deletion
@@ -180,7 +180,7 @@ namespace ZenviNia.Structure
             if (m > 0)
             {
                 if (!LayerState.bLayersReady)
-                    LayerState.cwq(doc, this, true, false);
+                    LayerState.updateFromDocument(doc, this, true, false);
                 int li = LayerState.frameAttributes.LayerIndex;
                 // The bound m is fixed before the loop, so ids appended below are not revisited in
                 // this pass but are still drawn by the 3D step further down.
@@ -227,7 +227,7 @@ namespace ZenviNia.Structure
             if (m > 0)
             {
                 if (!LayerState.bLayersReady)
-                    LayerState.cwq(doc, this, true, false);
+                    LayerState.updateFromDocument(doc, this, true, false);
                 int li = LayerState.frameAttributes.LayerIndex;
                 for (int i = 0; i < m; i++)
                 {
@@ -247,7 +247,7 @@ namespace ZenviNia.Structure
                 if (m > 0)
                 {
                     if (!LayerState.bLayersReady)
-                        LayerState.cwq(doc, this, true, false);
+                        LayerState.updateFromDocument(doc, this, true, false);
                     int ld = LayerState.lineAttributes.LayerIndex;
                     // Line ids start at 1, so slot 0 is never read; nothing is drawn when Last is
                     // 0.
@@ -314,7 +314,7 @@ namespace ZenviNia.Structure
                 }
             }
             // Events are switched back on only if they were on at entry; otherwise they stay off.
-            if (eventsOn) { GGRhinoUtil.Instance.amu.aqw(true); }
+            if (eventsOn) { GGRhinoUtil.Instance.EventWatcher.setWatching(true); }
             return true;
         }
     }

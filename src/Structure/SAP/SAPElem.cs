@@ -22,7 +22,7 @@ namespace ZenviNia.Structure.SAP
         internal static string atrUniqueName = "UniqueName";
         internal bool mSapExists = false;
         // The end offsets, as the bake reads them.
-        internal Vector3d[] dih { get { return new[] { mOffsetA, mOffsetB }; } set { mOffsetA = value[0]; mOffsetB = value[1]; } }
+        internal Vector3d[] mEccentricityVectors { get { return new[] { mOffsetA, mOffsetB }; } set { mOffsetA = value[0]; mOffsetB = value[1]; } }
         internal List<int> mFaceIds = new List<int>();
 
         public SAPElem() { }
@@ -61,14 +61,13 @@ namespace ZenviNia.Structure.SAP
         internal int num_dims { get { return mNodeCount; } set { mNodeCount = value; } }
         internal int mSectionIndex { get { return mPropId; } set { mPropId = value; } }
         internal double mBetaAngle { get { return mRotationAngle; } set { mRotationAngle = value; } }
-        internal Vector3d[] mEccentricityVectors { get { return dih; } set { dih = value; } }
         /// <summary>
         /// The straight line from the first to the second node.
         /// </summary>
         internal Line axisLine()
         {
             StructNode a = m_Model == null ? null : m_Model.AnalysisData.mSapNodes[NodeA], b = m_Model == null ? null : m_Model.AnalysisData.mSapNodes[NodeB];
-            return a == null || b == null ? new Line(Point3d.Unset, Point3d.Unset) : new Line(a.slf, b.slf);
+            return a == null || b == null ? new Line(Point3d.Unset, Point3d.Unset) : new Line(a.m_Location, b.m_Location);
         }
         /// <summary>
         /// Orients the local axes by a vector, then turns them by angle degrees about the element.
@@ -100,7 +99,7 @@ namespace ZenviNia.Structure.SAP
                     StructNode n = m_Model.AnalysisData.mSapNodes[id];
                     if (n == null)
                         return null;
-                    m.Vertices.Add(n.slf);
+                    m.Vertices.Add(n.m_Location);
                 }
                 for (int i = 1; i < mNodeIds.Length - 1; i++)
                     m.Faces.AddFace(0, i, i + 1);
