@@ -3,6 +3,8 @@ using System.Text.RegularExpressions;
 using Rhino.Geometry;
 using Xunit;
 using ZenviNia.GH.Structure;
+using ZenviNia.Structure;
+using ZenviNia.Structure.SAP;
 
 namespace ZenviNia.Tests
 {
@@ -58,6 +60,25 @@ namespace ZenviNia.Tests
 			Assert.Equal(2, solids.Length);
 			Assert.All(solids, s => Assert.Contains("\t@PropSolid\ts\tBlock\n", s));
 			Assert.All(solids, s => Assert.Contains("\tSprings\tS\t1\t", s));
+		}
+
+		[Fact]
+		public void AnAreaWhoseRewiringFailsIsNotReportedAsBaked()
+		{
+			var helper = new SAP2000v1.Helper();
+			SAP2000v1.cSapModel sap = (helper.GetObject("") ?? helper.CreateObject("")).SapModel;
+			string[] pts = { "RW1", "RW2", "RW3" };
+			for (int i = 0; i < 3; i++)
+				sap.PointObj.AddCartesian(i, i / 2, 0, ref pts[i], pts[i], "Global", false, 0);
+			string areaName = "";
+			Assert.Equal(0, sap.AreaObj.AddByPoint(3, ref pts, ref areaName, "Default", "RWA"));
+			// The area's own nodes are not points of the program, so its rewiring fails.
+			var model = new StructureAnalysisModel();
+			int level = 1;
+			var nodes = new[] { new Point3d(0, 0, 0), new Point3d(1, 0, 0), new Point3d(1, 1, 0) }.Select(p => model.AnalysisData.allocateNode(p, ref level, 0.001, out bool found)).ToArray();
+			var area = new SAPArea(1, 0, nodes.Select(n => n.mId).ToArray()) { Name = areaName, SapExists = true };
+			model.AnalysisData.addArea(area);
+			Assert.False(area.Bake(sap, new StructureAnalysisModel.BakeOptions(), null));
 		}
 
 		[Fact]

@@ -122,8 +122,9 @@ namespace ZenviNia.Structure.SAP
                 names.SetValue(m_Model.AnalysisData.mSapNodes[mNodeIds[i]].Name, i);
             if (mSapExists)
             {
-                model.EditArea.ChangeConnectivity(Name, names.Length, ref names);
-                retVal = model.AreaObj.SetProperty(Name, propName, StructObj.ObjectItemType);
+                retVal = model.EditArea.ChangeConnectivity(Name, names.Length, ref names);
+                if (retVal == 0)
+                    retVal = model.AreaObj.SetProperty(Name, propName, StructObj.ObjectItemType);
             }
             else
                 retVal = ao.AddByPoint(n, ref names, ref m_Name, propName, Name);
