@@ -566,8 +566,8 @@ namespace ZenviNia.Structure
                     {
                         sectionColor = AnalysisData.mFrameSections.nextColor(sectionColor);
                         SAPSect ssas = new SAPSect(sectionColor, name, material);
-                        ssas.setSapColor(ConcCol);
-                        ssas.mSectionProps = new Props.StructBaseProperties(name, area, i33, i22, torsion, shearArea2, shearArea3);
+                        ssas.setSapColor(generalColor);
+                        ssas.mSectionProps = new Props.StructBaseProperties(name, area, i33, i22, torsion, shearArea2, shearArea3) { h = depth * scaille_length, b = width * scaille_length };
                         ssas.drm = false;
                         ssas.mUsage = ssas.mSectionProps.ToString();
                         ssas.Status = status;
