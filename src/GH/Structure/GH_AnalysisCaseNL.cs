@@ -12,11 +12,7 @@ namespace ZenviNia.GH.Structure
     {
         public GH_AnalysisCaseNL() { }
         public GH_AnalysisCaseNL(SAPLoadCaseNonLinear a) : base(a) { }
-        /// <summary>
-        /// Throws if the source's value is not a nonlinear case, for example after being built with
-        /// the empty constructor.
-        /// </summary>
-        public GH_AnalysisCaseNL(GH_AnalysisCaseNL a) : base((SAPLoadCaseNonLinear)a.Value) { }
+        public GH_AnalysisCaseNL(GH_AnalysisCaseNL a) : base(a) { }
         public override IGH_Goo Duplicate() { return new GH_AnalysisCaseNL(this); }
         public override string TypeDescription { get { return "Structural Analysis Case Non Linear"; } }
         public override string TypeName { get { return "StrAnalysisCaseNL"; } }
