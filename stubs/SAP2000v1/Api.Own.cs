@@ -173,6 +173,7 @@ namespace SAP2000v1
         int SetDampInterpolated(string Name, int DampType, int NumberItems, ref double[] Time, ref double[] Damp);
         int SetDampOverrides(string Name, int NumberItems, ref int[] Mode, ref double[] Damp);
         int SetDampProportional(string Name, int DampType, double DampA, double DampB, double DampF1, double DampF2, double DampD1, double DampD2);
+        int SetInitialCase(string Name, string InitialCase);
         int SetLoads(string Name, int NumberLoads, ref string[] LoadType, ref string[] LoadName, ref string[] Func, ref double[] SF, ref double[] TF, ref double[] AT, ref string[] CSys, ref double[] Ang);
         int SetModalCase(string Name, string ModalCase);
         int SetMotionType(string Name, int MotionType);

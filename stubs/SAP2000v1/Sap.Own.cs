@@ -374,6 +374,7 @@ namespace SAP2000v1
             Short(NumberItems, Mode, Damp) ? 1 : CaseSet(MHL(Name), "DampModes", Tk(Mode, NumberItems), "DampOverrides", Tk(Damp, NumberItems));
         int cCaseModalHistoryLinear.SetDampProportional(string Name, int DampType, double DampA, double DampB, double DampF1, double DampF2, double DampD1, double DampD2) =>
             CaseSet(MHL(Name), "DampPropType", DampType, "DampProp", new[] { DampA, DampB, DampF1, DampF2, DampD1, DampD2 });
+        int cCaseModalHistoryLinear.SetInitialCase(string Name, string InitialCase) => InitialCase != "" && Get(Ca, InitialCase) == null ? 1 : CaseSet(MHL(Name), "InitialCase", InitialCase);
         int cCaseModalHistoryLinear.SetLoads(string Name, int NumberLoads, ref string[] LoadType, ref string[] LoadName, ref string[] Func, ref double[] SF, ref double[] TF, ref double[] AT, ref string[] CSys, ref double[] Ang) =>
             Short(NumberLoads, LoadType, LoadName, Func, SF, TF, AT, CSys, Ang) || Tk(Func, NumberLoads).Any(f => Get("Func", f) == null) ? 1
             : CaseSet(MHL(Name), "LoadType", Tk(LoadType, NumberLoads), "LoadName", Tk(LoadName, NumberLoads), "@Func", Tk(Func, NumberLoads), "SF", Tk(SF, NumberLoads),

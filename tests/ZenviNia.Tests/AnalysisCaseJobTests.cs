@@ -155,6 +155,8 @@ namespace ZenviNia.Tests
 			var cases = Host.Output(c, "Non Linear Static Load Case").Select(x => ((GH_AnalysisCaseNL)x).Value as SAPLoadCaseNonLinear).ToArray();
 			Assert.Null(cases[0].InitialCase);
 			Assert.Same(cases[0], cases[1].InitialCase);
+			// A wrapper built empty, whose value is a plain aggregate, duplicates too.
+			Assert.IsType<GH_AnalysisCaseNL>(new GH_AnalysisCaseNL().Duplicate());
 		}
 
 		[Fact]
@@ -328,7 +330,7 @@ namespace ZenviNia.Tests
 			var sap = Bake(doc);
 
 			var lc = Kept(Value<SAPLoadCaseModalTimeHistoryLinear>(c, "Load Case"));
-			Assert.Equal(("MODTH", 50), (lc.ModalCase, lc.NumberSteps));
+			Assert.Equal(("MODTH", "PRE", 50), (lc.ModalCase, lc.InitialCase, lc.NumberSteps));
 			var l = lc.AppliedLoads.Single();
 			// A pattern load keeps its scale factor as given.
 			Assert.Equal(("THF", "G", 3.0, 0.5), (l.mFunction, l.mLoadPattern, l.mScaleFactor, l.mArrivalTime));

@@ -53,6 +53,7 @@ namespace ZenviNia.GH.Structure
         {
             string sName = "";
             GH_AnalysisCase refCase = null;
+            string refCaseName = "";
             double damping = 0.05;
             // This starting value is overwritten by the registered default of 0 whenever the
             // motion type input resolves.
@@ -67,7 +68,8 @@ namespace ZenviNia.GH.Structure
             GH_ModalTimeHistoryConstantDampOverrides ghOverrides = new GH_ModalTimeHistoryConstantDampOverrides();
             if (DA.GetData(0, ref sName))
             {
-                DA.GetData(1, ref refCase);
+                if (DA.GetData(1, ref refCase))
+                    refCaseName = refCase.Value.Name;
                 GH_AnalysisCase modalcase = null;
                 SAPLoadCaseModal itsMC = null;
                 // Nothing is output unless both a name and a modal case are present; a non-modal
@@ -102,7 +104,7 @@ namespace ZenviNia.GH.Structure
                     }
                     // Only the modal case's name is stored, so the constructed case refers to it
                     // by name.
-                    SAPLoadCaseModalTimeHistoryLinear msc = new SAPLoadCaseModalTimeHistoryLinear(sName, damping, itsMC.Name,  (SAPLoadCaseModalTimeHistoryLinear.MOTIONTYPE)motionType, numSteps, stepSize, overrides, interpolatedData, proportional, loads);
+                    SAPLoadCaseModalTimeHistoryLinear msc = new SAPLoadCaseModalTimeHistoryLinear(sName, damping, itsMC.Name,  (SAPLoadCaseModalTimeHistoryLinear.MOTIONTYPE)motionType, numSteps, stepSize, overrides, interpolatedData, proportional, refCaseName, loads);
                     DA.SetData(0, new GH_AnalysisCase(msc));
 
                     // Each allocated ID is tracked so ClearData can release it on the next

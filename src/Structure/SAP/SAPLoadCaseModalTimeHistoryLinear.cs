@@ -5,14 +5,14 @@ using SAP2000v1;
 namespace ZenviNia.Structure.SAP
 {
     /// <summary>
-    /// Linear modal time history case: modal case, motion type, steps, constant damping with
-    /// optional overrides, interpolated or proportional damping, and applied loads.
+    /// Linear modal time history case: modal case, initial case, motion type, steps, constant
+    /// damping with optional overrides, interpolated or proportional damping, and applied loads.
     /// </summary>
     public class SAPLoadCaseModalTimeHistoryLinear : SAPLoadCase
     {
         public enum MOTIONTYPE { Transient, Periodic }
         internal double DampConstant = 0.05, StepSize = 0.1;
-        internal string ModalCase = "";
+        internal string ModalCase = "", InitialCase = "";
         internal MOTIONTYPE Motion = MOTIONTYPE.Transient;
         internal int NumberSteps = 100;
         internal SAPTimeHistoryDampOverrides Overrides;
@@ -20,11 +20,11 @@ namespace ZenviNia.Structure.SAP
         internal SAPTimeHistoryDampProportional Proportional;
         internal List<SAPResponseAnalysisAppliedLoad> AppliedLoads = new List<SAPResponseAnalysisAppliedLoad>();
 
-        public SAPLoadCaseModalTimeHistoryLinear(string name, double damping, string modalCase, MOTIONTYPE motion, int numberSteps, double stepSize, SAPTimeHistoryDampOverrides overrides, SAPTimeHistoryInterpolatedData interpolated, SAPTimeHistoryDampProportional proportional, List<SAPResponseAnalysisAppliedLoad> loads)
+        public SAPLoadCaseModalTimeHistoryLinear(string name, double damping, string modalCase, MOTIONTYPE motion, int numberSteps, double stepSize, SAPTimeHistoryDampOverrides overrides, SAPTimeHistoryInterpolatedData interpolated, SAPTimeHistoryDampProportional proportional, string initialCase, List<SAPResponseAnalysisAppliedLoad> loads)
             : base(name)
         {
             DampConstant = damping; ModalCase = modalCase; Motion = motion; NumberSteps = numberSteps; StepSize = stepSize;
-            Overrides = overrides; Interpolated = interpolated; Proportional = proportional;
+            Overrides = overrides; Interpolated = interpolated; Proportional = proportional; InitialCase = initialCase ?? "";
             AppliedLoads.AddRange(loads);
         }
         public override string ToString()
@@ -36,6 +36,8 @@ namespace ZenviNia.Structure.SAP
             cCaseModalHistoryLinear c = Model.LoadCases.ModHistLinear;
             c.SetCase(Name);
             c.SetModalCase(Name, ModalCase);
+            if (!string.IsNullOrEmpty(InitialCase))
+                c.SetInitialCase(Name, InitialCase);
             c.SetMotionType(Name, (int)Motion + 1);
             c.SetTimeStep(Name, NumberSteps, StepSize);
             c.SetDampConstant(Name, DampConstant);
