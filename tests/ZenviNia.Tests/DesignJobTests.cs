@@ -241,6 +241,15 @@ namespace ZenviNia.Tests
 		}
 
 		[Fact]
+		public void ObsoleteACI318CodeSendsItsInteractionCurvesAndPoints()
+		{
+			var code = Add<fensaNoDesignConcreteACI318_OBSOLETE>();
+			Host.Set(code, "No Interaction Curves", 12);
+			Host.Set(code, "No Interaction Points", 7);
+			Assert.Equal(new[] { 12.0, 7 }, Numbers(Prefs(Run(code), "ACI 318-14", "Concrete.ACI318_14").Take(2)));
+		}
+
+		[Fact]
 		public void ACI350CodeSendsItsPreferences()
 		{
 			var code = Add<fensaNoDesignConcreteACI350>();

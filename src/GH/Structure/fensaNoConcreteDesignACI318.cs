@@ -274,6 +274,7 @@ namespace ZenviNia.GH.Structure
                 DA.GetData(2, ref intpts);
                 if (intpts < 5 || intpts % 2 == 0)
                     AddRuntimeMessage(GH_RuntimeMessageLevel.Warning, "Interaction Points number should >= 5 and odd");
+                desCode.mInteractionCurves = intcur; desCode.mInteractionPoints = intpts;
                 DA.GetData(3, ref desCode.mMinimumEccentricity);
 
                 // Seismic category is read from index 4 in this variant.
