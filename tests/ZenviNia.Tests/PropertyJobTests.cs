@@ -416,10 +416,12 @@ namespace ZenviNia.Tests
 			Host.Set(l, "IntegrationPoints", 3);
 			Host.Set(l, "S22", 1);
 			Host.Set(l, "Directional", false);
+			Host.Set(l, "Shell Type", 1);
 			doc.NewSolution(false);
 
 			var layer = Value<SapShellMaterialLayer>(l, "Shell Material Layer");
 			Assert.Equal((0.05, 0.1, "C30", 3), (Math.Round(layer.Distance, 9), Math.Round(layer.Thickness, 9), layer.Material, layer.NumIntegrationPoints));
+			Assert.Equal(SapShellMaterialLayer.ShellType.Plate, layer.Type);
 			Assert.Equal((SapShellMaterialLayer.MaterialBehaviour.Linear, SapShellMaterialLayer.MaterialBehaviour.Nonlinear, false), (layer.S11, layer.S22, layer.Directional));
 		}
 

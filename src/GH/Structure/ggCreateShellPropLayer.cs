@@ -90,6 +90,8 @@ namespace ZenviNia.GH.Structure
                             // becomes 50.
                             double cct = GGRhino.GGRhino.mScaleFromCAD;
                             SapShellMaterialLayer lay = new SapShellMaterialLayer(sName, d * cct, t * cct, sMat);
+                            // The shell type input is the enum's index; its values start at 1.
+                            lay.Type = (SapShellMaterialLayer.ShellType)(itype + 1);
                             // The integration point count, angle and directional flag override the
                             // layer's own values only when read successfully.
                             if (DA.GetData(4, ref ip))
