@@ -177,6 +177,15 @@ namespace ZenviNia.GH
     public abstract class ggGHCompStructureElement : ggGuidCompIFC
     {
         public ggGHCompStructureElement(string sName, string sAbbreviation, string sDescription) : base(sName, sAbbreviation, sDescription, ggGH.mGHCat, ggGH.mGHSubCat + "Elem") { }
+        /// <summary>
+        /// The middle, in CAD units, of an element between two ends, each a point or else the node
+        /// with its ID (the origin when there is no such node, as allocateNode then places it).
+        /// </summary>
+        protected static Point3d elementMiddle(int id1, Point3d pt1, int id2, Point3d pt2)
+        {
+            Point3d end(int id, Point3d pt) => pt.IsValid ? pt : pelnoVan.Node(id) != null ? pelnoVan.Node(id).Point * GGRhino.GGRhino.mScaleToCAD : Point3d.Origin;
+            return (end(id1, pt1) + end(id2, pt2)) / 2;
+        }
     }
     public abstract class ggGHCompReference : ggGuidCompIFC
     {

@@ -78,6 +78,22 @@ namespace ZenviNia.Tests
 				Host.Wire(link, "Point 2", Points(doc, new Point3d(2000, 0, 3000)), "Point");
 				Host.Set(link, "Orientation", new Vector3d(1, 0, 0));
 				Assert.Matches(@"\tAdvAxVect\tD\t3\t1\t0\t0\n", Host.Saved(Host.Bake(doc)));
+
+				// A surface orients frames on nodes by its normal nearest the frame (the wall at
+				// x = 3000), not nearest the origin (the floor).
+				doc = Host.NewDocument();
+				Brep Face(params Point3d[] p) => Brep.CreatePlanarBreps(new PolylineCurve(p.Append(p[0])), 0.01)[0];
+				var floorAndWall = Brep.MergeBreps(new[] { Face(new Point3d(-1000, -1000, 0), new Point3d(1000, -1000, 0), new Point3d(1000, 1000, 0), new Point3d(-1000, 1000, 0)),
+					Face(new Point3d(3000, -1000, 0), new Point3d(3000, 1000, 0), new Point3d(3000, 1000, 3000), new Point3d(3000, -1000, 3000)) }, 0.01);
+				foreach (var f in new GH_Component[] { Host.Add<ggCreateFrame>(doc), Host.Add<ggCreateBeamSS_OBSOLETE>(doc) })
+				{
+					Host.Set(f, "Frame Prop", 1);
+					Host.Wire(f, "Node/CL", Points(doc, new Point3d(2000, 0, 0)), "Point");
+					Host.Wire(f, "Node 2", Points(doc, new Point3d(2000, 0, 3000)), "Point");
+					Host.Set(f, "Orientation", floorAndWall);
+					doc.NewSolution(false);
+					Assert.Equal(1, System.Math.Abs(Host.Value<ZenviNia.Structure.SAP.SAPFrame>(f, "Frame Element").mOrientationVector.X), 9);
+				}
 			}
 		}
 

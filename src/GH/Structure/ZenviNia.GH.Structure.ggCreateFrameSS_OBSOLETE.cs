@@ -99,8 +99,8 @@ namespace ZenviNia.GH.Structure
                             ptNode2 = pt;
                         else return;
                         // The reference point is only set when both ends are points; with node IDs
-                        // it stays at the origin, so a surface orientation is then sampled from
-                        // the origin.
+                        // it stays at the origin, from which allocateBeam then measures the
+                        // orientation point.
                         if (ptNode1.IsValid && ptNode2.IsValid)
                             ptCL = new Point3d((ptNode1.X + ptNode2.X) / 2, (ptNode1.Y + ptNode2.Y) / 2, (ptNode1.Z + ptNode2.Z) / 2);
                     }
@@ -125,9 +125,9 @@ namespace ZenviNia.GH.Structure
                     if (brep != null)
                     {
                         // A maximum distance of 0 means no distance limit; the surface normal at
-                        // the closest point, scaled by mScaleToCAD, sets an orientation point off
-                        // the reference point.
-                        if (brep.ClosestPoint(ptCL, out Point3d closestPoint, out ComponentIndex ci, out double s, out double t, 0, out Vector3d normal))
+                        // the point closest to the element's middle, scaled by mScaleToCAD, sets
+                        // an orientation point off the reference point.
+                        if (brep.ClosestPoint(crv == null ? elementMiddle(n1, ptNode1, n2, ptNode2) : ptCL, out Point3d closestPoint, out ComponentIndex ci, out double s, out double t, 0, out Vector3d normal))
                             ptOrient = ptCL + normal * GGRhino.GGRhino.mScaleToCAD;
                         else
                             AddRuntimeMessage(GH_RuntimeMessageLevel.Warning, "Unable to detect orientation point!");

@@ -97,8 +97,8 @@ namespace ZenviNia.GH.Structure
                 else if (type == SAPCableType.MinTensionI || type == SAPCableType.MinTensionJ || type == SAPCableType.TensionI || type == SAPCableType.TensionJ)
                     v = tension * GGRhino.GGRhino.mScaleFromCAD;
 
-                // Loads are divided by the force factor, while the type value is multiplied by it.
-                // For example, with a factor of 1000, L = 5 becomes 0.005.
+                // Loads are divided by the force factor, giving newtons, while the type value is
+                // multiplied by it. For example, with kN (factor 0.001), L = 5 becomes 5000.
                 SAPCableAtts atts = new SAPCableAtts(type, v, iSegments, L/scale, W/scale, deformed, frameElements, iNodeID, iCableID, tol);
                 DA.SetData(0, new GH_CableAtts(atts));
             }

@@ -87,7 +87,7 @@ namespace ZenviNia.GH.Structure
                             return;
                     }
                     // When an end is given only by ID, pMid stays at the origin for orientation
-                    // purposes.
+                    // purposes, as allocateBeam then measures the orientation point from there.
                     Point3d pMid = new Point3d();
                     if (curve == null)
                     {
@@ -128,9 +128,9 @@ namespace ZenviNia.GH.Structure
                             ComponentIndex ci;
                             double s, t;
                             Vector3d normal;
-                            // The orientation point lies one scale length from the midpoint along
-                            // the surface normal nearest to it.
-                            if (brepX.ClosestPoint(pMid, out ptX, out ci, out s, out t, 0, out normal))
+                            // The orientation point lies one scale length from pMid along the
+                            // surface normal nearest to the element's middle.
+                            if (brepX.ClosestPoint(curve == null ? elementMiddle(node1ID, start, node2ID, end) : pMid, out ptX, out ci, out s, out t, 0, out normal))
                                 pX = pMid + normal * GGRhino.GGRhino.mScaleToCAD;
                             else
                                 AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Unable to detect orientation point!");

@@ -102,7 +102,8 @@ namespace ZenviNia.GH.Structure
                             return;
                     }
                     // pMid stays at the origin when either end is an ID rather than a point, so a
-                    // surface or vector orientation is then measured from the origin.
+                    // surface normal or vector orientation is then offset from the origin, from
+                    // which allocateBeam measures it for such ends.
                     Point3d pMid = new Point3d();
                     if (curve == null)
                     {
@@ -146,9 +147,9 @@ namespace ZenviNia.GH.Structure
                             ComponentIndex ci;
                             double s, t;
                             Vector3d normal;
-                            // The orientation point is offset from the midpoint along the surface
-                            // normal by one model-unit scale length.
-                            if (brepX.ClosestPoint(pMid, out ptX, out ci, out s, out t, 0, out normal))
+                            // The orientation point is offset from pMid along the surface normal,
+                            // taken at the element's middle, by one model-unit scale length.
+                            if (brepX.ClosestPoint(curve == null ? elementMiddle(node1ID, start, node2ID, end) : pMid, out ptX, out ci, out s, out t, 0, out normal))
                                 pX = pMid + normal * GGRhino.GGRhino.mScaleToCAD;
                             else
                                 AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "Unable to detect orientation point!");

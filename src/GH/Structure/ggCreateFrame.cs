@@ -78,7 +78,8 @@ namespace ZenviNia.GH.Structure
 
 						Point3d pt = new Point3d();
 						// Without a curve, a second end is required; the midpoint is used only
-						// when both ends are points, otherwise pt stays at the origin.
+						// when both ends are points, otherwise pt stays at the origin, from which
+						// allocateBeam then measures the orientation point.
 						if (cv == null)
 						{
 							if (DA.GetData(2, ref goo1))//Node 2
@@ -117,9 +118,10 @@ namespace ZenviNia.GH.Structure
 								ComponentIndex index;
 								double u = 0, v = 0;
 								Vector3d x;
-								// The surface normal at the closest point gives the orientation
-								// point, one scaled unit from the reference point.
-								if (bTmp.ClosestPoint(pt, out closest, out index, out u, out v, 0, out x))
+								// The surface normal at the point closest to the element's middle
+								// gives the orientation point, one scaled unit from the reference
+								// point.
+								if (bTmp.ClosestPoint(cv == null ? elementMiddle(idS, ptS, idE, ptE) : pt, out closest, out index, out u, out v, 0, out x))
 									ptY = pt + x * GGRhino.GGRhino.mScaleToCAD;
 								else
 									AddRuntimeMessage(GH_RuntimeMessageLevel.Warning, "Unable to detect orientation point!");

@@ -275,8 +275,8 @@ namespace ZenviNia.GH.Structure
                                 return;
 
                             // The midpoint is only computed when both ends are coordinates; with
-                            // an ID end it stays at the origin and the surface or vector
-                            // orientation is measured from there.
+                            // an ID end it stays at the origin and the surface normal or vector
+                            // orientation is offset from there, as allocateBeam measures it.
                             if (pt.IsValid && pt2.IsValid)
                                 pnt2 = new Point3d((pt.X + pt2.X) / 2.0, (pt.Y + pt2.Y) / 2.0, (pt.Z + pt2.Z) / 2.0);
                         }
@@ -303,10 +303,10 @@ namespace ZenviNia.GH.Structure
                         if (brp != null)
                         {
                             Vector3d normal;
-                            // The surface normal at the point closest to the link midpoint sets
-                            // the orientation; the point is offset by one unit scaled to the CAD
-                            // model.
-                            if (brp.ClosestPoint(pnt2, out Point3d closest, out var ci, out var s, out var t, 0, out normal))
+                            // The surface normal at the point closest to the link's middle sets
+                            // the orientation; the point is offset from pnt2 by one unit scaled
+                            // to the CAD model.
+                            if (brp.ClosestPoint(crv == null ? elementMiddle(p1Id, pt, p2Id, pt2) : pnt2, out Point3d closest, out var ci, out var s, out var t, 0, out normal))
                                 orientPt = pnt2 + normal * GGRhino.GGRhino.mScaleToCAD;
                             else
                                 this.AddRuntimeMessage(GH_RuntimeMessageLevel.Warning, "Unable to detect orientation point!");
