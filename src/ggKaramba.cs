@@ -1074,7 +1074,7 @@ namespace ZenviNia
                         // point on the local z axis.
                         Vector3d direction = new Point3d(zp.X, zp.Y, zp.Z) - l.From;
                         ModelBeam mbeam = elem as ModelBeam;
-                        if (mbeam != null)
+                        if (mbeam != null && !(elem is Karamba.Elements.ModelTruss))
                         {
                             Joint joint = mbeam.joint;
                             if(joint != null)
@@ -1109,9 +1109,9 @@ namespace ZenviNia
                         else if (elem is Karamba.Elements.ModelTruss)
                         {
                             type = IfcStructuralCurveMemberTypeEnum.PIN_JOINED_MEMBER;
-                            // Truss members are pinned at both ends; the one true flag comes
-                            // before the six degree-of-freedom flags.
-                            ea0.BoundaryCondition = ea1.BoundaryCondition = db.Factory.FindOrCreateBoundaryNodeCondition(false, true, false, false, false, false, false);
+                            // Truss members are pinned at both ends: the three translations are
+                            // fixed and the three rotations released.
+                            ea0.BoundaryCondition = ea1.BoundaryCondition = db.Factory.FindOrCreateBoundaryNodeCondition(false, true, true, true, false, false, false);
                         }
                         else if (elem is Karamba.Elements.ModelSpring)
                         {

@@ -336,6 +336,19 @@ namespace ZenviNia.Tests
 			Assert.Equal(new[] { "0 0 0", "5 0 0", "5 0 3", "8 0 0" }, Points());
 		}
 
+		// A Karamba truss goes to IFC pinned at both ends (translations fixed, rotations free) and comes back without bending stiffness.
+		[Fact]
+		public void KarambaTrussGoesToIfcPinnedAtBothEnds()
+		{
+			var m = KarambaBeams(0, 2);
+			m.elems[0] = new Karamba.Elements.ModelTruss { ind = 0, id = "B0", crosec = m.crosecs[0], node_inds = { 0, 1 } };
+			var db = ggKaramba.exportKaramba(new Karamba.GHopper.Models.GH_Model(m), new ExportOptions());
+			var back = ggKaramba.importKarambaIFC(((ZenviNia.Ifc.IfcProject)db.Context).Extract<ZenviNia.Ifc.IfcStructuralAnalysisModel>().First());
+			Assert.False(((Karamba.Elements.BuilderBeam)((Karamba.GHopper.Elements.GH_Element)back.mElements.Single()).Value).bending_stiff);
+			var joint = ((Karamba.GHopper.Joints.GH_Joint)back.mJoints.Single()).Value;
+			Assert.Equal(new[] { ",,,0,0,0", ",,,0,0,0" }, new[] { 0, 1 }.Select(i => string.Join(",", joint.c_condition(i))));
+		}
+
 		// I, rectangle, hollow rectangle, circle and hollow circle sections go to IFC and come back as the same kind.
 		[Fact]
 		public void ProfilesGoThroughIfcAndComeBackAsTheirOwnKind()
