@@ -37,13 +37,13 @@ namespace ZenviNia.Structure
             if (GGRhinoUtil.Instance.GetSetting(ProductName + StringTable.Get(59105), false))
                 ggBasic.ni = ggBasic.niCOMMA;
             string sMessage = "";
-            if (ModelValidator.Instance.Validate(ref sMessage) != ModelValidator.VALIDATE.VALID)
-            {
-                ggBasic.printMessage(sMessage);
-                return false;
-            }
             try
             {
+                if (ModelValidator.Instance.Validate(ref sMessage) != ModelValidator.VALIDATE.VALID)
+                {
+                    ggBasic.printMessage(sMessage);
+                    return false;
+                }
                 bool newModel = true;
                 // newModel is passed by reference, so the factory step decides whether the target
                 // is treated as a new model.
@@ -130,9 +130,12 @@ namespace ZenviNia.Structure
                 ggBasic.printMessage(StringTable.Get(59757) + ex.Message + StringTable.Get(59761) + ex.StackTrace + StringTable.Get(59761));
                 return false;
             }
-            // Puts back the number format saved at the start.
-            ggBasic.ni = nfi;
-            ggBasic.warningsOLE(true);
+            finally
+            {
+                // Puts back the number format saved at the start, whichever way the transfer ends.
+                ggBasic.ni = nfi;
+                ggBasic.warningsOLE(true);
+            }
             return true;
         }
 

@@ -35,6 +35,29 @@ namespace ZenviNia.Tests
 		}
 
 		[Fact]
+		public void ABakeStoppedByTheFolderCheckPutsTheNumberFormatBack()
+		{
+			var doc = Host.NewDocument();
+			var settings = (System.Collections.Generic.Dictionary<string, string>)typeof(GGRhinoUtil).GetField("mSettings", FormAndParameterTests.Any).GetValue(GGRhinoUtil.Instance);
+			string comma = ZenviNia.Structure.StructureAnalysisModel.ProductName + StringTable.Get(59105), cwd = System.IO.Directory.GetCurrentDirectory();
+			// A working folder longer than 200 characters fails the check that comes before the transfer.
+			var deep = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), new string('d', 120), new string('e', 120)));
+			var bake = Host.Add<fensaNoBakeModel>(doc);
+			Host.Set(bake, "Enabled", true);
+			// The setting has the bake write numbers with a decimal comma until it puts the format back.
+			settings[comma] = "True";
+			try
+			{
+				System.IO.Directory.SetCurrentDirectory(deep.FullName);
+				doc.NewSolution(false);
+			}
+			finally { System.IO.Directory.SetCurrentDirectory(cwd); settings.Remove(comma); }
+
+			Assert.Equal(new object[] { false }, Host.Values(bake, "Succeeded"));
+			Assert.Equal(".", ggBasic.ni.NumberDecimalSeparator);
+		}
+
+		[Fact]
 		public void ABakeButtonPressedAndReleasedOffItDoesNotBakeOnTheNextSolution()
 		{
 			var doc = Host.NewDocument();
