@@ -227,15 +227,13 @@ namespace ZenviNia.Structure
                         id = ParseDigitsFromIndex(name, 5);
                         if (id > 0)
                         {
-                            // Areas are checked for existence against the area list, but the
-                            // existence flag is set on the element with the same id.
                             if (AnalysisData.Areas[id] == null)
                             {
                                 SapObject.SapModel.AreaObj.Delete(name, StructObj.GG_RESERVED);
                             }
                             else
                             {
-                                SAPElem sel = AnalysisData.Elements[id] as SAPElem;
+                                SAPElem sel = AnalysisData.Areas[id];
                                 if (sel != null)
                                     sel.SapExists = true;
                             }

@@ -108,6 +108,24 @@ namespace ZenviNia.Tests
 		}
 
 		[Fact]
+		public void ABakeIntoTheOpenModelUpdatesAGeneratedAreaInPlace()
+		{
+			var doc = Host.NewDocument();
+			var area = Host.Add<fensaNoCreateArea>(doc);
+			Host.Set(area, "Perimeter", new PolylineCurve(new[] { new Point3d(0, 0, 0), new Point3d(3000, 0, 0), new Point3d(0, 3000, 0), new Point3d(0, 0, 0) }));
+			Host.Set(area, "Name", "GGAre1");
+			var bake = Host.Add<fensaNoBakeModel>(doc);
+			Host.Set(bake, "Enabled", true);
+			doc.NewSolution(false);
+			Host.Set(bake, "New Model", false);
+			doc.NewSolution(false);
+
+			Assert.Equal(new object[] { true }, Host.Values(bake, "Succeeded"));
+			// The generated area is found in the open model and updated, not added a second time.
+			Assert.StartsWith("Area\tGGAre1\n", Assert.Single(Saved("Area")));
+		}
+
+		[Fact]
 		public void AnAreaAngleTurnsItsLocalOneAxisAboutItsNormal()
 		{
 			var doc = Host.NewDocument();
