@@ -505,9 +505,9 @@ namespace ZenviNia.Structure
                     ret.ScaleMoment = 0.22480894387;
                     break;
             }
-            // tonf is handled after the switch and uses the same factor as kN.
+            // tonf is handled after the switch: 1 N is 0.000101972 tonf.
             if (f == eForce.tonf)
-                ret.ScaleMoment = 0.001;
+                ret.ScaleMoment = 0.000101972;
             switch (l)
             {
                 case eLength.cm:
@@ -529,17 +529,19 @@ namespace ZenviNia.Structure
             return ret;
         }
         /// <summary>
-        /// This is the combined-unit version of the method above. Unit sets not listed, and the
-        /// kgf, N and Ton force parts, keep the ScaleFactors defaults.
+        /// This is the combined-unit version of the method above. Unit sets not listed, and the N
+        /// force part, keep the ScaleFactors defaults.
         /// </summary>
         internal static ScaleFactors GetScaleFactors(eUnits u)
         {
             switch(u)
             { 
                 case eUnits.kgf_cm_C:
-                    return new ScaleFactors() { ScaleLength = 100 };
+                    return new ScaleFactors() { ScaleMoment = 0.10197162129779283, ScaleLength = 100 };
+                case eUnits.kgf_m_C:
+                    return new ScaleFactors() { ScaleMoment = 0.10197162129779283 };
                 case eUnits.kgf_mm_C:
-                    return new ScaleFactors() { ScaleLength = 1000 };
+                    return new ScaleFactors() { ScaleMoment = 0.10197162129779283, ScaleLength = 1000 };
                 case eUnits.kip_ft_F:
                     return new ScaleFactors() { ScaleMoment = 0.00022480894387, ScaleLength = 3.28084 };
                 case eUnits.kip_in_F:
@@ -559,9 +561,11 @@ namespace ZenviNia.Structure
                 case eUnits.N_mm_C:
                     return new ScaleFactors() { ScaleLength = 1000 };
                 case eUnits.Ton_cm_C:
-                    return new ScaleFactors() { ScaleLength = 100 };
+                    return new ScaleFactors() { ScaleMoment = 0.000101972, ScaleLength = 100 };
+                case eUnits.Ton_m_C:
+                    return new ScaleFactors() { ScaleMoment = 0.000101972 };
                 case eUnits.Ton_mm_C:
-                    return new ScaleFactors() { ScaleLength = 1000 };
+                    return new ScaleFactors() { ScaleMoment = 0.000101972, ScaleLength = 1000 };
                 default:
                     return new ScaleFactors();
 

@@ -79,7 +79,11 @@ namespace ZenviNia.Tests
 				string name = u.ToString();
 				Assert.Equal(length.First(p => name.Contains(p.Item1)).Item2, l, 2);
 				Assert.Equal(1.0, f / force.First(p => name.StartsWith(p.Item1)).Item2, 4);
+				// The factors a model read from the program in these units is scaled by.
+				var sf = StructureAnalysisModel.GetScaleFactors((eUnits)((int)u + 1));
+				Assert.Equal((System.Math.Round(l, 2), 1.0), (System.Math.Round(sf.ScaleLength, 2), System.Math.Round(sf.ScaleMoment / f, 4)));
 			}
+			Assert.Equal(1.0, StructureAnalysisModel.GetScaleFactors(eForce.tonf, eLength.mm, eTemperature.C).ScaleMoment * 9806.65, 4);
 			Assert.False(StructureAnalysisModel.GetConversionFactors((eUnits)0, out _, out _));
 		}
 	}
