@@ -672,15 +672,15 @@ namespace ZenviNia.Structure
                 if (node == null)
                     continue;
                 Point3d pt = node.m_Location;
-                string newName = node.m_AnalyticalName;
                 double x = 0, y = 0, z = 0;
                 int ret = SapObject.SapModel.PointObj.GetCoordCartesian(node.m_AnalyticalName, ref x, ref y, ref z, pcs);
                 // If a point with this name already exists it is moved, which keeps its links.
-                // Otherwise it is added under the same name.
+                // Otherwise it is added, and the name the program gives it is kept.
                 if (ret == 0)
                     SapObject.SapModel.EditPoint.ChangeCoordinates_1(node.m_AnalyticalName, pt.X * scaleLength, pt.Y * scaleLength, pt.Z * scaleLength, true);
                 else
                     SapObject.SapModel.PointObj.AddCartesian(pt.X * scaleLength, pt.Y * scaleLength, pt.Z * scaleLength, ref node.m_AnalyticalName, node.m_AnalyticalName, System.String.Empty, true, 0);
+                string newName = node.m_AnalyticalName;
                 StructNodeRestraint structNodeRestraint = node.Restraint;
                 if (structNodeRestraint != null)
                 {
