@@ -227,15 +227,13 @@ namespace ZenviNia.Structure
                         id = ParseDigitsFromIndex(name, 5);
                         if (id > 0)
                         {
-                            // Areas are checked for existence against the area list, but the
-                            // existence flag is set on the element with the same id.
                             if (AnalysisData.Areas[id] == null)
                             {
                                 SapObject.SapModel.AreaObj.Delete(name, StructObj.GG_RESERVED);
                             }
                             else
                             {
-                                SAPElem sel = AnalysisData.Elements[id] as SAPElem;
+                                SAPElem sel = AnalysisData.Areas[id];
                                 if (sel != null)
                                     sel.SapExists = true;
                             }
@@ -507,9 +505,9 @@ namespace ZenviNia.Structure
                     ret.ScaleMoment = 0.22480894387;
                     break;
             }
-            // tonf is handled after the switch and uses the same factor as kN.
+            // tonf is handled after the switch: 1 N is 0.000101972 tonf.
             if (f == eForce.tonf)
-                ret.ScaleMoment = 0.001;
+                ret.ScaleMoment = 0.000101972;
             switch (l)
             {
                 case eLength.cm:
@@ -531,17 +529,19 @@ namespace ZenviNia.Structure
             return ret;
         }
         /// <summary>
-        /// This is the combined-unit version of the method above. Unit sets not listed, and the
-        /// kgf, N and Ton force parts, keep the ScaleFactors defaults.
+        /// This is the combined-unit version of the method above. Unit sets not listed, and the N
+        /// force part, keep the ScaleFactors defaults.
         /// </summary>
         internal static ScaleFactors GetScaleFactors(eUnits u)
         {
             switch(u)
             { 
                 case eUnits.kgf_cm_C:
-                    return new ScaleFactors() { ScaleLength = 100 };
+                    return new ScaleFactors() { ScaleMoment = 0.10197162129779283, ScaleLength = 100 };
+                case eUnits.kgf_m_C:
+                    return new ScaleFactors() { ScaleMoment = 0.10197162129779283 };
                 case eUnits.kgf_mm_C:
-                    return new ScaleFactors() { ScaleLength = 1000 };
+                    return new ScaleFactors() { ScaleMoment = 0.10197162129779283, ScaleLength = 1000 };
                 case eUnits.kip_ft_F:
                     return new ScaleFactors() { ScaleMoment = 0.00022480894387, ScaleLength = 3.28084 };
                 case eUnits.kip_in_F:
@@ -561,9 +561,11 @@ namespace ZenviNia.Structure
                 case eUnits.N_mm_C:
                     return new ScaleFactors() { ScaleLength = 1000 };
                 case eUnits.Ton_cm_C:
-                    return new ScaleFactors() { ScaleLength = 100 };
+                    return new ScaleFactors() { ScaleMoment = 0.000101972, ScaleLength = 100 };
+                case eUnits.Ton_m_C:
+                    return new ScaleFactors() { ScaleMoment = 0.000101972 };
                 case eUnits.Ton_mm_C:
-                    return new ScaleFactors() { ScaleLength = 1000 };
+                    return new ScaleFactors() { ScaleMoment = 0.000101972, ScaleLength = 1000 };
                 default:
                     return new ScaleFactors();
 
@@ -670,15 +672,15 @@ namespace ZenviNia.Structure
                 if (node == null)
                     continue;
                 Point3d pt = node.m_Location;
-                string newName = node.m_AnalyticalName;
                 double x = 0, y = 0, z = 0;
                 int ret = SapObject.SapModel.PointObj.GetCoordCartesian(node.m_AnalyticalName, ref x, ref y, ref z, pcs);
                 // If a point with this name already exists it is moved, which keeps its links.
-                // Otherwise it is added under the same name.
+                // Otherwise it is added, and the name the program gives it is kept.
                 if (ret == 0)
                     SapObject.SapModel.EditPoint.ChangeCoordinates_1(node.m_AnalyticalName, pt.X * scaleLength, pt.Y * scaleLength, pt.Z * scaleLength, true);
                 else
                     SapObject.SapModel.PointObj.AddCartesian(pt.X * scaleLength, pt.Y * scaleLength, pt.Z * scaleLength, ref node.m_AnalyticalName, node.m_AnalyticalName, System.String.Empty, true, 0);
+                string newName = node.m_AnalyticalName;
                 StructNodeRestraint structNodeRestraint = node.Restraint;
                 if (structNodeRestraint != null)
                 {
