@@ -24,7 +24,7 @@ namespace ZenviNia.Structure.SAP
             : base(name)
         {
             DampConstant = damping; ModalCase = modalCase; Motion = motion; NumberSteps = numberSteps; StepSize = stepSize;
-            Overrides = overrides; Interpolated = interpolated; Proportional = proportional; InitialCase = initialCase ?? "";
+            Overrides = overrides; Interpolated = interpolated; Proportional = proportional; InitialCase = initialCase;
             AppliedLoads.AddRange(loads);
         }
         public override string ToString()
